@@ -1,0 +1,2 @@
+namespace M2XXBDLG {
+}

@@ -1,0 +1,89 @@
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using System.Globalization;
+using System.Linq;
+using JaldeMex.Automation.SoMachineBasic.Common.CommonCore;
+using JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.FunctionBlocks.Enums;
+using System.Windows.Data;
+using JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.Resources;
+
+namespace JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.Converters
+{
+    /// <summary>
+    /// Localizes FBComObjTypeParameterEnums values through resource keys formed as ResourcePrefix
+    /// plus the enum's string value; each derived class selects the key family by its prefix.
+    /// </summary>
+    public abstract class ComObjectTypeEnumConverterBase : IValueConverter
+    {
+        protected abstract string ResourcePrefix { get; }
+
+        public object Convert(object value, Type targetType, object parameter, CultureInfo culture)
+        {
+            if (value == null)
+            {
+                return string.Empty;
+            }
+
+            // A single value that has no resource falls back to a formatted message carrying its
+            // numeric value, so something is always shown.
+            if (value is FBComObjTypeParameterEnums)
+            {
+                var enumerate = StringEnum.GetStringValue((FBComObjTypeParameterEnums)value);
+                var valueToReturn = LocalizationResources.ResourceManager.GetString(ResourcePrefix + enumerate);
+
+                if (string.IsNullOrEmpty(valueToReturn))
+                {
+                    valueToReturn = string.Format(LocalizationResources.UndefinedValueForEnumErrorMessage, ((int)value).ToString());
+                }
+                return valueToReturn;
+            }
+
+            // A collection becomes a string array of the localized names. A single element that is
+            // not FBComObjTypeParameterEnums makes the whole result an empty string.
+            if (typeof(IEnumerable).IsAssignableFrom(value.GetType()))
+            {
+                var toret = new List<string>();
+                var en = ((IEnumerable)value).GetEnumerator();
+                while (en.MoveNext())
+                {
+                    // A null element would throw at GetType here.
+                    if (en.Current.GetType() != typeof(FBComObjTypeParameterEnums))
+                    {
+                        return string.Empty;
+                    }
+                    var enumerate = StringEnum.GetStringValue((FBComObjTypeParameterEnums)en.Current);
+                    toret.Add(LocalizationResources.ResourceManager.GetString(ResourcePrefix + enumerate));
+                }
+                    // Remove the empty values
+                return toret.Where(item => !string.IsNullOrEmpty(item)).ToArray();
+            }
+            return string.Empty;
+        }
+
+        /// <summary>
+        /// Reverse lookup: scans the current UI culture's resource set for an entry whose text
+        /// equals the value, then strips the prefix from its key to parse the enum.
+        /// </summary>
+        public object ConvertBack(object value, Type targetType, object parameter, CultureInfo culture)
+        {
+            var strValue = value as string;
+            var resourceManager = LocalizationResources.ResourceManager;
+            // The two false arguments mean the set is not created if it is not already loaded, and
+            // parent cultures are not tried; a null set would throw on the next line.
+            var resourceSet = resourceManager.GetResourceSet(CultureInfo.CurrentUICulture, false, false);
+            var en = resourceSet.GetEnumerator();
+            while (en.MoveNext())
+            {
+                // The first matching entry wins, even if it belongs to another prefix's key
+                // family.
+                if ((string)en.Value == strValue)
+                {
+                    return StringEnum.Parse(typeof(FBComObjTypeParameterEnums), (en.Key as string).Replace(ResourcePrefix, string.Empty));
+                }
+            }
+            // Null when no resource text matches.
+            return null;
+        }
+    }
+}

@@ -1,0 +1,77 @@
+#pragma warning disable 1591
+
+namespace JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.ModuleEditor {
+    using System;
+    using System.Diagnostics;
+    using System.Diagnostics.CodeAnalysis;
+    using System.Windows;
+    using System.Windows.Automation;
+    using System.Windows.Controls;
+    using System.Windows.Controls.Primitives;
+    using System.Windows.Ink;
+    using System.Windows.Markup;
+    using System.Windows.Media.Animation;
+    using System.Windows.Media.Effects;
+    using System.Windows.Media.Media3D;
+    using System.Windows.Media.TextFormatting;
+    
+    
+    /// <summary>
+    /// ModuleEditorDevice
+    /// </summary>
+    public partial class ModuleEditorDevice : System.Windows.Controls.UserControl, System.Windows.Markup.IComponentConnector {
+        
+        
+        [System.Diagnostics.CodeAnalysis.SuppressMessage("Microsoft.Performance", "CA1823:AvoidUnusedPrivateFields")]
+        internal JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.ModuleEditor.ModuleEditorDevice layout;
+        
+        [System.Diagnostics.CodeAnalysis.SuppressMessage("Microsoft.Performance", "CA1823:AvoidUnusedPrivateFields")]
+        internal System.Windows.Controls.Viewbox border;
+        
+        private bool _contentLoaded;
+        
+        /// <summary>
+        /// InitializeComponent
+        /// </summary>
+        [System.Diagnostics.DebuggerNonUserCodeAttribute()]
+        [System.CodeDom.Compiler.GeneratedCodeAttribute("PresentationBuildTasks", "4.0.0.0")]
+        public void InitializeComponent() {
+            if (_contentLoaded) {
+                return;
+            }
+            _contentLoaded = true;
+            System.Uri resourceLocater = new System.Uri("/JaldeMex.SoMachineBasic.DisplayModules;component/moduleeditor/moduleedi" +
+                    "tordevice.xaml", System.UriKind.Relative);
+            
+            #line 1 "..\..\..\ModuleEditor\ModuleEditorDevice.xaml"
+            System.Windows.Application.LoadComponent(this, resourceLocater);
+            
+            #line default
+            #line hidden
+        }
+        
+        /// <summary>
+        /// Connect
+        /// </summary>
+        [System.Diagnostics.DebuggerNonUserCodeAttribute()]
+        [System.Diagnostics.CodeAnalysis.SuppressMessage("Microsoft.Design", "CA1033:InterfaceMethodsShouldBeCallableByChildTypes")]
+        [System.Diagnostics.CodeAnalysis.SuppressMessage("Microsoft.Performance", "CA1800:DoNotCastUnnecessarily")]
+        [System.Diagnostics.CodeAnalysis.SuppressMessage("Microsoft.Maintainability", "CA1502:AvoidExcessiveComplexity")]
+        [System.ComponentModel.EditorBrowsableAttribute(System.ComponentModel.EditorBrowsableState.Never)]
+        [System.CodeDom.Compiler.GeneratedCodeAttribute("PresentationBuildTasks", "4.0.0.0")]
+        void System.Windows.Markup.IComponentConnector.Connect(int connectionId, object target) {
+            switch (connectionId)
+            {
+            case 1:
+            this.layout = ((JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.ModuleEditor.ModuleEditorDevice)(target));
+            return;
+            case 2:
+            this.border = ((System.Windows.Controls.Viewbox)(target));
+            return;
+            }
+            this._contentLoaded = true;
+        }
+    }
+}
+
+#pragma warning restore 1591

@@ -1,0 +1,51 @@
+using System.CodeDom.Compiler;
+using System.Diagnostics.CodeAnalysis;
+using System.Windows;
+using System.Windows.Controls;
+using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleHardwareTree.ViewModel;
+
+
+namespace JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.ModuleHardwareTree
+{
+    /// <summary>
+    /// Interaction logic for ModuleHardwareTree.xaml
+    /// </summary>
+    public partial class ModuleHardwareTree : UserControl
+    {
+        readonly ModuleHardwareTreePresenter _presenter;
+        /// <summary>
+        /// Initializes a new instance of the <see cref="ModuleHardwareTree"/> class.
+        /// </summary>
+        public ModuleHardwareTree()
+        {
+            InitializeComponent();
+
+            // The presenter is the PresenterKey resource declared in XAML, so it exists only after
+            // InitializeComponent and is the same instance the TreeView uses as its DataContext.
+            _presenter = (ModuleHardwareTreePresenter)this.FindResource("PresenterKey");
+        }
+
+        /// <summary>
+        /// Gets the presenter behind this view.
+        /// </summary>
+        /// <value>The xamlBehind presenter.</value>
+        public ModuleHardwareTreePresenter Presenter
+        {
+            get { return _presenter; }
+        }
+
+        private void TreeViewSelectedItemChanged(object sender, RoutedPropertyChangedEventArgs<object> e)
+        {
+            // Selections that are not hardware items, including clearing the selection to null,
+            // are neither stored nor published.
+            HardwareTreeItemViewModel hardwareTreeItemViewModel = e.NewValue as HardwareTreeItemViewModel;
+            if (hardwareTreeItemViewModel != null && _presenter != null)
+            {
+                _presenter.HardwareTreeViewModel.SelectedItem = hardwareTreeItemViewModel;
+                // The selection is stored before PublishSelectionChange so listeners read the new
+                // item.
+                _presenter.PublishSelectionChange();
+            }
+        }
+    }
+}

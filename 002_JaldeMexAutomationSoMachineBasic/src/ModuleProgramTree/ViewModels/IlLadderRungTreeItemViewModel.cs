@@ -1,0 +1,52 @@
+using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramWorkspace;
+using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramWorkspace.Mapping;
+using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramWorkspace.Program.Pou.IlLadder;
+using JaldeMex.Automation.SoMachineBasic.Business.Helpers;
+using JaldeMex.Automation.SoMachineBasic.Entities.Program.Pou;
+using JaldeMex.Automation.SoMachineBasic.Entities.Program.Pou.IlLadder;
+using JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.ModuleProgramTree.ProgramTreeView;
+using System;
+using System.ComponentModel;
+
+namespace JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.ModuleProgramTree.ViewModels
+{
+    /// <summary>
+    /// Tree item for a rung of an IL/Ladder POU, labelled with the IL prefix.
+    /// </summary>
+    public class IlLadderRungTreeItemViewModel : RungTreeItemViewModel
+    {
+        public IlLadderRungTreeItemViewModel(ITreeNodeViewModel parent,
+            RungController rungController,
+            IlLadderController pouController, bool isEditable)
+            : base(parent, rungController, pouController, ProgramTreeItemType.IlLadderRung, "IlLadderRungSection", isEditable)
+        {
+            // Sets the label at once, because the handlers only fire on later changes.
+            UpdateTextBefore();
+        }
+
+        protected override void OnRungPropertyChanged(object sender, PropertyChangedEventArgs e)
+        {
+            var rungEntity = sender as RungEntity;
+
+            if (rungEntity != null)
+            {
+                base.OnRungPropertyChanged(sender, e);
+                // The label is built from the rung name and index, so either change rebuilds it.
+                if (e.PropertyName == "Name" || e.PropertyName == "RungIndex")
+                {
+                    UpdateTextBefore();
+                }
+            }
+        }
+
+        public override void OnRungPrefixChanged(object sender, EventArgs e)
+        {
+            UpdateTextBefore();
+        }
+
+        private void UpdateTextBefore()
+        {
+            TextBefore = PouRungNameHelper.RungTextBefore(RungEntity, PouType.IL);
+        }
+    }
+}

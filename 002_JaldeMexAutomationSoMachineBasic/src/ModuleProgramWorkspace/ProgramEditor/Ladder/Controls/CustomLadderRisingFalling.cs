@@ -1,0 +1,15 @@
+using System.Windows;
+using System.Windows.Controls;
+
+namespace JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.ModuleProgramWorkspace.ProgramEditor.Ladder.Controls
+{
+	public class CustomLadderRisingFalling : Control
+	{
+		static CustomLadderRisingFalling()
+		{
+			// The default style is looked up by this type, so the theme must define a style keyed
+			// on it.
+			DefaultStyleKeyProperty.OverrideMetadata(typeof(CustomLadderRisingFalling), new FrameworkPropertyMetadata(typeof(CustomLadderRisingFalling)));
+		}
+	}
+}
