@@ -1,0 +1,6 @@
+namespace JaldeMex.Automation.SoMachineBasic.Entities.Program.Pou.IlLadder
+{
+    public class LadderEntity
+    {
+    }
+}

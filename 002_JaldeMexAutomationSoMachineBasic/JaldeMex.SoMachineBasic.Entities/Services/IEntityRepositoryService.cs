@@ -1,0 +1,6 @@
+namespace JaldeMex.Automation.SoMachineBasic.Entities.Services
+{
+    public interface IEntityRepositoryService
+    {
+    }
+}

@@ -1,0 +1,6 @@
+namespace JaldeMex.Automation.SoMachineBasic.Entities.Unmanaged.KernelServices.Services.Device
+{
+    public class DeviceEntity
+    {
+    }
+}

@@ -1,0 +1,6 @@
+namespace JaldeMex.Automation.SoMachineBasic.Entities.Unmanaged.KernelServices.Services.Project
+{
+    public class MemoryRangeEntity
+    {
+    }
+}
