@@ -4,7 +4,6 @@ using Microsoft.Practices.ServiceLocation;
 using JaldeMex.Automation.SoMachineBasic.Entities;
 using JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.Devices;
 using JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.ModuleProgramWorkspace.Monitoring.Converters;
-using JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.ModuleProgramWorkspace.Monitoring.Helpers;
 using System.Windows.Data;
 using JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.MemoryManagement;
 using JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.Resources;

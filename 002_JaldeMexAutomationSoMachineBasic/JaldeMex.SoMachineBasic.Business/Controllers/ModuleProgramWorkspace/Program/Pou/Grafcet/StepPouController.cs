@@ -1,0 +1,9 @@
+namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramWorkspace.Program.Pou.Grafcet
+{
+    /// <summary>
+    /// The controller of the actions of a Grafcet step.
+    /// </summary>
+    public class StepPouController : PouController
+    {
+    }
+}

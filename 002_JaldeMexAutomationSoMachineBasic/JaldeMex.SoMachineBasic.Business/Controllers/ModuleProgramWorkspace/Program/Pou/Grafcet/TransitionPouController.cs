@@ -1,0 +1,9 @@
+namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramWorkspace.Program.Pou.Grafcet
+{
+    /// <summary>
+    /// The controller of the condition of a Grafcet transition.
+    /// </summary>
+    public class TransitionPouController : PouController
+    {
+    }
+}

@@ -1,0 +1,57 @@
+using System;
+using System.Globalization;
+
+namespace JaldeMex.Automation.SoMachineBasic.Business.Helpers
+{
+
+    /// <summary>
+    /// Writes monitored integers in another base and reads or changes one of their bits.
+    /// </summary>
+    public static class ValueTobaseNumberHelper
+    {
+        public static string ConvertFromInt32(string value, int toBase)
+        {
+            int parsed;
+            return int.TryParse(value, NumberStyles.Integer, CultureInfo.InvariantCulture, out parsed)
+                ? Convert.ToString(parsed, toBase).ToUpperInvariant()
+                : value;
+        }
+
+        public static string ConvertFromInt16(string value, int toBase)
+        {
+            short parsed;
+            return short.TryParse(value, NumberStyles.Integer, CultureInfo.InvariantCulture, out parsed)
+                ? Convert.ToString(parsed, toBase).ToUpperInvariant()
+                : value;
+        }
+
+        /// <summary>
+        /// Gives "1" or "0" for bit <paramref name="bitIndex"/> of the value, or an empty string
+        /// when the value is no integer or the index is outside 0..31.
+        /// </summary>
+        public static string ExtractBitFromInt32(string value, int bitIndex)
+        {
+            int parsed;
+            if (bitIndex < 0 || bitIndex > 31 || !int.TryParse(value, NumberStyles.Integer, CultureInfo.InvariantCulture, out parsed))
+            {
+                return string.Empty;
+            }
+            return ((parsed >> bitIndex) & 1) == 1 ? "1" : "0";
+        }
+
+        public static int Int32ReplaceBit(int value, int bitIndex, bool bit)
+        {
+            return bit ? value | (1 << bitIndex) : value & ~(1 << bitIndex);
+        }
+
+        public static short Int16ReplaceBit(int value, int bitIndex, bool bit)
+        {
+            return unchecked((short)Int32ReplaceBit(value, bitIndex, bit));
+        }
+
+        public static ushort UInt16ReplaceBit(int value, int bitIndex, bool bit)
+        {
+            return unchecked((ushort)Int32ReplaceBit(value, bitIndex, bit));
+        }
+    }
+}

@@ -1,0 +1,40 @@
+using System.Globalization;
+using System.Resources;
+
+namespace JaldeMex.Automation.SoMachineBasic.Common.CommonResources
+{
+
+    /// <summary>
+    /// The texts shared by the modules, read from LocalizationResources.resx beside this file.
+    /// </summary>
+    public class LocalizationResources
+    {
+        private static ResourceManager _resourceManager;
+
+        public static ResourceManager ResourceManager
+        {
+            get
+            {
+                return _resourceManager ?? (_resourceManager = new ResourceManager(
+                    "JaldeMex.Automation.SoMachineBasic.Common.CommonResources.LocalizationResources", typeof(LocalizationResources).Assembly));
+            }
+        }
+
+        public static CultureInfo Culture { get; set; }
+
+        public static string Display_R2_Button
+        {
+            get { return ResourceManager.GetString("Display_R2_Button", Culture); }
+        }
+
+        public static string Display_R3_Button
+        {
+            get { return ResourceManager.GetString("Display_R3_Button", Culture); }
+        }
+
+        public static string Display_R4_Button
+        {
+            get { return ResourceManager.GetString("Display_R4_Button", Culture); }
+        }
+    }
+}

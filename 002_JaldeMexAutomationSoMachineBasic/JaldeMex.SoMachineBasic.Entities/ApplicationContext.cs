@@ -1,0 +1,34 @@
+using System.ComponentModel;
+
+namespace JaldeMex.Automation.SoMachineBasic.Entities
+{
+
+    /// <summary>
+    /// The application-wide settings and state shared by the modules.
+    /// </summary>
+    public class ApplicationContext : IApplicationContext
+    {
+        private bool _areMonitoredValuesInHexadecimal;
+
+        public event PropertyChangedEventHandler PropertyChanged;
+
+        public bool AreMonitoredValuesInHexadecimal
+        {
+            get { return _areMonitoredValuesInHexadecimal; }
+            set
+            {
+                _areMonitoredValuesInHexadecimal = value;
+                OnPropertyChanged("AreMonitoredValuesInHexadecimal");
+            }
+        }
+
+        protected void OnPropertyChanged(string propertyName)
+        {
+            var handler = PropertyChanged;
+            if (handler != null)
+            {
+                handler(this, new PropertyChangedEventArgs(propertyName));
+            }
+        }
+    }
+}

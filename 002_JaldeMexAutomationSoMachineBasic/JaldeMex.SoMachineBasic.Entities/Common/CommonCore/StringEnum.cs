@@ -1,0 +1,40 @@
+using System;
+using System.Linq;
+
+namespace JaldeMex.Automation.SoMachineBasic.Common.CommonCore
+{
+
+    /// <summary>
+    /// Reads the <see cref="StringValueAttribute"/> texts of enum members.
+    /// </summary>
+    public static class StringEnum
+    {
+        /// <summary>
+        /// Gives the text of the member, or null when it has none.
+        /// </summary>
+        public static string GetStringValue(Enum value)
+        {
+            var field = value.GetType().GetField(value.ToString());
+            if (field == null)
+            {
+                return null;
+            }
+            var attribute = (StringValueAttribute)Attribute.GetCustomAttribute(field, typeof(StringValueAttribute));
+            return attribute != null ? attribute.Value : null;
+        }
+
+        public static bool IsStringDefined(Type enumType, string stringValue)
+        {
+            return Parse(enumType, stringValue) != null;
+        }
+
+        /// <summary>
+        /// Gives the member whose text is <paramref name="stringValue"/>, or null when none has it.
+        /// </summary>
+        public static object Parse(Type enumType, string stringValue)
+        {
+            return Enum.GetValues(enumType).Cast<Enum>().Where(item => GetStringValue(item) == stringValue)
+                .Cast<object>().FirstOrDefault();
+        }
+    }
+}

@@ -1,0 +1,10 @@
+using System.ComponentModel;
+
+namespace JaldeMex.Automation.SoMachineBasic.Entities
+{
+
+    public interface IApplicationContext : INotifyPropertyChanged
+    {
+        bool AreMonitoredValuesInHexadecimal { get; }
+    }
+}

@@ -1,0 +1,19 @@
+using System.Collections.Generic;
+using JaldeMex.Automation.SoMachineBasic.Entities.Program.Pou.UserFunctionBlock;
+
+namespace JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.FunctionBlocks.UserDefineFunctionBlock
+{
+
+    /// <summary>
+    /// An instance of a user function block in the PLC objects.
+    /// </summary>
+    public class UserDefineFunctionBlock : BasePlcObject
+    {
+        public UserDefineFunctionBlock()
+        {
+            Outputs = new List<UserFunctionBlockOutput>();
+        }
+
+        public IList<UserFunctionBlockOutput> Outputs { get; private set; }
+    }
+}

@@ -1,0 +1,12 @@
+namespace JaldeMex.Automation.SoMachineBasic.Entities.Program.Pou
+{
+    public enum PouType
+    {
+        IlLadder,
+        Grafcet,
+        Step,
+        Transition,
+        UserFunction,
+        UserFunctionBlock
+    }
+}

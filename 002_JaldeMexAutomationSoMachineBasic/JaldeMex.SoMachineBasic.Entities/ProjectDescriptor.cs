@@ -1,0 +1,9 @@
+namespace JaldeMex.Automation.SoMachineBasic.Entities
+{
+    /// <summary>
+    /// The project open in the application.
+    /// </summary>
+    public class ProjectDescriptor
+    {
+    }
+}
