@@ -3,7 +3,6 @@ using System.Globalization;
 using System.Windows.Data;
 using Microsoft.Practices.ServiceLocation;
 using JaldeMex.Automation.SoMachineBasic.Business.Helpers;
-using JaldeMex.Automation.SoMachineBasic.Business.Manager;
 using JaldeMex.Automation.SoMachineBasic.Entities;
 using JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.FunctionBlocks.UserDefineFunctionBlock;
 using JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects;

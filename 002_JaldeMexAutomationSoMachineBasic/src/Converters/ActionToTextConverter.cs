@@ -2,7 +2,6 @@ using System;
 using System.Globalization;
 using Microsoft.Practices.ServiceLocation;
 using JaldeMex.Automation.SoMachineBasic.Entities;
-using JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.Devices;
 using JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.ModuleProgramWorkspace.Monitoring.Converters;
 using System.Windows.Data;
 using JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.MemoryManagement;
