@@ -1,15 +1,10 @@
-using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleCatalog;
-using JaldeMex.Automation.SoMachineBasic.Business.Modules;
 using JaldeMex.Automation.SoMachineBasic.Common.CommonResources;
 using JaldeMex.Automation.SoMachineBasic.Common.CommonResources.Helpers;
-using JaldeMex.Automation.SoMachineBasic.Entities.Logic.Domain;
-using JaldeMex.Automation.SoMachineBasic.Entities.Logic.Modules;
 using System.Windows;
 using System.Windows.Controls;
 using Xceed.Wpf.DataGrid;
 using JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.Resources;
 using System.Diagnostics.CodeAnalysis;
-using JaldeMex.Automation.SoMachineBasic.Common.CommonResources.ProductCatalogHelper;
 using JaldeMex.Automation.SoMachineBasic.UI.Controls.AttachedProperties;
 
 namespace JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.ModuleCatalog
