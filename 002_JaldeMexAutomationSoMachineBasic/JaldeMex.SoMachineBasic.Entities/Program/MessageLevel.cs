@@ -1,7 +1,23 @@
 namespace JaldeMex.Automation.SoMachineBasic.Entities.Program
 {
+    /// <summary>
+    /// The state of a program element or of a whole tab, from fine to failing.
+    /// </summary>
     public enum MessageLevel
     {
+        Good,
+        Success,
+        NoMessage,
+        Minimum,
+        Low,
+        Medium,
+        Maximum,
+        Critical,
+        Warning,
+        Error,
+        Locked,
+        RuntimeError,
+        SourceCodeError,
         ERRORS,
         ERRORS_DIOCT,
         WARNINGS,
