@@ -16,7 +16,7 @@ namespace JaldeMex.Automation.SoMachineBasic.UI.Controls
             "Orientation", typeof(Orientation), typeof(CollapsableGridSplitter),
             new PropertyMetadata(Orientation.Vertical, OnOrientationChanged));
 
-        private const double Thickness = 12;
+        private const double ButtonSize = 12;
 
         private DefinitionBase _collapsedDefinition;
         private GridLength _savedLength;
@@ -72,8 +72,8 @@ namespace JaldeMex.Automation.SoMachineBasic.UI.Controls
             button.SetValue(ContentControl.ContentProperty, text);
             button.SetValue(Button.CommandProperty, command);
             button.SetValue(FontSizeProperty, 7.0);
-            button.SetValue(WidthProperty, Thickness);
-            button.SetValue(HeightProperty, Thickness);
+            button.SetValue(WidthProperty, ButtonSize);
+            button.SetValue(HeightProperty, ButtonSize);
             button.SetValue(PaddingProperty, new Thickness(0));
             return button;
         }
@@ -95,8 +95,8 @@ namespace JaldeMex.Automation.SoMachineBasic.UI.Controls
         {
             var vertical = Orientation == Orientation.Vertical;
             ResizeDirection = vertical ? GridResizeDirection.Rows : GridResizeDirection.Columns;
-            Height = vertical ? Thickness : double.NaN;
-            Width = vertical ? double.NaN : Thickness;
+            Height = vertical ? ButtonSize : double.NaN;
+            Width = vertical ? double.NaN : ButtonSize;
             var panel = GetTemplateChild("PART_Buttons") as StackPanel;
             if (panel != null)
             {
