@@ -4,8 +4,11 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Windows;
 using System.Windows.Controls;
+using System.Windows.Markup;
 using DevExpress.XtraPrinting;
 using DevExpress.XtraReports.UI;
+
+[assembly: XmlnsDefinition("http://schemas.devexpress.com/winfx/2008/xaml/printing", "DevExpress.Xpf.Printing")]
 
 namespace DevExpress.Xpf.Printing
 {
