@@ -1,5 +1,4 @@
 using System;
-using Util;
 
 /// <summary>
 /// One monitored output, built from its address text and kept sortable by name.

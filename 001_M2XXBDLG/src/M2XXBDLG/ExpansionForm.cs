@@ -296,6 +296,35 @@ namespace M2XXBDLG {
             RectangleF rF = p.GetBounds();
             this.Width = (int)rF.Width;
         }
+
+        /// <summary>
+        /// Moves this form to (x, y) when moveThis is set, then puts each earlier form of the
+        /// chain flush against the left edge of the one after it: x and y are this form's place.
+        /// </summary>
+        public void setPreviousFormsLocation(bool moveThis, int x, int y)
+        {
+            if( moveThis )
+                Location = new Point( x, y );
+            ExpansionForm prev = Previous as ExpansionForm;
+            if( prev != null )
+                prev.setPreviousFormsLocation( true, x - prev.Width, y );
+        }
+
+        /// <summary>
+        /// Moves this form to (x, y) when moveThis is set; otherwise (x, y) is where the next form
+        /// goes. Each later form of the chain is put flush against the right edge of the one before.
+        /// </summary>
+        public void setNextFormsLocation(bool moveThis, int x, int y)
+        {
+            if( moveThis )
+            {
+                Location = new Point( x, y );
+                x = Right;
+            }
+            ExpansionForm next = Next as ExpansionForm;
+            if( next != null )
+                next.setNextFormsLocation( true, x, y );
+        }
 		#endregion
 
         [HandleProcessCorruptedStateExceptions]

@@ -4,7 +4,6 @@ using System.Drawing;
 using System.Linq;
 using System.Windows.Forms;
 using System.Resources;
-using M2XXBDlg;
 
 namespace M2XXBDLG
 {
@@ -645,7 +644,7 @@ namespace M2XXBDLG
                 formWidth += 1;
                 Point myPoint = Location;
                 // Resizes the window to formWidth by Height and keeps its current position.
-                Module1.SetWindowPos(Handle.ToInt32(), 0, myPoint.X, myPoint.Y, formWidth, Height, 1028u);
+                SetBounds(myPoint.X, myPoint.Y, formWidth, Height);
                 // The minimise picture sits 24 px inside the right edge of the first row.
                 picMin.Left = FormShapeRec01R - 24;
             }

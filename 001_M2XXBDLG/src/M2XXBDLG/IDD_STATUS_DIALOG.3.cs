@@ -3,7 +3,6 @@ using System.Drawing;
 using System.Drawing.Drawing2D;
 using System.Text;
 using System.Windows.Forms;
-using Microsoft.VisualBasic.PowerPacks;
 using System.Resources;
 using System.ComponentModel.Design;
 
@@ -669,6 +668,9 @@ namespace M2XXBDLG
         public void minimizeForm()
         {
             this.WindowState = FormWindowState.Minimized;
+            // To the tray: notifyIcon1_MouseDoubleClick brings the window and its taskbar button back.
+            notifyIcon1.Visible = true;
+            this.ShowInTaskbar = false;
         }
 
         /// <summary>

@@ -156,8 +156,7 @@ namespace M2XXBDLG {
                     // location and height are kept.
                     if (numberOfModules > 0)
                     {
-                        Module1.SetWindowPos(this.Handle.ToInt32(), 0, this.Location.X, this.Location.Y,
-                                formWidth, this.Height, 0x0404u); //0x0400 | 0x0004
+                        this.SetBounds(this.Location.X, this.Location.Y, formWidth, this.Height);
                     }
                     base.Show();
                     // A companion window is reopened only if its IsFormShown flag says it was

@@ -199,7 +199,7 @@ namespace M2XXBDLG
 		private System.Windows.Forms.Label c1Label6;
 		private System.Windows.Forms.Label c2Label6;
 		private System.Windows.Forms.ToolTip picFixToolTip;
-		private void ue()
+		private void disposeComponents()
 		{
 			// Reading the field once into a local means the null check and the Dispose call act on
 			// the same reference.

@@ -5,6 +5,7 @@ using System.Drawing;
 using System.Drawing.Drawing2D;
 using System.Windows.Forms;
 using System.Resources;
+using System.Xml;
 
 namespace M2XXBDLG
 {
@@ -36,6 +37,7 @@ namespace M2XXBDLG
         private System.Windows.Forms.PictureBox picMin;
         private System.Windows.Forms.ToolTip picFixToolTip;
         private System.Windows.Forms.Timer updateInfoPanelTimer;
+        private string fwVersion;
         
         private IDD_INFO_FORM()
         {
@@ -409,6 +411,41 @@ namespace M2XXBDLG
 
             // Width has just changed, so the rounded region is rebuilt to match it.
             roundFormOff(true, true, false, false);
+        }
+
+        /// <summary>
+        /// Refreshes the strip each second: the reference is the CPU name, the firmware version
+        /// the Version in the CPU's device description (read once), the I/O issue the number of
+        /// configured expansion modules missing from the I/O image, and the forced I/O the number
+        /// of inputs forced on from the simulator.
+        /// </summary>
+        private void updateInfoPanelTimer_Tick(object sender, EventArgs e)
+        {
+            DiscreteInput discInput = DiscreteInput.getInstance();
+            int forced = 0;
+
+            if (fwVersion == null)
+            {
+                XmlDocument doc = new XmlDocument();
+                doc.XmlResolver = null;
+                doc.Load(HwConfigurationXml.CatalogDirectory + HwConfigurationXml.HwName.Split('/')[0].Trim() + ".xml");
+                XmlNode node = doc.SelectSingleNode("//*[local-name()='DeviceIdentification']/*[local-name()='Version']");
+                fwVersion = node == null ? "" : node.InnerText;
+            }
+
+            for (int i = 0; i < discInput.getCpuLength(); i++)
+                forced += discInput.readCpuBit(i) ? 1 : 0;
+            for (int m = 0; m < discInput.getNumberOfModules(); m++)
+                for (int i = 0; i < discInput.getModuleLength(m); i++)
+                    forced += discInput.readModuleBit(m, i) ? 1 : 0;
+            for (int c = 0; c < discInput.getNumberOfCartridges(); c++)
+                for (int i = 0; i < discInput.getCartridgeLength(c); i++)
+                    forced += discInput.readCartridgeBit(c, i) ? 1 : 0;
+
+            refTextLabel.Text = HwConfigurationXml.HwName;
+            fwVersionTextLabel.Text = fwVersion;
+            IoIssueTextLabel.Text = Convert.ToString(HwConfigurationXml.ModulesCount - discInput.getNumberOfModules());
+            fIoCountTextLabel.Text = Convert.ToString(forced);
         }
 
         public void setPicFixImage(Image img)
