@@ -1,0 +1,50 @@
+using System.Windows;
+using System.Windows.Controls;
+using System.Windows.Input;
+using System.Windows.Media;
+
+namespace JaldeMex.Automation.SoMachineBasic.UI.Controls
+{
+
+    /// <summary>
+    /// The window of the dialogs and assistants: a title bar that drags the window and closes it,
+    /// above the view given as <see cref="PopupContent"/>.
+    /// </summary>
+    public class PopupWindows : Window
+    {
+        private readonly ContentPresenter _contentPresenter = new ContentPresenter();
+
+        public PopupWindows()
+        {
+            var title = new TextBlock { Margin = new Thickness(6, 3, 6, 3), FontWeight = FontWeights.Bold };
+            title.SetBinding(TextBlock.TextProperty, new System.Windows.Data.Binding("Title") { Source = this });
+            var closeButton = new Button { Content = "X", Width = 22, Margin = new Thickness(2) };
+            closeButton.Click += (sender, e) => Close();
+            var titleBar = new DockPanel { Background = Brushes.LightGray };
+            DockPanel.SetDock(closeButton, Dock.Right);
+            titleBar.Children.Add(closeButton);
+            titleBar.Children.Add(title);
+            titleBar.MouseLeftButtonDown += (sender, e) =>
+            {
+                if (e.ButtonState == MouseButtonState.Pressed)
+                {
+                    DragMove();
+                }
+            };
+            var root = new DockPanel();
+            DockPanel.SetDock(titleBar, Dock.Top);
+            root.Children.Add(titleBar);
+            root.Children.Add(_contentPresenter);
+            Content = new Border { BorderBrush = Brushes.Gray, BorderThickness = new Thickness(1), Child = root };
+        }
+
+        /// <summary>
+        /// The view shown under the title bar.
+        /// </summary>
+        public FrameworkElement PopupContent
+        {
+            get { return _contentPresenter.Content as FrameworkElement; }
+            set { _contentPresenter.Content = value; }
+        }
+    }
+}
