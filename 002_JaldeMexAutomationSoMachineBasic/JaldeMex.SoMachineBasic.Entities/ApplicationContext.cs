@@ -22,6 +22,21 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities
             }
         }
 
+        /// <summary>
+        /// True while the PLC runs the program.
+        /// </summary>
+        public bool IsRunning { get; set; }
+
+        /// <summary>
+        /// True while the project is protected against changes.
+        /// </summary>
+        public bool IsLocked { get; set; }
+
+        public bool CanEditConfiguration
+        {
+            get { return !IsLocked; }
+        }
+
         protected void OnPropertyChanged(string propertyName)
         {
             var handler = PropertyChanged;

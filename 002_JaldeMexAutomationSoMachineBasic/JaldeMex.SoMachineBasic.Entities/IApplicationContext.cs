@@ -5,6 +5,12 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities
 
     public interface IApplicationContext : INotifyPropertyChanged
     {
-        bool AreMonitoredValuesInHexadecimal { get; }
+        bool AreMonitoredValuesInHexadecimal { get; set; }
+
+        bool IsRunning { get; set; }
+
+        bool IsLocked { get; set; }
+
+        bool CanEditConfiguration { get; }
     }
 }

@@ -1,3 +1,5 @@
+using JaldeMex.Automation.SoMachineBasic.Entities.Program;
+
 namespace JaldeMex.Automation.SoMachineBasic.Entities
 {
     /// <summary>
@@ -5,5 +7,22 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities
     /// </summary>
     public class ProjectDescriptor
     {
+        public ProjectDescriptor()
+        {
+            SoftwareConfiguration = new SoftwareConfiguration();
+            HardwareConfiguration = new HardwareConfiguration();
+        }
+
+        public string Name { get; set; }
+
+        /// <summary>
+        /// The program of the project: its tasks, POUs and watch lists.
+        /// </summary>
+        public SoftwareConfiguration SoftwareConfiguration { get; set; }
+
+        /// <summary>
+        /// The controller the project runs on.
+        /// </summary>
+        public HardwareConfiguration HardwareConfiguration { get; set; }
     }
 }

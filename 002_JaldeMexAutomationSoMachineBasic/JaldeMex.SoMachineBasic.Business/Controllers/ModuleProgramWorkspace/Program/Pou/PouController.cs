@@ -5,5 +5,9 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramW
     /// </summary>
     public abstract class PouController
     {
+        /// <summary>
+        /// The POU of the project this controller edits.
+        /// </summary>
+        public Entities.Program.Pou.PouBase Pou { get; set; }
     }
 }

@@ -1,0 +1,18 @@
+using System.Collections.ObjectModel;
+using System.ComponentModel;
+using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramWorkspace.Program.Pou;
+using JaldeMex.Automation.SoMachineBasic.Entities.Program.Pou;
+
+namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramWorkspace
+{
+    public interface IProgramWorkspaceController : INotifyPropertyChanged
+    {
+        IProgramWorkspaceView AttachedView { get; set; }
+
+        ObservableCollection<PouController> PouControllers { get; }
+
+        PouController SelectedPouController { get; set; }
+
+        PouController GetPouController(PouBase pou);
+    }
+}

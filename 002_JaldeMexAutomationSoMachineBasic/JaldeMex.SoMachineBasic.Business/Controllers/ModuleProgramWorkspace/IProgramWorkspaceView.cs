@@ -1,0 +1,32 @@
+namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramWorkspace
+{
+    /// <summary>
+    /// What the program workspace controller asks of its view.
+    /// </summary>
+    public interface IProgramWorkspaceView
+    {
+        void ExpandConfiguration();
+
+        void AskApplyMappingChanges();
+
+        void ShowExportConstantsPopup();
+
+        void ShowImportConstantsPopup();
+
+        void ShowExportWatchlistsPopup();
+
+        void ShowImportWatchlistsPopup();
+
+        /// <summary>
+        /// Asks for a folder; null when the user cancels.
+        /// </summary>
+        string GetDirectoryPath();
+
+        /// <summary>
+        /// Asks for a file to open; null when the user cancels.
+        /// </summary>
+        string GetFilePath(bool multiple = false);
+
+        void CloseCsvView();
+    }
+}

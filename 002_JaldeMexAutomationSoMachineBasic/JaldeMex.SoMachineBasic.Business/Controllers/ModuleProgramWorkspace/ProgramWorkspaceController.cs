@@ -1,0 +1,438 @@
+using System;
+using System.Collections.Generic;
+using System.Collections.ObjectModel;
+using System.ComponentModel;
+using System.IO;
+using System.Linq;
+using Microsoft.Practices.ServiceLocation;
+using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramWorkspace.Mapping;
+using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramWorkspace.Program.Pou;
+using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramWorkspace.Program.Pou.Grafcet;
+using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramWorkspace.Program.Pou.IlLadder;
+using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramWorkspace.Program.Pou.UserFunction;
+using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramWorkspace.Program.Pou.UserFunctionBlock;
+using JaldeMex.Automation.SoMachineBasic.Common.CommonCore.UndoRedo;
+using JaldeMex.Automation.SoMachineBasic.Common.CommonCore.UndoRedo.UndoRedoCommands;
+using JaldeMex.Automation.SoMachineBasic.Entities;
+using JaldeMex.Automation.SoMachineBasic.Entities.Program;
+using JaldeMex.Automation.SoMachineBasic.Entities.Program.Pou;
+
+namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramWorkspace
+{
+    /// <summary>
+    /// The program workspace: the POU editors open in it, the view it shows, the MAST/FAST task
+    /// settings, constants and watch list import/export, and undo/redo of these changes.
+    /// </summary>
+    public class ProgramWorkspaceController : IProgramWorkspaceController
+    {
+        protected readonly ObservableCollection<PouController> _pouControllers = new ObservableCollection<PouController>();
+        private PouController _selectedPouController;
+        private WorkspaceViewType _currentView;
+        private string _watchlistImportFilePath;
+        private string _watchlistExportDirectory;
+
+        public ProgramWorkspaceController()
+            : this(ServiceLocator.Current.GetInstance<ISoMachineBasicContext>(), ServiceLocator.Current.GetInstance<ITransactionManager>())
+        {
+        }
+
+        public ProgramWorkspaceController(ISoMachineBasicContext context, ITransactionManager transactionManager)
+        {
+            Context = context;
+            TransactionManager = transactionManager;
+            TasksView = new TasksViewModel();
+            ConstantImportExportController = new ConstantImportExportController(this);
+            IncludeWatchlistHeaders = true;
+        }
+
+        public event PropertyChangedEventHandler PropertyChanged;
+
+        public ISoMachineBasicContext Context { get; private set; }
+
+        public IApplicationContext ApplicationContext
+        {
+            get { return Context.ApplicationContext; }
+        }
+
+        public ProjectDescriptor CurrentProject
+        {
+            get { return Context.CurrentProject; }
+        }
+
+        public ITransactionManager TransactionManager { get; private set; }
+
+        public IProgramWorkspaceView AttachedView { get; set; }
+
+        public ConstantImportExportController ConstantImportExportController { get; private set; }
+
+        public TasksViewModel TasksView { get; private set; }
+
+        public ProgramTreeItemType SelectedProgramTreeItemType { get; set; }
+
+        public string SelectedProgramTreeItemName { get; set; }
+
+        public ProgramTreeItemType SelectedMappingType { get; set; }
+
+        #region POU editors
+
+        public ObservableCollection<PouController> PouControllers
+        {
+            get { return _pouControllers; }
+        }
+
+        public PouController SelectedPouController
+        {
+            get { return _selectedPouController; }
+            set
+            {
+                _selectedPouController = value;
+                RaisePropertyChanged("SelectedPouController");
+            }
+        }
+
+        /// <summary>
+        /// The editor of a POU: the one open already, or a new one of the POU's language.
+        /// </summary>
+        public PouController GetPouController(PouBase pou)
+        {
+            if (pou == null)
+            {
+                return null;
+            }
+            var controller = _pouControllers.FirstOrDefault(c => c.Pou == pou);
+            if (controller == null)
+            {
+                switch (pou.PouType)
+                {
+                    case PouType.Grafcet:
+                        controller = new GrafcetController();
+                        break;
+                    case PouType.Step:
+                        controller = new StepPouController();
+                        break;
+                    case PouType.Transition:
+                        controller = new TransitionPouController();
+                        break;
+                    case PouType.UserFunction:
+                        controller = new UserFunctionPouController();
+                        break;
+                    case PouType.UserFunctionBlock:
+                        controller = new UserFunctionBlockPouController();
+                        break;
+                    default:
+                        controller = new IlLadderController();
+                        break;
+                }
+                controller.Pou = pou;
+                _pouControllers.Add(controller);
+            }
+            return controller;
+        }
+
+        /// <summary>
+        /// Shows a POU of the project in the program editor.
+        /// </summary>
+        public void OpenPou(PouBase pou)
+        {
+            SelectedPouController = GetPouController(pou);
+            SelectedProgramTreeItemType = ProgramTreeItemType.Pou;
+            SelectedProgramTreeItemName = pou.Name;
+            DisplayView(WorkspaceViewType.ProgramEditor);
+        }
+
+        /// <summary>
+        /// Closes the editors of the POUs that are no longer in the project.
+        /// </summary>
+        public void ReleaseRemovedPous()
+        {
+            var pous = CurrentProject.SoftwareConfiguration.Pous;
+            foreach (var controller in _pouControllers.Where(c => !pous.Contains(c.Pou)).ToList())
+            {
+                _pouControllers.Remove(controller);
+                if (controller == SelectedPouController)
+                {
+                    SelectedPouController = null;
+                }
+            }
+        }
+
+        #endregion
+
+        #region Views
+
+        public WorkspaceViewType CurrentView
+        {
+            get { return _currentView; }
+        }
+
+        public void DisplayView(WorkspaceViewType viewType)
+        {
+            _currentView = viewType;
+            RaisePropertyChanged("CurrentView");
+        }
+
+        /// <summary>
+        /// Shows the view of the item selected in the program tree; a task opens its editor.
+        /// </summary>
+        public void UpdateDisplayedView(string sectionId)
+        {
+            var software = CurrentProject.SoftwareConfiguration;
+            switch (SelectedProgramTreeItemType)
+            {
+                case ProgramTreeItemType.MastTask:
+                    TasksView.Load(software.MastTask);
+                    DisplayView(WorkspaceViewType.TaskMast);
+                    break;
+                case ProgramTreeItemType.FastTask:
+                    TasksView.Load(software.FastTask);
+                    DisplayView(WorkspaceViewType.TaskFast);
+                    break;
+                case ProgramTreeItemType.Behavior:
+                    DisplayView(WorkspaceViewType.CpuBehaviour);
+                    break;
+                case ProgramTreeItemType.WatchList:
+                    DisplayView(WorkspaceViewType.WatchList);
+                    break;
+                case ProgramTreeItemType.Pou:
+                case ProgramTreeItemType.FreePou:
+                case ProgramTreeItemType.IlLadderPouTreeItem:
+                case ProgramTreeItemType.GrafcetPouTreeItem:
+                    var pou = software.Pous.FirstOrDefault(p => p.Name == SelectedProgramTreeItemName);
+                    if (pou != null)
+                    {
+                        OpenPou(pou);
+                    }
+                    break;
+                default:
+                    DisplayView(WorkspaceViewType.DataEditor);
+                    break;
+            }
+        }
+
+        #endregion
+
+        #region MAST and FAST tasks
+
+        private bool IsTaskEdited(TaskEntity task)
+        {
+            var editor = TasksView.TaskEditorManager;
+            return editor != null && editor.Source == task && editor.IsModified;
+        }
+
+        /// <summary>
+        /// A periodic task's period must lie within the controller's range; the FAST task is
+        /// always periodic.
+        /// </summary>
+        private bool IsTaskPeriodValid(TaskEntity task, int minimumPeriod)
+        {
+            return task.ScanMode == TaskScanMode.Cyclic
+                || (task.Period >= minimumPeriod && task.Period <= CurrentProject.HardwareConfiguration.MaximumTaskPeriod);
+        }
+
+        public bool SaveMastTaskCommandCanExecute()
+        {
+            var mast = CurrentProject.SoftwareConfiguration.MastTask;
+            return ApplicationContext.CanEditConfiguration && IsTaskEdited(mast)
+                && IsTaskPeriodValid(TasksView.TaskEditorManager.Task, 2);
+        }
+
+        public void SaveMastTaskCommandExecute()
+        {
+            TasksView.TaskEditorManager.Apply(TransactionManager);
+        }
+
+        public bool CancelMastTaskCommandCanExecute()
+        {
+            return IsTaskEdited(CurrentProject.SoftwareConfiguration.MastTask);
+        }
+
+        public void CancelMastTaskCommandExecute()
+        {
+            TasksView.TaskEditorManager.Cancel();
+        }
+
+        public bool SaveFastTaskCommandCanExecute()
+        {
+            var fast = CurrentProject.SoftwareConfiguration.FastTask;
+            var edited = IsTaskEdited(fast) ? TasksView.TaskEditorManager.Task : null;
+            return ApplicationContext.CanEditConfiguration && edited != null
+                && edited.ScanMode == TaskScanMode.Periodic
+                && IsTaskPeriodValid(edited, CurrentProject.HardwareConfiguration.MinimumFastTaskPeriod);
+        }
+
+        public void SaveFastTaskCommandExecute()
+        {
+            TasksView.TaskEditorManager.Apply(TransactionManager);
+        }
+
+        public bool CancelFastTaskCommandCanExecute()
+        {
+            return IsTaskEdited(CurrentProject.SoftwareConfiguration.FastTask);
+        }
+
+        public void CancelFastTaskCommandExecute()
+        {
+            TasksView.TaskEditorManager.Cancel();
+        }
+
+        #endregion
+
+        #region Watch lists import/export
+
+        public string WatchlistImportFilePath
+        {
+            get { return _watchlistImportFilePath; }
+            set
+            {
+                _watchlistImportFilePath = value;
+                RaisePropertyChanged("WatchlistImportFilePath");
+            }
+        }
+
+        public string WatchlistExportDirectory
+        {
+            get { return _watchlistExportDirectory; }
+            set
+            {
+                _watchlistExportDirectory = value;
+                RaisePropertyChanged("WatchlistExportDirectory");
+            }
+        }
+
+        public bool IncludeWatchlistHeaders { get; set; }
+
+        protected bool ChooseExportDirectoryCommandCanExecute()
+        {
+            return AttachedView != null;
+        }
+
+        protected void ChooseExportDirectoryCommandExecute()
+        {
+            var directory = AttachedView.GetDirectoryPath();
+            if (directory != null)
+            {
+                WatchlistExportDirectory = directory;
+            }
+        }
+
+        protected bool ChooseWatchlistImportFilePathCommandCanExecute()
+        {
+            return AttachedView != null;
+        }
+
+        protected void ChooseWatchlistImportFilePathCommandExecute()
+        {
+            var file = AttachedView.GetFilePath();
+            if (file != null)
+            {
+                WatchlistImportFilePath = file;
+            }
+        }
+
+        public bool ExportWatchlistCommandCanExecute()
+        {
+            return !string.IsNullOrEmpty(WatchlistExportDirectory) && Directory.Exists(WatchlistExportDirectory)
+                && CurrentProject.SoftwareConfiguration.WatchLists.Count > 0;
+        }
+
+        /// <summary>
+        /// Writes each watch list to "name.csv" in the export folder, one address per line.
+        /// </summary>
+        public void ExportWatchlistCommandExecute()
+        {
+            foreach (var watchList in CurrentProject.SoftwareConfiguration.WatchLists)
+            {
+                var lines = new List<string>();
+                if (IncludeWatchlistHeaders)
+                {
+                    lines.Add("Address;Symbol");
+                }
+                lines.AddRange(watchList.Items.Select(i => i.Address + ";" + (i.Symbol ?? string.Empty)));
+                File.WriteAllLines(Path.Combine(WatchlistExportDirectory, watchList.Name + ".csv"), lines);
+            }
+            CloseWatchlistCommandExecute();
+        }
+
+        public bool ImportWatchlistCommandCanExecute()
+        {
+            return !string.IsNullOrEmpty(WatchlistImportFilePath) && File.Exists(WatchlistImportFilePath)
+                && ApplicationContext.CanEditConfiguration;
+        }
+
+        /// <summary>
+        /// Adds the file as a watch list named after it (a name taken already gets a number);
+        /// lines that are not addresses, such as a header, are skipped. Undo removes it.
+        /// </summary>
+        public void ImportWatchlistCommandExecute()
+        {
+            var watchLists = CurrentProject.SoftwareConfiguration.WatchLists;
+            var baseName = Path.GetFileNameWithoutExtension(WatchlistImportFilePath);
+            var name = baseName;
+            for (int i = 1; watchLists.Any(w => w.Name == name); i++)
+            {
+                name = baseName + "_" + i;
+            }
+            var watchList = new WatchListEntity { Name = name };
+            foreach (var line in File.ReadAllLines(WatchlistImportFilePath))
+            {
+                var cells = line.Split(';', ',', '\t');
+                if (cells[0].Trim().StartsWith("%"))
+                {
+                    watchList.Items.Add(new WatchListItemEntity { Address = cells[0].Trim(), Symbol = cells.Length > 1 ? cells[1].Trim() : null });
+                }
+            }
+            watchLists.Add(watchList);
+            TransactionManager.Record(new UndoRedoCommand("Import watch list " + name,
+                () => watchLists.Remove(watchList), () => watchLists.Add(watchList)));
+            CloseWatchlistCommandExecute();
+        }
+
+        public bool CloseWatchlistCommandCanExecute()
+        {
+            return AttachedView != null;
+        }
+
+        public void CloseWatchlistCommandExecute()
+        {
+            if (AttachedView != null)
+            {
+                AttachedView.CloseCsvView();
+            }
+        }
+
+        #endregion
+
+        #region Undo / redo
+
+        public bool UndoCommandCanExecute()
+        {
+            return TransactionManager.CanUndo && ApplicationContext.CanEditConfiguration;
+        }
+
+        public void UndoCommandExecute()
+        {
+            TransactionManager.Undo();
+        }
+
+        public bool RedoCommandCanExecute()
+        {
+            return TransactionManager.CanRedo && ApplicationContext.CanEditConfiguration;
+        }
+
+        public void RedoCommandExecute()
+        {
+            TransactionManager.Redo();
+        }
+
+        #endregion
+
+        public void RaisePropertyChanged(string propertyName)
+        {
+            var handler = PropertyChanged;
+            if (handler != null)
+            {
+                handler(this, new PropertyChangedEventArgs(propertyName));
+            }
+        }
+    }
+}

@@ -1,0 +1,21 @@
+namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramWorkspace
+{
+    /// <summary>
+    /// The views the program workspace shows.
+    /// </summary>
+    public enum WorkspaceViewType
+    {
+        None,
+        ProgramEditor,
+        DataEditor,
+        CrossReferenceView,
+        AddDdtEntityView,
+        WatchList,
+        TaskMast,
+        TaskFast,
+        CpuBehaviour,
+        MemoryConsumption,
+        UserFunction,
+        UserFunctionBlock
+    }
+}

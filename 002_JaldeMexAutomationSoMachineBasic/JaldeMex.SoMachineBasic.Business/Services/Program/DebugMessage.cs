@@ -1,0 +1,27 @@
+using JaldeMex.Automation.SoMachineBasic.Entities.Program;
+using JaldeMex.Automation.SoMachineBasic.Entities.Program.Pou.IlLadder;
+
+namespace JaldeMex.Automation.SoMachineBasic.Business.Services.Program
+{
+    /// <summary>
+    /// A message of the program check, about one rung.
+    /// </summary>
+    public class DebugMessage
+    {
+        public DebugMessage(MessageLevel level, string text, RungEntity rung, bool preventsIlConversion = false)
+        {
+            Level = level;
+            Text = text;
+            Rung = rung;
+            PreventsIlConversion = preventsIlConversion;
+        }
+
+        public MessageLevel Level { get; private set; }
+
+        public string Text { get; private set; }
+
+        public RungEntity Rung { get; private set; }
+
+        public bool PreventsIlConversion { get; private set; }
+    }
+}

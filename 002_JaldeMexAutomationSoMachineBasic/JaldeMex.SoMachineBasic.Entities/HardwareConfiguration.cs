@@ -1,0 +1,27 @@
+namespace JaldeMex.Automation.SoMachineBasic.Entities
+{
+    /// <summary>
+    /// The controller of the project and the limits it puts on the program.
+    /// </summary>
+    public class HardwareConfiguration
+    {
+        public HardwareConfiguration()
+        {
+            ControllerReference = string.Empty;
+            MinimumFastTaskPeriod = 1;
+            MaximumTaskPeriod = 255;
+        }
+
+        public string ControllerReference { get; set; }
+
+        /// <summary>
+        /// Shortest period, in ms, of the fast task on this controller.
+        /// </summary>
+        public int MinimumFastTaskPeriod { get; set; }
+
+        /// <summary>
+        /// Longest period, in ms, of a periodic task on this controller.
+        /// </summary>
+        public int MaximumTaskPeriod { get; set; }
+    }
+}

@@ -1,0 +1,22 @@
+namespace JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.SimpleObjects
+{
+    /// <summary>
+    /// A constant of the program (%KW, %KD or %KF) with its value.
+    /// </summary>
+    public class ConstantWord : BasePlcObject
+    {
+        private string _value;
+
+        public string Value
+        {
+            get { return _value; }
+            set
+            {
+                _value = value;
+                OnPropertyChanged("Value");
+            }
+        }
+
+        public string Symbol { get; set; }
+    }
+}

@@ -1,0 +1,11 @@
+namespace JaldeMex.Automation.SoMachineBasic.Entities.Program.Pou.IlLadder
+{
+    public class RungEntity : EntityId
+    {
+        public string Name { get; set; }
+
+        public string Comment { get; set; }
+
+        public int RungIndex { get; set; }
+    }
+}

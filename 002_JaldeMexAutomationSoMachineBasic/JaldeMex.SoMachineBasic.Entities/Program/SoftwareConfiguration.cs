@@ -1,0 +1,41 @@
+using System.Collections.Generic;
+using System.Collections.ObjectModel;
+using System.Linq;
+using JaldeMex.Automation.SoMachineBasic.Entities.Program.Pou;
+
+namespace JaldeMex.Automation.SoMachineBasic.Entities.Program
+{
+    /// <summary>
+    /// The program of a project: the MAST and FAST tasks, the POUs and the watch lists.
+    /// </summary>
+    public class SoftwareConfiguration
+    {
+        public SoftwareConfiguration()
+        {
+            MastTask = new TaskEntity { Name = "MAST", ScanMode = TaskScanMode.Cyclic, Period = 10, WatchdogPeriod = 250 };
+            FastTask = new TaskEntity { Name = "FAST", ScanMode = TaskScanMode.Periodic, Period = 5, WatchdogPeriod = 250 };
+            Pous = new ObservableCollection<PouBase>();
+            WatchLists = new ObservableCollection<WatchListEntity>();
+        }
+
+        public TaskEntity MastTask { get; private set; }
+
+        public TaskEntity FastTask { get; private set; }
+
+        public ObservableCollection<PouBase> Pous { get; private set; }
+
+        /// <summary>
+        /// The free POUs (subroutines) of the program.
+        /// </summary>
+        public IEnumerable<FreePou> AllSubroutines
+        {
+            get { return Pous.OfType<FreePou>(); }
+        }
+
+        public ObservableCollection<WatchListEntity> WatchLists { get; private set; }
+
+        public bool IsProgramValid { get; set; }
+
+        public bool IsProgramInIl { get; set; }
+    }
+}

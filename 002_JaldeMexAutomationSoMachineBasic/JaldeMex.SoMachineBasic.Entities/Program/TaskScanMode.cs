@@ -1,0 +1,8 @@
+namespace JaldeMex.Automation.SoMachineBasic.Entities.Program
+{
+    public enum TaskScanMode
+    {
+        Cyclic,
+        Periodic
+    }
+}

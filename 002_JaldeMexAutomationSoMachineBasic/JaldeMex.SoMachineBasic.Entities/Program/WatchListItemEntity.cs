@@ -1,0 +1,9 @@
+namespace JaldeMex.Automation.SoMachineBasic.Entities.Program
+{
+    public class WatchListItemEntity
+    {
+        public string Address { get; set; }
+
+        public string Symbol { get; set; }
+    }
+}

@@ -1,0 +1,218 @@
+using System;
+using System.IO;
+using System.Linq;
+using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramWorkspace;
+using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramWorkspace.Mapping;
+using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramWorkspace.Program.Pou.Grafcet;
+using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramWorkspace.Program.Pou.IlLadder;
+using JaldeMex.Automation.SoMachineBasic.Common.CommonCore.UndoRedo;
+using JaldeMex.Automation.SoMachineBasic.Entities;
+using JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects;
+using JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.SimpleObjects;
+using JaldeMex.Automation.SoMachineBasic.Entities.Program;
+using JaldeMex.Automation.SoMachineBasic.Entities.Program.Pou;
+using JaldeMex.Automation.SoMachineBasic.Entities.Program.Pou.IlLadder;
+using Xunit;
+
+namespace Tests.Part002
+{
+    /// <summary>
+    /// Part 002, jobs 10/14/16/21 entry points: through ProgramWorkspaceController (the base of
+    /// ProgramWorkspacePresenter, whose commands call these methods), since WPF does not run here.
+    /// </summary>
+    public class ProgramWorkspaceTests : IDisposable
+    {
+        private readonly string _dir = Path.Combine(Path.GetTempPath(), "pw" + Guid.NewGuid().ToString("N"));
+        private readonly TestContext _context = new TestContext();
+        private readonly FakeView _view = new FakeView();
+        private readonly ProgramWorkspaceController _controller;
+
+        public ProgramWorkspaceTests()
+        {
+            Directory.CreateDirectory(_dir);
+            _controller = new ProgramWorkspaceController(_context, new TransactionManager()) { AttachedView = _view };
+        }
+
+        public void Dispose()
+        {
+            Directory.Delete(_dir, true);
+        }
+
+        [Fact]
+        public void OpeningPousReusesOneEditorPerPouAndShowsTheProgramEditor()
+        {
+            var ladder = new IlLadderPou { Name = "Main" };
+            var grafcet = new GrafcetPou { Name = "Seq" };
+            _context.CurrentProject.SoftwareConfiguration.Pous.Add(ladder);
+            _context.CurrentProject.SoftwareConfiguration.Pous.Add(grafcet);
+
+            _controller.SelectedProgramTreeItemType = ProgramTreeItemType.Pou;
+            _controller.SelectedProgramTreeItemName = "Seq";
+            _controller.UpdateDisplayedView(null);
+            _controller.OpenPou(ladder);
+            _controller.OpenPou(grafcet);
+
+            Assert.IsType<GrafcetController>(_controller.SelectedPouController);
+            Assert.IsType<IlLadderController>(_controller.GetPouController(ladder));
+            Assert.Equal(2, _controller.PouControllers.Count);
+            Assert.Equal(WorkspaceViewType.ProgramEditor, _controller.CurrentView);
+
+            _context.CurrentProject.SoftwareConfiguration.Pous.Remove(grafcet);
+            _controller.ReleaseRemovedPous();
+            Assert.Null(_controller.SelectedPouController);
+            Assert.Single(_controller.PouControllers);
+        }
+
+        [Fact]
+        public void MastTaskSettingsAreSavedOrCancelledAndSavingIsUndoable()
+        {
+            var mast = _context.CurrentProject.SoftwareConfiguration.MastTask;
+            _controller.SelectedProgramTreeItemType = ProgramTreeItemType.MastTask;
+            _controller.UpdateDisplayedView(null);
+            Assert.Equal(WorkspaceViewType.TaskMast, _controller.CurrentView);
+
+            var edited = _controller.TasksView.TaskEditorManager.Task;
+            edited.ScanMode = TaskScanMode.Periodic;
+            edited.Period = 20;
+            Assert.True(_controller.SaveMastTaskCommandCanExecute());
+            _controller.SaveMastTaskCommandExecute();
+            Assert.Equal(TaskScanMode.Periodic, mast.ScanMode);
+            Assert.Equal(20, mast.Period);
+            Assert.False(_controller.SaveMastTaskCommandCanExecute());
+
+            _controller.TasksView.TaskEditorManager.Task.Period = 30;
+            _controller.CancelMastTaskCommandExecute();
+            Assert.Equal(20, _controller.TasksView.TaskEditorManager.Task.Period);
+            Assert.Equal(20, mast.Period);
+
+            _controller.UndoCommandExecute();
+            Assert.Equal(TaskScanMode.Cyclic, mast.ScanMode);
+            Assert.Equal(10, _controller.TasksView.TaskEditorManager.Task.Period);
+            _controller.RedoCommandExecute();
+            Assert.Equal(20, mast.Period);
+        }
+
+        [Fact]
+        public void FastTaskPeriodMustStayWithinTheControllerRange()
+        {
+            _context.CurrentProject.HardwareConfiguration.MinimumFastTaskPeriod = 2;
+            _controller.SelectedProgramTreeItemType = ProgramTreeItemType.FastTask;
+            _controller.UpdateDisplayedView(null);
+            Assert.Equal(WorkspaceViewType.TaskFast, _controller.CurrentView);
+
+            _controller.TasksView.TaskEditorManager.Task.Period = 1;
+            Assert.False(_controller.SaveFastTaskCommandCanExecute());
+            _controller.TasksView.TaskEditorManager.Task.Period = 8;
+            Assert.True(_controller.SaveFastTaskCommandCanExecute());
+            _controller.SaveFastTaskCommandExecute();
+            Assert.Equal(8, _context.CurrentProject.SoftwareConfiguration.FastTask.Period);
+        }
+
+        [Fact]
+        public void ConstantsAreExportedAndImportedAsCsvAndTheImportIsUndoable()
+        {
+            _context.PlcObjects.Add(new ConstantWord { Address = "%KW1", Value = "16706", Symbol = "AB" });
+            _context.PlcObjects.Add(new ConstantWord { Address = "%KW0", Value = "7" });
+            var constants = _controller.ConstantImportExportController;
+
+            _controller.ConstantImportExportController.ExportConstantPopupCommandExecute();
+            Assert.Equal("ShowExportConstantsPopup", _view.LastCall);
+            _view.Directory = _dir;
+            constants.ChooseExportDirectoryCommandExecute();
+            Assert.True(constants.ExportConstantCommandCanExecute());
+            constants.ExportConstantCommandExecute();
+            Assert.Equal(new[] { "Address;Value;Symbol", "%KW0;7;", "%KW1;16706;AB" }, File.ReadAllLines(constants.ExportFilePath));
+            Assert.Equal("CloseCsvView", _view.LastCall);
+
+            constants.ExportType = ConstantExportType.AsciiWord;
+            constants.ExportConstantCommandExecute();
+            Assert.Equal("%KW1;AB;AB", File.ReadAllLines(constants.ExportFilePath)[2]);
+
+            var file = Path.Combine(_dir, "in.csv");
+            File.WriteAllLines(file, new[] { "Address;Value", "%KW0;42", "%KW5;3;Five" });
+            _view.File = file;
+            constants.ChooseImportFilePathCommandExecute();
+            constants.ImportConstantCommandExecute();
+            Assert.Equal("42", ((ConstantWord)_context.PlcObjects.GetPlcObject("%KW0", false, false)).Value);
+            Assert.Equal("Five", ((ConstantWord)_context.PlcObjects.GetPlcObject("%KW5", false, false)).Symbol);
+
+            _controller.UndoCommandExecute();
+            Assert.Equal("7", ((ConstantWord)_context.PlcObjects.GetPlcObject("%KW0", false, false)).Value);
+            Assert.Null(_context.PlcObjects.GetPlcObject("%KW5", false, false));
+        }
+
+        [Fact]
+        public void WatchListsAreExportedAndImportedAndTheImportIsUndoable()
+        {
+            var watchLists = _context.CurrentProject.SoftwareConfiguration.WatchLists;
+            var list = new WatchListEntity { Name = "Table" };
+            list.Items.Add(new WatchListItemEntity { Address = "%MW3", Symbol = "Speed" });
+            watchLists.Add(list);
+
+            _view.Directory = _dir;
+            _controller.WatchlistExportDirectory = _view.GetDirectoryPath();
+            Assert.True(_controller.ExportWatchlistCommandCanExecute());
+            _controller.ExportWatchlistCommandExecute();
+            var exported = Path.Combine(_dir, "Table.csv");
+            Assert.Equal(new[] { "Address;Symbol", "%MW3;Speed" }, File.ReadAllLines(exported));
+
+            _controller.WatchlistImportFilePath = exported;
+            Assert.True(_controller.ImportWatchlistCommandCanExecute());
+            _controller.ImportWatchlistCommandExecute();
+            Assert.Equal(2, watchLists.Count);
+            Assert.Equal("Table_1", watchLists[1].Name);
+            Assert.Equal("%MW3", watchLists[1].Items.Single().Address);
+
+            _controller.UndoCommandExecute();
+            Assert.Single(watchLists);
+            _controller.RedoCommandExecute();
+            Assert.Equal(2, watchLists.Count);
+        }
+
+        [Fact]
+        public void ANewChangeEmptiesTheRedoStackAndALockedProjectCannotBeChanged()
+        {
+            var manager = new TransactionManager();
+            int value = 0;
+            manager.Record(new JaldeMex.Automation.SoMachineBasic.Common.CommonCore.UndoRedo.UndoRedoCommands.UndoRedoCommand("a", () => value = 0, () => value = 1));
+            manager.Undo();
+            Assert.True(manager.CanRedo);
+            manager.Record(new JaldeMex.Automation.SoMachineBasic.Common.CommonCore.UndoRedo.UndoRedoCommands.UndoRedoCommand("b", () => { }, () => { }));
+            Assert.False(manager.CanRedo);
+
+            _context.ApplicationContext.IsLocked = true;
+            _controller.SelectedProgramTreeItemType = ProgramTreeItemType.MastTask;
+            _controller.UpdateDisplayedView(null);
+            _controller.TasksView.TaskEditorManager.Task.Period = 50;
+            _controller.TasksView.TaskEditorManager.Task.ScanMode = TaskScanMode.Periodic;
+            Assert.False(_controller.SaveMastTaskCommandCanExecute());
+            Assert.False(_controller.ConstantImportExportController.ImportConstantPopupCommandCanExecute());
+        }
+
+        private sealed class TestContext : ISoMachineBasicContext
+        {
+            public IApplicationContext ApplicationContext { get; } = new ApplicationContext();
+
+            public ProjectDescriptor CurrentProject { get; } = new ProjectDescriptor();
+
+            public PlcObjects PlcObjects { get; } = new PlcObjects();
+        }
+
+        private sealed class FakeView : IProgramWorkspaceView
+        {
+            public string LastCall;
+            public string Directory;
+            public string File;
+
+            public void ExpandConfiguration() { LastCall = "ExpandConfiguration"; }
+            public void AskApplyMappingChanges() { LastCall = "AskApplyMappingChanges"; }
+            public void ShowExportConstantsPopup() { LastCall = "ShowExportConstantsPopup"; }
+            public void ShowImportConstantsPopup() { LastCall = "ShowImportConstantsPopup"; }
+            public void ShowExportWatchlistsPopup() { LastCall = "ShowExportWatchlistsPopup"; }
+            public void ShowImportWatchlistsPopup() { LastCall = "ShowImportWatchlistsPopup"; }
+            public string GetDirectoryPath() { return Directory; }
+            public string GetFilePath(bool multiple = false) { return File; }
+            public void CloseCsvView() { LastCall = "CloseCsvView"; }
+        }
+    }
+}
