@@ -2,6 +2,7 @@ using System;
 using System.Globalization;
 using System.Windows.Data;
 using JaldeMex.Automation.SoMachineBasic.Common.CommonCore.ManagementLevel;
+using JaldeMex.Automation.SoMachineBasic.Entities;
 
 namespace JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.ModuleProgramWorkspace.Converters
 {
