@@ -8,7 +8,7 @@ namespace Tests.Part001
 {
     /// <summary>
     /// The jobs of part 001, run on the sample configuration: CPU with 14 inputs, 10 outputs and
-    /// 2 analog inputs, cartridge C2AI2 in slot 1, one 8-in/8-out digital expansion module.
+    /// 2 analog inputs, cartridge SIMCART2AI in slot 1, one 8-in/8-out digital expansion module.
     /// </summary>
     public class JobTests
     {
@@ -19,10 +19,10 @@ namespace Tests.Part001
         [Fact]
         public void Start_opens_the_status_window_for_the_configuration()
         {
-            Assert.Equal("M221C24R", dialog.Text);
+            Assert.Equal("SIMCPU24R", dialog.Text);
             Assert.True(L(dialog, "iLabel13").Visible && L(dialog, "oLabel9").Visible && L(dialog, "aLabel3").Visible);
             Assert.False(L(dialog, "iLabel14").Visible || L(dialog, "oLabel10").Visible);
-            Assert.Equal("C2AI2", L(dialog, "cart1GroupLabel").Text);
+            Assert.Equal("SIMCART2AI", L(dialog, "cart1GroupLabel").Text);
             Assert.IsType<DigitalPanel_2_16>(Sim.F<ExpansionPanel[]>(dialog, "panels")[0]);
         }
 
@@ -101,7 +101,7 @@ namespace Tests.Part001
             Assert.True(info.IsFormShown);
             DiscreteInput.getInstance().writeModuleBit(0, 7, true);
             Sim.Call(info, "updateInfoPanelTimer_Tick", null, EventArgs.Empty);
-            Assert.Equal("M221C24R 1.3.2.0 0 1", L(info, "refTextLabel").Text + " " + L(info, "fwVersionTextLabel").Text + " " + L(info, "IoIssueTextLabel").Text + " " + L(info, "fIoCountTextLabel").Text);
+            Assert.Equal("SIMCPU24R 1.3.2.0 0 1", L(info, "refTextLabel").Text + " " + L(info, "fwVersionTextLabel").Text + " " + L(info, "IoIssueTextLabel").Text + " " + L(info, "fIoCountTextLabel").Text);
             Assert.Equal("Firmware Version:", L(info, "fwVersionLabel").Text);
             DiscreteInput.getInstance().writeModuleBit(0, 7, false);
             Sim.Call(info, "picTop_MouseClick", null, Sim.Left);
