@@ -120,7 +120,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramW
                         controller = new UserFunctionBlockPouController();
                         break;
                     default:
-                        controller = new IlLadderController();
+                        controller = new IlLadderController((Entities.Program.Pou.IlLadder.IlLadderPou)pou, TransactionManager);
                         break;
                 }
                 controller.Pou = pou;

@@ -1,21 +1,435 @@
+using System;
+using System.Collections.Generic;
+using System.ComponentModel;
+using System.Linq;
+using System.Windows.Input;
+using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramWorkspace.IL;
+using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramWorkspace.Ladder;
+using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramWorkspace.Ladder.ViewModels;
 using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramWorkspace.Program.Pou;
+using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramWorkspace.Program.Pou.IlLadder;
+using JaldeMex.Automation.SoMachineBasic.Common.CommonCore.Collections;
+using JaldeMex.Automation.SoMachineBasic.Common.CommonCore.UndoRedo;
+using JaldeMex.Automation.SoMachineBasic.Common.CommonCore.UndoRedo.UndoRedoCommands;
+using JaldeMex.Automation.SoMachineBasic.Entities.Program;
 using JaldeMex.Automation.SoMachineBasic.Entities.Program.Pou.IlLadder;
+using JaldeMex.Automation.SoMachineBasic.UI.Presenters.Common;
 
 namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramWorkspace
 {
     /// <summary>
-    /// The controller of one rung of an IL/Ladder POU.
+    /// The controller of one rung of an IL/Ladder POU: its ladder elements, its IL lines, the
+    /// conversion between them, and the undo records of the changes made to them.
     /// </summary>
-    public class RungController
+    public class RungController : IRungController, INotifyPropertyChanged
     {
+        /// <summary>The two languages of a rung: [0] Ladder, [1] IL.</summary>
+        public static readonly string[] Languages = { "Ladder", "IL" };
+
+        /// <summary>The IL lines last copied, shared by every rung.</summary>
+        private static List<string> _copiedLines = new List<string>();
+
+        private ICommand _copyCommand;
+        private ICommand _cutCommand;
+        private ICommand _pasteCommand;
+        private ICommand _deleteInstructionsCommand;
+        private ICommand _insertNewLineCommand;
+
         public RungController(PouController pouController, RungEntity entity)
         {
             PouController = pouController;
             Entity = entity;
+            LadderElements = new ObservableCollectionExtended<LadderElementViewModel>(entity.LadderElements.Select(e => new LadderElementViewModel(e, this)));
+            InstructionLines = new ObservableCollectionExtended<InstructionLineViewModel>(entity.InstructionLines.Select(l => new InstructionLineViewModel(l, this)));
+            RenumberLines();
         }
+
+        public event PropertyChangedEventHandler PropertyChanged;
+
+        public event EventHandler<LadderElementEventArgs> ElementAdded;
+
+        public event EventHandler<LadderElementEventArgs> ElementRemoved;
+
+        public event EventHandler<LadderElementEventArgs> ElementMoved;
+
+        public event EventHandler InstructionsChanged;
 
         public PouController PouController { get; private set; }
 
         public RungEntity Entity { get; private set; }
+
+        public ObservableCollectionExtended<LadderElementViewModel> LadderElements { get; private set; }
+
+        public ObservableCollectionExtended<InstructionLineViewModel> InstructionLines { get; private set; }
+
+        /// <summary>True while the rung is edited in Ladder, false in IL.</summary>
+        public bool IsLadderSelected
+        {
+            get { return Entity.IsLadder; }
+            private set
+            {
+                if (Entity.IsLadder != value)
+                {
+                    Entity.IsLadder = value;
+                    OnPropertyChanged("IsLadderSelected");
+                }
+            }
+        }
+
+        public bool IsRungSelected
+        {
+            get { return _isRungSelected; }
+            set { if (_isRungSelected != value) { _isRungSelected = value; OnPropertyChanged("IsRungSelected"); } }
+        }
+        private bool _isRungSelected;
+
+        public IEnumerable<LadderElementViewModel> SelectedElements
+        {
+            get { return LadderElements.Where(e => e.IsSelected); }
+        }
+
+        public IList<InstructionLineViewModel> SelectedInstructions
+        {
+            get { return InstructionLines.Where(l => l.IsSelected).ToList(); }
+        }
+
+        public ICommand CopyCommand
+        {
+            get { return _copyCommand ?? (_copyCommand = new RelayCommand(p => CopyInstructions(), p => SelectedInstructions.Count > 0)); }
+        }
+
+        public ICommand CutCommand
+        {
+            get { return _cutCommand ?? (_cutCommand = new RelayCommand(p => { CopyInstructions(); DeleteInstructions(); }, p => SelectedInstructions.Count > 0)); }
+        }
+
+        public ICommand PasteCommand
+        {
+            get { return _pasteCommand ?? (_pasteCommand = new RelayCommand(p => PasteInstructions(), p => _copiedLines.Count > 0 && !IsLadderSelected)); }
+        }
+
+        public ICommand DeleteInstructionsCommand
+        {
+            get { return _deleteInstructionsCommand ?? (_deleteInstructionsCommand = new RelayCommand(p => DeleteInstructions(), p => SelectedInstructions.Count > 0)); }
+        }
+
+        public ICommand InsertNewLineCommand
+        {
+            get { return _insertNewLineCommand ?? (_insertNewLineCommand = new RelayCommand(p => InsertNewLine(SelectedInstructions.LastOrDefault(), -1), p => !IsLadderSelected)); }
+        }
+
+        private ITransactionManager TransactionManager
+        {
+            get
+            {
+                var ilLadderController = PouController as IlLadderController;
+                return ilLadderController != null ? ilLadderController.TransactionManager : null;
+            }
+        }
+
+        #region Ladder
+
+        /// <summary>
+        /// Places a new element in a cell. A floating element follows the mouse and is only
+        /// recorded for undo once validated (see <see cref="ValidateElement"/>).
+        /// </summary>
+        public LadderElementViewModel AddNewElement(LadderCell cell, bool isFloating)
+        {
+            var entity = new LadderEntity
+            {
+                ElementType = cell.LadderProgramElement.ElementType,
+                Row = cell.Row,
+                Column = cell.Column,
+                Connections = cell.Connection
+            };
+            var element = new LadderElementViewModel(entity, this) { IsFloating = isFloating, IsValidated = !isFloating };
+            InsertElement(element);
+            if (!isFloating)
+            {
+                Record("Add ladder element", () => DetachElement(element), () => InsertElement(element));
+            }
+            return element;
+        }
+
+        /// <summary>Drops a floating element where it stands.</summary>
+        public void ValidateElement(LadderElementViewModel element)
+        {
+            element.IsFloating = false;
+            element.IsValidated = true;
+            Record("Add ladder element", () => DetachElement(element), () => InsertElement(element));
+        }
+
+        public void RemoveElement(LadderElementViewModel element)
+        {
+            if (element == null || !LadderElements.Contains(element)) return;
+            DetachElement(element);
+            if (element.IsValidated)
+            {
+                Record("Remove ladder element", () => InsertElement(element), () => DetachElement(element));
+            }
+        }
+
+        /// <summary>Moves elements by rows and columns; elements would leave the grid are not moved.</summary>
+        public void MoveElements(IList<LadderElementViewModel> elements, int deltaRow, int deltaColumn, bool record)
+        {
+            if (elements.Any(e => e.Row + deltaRow < 0 || e.Column + deltaColumn < 0)) return;
+            Action move = () => Shift(elements, deltaRow, deltaColumn);
+            Action back = () => Shift(elements, -deltaRow, -deltaColumn);
+            move();
+            if (record) Record("Move ladder elements", back, move);
+        }
+
+        public void MoveElement(LadderElementViewModel element, int row, int column)
+        {
+            MoveElements(new[] { element }, row - element.Row, column - element.Column, element.IsValidated);
+        }
+
+        /// <summary>Removes the empty placeholder cells but the one given.</summary>
+        public void RemoveEmptyCells(LadderElementViewModel keep)
+        {
+            foreach (var empty in LadderElements.Where(e => e.IsEmpty && e != keep).ToList())
+            {
+                DetachElement(empty);
+            }
+        }
+
+        /// <summary>Removes the elements still floating, dropped by a cancelled placement.</summary>
+        public void ResetTemporaryItems()
+        {
+            foreach (var floating in LadderElements.Where(e => e.IsFloating).ToList())
+            {
+                DetachElement(floating);
+            }
+        }
+
+        private void Shift(IList<LadderElementViewModel> elements, int deltaRow, int deltaColumn)
+        {
+            foreach (var e in elements)
+            {
+                e.Row += deltaRow;
+                e.Column += deltaColumn;
+            }
+            Raise(ElementMoved, elements);
+        }
+
+        private void InsertElement(LadderElementViewModel element)
+        {
+            Entity.LadderElements.Add(element.Entity);
+            LadderElements.Add(element);
+            Raise(ElementAdded, new[] { element });
+        }
+
+        private void DetachElement(LadderElementViewModel element)
+        {
+            Entity.LadderElements.Remove(element.Entity);
+            LadderElements.Remove(element);
+            Raise(ElementRemoved, new[] { element });
+        }
+
+        #endregion
+
+        #region IL
+
+        public void SelectIlLine(int serialNumber, bool isSelected)
+        {
+            var line = InstructionLines.FirstOrDefault(l => l.SerialNumber == serialNumber);
+            if (line != null) line.IsSelected = isSelected;
+        }
+
+        public void UnSelectAllInstructionsLines()
+        {
+            foreach (var line in InstructionLines) line.IsSelected = false;
+        }
+
+        /// <summary>
+        /// Inserts a line after the one given (at the top when none); when a caret position is
+        /// given, the text after it moves to the new line.
+        /// </summary>
+        public InstructionLineViewModel InsertNewLine(InstructionLineViewModel after, int caretPosition)
+        {
+            string moved = string.Empty;
+            if (after != null && caretPosition >= 0 && after.InstText != null && caretPosition < after.InstText.Length)
+            {
+                var text = after.InstText;
+                moved = text.Substring(caretPosition).Trim();
+                ChangeText(after, text.Substring(0, caretPosition).TrimEnd());
+            }
+            int index = after == null ? 0 : InstructionLines.IndexOf(after) + 1;
+            var line = new InstructionLineViewModel(new InstructionLineEntity { InstructionLine = moved }, this);
+            InsertLine(index, line);
+            Record("Insert IL line", () => RemoveLine(line), () => InsertLine(index, line));
+            OnInstructionsChanged();
+            return line;
+        }
+
+        /// <summary>Changes the text of a line, recorded for undo.</summary>
+        public void ChangeText(InstructionLineViewModel line, string text)
+        {
+            var old = line.InstText;
+            if (old == text) return;
+            line.InstText = text;
+            Record("Edit IL line", () => line.InstText = old, () => line.InstText = text);
+        }
+
+        public void DeleteInstructions()
+        {
+            var selected = SelectedInstructions;
+            if (selected.Count == 0) return;
+            var removed = selected.Select(l => Tuple.Create(InstructionLines.IndexOf(l), l)).ToList();
+            foreach (var r in removed) RemoveLine(r.Item2);
+            Record("Delete IL lines", () => { foreach (var r in removed) InsertLine(r.Item1, r.Item2); },
+                                      () => { foreach (var r in removed) RemoveLine(r.Item2); });
+            OnInstructionsChanged();
+        }
+
+        private void CopyInstructions()
+        {
+            _copiedLines = SelectedInstructions.Select(l => l.InstText).ToList();
+        }
+
+        /// <summary>Pastes the copied lines above or below the line that asked for it, or after the selection.</summary>
+        private void PasteInstructions()
+        {
+            var target = InstructionLines.FirstOrDefault(l => l.InsertAbove || l.InsertBelow) ?? SelectedInstructions.LastOrDefault();
+            int index = target == null ? InstructionLines.Count : InstructionLines.IndexOf(target) + (target.InsertAbove ? 0 : 1);
+            var added = _copiedLines.Select(t => new InstructionLineViewModel(new InstructionLineEntity { InstructionLine = t }, this)).ToList();
+            for (int i = 0; i < added.Count; i++) InsertLine(index + i, added[i]);
+            Record("Paste IL lines", () => { foreach (var l in added) RemoveLine(l); },
+                                     () => { for (int i = 0; i < added.Count; i++) InsertLine(index + i, added[i]); });
+            OnInstructionsChanged();
+        }
+
+        private void InsertLine(int index, InstructionLineViewModel line)
+        {
+            index = Math.Min(index, InstructionLines.Count);
+            Entity.InstructionLines.Insert(Math.Min(index, Entity.InstructionLines.Count), line.Entity);
+            InstructionLines.Insert(index, line);
+            RenumberLines();
+        }
+
+        private void RemoveLine(InstructionLineViewModel line)
+        {
+            Entity.InstructionLines.Remove(line.Entity);
+            InstructionLines.Remove(line);
+            RenumberLines();
+        }
+
+        private void RenumberLines()
+        {
+            for (int i = 0; i < InstructionLines.Count; i++) InstructionLines[i].SerialNumber = i;
+        }
+
+        #endregion
+
+        #region Conversion
+
+        /// <summary>Whether the rung can be shown in the other language (or is already in it).</summary>
+        public bool CanConvert(string language)
+        {
+            if (language == Languages[0])
+            {
+                return IsLadderSelected || LadderIlConverter.ToLadder(InstructionLines.Select(l => l.InstText), ColumnCount) != null;
+            }
+            return !IsLadderSelected || LadderIlConverter.ToIl(ValidatedEntities()) != null;
+        }
+
+        /// <summary>
+        /// Converts the rung to the language given (Languages[0] Ladder, Languages[1] IL).
+        /// Returns false, changing nothing, when it cannot be converted.
+        /// </summary>
+        public bool Convert(string language)
+        {
+            if ((language == Languages[0]) == IsLadderSelected) return true;
+            var conversion = CreateConversion(language);
+            if (conversion == null) return false;
+            conversion.Redo();
+            var manager = TransactionManager;
+            if (manager != null) manager.Record(conversion);
+            return true;
+        }
+
+        /// <summary>
+        /// The change that converts the rung to the language given, not yet done; null when the
+        /// rung is already in that language or cannot be converted.
+        /// </summary>
+        public IUndoRedoCommand CreateConversion(string language)
+        {
+            bool toLadder = language == Languages[0];
+            if (toLadder == IsLadderSelected) return null;
+            var oldLadder = LadderElements.ToList();
+            var oldLines = InstructionLines.ToList();
+            List<LadderElementViewModel> newLadder;
+            List<InstructionLineViewModel> newLines;
+            if (toLadder)
+            {
+                var entities = LadderIlConverter.ToLadder(oldLines.Select(l => l.InstText), ColumnCount);
+                if (entities == null) return null;
+                newLadder = entities.Select(e => new LadderElementViewModel(e, this)).ToList();
+                newLines = new List<InstructionLineViewModel>();
+            }
+            else
+            {
+                var lines = LadderIlConverter.ToIl(ValidatedEntities());
+                if (lines == null) return null;
+                newLines = lines.Select(t => new InstructionLineViewModel(new InstructionLineEntity { InstructionLine = t }, this)).ToList();
+                newLadder = new List<LadderElementViewModel>();
+            }
+            return new UndoRedoCommand("Convert rung", () => SetContent(oldLadder, oldLines, !toLadder), () => SetContent(newLadder, newLines, toLadder));
+        }
+
+        private int ColumnCount
+        {
+            get
+            {
+                var ilLadderController = PouController as IlLadderController;
+                return ilLadderController != null ? ilLadderController.ColumnCount : IlLadderController.DefaultColumnCount;
+            }
+        }
+
+        private IEnumerable<LadderEntity> ValidatedEntities()
+        {
+            return LadderElements.Where(e => e.IsValidated && !e.IsFloating).Select(e => e.Entity);
+        }
+
+        private void SetContent(List<LadderElementViewModel> ladder, List<InstructionLineViewModel> lines, bool isLadder)
+        {
+            LadderElements.Clear();
+            Entity.LadderElements.Clear();
+            foreach (var e in ladder) { Entity.LadderElements.Add(e.Entity); LadderElements.Add(e); }
+            InstructionLines.Clear();
+            Entity.InstructionLines.Clear();
+            foreach (var l in lines) { Entity.InstructionLines.Add(l.Entity); InstructionLines.Add(l); }
+            RenumberLines();
+            IsLadderSelected = isLadder;
+            OnInstructionsChanged();
+        }
+
+        #endregion
+
+        private void Record(string description, Action undo, Action redo)
+        {
+            var manager = TransactionManager;
+            if (manager != null)
+            {
+                manager.Record(new UndoRedoCommand(description, undo, redo));
+            }
+        }
+
+        private void Raise(EventHandler<LadderElementEventArgs> handler, IList<LadderElementViewModel> elements)
+        {
+            if (handler != null) handler(this, new LadderElementEventArgs(elements));
+        }
+
+        private void OnInstructionsChanged()
+        {
+            var handler = InstructionsChanged;
+            if (handler != null) handler(this, EventArgs.Empty);
+        }
+
+        protected void OnPropertyChanged(string name)
+        {
+            var handler = PropertyChanged;
+            if (handler != null) handler(this, new PropertyChangedEventArgs(name));
+        }
     }
 }

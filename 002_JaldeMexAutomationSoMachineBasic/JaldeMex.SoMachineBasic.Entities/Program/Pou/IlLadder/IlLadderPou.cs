@@ -1,4 +1,4 @@
-using System.Collections.ObjectModel;
+using JaldeMex.Automation.SoMachineBasic.Common.CommonCore.Collections;
 
 namespace JaldeMex.Automation.SoMachineBasic.Entities.Program.Pou.IlLadder
 {
@@ -10,9 +10,9 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.Program.Pou.IlLadder
         public IlLadderPou()
             : base(PouType.IlLadder)
         {
-            RungEntities = new ObservableCollection<RungEntity>();
+            RungEntities = new ObservableCollectionExtended<RungEntity>();
         }
 
-        public ObservableCollection<RungEntity> RungEntities { get; private set; }
+        public ObservableCollectionExtended<RungEntity> RungEntities { get; private set; }
     }
 }

@@ -1,6 +1,58 @@
+using System.ComponentModel;
+using JaldeMex.Automation.SoMachineBasic.Entities.Program;
+
 namespace JaldeMex.Automation.SoMachineBasic.Entities.Program.Pou.IlLadder
 {
-    public class LadderEntity
+    /// <summary>
+    /// One element of a ladder rung: its kind, its cell, its wiring and its operand.
+    /// </summary>
+    public class LadderEntity : EntityId, INotifyPropertyChanged
     {
+        private int _row;
+        private int _column;
+        private Connections _connections;
+        private string _descriptor;
+
+        public event PropertyChangedEventHandler PropertyChanged;
+
+        public ProgramElementTypes ElementType { get; set; }
+
+        public int Row
+        {
+            get { return _row; }
+            set { _row = value; OnPropertyChanged("Row"); }
+        }
+
+        public int Column
+        {
+            get { return _column; }
+            set { _column = value; OnPropertyChanged("Column"); }
+        }
+
+        public Connections Connections
+        {
+            get { return _connections; }
+            set { _connections = value; OnPropertyChanged("Connections"); }
+        }
+
+        /// <summary>
+        /// The operand (address or symbol) of a contact or coil.
+        /// </summary>
+        public string Descriptor
+        {
+            get { return _descriptor; }
+            set { _descriptor = value; OnPropertyChanged("Descriptor"); }
+        }
+
+        public LadderEntity Clone()
+        {
+            return new LadderEntity { Id = Id, ElementType = ElementType, Row = Row, Column = Column, Connections = Connections, Descriptor = Descriptor };
+        }
+
+        private void OnPropertyChanged(string name)
+        {
+            var handler = PropertyChanged;
+            if (handler != null) handler(this, new PropertyChangedEventArgs(name));
+        }
     }
 }

@@ -1,9 +1,401 @@
+using System;
+using System.Collections.Generic;
+using System.ComponentModel;
+using System.Linq;
+using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramWorkspace.IL;
+using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramWorkspace.Ladder.ViewModels;
+using JaldeMex.Automation.SoMachineBasic.Common.CommonCore.Collections;
+using JaldeMex.Automation.SoMachineBasic.Common.CommonCore.UndoRedo;
+using JaldeMex.Automation.SoMachineBasic.Common.CommonCore.UndoRedo.UndoRedoCommands;
+using JaldeMex.Automation.SoMachineBasic.Entities.Program;
+using JaldeMex.Automation.SoMachineBasic.Entities.Program.Pou.IlLadder;
+using JaldeMex.Automation.SoMachineBasic.Entities.Program.Pou.IlLadder.LadderProgram;
+
 namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramWorkspace.Program.Pou.IlLadder
 {
     /// <summary>
-    /// The controller of an IL/Ladder program organization unit.
+    /// The controller of an IL/Ladder program organization unit: its rungs, the rung and tool
+    /// selection, the grid width, and the IL/Ladder conversion of its rungs.
     /// </summary>
-    public class IlLadderController : PouController
+    public class IlLadderController : PouController, INotifyPropertyChanged
     {
+        public const int DefaultColumnCount = 11;
+        public const int MinColumnCount = 11;
+        public const int MaxColumnCount = 30;
+
+        private RungController _selectedRung;
+        private LadderProgramElement _selectedTool = new LadderProgramElement(ProgramElementTypes.None);
+        private int _columnCount = DefaultColumnCount;
+        private bool _isBranchMode;
+
+        public IlLadderController(IlLadderPou pou, ITransactionManager transactionManager)
+        {
+            Pou = pou;
+            TransactionManager = transactionManager;
+            Rungs = new ObservableCollectionExtended<RungController>(pou.RungEntities.Select(r => new RungController(this, r)));
+            SelectedRung = Rungs.FirstOrDefault();
+        }
+
+        public event PropertyChangedEventHandler PropertyChanged;
+
+        public event EventHandler SelectedToolChanged;
+
+        public ITransactionManager TransactionManager { get; private set; }
+
+        public IlLadderPou IlLadderPou
+        {
+            get { return (IlLadderPou)Pou; }
+        }
+
+        public ObservableCollectionExtended<RungController> Rungs { get; private set; }
+
+        /// <summary>The rung the editor acts on; it is the only selected rung once set.</summary>
+        public RungController SelectedRung
+        {
+            get { return _selectedRung; }
+            set { SelectRung(value, false, true); }
+        }
+
+        public IList<RungController> SelectedRungs
+        {
+            get { return Rungs.Where(r => r.IsRungSelected).ToList(); }
+        }
+
+        /// <summary>Columns of the ladder grid of every rung.</summary>
+        public int ColumnCount
+        {
+            get { return _columnCount; }
+            set { if (_columnCount != value) { _columnCount = value; OnPropertyChanged("ColumnCount"); } }
+        }
+
+        public LadderProgramElement SelectedTool
+        {
+            get { return _selectedTool; }
+            set
+            {
+                _selectedTool = value ?? new LadderProgramElement(ProgramElementTypes.None);
+                OnPropertyChanged("SelectedTool");
+                var handler = SelectedToolChanged;
+                if (handler != null) handler(this, EventArgs.Empty);
+            }
+        }
+
+        /// <summary>While true, new contacts are put in parallel with the one before.</summary>
+        public bool IsBranchMode
+        {
+            get { return _isBranchMode; }
+            set { if (_isBranchMode != value) { _isBranchMode = value; OnPropertyChanged("IsBranchMode"); } }
+        }
+
+        public bool IsBranchingEnabled()
+        {
+            return IsBranchMode && SelectedRung != null && SelectedRung.IsLadderSelected;
+        }
+
+        public void ResetSelectedTool()
+        {
+            SelectedTool = new LadderProgramElement(ProgramElementTypes.None);
+        }
+
+        public RungController GetRungController(Guid rungId)
+        {
+            return Rungs.FirstOrDefault(r => r.Entity.Id == rungId);
+        }
+
+        #region Rung selection
+
+        /// <summary>Selects a rung, adding it to the selection or replacing it.</summary>
+        public void SelectRung(RungController rung, bool addToSelection, bool makeCurrent)
+        {
+            if (!addToSelection)
+            {
+                foreach (var other in Rungs.Where(r => r != rung)) other.IsRungSelected = false;
+            }
+            if (rung != null) rung.IsRungSelected = true;
+            if (makeCurrent && _selectedRung != rung)
+            {
+                _selectedRung = rung;
+                OnPropertyChanged("SelectedRung");
+            }
+        }
+
+        public void ToggleSelectionOnRung(RungController rung)
+        {
+            if (rung == null) return;
+            if (rung.IsRungSelected && SelectedRungs.Count > 1)
+            {
+                rung.IsRungSelected = false;
+                if (_selectedRung == rung) SelectRung(SelectedRungs.First(), true, true);
+            }
+            else
+            {
+                SelectRung(rung, true, true);
+            }
+        }
+
+        public void SelectNextRung()
+        {
+            int index = Rungs.IndexOf(SelectedRung);
+            if (index >= 0 && index < Rungs.Count - 1) SelectedRung = Rungs[index + 1];
+        }
+
+        public void SelectPreviousRung()
+        {
+            int index = Rungs.IndexOf(SelectedRung);
+            if (index > 0) SelectedRung = Rungs[index - 1];
+        }
+
+        #endregion
+
+        #region Rung commands
+
+        public bool AddNewRungCommandCanExecute()
+        {
+            return true;
+        }
+
+        /// <summary>Adds a new Ladder rung at the end and selects it.</summary>
+        public void AddNewRungCommandExecute()
+        {
+            InsertNewRung(Rungs.Count);
+        }
+
+        public bool InsertRungCommandCanExecute()
+        {
+            return SelectedRung != null;
+        }
+
+        /// <summary>Inserts a new rung above the selected one.</summary>
+        public void InsertRungCommandExecute()
+        {
+            InsertNewRung(SelectedRung == null ? Rungs.Count : Rungs.IndexOf(SelectedRung));
+        }
+
+        public bool DeleteSelectedRungCommandCanExecute()
+        {
+            return SelectedRungs.Count > 0;
+        }
+
+        /// <summary>Deletes the selected rungs; the rung after them becomes the selected one.</summary>
+        public void DeleteSelectedRungCommandExecute()
+        {
+            var removed = SelectedRungs.Select(r => Tuple.Create(Rungs.IndexOf(r), r)).OrderBy(t => t.Item1).ToList();
+            if (removed.Count == 0) return;
+            Action redo = () =>
+            {
+                foreach (var r in removed) RemoveRung(r.Item2);
+                SelectedRung = Rungs.Count == 0 ? null : Rungs[Math.Min(removed[0].Item1, Rungs.Count - 1)];
+            };
+            Action undo = () =>
+            {
+                foreach (var r in removed) InsertRung(r.Item1, r.Item2);
+                SelectedRung = removed[0].Item2;
+            };
+            redo();
+            Record("Delete rungs", undo, redo);
+        }
+
+        public bool DeleteRungCommandCanExecute()
+        {
+            return DeleteSelectedRungCommandCanExecute();
+        }
+
+        public void DeleteRungCommandExecute()
+        {
+            DeleteSelectedRungCommandExecute();
+        }
+
+        public bool IncreaseColumnCountCanExecute()
+        {
+            return ColumnCount < MaxColumnCount;
+        }
+
+        public void IncreaseColumnCountExecute()
+        {
+            if (IncreaseColumnCountCanExecute()) ColumnCount++;
+        }
+
+        /// <summary>The grid may shrink only while no element stands in its last column.</summary>
+        public bool ReduceColumnCountCanExecute()
+        {
+            return ColumnCount > MinColumnCount
+                && !Rungs.SelectMany(r => r.LadderElements).Any(e => e.Column + e.Width >= ColumnCount);
+        }
+
+        public void ReduceColumnCountExecute()
+        {
+            if (ReduceColumnCountCanExecute()) ColumnCount--;
+        }
+
+        private void InsertNewRung(int index)
+        {
+            var rung = new RungController(this, new RungEntity());
+            Action redo = () => { InsertRung(index, rung); SelectedRung = rung; };
+            Action undo = () => { RemoveRung(rung); SelectedRung = Rungs.Count == 0 ? null : Rungs[Math.Min(index, Rungs.Count - 1)]; };
+            redo();
+            Record("Add rung", undo, redo);
+        }
+
+        private void InsertRung(int index, RungController rung)
+        {
+            index = Math.Min(index, Rungs.Count);
+            IlLadderPou.RungEntities.Insert(index, rung.Entity);
+            Rungs.Insert(index, rung);
+            RenumberRungs();
+        }
+
+        private void RemoveRung(RungController rung)
+        {
+            rung.IsRungSelected = false;
+            IlLadderPou.RungEntities.Remove(rung.Entity);
+            Rungs.Remove(rung);
+            RenumberRungs();
+        }
+
+        private void RenumberRungs()
+        {
+            for (int i = 0; i < Rungs.Count; i++) Rungs[i].Entity.RungIndex = i;
+        }
+
+        #endregion
+
+        #region Ladder and IL items
+
+        /// <summary>Selects (or unselects) a ladder element; without multi-selection the others are unselected.</summary>
+        public void UpdateLadderSelection(LadderElementViewModel element, bool isSelected)
+        {
+            if (element == null) return;
+            if (isSelected && !IsMultiSelectionActivated && !IsExtendedSelectionActivated)
+            {
+                UnselectAllLadderItems();
+            }
+            element.IsSelected = isSelected;
+        }
+
+        public bool IsMultiSelectionActivated { get; private set; }
+
+        public bool IsExtendedSelectionActivated { get; private set; }
+
+        public void ActivateLadderMultiSelection() { IsMultiSelectionActivated = true; }
+
+        public void DesactivateLadderMultiSelection() { IsMultiSelectionActivated = false; }
+
+        public void ActivateLadderExtendedSelection() { IsExtendedSelectionActivated = true; }
+
+        public void DesactivateLadderExtendedSelection() { IsExtendedSelectionActivated = false; }
+
+        public void UnselectAllLadderItems()
+        {
+            foreach (var element in Rungs.SelectMany(r => r.LadderElements)) element.IsSelected = false;
+        }
+
+        public bool CanDeleteSelectedLadderItems()
+        {
+            return SelectedRung != null && SelectedRung.SelectedElements.Any();
+        }
+
+        public void DeleteSelectedLadderItemsExecute()
+        {
+            if (SelectedRung == null) return;
+            foreach (var element in SelectedRung.SelectedElements.ToList()) SelectedRung.RemoveElement(element);
+        }
+
+        public void UnSelectAllInstructionsLines()
+        {
+            foreach (var rung in Rungs) rung.UnSelectAllInstructionsLines();
+        }
+
+        public bool CanSelectAllIlLine()
+        {
+            return SelectedRung != null && !SelectedRung.IsLadderSelected && SelectedRung.InstructionLines.Count > 0;
+        }
+
+        public void SelectAllIlLine()
+        {
+            if (SelectedRung == null) return;
+            foreach (var line in SelectedRung.InstructionLines) line.IsSelected = true;
+        }
+
+        public bool CanDeleteInstructions()
+        {
+            return SelectedRung != null && SelectedRung.SelectedInstructions.Count > 0;
+        }
+
+        public void DeleteInstructions()
+        {
+            if (SelectedRung != null) SelectedRung.DeleteInstructions();
+        }
+
+        public bool CanInsertNewLine()
+        {
+            return SelectedRung != null && !SelectedRung.IsLadderSelected;
+        }
+
+        /// <summary>Splits a line at the caret into a new line below it.</summary>
+        public void InsertNewLine(Tuple<InstructionLineViewModel, int> lineAndCaret)
+        {
+            var rung = (lineAndCaret.Item1 != null ? lineAndCaret.Item1.ParentRung : SelectedRung) as RungController;
+            if (rung == null) return;
+            rung.UnSelectAllInstructionsLines();
+            if (lineAndCaret.Item1 != null) lineAndCaret.Item1.IsEditing = false;
+            var line = rung.InsertNewLine(lineAndCaret.Item1, lineAndCaret.Item2);
+            line.IsSelected = true;
+            line.IsEditing = true;
+        }
+
+        /// <summary>Moves the edition from one line of the selected rung to another.</summary>
+        public void ChangeLine(int fromSerialNumber, int toSerialNumber)
+        {
+            if (SelectedRung == null) return;
+            var lines = SelectedRung.InstructionLines;
+            var from = lines.FirstOrDefault(l => l.SerialNumber == fromSerialNumber);
+            var to = lines.FirstOrDefault(l => l.SerialNumber == toSerialNumber);
+            if (to == null) return;
+            if (from != null) { from.IsEditing = false; from.IsSelected = false; }
+            to.IsSelected = true;
+            to.IsEditing = true;
+        }
+
+        #endregion
+
+        #region Conversion
+
+        /// <summary>Whether the rungs (all, or the selected ones) can all be shown in the language given.</summary>
+        public bool ConvertSelectedPouCanExecute(string language)
+        {
+            var rungs = Rungs.Where(r => r.IsLadderSelected != (language == RungController.Languages[0])).ToList();
+            return rungs.Count > 0 && rungs.All(r => r.CanConvert(language));
+        }
+
+        /// <summary>
+        /// Converts the rungs of the POU (or only the selected ones) to the language given,
+        /// as one undo step. A rung that cannot be converted stays as it is.
+        /// </summary>
+        public void ConvertSelectedPouExecute(string language, bool allRungs)
+        {
+            var conversions = (allRungs ? Rungs.ToList() : SelectedRungs)
+                .Select(r => r.CreateConversion(language)).Where(c => c != null).ToList();
+            if (conversions.Count == 0) return;
+            foreach (var conversion in conversions) conversion.Redo();
+            Record("Convert POU",
+                () => { for (int i = conversions.Count - 1; i >= 0; i--) conversions[i].Undo(); },
+                () => { foreach (var conversion in conversions) conversion.Redo(); });
+        }
+
+        #endregion
+
+        private void Record(string description, Action undo, Action redo)
+        {
+            if (TransactionManager != null)
+            {
+                TransactionManager.Record(new UndoRedoCommand(description, undo, redo));
+            }
+        }
+
+        protected void OnPropertyChanged(string name)
+        {
+            var handler = PropertyChanged;
+            if (handler != null) handler(this, new PropertyChangedEventArgs(name));
+        }
     }
 }

@@ -1,0 +1,12 @@
+using JaldeMex.Automation.SoMachineBasic.Entities.Program.Pou.IlLadder;
+
+namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramWorkspace
+{
+    /// <summary>
+    /// A rung as seen by the elements and instruction lines it holds.
+    /// </summary>
+    public interface IRungController
+    {
+        RungEntity Entity { get; }
+    }
+}

@@ -1,0 +1,169 @@
+using System.ComponentModel;
+using JaldeMex.Automation.SoMachineBasic.Entities.Program;
+using JaldeMex.Automation.SoMachineBasic.Entities.Program.Pou.IlLadder;
+
+namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramWorkspace.Ladder.ViewModels
+{
+    /// <summary>
+    /// One element of a ladder rung as the editor shows it: its entity, its cell and its
+    /// editing state (selected, floating while dragged, validated once dropped).
+    /// </summary>
+    public class LadderElementViewModel : INotifyPropertyChanged
+    {
+        private bool _isSelected;
+        private bool _isFloating;
+        private bool _isValidated;
+        private Connections _temporaryConnection;
+        private Connections _initialConnection;
+
+        public LadderElementViewModel(LadderEntity entity, IRungController parentRung)
+        {
+            Entity = entity;
+            ParentRung = parentRung;
+            _isValidated = true;
+            entity.PropertyChanged += (s, e) => OnPropertyChanged(e.PropertyName);
+        }
+
+        public event PropertyChangedEventHandler PropertyChanged;
+
+        public LadderEntity Entity { get; private set; }
+
+        public IRungController ParentRung { get; private set; }
+
+        public ProgramElementTypes ElementType
+        {
+            get { return Entity.ElementType; }
+        }
+
+        public int Row
+        {
+            get { return Entity.Row; }
+            set { Entity.Row = value; }
+        }
+
+        public int Column
+        {
+            get { return Entity.Column; }
+            set { Entity.Column = value; }
+        }
+
+        public Connections Connections
+        {
+            get { return Entity.Connections; }
+            set { Entity.Connections = value; }
+        }
+
+        /// <summary>The operand (address or symbol) of a contact or coil.</summary>
+        public string Descriptor
+        {
+            get { return Entity.Descriptor; }
+            set { Entity.Descriptor = value; }
+        }
+
+        /// <summary>Connections shown while a wire is being drawn, not yet applied.</summary>
+        public Connections VirtualConnections { get; set; }
+
+        public int Width
+        {
+            get { return ProgramElementTypeHelper.GetWidth(ElementType); }
+        }
+
+        public int Height
+        {
+            get { return ProgramElementTypeHelper.GetHeight(ElementType); }
+        }
+
+        public bool IsContact
+        {
+            get { return ProgramElementTypeHelper.IsContact(ElementType); }
+        }
+
+        public bool IsCoil
+        {
+            get { return ProgramElementTypeHelper.IsCoil(ElementType); }
+        }
+
+        /// <summary>Final elements (coils, jumps, returns) end the rung on the right.</summary>
+        public bool IsFinal
+        {
+            get { return ProgramElementTypeHelper.IsAction(ElementType); }
+        }
+
+        public bool IsConnector
+        {
+            get { return ProgramElementTypeHelper.IsConnector(ElementType); }
+        }
+
+        public bool IsVertical
+        {
+            get { return ElementType == ProgramElementTypes.LadderProgramVerticalLink; }
+        }
+
+        public bool IsEmpty
+        {
+            get { return ProgramElementTypeHelper.IsEmpty(ElementType); }
+        }
+
+        public bool IsFunctionBlock
+        {
+            get { return ProgramElementTypeHelper.IsFunctionBlock(ElementType); }
+        }
+
+        public bool IsComparator
+        {
+            get { return ElementType == ProgramElementTypes.CompareOperation || ElementType == ProgramElementTypes.Comparator; }
+        }
+
+        public bool IsOperator
+        {
+            get { return ElementType == ProgramElementTypes.Operation || ElementType == ProgramElementTypes.LadderProgramOperationBlock; }
+        }
+
+        public bool IsSelected
+        {
+            get { return _isSelected; }
+            set { if (_isSelected != value) { _isSelected = value; OnPropertyChanged("IsSelected"); } }
+        }
+
+        /// <summary>True while the element follows the mouse and is not yet placed.</summary>
+        public bool IsFloating
+        {
+            get { return _isFloating; }
+            set { if (_isFloating != value) { _isFloating = value; OnPropertyChanged("IsFloating"); } }
+        }
+
+        public bool IsValidated
+        {
+            get { return _isValidated; }
+            set { if (_isValidated != value) { _isValidated = value; OnPropertyChanged("IsValidated"); } }
+        }
+
+        /// <summary>Keeps the connections the element had before a branch preview changed them.</summary>
+        public void StoreTemporaryConnection()
+        {
+            _temporaryConnection = Connections;
+        }
+
+        public Connections TemporaryConnection
+        {
+            get { return _temporaryConnection; }
+        }
+
+        /// <summary>Keeps the connections the element had when a drag started.</summary>
+        public void StoreInitialConnection()
+        {
+            _initialConnection = Connections;
+        }
+
+        public Connections InitialConnection
+        {
+            get { return _initialConnection; }
+        }
+
+        protected void OnPropertyChanged(string name)
+        {
+            var handler = PropertyChanged;
+            if (handler != null) handler(this, new PropertyChangedEventArgs(name));
+        }
+    }
+}

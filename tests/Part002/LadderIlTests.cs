@@ -1,0 +1,167 @@
+using System.Linq;
+using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramWorkspace;
+using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramWorkspace.Ladder;
+using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramWorkspace.Program.Pou.IlLadder;
+using JaldeMex.Automation.SoMachineBasic.Common.CommonCore.UndoRedo;
+using JaldeMex.Automation.SoMachineBasic.Entities.Program;
+using JaldeMex.Automation.SoMachineBasic.Entities.Program.Pou.IlLadder;
+using JaldeMex.Automation.SoMachineBasic.Entities.Program.Pou.IlLadder.LadderProgram;
+using Xunit;
+
+namespace Tests.Part002
+{
+    /// <summary>
+    /// Part 002, jobs 10 (Ladder editor) and 11 (IL editor, IL/Ladder conversion), through
+    /// IlLadderController and RungController as the program workspace presenter and the
+    /// ladder panel call them.
+    /// </summary>
+    public class LadderIlTests
+    {
+        private readonly TransactionManager _transactions = new TransactionManager();
+        private readonly IlLadderPou _pou = new IlLadderPou { Name = "Main" };
+        private readonly IlLadderController _controller;
+
+        public LadderIlTests()
+        {
+            _controller = new IlLadderController(_pou, _transactions);
+        }
+
+        private void Place(ProgramElementTypes tool, int row, int column, string operand)
+        {
+            _controller.SelectedTool = new LadderProgramElement(tool);
+            var element = _controller.SelectedRung.AddNewElement(new LadderCell
+            {
+                Row = row, Column = column, LadderProgramElement = _controller.SelectedTool, Connection = Connections.LeftConnected
+            }, false);
+            element.Descriptor = operand;
+        }
+
+        private string[] Il(RungController rung)
+        {
+            return rung.InstructionLines.Select(l => l.InstText).ToArray();
+        }
+
+        [Fact]
+        public void LadderRungWithContactAndCoilConvertsToIlAndBackAndUndoes()
+        {
+            _controller.AddNewRungCommandExecute();
+            var rung = _controller.SelectedRung;
+            Place(ProgramElementTypes.LadderProgramInput, 0, 0, "%I0.0");
+            Place(ProgramElementTypes.LadderProgramInputClosed, 0, 1, "%I0.1");
+            Place(ProgramElementTypes.LadderProgramOutputCoil, 0, 10, "%Q0.0");
+            for (int c = 2; c < 10; c++) Place(ProgramElementTypes.HorizontalConnector, 0, c, null);
+            Assert.Same(_pou.RungEntities.Single(), rung.Entity);
+            Assert.Equal(11, rung.Entity.LadderElements.Count);
+
+            _controller.ConvertSelectedPouExecute(RungController.Languages[1], true);
+            Assert.False(rung.IsLadderSelected);
+            Assert.Equal(new[] { "LD %I0.0", "ANDN %I0.1", "ST %Q0.0" }, Il(rung));
+            Assert.Empty(rung.LadderElements);
+
+            _controller.ConvertSelectedPouExecute(RungController.Languages[0], true);
+            Assert.True(rung.IsLadderSelected);
+            var contacts = rung.LadderElements.Where(e => e.IsContact).OrderBy(e => e.Column).ToList();
+            Assert.Equal(new[] { ProgramElementTypes.ContactNo, ProgramElementTypes.ContactNa }, contacts.Select(e => e.ElementType).ToArray());
+            var coil = rung.LadderElements.Single(e => e.IsCoil);
+            Assert.Equal("%Q0.0", coil.Descriptor);
+            Assert.Equal(10, coil.Column);
+
+            _transactions.Undo();
+            _transactions.Undo();
+            Assert.True(rung.IsLadderSelected);
+            Assert.Equal(ProgramElementTypes.LadderProgramInputClosed, rung.LadderElements.Single(e => e.Column == 1).ElementType);
+            _transactions.Undo();
+            Assert.Equal(10, rung.LadderElements.Count);
+        }
+
+        [Fact]
+        public void IlWithBranchesAndParallelCoilsRoundTrips()
+        {
+            _controller.AddNewRungCommandExecute();
+            var rung = _controller.SelectedRung;
+            rung.Convert(RungController.Languages[1]);
+            string[] program = { "LD %I0.0", "OR %M1", "ANDN %I0.2", "AND( %I0.3", "ORF %I0.4", ")", "ST %Q0.0", "R %Q0.1", "LDR %I0.5", "S %Q0.2" };
+            InstructionLineTyper.Type(_controller, rung, program);
+            Assert.Equal(program, Il(rung));
+
+            Assert.True(rung.Convert(RungController.Languages[0]));
+            var ladder = rung.LadderElements;
+            Assert.Contains(ladder, e => e.Row == 1 && e.Column == 0 && e.Descriptor == "%M1" && (e.Connections & Connections.Top) != 0);
+            Assert.Equal(2, ladder.Count(e => e.IsCoil && e.Row < 2));
+            Assert.Contains(ladder, e => e.ElementType == ProgramElementTypes.SetCoil && e.Row == 2);
+
+            Assert.True(rung.Convert(RungController.Languages[1]));
+            Assert.Equal(program, Il(rung));
+        }
+
+        [Fact]
+        public void RungsThatCannotBeConvertedStayAsTheyAre()
+        {
+            _controller.AddNewRungCommandExecute();
+            var rung = _controller.SelectedRung;
+            Place(ProgramElementTypes.LadderProgramInput, 0, 0, "%I0.0");
+            Place(ProgramElementTypes.TimerFunctionBlock, 0, 1, "%TM0");
+            Place(ProgramElementTypes.Coil, 0, 10, "%Q0.0");
+            Assert.False(_controller.ConvertSelectedPouCanExecute(RungController.Languages[1]));
+            _controller.ConvertSelectedPouExecute(RungController.Languages[1], true);
+            Assert.True(rung.IsLadderSelected);
+            Assert.Equal(3, rung.LadderElements.Count);
+
+            rung.LadderElements.Single(e => e.IsFunctionBlock).IsSelected = true;
+            _controller.DeleteSelectedLadderItemsExecute();
+            Assert.False(rung.Convert(RungController.Languages[1]));
+
+            Assert.Null(LadderIlConverter.ToLadder(new[] { "LD %I0.0", "AND( %I0.1", "ST %Q0.0" }, 11));
+            Assert.Null(LadderIlConverter.ToLadder(new[] { "LD %I0.0" }, 11));
+        }
+
+        [Fact]
+        public void DeletingRungsAndIlLinesIsUndoneAndTheGridKeepsItsElements()
+        {
+            _controller.AddNewRungCommandExecute();
+            var first = _controller.SelectedRung;
+            Place(ProgramElementTypes.Coil, 0, 12, "%Q0.0");
+            _controller.AddNewRungCommandExecute();
+            var second = _controller.SelectedRung;
+            second.Convert(RungController.Languages[1]);
+            InstructionLineTyper.Type(_controller, second, new[] { "LD %I0.0", "ST %Q0.1" });
+
+            Assert.False(_controller.ReduceColumnCountCanExecute());
+            _controller.IncreaseColumnCountExecute();
+            _controller.IncreaseColumnCountExecute();
+            Assert.Equal(13, _controller.ColumnCount);
+            _controller.ReduceColumnCountExecute();
+            Assert.Equal(13, _controller.ColumnCount);
+
+            _controller.UnSelectAllInstructionsLines();
+            second.SelectIlLine(0, true);
+            _controller.DeleteInstructions();
+            Assert.Equal(new[] { "ST %Q0.1" }, Il(second));
+            _transactions.Undo();
+            Assert.Equal(new[] { "LD %I0.0", "ST %Q0.1" }, Il(second));
+
+            _controller.SelectRung(first, true, false);
+            _controller.DeleteSelectedRungCommandExecute();
+            Assert.Empty(_controller.Rungs);
+            Assert.Empty(_pou.RungEntities);
+            _transactions.Undo();
+            Assert.Equal(new[] { first, second }, _controller.Rungs);
+            Assert.Equal(new[] { 0, 1 }, _pou.RungEntities.Select(r => r.RungIndex));
+        }
+
+        /// <summary>Types IL lines the way the IL editor does: Enter opens a new line after the edited one.</summary>
+        private static class InstructionLineTyper
+        {
+            public static void Type(IlLadderController controller, RungController rung, string[] lines)
+            {
+                foreach (var text in lines)
+                {
+                    var last = rung.InstructionLines.LastOrDefault();
+                    controller.InsertNewLine(System.Tuple.Create(last, -1));
+                    var line = rung.InstructionLines.Last();
+                    rung.ChangeText(line, text);
+                }
+            }
+        }
+    }
+}
