@@ -32,6 +32,11 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities
         /// </summary>
         public bool IsLocked { get; set; }
 
+        /// <summary>
+        /// True while the application is connected to a controller.
+        /// </summary>
+        public bool IsConnected { get; set; }
+
         public bool CanEditConfiguration
         {
             get { return !IsLocked; }

@@ -11,6 +11,8 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities
 
         bool IsLocked { get; set; }
 
+        bool IsConnected { get; set; }
+
         bool CanEditConfiguration { get; }
     }
 }

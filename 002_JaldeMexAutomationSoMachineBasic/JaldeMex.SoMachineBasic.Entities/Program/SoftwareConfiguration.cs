@@ -1,6 +1,7 @@
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
 using System.Linq;
+using JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.SimpleObjects;
 using JaldeMex.Automation.SoMachineBasic.Entities.Program.Pou;
 
 namespace JaldeMex.Automation.SoMachineBasic.Entities.Program
@@ -16,6 +17,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.Program
             FastTask = new TaskEntity { Name = "FAST", ScanMode = TaskScanMode.Periodic, Period = 5, WatchdogPeriod = 250 };
             Pous = new ObservableCollection<PouBase>();
             WatchLists = new ObservableCollection<WatchListEntity>();
+            GrafcetSteps = new ObservableCollection<GrafcetStep>(Enumerable.Range(0, DefaultGrafcetStepCount).Select(i => new GrafcetStep(i)));
         }
 
         public TaskEntity MastTask { get; private set; }
@@ -33,6 +35,16 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.Program
         }
 
         public ObservableCollection<WatchListEntity> WatchLists { get; private set; }
+
+        /// <summary>
+        /// Number of Grafcet step bits (%X0 to %X95) of a new program.
+        /// </summary>
+        public const int DefaultGrafcetStepCount = 96;
+
+        /// <summary>
+        /// The Grafcet step bits of the program's global variable list.
+        /// </summary>
+        public ObservableCollection<GrafcetStep> GrafcetSteps { get; private set; }
 
         public bool IsProgramValid { get; set; }
 

@@ -14,5 +14,10 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramW
         PouController SelectedPouController { get; set; }
 
         PouController GetPouController(PouBase pou);
+
+        /// <summary>
+        /// The open editor of the POU with this id, also of a step or transition of a chart.
+        /// </summary>
+        PouController GetPouController(System.Guid pouId);
     }
 }

@@ -105,7 +105,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramW
                 switch (pou.PouType)
                 {
                     case PouType.Grafcet:
-                        controller = new GrafcetController();
+                        controller = new GrafcetController(Context, TransactionManager);
                         break;
                     case PouType.Step:
                         controller = new StepPouController();
@@ -127,6 +127,12 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramW
                 _pouControllers.Add(controller);
             }
             return controller;
+        }
+
+        public PouController GetPouController(Guid pouId)
+        {
+            return _pouControllers.FirstOrDefault(c => c.Pou != null && c.Pou.Id == pouId)
+                ?? _pouControllers.OfType<GrafcetController>().SelectMany(g => g.GrafcetElementControllers).FirstOrDefault(c => c.Pou.Id == pouId);
         }
 
         /// <summary>

@@ -1,4 +1,6 @@
+using System.Linq;
 using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramWorkspace.Program.Pou;
+using JaldeMex.Automation.SoMachineBasic.Entities.Program;
 using JaldeMex.Automation.SoMachineBasic.Entities.Program.Pou.IlLadder;
 
 namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramWorkspace
@@ -12,10 +14,17 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramW
         {
             PouController = pouController;
             Entity = entity;
+            IsLadderSelected = entity.LadderElements.Any(l => l.ElementType != ProgramElementTypes.None)
+                || !entity.InstructionLines.Any(i => !string.IsNullOrEmpty(i.InstructionLine));
         }
 
         public PouController PouController { get; private set; }
 
         public RungEntity Entity { get; private set; }
+
+        /// <summary>
+        /// True when the rung is shown in Ladder, false when in IL.
+        /// </summary>
+        public bool IsLadderSelected { get; set; }
     }
 }

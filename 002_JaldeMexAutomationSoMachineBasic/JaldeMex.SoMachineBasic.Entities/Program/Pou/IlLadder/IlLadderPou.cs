@@ -1,4 +1,4 @@
-using System.Collections.ObjectModel;
+using JaldeMex.Automation.SoMachineBasic.Common.CommonCore.Collections;
 
 namespace JaldeMex.Automation.SoMachineBasic.Entities.Program.Pou.IlLadder
 {
@@ -8,11 +8,16 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.Program.Pou.IlLadder
     public class IlLadderPou : PouBase
     {
         public IlLadderPou()
-            : base(PouType.IlLadder)
+            : this(PouType.IlLadder)
         {
-            RungEntities = new ObservableCollection<RungEntity>();
         }
 
-        public ObservableCollection<RungEntity> RungEntities { get; private set; }
+        protected IlLadderPou(PouType pouType)
+            : base(pouType)
+        {
+            RungEntities = new ObservableCollectionEx<RungEntity>();
+        }
+
+        public ObservableCollectionEx<RungEntity> RungEntities { get; private set; }
     }
 }

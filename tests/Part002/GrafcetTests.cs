@@ -1,0 +1,111 @@
+using System.Linq;
+using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramWorkspace;
+using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramWorkspace.Program.Pou.Grafcet;
+using JaldeMex.Automation.SoMachineBasic.Common.CommonCore.UndoRedo;
+using JaldeMex.Automation.SoMachineBasic.Entities;
+using JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects;
+using JaldeMex.Automation.SoMachineBasic.Entities.Program;
+using JaldeMex.Automation.SoMachineBasic.Entities.Program.Pou;
+using JaldeMex.Automation.SoMachineBasic.Entities.Program.Pou.Grafcet;
+using Xunit;
+
+namespace Tests.Part002
+{
+    /// <summary>
+    /// Job 12 (Grafcet editor): through GrafcetController, which GrafcetPresenter's commands and
+    /// the diagram's linking tool call, opened by the program workspace as the program does.
+    /// </summary>
+    public class GrafcetTests
+    {
+        private readonly TestContext _context = new TestContext();
+        private readonly TransactionManager _transactions = new TransactionManager();
+        private readonly GrafcetPou _pou = new GrafcetPou { Name = "Seq" };
+        private readonly GrafcetController _controller;
+
+        public GrafcetTests()
+        {
+            _context.CurrentProject.SoftwareConfiguration.Pous.Add(_pou);
+            var workspace = new ProgramWorkspaceController(_context, _transactions);
+            _controller = (GrafcetController)workspace.GetPouController(_pou);
+        }
+
+        [Fact]
+        public void StepsLinkedThroughATransitionValidateAndUndo()
+        {
+            var first = _controller.AddStep(0, 0);
+            var second = _controller.AddStep(2, 0);
+            _controller.ValidateGrafcetController();
+            Assert.Equal(MessageLevel.Warning, _controller.PouStatus);
+
+            _controller.AddLinkStep(first, second);
+            var transition = Assert.Single(_pou.Elements.OfType<GrafcetTransition>());
+            _controller.AddLinkStep(second, first);
+
+            Assert.Same(first, transition.From);
+            Assert.Same(second, transition.To);
+            Assert.True(first.IsInitialStep);
+            Assert.Equal(new[] { 0, 1 }, _pou.Elements.OfType<GrafcetNodeStep>().Select(s => s.StepIlLadderPou.StepNumber));
+            Assert.Equal(MessageLevel.Success, _controller.PouStatus);
+            Assert.Equal(4, _controller.GrafcetElementControllers.Count);
+            Assert.True(_context.CurrentProject.SoftwareConfiguration.GrafcetSteps[1].Defined);
+
+            _transactions.Undo();
+            _transactions.Undo();
+            Assert.Equal(2, _pou.Elements.Count);
+            Assert.All(_pou.Elements, e => Assert.False(e.Successors.Any()));
+            _transactions.Redo();
+            var restored = _pou.Elements.OfType<GrafcetNodeStep>().Single(s => s.Id == first.Id);
+            Assert.Equal(second.Id, ((GrafcetTransition)restored.To).To.Id);
+        }
+
+        [Fact]
+        public void RemovingALinkDropsTheTransitionLeftLoose()
+        {
+            var first = _controller.AddStep(0, 0);
+            var second = _controller.AddStep(1, 0);
+            _controller.AddLinkStep(first, second);
+            var transition = _pou.Elements.OfType<GrafcetTransition>().Single();
+
+            _controller.RemoveLink(transition, second);
+
+            Assert.DoesNotContain(transition, _pou.Elements);
+            Assert.Null(first.To);
+            Assert.Equal(2, _controller.GrafcetElementControllers.Count);
+        }
+
+        [Fact]
+        public void StepsNeedAFreeCellInTheGridAndAnEditableProject()
+        {
+            _controller.AddStep(3, 3);
+
+            Assert.False(_controller.CanAddStep(3, 3));
+            Assert.False(_controller.CanAddStep(32, 0));
+            Assert.False(_controller.DeleteRowCommandCanExecute(3, 0));
+            _context.ApplicationContext.IsLocked = true;
+            Assert.Null(_controller.AddStep(0, 0));
+        }
+
+        [Fact]
+        public void PastedStepsTakeFreeNumbersAndAreNotInitial()
+        {
+            var first = _controller.AddStep(0, 0);
+            _controller.CopyElements(new IGrafcetElement[] { first });
+
+            Assert.False(_controller.CanPaste(0, 0));
+            var pasted = (GrafcetNodeStep)_controller.PasteElements(0, 1).Single();
+
+            Assert.Equal(1, pasted.StepIlLadderPou.StepNumber);
+            Assert.False(pasted.IsInitialStep);
+            Assert.Equal(1, pasted.Column);
+        }
+
+        private sealed class TestContext : ISoMachineBasicContext
+        {
+            public IApplicationContext ApplicationContext { get; } = new ApplicationContext();
+
+            public ProjectDescriptor CurrentProject { get; } = new ProjectDescriptor();
+
+            public PlcObjects PlcObjects { get; } = new PlcObjects();
+        }
+    }
+}
