@@ -27,6 +27,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramW
         private LadderProgramElement _selectedTool = new LadderProgramElement(ProgramElementTypes.None);
         private int _columnCount = DefaultColumnCount;
         private bool _isBranchMode;
+        private MessageLevel _pouStatus = MessageLevel.Success;
 
         public IlLadderController(IlLadderPou pou, ITransactionManager transactionManager)
         {
@@ -41,6 +42,15 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramW
         public event EventHandler SelectedToolChanged;
 
         public ITransactionManager TransactionManager { get; private set; }
+
+        /// <summary>
+        /// The worst level of the messages of the POU's last check.
+        /// </summary>
+        public MessageLevel PouStatus
+        {
+            get { return _pouStatus; }
+            set { if (_pouStatus != value) { _pouStatus = value; OnPropertyChanged("PouStatus"); } }
+        }
 
         public IlLadderPou IlLadderPou
         {
