@@ -2,6 +2,8 @@ using System.Collections.Generic;
 using System.Collections.ObjectModel;
 using System.Linq;
 using JaldeMex.Automation.SoMachineBasic.Entities.Program.Pou;
+using JaldeMex.Automation.SoMachineBasic.Entities.Program.Pou.UserFunction;
+using JaldeMex.Automation.SoMachineBasic.Entities.Program.Pou.UserFunctionBlock;
 
 namespace JaldeMex.Automation.SoMachineBasic.Entities.Program
 {
@@ -16,6 +18,8 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.Program
             FastTask = new TaskEntity { Name = "FAST", ScanMode = TaskScanMode.Periodic, Period = 5, WatchdogPeriod = 250 };
             Pous = new ObservableCollection<PouBase>();
             WatchLists = new ObservableCollection<WatchListEntity>();
+            UserFunctionPous = new ObservableCollection<UserFunctionPou>();
+            UserFunctionBlockPous = new ObservableCollection<UserFunctionBlockPou>();
         }
 
         public TaskEntity MastTask { get; private set; }
@@ -31,6 +35,13 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.Program
         {
             get { return Pous.OfType<FreePou>(); }
         }
+
+        /// <summary>
+        /// The user functions of the project, kept apart from the task POUs.
+        /// </summary>
+        public ObservableCollection<UserFunctionPou> UserFunctionPous { get; private set; }
+
+        public ObservableCollection<UserFunctionBlockPou> UserFunctionBlockPous { get; private set; }
 
         public ObservableCollection<WatchListEntity> WatchLists { get; private set; }
 

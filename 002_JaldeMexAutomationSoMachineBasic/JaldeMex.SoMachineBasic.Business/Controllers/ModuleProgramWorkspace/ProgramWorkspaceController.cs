@@ -123,6 +123,8 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramW
                         controller = new IlLadderController();
                         break;
                 }
+                controller.Context = Context;
+                controller.TransactionManager = TransactionManager;
                 controller.Pou = pou;
                 _pouControllers.Add(controller);
             }
@@ -145,7 +147,8 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramW
         /// </summary>
         public void ReleaseRemovedPous()
         {
-            var pous = CurrentProject.SoftwareConfiguration.Pous;
+            var software = CurrentProject.SoftwareConfiguration;
+            var pous = software.Pous.Concat(software.UserFunctionPous).Concat(software.UserFunctionBlockPous).ToList();
             foreach (var controller in _pouControllers.Where(c => !pous.Contains(c.Pou)).ToList())
             {
                 _pouControllers.Remove(controller);

@@ -8,7 +8,12 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.Program.Pou.IlLadder
     public class IlLadderPou : PouBase
     {
         public IlLadderPou()
-            : base(PouType.IlLadder)
+            : this(PouType.IlLadder)
+        {
+        }
+
+        protected IlLadderPou(PouType pouType)
+            : base(pouType)
         {
             RungEntities = new ObservableCollection<RungEntity>();
         }

@@ -12,7 +12,6 @@ namespace JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.ModuleProgramWork
     using Microsoft.Practices.ServiceLocation;
 
     using JaldeMex.Automation.SoMachineBasic.Common.CommonResources;
-    using JaldeMex.Automation.SoMachineBasic.UI.Controls.ViewModel;
 
     /// <summary>
     /// View model behind the user function properties view. It follows the workspace controller's

@@ -1,0 +1,36 @@
+using System.ComponentModel;
+
+namespace JaldeMex.Automation.SoMachineBasic.Entities.Program.Pou.UserFunctionBlock
+{
+    /// <summary>
+    /// An input of a user function block.
+    /// </summary>
+    public class UserFunctionBlockInput : INotifyPropertyChanged
+    {
+        private string _name;
+        private string _comment;
+
+        public event PropertyChangedEventHandler PropertyChanged;
+
+        public string Name
+        {
+            get { return _name; }
+            set { _name = value; OnPropertyChanged("Name"); }
+        }
+
+        public string Comment
+        {
+            get { return _comment; }
+            set { _comment = value; OnPropertyChanged("Comment"); }
+        }
+
+        protected void OnPropertyChanged(string propertyName)
+        {
+            var handler = PropertyChanged;
+            if (handler != null)
+            {
+                handler(this, new PropertyChangedEventArgs(propertyName));
+            }
+        }
+    }
+}

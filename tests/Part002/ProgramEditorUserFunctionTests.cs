@@ -1,0 +1,164 @@
+using System.Collections.Generic;
+using System.Linq;
+using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramWorkspace;
+using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramWorkspace.Program.Pou.UserFunction;
+using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramWorkspace.Program.Pou.UserFunctionBlock;
+using JaldeMex.Automation.SoMachineBasic.Common.CommonCore.UndoRedo;
+using JaldeMex.Automation.SoMachineBasic.Entities;
+using JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects;
+using JaldeMex.Automation.SoMachineBasic.Entities.Program.Pou.UserFunction;
+using JaldeMex.Automation.SoMachineBasic.Entities.Program.Pou.UserFunctionBlock;
+using Xunit;
+
+namespace Tests.Part002
+{
+    /// <summary>
+    /// Part 002, job 13 (editor side): the user function and function block properties, through
+    /// the POU controllers that UserFunctionPresenter / UserFunctionBlockPresenter command.
+    /// </summary>
+    public class ProgramEditorUserFunctionTests
+    {
+        private readonly Context _context = new Context();
+        private readonly TransactionManager _transactions = new TransactionManager();
+        private readonly ProgramWorkspaceController _workspace;
+
+        public ProgramEditorUserFunctionTests()
+        {
+            _workspace = new ProgramWorkspaceController(_context, _transactions);
+        }
+
+        private T Open<T>(UserFunctionPou pou) where T : UserFunctionPouController
+        {
+            _workspace.OpenPou(pou);
+            return Assert.IsType<T>(_workspace.SelectedPouController);
+        }
+
+        [Fact]
+        public void UserFunctionGetsParametersAReturnValueAndANewNameAsOneUndoableChange()
+        {
+            var pou = new UserFunctionPou { Name = "Scale" };
+            _context.CurrentProject.SoftwareConfiguration.UserFunctionPous.Add(pou);
+            var controller = Open<UserFunctionPouController>(pou);
+            var changes = new List<string>();
+            controller.PropertyChanged += (s, e) => changes.Add(e.PropertyName);
+
+            controller.AddNewUserFunctionObjectExecute();
+            controller.AddNewUserFunctionObjectExecute();
+            controller.UserFunctionObjects[1].CompiledType = "REAL";
+            Assert.True(controller.AddNewReturnValueCanExecute());
+            controller.AddNewReturnValueExecute();
+            Assert.False(controller.AddNewReturnValueCanExecute());
+            controller.Name = "ScaleReal";
+            Assert.Equal(new[] { "%PARAM0", "%PARAM1" }, controller.UserFunctionObjects.Select(o => o.DisplayedAddress));
+            Assert.Empty(pou.Parameters);
+
+            Assert.True(controller.ApplyUserFunctionPropertiesCanExecute());
+            controller.ApplyUserFunctionPropertiesExecute(true);
+
+            Assert.Equal("ScaleReal", pou.Name);
+            Assert.Equal(new[] { "INT", "REAL" }, pou.Parameters.Select(p => p.CompiledType));
+            Assert.Equal("%RET", pou.ReturnValue.DisplayedAddress);
+            Assert.Contains("Properties", changes);
+            Assert.False(controller.IsModified);
+
+            _transactions.Undo();
+            Assert.Equal("Scale", pou.Name);
+            Assert.Empty(pou.Parameters);
+            Assert.Null(pou.ReturnValue);
+            Assert.Empty(controller.UserFunctionObjects);
+        }
+
+        [Fact]
+        public void FunctionBlockInputsAndOutputsAreAddedDeletedAndApplied()
+        {
+            var pou = new UserFunctionBlockPou { Name = "Blink" };
+            _context.CurrentProject.SoftwareConfiguration.UserFunctionBlockPous.Add(pou);
+            var controller = Open<UserFunctionBlockPouController>(pou);
+
+            controller.AddNewFunctionBlockInputExecute();
+            controller.AddNewFunctionBlockInputExecute();
+            controller.AddNewFunctionBlockOutputExecute();
+            controller.AddNewUserFunctionObjectExecute();
+            controller.DeleteFunctionBlockInputExecute(0);
+            Assert.False(controller.DeleteFunctionBlockOutputCanExecute(1));
+            controller.ApplyUserFunctionPropertiesExecute(false);
+
+            Assert.Equal(new[] { "IN1" }, pou.Inputs.Select(i => i.Name));
+            Assert.Equal(new[] { "OUT0" }, pou.Outputs.Select(o => o.Name));
+            Assert.Single(pou.Parameters);
+            Assert.False(_transactions.CanUndo);
+        }
+
+        [Fact]
+        public void NamesMustBeIdentifiersAndUniqueAmongUserFunctionsAndBlockPins()
+        {
+            var software = _context.CurrentProject.SoftwareConfiguration;
+            software.UserFunctionPous.Add(new UserFunctionPou { Name = "Scale" });
+            var pou = new UserFunctionBlockPou { Name = "Blink" };
+            software.UserFunctionBlockPous.Add(pou);
+            var controller = Open<UserFunctionBlockPouController>(pou);
+
+            controller.Name = "2fast";
+            Assert.NotNull(controller.ValidationError);
+            controller.Name = "SCALE";
+            Assert.Contains("already used", controller.ValidationError);
+            Assert.False(controller.ApplyUserFunctionPropertiesCanExecute());
+            controller.Name = "Blinker";
+            controller.AddNewFunctionBlockInputExecute();
+            controller.AddNewFunctionBlockOutputExecute();
+            controller.Outputs[0].Name = "in0";
+            Assert.Contains("used twice", controller.ValidationError);
+            controller.Outputs[0].Name = "Q";
+            Assert.True(controller.ApplyUserFunctionPropertiesCanExecute());
+
+            controller.CancelUserFunctionPropertiesExecute();
+            Assert.Equal("Blink", controller.Name);
+            Assert.Empty(controller.Inputs);
+            Assert.False(controller.CancelUserFunctionPropertiesCanExecute());
+        }
+
+        [Fact]
+        public void AParameterTurnedIntoAVariableTakesAVariableAddressAndOrderIsKept()
+        {
+            var pou = new UserFunctionPou { Name = "Calc" };
+            _context.CurrentProject.SoftwareConfiguration.UserFunctionPous.Add(pou);
+            var controller = Open<UserFunctionPouController>(pou);
+            controller.AddNewUserFunctionObjectExecute();
+            controller.AddNewUserFunctionObjectExecute();
+            controller.AddNewUserFunctionObjectExecute();
+
+            controller.UserFunctionObjects[0].Type = UserFunctionObjectType.LocalVariable;
+            Assert.Equal("%VAR0", controller.UserFunctionObjects[0].DisplayedAddress);
+            Assert.False(controller.MoveUpUserFunctionObjectCanExecute("%VAR0"));
+            controller.MoveUpUserFunctionObjectExecute("%PARAM2");
+            controller.DeleteUserFunctionObjectExecute("%PARAM1");
+            controller.ApplyUserFunctionPropertiesExecute(true);
+
+            Assert.Equal(new[] { "%PARAM2" }, pou.Parameters.Select(p => p.DisplayedAddress));
+            Assert.Equal(new[] { "%VAR0" }, pou.Variables.Select(p => p.DisplayedAddress));
+        }
+
+        [Fact]
+        public void ALockedProjectCannotBeEdited()
+        {
+            var pou = new UserFunctionPou { Name = "Calc" };
+            _context.CurrentProject.SoftwareConfiguration.UserFunctionPous.Add(pou);
+            var controller = Open<UserFunctionPouController>(pou);
+            _context.ApplicationContext.IsLocked = true;
+
+            Assert.False(controller.AddNewUserFunctionObjectCanExecute());
+            Assert.False(controller.AddNewReturnValueCanExecute());
+            controller.Description = "changed";
+            Assert.False(controller.ApplyUserFunctionPropertiesCanExecute());
+        }
+
+        private sealed class Context : ISoMachineBasicContext
+        {
+            public IApplicationContext ApplicationContext { get; } = new ApplicationContext();
+
+            public ProjectDescriptor CurrentProject { get; } = new ProjectDescriptor();
+
+            public PlcObjects PlcObjects { get; } = new PlcObjects();
+        }
+    }
+}
