@@ -1,6 +1,7 @@
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
 using System.Linq;
+using JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.SimpleObjects;
 using JaldeMex.Automation.SoMachineBasic.Entities.Program.Pou;
 using JaldeMex.Automation.SoMachineBasic.Entities.Program.Pou.UserFunction;
 using JaldeMex.Automation.SoMachineBasic.Entities.Program.Pou.UserFunctionBlock;
@@ -20,6 +21,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.Program
             WatchLists = new ObservableCollection<WatchListEntity>();
             UserFunctionPous = new ObservableCollection<UserFunctionPou>();
             UserFunctionBlockPous = new ObservableCollection<UserFunctionBlockPou>();
+            GrafcetSteps = new ObservableCollection<GrafcetStep>(Enumerable.Range(0, DefaultGrafcetStepCount).Select(i => new GrafcetStep(i)));
         }
 
         public TaskEntity MastTask { get; private set; }
@@ -44,6 +46,16 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.Program
         public ObservableCollection<UserFunctionBlockPou> UserFunctionBlockPous { get; private set; }
 
         public ObservableCollection<WatchListEntity> WatchLists { get; private set; }
+
+        /// <summary>
+        /// Number of Grafcet step bits (%X0 to %X95) of a new program.
+        /// </summary>
+        public const int DefaultGrafcetStepCount = 96;
+
+        /// <summary>
+        /// The Grafcet step bits of the program's global variable list.
+        /// </summary>
+        public ObservableCollection<GrafcetStep> GrafcetSteps { get; private set; }
 
         public bool IsProgramValid { get; set; }
 

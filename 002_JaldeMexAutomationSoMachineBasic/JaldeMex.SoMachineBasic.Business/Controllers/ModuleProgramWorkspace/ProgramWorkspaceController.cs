@@ -105,7 +105,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramW
                 switch (pou.PouType)
                 {
                     case PouType.Grafcet:
-                        controller = new GrafcetController();
+                        controller = new GrafcetController(Context, TransactionManager);
                         break;
                     case PouType.Step:
                         controller = new StepPouController();
@@ -114,21 +114,25 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramW
                         controller = new TransitionPouController();
                         break;
                     case PouType.UserFunction:
-                        controller = new UserFunctionPouController();
+                        controller = new UserFunctionPouController { Context = Context, TransactionManager = TransactionManager };
                         break;
                     case PouType.UserFunctionBlock:
-                        controller = new UserFunctionBlockPouController();
+                        controller = new UserFunctionBlockPouController { Context = Context, TransactionManager = TransactionManager };
                         break;
                     default:
                         controller = new IlLadderController();
                         break;
                 }
-                controller.Context = Context;
-                controller.TransactionManager = TransactionManager;
                 controller.Pou = pou;
                 _pouControllers.Add(controller);
             }
             return controller;
+        }
+
+        public PouController GetPouController(Guid pouId)
+        {
+            return _pouControllers.FirstOrDefault(c => c.Pou != null && c.Pou.Id == pouId)
+                ?? _pouControllers.OfType<GrafcetController>().SelectMany(g => g.GrafcetElementControllers).FirstOrDefault(c => c.Pou.Id == pouId);
         }
 
         /// <summary>

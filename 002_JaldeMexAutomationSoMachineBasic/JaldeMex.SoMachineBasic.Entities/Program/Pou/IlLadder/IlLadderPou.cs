@@ -1,4 +1,4 @@
-using System.Collections.ObjectModel;
+using JaldeMex.Automation.SoMachineBasic.Common.CommonCore.Collections;
 
 namespace JaldeMex.Automation.SoMachineBasic.Entities.Program.Pou.IlLadder
 {
@@ -15,9 +15,9 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.Program.Pou.IlLadder
         protected IlLadderPou(PouType pouType)
             : base(pouType)
         {
-            RungEntities = new ObservableCollection<RungEntity>();
+            RungEntities = new ObservableCollectionEx<RungEntity>();
         }
 
-        public ObservableCollection<RungEntity> RungEntities { get; private set; }
+        public ObservableCollectionEx<RungEntity> RungEntities { get; private set; }
     }
 }

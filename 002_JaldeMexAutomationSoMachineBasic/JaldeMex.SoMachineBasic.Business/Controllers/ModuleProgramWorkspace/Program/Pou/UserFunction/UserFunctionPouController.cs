@@ -6,7 +6,9 @@ using System.ComponentModel;
 using System.Linq;
 using System.Text.RegularExpressions;
 using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramWorkspace.Program.Pou.IlLadder;
+using JaldeMex.Automation.SoMachineBasic.Common.CommonCore.UndoRedo;
 using JaldeMex.Automation.SoMachineBasic.Common.CommonCore.UndoRedo.UndoRedoCommands;
+using JaldeMex.Automation.SoMachineBasic.Entities;
 using JaldeMex.Automation.SoMachineBasic.Entities.Program.Pou.UserFunction;
 
 namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramWorkspace.Program.Pou.UserFunction
@@ -38,6 +40,24 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramW
             _returnValues.CollectionChanged += OnEditedCollectionChanged;
         }
 
+        /// <summary>
+        /// The application context and open project, given by the workspace that opens the editor.
+        /// </summary>
+        public ISoMachineBasicContext Context { get; set; }
+
+        /// <summary>
+        /// Where applied changes are recorded for undo/redo; none records nothing.
+        /// </summary>
+        public ITransactionManager TransactionManager { get; set; }
+
+        /// <summary>
+        /// True when the project may be changed (no context: nothing forbids it).
+        /// </summary>
+        public bool CanEdit
+        {
+            get { return Context == null || Context.ApplicationContext.CanEditConfiguration; }
+        }
+
         public UserFunctionPou UserFunctionPou
         {
             get { return Pou as UserFunctionPou; }
@@ -49,7 +69,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramW
             set
             {
                 _name = value;
-                OnPropertyChanged("Name");
+                RaisePropertyChanged("Name");
                 MarkModified();
             }
         }
@@ -60,7 +80,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramW
             set
             {
                 _description = value;
-                OnPropertyChanged("Description");
+                RaisePropertyChanged("Description");
                 MarkModified();
             }
         }
@@ -89,7 +109,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramW
                 if (_isModified != value)
                 {
                     _isModified = value;
-                    OnPropertyChanged("IsModified");
+                    RaisePropertyChanged("IsModified");
                 }
             }
         }
@@ -238,7 +258,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramW
                     () => Restore(before), () => Restore(after)));
             }
             Update();
-            OnPropertyChanged("Properties");
+            RaisePropertyChanged("Properties");
         }
 
         public bool CancelUserFunctionPropertiesCanExecute()
@@ -372,7 +392,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramW
             var copy = (UserFunctionPouController)snapshot;
             copy.SaveEdited((UserFunctionPou)copy.Pou);
             Update();
-            OnPropertyChanged("Properties");
+            RaisePropertyChanged("Properties");
         }
     }
 }
