@@ -105,7 +105,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramW
                 switch (pou.PouType)
                 {
                     case PouType.Grafcet:
-                        controller = new GrafcetController();
+                        controller = new GrafcetController(Context, TransactionManager);
                         break;
                     case PouType.Step:
                         controller = new StepPouController();
@@ -120,13 +120,24 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramW
                         controller = new UserFunctionBlockPouController();
                         break;
                     default:
-                        controller = new IlLadderController((Entities.Program.Pou.IlLadder.IlLadderPou)pou, TransactionManager);
+                        controller = new IlLadderController();
                         break;
+                }
+                var ilLadderController = controller as IlLadderController;
+                if (ilLadderController != null)
+                {
+                    ilLadderController.TransactionManager = TransactionManager;
                 }
                 controller.Pou = pou;
                 _pouControllers.Add(controller);
             }
             return controller;
+        }
+
+        public PouController GetPouController(Guid pouId)
+        {
+            return _pouControllers.FirstOrDefault(c => c.Pou != null && c.Pou.Id == pouId)
+                ?? _pouControllers.OfType<GrafcetController>().SelectMany(g => g.GrafcetElementControllers).FirstOrDefault(c => c.Pou.Id == pouId);
         }
 
         /// <summary>

@@ -39,8 +39,10 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramW
         {
             PouController = pouController;
             Entity = entity;
-            LadderElements = new ObservableCollectionExtended<LadderElementViewModel>(entity.LadderElements.Select(e => new LadderElementViewModel(e, this)));
-            InstructionLines = new ObservableCollectionExtended<InstructionLineViewModel>(entity.InstructionLines.Select(l => new InstructionLineViewModel(l, this)));
+            LadderElements = new ObservableCollectionEx<LadderElementViewModel>(entity.LadderElements.Select(e => new LadderElementViewModel(e, this)));
+            InstructionLines = new ObservableCollectionEx<InstructionLineViewModel>(entity.InstructionLines.Select(l => new InstructionLineViewModel(l, this)));
+            entity.IsLadder = entity.LadderElements.Any(l => l.ElementType != ProgramElementTypes.None)
+                || !entity.InstructionLines.Any(i => !string.IsNullOrEmpty(i.InstructionLine));
             RenumberLines();
         }
 
@@ -58,9 +60,9 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramW
 
         public RungEntity Entity { get; private set; }
 
-        public ObservableCollectionExtended<LadderElementViewModel> LadderElements { get; private set; }
+        public ObservableCollectionEx<LadderElementViewModel> LadderElements { get; private set; }
 
-        public ObservableCollectionExtended<InstructionLineViewModel> InstructionLines { get; private set; }
+        public ObservableCollectionEx<InstructionLineViewModel> InstructionLines { get; private set; }
 
         /// <summary>True while the rung is edited in Ladder, false in IL.</summary>
         public bool IsLadderSelected

@@ -8,11 +8,16 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.Program.Pou.IlLadder
     public class IlLadderPou : PouBase
     {
         public IlLadderPou()
-            : base(PouType.IlLadder)
+            : this(PouType.IlLadder)
         {
-            RungEntities = new ObservableCollectionExtended<RungEntity>();
         }
 
-        public ObservableCollectionExtended<RungEntity> RungEntities { get; private set; }
+        protected IlLadderPou(PouType pouType)
+            : base(pouType)
+        {
+            RungEntities = new ObservableCollectionEx<RungEntity>();
+        }
+
+        public ObservableCollectionEx<RungEntity> RungEntities { get; private set; }
     }
 }

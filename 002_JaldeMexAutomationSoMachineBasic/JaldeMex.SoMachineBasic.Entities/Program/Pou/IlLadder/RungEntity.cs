@@ -6,8 +6,8 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.Program.Pou.IlLadder
     {
         public RungEntity()
         {
-            LadderElements = new ObservableCollectionExtended<LadderEntity>();
-            InstructionLines = new ObservableCollectionExtended<InstructionLineEntity>();
+            InstructionLines = new ObservableCollectionEx<InstructionLineEntity>();
+            LadderElements = new LadderElementsCollection();
             IsLadder = true;
         }
 
@@ -22,8 +22,14 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.Program.Pou.IlLadder
         /// </summary>
         public bool IsLadder { get; set; }
 
-        public ObservableCollectionExtended<LadderEntity> LadderElements { get; private set; }
+        /// <summary>
+        /// The rung in IL, one instruction a line.
+        /// </summary>
+        public ObservableCollectionEx<InstructionLineEntity> InstructionLines { get; private set; }
 
-        public ObservableCollectionExtended<InstructionLineEntity> InstructionLines { get; private set; }
+        /// <summary>
+        /// The rung in Ladder, one graphic element a cell.
+        /// </summary>
+        public LadderElementsCollection LadderElements { get; private set; }
     }
 }

@@ -28,26 +28,64 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramW
         private int _columnCount = DefaultColumnCount;
         private bool _isBranchMode;
 
-        public IlLadderController(IlLadderPou pou, ITransactionManager transactionManager)
+        private MessageLevel _pouStatus = MessageLevel.Success;
+
+        public IlLadderController()
         {
-            Pou = pou;
+            Rungs = new ObservableCollectionEx<RungController>();
+        }
+
+        public IlLadderController(IlLadderPou pou, ITransactionManager transactionManager)
+            : this()
+        {
             TransactionManager = transactionManager;
-            Rungs = new ObservableCollectionExtended<RungController>(pou.RungEntities.Select(r => new RungController(this, r)));
-            SelectedRung = Rungs.FirstOrDefault();
+            Pou = pou;
         }
 
         public event PropertyChangedEventHandler PropertyChanged;
 
         public event EventHandler SelectedToolChanged;
 
-        public ITransactionManager TransactionManager { get; private set; }
+        /// <summary>Records the changes made to the rungs, for undo.</summary>
+        public ITransactionManager TransactionManager { get; set; }
+
+        /// <summary>
+        /// The worst level of the messages of the POU's last check.
+        /// </summary>
+        public MessageLevel PouStatus
+        {
+            get { return _pouStatus; }
+            set
+            {
+                if (_pouStatus != value)
+                {
+                    _pouStatus = value;
+                    OnPropertyChanged("PouStatus");
+                }
+            }
+        }
+
+        protected override void OnPouChanged()
+        {
+            Rungs.Clear();
+            var pou = Pou as IlLadderPou;
+            if (pou != null)
+            {
+                foreach (var rung in pou.RungEntities.ToList())
+                {
+                    Rungs.Add(new RungController(this, rung));
+                }
+            }
+            _selectedRung = null;
+            SelectedRung = Rungs.FirstOrDefault();
+        }
 
         public IlLadderPou IlLadderPou
         {
             get { return (IlLadderPou)Pou; }
         }
 
-        public ObservableCollectionExtended<RungController> Rungs { get; private set; }
+        public ObservableCollectionEx<RungController> Rungs { get; private set; }
 
         /// <summary>The rung the editor acts on; it is the only selected rung once set.</summary>
         public RungController SelectedRung
