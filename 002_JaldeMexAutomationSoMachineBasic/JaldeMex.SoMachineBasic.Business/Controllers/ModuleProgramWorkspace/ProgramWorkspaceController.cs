@@ -123,6 +123,11 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramW
                         controller = new IlLadderController();
                         break;
                 }
+                var ilLadderController = controller as IlLadderController;
+                if (ilLadderController != null)
+                {
+                    ilLadderController.TransactionManager = TransactionManager;
+                }
                 controller.Pou = pou;
                 _pouControllers.Add(controller);
             }

@@ -4,7 +4,7 @@ using System.Collections.Generic;
 namespace JaldeMex.Automation.SoMachineBasic.Common.CommonCore.Collections
 {
     /// <summary>
-    /// The items a collection held just before it was cleared.
+    /// The items a collection held when it was cleared.
     /// </summary>
     public class NotifyCollectionClearedEventArgs<T> : EventArgs
     {

@@ -8,6 +8,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.Program.Pou.IlLadder
         {
             InstructionLines = new ObservableCollectionEx<InstructionLineEntity>();
             LadderElements = new LadderElementsCollection();
+            IsLadder = true;
         }
 
         public string Name { get; set; }
@@ -15,6 +16,11 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.Program.Pou.IlLadder
         public string Comment { get; set; }
 
         public int RungIndex { get; set; }
+
+        /// <summary>
+        /// True while the rung is edited in Ladder, false while it is edited in IL.
+        /// </summary>
+        public bool IsLadder { get; set; }
 
         /// <summary>
         /// The rung in IL, one instruction a line.
