@@ -30,18 +30,25 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramW
         private MessageLevel _pouStatus = MessageLevel.Success;
 
         public IlLadderController(IlLadderPou pou, ITransactionManager transactionManager)
+            : this()
         {
-            Pou = pou;
             TransactionManager = transactionManager;
-            Rungs = new ObservableCollectionExtended<RungController>(pou.RungEntities.Select(r => new RungController(this, r)));
-            SelectedRung = Rungs.FirstOrDefault();
+            Pou = pou;
+        }
+
+        /// <summary>
+        /// A controller whose POU and transaction manager are given later.
+        /// </summary>
+        protected IlLadderController()
+        {
+            Rungs = new ObservableCollectionExtended<RungController>();
         }
 
         public event PropertyChangedEventHandler PropertyChanged;
 
         public event EventHandler SelectedToolChanged;
 
-        public ITransactionManager TransactionManager { get; private set; }
+        public ITransactionManager TransactionManager { get; set; }
 
         /// <summary>
         /// The worst level of the messages of the POU's last check.
@@ -400,6 +407,20 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramW
             {
                 TransactionManager.Record(new UndoRedoCommand(description, undo, redo));
             }
+        }
+
+        protected override void OnPouChanged()
+        {
+            Rungs.Clear();
+            var pou = Pou as IlLadderPou;
+            if (pou != null)
+            {
+                foreach (var rung in pou.RungEntities)
+                {
+                    Rungs.Add(new RungController(this, rung));
+                }
+            }
+            SelectedRung = Rungs.FirstOrDefault();
         }
 
         protected void OnPropertyChanged(string name)
