@@ -3,6 +3,8 @@ using System.Collections.ObjectModel;
 using System.Linq;
 using JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.SimpleObjects;
 using JaldeMex.Automation.SoMachineBasic.Entities.Program.Pou;
+using JaldeMex.Automation.SoMachineBasic.Entities.Program.Pou.UserFunction;
+using JaldeMex.Automation.SoMachineBasic.Entities.Program.Pou.UserFunctionBlock;
 
 namespace JaldeMex.Automation.SoMachineBasic.Entities.Program
 {
@@ -18,6 +20,8 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.Program
             Pous = new ObservableCollection<PouBase>();
             WatchLists = new ObservableCollection<WatchListEntity>();
             GrafcetSteps = new ObservableCollection<GrafcetStep>(Enumerable.Range(0, DefaultGrafcetStepCount).Select(i => new GrafcetStep(i)));
+            UserFunctionPous = new ObservableCollection<UserFunctionPou>();
+            UserFunctionBlockPous = new ObservableCollection<UserFunctionBlockPou>();
         }
 
         public TaskEntity MastTask { get; private set; }
@@ -33,6 +37,13 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.Program
         {
             get { return Pous.OfType<FreePou>(); }
         }
+
+        /// <summary>
+        /// The user functions of the project, kept apart from the task POUs.
+        /// </summary>
+        public ObservableCollection<UserFunctionPou> UserFunctionPous { get; private set; }
+
+        public ObservableCollection<UserFunctionBlockPou> UserFunctionBlockPous { get; private set; }
 
         public ObservableCollection<WatchListEntity> WatchLists { get; private set; }
 

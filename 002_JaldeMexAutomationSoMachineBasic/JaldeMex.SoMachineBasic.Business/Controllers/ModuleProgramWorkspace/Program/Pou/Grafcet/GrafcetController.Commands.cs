@@ -25,7 +25,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramW
 
         public bool InsertRowCommandCanExecute(int row, int column)
         {
-            return CanEdit && IsInGrid(row, column) && !Pou.Elements.Any(e => e.Row == GrafcetHelper.GridSize - 1);
+            return CanEditChart && IsInGrid(row, column) && !Pou.Elements.Any(e => e.Row == GrafcetHelper.GridSize - 1);
         }
 
         /// <summary>
@@ -38,7 +38,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramW
 
         public bool DeleteRowCommandCanExecute(int row, int column)
         {
-            return CanEdit && IsInGrid(row, column) && !Pou.Elements.Any(e => e.Row == row);
+            return CanEditChart && IsInGrid(row, column) && !Pou.Elements.Any(e => e.Row == row);
         }
 
         public void DeleteRowCommandExecute(int row, int column)
@@ -48,7 +48,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramW
 
         public bool InsertColumnCommandCanExecute(int row, int column)
         {
-            return CanEdit && IsInGrid(row, column) && !Pou.Elements.Any(e => e.Column == GrafcetHelper.GridSize - 1);
+            return CanEditChart && IsInGrid(row, column) && !Pou.Elements.Any(e => e.Column == GrafcetHelper.GridSize - 1);
         }
 
         public void InsertColumnCommandExecute(int row, int column)
@@ -58,7 +58,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramW
 
         public bool DeleteColumnCommandCanExecute(int row, int column)
         {
-            return CanEdit && IsInGrid(row, column) && !Pou.Elements.Any(e => e.Column == column);
+            return CanEditChart && IsInGrid(row, column) && !Pou.Elements.Any(e => e.Column == column);
         }
 
         public void DeleteColumnCommandExecute(int row, int column)
@@ -148,7 +148,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramW
 
         private bool CanInsertStep()
         {
-            return CanEdit && SelectedStep != null && FreeStepNumbers().Any() && !Pou.Elements.Any(e => e.Row == GrafcetHelper.GridSize - 1);
+            return CanEditChart && SelectedStep != null && FreeStepNumbers().Any() && !Pou.Elements.Any(e => e.Row == GrafcetHelper.GridSize - 1);
         }
 
         #endregion
@@ -198,7 +198,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramW
 
         public bool CanPaste(int row, int column)
         {
-            if (!CanEdit || _clipboard == null)
+            if (!CanEditChart || _clipboard == null)
             {
                 return false;
             }
@@ -283,7 +283,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramW
 
         public bool ReplaceTransitionRungContentCommandCanExecute()
         {
-            return CanEdit && SelectedTransitionController != null && _rungClipboard != null;
+            return CanEditChart && SelectedTransitionController != null && _rungClipboard != null;
         }
 
         /// <summary>
@@ -307,7 +307,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramW
                 controller.Pou = controller.Pou;
             };
             set(after);
-            TransactionManager.Record(new UndoRedoCommand("Replace transition condition", () => set(before), () => set(after)));
+            Transactions.Record(new UndoRedoCommand("Replace transition condition", () => set(before), () => set(after)));
         }
 
         private static void CopyRungs(IEnumerable<RungEntity> source, IList<RungEntity> target)

@@ -22,12 +22,11 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramW
     /// The controller of a Grafcet program organization unit: adds, links, moves and removes the
     /// elements of the chart on its grid, checks it, and records every change for undo.
     /// </summary>
-    public partial class GrafcetController : PouController, INotifyPropertyChanged
+    public partial class GrafcetController : PouController
     {
         private static List<IGrafcetElement> _clipboard;
         private static List<RungEntity> _rungClipboard;
         private readonly bool _isVirtual;
-        private ITransactionManager _transactionManager;
         private GrafcetPou _subscribedPou;
         private PouController _selectedPouController;
         private MessageLevel _pouStatus = MessageLevel.Success;
@@ -40,7 +39,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramW
         public GrafcetController(ISoMachineBasicContext context, ITransactionManager transactionManager)
         {
             Context = context;
-            _transactionManager = transactionManager;
+            TransactionManager = transactionManager;
             GrafcetElementControllers = new ObservableCollection<PouController>();
             Messages = new List<DebugMessageViewModelBase>();
             MonitoredSteps = new ObservableCollection<GrafcetStep>();
@@ -57,14 +56,10 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramW
             Pou = pou;
         }
 
-        public event PropertyChangedEventHandler PropertyChanged;
-
         /// <summary>
         /// Raised by each check of the chart; handlers may add messages of their own.
         /// </summary>
         public event EventHandler<GrafcetValidationEventArgs> ValidateChart;
-
-        public ISoMachineBasicContext Context { get; private set; }
 
         public IApplicationContext ApplicationContext
         {
@@ -76,9 +71,9 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramW
             get { return Context.CurrentProject; }
         }
 
-        public ITransactionManager TransactionManager
+        private ITransactionManager Transactions
         {
-            get { return _transactionManager ?? (_transactionManager = ServiceLocator.Current.GetInstance<ITransactionManager>()); }
+            get { return TransactionManager ?? (TransactionManager = ServiceLocator.Current.GetInstance<ITransactionManager>()); }
         }
 
         public new GrafcetPou Pou
@@ -113,7 +108,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramW
                 if (_selectedPouController != value)
                 {
                     _selectedPouController = value;
-                    RaisePropertyChanged("SelectedPouController");
+                    OnPropertyChanged("SelectedPouController");
                 }
             }
         }
@@ -134,12 +129,12 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramW
                 if (_pouStatus != value)
                 {
                     _pouStatus = value;
-                    RaisePropertyChanged("PouStatus");
+                    OnPropertyChanged("PouStatus");
                 }
             }
         }
 
-        private bool CanEdit
+        private bool CanEditChart
         {
             get { return ApplicationContext.CanEditConfiguration && Pou != null; }
         }
@@ -179,7 +174,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramW
 
         public bool CanAddStep(int row, int column)
         {
-            return CanEdit && IsInGrid(row, column) && StepAt(row, column) == null && FreeStepNumbers().Any();
+            return CanEditChart && IsInGrid(row, column) && StepAt(row, column) == null && FreeStepNumbers().Any();
         }
 
         /// <summary>
@@ -275,7 +270,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramW
         /// </summary>
         public void RemoveLink(IGrafcetElement from, IGrafcetElement to)
         {
-            if (from == null || to == null || !CanEdit)
+            if (from == null || to == null || !CanEditChart)
             {
                 return;
             }
@@ -289,7 +284,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramW
         public void RemoveElements(IEnumerable<IGrafcetElement> elements)
         {
             var toRemove = elements.Where(e => e != null && Pou.Elements.Contains(e)).ToList();
-            if (toRemove.Count == 0 || !CanEdit)
+            if (toRemove.Count == 0 || !CanEditChart)
             {
                 return;
             }
@@ -305,7 +300,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramW
         /// </summary>
         public void SetOrUnsetInitSteps(IList<GrafcetNodeStep> steps)
         {
-            if (steps == null || steps.Count == 0 || !CanEdit)
+            if (steps == null || steps.Count == 0 || !CanEditChart)
             {
                 return;
             }
@@ -347,7 +342,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramW
         /// </summary>
         public void MoveSteps(IList<GrafcetNodeStep> steps, IList<System.Drawing.Point> cells)
         {
-            if (!CanEdit || steps.Count != cells.Count
+            if (!CanEditChart || steps.Count != cells.Count
                 || cells.Any(c => !IsInGrid(c.X, c.Y) || Pou.Elements.OfType<GrafcetNodeStep>().Any(s => !steps.Contains(s) && s.Row == c.X && s.Column == c.Y)))
             {
                 return;
@@ -369,7 +364,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramW
 
         public void MoveTransitions(IList<GrafcetTransition> transitions, IList<System.Drawing.Point> cells)
         {
-            if (!CanEdit || transitions.Count != cells.Count || cells.Any(c => !IsInGrid(c.X, c.Y)))
+            if (!CanEditChart || transitions.Count != cells.Count || cells.Any(c => !IsInGrid(c.X, c.Y)))
             {
                 return;
             }
@@ -467,7 +462,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramW
             AfterChange();
             if (!_isVirtual)
             {
-                TransactionManager.Record(new UndoRedoCommand(description, () => Restore(before), () => Restore(after)));
+                Transactions.Record(new UndoRedoCommand(description, () => Restore(before), () => Restore(after)));
             }
         }
 
@@ -614,6 +609,8 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramW
             foreach (var pou in pous.Where(p => GrafcetElementControllers.All(c => c.Pou != p)))
             {
                 PouController controller = pou is GrafcetStepPou ? (PouController)new StepPouController() : new TransitionPouController();
+                controller.Context = Context;
+                controller.TransactionManager = TransactionManager;
                 controller.Pou = pou;
                 GrafcetElementControllers.Add(controller);
             }
@@ -677,15 +674,6 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramW
         }
 
         #endregion
-
-        protected void RaisePropertyChanged(string propertyName)
-        {
-            var handler = PropertyChanged;
-            if (handler != null)
-            {
-                handler(this, new PropertyChangedEventArgs(propertyName));
-            }
-        }
 
         /// <summary>
         /// An element of the chart as it was: its cell, links, initial state and step number.

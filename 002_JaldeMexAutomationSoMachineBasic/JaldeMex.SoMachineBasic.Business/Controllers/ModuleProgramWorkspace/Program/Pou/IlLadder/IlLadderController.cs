@@ -1,4 +1,3 @@
-using System.ComponentModel;
 using System.Linq;
 using JaldeMex.Automation.SoMachineBasic.Common.CommonCore.Collections;
 using JaldeMex.Automation.SoMachineBasic.Entities.Program;
@@ -9,7 +8,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramW
     /// <summary>
     /// The controller of an IL/Ladder program organization unit.
     /// </summary>
-    public class IlLadderController : PouController, INotifyPropertyChanged
+    public class IlLadderController : PouController
     {
         private MessageLevel _pouStatus = MessageLevel.Success;
 
@@ -17,8 +16,6 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramW
         {
             Rungs = new ObservableCollectionEx<RungController>();
         }
-
-        public event PropertyChangedEventHandler PropertyChanged;
 
         /// <summary>
         /// One controller for each rung of the POU, in order.
@@ -36,7 +33,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramW
                 if (_pouStatus != value)
                 {
                     _pouStatus = value;
-                    RaisePropertyChanged("PouStatus");
+                    OnPropertyChanged("PouStatus");
                 }
             }
         }
@@ -51,15 +48,6 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramW
                 {
                     Rungs.Add(new RungController(this, rung));
                 }
-            }
-        }
-
-        protected void RaisePropertyChanged(string propertyName)
-        {
-            var handler = PropertyChanged;
-            if (handler != null)
-            {
-                handler(this, new PropertyChangedEventArgs(propertyName));
             }
         }
     }
