@@ -1,12 +1,18 @@
+using System.Collections;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
+using System.Collections.Specialized;
 using System.Linq;
 using JaldeMex.Automation.SoMachineBasic.Entities.Program.Pou;
+using JaldeMex.Automation.SoMachineBasic.Entities.Program.Pou.UserFunction;
+using JaldeMex.Automation.SoMachineBasic.Entities.Program.Pou.UserFunctionBlock;
 
 namespace JaldeMex.Automation.SoMachineBasic.Entities.Program
 {
     /// <summary>
     /// The program of a project: the MAST and FAST tasks, the POUs and the watch lists.
+    /// Each task keeps its units in order; Pous holds every unit of them all, and the units of
+    /// a task are numbered from 1 in their order (PouIndex).
     /// </summary>
     public class SoftwareConfiguration
     {
@@ -16,6 +22,12 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.Program
             FastTask = new TaskEntity { Name = "FAST", ScanMode = TaskScanMode.Periodic, Period = 5, WatchdogPeriod = 250 };
             Pous = new ObservableCollection<PouBase>();
             WatchLists = new ObservableCollection<WatchListEntity>();
+            MastPous = Track(new ObservableCollection<PouBase>());
+            PeriodicPous = Track(new ObservableCollection<PeriodicPou>());
+            EventPous = Track(new ObservableCollection<EventPou>());
+            FreePous = Track(new ObservableCollection<FreePou>());
+            UserFunctionPous = Track(new ObservableCollection<UserFunctionPou>());
+            UserFunctionBlockPous = Track(new ObservableCollection<UserFunctionBlockPou>());
         }
 
         public TaskEntity MastTask { get; private set; }
@@ -23,6 +35,21 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.Program
         public TaskEntity FastTask { get; private set; }
 
         public ObservableCollection<PouBase> Pous { get; private set; }
+
+        /// <summary>
+        /// The units of the MAST task (IL/Ladder and Grafcet).
+        /// </summary>
+        public ObservableCollection<PouBase> MastPous { get; private set; }
+
+        public ObservableCollection<PeriodicPou> PeriodicPous { get; private set; }
+
+        public ObservableCollection<EventPou> EventPous { get; private set; }
+
+        public ObservableCollection<FreePou> FreePous { get; private set; }
+
+        public ObservableCollection<UserFunctionPou> UserFunctionPous { get; private set; }
+
+        public ObservableCollection<UserFunctionBlockPou> UserFunctionBlockPous { get; private set; }
 
         /// <summary>
         /// The free POUs (subroutines) of the program.
@@ -37,5 +64,49 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.Program
         public bool IsProgramValid { get; set; }
 
         public bool IsProgramInIl { get; set; }
+
+        /// <summary>
+        /// The task list that holds a unit, or null.
+        /// </summary>
+        public IList GetTaskPous(PouBase pou)
+        {
+            IList[] lists = { MastPous, PeriodicPous, EventPous, FreePous, UserFunctionPous, UserFunctionBlockPous };
+            return lists.FirstOrDefault(l => l.Contains(pou));
+        }
+
+        private ObservableCollection<T> Track<T>(ObservableCollection<T> taskPous) where T : PouBase
+        {
+            taskPous.CollectionChanged += (sender, e) => OnTaskPousChanged(taskPous, e);
+            return taskPous;
+        }
+
+        private void OnTaskPousChanged<T>(ObservableCollection<T> taskPous, NotifyCollectionChangedEventArgs e) where T : PouBase
+        {
+            if (e.OldItems != null)
+            {
+                foreach (PouBase pou in e.OldItems)
+                {
+                    if (!taskPous.Contains(pou))
+                    {
+                        Pous.Remove(pou);
+                    }
+                }
+            }
+            if (e.Action == NotifyCollectionChangedAction.Reset)
+            {
+                foreach (var pou in Pous.OfType<T>().Where(p => !taskPous.Contains(p)).ToList())
+                {
+                    Pous.Remove(pou);
+                }
+            }
+            foreach (var pou in taskPous.Where(p => !Pous.Contains(p)))
+            {
+                Pous.Add(pou);
+            }
+            for (int i = 0; i < taskPous.Count; i++)
+            {
+                taskPous[i].PouIndex = i + 1;
+            }
+        }
     }
 }

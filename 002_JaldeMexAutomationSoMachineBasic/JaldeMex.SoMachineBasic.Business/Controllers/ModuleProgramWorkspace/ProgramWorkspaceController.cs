@@ -23,7 +23,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramW
     /// The program workspace: the POU editors open in it, the view it shows, the MAST/FAST task
     /// settings, constants and watch list import/export, and undo/redo of these changes.
     /// </summary>
-    public class ProgramWorkspaceController : IProgramWorkspaceController
+    public partial class ProgramWorkspaceController : IProgramWorkspaceController
     {
         protected readonly ObservableCollection<PouController> _pouControllers = new ObservableCollection<PouController>();
         private PouController _selectedPouController;
@@ -86,6 +86,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramW
             set
             {
                 _selectedPouController = value;
+                KeepSelectedPouInSelection(value);
                 RaisePropertyChanged("SelectedPouController");
             }
         }
@@ -123,6 +124,8 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramW
                         controller = new IlLadderController();
                         break;
                 }
+                controller.Software = CurrentProject.SoftwareConfiguration;
+                controller.TransactionManager = TransactionManager;
                 controller.Pou = pou;
                 _pouControllers.Add(controller);
             }

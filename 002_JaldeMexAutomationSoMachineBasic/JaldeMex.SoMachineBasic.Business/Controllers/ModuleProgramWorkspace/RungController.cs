@@ -17,5 +17,11 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramW
         public PouController PouController { get; private set; }
 
         public RungEntity Entity { get; private set; }
+
+        /// <summary>
+        /// True while the template function blocks of the rung are being set up; the unit
+        /// cannot be changed meanwhile.
+        /// </summary>
+        public bool IsInitTemplateFunctionBlocks { get; set; }
     }
 }

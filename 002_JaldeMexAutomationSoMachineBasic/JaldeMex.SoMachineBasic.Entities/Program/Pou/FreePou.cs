@@ -1,12 +1,14 @@
-using JaldeMex.Automation.SoMachineBasic.Entities.Program.Pou.IlLadder;
-
 namespace JaldeMex.Automation.SoMachineBasic.Entities.Program.Pou
 {
     /// <summary>
     /// A free POU: a subroutine called from the tasks.
     /// </summary>
-    public class FreePou : IlLadderPou
+    public class FreePou : Subroutine
     {
-        public int SubroutineNumber { get; set; }
+        public int SubroutineNumber
+        {
+            get { return Number; }
+            set { Number = value; }
+        }
     }
 }

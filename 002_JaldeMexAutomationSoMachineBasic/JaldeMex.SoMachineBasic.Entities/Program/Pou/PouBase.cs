@@ -3,7 +3,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.Program.Pou
     /// <summary>
     /// A program organization unit of the project.
     /// </summary>
-    public abstract class PouBase : EntityId
+    public abstract class PouBase : ProgramOrganizationUnits
     {
         protected PouBase(PouType pouType)
         {
@@ -12,8 +12,12 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.Program.Pou
 
         public PouType PouType { get; private set; }
 
-        public string Name { get; set; }
-
-        public string Description { get; set; }
+        /// <summary>
+        /// A deep copy of the unit with new identities, for copy/paste.
+        /// </summary>
+        public virtual PouBase ClonePou()
+        {
+            return (PouBase)CloneUnit();
+        }
     }
 }

@@ -1,4 +1,5 @@
 using System.Collections.ObjectModel;
+using System.Linq;
 
 namespace JaldeMex.Automation.SoMachineBasic.Entities.Program.Pou.IlLadder
 {
@@ -8,11 +9,23 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.Program.Pou.IlLadder
     public class IlLadderPou : PouBase
     {
         public IlLadderPou()
-            : base(PouType.IlLadder)
+            : this(PouType.IlLadder)
+        {
+        }
+
+        protected IlLadderPou(PouType pouType)
+            : base(pouType)
         {
             RungEntities = new ObservableCollection<RungEntity>();
         }
 
         public ObservableCollection<RungEntity> RungEntities { get; private set; }
+
+        public override PouBase ClonePou()
+        {
+            var clone = (IlLadderPou)base.ClonePou();
+            clone.RungEntities = new ObservableCollection<RungEntity>(RungEntities.Select(r => r.Clone()));
+            return clone;
+        }
     }
 }

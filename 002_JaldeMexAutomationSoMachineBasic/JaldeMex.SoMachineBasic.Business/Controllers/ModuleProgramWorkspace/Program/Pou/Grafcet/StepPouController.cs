@@ -3,7 +3,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramW
     /// <summary>
     /// The controller of the actions of a Grafcet step.
     /// </summary>
-    public class StepPouController : PouController
+    public class StepPouController : IlLadder.IlLadderController
     {
     }
 }

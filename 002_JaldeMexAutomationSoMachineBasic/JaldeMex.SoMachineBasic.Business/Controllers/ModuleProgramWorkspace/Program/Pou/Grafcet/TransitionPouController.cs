@@ -3,7 +3,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramW
     /// <summary>
     /// The controller of the condition of a Grafcet transition.
     /// </summary>
-    public class TransitionPouController : PouController
+    public class TransitionPouController : IlLadder.IlLadderController
     {
     }
 }

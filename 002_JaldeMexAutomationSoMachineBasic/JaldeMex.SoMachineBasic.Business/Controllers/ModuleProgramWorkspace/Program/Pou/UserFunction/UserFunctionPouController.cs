@@ -3,7 +3,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramW
     /// <summary>
     /// The controller of a user function.
     /// </summary>
-    public class UserFunctionPouController : PouController
+    public class UserFunctionPouController : IlLadder.IlLadderController
     {
     }
 }

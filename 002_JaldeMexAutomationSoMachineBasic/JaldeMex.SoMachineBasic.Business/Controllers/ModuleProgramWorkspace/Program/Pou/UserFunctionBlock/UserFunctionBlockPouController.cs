@@ -3,7 +3,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramW
     /// <summary>
     /// The controller of a user function block.
     /// </summary>
-    public class UserFunctionBlockPouController : PouController
+    public class UserFunctionBlockPouController : IlLadder.IlLadderController
     {
     }
 }

@@ -15,7 +15,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Common.CommonCore.CopyService
     /// <summary>
     /// Service to store and copy entities.
     /// </summary>
-    public interface ICopyService
+    public interface IEntityCopyService
     {
         /// <summary>
         /// Gets the copy options.

@@ -1,0 +1,11 @@
+namespace JaldeMex.Automation.SoMachineBasic.Entities.Program.Pou
+{
+    /// <summary>
+    /// The language a new unit is written in.
+    /// </summary>
+    public enum LanguageType
+    {
+        IlLadder,
+        Grafcet
+    }
+}

@@ -1,0 +1,11 @@
+using JaldeMex.Automation.SoMachineBasic.Entities.Program.Pou.IlLadder;
+
+namespace JaldeMex.Automation.SoMachineBasic.Entities.Program.Pou
+{
+    /// <summary>
+    /// The IL/Ladder unit run by the FAST (periodic) task.
+    /// </summary>
+    public class PeriodicPou : IlLadderPou
+    {
+    }
+}
