@@ -60,6 +60,12 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramW
 
         public RungEntity Entity { get; private set; }
 
+        /// <summary>
+        /// True while the template function blocks of the rung are being set up; the unit
+        /// cannot be changed meanwhile.
+        /// </summary>
+        public bool IsInitTemplateFunctionBlocks { get; set; }
+
         public ObservableCollectionEx<LadderElementViewModel> LadderElements { get; private set; }
 
         public ObservableCollectionEx<InstructionLineViewModel> InstructionLines { get; private set; }

@@ -1,3 +1,4 @@
+using System.Linq;
 using JaldeMex.Automation.SoMachineBasic.Common.CommonCore.Collections;
 
 namespace JaldeMex.Automation.SoMachineBasic.Entities.Program.Pou.IlLadder
@@ -19,5 +20,12 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.Program.Pou.IlLadder
         }
 
         public ObservableCollectionEx<RungEntity> RungEntities { get; private set; }
+
+        public override PouBase ClonePou()
+        {
+            var clone = (IlLadderPou)base.ClonePou();
+            clone.RungEntities = new ObservableCollectionEx<RungEntity>(RungEntities.Select(r => r.Clone()));
+            return clone;
+        }
     }
 }
