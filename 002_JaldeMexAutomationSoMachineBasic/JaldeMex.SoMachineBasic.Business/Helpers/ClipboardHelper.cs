@@ -38,6 +38,14 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Helpers
             return _data != null ? _data.GetType() : null;
         }
 
+        /// <summary>
+        /// True when the clipboard holds IL instruction lines.
+        /// </summary>
+        public static bool IlDatas()
+        {
+            return GetData<string[]>() != null;
+        }
+
         public static void Clear()
         {
             SetData(null);

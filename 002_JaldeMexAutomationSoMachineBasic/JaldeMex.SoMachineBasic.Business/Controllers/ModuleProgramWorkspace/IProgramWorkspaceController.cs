@@ -19,5 +19,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramW
         /// The open editor of the POU with this id, also of a step or transition of a chart.
         /// </summary>
         PouController GetPouController(System.Guid pouId);
+
+        RungController GetSelectedRungController();
     }
 }

@@ -4,6 +4,7 @@ using System.ComponentModel;
 using System.Linq;
 using System.Windows.Input;
 using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramWorkspace.IL;
+using JaldeMex.Automation.SoMachineBasic.Business.Helpers;
 using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramWorkspace.Ladder;
 using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramWorkspace.Ladder.ViewModels;
 using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramWorkspace.Program.Pou;
@@ -25,9 +26,6 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramW
     {
         /// <summary>The two languages of a rung: [0] Ladder, [1] IL.</summary>
         public static readonly string[] Languages = { "Ladder", "IL" };
-
-        /// <summary>The IL lines last copied, shared by every rung.</summary>
-        private static List<string> _copiedLines = new List<string>();
 
         private ICommand _copyCommand;
         private ICommand _cutCommand;
@@ -113,7 +111,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramW
 
         public ICommand PasteCommand
         {
-            get { return _pasteCommand ?? (_pasteCommand = new RelayCommand(p => PasteInstructions(), p => _copiedLines.Count > 0 && !IsLadderSelected)); }
+            get { return _pasteCommand ?? (_pasteCommand = new RelayCommand(p => PasteInstructions(), p => ClipboardHelper.IlDatas() && !IsLadderSelected)); }
         }
 
         public ICommand DeleteInstructionsCommand
@@ -292,7 +290,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramW
 
         private void CopyInstructions()
         {
-            _copiedLines = SelectedInstructions.Select(l => l.InstText).ToList();
+            ClipboardHelper.SetData(SelectedInstructions.Select(l => l.InstText).ToArray());
         }
 
         /// <summary>Pastes the copied lines above or below the line that asked for it, or after the selection.</summary>
@@ -300,7 +298,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramW
         {
             var target = InstructionLines.FirstOrDefault(l => l.InsertAbove || l.InsertBelow) ?? SelectedInstructions.LastOrDefault();
             int index = target == null ? InstructionLines.Count : InstructionLines.IndexOf(target) + (target.InsertAbove ? 0 : 1);
-            var added = _copiedLines.Select(t => new InstructionLineViewModel(new InstructionLineEntity { InstructionLine = t }, this)).ToList();
+            var added = ClipboardHelper.GetData<string[]>().Select(t => new InstructionLineViewModel(new InstructionLineEntity { InstructionLine = t }, this)).ToList();
             for (int i = 0; i < added.Count; i++) InsertLine(index + i, added[i]);
             Record("Paste IL lines", () => { foreach (var l in added) RemoveLine(l); },
                                      () => { for (int i = 0; i < added.Count; i++) InsertLine(index + i, added[i]); });
