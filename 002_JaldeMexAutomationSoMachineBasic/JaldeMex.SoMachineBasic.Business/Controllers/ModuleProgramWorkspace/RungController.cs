@@ -89,6 +89,30 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramW
         }
         private bool _isRungSelected;
 
+        /// <summary>True while the rung's comment is being typed.</summary>
+        public bool IsCommentChanging
+        {
+            get { return _isCommentChanging; }
+            set { if (_isCommentChanging != value) { _isCommentChanging = value; OnPropertyChanged("IsCommentChanging"); } }
+        }
+        private bool _isCommentChanging;
+
+        /// <summary>True while the rung's name is being typed.</summary>
+        public bool IsRenamed
+        {
+            get { return _isRenamed; }
+            set { if (_isRenamed != value) { _isRenamed = value; OnPropertyChanged("IsRenamed"); } }
+        }
+        private bool _isRenamed;
+
+        /// <summary>True while the rung's label number is being typed.</summary>
+        public bool IsLabelRenumbered
+        {
+            get { return _isLabelRenumbered; }
+            set { if (_isLabelRenumbered != value) { _isLabelRenumbered = value; OnPropertyChanged("IsLabelRenumbered"); } }
+        }
+        private bool _isLabelRenumbered;
+
         public IEnumerable<LadderElementViewModel> SelectedElements
         {
             get { return LadderElements.Where(e => e.IsSelected); }

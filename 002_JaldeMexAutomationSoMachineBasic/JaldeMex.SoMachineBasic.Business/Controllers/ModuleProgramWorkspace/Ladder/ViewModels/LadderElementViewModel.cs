@@ -119,6 +119,17 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramW
             get { return ElementType == ProgramElementTypes.Operation || ElementType == ProgramElementTypes.LadderProgramOperationBlock; }
         }
 
+        /// <summary>
+        /// Which text of the element is being typed: 0 none, 1 a contact's variable, 2 a coil's
+        /// variable, 3 a block's name.
+        /// </summary>
+        public int EditionIndex
+        {
+            get { return _editionIndex; }
+            set { if (_editionIndex != value) { _editionIndex = value; OnPropertyChanged("EditionIndex"); } }
+        }
+        private int _editionIndex;
+
         public bool IsSelected
         {
             get { return _isSelected; }

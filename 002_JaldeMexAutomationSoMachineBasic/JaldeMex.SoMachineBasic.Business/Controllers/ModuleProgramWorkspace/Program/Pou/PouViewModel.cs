@@ -47,6 +47,22 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramW
             }
         }
 
+        /// <summary>True while the unit's name is being typed.</summary>
+        public bool IsPouNameChanging
+        {
+            get { return _isPouNameChanging; }
+            set { if (_isPouNameChanging != value) { _isPouNameChanging = value; OnPropertyChanged("IsPouNameChanging"); } }
+        }
+        private bool _isPouNameChanging;
+
+        /// <summary>True while the unit's comment is being typed.</summary>
+        public bool IsPouCommentChanging
+        {
+            get { return _isPouCommentChanging; }
+            set { if (_isPouCommentChanging != value) { _isPouCommentChanging = value; OnPropertyChanged("IsPouCommentChanging"); } }
+        }
+        private bool _isPouCommentChanging;
+
         public bool IsNameAllowed(string name)
         {
             if (_pouController.IsLocked)
