@@ -16,15 +16,15 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.Program.Pou.IlLadder
         protected IlLadderPou(PouType pouType)
             : base(pouType)
         {
-            RungEntities = new ObservableCollectionEx<RungEntity>();
+            RungEntities = new ObservableCollectionExtended<RungEntity>();
         }
 
-        public ObservableCollectionEx<RungEntity> RungEntities { get; private set; }
+        public ObservableCollectionExtended<RungEntity> RungEntities { get; private set; }
 
         public override PouBase ClonePou()
         {
             var clone = (IlLadderPou)base.ClonePou();
-            clone.RungEntities = new ObservableCollectionEx<RungEntity>(RungEntities.Select(r => r.Clone()));
+            clone.RungEntities = new ObservableCollectionExtended<RungEntity>(RungEntities.Select(r => r.Clone()));
             return clone;
         }
     }

@@ -10,15 +10,15 @@ namespace JaldeMex.Automation.SoMachineBasic.Common.CommonCore.Collections
     /// An observable collection that also tells, on Clear, which items it held (a Reset carries
     /// none), and lets a handler be called before the others.
     /// </summary>
-    public class ObservableCollectionEx<T> : ObservableCollection<T>, INotifyCollectionChangedExtended
+    public class ObservableCollectionExtended<T> : ObservableCollection<T>, INotifyCollectionChangedExtended
     {
         private readonly List<NotifyCollectionChangedEventHandler> _firstHandlers = new List<NotifyCollectionChangedEventHandler>();
 
-        public ObservableCollectionEx()
+        public ObservableCollectionExtended()
         {
         }
 
-        public ObservableCollectionEx(IEnumerable<T> items)
+        public ObservableCollectionExtended(IEnumerable<T> items)
             : base(items)
         {
         }
