@@ -4,6 +4,7 @@ using System.ComponentModel;
 using System.Linq;
 using System.Windows.Input;
 using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramWorkspace.IL;
+using JaldeMex.Automation.SoMachineBasic.Business.Helpers;
 using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramWorkspace.Ladder;
 using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramWorkspace.Ladder.ViewModels;
 using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramWorkspace.Program.Pou;
@@ -26,9 +27,6 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramW
         /// <summary>The two languages of a rung: [0] Ladder, [1] IL.</summary>
         public static readonly string[] Languages = { "Ladder", "IL" };
 
-        /// <summary>The IL lines last copied, shared by every rung.</summary>
-        private static List<string> _copiedLines = new List<string>();
-
         private ICommand _copyCommand;
         private ICommand _cutCommand;
         private ICommand _pasteCommand;
@@ -41,6 +39,8 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramW
             Entity = entity;
             LadderElements = new ObservableCollectionExtended<LadderElementViewModel>(entity.LadderElements.Select(e => new LadderElementViewModel(e, this)));
             InstructionLines = new ObservableCollectionExtended<InstructionLineViewModel>(entity.InstructionLines.Select(l => new InstructionLineViewModel(l, this)));
+            entity.IsLadder = entity.LadderElements.Any(l => l.ElementType != ProgramElementTypes.None)
+                || !entity.InstructionLines.Any(i => !string.IsNullOrEmpty(i.InstructionLine));
             RenumberLines();
         }
 
@@ -57,6 +57,12 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramW
         public PouController PouController { get; private set; }
 
         public RungEntity Entity { get; private set; }
+
+        /// <summary>
+        /// True while the template function blocks of the rung are being set up; the unit
+        /// cannot be changed meanwhile.
+        /// </summary>
+        public bool IsInitTemplateFunctionBlocks { get; set; }
 
         public ObservableCollectionExtended<LadderElementViewModel> LadderElements { get; private set; }
 
@@ -83,6 +89,30 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramW
         }
         private bool _isRungSelected;
 
+        /// <summary>True while the rung's comment is being typed.</summary>
+        public bool IsCommentChanging
+        {
+            get { return _isCommentChanging; }
+            set { if (_isCommentChanging != value) { _isCommentChanging = value; OnPropertyChanged("IsCommentChanging"); } }
+        }
+        private bool _isCommentChanging;
+
+        /// <summary>True while the rung's name is being typed.</summary>
+        public bool IsRenamed
+        {
+            get { return _isRenamed; }
+            set { if (_isRenamed != value) { _isRenamed = value; OnPropertyChanged("IsRenamed"); } }
+        }
+        private bool _isRenamed;
+
+        /// <summary>True while the rung's label number is being typed.</summary>
+        public bool IsLabelRenumbered
+        {
+            get { return _isLabelRenumbered; }
+            set { if (_isLabelRenumbered != value) { _isLabelRenumbered = value; OnPropertyChanged("IsLabelRenumbered"); } }
+        }
+        private bool _isLabelRenumbered;
+
         public IEnumerable<LadderElementViewModel> SelectedElements
         {
             get { return LadderElements.Where(e => e.IsSelected); }
@@ -105,7 +135,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramW
 
         public ICommand PasteCommand
         {
-            get { return _pasteCommand ?? (_pasteCommand = new RelayCommand(p => PasteInstructions(), p => _copiedLines.Count > 0 && !IsLadderSelected)); }
+            get { return _pasteCommand ?? (_pasteCommand = new RelayCommand(p => PasteInstructions(), p => ClipboardHelper.IlDatas() && !IsLadderSelected)); }
         }
 
         public ICommand DeleteInstructionsCommand
@@ -284,7 +314,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramW
 
         private void CopyInstructions()
         {
-            _copiedLines = SelectedInstructions.Select(l => l.InstText).ToList();
+            ClipboardHelper.SetData(SelectedInstructions.Select(l => l.InstText).ToArray());
         }
 
         /// <summary>Pastes the copied lines above or below the line that asked for it, or after the selection.</summary>
@@ -292,7 +322,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramW
         {
             var target = InstructionLines.FirstOrDefault(l => l.InsertAbove || l.InsertBelow) ?? SelectedInstructions.LastOrDefault();
             int index = target == null ? InstructionLines.Count : InstructionLines.IndexOf(target) + (target.InsertAbove ? 0 : 1);
-            var added = _copiedLines.Select(t => new InstructionLineViewModel(new InstructionLineEntity { InstructionLine = t }, this)).ToList();
+            var added = ClipboardHelper.GetData<string[]>().Select(t => new InstructionLineViewModel(new InstructionLineEntity { InstructionLine = t }, this)).ToList();
             for (int i = 0; i < added.Count; i++) InsertLine(index + i, added[i]);
             Record("Paste IL lines", () => { foreach (var l in added) RemoveLine(l); },
                                      () => { for (int i = 0; i < added.Count; i++) InsertLine(index + i, added[i]); });

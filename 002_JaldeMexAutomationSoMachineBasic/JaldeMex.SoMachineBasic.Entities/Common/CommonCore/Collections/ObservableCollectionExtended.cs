@@ -7,8 +7,8 @@ using System.Linq;
 namespace JaldeMex.Automation.SoMachineBasic.Common.CommonCore.Collections
 {
     /// <summary>
-    /// An observable collection that also reports the items it held when cleared, and lets a
-    /// handler be called before the others.
+    /// An observable collection that also tells, on Clear, which items it held (a Reset carries
+    /// none), and lets a handler be called before the others.
     /// </summary>
     public class ObservableCollectionExtended<T> : ObservableCollection<T>, INotifyCollectionChangedExtended
     {

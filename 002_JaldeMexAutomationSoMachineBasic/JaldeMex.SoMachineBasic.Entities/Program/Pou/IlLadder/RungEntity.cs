@@ -1,3 +1,5 @@
+using System;
+using System.Linq;
 using JaldeMex.Automation.SoMachineBasic.Common.CommonCore.Collections;
 
 namespace JaldeMex.Automation.SoMachineBasic.Entities.Program.Pou.IlLadder
@@ -6,8 +8,8 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.Program.Pou.IlLadder
     {
         public RungEntity()
         {
-            LadderElements = new ObservableCollectionExtended<LadderEntity>();
             InstructionLines = new ObservableCollectionExtended<InstructionLineEntity>();
+            LadderElements = new LadderElementsCollection();
             IsLadder = true;
         }
 
@@ -22,8 +24,32 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.Program.Pou.IlLadder
         /// </summary>
         public bool IsLadder { get; set; }
 
-        public ObservableCollectionExtended<LadderEntity> LadderElements { get; private set; }
-
+        /// <summary>
+        /// The rung in IL, one instruction a line.
+        /// </summary>
         public ObservableCollectionExtended<InstructionLineEntity> InstructionLines { get; private set; }
+
+        /// <summary>
+        /// The rung in Ladder, one graphic element a cell.
+        /// </summary>
+        public LadderElementsCollection LadderElements { get; private set; }
+
+        /// <summary>
+        /// A copy of the rung with a new identity, for copy/paste.
+        /// </summary>
+        public virtual RungEntity Clone()
+        {
+            var clone = (RungEntity)MemberwiseClone();
+            clone.Id = Guid.NewGuid();
+            clone.InstructionLines = new ObservableCollectionExtended<InstructionLineEntity>(InstructionLines.Select(l => new InstructionLineEntity { InstructionLine = l.InstructionLine, Comment = l.Comment }));
+            clone.LadderElements = new LadderElementsCollection();
+            foreach (var element in LadderElements)
+            {
+                var copy = element.Clone();
+                copy.Id = Guid.NewGuid();
+                clone.LadderElements.Add(copy);
+            }
+            return clone;
+        }
     }
 }

@@ -1,6 +1,7 @@
 using System.ComponentModel;
 using JaldeMex.Automation.SoMachineBasic.Common.CommonCore.UndoRedo;
 using JaldeMex.Automation.SoMachineBasic.Entities;
+using JaldeMex.Automation.SoMachineBasic.Entities.Program;
 
 namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramWorkspace.Program.Pou
 {
@@ -10,6 +11,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramW
     public abstract class PouController : INotifyPropertyChanged
     {
         private Entities.Program.Pou.PouBase _pou;
+        private Entities.Program.MessageLevel _pouStatus;
 
         public event PropertyChangedEventHandler PropertyChanged;
 
@@ -22,20 +24,25 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramW
             set
             {
                 _pou = value;
+                PouViewModel = new PouViewModel(this);
                 OnPouChanged();
-                OnPropertyChanged("Pou");
             }
         }
+
+        /// <summary>
+        /// The unit as the tree and the editors rename it.
+        /// </summary>
+        public PouViewModel PouViewModel { get; private set; }
+
+        /// <summary>
+        /// The program the unit belongs to, for the rules that look at the other units.
+        /// </summary>
+        public SoftwareConfiguration Software { get; set; }
 
         /// <summary>
         /// The application context and open project, given by the workspace that opens the editor.
         /// </summary>
         public ISoMachineBasicContext Context { get; set; }
-
-        /// <summary>
-        /// Where the editor records its changes for undo/redo; none records nothing.
-        /// </summary>
-        public ITransactionManager TransactionManager { get; set; }
 
         /// <summary>
         /// True when the project may be changed (no context: nothing forbids it).
@@ -45,11 +52,43 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramW
             get { return Context == null || Context.ApplicationContext.CanEditConfiguration; }
         }
 
-        protected virtual void OnPouChanged()
+        /// <summary>
+        /// Where the changes to the unit are recorded for undo; none records nothing.
+        /// </summary>
+        public ITransactionManager TransactionManager { get; set; }
+
+        /// <summary>
+        /// False while the unit is protected against changes.
+        /// </summary>
+        public bool IsUnlocked
         {
+            get { return !IsLocked; }
         }
 
-        protected void OnPropertyChanged(string propertyName)
+        public bool IsLocked { get; set; }
+
+        /// <summary>
+        /// The worst message level of the unit after the last check.
+        /// </summary>
+        public Entities.Program.MessageLevel PouStatus
+        {
+            get { return _pouStatus; }
+            set
+            {
+                _pouStatus = value;
+                RaisePropertyChanged("PouStatus");
+            }
+        }
+
+        /// <summary>
+        /// Lets a derived controller follow the content of the unit it edits.
+        /// </summary>
+        protected virtual void OnPouChanged()
+        {
+            RaisePropertyChanged("Pou");
+        }
+
+        public void RaisePropertyChanged(string propertyName)
         {
             var handler = PropertyChanged;
             if (handler != null)

@@ -108,7 +108,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramW
                 if (_selectedPouController != value)
                 {
                     _selectedPouController = value;
-                    OnPropertyChanged("SelectedPouController");
+                    RaisePropertyChanged("SelectedPouController");
                 }
             }
         }
@@ -129,7 +129,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramW
                 if (_pouStatus != value)
                 {
                     _pouStatus = value;
-                    OnPropertyChanged("PouStatus");
+                    RaisePropertyChanged("PouStatus");
                 }
             }
         }

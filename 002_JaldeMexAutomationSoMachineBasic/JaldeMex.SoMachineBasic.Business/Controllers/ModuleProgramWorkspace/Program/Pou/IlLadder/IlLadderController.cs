@@ -1,5 +1,7 @@
 using System;
 using System.Collections.Generic;
+using System.Collections.ObjectModel;
+using System.Collections.Specialized;
 using System.ComponentModel;
 using System.Linq;
 using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramWorkspace.IL;
@@ -27,7 +29,15 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramW
         private LadderProgramElement _selectedTool = new LadderProgramElement(ProgramElementTypes.None);
         private int _columnCount = DefaultColumnCount;
         private bool _isBranchMode;
-        private MessageLevel _pouStatus = MessageLevel.Success;
+
+        private IlLadderPou _followedPou;
+        private readonly Dictionary<RungEntity, RungController> _knownRungs = new Dictionary<RungEntity, RungController>();
+
+        public IlLadderController()
+        {
+            Rungs = new ObservableCollectionExtended<RungController>();
+            SelectedRungs = new ObservableCollection<RungController>();
+        }
 
         public IlLadderController(IlLadderPou pou, ITransactionManager transactionManager)
             : this()
@@ -36,27 +46,69 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramW
             Pou = pou;
         }
 
-        /// <summary>
-        /// A controller whose POU and transaction manager are given later.
-        /// </summary>
-        protected IlLadderController()
-        {
-            Rungs = new ObservableCollectionExtended<RungController>();
-        }
-
-        public event PropertyChangedEventHandler PropertyChanged;
-
         public event EventHandler SelectedToolChanged;
 
-        public ITransactionManager TransactionManager { get; set; }
+        protected override void OnPouChanged()
+        {
+            if (_followedPou != null)
+            {
+                _followedPou.RungEntities.CollectionChanged -= OnRungEntitiesChanged;
+            }
+            _followedPou = Pou as IlLadderPou;
+            if (_followedPou != null)
+            {
+                _followedPou.RungEntities.CollectionChanged += OnRungEntitiesChanged;
+            }
+            SyncRungs();
+            if (_selectedRung == null || !Rungs.Contains(_selectedRung))
+            {
+                _selectedRung = null;
+                SelectedRung = Rungs.FirstOrDefault();
+            }
+            base.OnPouChanged();
+        }
+
+        private void OnRungEntitiesChanged(object sender, NotifyCollectionChangedEventArgs e)
+        {
+            SyncRungs();
+        }
 
         /// <summary>
-        /// The worst level of the messages of the POU's last check.
+        /// Keeps one controller per rung entity, in the entities' order, and numbers the rungs.
+        /// A rung entity put back (undo) gets its former controller again.
         /// </summary>
-        public MessageLevel PouStatus
+        private void SyncRungs()
         {
-            get { return _pouStatus; }
-            set { if (_pouStatus != value) { _pouStatus = value; OnPropertyChanged("PouStatus"); } }
+            var entities = _followedPou != null ? _followedPou.RungEntities.ToList() : new List<RungEntity>();
+            foreach (var removed in Rungs.Where(r => !entities.Contains(r.Entity)).ToList())
+            {
+                Rungs.Remove(removed);
+                removed.IsRungSelected = false;
+                SelectedRungs.Remove(removed);
+                if (_selectedRung == removed)
+                {
+                    _selectedRung = SelectedRungs.FirstOrDefault();
+                    RaisePropertyChanged("SelectedRung");
+                }
+            }
+            for (int i = 0; i < entities.Count; i++)
+            {
+                entities[i].RungIndex = i;
+                var controller = Rungs.FirstOrDefault(r => r.Entity == entities[i]);
+                if (controller == null)
+                {
+                    if (!_knownRungs.TryGetValue(entities[i], out controller))
+                    {
+                        controller = new RungController(this, entities[i]);
+                        _knownRungs[entities[i]] = controller;
+                    }
+                    Rungs.Insert(i, controller);
+                }
+                else if (Rungs.IndexOf(controller) != i)
+                {
+                    Rungs.Move(Rungs.IndexOf(controller), i);
+                }
+            }
         }
 
         public IlLadderPou IlLadderPou
@@ -73,16 +125,16 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramW
             set { SelectRung(value, false, true); }
         }
 
-        public IList<RungController> SelectedRungs
-        {
-            get { return Rungs.Where(r => r.IsRungSelected).ToList(); }
-        }
+        /// <summary>
+        /// The rungs selected together; the selected rung is one of them.
+        /// </summary>
+        public ObservableCollection<RungController> SelectedRungs { get; private set; }
 
         /// <summary>Columns of the ladder grid of every rung.</summary>
         public int ColumnCount
         {
             get { return _columnCount; }
-            set { if (_columnCount != value) { _columnCount = value; OnPropertyChanged("ColumnCount"); } }
+            set { if (_columnCount != value) { _columnCount = value; RaisePropertyChanged("ColumnCount"); } }
         }
 
         public LadderProgramElement SelectedTool
@@ -91,7 +143,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramW
             set
             {
                 _selectedTool = value ?? new LadderProgramElement(ProgramElementTypes.None);
-                OnPropertyChanged("SelectedTool");
+                RaisePropertyChanged("SelectedTool");
                 var handler = SelectedToolChanged;
                 if (handler != null) handler(this, EventArgs.Empty);
             }
@@ -101,7 +153,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramW
         public bool IsBranchMode
         {
             get { return _isBranchMode; }
-            set { if (_isBranchMode != value) { _isBranchMode = value; OnPropertyChanged("IsBranchMode"); } }
+            set { if (_isBranchMode != value) { _isBranchMode = value; RaisePropertyChanged("IsBranchMode"); } }
         }
 
         public bool IsBranchingEnabled()
@@ -126,13 +178,21 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramW
         {
             if (!addToSelection)
             {
-                foreach (var other in Rungs.Where(r => r != rung)) other.IsRungSelected = false;
+                foreach (var other in SelectedRungs.Where(r => r != rung).ToList())
+                {
+                    other.IsRungSelected = false;
+                    SelectedRungs.Remove(other);
+                }
             }
-            if (rung != null) rung.IsRungSelected = true;
+            if (rung != null)
+            {
+                rung.IsRungSelected = true;
+                if (!SelectedRungs.Contains(rung)) SelectedRungs.Add(rung);
+            }
             if (makeCurrent && _selectedRung != rung)
             {
                 _selectedRung = rung;
-                OnPropertyChanged("SelectedRung");
+                RaisePropertyChanged("SelectedRung");
             }
         }
 
@@ -142,6 +202,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramW
             if (rung.IsRungSelected && SelectedRungs.Count > 1)
             {
                 rung.IsRungSelected = false;
+                SelectedRungs.Remove(rung);
                 if (_selectedRung == rung) SelectRung(SelectedRungs.First(), true, true);
             }
             else
@@ -255,23 +316,13 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramW
 
         private void InsertRung(int index, RungController rung)
         {
-            index = Math.Min(index, Rungs.Count);
-            IlLadderPou.RungEntities.Insert(index, rung.Entity);
-            Rungs.Insert(index, rung);
-            RenumberRungs();
+            _knownRungs[rung.Entity] = rung;
+            IlLadderPou.RungEntities.Insert(Math.Min(index, IlLadderPou.RungEntities.Count), rung.Entity);
         }
 
         private void RemoveRung(RungController rung)
         {
-            rung.IsRungSelected = false;
             IlLadderPou.RungEntities.Remove(rung.Entity);
-            Rungs.Remove(rung);
-            RenumberRungs();
-        }
-
-        private void RenumberRungs()
-        {
-            for (int i = 0; i < Rungs.Count; i++) Rungs[i].Entity.RungIndex = i;
         }
 
         #endregion
@@ -390,7 +441,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramW
         /// </summary>
         public void ConvertSelectedPouExecute(string language, bool allRungs)
         {
-            var conversions = (allRungs ? Rungs.ToList() : SelectedRungs)
+            var conversions = (allRungs ? Rungs.ToList() : SelectedRungs.ToList())
                 .Select(r => r.CreateConversion(language)).Where(c => c != null).ToList();
             if (conversions.Count == 0) return;
             foreach (var conversion in conversions) conversion.Redo();
@@ -407,26 +458,6 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramW
             {
                 TransactionManager.Record(new UndoRedoCommand(description, undo, redo));
             }
-        }
-
-        protected override void OnPouChanged()
-        {
-            Rungs.Clear();
-            var pou = Pou as IlLadderPou;
-            if (pou != null)
-            {
-                foreach (var rung in pou.RungEntities)
-                {
-                    Rungs.Add(new RungController(this, rung));
-                }
-            }
-            SelectedRung = Rungs.FirstOrDefault();
-        }
-
-        protected void OnPropertyChanged(string name)
-        {
-            var handler = PropertyChanged;
-            if (handler != null) handler(this, new PropertyChangedEventArgs(name));
         }
     }
 }

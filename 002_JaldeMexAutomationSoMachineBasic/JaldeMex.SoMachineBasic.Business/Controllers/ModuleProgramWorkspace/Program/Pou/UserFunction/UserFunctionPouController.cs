@@ -69,7 +69,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramW
             set
             {
                 _name = value;
-                OnPropertyChanged("Name");
+                RaisePropertyChanged("Name");
                 MarkModified();
             }
         }
@@ -80,7 +80,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramW
             set
             {
                 _description = value;
-                OnPropertyChanged("Description");
+                RaisePropertyChanged("Description");
                 MarkModified();
             }
         }
@@ -109,7 +109,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramW
                 if (_isModified != value)
                 {
                     _isModified = value;
-                    OnPropertyChanged("IsModified");
+                    RaisePropertyChanged("IsModified");
                 }
             }
         }
@@ -258,7 +258,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramW
                     () => Restore(before), () => Restore(after)));
             }
             Update();
-            OnPropertyChanged("Properties");
+            RaisePropertyChanged("Properties");
         }
 
         public bool CancelUserFunctionPropertiesCanExecute()
@@ -392,7 +392,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramW
             var copy = (UserFunctionPouController)snapshot;
             copy.SaveEdited((UserFunctionPou)copy.Pou);
             Update();
-            OnPropertyChanged("Properties");
+            RaisePropertyChanged("Properties");
         }
     }
 }
