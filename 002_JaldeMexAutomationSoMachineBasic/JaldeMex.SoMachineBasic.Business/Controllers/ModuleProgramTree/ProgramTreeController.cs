@@ -312,13 +312,9 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramT
             }
         }
 
-        private IList<RungEntity> SelectedRungEntities
+        private int SelectedRungIndex
         {
-            get
-            {
-                var controller = SelectedIlLadderController;
-                return controller == null ? new List<RungEntity>() : controller.SelectedRungs.Select(r => r.Entity).ToList();
-            }
+            get { return SelectedIlLadderController.Rungs.IndexOf(SelectedIlLadderController.SelectedRung); }
         }
 
         public bool AddNewRungCommandCanExecute()
@@ -331,7 +327,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramT
         /// </summary>
         public void AddNewRungCommandExecute()
         {
-            InsertRungs(new[] { new RungEntity() }, -1, "Add rung");
+            SelectedIlLadderController.AddNewRungCommandExecute();
         }
 
         public bool InsertRungCommandCanExecute()
@@ -344,54 +340,40 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramT
         /// </summary>
         public void InsertRungCommandExecute()
         {
-            InsertRungs(new[] { new RungEntity() }, SelectedIlLadderController.SelectedRung.Entity.RungIndex, "Insert rung");
+            SelectedIlLadderController.InsertRungCommandExecute();
         }
 
         public bool DeleteSelectedRungsCommandCanExecute()
         {
-            return SelectedUnitEditable && SelectedRungEntities.Count > 0;
+            return SelectedUnitEditable && SelectedIlLadderController.SelectedRungs.Count > 0;
         }
 
         public void DeleteSelectedRungsCommandExecute()
         {
-            var rungs = ((IlLadderPou)SelectedIlLadderController.Pou).RungEntities;
-            var removed = SelectedRungEntities.Select(r => new KeyValuePair<int, RungEntity>(rungs.IndexOf(r), r)).OrderBy(r => r.Key).ToList();
-            Action redo = () =>
-            {
-                foreach (var rung in removed)
-                {
-                    rungs.Remove(rung.Value);
-                }
-            };
-            Action undo = () =>
-            {
-                foreach (var rung in removed)
-                {
-                    rungs.Insert(rung.Key, rung.Value);
-                }
-            };
-            redo();
-            TransactionManager.Record(new UndoRedoCommand("Delete rungs", undo, redo));
+            SelectedIlLadderController.DeleteSelectedRungCommandExecute();
         }
 
         public bool MoveSelectedRungsCommandCanExecute(int deltaIndex)
         {
-            return SelectedUnitEditable && CanMove(((IlLadderPou)SelectedIlLadderController.Pou).RungEntities, SelectedRungEntities.Cast<object>().ToList(), deltaIndex);
+            return SelectedUnitEditable && SelectedIlLadderController.MoveSelectedRungsCanExecute(deltaIndex);
         }
 
         public void MoveSelectedRungsCommandExecute(int deltaIndex)
         {
-            MoveItems(((IlLadderPou)SelectedIlLadderController.Pou).RungEntities, SelectedRungEntities.Cast<object>().ToList(), deltaIndex, "Move rungs");
+            SelectedIlLadderController.MoveSelectedRungs(deltaIndex);
         }
 
         public bool CopySelectedRungsCommandCanExecute()
         {
-            return SelectedIlLadderController != null && SelectedIlLadderController.IsUnlocked && SelectedRungEntities.Count > 0;
+            return SelectedIlLadderController != null && SelectedIlLadderController.IsUnlocked && SelectedIlLadderController.SelectedRungs.Count > 0;
         }
 
+        /// <summary>
+        /// Puts copies of the selected rungs on the clipboard, in their order in the unit.
+        /// </summary>
         public void CopySelectedRungsCommandExecute()
         {
-            ClipboardHelper.SetData(new RungCopyPaste(SelectedRungEntities));
+            ClipboardHelper.SetData(new RungCopyPaste(SelectedIlLadderController.SelectedRungs.Select(r => r.Entity)));
         }
 
         public bool CutSelectedRungsCommandCanExecute()
@@ -411,11 +393,12 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramT
         }
 
         /// <summary>
-        /// Adds copies of the rungs on the clipboard at the end of the selected unit.
+        /// Adds copies of the rungs on the clipboard at the end of the selected unit, so the
+        /// clipboard can be pasted again.
         /// </summary>
         public void PasteRungsCommandExecute()
         {
-            InsertRungs(ClipboardHelper.GetData<RungCopyPaste>().Rungs.Select(r => r.Clone()).ToList(), -1, "Paste rungs");
+            SelectedIlLadderController.InsertRungs(-1, ClipboardHelper.GetData<RungCopyPaste>().Rungs.Select(r => r.Clone()).ToList(), "Paste rungs");
         }
 
         public bool PasteRungsAboveSelectedRungCommandCanExecute()
@@ -425,36 +408,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramT
 
         public void PasteRungsAboveSelectedRungCommandExecute()
         {
-            InsertRungs(ClipboardHelper.GetData<RungCopyPaste>().Rungs.Select(r => r.Clone()).ToList(),
-                SelectedIlLadderController.SelectedRung.Entity.RungIndex, "Paste rungs");
-        }
-
-        /// <summary>
-        /// Inserts rungs into the selected unit before the rung at index (at the end for -1) and
-        /// selects the first; undo takes them out.
-        /// </summary>
-        private void InsertRungs(IList<RungEntity> newRungs, int index, string description)
-        {
-            var controller = SelectedIlLadderController;
-            var rungs = ((IlLadderPou)controller.Pou).RungEntities;
-            Action redo = () =>
-            {
-                int at = index < 0 || index > rungs.Count ? rungs.Count : index;
-                for (int i = 0; i < newRungs.Count; i++)
-                {
-                    rungs.Insert(at + i, newRungs[i]);
-                }
-                controller.SelectedRung = controller.GetRungController(newRungs[0].Id);
-            };
-            Action undo = () =>
-            {
-                foreach (var rung in newRungs)
-                {
-                    rungs.Remove(rung);
-                }
-            };
-            redo();
-            TransactionManager.Record(new UndoRedoCommand(description, undo, redo));
+            SelectedIlLadderController.InsertRungs(SelectedRungIndex, ClipboardHelper.GetData<RungCopyPaste>().Rungs.Select(r => r.Clone()).ToList(), "Paste rungs");
         }
 
         #endregion

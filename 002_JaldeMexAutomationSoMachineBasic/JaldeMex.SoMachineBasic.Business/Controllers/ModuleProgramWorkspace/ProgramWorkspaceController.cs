@@ -115,13 +115,13 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramW
                         controller = new TransitionPouController();
                         break;
                     case PouType.UserFunction:
-                        controller = new UserFunctionPouController();
+                        controller = new UserFunctionPouController((Entities.Program.Pou.UserFunction.UserFunctionPou)pou, TransactionManager);
                         break;
                     case PouType.UserFunctionBlock:
-                        controller = new UserFunctionBlockPouController();
+                        controller = new UserFunctionBlockPouController((Entities.Program.Pou.UserFunctionBlock.UserFunctionBlockPou)pou, TransactionManager);
                         break;
                     default:
-                        controller = new IlLadderController();
+                        controller = new IlLadderController((Entities.Program.Pou.IlLadder.IlLadderPou)pou, TransactionManager);
                         break;
                 }
                 controller.Software = CurrentProject.SoftwareConfiguration;

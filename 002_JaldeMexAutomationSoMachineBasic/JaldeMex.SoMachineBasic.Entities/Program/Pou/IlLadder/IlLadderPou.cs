@@ -1,5 +1,5 @@
-using System.Collections.ObjectModel;
 using System.Linq;
+using JaldeMex.Automation.SoMachineBasic.Common.CommonCore.Collections;
 
 namespace JaldeMex.Automation.SoMachineBasic.Entities.Program.Pou.IlLadder
 {
@@ -16,15 +16,15 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.Program.Pou.IlLadder
         protected IlLadderPou(PouType pouType)
             : base(pouType)
         {
-            RungEntities = new ObservableCollection<RungEntity>();
+            RungEntities = new ObservableCollectionExtended<RungEntity>();
         }
 
-        public ObservableCollection<RungEntity> RungEntities { get; private set; }
+        public ObservableCollectionExtended<RungEntity> RungEntities { get; private set; }
 
         public override PouBase ClonePou()
         {
             var clone = (IlLadderPou)base.ClonePou();
-            clone.RungEntities = new ObservableCollection<RungEntity>(RungEntities.Select(r => r.Clone()));
+            clone.RungEntities = new ObservableCollectionExtended<RungEntity>(RungEntities.Select(r => r.Clone()));
             return clone;
         }
     }

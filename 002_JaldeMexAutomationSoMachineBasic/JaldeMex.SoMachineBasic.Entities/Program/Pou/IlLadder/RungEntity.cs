@@ -1,9 +1,17 @@
 using System;
+using JaldeMex.Automation.SoMachineBasic.Common.CommonCore.Collections;
 
 namespace JaldeMex.Automation.SoMachineBasic.Entities.Program.Pou.IlLadder
 {
     public class RungEntity : EntityId
     {
+        public RungEntity()
+        {
+            LadderElements = new ObservableCollectionExtended<LadderEntity>();
+            InstructionLines = new ObservableCollectionExtended<InstructionLineEntity>();
+            IsLadder = true;
+        }
+
         public string Name { get; set; }
 
         public string Comment { get; set; }
@@ -11,12 +19,31 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.Program.Pou.IlLadder
         public int RungIndex { get; set; }
 
         /// <summary>
-        /// A copy of the rung with a new identity, for copy/paste.
+        /// True while the rung is edited in Ladder, false while it is edited in IL.
         /// </summary>
-        public virtual RungEntity Clone()
+        public bool IsLadder { get; set; }
+
+        public ObservableCollectionExtended<LadderEntity> LadderElements { get; private set; }
+
+        public ObservableCollectionExtended<InstructionLineEntity> InstructionLines { get; private set; }
+
+        /// <summary>
+        /// A copy of the rung, of its ladder elements and IL lines, with new identities, for
+        /// copy/paste.
+        /// </summary>
+        public RungEntity Clone()
         {
-            var clone = (RungEntity)MemberwiseClone();
-            clone.Id = Guid.NewGuid();
+            var clone = new RungEntity { Name = Name, Comment = Comment, RungIndex = RungIndex, IsLadder = IsLadder };
+            foreach (var element in LadderElements)
+            {
+                var copy = element.Clone();
+                copy.Id = Guid.NewGuid();
+                clone.LadderElements.Add(copy);
+            }
+            foreach (var line in InstructionLines)
+            {
+                clone.InstructionLines.Add(new InstructionLineEntity { InstructionLine = line.InstructionLine, Comment = line.Comment });
+            }
             return clone;
         }
     }

@@ -5,5 +5,9 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramW
     /// </summary>
     public class UserFunctionPouController : IlLadder.IlLadderController
     {
+        public UserFunctionPouController(Entities.Program.Pou.UserFunction.UserFunctionPou pou, Common.CommonCore.UndoRedo.ITransactionManager transactionManager)
+            : base(pou, transactionManager)
+        {
+        }
     }
 }

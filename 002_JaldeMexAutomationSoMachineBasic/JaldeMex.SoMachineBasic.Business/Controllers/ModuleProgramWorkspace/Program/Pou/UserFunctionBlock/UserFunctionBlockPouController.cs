@@ -5,5 +5,9 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramW
     /// </summary>
     public class UserFunctionBlockPouController : IlLadder.IlLadderController
     {
+        public UserFunctionBlockPouController(Entities.Program.Pou.UserFunctionBlock.UserFunctionBlockPou pou, Common.CommonCore.UndoRedo.ITransactionManager transactionManager)
+            : base(pou, transactionManager)
+        {
+        }
     }
 }
