@@ -64,14 +64,6 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramW
         }
 
         /// <summary>
-        /// The editor of the unit of the program with this identity, or null.
-        /// </summary>
-        public PouController GetPouController(Guid pouId)
-        {
-            return GetPouController(CurrentProject.SoftwareConfiguration.Pous.FirstOrDefault(p => p.Id == pouId));
-        }
-
-        /// <summary>
         /// The rung selected in the selected IL/Ladder unit, or null.
         /// </summary>
         public RungController GetSelectedRungController()

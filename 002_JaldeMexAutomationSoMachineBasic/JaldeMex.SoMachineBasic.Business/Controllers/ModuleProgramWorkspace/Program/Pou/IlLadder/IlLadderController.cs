@@ -27,6 +27,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramW
         private LadderProgramElement _selectedTool = new LadderProgramElement(ProgramElementTypes.None);
         private int _columnCount = DefaultColumnCount;
         private bool _isBranchMode;
+        private MessageLevel _pouStatus = MessageLevel.Success;
 
         public IlLadderController(IlLadderPou pou, ITransactionManager transactionManager)
         {
