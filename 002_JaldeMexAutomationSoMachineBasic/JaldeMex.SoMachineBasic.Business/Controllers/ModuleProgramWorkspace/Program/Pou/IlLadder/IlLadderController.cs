@@ -314,6 +314,47 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramW
             Record("Add rung", undo, redo);
         }
 
+        /// <summary>
+        /// Inserts rungs before the rung at index (at the end when out of range) and selects the
+        /// first, as one undo step.
+        /// </summary>
+        public void InsertRungs(int index, IList<RungEntity> entities, string description)
+        {
+            if (entities.Count == 0) return;
+            if (index < 0 || index > Rungs.Count) index = Rungs.Count;
+            var rungs = entities.Select(e => new RungController(this, e)).ToList();
+            Action redo = () => { for (int i = 0; i < rungs.Count; i++) InsertRung(index + i, rungs[i]); SelectedRung = rungs[0]; };
+            Action undo = () => { foreach (var r in rungs) RemoveRung(r); SelectedRung = Rungs.Count == 0 ? null : Rungs[Math.Min(index, Rungs.Count - 1)]; };
+            redo();
+            Record(description, undo, redo);
+        }
+
+        /// <summary>The selected rungs move together; none may leave the unit.</summary>
+        public bool MoveSelectedRungsCanExecute(int deltaIndex)
+        {
+            var indexes = SelectedRungs.Select(r => Rungs.IndexOf(r)).ToList();
+            return deltaIndex != 0 && indexes.Count > 0 && indexes.Min() + deltaIndex >= 0 && indexes.Max() + deltaIndex < Rungs.Count;
+        }
+
+        public void MoveSelectedRungs(int deltaIndex)
+        {
+            var moved = SelectedRungs.ToList();
+            Action redo = () => MoveRungs(moved, deltaIndex);
+            Action undo = () => MoveRungs(moved, -deltaIndex);
+            redo();
+            Record("Move rungs", undo, redo);
+        }
+
+        private void MoveRungs(IList<RungController> rungs, int deltaIndex)
+        {
+            // The rung nearest the end it moves to goes first, so the rungs keep their order.
+            foreach (var rung in rungs.OrderBy(r => Rungs.IndexOf(r) * -Math.Sign(deltaIndex)).ToList())
+            {
+                int index = IlLadderPou.RungEntities.IndexOf(rung.Entity);
+                IlLadderPou.RungEntities.Move(index, index + deltaIndex);
+            }
+        }
+
         private void InsertRung(int index, RungController rung)
         {
             _knownRungs[rung.Entity] = rung;
