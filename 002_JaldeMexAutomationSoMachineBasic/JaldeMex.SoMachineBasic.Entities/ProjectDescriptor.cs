@@ -1,3 +1,6 @@
+using System;
+using JaldeMex.Automation.SoMachineBasic.Entities.Display;
+using JaldeMex.Automation.SoMachineBasic.Entities.Events;
 using JaldeMex.Automation.SoMachineBasic.Entities.Program;
 
 namespace JaldeMex.Automation.SoMachineBasic.Entities
@@ -11,6 +14,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities
         {
             SoftwareConfiguration = new SoftwareConfiguration();
             HardwareConfiguration = new HardwareConfiguration();
+            DisplayConfiguration = new KP_Application();
         }
 
         public string Name { get; set; }
@@ -24,5 +28,35 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities
         /// The controller the project runs on.
         /// </summary>
         public HardwareConfiguration HardwareConfiguration { get; set; }
+
+        /// <summary>
+        /// The display (HMI) application of the project.
+        /// </summary>
+        public KP_Application DisplayConfiguration { get; set; }
+
+        /// <summary>
+        /// The functional level of the project: which features of the controller it may use.
+        /// </summary>
+        public ManagementLevel ManagementLevel { get; set; }
+
+        public event EventHandler<ProjectLoadedEventArgs> NewProjectLoading;
+
+        public event EventHandler<ProjectLoadedEventArgs> NewProjectLoaded;
+
+        /// <summary>
+        /// Takes the content of a loaded project; listeners are told before and after, with this
+        /// project as sender.
+        /// </summary>
+        public void Load(ProjectDescriptor loaded, string filePath)
+        {
+            var args = new ProjectLoadedEventArgs(filePath);
+            NewProjectLoading?.Invoke(this, args);
+            Name = loaded.Name;
+            SoftwareConfiguration = loaded.SoftwareConfiguration;
+            HardwareConfiguration = loaded.HardwareConfiguration;
+            ManagementLevel = loaded.ManagementLevel;
+            DisplayConfiguration = loaded.DisplayConfiguration;
+            NewProjectLoaded?.Invoke(this, args);
+        }
     }
 }

@@ -16,6 +16,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.Program
             FastTask = new TaskEntity { Name = "FAST", ScanMode = TaskScanMode.Periodic, Period = 5, WatchdogPeriod = 250 };
             Pous = new ObservableCollection<PouBase>();
             WatchLists = new ObservableCollection<WatchListEntity>();
+            EventTasks = new ObservableCollection<TaskEntity>();
         }
 
         public TaskEntity MastTask { get; private set; }
@@ -33,6 +34,11 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.Program
         }
 
         public ObservableCollection<WatchListEntity> WatchLists { get; private set; }
+
+        /// <summary>
+        /// The event tasks, each running a subroutine.
+        /// </summary>
+        public ObservableCollection<TaskEntity> EventTasks { get; private set; }
 
         public bool IsProgramValid { get; set; }
 

@@ -21,6 +21,11 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.Program
         /// </summary>
         public int WatchdogPeriod { get; set; }
 
+        /// <summary>
+        /// The free POU (subroutine) this task runs, when it runs one (FAST and event tasks).
+        /// </summary>
+        public int? SubroutineNumber { get; set; }
+
         public TaskEntity Clone()
         {
             var clone = (TaskEntity)MemberwiseClone();

@@ -7,5 +7,10 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.Program.Pou.IlLadder
         public string Comment { get; set; }
 
         public int RungIndex { get; set; }
+
+        /// <summary>
+        /// The IL instructions of the rung, one per line.
+        /// </summary>
+        public string IlCode { get; set; }
     }
 }

@@ -1,0 +1,166 @@
+using System;
+using System.Collections.Generic;
+using System.Globalization;
+using System.Linq;
+using JaldeMex.Automation.SoMachineBasic.Entities;
+using JaldeMex.Automation.SoMachineBasic.Entities.Display;
+using JaldeMex.Automation.SoMachineBasic.Entities.Program;
+using JaldeMex.Automation.SoMachineBasic.Entities.Program.Pou;
+using JaldeMex.Automation.SoMachineBasic.Entities.Program.Pou.IlLadder;
+
+namespace JaldeMex.Automation.SoMachineBasic.Business.Services.ProjectComparison
+{
+    /// <summary>
+    /// Compares two projects: the IL code of their POUs line by line, and their hardware,
+    /// software and display settings.
+    /// </summary>
+    public static class ProjectComparer
+    {
+        /// <summary>
+        /// POUs are matched by name (first project's order, then those only in the second), rungs
+        /// by position and lines by position; every line of both sides gives one entry.
+        /// </summary>
+        public static List<ReportIlLineDiff> CompareIl(IEnumerable<IlLadderPou> pous1, IEnumerable<IlLadderPou> pous2)
+        {
+            var list1 = pous1.ToList();
+            var list2 = pous2.ToList();
+            var names = list1.Select(p => p.Name).Concat(list2.Select(p => p.Name)).Distinct();
+            var result = new List<ReportIlLineDiff>();
+            foreach (var name in names)
+            {
+                var rungs1 = Rungs(list1.FirstOrDefault(p => p.Name == name));
+                var rungs2 = Rungs(list2.FirstOrDefault(p => p.Name == name));
+                for (int r = 0; r < Math.Max(rungs1.Count, rungs2.Count); r++)
+                {
+                    var rung1 = r < rungs1.Count ? rungs1[r] : null;
+                    var rung2 = r < rungs2.Count ? rungs2[r] : null;
+                    var lines1 = Lines(rung1);
+                    var lines2 = Lines(rung2);
+                    string rungName = (rung1 ?? rung2).Name ?? string.Format(CultureInfo.InvariantCulture, "Rung {0}", r);
+                    for (int l = 0; l < Math.Max(lines1.Length, lines2.Length); l++)
+                    {
+                        result.Add(new ReportIlLineDiff(name, rungName, l + 1,
+                            l < lines1.Length ? lines1[l] : null, l < lines2.Length ? lines2[l] : null));
+                    }
+                }
+            }
+            return result;
+        }
+
+        public static List<IlLadderPou> MastPous(SoftwareConfiguration software)
+        {
+            return software.Pous.OfType<IlLadderPou>().Where(p => !(p is FreePou) && p.PouType == PouType.IlLadder).ToList();
+        }
+
+        public static List<IlLadderPou> FastPous(SoftwareConfiguration software)
+        {
+            return SubroutinesOf(software, new[] { software.FastTask });
+        }
+
+        public static List<IlLadderPou> EventPous(SoftwareConfiguration software)
+        {
+            return SubroutinesOf(software, software.EventTasks);
+        }
+
+        /// <summary>
+        /// The free POUs that no task runs.
+        /// </summary>
+        public static List<IlLadderPou> FreePous(SoftwareConfiguration software)
+        {
+            var used = new[] { software.FastTask }.Concat(software.EventTasks).Select(t => t.SubroutineNumber).ToList();
+            return software.AllSubroutines.Where(p => !used.Contains(p.SubroutineNumber)).Cast<IlLadderPou>().ToList();
+        }
+
+        public static List<IlLadderPou> PousOfType(SoftwareConfiguration software, PouType type)
+        {
+            return software.Pous.OfType<IlLadderPou>().Where(p => p.PouType == type).ToList();
+        }
+
+        public static List<ReportConfigurationDiff> CompareHardware(HardwareConfiguration h1, HardwareConfiguration h2, string section)
+        {
+            return new List<ReportConfigurationDiff>
+            {
+                new ReportConfigurationDiff(section, "ControllerReference", h1.ControllerReference, h2.ControllerReference),
+                Setting(section, "MinimumFastTaskPeriod", h1.MinimumFastTaskPeriod, h2.MinimumFastTaskPeriod),
+                Setting(section, "MaximumTaskPeriod", h1.MaximumTaskPeriod, h2.MaximumTaskPeriod)
+            };
+        }
+
+        /// <summary>
+        /// The settings of the MAST and FAST tasks and the POUs each project holds.
+        /// </summary>
+        public static List<ReportConfigurationDiff> CompareSoftware(ProjectDescriptor p1, ProjectDescriptor p2, string section)
+        {
+            var result = new List<ReportConfigurationDiff>();
+            result.Add(Setting(section, "FunctionalLevel", p1.ManagementLevel, p2.ManagementLevel));
+            AddTask(result, section, p1.SoftwareConfiguration.MastTask, p2.SoftwareConfiguration.MastTask);
+            AddTask(result, section, p1.SoftwareConfiguration.FastTask, p2.SoftwareConfiguration.FastTask);
+            var pous1 = p1.SoftwareConfiguration.Pous;
+            var pous2 = p2.SoftwareConfiguration.Pous;
+            foreach (var name in pous1.Select(p => p.Name).Union(pous2.Select(p => p.Name)))
+            {
+                var pou1 = pous1.FirstOrDefault(p => p.Name == name);
+                var pou2 = pous2.FirstOrDefault(p => p.Name == name);
+                result.Add(new ReportConfigurationDiff(section, "POU " + name,
+                    pou1 == null ? null : pou1.PouType.ToString(), pou2 == null ? null : pou2.PouType.ToString()));
+            }
+            return result;
+        }
+
+        /// <summary>
+        /// The pages of both display applications matched by name: their template and elements.
+        /// </summary>
+        public static List<ReportConfigurationDiff> CompareDisplay(KP_Application d1, KP_Application d2, string section)
+        {
+            var result = new List<ReportConfigurationDiff>();
+            foreach (var name in d1.Pages.Select(p => p.Name).Union(d2.Pages.Select(p => p.Name)))
+            {
+                result.Add(new ReportConfigurationDiff(section, "Page " + name, PageText(d1.Pages.FirstOrDefault(p => p.Name == name)),
+                    PageText(d2.Pages.FirstOrDefault(p => p.Name == name))));
+            }
+            return result;
+        }
+
+        private static string PageText(KP_Page page)
+        {
+            if (page == null)
+            {
+                return null;
+            }
+            return page.Template + ": " + string.Join(", ", page.Elements.Select(e => string.Format(CultureInfo.InvariantCulture,
+                "{0} {1} ({2},{3},{4},{5})", e.Type, e.Name, e.Left, e.Top, e.Width, e.Height)));
+        }
+
+        private static void AddTask(List<ReportConfigurationDiff> result, string section, TaskEntity t1, TaskEntity t2)
+        {
+            result.Add(Setting(section, t1.Name + " ScanMode", t1.ScanMode, t2.ScanMode));
+            result.Add(Setting(section, t1.Name + " Period", t1.Period, t2.Period));
+            result.Add(Setting(section, t1.Name + " WatchdogPeriod", t1.WatchdogPeriod, t2.WatchdogPeriod));
+        }
+
+        private static ReportConfigurationDiff Setting(string section, string name, object v1, object v2)
+        {
+            return new ReportConfigurationDiff(section, name, Convert.ToString(v1, CultureInfo.InvariantCulture), Convert.ToString(v2, CultureInfo.InvariantCulture));
+        }
+
+        private static List<IlLadderPou> SubroutinesOf(SoftwareConfiguration software, IEnumerable<TaskEntity> tasks)
+        {
+            var numbers = tasks.Where(t => t.SubroutineNumber.HasValue).Select(t => t.SubroutineNumber.Value).ToList();
+            return software.AllSubroutines.Where(p => numbers.Contains(p.SubroutineNumber)).Cast<IlLadderPou>().ToList();
+        }
+
+        private static List<RungEntity> Rungs(IlLadderPou pou)
+        {
+            return pou == null ? new List<RungEntity>() : pou.RungEntities.OrderBy(r => r.RungIndex).ToList();
+        }
+
+        private static string[] Lines(RungEntity rung)
+        {
+            if (rung == null || string.IsNullOrEmpty(rung.IlCode))
+            {
+                return new string[0];
+            }
+            return rung.IlCode.Replace("\r\n", "\n").Split('\n');
+        }
+    }
+}

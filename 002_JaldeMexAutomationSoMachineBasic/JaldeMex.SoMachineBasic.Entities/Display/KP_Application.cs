@@ -1,0 +1,45 @@
+using System.Collections.ObjectModel;
+using System.Linq;
+using JaldeMex.Automation.SoMachineBasic.Entities.Display.NavigationStuffActionFile;
+using JaldeMex.Automation.SoMachineBasic.Entities.Display.ScreenDefinitionFile;
+
+namespace JaldeMex.Automation.SoMachineBasic.Entities.Display
+{
+    /// <summary>
+    /// The saved display (HMI) application of a project: its pages, its actions and its screen
+    /// definition.
+    /// </summary>
+    public class KP_Application
+    {
+        public KP_Application()
+        {
+            Pages = new ObservableCollection<KP_Page>();
+            Actions = new ObservableCollection<KP_Action>();
+            ScreenDefinitionFile = new ScreenFile();
+        }
+
+        public ObservableCollection<KP_Page> Pages { get; set; }
+
+        public ObservableCollection<KP_Action> Actions { get; set; }
+
+        public ScreenFile ScreenDefinitionFile { get; set; }
+
+        /// <summary>
+        /// Takes a copy of another application's pages and actions.
+        /// </summary>
+        public void Load(KP_Application other)
+        {
+            Pages = new ObservableCollection<KP_Page>(other.Pages.Select(p => p.Clone()));
+            Actions = new ObservableCollection<KP_Action>(other.Actions.Select(a => a.Clone()));
+            ScreenDefinitionFile = other.ScreenDefinitionFile;
+        }
+
+        /// <summary>
+        /// Forgets the serialized screen text, so that it is written again from the pages.
+        /// </summary>
+        public void ClearAllSerializer()
+        {
+            ScreenDefinitionFile.SerializedContent = null;
+        }
+    }
+}
