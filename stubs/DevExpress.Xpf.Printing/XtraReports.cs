@@ -1,5 +1,6 @@
 // Stands in for DevExpress.XtraReports.UI's XtraReport and ReportUnit (plain stand-in: no report layout engine).
 using System;
+using System.Collections.Generic;
 using System.IO;
 using System.Text;
 using DevExpress.XtraPrinting;
@@ -54,8 +55,13 @@ namespace DevExpress.XtraReports.UI
 
         public void ExportToPdf(string path)
         {
-            string text = (Bookmark ?? string.Empty).Replace("\\", "\\\\").Replace("(", "\\(").Replace(")", "\\)");
-            string content = "BT /F1 12 Tf 72 720 Td (" + text + ") Tj ET";
+            StringBuilder content = new StringBuilder("BT /F1 12 Tf 14 TL 72 720 Td");
+            foreach (string line in GetPrintLines())
+            {
+                string text = (line ?? string.Empty).Replace("\\", "\\\\").Replace("(", "\\(").Replace(")", "\\)");
+                content.Append(" (").Append(text).Append(") Tj T*");
+            }
+            content.Append(" ET");
             string[] objects =
             {
                 "<< /Type /Catalog /Pages 2 0 R >>",
@@ -79,6 +85,15 @@ namespace DevExpress.XtraReports.UI
             }
             pdf.Append("trailer\n<< /Size ").Append(objects.Length + 1).Append(" /Root 1 0 R >>\nstartxref\n").Append(xref).Append("\n%%EOF\n");
             File.WriteAllText(path, pdf.ToString(), Encoding.ASCII);
+        }
+
+        /// <summary>
+        /// The text lines the exported document shows, one under the other (the stand-in has no
+        /// layout engine); by default the report's bookmark.
+        /// </summary>
+        protected virtual IEnumerable<string> GetPrintLines()
+        {
+            return new[] { Bookmark };
         }
 
         protected internal void OnAfterPrint(EventArgs e)

@@ -1,10 +1,143 @@
+using System;
+using System.Collections.ObjectModel;
+using System.ComponentModel;
+using System.Linq;
+using JaldeMex.Automation.SoMachineBasic.Business.Controllers.GraphicBase.Entity.Items;
+using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleDisplayWorkspace.Enum;
+using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleDisplayWorkspace.Template;
+using JaldeMex.Automation.SoMachineBasic.Entities.Display;
+
 namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleDisplayWorkspace
 {
     /// <summary>
-    /// A page of the display application.
+    /// A page of the display application: its name, template, owner and elements.
     /// </summary>
-    public class DisplayPage
+    public class DisplayPage : INotifyPropertyChanged
     {
-        public string PageName { get; set; }
+        private string _pageName;
+        private bool _isPasswordProtected;
+
+        public DisplayPage(TemplateType templateId, ApplicationOwnerType applicationOwner)
+        {
+            TemplateId = templateId;
+            ApplicationOwner = applicationOwner;
+            PageGuid = Guid.NewGuid();
+            HelpText = string.Empty;
+            Elements = new ObservableCollection<DisplayGraphicsBaseViewModel>();
+        }
+
+        public event PropertyChangedEventHandler PropertyChanged;
+
+        /// <summary>
+        /// Raised on any change of the page: its name or its elements.
+        /// </summary>
+        public event EventHandler Changed;
+
+        public int Id { get; set; }
+
+        public Guid PageGuid { get; set; }
+
+        public TemplateType TemplateId { get; private set; }
+
+        public bool IsTemplate
+        {
+            get { return TemplateId != TemplateType.None; }
+        }
+
+        public ApplicationOwnerType ApplicationOwner { get; set; }
+
+        public bool IsReadOnly { get; set; }
+
+        public string HelpText { get; set; }
+
+        public string PageName
+        {
+            get { return _pageName; }
+            set
+            {
+                if (_pageName == value)
+                {
+                    return;
+                }
+                _pageName = value;
+                Raise("PageName");
+            }
+        }
+
+        public string LocalizedPageName
+        {
+            get { return PageName; }
+        }
+
+        public bool IsPasswordProtected
+        {
+            get { return _isPasswordProtected; }
+            set
+            {
+                if (_isPasswordProtected == value)
+                {
+                    return;
+                }
+                _isPasswordProtected = value;
+                Raise("IsPasswordProtected");
+            }
+        }
+
+        public ObservableCollection<DisplayGraphicsBaseViewModel> Elements { get; private set; }
+
+        /// <summary>
+        /// The saved form of the page, written by SaveToModel.
+        /// </summary>
+        public KP_Page Model { get; private set; }
+
+        public void AddElement(DisplayGraphicsBaseViewModel element)
+        {
+            Elements.Add(element);
+            Changed?.Invoke(this, EventArgs.Empty);
+        }
+
+        public bool RemoveElement(DisplayGraphicsBaseViewModel element)
+        {
+            bool removed = Elements.Remove(element);
+            if (removed)
+            {
+                Changed?.Invoke(this, EventArgs.Empty);
+            }
+            return removed;
+        }
+
+        public void SaveToModel()
+        {
+            var model = new KP_Page { Id = Id, Name = PageName, Template = TemplateId.ToString() };
+            foreach (var element in Elements)
+            {
+                model.Elements.Add(element.ToModel());
+            }
+            Model = model;
+        }
+
+        /// <summary>
+        /// Rebuilds a page from its saved form.
+        /// </summary>
+        public static DisplayPage FromModel(KP_Page model)
+        {
+            TemplateType template;
+            System.Enum.TryParse(model.Template, out template);
+            var page = new DisplayPage(template, ApplicationOwnerType.HMI) { Id = model.Id, PageName = model.Name };
+            foreach (var element in model.Elements)
+            {
+                ToolsType type;
+                System.Enum.TryParse(element.Type, out type);
+                page.Elements.Add(new DisplayGraphicsBaseViewModel(type) { Name = element.Name, Left = element.Left, Top = element.Top, Width = element.Width, Height = element.Height });
+            }
+            page.Model = model;
+            return page;
+        }
+
+        private void Raise(string propertyName)
+        {
+            PropertyChanged?.Invoke(this, new PropertyChangedEventArgs(propertyName));
+            Changed?.Invoke(this, EventArgs.Empty);
+        }
     }
 }

@@ -6,7 +6,17 @@ namespace JaldeMex.Automation.SoMachineBasic.Common.CommonCore.ManagementLevel
     /// </summary>
     public static class Supports
     {
-        public static bool SupportsDisplayStep3(Entities.ManagementLevel level)
+        public static bool SupportsDisplayStep1(this Entities.ManagementLevel level)
+        {
+            return level >= Entities.ManagementLevel.GlobalLevel;
+        }
+
+        public static bool SupportsDisplayStep2(this Entities.ManagementLevel level)
+        {
+            return level >= Entities.ManagementLevel.DigitalIOLevel;
+        }
+
+        public static bool SupportsDisplayStep3(this Entities.ManagementLevel level)
         {
             return level >= Entities.ManagementLevel.AnalogIOLevel;
         }

@@ -1,0 +1,198 @@
+using System;
+using System.Collections.Generic;
+using System.Collections.ObjectModel;
+using System.Globalization;
+using System.Linq;
+using JaldeMex.Automation.SoMachineBasic.Business.Controllers.GraphicBase.Entity.Items;
+using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleDisplayWorkspace.Enum;
+using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleDisplayWorkspace.Template;
+using JaldeMex.Automation.SoMachineBasic.Common.CommonCore.ManagementLevel;
+using JaldeMex.Automation.SoMachineBasic.Entities;
+using JaldeMex.Automation.SoMachineBasic.Entities.Display;
+
+namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleDisplayWorkspace
+{
+    /// <summary>
+    /// The pages of a project's display application and the rules of their editing: the limit of
+    /// HMI pages, unique names and ids, the elements placed on pages, the functional level and
+    /// saving to the project.
+    /// </summary>
+    public class DisplayApplicationController
+    {
+        public const int MaxHmiPages = 100;
+        public const int MaxPageNameLength = 56;
+
+        private readonly ProjectDescriptor _project;
+
+        public DisplayApplicationController(ProjectDescriptor project)
+        {
+            _project = project;
+            Pages = new ObservableCollection<DisplayPage>(project.DisplayConfiguration.Pages.Select(DisplayPage.FromModel));
+        }
+
+        public ObservableCollection<DisplayPage> Pages { get; private set; }
+
+        public ManagementLevel FunctionalLevel
+        {
+            get { return _project.ManagementLevel; }
+        }
+
+        public bool CanAddPage
+        {
+            get { return Pages.Count(p => p.ApplicationOwner == ApplicationOwnerType.HMI) < MaxHmiPages; }
+        }
+
+        /// <summary>
+        /// Adds a page made from a template, with the next id and a name not yet used; null when
+        /// the HMI page limit is reached.
+        /// </summary>
+        public DisplayPage AddPage(TemplateType template)
+        {
+            if (!CanAddPage)
+            {
+                return null;
+            }
+            var page = TemplateFactory.CreateTemplate(template);
+            page.Id = Pages.Count == 0 ? 1 : Pages.Max(p => p.Id) + 1;
+            page.PageName = UniqueName(page.PageName);
+            Pages.Add(page);
+            Save();
+            return page;
+        }
+
+        /// <summary>
+        /// Renames a page; a name that is empty, too long or used by another page is refused.
+        /// </summary>
+        public bool RenamePage(DisplayPage page, string newName)
+        {
+            if (string.IsNullOrWhiteSpace(newName) || newName.Length > MaxPageNameLength
+                || Pages.Any(p => p != page && string.Equals(p.PageName, newName, StringComparison.OrdinalIgnoreCase)))
+            {
+                return false;
+            }
+            page.PageName = newName;
+            Save();
+            return true;
+        }
+
+        public bool RemovePage(DisplayPage page)
+        {
+            bool removed = Pages.Remove(page);
+            if (removed)
+            {
+                Save();
+            }
+            return removed;
+        }
+
+        /// <summary>
+        /// Places an element of the tool at (x, y) as a 20 by 20 square; nothing is placed on a
+        /// read-only page or with the pointer.
+        /// </summary>
+        public DisplayGraphicsBaseViewModel AddElement(DisplayPage page, ToolsType tool, int x, int y)
+        {
+            if (page == null || page.IsReadOnly)
+            {
+                return null;
+            }
+            var element = DisplayViewModelFactory.GetViewModel(tool);
+            if (element == null)
+            {
+                return null;
+            }
+            element.Left = x;
+            element.Top = y;
+            element.Width = 20;
+            element.Height = 20;
+            element.Name = UniqueElementName(page, tool.ToString());
+            page.AddElement(element);
+            Save();
+            return element;
+        }
+
+        public bool RemoveElement(DisplayPage page, DisplayGraphicsBaseViewModel element)
+        {
+            bool removed = page.RemoveElement(element);
+            if (removed)
+            {
+                Save();
+            }
+            return removed;
+        }
+
+        /// <summary>
+        /// The pages the functional level offers: the XY graph init and finish pages need display
+        /// step 3; below step 1 there is no display application.
+        /// </summary>
+        public IEnumerable<DisplayPage> ComputePageListWithFunctionalLevel(ManagementLevel level)
+        {
+            if (!level.SupportsDisplayStep1())
+            {
+                return Enumerable.Empty<DisplayPage>();
+            }
+            return Pages.Where(p => level.SupportsDisplayStep3() || !IsStep3Only(p));
+        }
+
+        /// <summary>
+        /// Changes the project's functional level; going below display step 3 removes the XY
+        /// graph init and finish pages and the help text of report pages.
+        /// </summary>
+        public void ChangeFunctionalLevel(ManagementLevel newLevel)
+        {
+            ManagementLevel oldLevel = _project.ManagementLevel;
+            _project.ManagementLevel = newLevel;
+            if (oldLevel.SupportsDisplayStep3() && !newLevel.SupportsDisplayStep3())
+            {
+                foreach (var page in Pages.Where(IsStep3Only).ToList())
+                {
+                    Pages.Remove(page);
+                }
+                foreach (var page in Pages.Where(p => p.TemplateId == TemplateType.TEMPLATE_REPORT))
+                {
+                    page.HelpText = string.Empty;
+                }
+            }
+            Save();
+        }
+
+        /// <summary>
+        /// Writes the pages to the project's display configuration.
+        /// </summary>
+        public void Save()
+        {
+            var models = new ObservableCollection<KP_Page>();
+            foreach (var page in Pages)
+            {
+                page.SaveToModel();
+                models.Add(page.Model);
+            }
+            _project.DisplayConfiguration.Pages = models;
+            _project.DisplayConfiguration.ClearAllSerializer();
+        }
+
+        private static bool IsStep3Only(DisplayPage page)
+        {
+            return page.TemplateId == TemplateType.TEMPLATE_RICHXY_INIT || page.TemplateId == TemplateType.TEMPLATE_RICHXY_FINISH;
+        }
+
+        private string UniqueName(string baseName)
+        {
+            string name = baseName;
+            for (int i = 1; Pages.Any(p => string.Equals(p.PageName, name, StringComparison.OrdinalIgnoreCase)); i++)
+            {
+                name = string.Format(CultureInfo.InvariantCulture, "{0}_{1}", baseName, i);
+            }
+            return name;
+        }
+
+        private static string UniqueElementName(DisplayPage page, string baseName)
+        {
+            int i = 1;
+            while (page.Elements.Any(e => e.Name == baseName + i))
+            {
+                i++;
+            }
+            return baseName + i;
+        }
+    }
+}

@@ -1,0 +1,227 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using JaldeMex.Automation.SoMachineBasic.Business.Controllers.GraphicBase.Entity.Items;
+using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleCompareProjects;
+using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleDisplayWorkspace;
+using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleDisplayWorkspace.Template;
+using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleReport;
+using JaldeMex.Automation.SoMachineBasic.Common.CommonCore.UserNotification;
+using JaldeMex.Automation.SoMachineBasic.Entities;
+using JaldeMex.Automation.SoMachineBasic.Entities.Program.Pou.IlLadder;
+using Xunit;
+
+namespace Tests.Part002
+{
+    /// <summary>
+    /// Part 002, jobs 30 (compare projects), 31 (display pages) and 33 (project report), through
+    /// the Business controllers that the presenters call.
+    /// </summary>
+    public class DisplayReportCompareTests : IDisposable
+    {
+        private readonly string _dir = Path.Combine(Path.GetTempPath(), "drc" + Guid.NewGuid().ToString("N"));
+
+        public DisplayReportCompareTests()
+        {
+            Directory.CreateDirectory(_dir);
+        }
+
+        public void Dispose()
+        {
+            Directory.Delete(_dir, true);
+        }
+
+        private static ProjectDescriptor Project(string name, string il, ManagementLevel level = ManagementLevel.AnalogIOLevel)
+        {
+            var project = new ProjectDescriptor { Name = name, ManagementLevel = level };
+            var pou = new IlLadderPou { Name = "Main" };
+            pou.RungEntities.Add(new RungEntity { Name = "Rung0", IlCode = il });
+            project.SoftwareConfiguration.Pous.Add(pou);
+            return project;
+        }
+
+        [Fact]
+        public void Job31_AddRenameDeletePageAndElement()
+        {
+            var project = Project("P", "LD %I0.0");
+            var controller = new DisplayApplicationController(project);
+            var page = controller.AddPage(TemplateType.TEMPLATE_MENU);
+            var second = controller.AddPage(TemplateType.TEMPLATE_MENU);
+            Assert.Equal(new[] { 1, 2 }, controller.Pages.Select(p => p.Id));
+            Assert.NotEqual(page.PageName, second.PageName);
+
+            Assert.True(controller.RenamePage(page, "Home"));
+            Assert.False(controller.RenamePage(second, "HOME"));
+            var element = controller.AddElement(page, ToolsType.Button, 30, 40);
+            Assert.Equal(new[] { 30, 40, 20, 20 }, new[] { element.Left, element.Top, element.Width, element.Height });
+            Assert.Null(controller.AddElement(page, ToolsType.Pointer, 0, 0));
+            Assert.Equal("Home", project.DisplayConfiguration.Pages[0].Name);
+            Assert.Single(project.DisplayConfiguration.Pages[0].Elements);
+
+            Assert.True(controller.RemoveElement(page, element));
+            Assert.True(controller.RemovePage(second));
+            Assert.Single(project.DisplayConfiguration.Pages);
+            Assert.Empty(project.DisplayConfiguration.Pages[0].Elements);
+            // The pages come back from the saved configuration.
+            Assert.Equal("Home", new DisplayApplicationController(project).Pages.Single().PageName);
+        }
+
+        [Fact]
+        public void Job31_LoweringFunctionalLevelDropsXyGraphPages()
+        {
+            var project = Project("P", "LD %I0.0");
+            var controller = new DisplayApplicationController(project);
+            controller.AddPage(TemplateType.TEMPLATE_MENU);
+            controller.AddPage(TemplateType.TEMPLATE_RICHXY_INIT);
+            Assert.Equal(2, controller.ComputePageListWithFunctionalLevel(ManagementLevel.AnalogIOLevel).Count());
+            Assert.Single(controller.ComputePageListWithFunctionalLevel(ManagementLevel.DigitalIOLevel));
+            Assert.Empty(controller.ComputePageListWithFunctionalLevel(ManagementLevel.DefaultLevel));
+
+            controller.ChangeFunctionalLevel(ManagementLevel.DigitalIOLevel);
+            Assert.Equal(ManagementLevel.DigitalIOLevel, project.ManagementLevel);
+            Assert.Equal(TemplateType.TEMPLATE_MENU, controller.Pages.Single().TemplateId);
+            Assert.Single(project.DisplayConfiguration.Pages);
+        }
+
+        [Fact]
+        public void Job31_HmiPageLimit()
+        {
+            var controller = new DisplayApplicationController(Project("P", ""));
+            for (int i = 0; i < DisplayApplicationController.MaxHmiPages; i++)
+            {
+                controller.AddPage(TemplateType.TEMPLATE_KEYPAD);
+            }
+            Assert.False(controller.CanAddPage);
+            Assert.Null(controller.AddPage(TemplateType.TEMPLATE_KEYPAD));
+        }
+
+        [Fact]
+        public void Job33_BuildReportAndExportPdf()
+        {
+            var project = Project("Plant", "LD %I0.0\nST %Q0.0");
+            project.HardwareConfiguration.ControllerReference = "CPU24";
+            var report = ReportManager.Instance.CreateReport(new Repository(project), false);
+            bool printed = false;
+            report.AfterPrint += (s, e) => printed = true;
+            report.CreateDocument(true);
+            Assert.True(printed);
+            var root = report.PrintingSystemBase.Document.BookmarkNodes.Single();
+            Assert.Equal("Plant", root.Text);
+            Assert.Contains("Program", root.Nodes.Select(n => n.Text));
+
+            string pdf = Path.Combine(_dir, "report.pdf");
+            report.ExportToPdf(pdf);
+            string text = File.ReadAllText(pdf);
+            Assert.StartsWith("%PDF", text);
+            Assert.Contains("(    ST %Q0.0)", text);
+            Assert.Contains("(Controller: CPU24)", text);
+
+            var bom = ReportManager.Instance.CreateReport(new Repository(project), true);
+            Assert.Equal("Bill of materials", bom.Sections.Single().Title);
+        }
+
+        [Fact]
+        public void Job30_CompareProjectsAndExportDifferences()
+        {
+            var pc = Project("A", "LD %I0.0\nST %Q0.0");
+            var plc = Project("A", "LD %I0.1\nST %Q0.0\nEND");
+            plc.SoftwareConfiguration.MastTask.Period = 20;
+            var view = new View { Path = Path.Combine(_dir, "diff.csv") };
+            var controller = new Compare(pc, plc) { AttachedView = view };
+
+            Assert.False(controller.AreProjectsEqual);
+            Assert.Equal(3, controller.MastIlLines.Count);
+            Assert.Equal(new[] { false, true, false }, controller.MastIlLines.Select(l => l.AreEqual()));
+            var differences = controller.Differences.ToList();
+            Assert.Contains("IL Main/Rung0/1: LD %I0.0 | LD %I0.1", differences);
+            Assert.Contains("Software: MAST Period: 10 | 20", differences);
+            Assert.Equal(3, differences.Count);
+
+            Assert.True(controller.CanExport());
+            controller.Export();
+            var lines = File.ReadAllLines(view.Path);
+            Assert.Equal("Section,Item,Line,Pc,Plc,Equal", lines[0]);
+            Assert.Contains("IL,Main/Rung0,3,,END,False", lines);
+
+            Assert.True(new Compare(pc, pc).AreProjectsEqual);
+        }
+
+        [Fact]
+        public void Job30_ExportCancelledOrFailingWritesNothing()
+        {
+            var view = new View();
+            var controller = new Compare(Project("A", "LD %I0.0"), Project("B", "LD %I0.0")) { AttachedView = view };
+            controller.Export();
+            Assert.Empty(view.Messages);
+
+            view.Path = Path.Combine(_dir, "missing", "diff.csv");
+            controller.Export();
+            Assert.Equal(InformationLevel.Error, view.Messages.Single());
+        }
+
+        private class Repository : ReportRepositoryBase
+        {
+            private readonly ProjectDescriptor _project;
+
+            public Repository(ProjectDescriptor project)
+            {
+                _project = project;
+            }
+
+            public override ProjectDescriptor Project
+            {
+                get { return _project; }
+            }
+        }
+
+        private class Compare : CompareProjectsController
+        {
+            public Compare(ProjectDescriptor p1, ProjectDescriptor p2)
+                : base(p1, "Pc", p2, "Plc")
+            {
+            }
+
+            public bool CanExport()
+            {
+                return ExportCommandCanExecute();
+            }
+
+            public void Export()
+            {
+                ExportCommandExecute();
+            }
+        }
+
+        private class View : ICompareProjectsView
+        {
+            public string Path { get; set; }
+
+            public List<InformationLevel> Messages { get; } = new List<InformationLevel>();
+
+            public void Display(string message, string title, InformationLevel level)
+            {
+                Messages.Add(level);
+            }
+
+            public QuestionResponses Ask(string message, string title, InformationLevel level, QuestionResponses possibleResponses)
+            {
+                return QuestionResponses.Cancel;
+            }
+
+            public void ShowReportMessages(IEnumerable<ReportMessage> messages, string reportName, bool allowSave = false)
+            {
+            }
+
+            public string GetEnumStringValue(Enum enumeration)
+            {
+                return enumeration.ToString();
+            }
+
+            public string SaveToFilePath()
+            {
+                return Path;
+            }
+        }
+    }
+}
