@@ -1,4 +1,7 @@
+using System;
 using System.ComponentModel;
+using JaldeMex.Automation.SoMachineBasic.Entities.Events;
+using JaldeMex.Automation.SoMachineBasic.Entities.Program;
 
 namespace JaldeMex.Automation.SoMachineBasic.Entities
 {
@@ -10,7 +13,64 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities
     {
         private bool _areMonitoredValuesInHexadecimal;
 
+        private bool _isConnected;
+        private bool _operationInProgress;
+        private MessageLevel _globalPropertiesStatus = MessageLevel.NoMessage;
+
         public event PropertyChangedEventHandler PropertyChanged;
+
+        public event EventHandler<GlobalPropertiesStatusEventArgs> GlobalPropertiesStatusChanged;
+
+        /// <summary>
+        /// True while a controller is connected.
+        /// </summary>
+        public bool IsConnected
+        {
+            get { return _isConnected; }
+            set
+            {
+                _isConnected = value;
+                OnPropertyChanged("IsConnected");
+            }
+        }
+
+        /// <summary>
+        /// True while the simulator stands for the controller.
+        /// </summary>
+        public bool IsSimuLaunched { get; set; }
+
+        /// <summary>
+        /// True while a long operation with the controller (download, backup...) runs.
+        /// </summary>
+        public bool OperationInProgress
+        {
+            get { return _operationInProgress; }
+            set
+            {
+                _operationInProgress = value;
+                OnPropertyChanged("OperationInProgress");
+            }
+        }
+
+        /// <summary>
+        /// Worst state of the project and application protection settings.
+        /// </summary>
+        public MessageLevel GlobalPropertiesStatus
+        {
+            get { return _globalPropertiesStatus; }
+            set
+            {
+                if (_globalPropertiesStatus != value)
+                {
+                    _globalPropertiesStatus = value;
+                    var handler = GlobalPropertiesStatusChanged;
+                    if (handler != null)
+                    {
+                        handler(this, new GlobalPropertiesStatusEventArgs(value));
+                    }
+                }
+            }
+        }
 
         public bool AreMonitoredValuesInHexadecimal
         {

@@ -1,4 +1,7 @@
+using System;
 using System.ComponentModel;
+using JaldeMex.Automation.SoMachineBasic.Entities.Events;
+using JaldeMex.Automation.SoMachineBasic.Entities.Program;
 
 namespace JaldeMex.Automation.SoMachineBasic.Entities
 {
@@ -12,5 +15,15 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities
         bool IsLocked { get; set; }
 
         bool CanEditConfiguration { get; }
+
+        bool IsConnected { get; set; }
+
+        bool IsSimuLaunched { get; set; }
+
+        bool OperationInProgress { get; set; }
+
+        MessageLevel GlobalPropertiesStatus { get; set; }
+
+        event EventHandler<GlobalPropertiesStatusEventArgs> GlobalPropertiesStatusChanged;
     }
 }

@@ -1,4 +1,5 @@
 using JaldeMex.Automation.SoMachineBasic.Entities.Program;
+using JaldeMex.Automation.SoMachineBasic.Entities.ProjectProperties;
 
 namespace JaldeMex.Automation.SoMachineBasic.Entities
 {
@@ -11,7 +12,13 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities
         {
             SoftwareConfiguration = new SoftwareConfiguration();
             HardwareConfiguration = new HardwareConfiguration();
+            GlobalProperties = new GlobalProperties();
         }
+
+        /// <summary>
+        /// The project information and protections.
+        /// </summary>
+        public GlobalProperties GlobalProperties { get; set; }
 
         public string Name { get; set; }
 

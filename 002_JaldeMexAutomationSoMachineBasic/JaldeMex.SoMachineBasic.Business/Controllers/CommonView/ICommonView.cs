@@ -1,0 +1,17 @@
+using System.Collections.Generic;
+using JaldeMex.Automation.SoMachineBasic.Common.CommonCore.UserNotification;
+
+namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.CommonView
+{
+    /// <summary>
+    /// What every view offers its controller: messages, questions and reports.
+    /// </summary>
+    public interface ICommonView
+    {
+        void Display(string message, string title, InformationLevel level);
+
+        QuestionResponses Ask(string message, string title, InformationLevel level, QuestionResponses possibleResponses);
+
+        void ShowReportMessages(IEnumerable<ReportMessage> messages, string reportName, bool allowSave = false);
+    }
+}

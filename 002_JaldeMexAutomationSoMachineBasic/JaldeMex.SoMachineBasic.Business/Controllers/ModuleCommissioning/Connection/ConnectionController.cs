@@ -1,0 +1,273 @@
+using System;
+using JaldeMex.Automation.SoMachineBasic.Business.Controllers.Main;
+using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleCommissioning.Connection.ViewModel;
+using JaldeMex.Automation.SoMachineBasic.Business.Services;
+using JaldeMex.Automation.SoMachineBasic.Common.CommonCore.UserNotification;
+using JaldeMex.Automation.SoMachineBasic.Entities;
+using JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects;
+using JaldeMex.Automation.SoMachineBasic.Entities.ProjectProperties;
+
+namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleCommissioning.Connection
+{
+    /// <summary>
+    /// Connection to a controller through ConnectionPollingService (the stand-in of the link):
+    /// scan, connect, disconnect, run/stop, download settings and the passwords of a protected
+    /// application.
+    /// </summary>
+    public class ConnectionController : BaseController<IModuleCommissioningView>
+    {
+        public const string MessageTitle = "Connection";
+
+        public ConnectionController()
+            : this(ConnectionPollingService.Instance, SoMachineBasicContext.Instance)
+        {
+        }
+
+        public ConnectionController(ConnectionPollingService service, ISoMachineBasicContext context)
+            : base(context)
+        {
+            Service = service;
+            ConnectionDevicesController = new ConnectionDevicesController(service);
+            VersioningController = new VersioningController(service);
+            NetManageController = new NetManageController(this);
+            MainController = new MainController();
+            ResetMemoriesAfterDownload = true;
+        }
+
+        /// <summary>
+        /// Raised when a connection starts, so typed passwords are dropped.
+        /// </summary>
+        public event EventHandler ConnectStarted;
+
+        public ConnectionPollingService Service { get; private set; }
+
+        public ConnectionDevicesController ConnectionDevicesController { get; private set; }
+
+        public VersioningController VersioningController { get; private set; }
+
+        public NetManageController NetManageController { get; private set; }
+
+        public MainController MainController { get; set; }
+
+        /// <summary>
+        /// Last password typed for reading the protected application.
+        /// </summary>
+        public string UserPassword { get; set; }
+
+        /// <summary>
+        /// Last password typed for downloading over the protected application.
+        /// </summary>
+        public string DownloadPassword { get; set; }
+
+        /// <summary>
+        /// True once the read password of the protected application has been given.
+        /// </summary>
+        public bool IsApplicationUnlocked { get; private set; }
+
+        public bool IsDownloadUnlocked { get; private set; }
+
+        public bool ResetMemoriesAfterDownload { get; set; }
+
+        public bool DownloadMetadata { get; set; }
+
+        public void OnViewLoaded(IModuleCommissioningView view)
+        {
+            AttachedView = view;
+        }
+
+        public bool ConnectCommandCanExecute()
+        {
+            return !ApplicationContext.IsConnected && !ApplicationContext.OperationInProgress
+                   && ConnectionDevicesController.SelectedDevice != null;
+        }
+
+        /// <summary>
+        /// Connects to the selected controller; when it does not answer the user is told and the
+        /// application stays disconnected.
+        /// </summary>
+        public bool ConnectCommandExecute()
+        {
+            if (!ConnectCommandCanExecute())
+            {
+                return false;
+            }
+
+            var handler = ConnectStarted;
+            if (handler != null)
+            {
+                handler(this, EventArgs.Empty);
+            }
+
+            IsApplicationUnlocked = !CurrentProject.GlobalProperties.ApplicationProtection.Active;
+            IsDownloadUnlocked = !CurrentProject.GlobalProperties.ApplicationProtection.DownloadActive;
+            if (!Service.Connect(ConnectionDevicesController.SelectedDevice))
+            {
+                Notify("No controller answers on the selected link.", InformationLevel.Error);
+                return false;
+            }
+
+            ApplicationContext.IsConnected = true;
+            ApplicationContext.IsRunning = Service.PlcState == PlcStates.Running;
+            VersioningController.Refresh();
+            RaisePropertyChanged("IsConnected");
+            return true;
+        }
+
+        public bool DisconnectCommandCanExecute()
+        {
+            return ApplicationContext.IsConnected && !ApplicationContext.OperationInProgress;
+        }
+
+        /// <summary>
+        /// Disconnects, after the user agrees when asked; then runs the continuation.
+        /// </summary>
+        public void DisconnectCommandExecute(bool askConfirmation, Action onDisconnected)
+        {
+            if (!DisconnectCommandCanExecute())
+            {
+                return;
+            }
+
+            if (askConfirmation && AttachedView != null
+                && AttachedView.Ask("Disconnect from the controller?", MessageTitle, InformationLevel.Question, QuestionResponses.YesNo) != QuestionResponses.Yes)
+            {
+                return;
+            }
+
+            Service.Disconnect();
+            ApplicationContext.IsConnected = false;
+            ApplicationContext.IsRunning = false;
+            VersioningController.Refresh();
+            RaisePropertyChanged("IsConnected");
+            if (onDisconnected != null)
+            {
+                onDisconnected();
+            }
+        }
+
+        public bool RunStopCommandCanExecute()
+        {
+            return ApplicationContext.IsConnected && !ApplicationContext.OperationInProgress && Service.PlcState != PlcStates.Empty;
+        }
+
+        /// <summary>
+        /// Starts a stopped controller or stops a running one.
+        /// </summary>
+        public void RunStopCommandExecute()
+        {
+            if (!RunStopCommandCanExecute())
+            {
+                return;
+            }
+
+            Service.SetState(Service.PlcState == PlcStates.Running ? PlcStates.Stopped : PlcStates.Running);
+            ApplicationContext.IsRunning = Service.PlcState == PlcStates.Running;
+        }
+
+        /// <summary>
+        /// Checks a password of the protected application; a wrong one is refused and told.
+        /// </summary>
+        public bool TryToUnlockProtectedApplication(PasswordType type, string password)
+        {
+            ApplicationProtection protection = CurrentProject.GlobalProperties.ApplicationProtection;
+            if (!protection.CheckPassword(type, password))
+            {
+                Notify("The password is not valid.", InformationLevel.Warning);
+                return false;
+            }
+
+            if (type == PasswordType.Download)
+            {
+                IsDownloadUnlocked = true;
+            }
+            else
+            {
+                IsApplicationUnlocked = true;
+            }
+
+            return true;
+        }
+
+        public bool DownloadSettingsCommandCanExecute()
+        {
+            return !ApplicationContext.OperationInProgress;
+        }
+
+        public void DownloadSettingsCommandExecute()
+        {
+            if (AttachedView != null)
+            {
+                AttachedView.ShowDownloadSettingsWindow(ApplicationContext.IsConnected, Service.PlcState != PlcStates.Running, true);
+            }
+        }
+
+        public bool DownloadCommandCanExecute()
+        {
+            return ApplicationContext.IsConnected && !ApplicationContext.OperationInProgress && Service.PlcState != PlcStates.Running;
+        }
+
+        /// <summary>
+        /// Writes the project's application into the stopped controller, when the download
+        /// password (if any) was given.
+        /// </summary>
+        public bool DownloadCommandExecute()
+        {
+            if (!DownloadCommandCanExecute())
+            {
+                return false;
+            }
+
+            if (!IsDownloadUnlocked)
+            {
+                Notify("The application in the controller is protected: give its download password first.", InformationLevel.Warning);
+                return false;
+            }
+
+            Service.WriteApplication(CurrentProject.Name ?? string.Empty);
+            if (ResetMemoriesAfterDownload)
+            {
+                Service.ResetMemories();
+            }
+
+            return true;
+        }
+
+        public bool EditIpAddressCommandCanExecute()
+        {
+            return !ApplicationContext.OperationInProgress && ConnectionDevicesController.SelectedDevice is NetworkCpuViewModel;
+        }
+
+        public void EditIpAddressCommandExecute()
+        {
+            if (EditIpAddressCommandCanExecute() && AttachedView != null)
+            {
+                AttachedView.DisplayIpAddressConfiguration(NetManageController, (NetworkCpuViewModel)ConnectionDevicesController.SelectedDevice);
+            }
+        }
+
+        public bool ComparePcAnPlcProjectsCommandCanExecute()
+        {
+            return ApplicationContext.IsConnected && !ApplicationContext.OperationInProgress;
+        }
+
+        /// <summary>
+        /// Shows the project against what the controller holds.
+        /// </summary>
+        public void ComparePcAnPlcProjectsCommandExecute()
+        {
+            if (ComparePcAnPlcProjectsCommandCanExecute() && AttachedView != null)
+            {
+                var plcProject = new ProjectDescriptor { Name = Service.ReadApplicationName() };
+                AttachedView.DisplayPcAndPlcDifferences(CurrentProject, plcProject);
+            }
+        }
+
+        internal void Notify(string message, InformationLevel level)
+        {
+            if (AttachedView != null)
+            {
+                AttachedView.Display(message, MessageTitle, level);
+            }
+        }
+    }
+}

@@ -1,0 +1,127 @@
+using System;
+using System.IO;
+using System.Linq;
+using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleCommissioning.Connection.ViewModel;
+using JaldeMex.Automation.SoMachineBasic.Business.Services;
+using JaldeMex.Automation.SoMachineBasic.Common.CommonCore.UserNotification;
+
+namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleCommissioning.FirmwareUpdate
+{
+    /// <summary>
+    /// Writes a firmware file into a controller found on the links while the application is not
+    /// connected. The file's first line holds the firmware version.
+    /// </summary>
+    public class FirmwareUpdateController : BaseController<IFirmwareUpdateView>
+    {
+        public const string MessageTitle = "Firmware update";
+
+        private readonly ConnectionPollingService _service;
+        private string _filePath;
+
+        public FirmwareUpdateController()
+            : this(ConnectionPollingService.Instance)
+        {
+        }
+
+        public FirmwareUpdateController(ConnectionPollingService service)
+        {
+            _service = service;
+        }
+
+        public string FilePath
+        {
+            get { return _filePath; }
+            set
+            {
+                _filePath = value;
+                RaisePropertyChanged("FilePath");
+            }
+        }
+
+        public Version UpdatedVersion { get; private set; }
+
+        public bool UpdateCommandCanExecute()
+        {
+            return !ApplicationContext.IsConnected && !ApplicationContext.OperationInProgress && File.Exists(_filePath);
+        }
+
+        /// <summary>
+        /// Updates the first controller found; refused with a message when none answers or the
+        /// file holds no version.
+        /// </summary>
+        public void UpdateCommandExecute()
+        {
+            if (!UpdateCommandCanExecute())
+            {
+                return;
+            }
+
+            Version version;
+            if (!Version.TryParse(File.ReadLines(_filePath).FirstOrDefault() ?? string.Empty, out version))
+            {
+                Notify("The file is not a firmware file.", InformationLevel.Error);
+                return;
+            }
+
+            ConnectedCpuViewModel device = _service.ScanDevices().FirstOrDefault();
+            if (device == null || !_service.Connect(device))
+            {
+                Notify("No controller found.", InformationLevel.Error);
+                return;
+            }
+
+            ApplicationContext.OperationInProgress = true;
+            try
+            {
+                _service.UpdateFirmware(version);
+                UpdatedVersion = version;
+                RaisePropertyChanged("UpdatedVersion");
+                Notify("Firmware " + version + " written to " + device.Name + ".", InformationLevel.Information);
+            }
+            catch (InvalidOperationException e)
+            {
+                Notify(e.Message, InformationLevel.Error);
+            }
+            finally
+            {
+                _service.Disconnect();
+                ApplicationContext.OperationInProgress = false;
+            }
+        }
+
+        public bool ResetCommandCanExecute()
+        {
+            return !string.IsNullOrEmpty(_filePath);
+        }
+
+        public void ResetCommandExecute()
+        {
+            FilePath = null;
+        }
+
+        public bool ChangeFilePathCommandCanExecute()
+        {
+            return !ApplicationContext.OperationInProgress;
+        }
+
+        public void ChangeFilePathCommandExecute()
+        {
+            if (AttachedView != null)
+            {
+                string path = AttachedView.GetPathFileToOpen();
+                if (path != null)
+                {
+                    FilePath = path;
+                }
+            }
+        }
+
+        private void Notify(string message, InformationLevel level)
+        {
+            if (AttachedView != null)
+            {
+                AttachedView.Display(message, MessageTitle, level);
+            }
+        }
+    }
+}

@@ -1,0 +1,251 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleCommissioning.Connection.ViewModel;
+using JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects;
+
+namespace JaldeMex.Automation.SoMachineBasic.Business.Services
+{
+    /// <summary>
+    /// The link to the controller. This is a plain stand-in: no device driver is present in this
+    /// build, so the scan finds no controller unless one is simulated (SimulateController), and
+    /// every exchange (state, clock, memories, firmware, application) is answered from that
+    /// simulated controller. Without a connected controller every exchange is refused with an
+    /// InvalidOperationException; nothing reports a success that did not happen.
+    /// </summary>
+    public class ConnectionPollingService
+    {
+        private static readonly ConnectionPollingService _instance = new ConnectionPollingService();
+
+        private readonly List<SimulatedController> _simulated = new List<SimulatedController>();
+
+        private SimulatedController _connected;
+
+        public static ConnectionPollingService Instance
+        {
+            get { return _instance; }
+        }
+
+        /// <summary>
+        /// Raised on connection, disconnection and change of the controller state.
+        /// </summary>
+        public event EventHandler StateChanged;
+
+        /// <summary>
+        /// The controller connected to, or null.
+        /// </summary>
+        public ConnectedCpuViewModel CpuToMonitor { get; private set; }
+
+        public bool IsConnected
+        {
+            get { return _connected != null; }
+        }
+
+        public PlcStates PlcState
+        {
+            get { return _connected == null ? PlcStates.Unknown : _connected.State; }
+        }
+
+        public void SimulateController(SimulatedController controller)
+        {
+            _simulated.Add(controller);
+        }
+
+        /// <summary>
+        /// Removes every simulated controller, disconnecting first.
+        /// </summary>
+        public void ClearSimulatedControllers()
+        {
+            Disconnect();
+            _simulated.Clear();
+        }
+
+        /// <summary>
+        /// Lists the controllers that answer on the links: the simulated ones only.
+        /// </summary>
+        public IList<ConnectedCpuViewModel> ScanDevices()
+        {
+            return _simulated.Select(ToViewModel).ToList();
+        }
+
+        public bool Connect(ConnectedCpuViewModel device)
+        {
+            SimulatedController controller = device == null ? null : _simulated.FirstOrDefault(c => c.Name == device.Name);
+            if (controller == null)
+            {
+                return false;
+            }
+
+            _connected = controller;
+            CpuToMonitor = ToViewModel(controller);
+            OnStateChanged();
+            return true;
+        }
+
+        public void Disconnect()
+        {
+            if (_connected != null)
+            {
+                _connected = null;
+                CpuToMonitor = null;
+                OnStateChanged();
+            }
+        }
+
+        /// <summary>
+        /// Controller clock; refused when not connected or the controller has no clock.
+        /// </summary>
+        public DateTime ReadClock()
+        {
+            return DateTime.Now + RequireClock().ClockOffset;
+        }
+
+        public void WriteClock(DateTime time)
+        {
+            RequireClock().ClockOffset = time - DateTime.Now;
+        }
+
+        public void SetState(PlcStates state)
+        {
+            SimulatedController controller = Require();
+            if (controller.State == PlcStates.Empty && state == PlcStates.Running)
+            {
+                throw new InvalidOperationException("The controller holds no application.");
+            }
+
+            controller.State = state;
+            OnStateChanged();
+        }
+
+        public string ReadApplicationName()
+        {
+            return Require().ApplicationName;
+        }
+
+        public IList<string> ReadDiagnostics()
+        {
+            return Require().Diagnostics.ToList();
+        }
+
+        public bool[] ReadMemoryBits()
+        {
+            return (bool[])Require().MemoryBits.Clone();
+        }
+
+        public int[] ReadMemoryWords()
+        {
+            return (int[])Require().MemoryWords.Clone();
+        }
+
+        public void WriteMemories(bool[] bits, int[] words)
+        {
+            SimulatedController controller = RequireStopped();
+            Array.Copy(bits, controller.MemoryBits, Math.Min(bits.Length, controller.MemoryBits.Length));
+            Array.Copy(words, controller.MemoryWords, Math.Min(words.Length, controller.MemoryWords.Length));
+        }
+
+        /// <summary>
+        /// Clears %M and %MW; the controller must be stopped.
+        /// </summary>
+        public void ResetMemories()
+        {
+            SimulatedController controller = RequireStopped();
+            Array.Clear(controller.MemoryBits, 0, controller.MemoryBits.Length);
+            Array.Clear(controller.MemoryWords, 0, controller.MemoryWords.Length);
+        }
+
+        /// <summary>
+        /// Removes the application; the controller must be stopped.
+        /// </summary>
+        public void EraseApplication()
+        {
+            SimulatedController controller = RequireStopped();
+            controller.ApplicationName = null;
+            controller.State = PlcStates.Empty;
+            OnStateChanged();
+        }
+
+        public void WriteApplication(string applicationName)
+        {
+            SimulatedController controller = RequireStopped();
+            controller.ApplicationName = applicationName;
+            controller.State = PlcStates.Stopped;
+            OnStateChanged();
+        }
+
+        public void UpdateFirmware(Version version)
+        {
+            RequireStopped().FirmwareVersion = version;
+            CpuToMonitor.FirmwareVersion = version;
+        }
+
+        /// <summary>
+        /// Writes the Ethernet settings of a controller found by the scan.
+        /// </summary>
+        public bool WriteAddress(NetworkCpuViewModel device)
+        {
+            SimulatedController controller = _simulated.FirstOrDefault(c => c.Name == device.Name && c.IpAddress != null);
+            if (controller == null)
+            {
+                return false;
+            }
+
+            controller.IpAddress = device.IpAddress;
+            controller.SubnetMask = device.SubnetMask;
+            controller.Gateway = device.Gateway;
+            return true;
+        }
+
+        private SimulatedController Require()
+        {
+            if (_connected == null)
+            {
+                throw new InvalidOperationException("No controller is connected.");
+            }
+
+            return _connected;
+        }
+
+        private SimulatedController RequireClock()
+        {
+            SimulatedController controller = Require();
+            if (!controller.HasRtc)
+            {
+                throw new InvalidOperationException("The controller has no real-time clock.");
+            }
+
+            return controller;
+        }
+
+        private SimulatedController RequireStopped()
+        {
+            SimulatedController controller = Require();
+            if (controller.State == PlcStates.Running)
+            {
+                throw new InvalidOperationException("The controller must be stopped.");
+            }
+
+            return controller;
+        }
+
+        private static ConnectedCpuViewModel ToViewModel(SimulatedController controller)
+        {
+            ConnectedCpuViewModel device = controller.IpAddress == null
+                ? new ConnectedCpuViewModel()
+                : new NetworkCpuViewModel { IpAddress = controller.IpAddress, SubnetMask = controller.SubnetMask, Gateway = controller.Gateway };
+            device.Name = controller.Name;
+            device.Reference = controller.Reference;
+            device.FirmwareVersion = controller.FirmwareVersion;
+            return device;
+        }
+
+        private void OnStateChanged()
+        {
+            var handler = StateChanged;
+            if (handler != null)
+            {
+                handler(this, EventArgs.Empty);
+            }
+        }
+    }
+}

@@ -1,0 +1,63 @@
+using System;
+using System.Collections.Generic;
+using JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects;
+
+namespace JaldeMex.Automation.SoMachineBasic.Business.Services
+{
+    /// <summary>
+    /// The state of a controller simulated for ConnectionPollingService, the stand-in of the
+    /// controller link: what a real controller would keep and answer.
+    /// </summary>
+    public class SimulatedController
+    {
+        public SimulatedController(string name, string reference)
+        {
+            Name = name;
+            Reference = reference;
+            FirmwareVersion = new Version(1, 0, 0, 0);
+            State = PlcStates.Empty;
+            HasRtc = true;
+            MemoryBits = new bool[512];
+            MemoryWords = new int[2000];
+            Diagnostics = new List<string>();
+        }
+
+        public string Name { get; private set; }
+
+        public string Reference { get; private set; }
+
+        /// <summary>
+        /// Set for a controller reached on Ethernet; null for USB.
+        /// </summary>
+        public string IpAddress { get; set; }
+
+        public string SubnetMask { get; set; }
+
+        public string Gateway { get; set; }
+
+        public Version FirmwareVersion { get; set; }
+
+        public PlcStates State { get; set; }
+
+        public bool HasRtc { get; set; }
+
+        /// <summary>
+        /// Difference between the controller clock and the PC clock.
+        /// </summary>
+        public TimeSpan ClockOffset { get; set; }
+
+        /// <summary>
+        /// Name of the application stored in the controller; null when empty.
+        /// </summary>
+        public string ApplicationName { get; set; }
+
+        public bool[] MemoryBits { get; private set; }
+
+        public int[] MemoryWords { get; private set; }
+
+        /// <summary>
+        /// Messages of the controller's self-check.
+        /// </summary>
+        public List<string> Diagnostics { get; private set; }
+    }
+}

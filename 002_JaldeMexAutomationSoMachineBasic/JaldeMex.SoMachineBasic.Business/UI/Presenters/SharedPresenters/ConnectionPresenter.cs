@@ -1,0 +1,63 @@
+using System.Windows.Input;
+using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleCommissioning.Connection;
+using JaldeMex.CustomerSoftware.Pace.ShellToolkit.ViewModel;
+
+namespace JaldeMex.Automation.SoMachineBasic.UI.Presenters.SharedPresenters
+{
+    /// <summary>
+    /// The one connection of the application, shared by the commissioning, program and display
+    /// modules, with its commands for the views.
+    /// </summary>
+    public class ConnectionPresenter : ConnectionController
+    {
+        private static ConnectionPresenter _instance;
+
+        private ICommand _connectCommand;
+        private ICommand _disconnectCommand;
+        private ICommand _runStopCommand;
+        private ICommand _downloadCommand;
+        private ICommand _downloadSettingsCommand;
+        private ICommand _editIpAddressCommand;
+        private ICommand _refreshDevicesCommand;
+
+        public static ConnectionPresenter Instance
+        {
+            get { return _instance ?? (_instance = new ConnectionPresenter()); }
+        }
+
+        public ICommand ConnectCommand
+        {
+            get { return _connectCommand ?? (_connectCommand = new RelayCommand(() => ConnectCommandExecute(), ConnectCommandCanExecute)); }
+        }
+
+        public ICommand DisconnectCommand
+        {
+            get { return _disconnectCommand ?? (_disconnectCommand = new RelayCommand(() => DisconnectCommandExecute(true, null), DisconnectCommandCanExecute)); }
+        }
+
+        public ICommand RunStopCommand
+        {
+            get { return _runStopCommand ?? (_runStopCommand = new RelayCommand(RunStopCommandExecute, RunStopCommandCanExecute)); }
+        }
+
+        public ICommand DownloadCommand
+        {
+            get { return _downloadCommand ?? (_downloadCommand = new RelayCommand(() => DownloadCommandExecute(), DownloadCommandCanExecute)); }
+        }
+
+        public ICommand DownloadSettingsCommand
+        {
+            get { return _downloadSettingsCommand ?? (_downloadSettingsCommand = new RelayCommand(DownloadSettingsCommandExecute, DownloadSettingsCommandCanExecute)); }
+        }
+
+        public ICommand EditIpAddressCommand
+        {
+            get { return _editIpAddressCommand ?? (_editIpAddressCommand = new RelayCommand(EditIpAddressCommandExecute, EditIpAddressCommandCanExecute)); }
+        }
+
+        public ICommand RefreshDevicesCommand
+        {
+            get { return _refreshDevicesCommand ?? (_refreshDevicesCommand = new RelayCommand(ConnectionDevicesController.RefreshDevices)); }
+        }
+    }
+}

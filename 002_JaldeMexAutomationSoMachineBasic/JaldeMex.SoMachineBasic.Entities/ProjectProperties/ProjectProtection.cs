@@ -1,0 +1,32 @@
+namespace JaldeMex.Automation.SoMachineBasic.Entities.ProjectProperties
+{
+    /// <summary>
+    /// Protection of the project file: once active, the project opens only with its password.
+    /// </summary>
+    public class ProjectProtection
+    {
+        public bool Active { get; set; }
+
+        public string PasswordHash { get; set; }
+
+        public void SetPassword(string password)
+        {
+            PasswordHash = ProjectProperties.PasswordHash.Create(password);
+            Active = true;
+        }
+
+        public void Clear()
+        {
+            PasswordHash = null;
+            Active = false;
+        }
+
+        /// <summary>
+        /// True when the project is not protected or the password matches.
+        /// </summary>
+        public bool CheckPassword(string password)
+        {
+            return !Active || ProjectProperties.PasswordHash.Verify(PasswordHash, password);
+        }
+    }
+}
