@@ -2,6 +2,7 @@ using System;
 using JaldeMex.Automation.SoMachineBasic.Entities.Display;
 using JaldeMex.Automation.SoMachineBasic.Entities.Events;
 using JaldeMex.Automation.SoMachineBasic.Entities.Program;
+using JaldeMex.Automation.SoMachineBasic.Entities.ProjectProperties;
 
 namespace JaldeMex.Automation.SoMachineBasic.Entities
 {
@@ -15,7 +16,13 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities
             SoftwareConfiguration = new SoftwareConfiguration();
             HardwareConfiguration = new HardwareConfiguration();
             DisplayConfiguration = new KP_Application();
+            GlobalProperties = new GlobalProperties();
         }
+
+        /// <summary>
+        /// The project information and protections.
+        /// </summary>
+        public GlobalProperties GlobalProperties { get; set; }
 
         public string Name { get; set; }
 
@@ -56,6 +63,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities
             HardwareConfiguration = loaded.HardwareConfiguration;
             ManagementLevel = loaded.ManagementLevel;
             DisplayConfiguration = loaded.DisplayConfiguration;
+            GlobalProperties = loaded.GlobalProperties;
             NewProjectLoaded?.Invoke(this, args);
         }
     }

@@ -5,13 +5,24 @@ using JaldeMex.Automation.SoMachineBasic.Entities.Events;
 namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers
 {
     /// <summary>
-    /// Base of the controllers (presenters): the attached view, property change notification and
-    /// the loading of a project into the current project.
+    /// Base of the module controllers: the view they drive, the application context, change
+    /// notification for the presenters bound to them and the loading of a project into the
+    /// current project.
     /// </summary>
     public class BaseController<TView> : INotifyPropertyChanged where TView : class
     {
         public BaseController()
+            : this(SoMachineBasicContext.Instance)
         {
+        }
+
+        public BaseController(ISoMachineBasicContext context)
+        {
+            Context = context;
+            if (CurrentProject == null)
+            {
+                return;
+            }
             CurrentProject.NewProjectLoading += (s, e) => OnCurrentProjectLoading(s, e);
             CurrentProject.NewProjectLoaded += (s, e) => OnCurrentProjectLoaded(s, e);
         }
@@ -20,9 +31,16 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers
 
         public TView AttachedView { get; set; }
 
+        public ISoMachineBasicContext Context { get; private set; }
+
+        public IApplicationContext ApplicationContext
+        {
+            get { return Context.ApplicationContext; }
+        }
+
         public ProjectDescriptor CurrentProject
         {
-            get { return SoMachineBasicContext.Instance.CurrentProject; }
+            get { return Context.CurrentProject; }
         }
 
         protected virtual void OnCurrentProjectLoading(object sender, ProjectLoadedEventArgs args)
@@ -40,7 +58,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers
 
         protected virtual void OnPropertyChanged(PropertyChangedEventArgs e)
         {
-            PropertyChangedEventHandler handler = PropertyChanged;
+            var handler = PropertyChanged;
             if (handler != null)
             {
                 handler(this, e);

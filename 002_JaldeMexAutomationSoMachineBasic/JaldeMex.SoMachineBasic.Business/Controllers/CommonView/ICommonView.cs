@@ -4,7 +4,7 @@ using JaldeMex.Automation.SoMachineBasic.Common.CommonCore.UserNotification;
 namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.CommonView
 {
     /// <summary>
-    /// What every view offers its controller: messages, questions and message reports.
+    /// What every view offers its controller: messages, questions and reports.
     /// </summary>
     public interface ICommonView
     {

@@ -3,20 +3,20 @@ using System;
 namespace JaldeMex.Automation.SoMachineBasic.Common.CommonCore.UserNotification
 {
     /// <summary>
-    /// Answers of a question to the user; combined, the buttons a question offers. Ok counts as Yes.
+    /// The buttons offered by a question and the one the user chose; combinations are flags.
     /// </summary>
     [Flags]
     public enum QuestionResponses
     {
         None = 0,
-        Yes = 1,
-        Ok = Yes,
-        OK = Yes,
-        No = 2,
-        Cancel = 4,
-        NotConfigureOptions = 8,
+        Ok = 1,
+        OK = Ok,
+        Cancel = 2,
+        Yes = 4,
+        No = 8,
+        NotConfigureOptions = 16,
+        OkCancel = Ok | Cancel,
         YesNo = Yes | No,
-        YesNoCancel = Yes | No | Cancel,
-        OkCancel = Ok | Cancel
+        YesNoCancel = Yes | No | Cancel
     }
 }

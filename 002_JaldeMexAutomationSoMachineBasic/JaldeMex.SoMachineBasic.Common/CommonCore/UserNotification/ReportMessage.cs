@@ -1,18 +1,27 @@
 namespace JaldeMex.Automation.SoMachineBasic.Common.CommonCore.UserNotification
 {
     /// <summary>
-    /// A message of a report shown to the user, with its level.
+    /// One line of a report shown to the user: its level and its text.
     /// </summary>
     public class ReportMessage
     {
+        public ReportMessage()
+        {
+        }
+
         public ReportMessage(DeviceMessageLevel level, string message)
         {
             Level = level;
             Message = message;
         }
 
-        public DeviceMessageLevel Level { get; private set; }
+        public DeviceMessageLevel Level { get; set; }
 
-        public string Message { get; private set; }
+        public string Message { get; set; }
+
+        public override string ToString()
+        {
+            return Level + " - " + Message;
+        }
     }
 }
