@@ -14,9 +14,9 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities
 
         bool IsLocked { get; set; }
 
-        bool CanEditConfiguration { get; }
-
         bool IsConnected { get; set; }
+
+        bool CanEditConfiguration { get; }
 
         bool IsSimuLaunched { get; set; }
 

@@ -36,7 +36,12 @@ namespace Tests.Part002
         {
             var project = new ProjectDescriptor { Name = name, ManagementLevel = level };
             var pou = new IlLadderPou { Name = "Main" };
-            pou.RungEntities.Add(new RungEntity { Name = "Rung0", IlCode = il });
+            var rung = new RungEntity { Name = "Rung0" };
+            foreach (var line in il.Split(new[] { '\n' }, StringSplitOptions.RemoveEmptyEntries))
+            {
+                rung.InstructionLines.Add(new InstructionLineEntity { InstructionLine = line });
+            }
+            pou.RungEntities.Add(rung);
             project.SoftwareConfiguration.Pous.Add(pou);
             return project;
         }

@@ -42,7 +42,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleReport
                 foreach (var rung in rungs)
                 {
                     program.Add("  " + rung.Name + (string.IsNullOrEmpty(rung.Comment) ? string.Empty : " - " + rung.Comment));
-                    program.AddRange((rung.IlCode ?? string.Empty).Replace("\r\n", "\n").Split('\n').Where(l => l.Length > 0).Select(l => "    " + l));
+                    program.AddRange(rung.InstructionLines.Select(l => "    " + l.InstructionLine));
                 }
             }
             yield return new ReportSection("Program", program);

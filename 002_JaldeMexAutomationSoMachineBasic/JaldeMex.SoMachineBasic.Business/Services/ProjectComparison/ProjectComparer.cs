@@ -156,11 +156,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Services.ProjectComparison
 
         private static string[] Lines(RungEntity rung)
         {
-            if (rung == null || string.IsNullOrEmpty(rung.IlCode))
-            {
-                return new string[0];
-            }
-            return rung.IlCode.Replace("\r\n", "\n").Split('\n');
+            return rung == null ? new string[0] : rung.InstructionLines.Select(l => l.InstructionLine).ToArray();
         }
     }
 }
