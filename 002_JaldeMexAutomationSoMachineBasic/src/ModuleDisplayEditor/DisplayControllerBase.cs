@@ -1,4 +1,5 @@
 using JaldeMex.Automation.SoMachineBasic.Business.Controllers;
+using JaldeMex.Automation.SoMachineBasic.Business.Controllers.CommonView;
 
 namespace JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.ModuleDisplayEditor
 {

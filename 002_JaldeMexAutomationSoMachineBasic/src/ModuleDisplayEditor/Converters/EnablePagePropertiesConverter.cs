@@ -32,7 +32,7 @@ namespace JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.ModuleDisplayEdit
 
 			// Reads the current project from the shared context, so the result depends on global
 			// state as well as on the bound values.
-			var isAllDisplayRecipes = ManagementLevel.Supports.SupportsDisplayStep3(
+			var isAllDisplayRecipes = Common.CommonCore.ManagementLevel.Supports.SupportsDisplayStep3(
 				SoMachineBasicContext.Instance.CurrentProject.ManagementLevel);
 
 			// If the project doesn't support it, then always enable.
