@@ -1,4 +1,7 @@
+using System;
 using System.ComponentModel;
+using JaldeMex.Automation.SoMachineBasic.Entities.Events;
+using JaldeMex.Automation.SoMachineBasic.Entities.Program;
 
 namespace JaldeMex.Automation.SoMachineBasic.Entities
 {
@@ -14,5 +17,13 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities
         bool IsConnected { get; set; }
 
         bool CanEditConfiguration { get; }
+
+        bool IsSimuLaunched { get; set; }
+
+        bool OperationInProgress { get; set; }
+
+        MessageLevel GlobalPropertiesStatus { get; set; }
+
+        event EventHandler<GlobalPropertiesStatusEventArgs> GlobalPropertiesStatusChanged;
     }
 }

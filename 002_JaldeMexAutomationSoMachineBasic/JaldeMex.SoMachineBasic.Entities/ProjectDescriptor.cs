@@ -1,4 +1,8 @@
+using System;
+using JaldeMex.Automation.SoMachineBasic.Entities.Display;
+using JaldeMex.Automation.SoMachineBasic.Entities.Events;
 using JaldeMex.Automation.SoMachineBasic.Entities.Program;
+using JaldeMex.Automation.SoMachineBasic.Entities.ProjectProperties;
 
 namespace JaldeMex.Automation.SoMachineBasic.Entities
 {
@@ -11,7 +15,14 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities
         {
             SoftwareConfiguration = new SoftwareConfiguration();
             HardwareConfiguration = new HardwareConfiguration();
+            DisplayConfiguration = new KP_Application();
+            GlobalProperties = new GlobalProperties();
         }
+
+        /// <summary>
+        /// The project information and protections.
+        /// </summary>
+        public GlobalProperties GlobalProperties { get; set; }
 
         public string Name { get; set; }
 
@@ -24,5 +35,36 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities
         /// The controller the project runs on.
         /// </summary>
         public HardwareConfiguration HardwareConfiguration { get; set; }
+
+        /// <summary>
+        /// The display (HMI) application of the project.
+        /// </summary>
+        public KP_Application DisplayConfiguration { get; set; }
+
+        /// <summary>
+        /// The functional level of the project: which features of the controller it may use.
+        /// </summary>
+        public ManagementLevel ManagementLevel { get; set; }
+
+        public event EventHandler<ProjectLoadedEventArgs> NewProjectLoading;
+
+        public event EventHandler<ProjectLoadedEventArgs> NewProjectLoaded;
+
+        /// <summary>
+        /// Takes the content of a loaded project; listeners are told before and after, with this
+        /// project as sender.
+        /// </summary>
+        public void Load(ProjectDescriptor loaded, string filePath)
+        {
+            var args = new ProjectLoadedEventArgs(filePath);
+            NewProjectLoading?.Invoke(this, args);
+            Name = loaded.Name;
+            SoftwareConfiguration = loaded.SoftwareConfiguration;
+            HardwareConfiguration = loaded.HardwareConfiguration;
+            ManagementLevel = loaded.ManagementLevel;
+            DisplayConfiguration = loaded.DisplayConfiguration;
+            GlobalProperties = loaded.GlobalProperties;
+            NewProjectLoaded?.Invoke(this, args);
+        }
     }
 }

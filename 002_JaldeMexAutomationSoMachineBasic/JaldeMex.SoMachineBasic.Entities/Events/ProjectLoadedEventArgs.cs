@@ -3,7 +3,7 @@ using System;
 namespace JaldeMex.Automation.SoMachineBasic.Entities.Events
 {
     /// <summary>
-    /// Tells which project is being loaded or has been loaded.
+    /// Tells which project is being loaded or has been loaded, or from which file.
     /// </summary>
     public class ProjectLoadedEventArgs : EventArgs
     {
@@ -12,6 +12,13 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.Events
             Project = project;
         }
 
+        public ProjectLoadedEventArgs(string filePath)
+        {
+            FilePath = filePath;
+        }
+
         public ProjectDescriptor Project { get; private set; }
+
+        public string FilePath { get; private set; }
     }
 }

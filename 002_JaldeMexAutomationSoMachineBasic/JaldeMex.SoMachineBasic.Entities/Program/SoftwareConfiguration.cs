@@ -23,6 +23,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.Program
             FastTask = new TaskEntity { Name = "FAST", ScanMode = TaskScanMode.Periodic, Period = 5, WatchdogPeriod = 250 };
             Pous = new ObservableCollection<PouBase>();
             WatchLists = new ObservableCollection<WatchListEntity>();
+            EventTasks = new ObservableCollection<TaskEntity>();
             GrafcetSteps = new ObservableCollection<GrafcetStep>(Enumerable.Range(0, DefaultGrafcetStepCount).Select(i => new GrafcetStep(i)));
             MastPous = Track(new ObservableCollection<PouBase>());
             PeriodicPous = Track(new ObservableCollection<PeriodicPou>());
@@ -62,6 +63,11 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.Program
         }
 
         public ObservableCollection<WatchListEntity> WatchLists { get; private set; }
+
+        /// <summary>
+        /// The event tasks, each running a subroutine.
+        /// </summary>
+        public ObservableCollection<TaskEntity> EventTasks { get; private set; }
 
         /// <summary>
         /// Number of Grafcet step bits (%X0 to %X95) of a new program.

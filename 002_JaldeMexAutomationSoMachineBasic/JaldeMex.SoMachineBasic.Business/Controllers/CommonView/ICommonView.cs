@@ -4,7 +4,7 @@ using JaldeMex.Automation.SoMachineBasic.Common.CommonCore.UserNotification;
 namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.CommonView
 {
     /// <summary>
-    /// A view that can tell the user something, ask a question and show a report.
+    /// What every view offers its controller: messages, questions and reports.
     /// </summary>
     public interface ICommonView
     {

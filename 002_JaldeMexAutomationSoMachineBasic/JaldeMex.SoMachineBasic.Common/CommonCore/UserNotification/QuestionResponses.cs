@@ -3,7 +3,7 @@ using System;
 namespace JaldeMex.Automation.SoMachineBasic.Common.CommonCore.UserNotification
 {
     /// <summary>
-    /// The answers a question offers (several may be combined) and the one the user gave.
+    /// The buttons offered by a question and the one the user chose; combinations are flags.
     /// </summary>
     [Flags]
     public enum QuestionResponses
