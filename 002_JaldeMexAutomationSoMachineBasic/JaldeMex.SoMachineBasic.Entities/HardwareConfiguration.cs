@@ -1,3 +1,5 @@
+using JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects;
+
 namespace JaldeMex.Automation.SoMachineBasic.Entities
 {
     /// <summary>
@@ -10,7 +12,13 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities
             ControllerReference = string.Empty;
             MinimumFastTaskPeriod = 1;
             MaximumTaskPeriod = 255;
+            Plc = new PlcEntity();
         }
+
+        /// <summary>
+        /// The PLC: controller, cartridges, expansion modules and serial line.
+        /// </summary>
+        public PlcEntity Plc { get; set; }
 
         public string ControllerReference { get; set; }
 

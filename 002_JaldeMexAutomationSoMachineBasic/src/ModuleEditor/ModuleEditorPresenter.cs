@@ -1,22 +1,21 @@
 using System;
 using System.Windows.Input;
-using JaldeMex.Automation.SoMachineBasic.Business.Controllers.CommonView;
+using JaldeMex.CustomerSoftware.Pace.ShellToolkit.ViewModel;
 using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleEditor;
 using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleEditor.ViewModels;
 using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleHardwareTree;
 using JaldeMex.Automation.SoMachineBasic.Business.Helpers;
 using JaldeMex.Automation.SoMachineBasic.Common.CommonCore;
+using UserNotification = JaldeMex.Automation.SoMachineBasic.Common.CommonCore.UserNotification;
 using JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.DeviceEntities;
 using JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.ModuleEditor.ViewModels;
 using JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.ModuleHardwareTree;
 using JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.Resources;
 using JaldeMex.Automation.SoMachineBasic.UI.Presenters.Common;
 using JaldeMex.Automation.SoMachineBasic.UI.Presenters.Events.HardwareTree;
-using JaldeMex.Automation.SoMachineBasic.UI.Presenters.Events.HardwareTree.CrudCommands;
 using JaldeMex.Automation.SoMachineBasic.Catalog.BusinessCatalog;
 using JaldeMex.Automation.SoMachineBasic.Catalog.EntitiesCatalog;
 using JaldeMex.Automation.SoMachineBasic.Catalog.ServicesCatalog;
-using JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.ModuleHardwareTree.ViewModels;
 using Microsoft.Practices.Prism.Events;
 using Microsoft.Practices.ServiceLocation;
 

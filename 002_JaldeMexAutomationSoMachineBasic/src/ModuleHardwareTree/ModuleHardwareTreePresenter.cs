@@ -6,12 +6,12 @@ using System.Windows.Input;
 using Microsoft.Practices.Prism.Events;
 
 using JaldeMex.CustomerSoftware.Pace.ShellToolkit.ViewModel;
+using RelayCommand = JaldeMex.CustomerSoftware.Pace.ShellToolkit.ViewModel.RelayCommand;
 
 using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleHardwareTree;
 using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleHardwareTree.ViewModel;
 using JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.DeviceEntities;
 using JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.SerialLine;
-using JaldeMex.Automation.SoMachineBasic.UI.DisplayCatalog;
 using JaldeMex.Automation.SoMachineBasic.UI.Presenters.Common;
 using JaldeMex.Automation.SoMachineBasic.UI.Presenters.Events.HardwareTree;
 

@@ -10,7 +10,7 @@ namespace JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.ModuleEditor.View
     /// Presenter for the errors view; it is read-only, so every command and the selected address
     /// are null.
     /// </summary>
-    public class ErrorsPresenter : ErrorsController, Presenters.IPresenterConfiguration
+    public class ErrorsPresenter : ErrorsController, IPresenterConfiguration
     {
         /// <summary>
         /// All content comes from the base controller built on the PLC view model.

@@ -11,6 +11,7 @@ using JaldeMex.Automation.SoMachineBasic.UI.Presenters;
 using JaldeMex.Automation.SoMachineBasic.UI.Presenters.Common;
 using JaldeMex.Automation.SoMachineBasic.UI.Presenters.Events.HardwareTree;
 using JaldeMex.CustomerSoftware.Pace.ShellToolkit.ViewModel;
+using RelayCommand = JaldeMex.CustomerSoftware.Pace.ShellToolkit.ViewModel.RelayCommand;
 
 namespace JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.ModuleEditor.ViewModels
 {

@@ -12,25 +12,15 @@ using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleEditor;
 using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleEditor.ViewModels;
 using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleHardwareTree;
 using JaldeMex.Automation.SoMachineBasic.Business.Helpers;
-using JaldeMex.Automation.SoMachineBasic.Business.ViewModels.HardwareComponents;
-using JaldeMex.Automation.SoMachineBasic.Business.ViewModels.PouComponents;
 using JaldeMex.Automation.SoMachineBasic.Catalog.BusinessCatalog;
 using JaldeMex.Automation.SoMachineBasic.Catalog.ServicesCatalog;
 using JaldeMex.Automation.SoMachineBasic.Entities.Events;
 using JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.DeviceEntities;
 using JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.SerialLine;
 using JaldeMex.Automation.SoMachineBasic.UI.Presenters.Common;
-using JaldeMex.Automation.SoMachineBasic.UI.Presenters.Events.DictionaryManagement;
-using JaldeMex.Automation.SoMachineBasic.UI.Presenters.Events.EditorManager;
 using JaldeMex.Automation.SoMachineBasic.UI.Presenters.Events.HardwareTree;
-using JaldeMex.Automation.SoMachineBasic.UI.Presenters.Events.InstanceOrInterfaceViewer;
-using JaldeMex.Automation.SoMachineBasic.UI.Presenters.Events.ModuleManagement;
-using JaldeMex.Automation.SoMachineBasic.UI.Presenters.Events.ModuleViewer;
-using JaldeMex.Automation.SoMachineBasic.UI.Presenters.Events.Navigation;
-using JaldeMex.Automation.SoMachineBasic.UI.Presenters.Events.ProjectManagement;
-using JaldeMex.Automation.SoMachineBasic.UI.Presenters.Events.TaskViewer;
-using JaldeMex.Automation.SoMachineBasic.UI.Presenters.Events.cxxLiveDebug;
 using JaldeMex.CustomerSoftware.Pace.ShellToolkit.ViewModel;
+using RelayCommand = JaldeMex.CustomerSoftware.Pace.ShellToolkit.ViewModel.RelayCommand;
 
 #endregion
 

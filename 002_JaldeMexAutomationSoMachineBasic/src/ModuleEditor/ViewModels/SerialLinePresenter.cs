@@ -6,6 +6,7 @@ namespace JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.ModuleEditor.View
     using System.Windows.Data;
     using System.Windows.Input;
     using CustomerSoftware.Pace.ShellToolkit.ViewModel;
+    using RelayCommand = JaldeMex.CustomerSoftware.Pace.ShellToolkit.ViewModel.RelayCommand;
     using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleEditor;
     using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleEditor.ViewModels;
     using JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects;

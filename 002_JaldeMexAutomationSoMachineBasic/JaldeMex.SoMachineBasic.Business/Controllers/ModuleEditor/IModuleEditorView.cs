@@ -1,0 +1,19 @@
+using System.Collections.Generic;
+using JaldeMex.Automation.SoMachineBasic.Common.CommonCore.UserNotification;
+
+namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleEditor
+{
+    /// <summary>
+    /// What the configuration editor asks of its view: questions and messages to the user.
+    /// </summary>
+    public interface IModuleEditorView
+    {
+        void Display(string message, string title, InformationLevel level);
+
+        QuestionResponses Ask(string message, string title, InformationLevel level, QuestionResponses possibleResponses);
+
+        void DisplayUncompatibleExpansion(string cpuReference, IEnumerable<string> uncompatibleExpansions);
+
+        bool AskReplaceModuleLoosingConfigurationConfirmation(string sourceModuleRef, string destModuleRef);
+    }
+}

@@ -1,0 +1,57 @@
+using System.Linq;
+using JaldeMex.Automation.SoMachineBasic.Catalog.ServicesCatalog;
+using JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects;
+using JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.DeviceEntities;
+
+namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleEditor
+{
+    /// <summary>
+    /// Currents (mA) on the 5 V and 24 V lines of an I/O bus: what the head supplies and what the
+    /// modules draw. The expander figures are those of a bus expander; the configurations here
+    /// have none, so they stay at zero.
+    /// </summary>
+    public class IoBusConsumption
+    {
+        public int Power5VCapacities { get; set; }
+
+        public int Power5VTotalConsumption { get; set; }
+
+        public int Power24VCapacities { get; set; }
+
+        public int Power24VTotalConsumption { get; set; }
+
+        public int ExpanderPower5VCapacities { get; set; }
+
+        public int ExpanderPower5VTotalConsumption { get; set; }
+
+        public int ExpanderPower24VCapacities { get; set; }
+
+        public int ExpanderPower24VTotalConsumption { get; set; }
+
+        public bool IsOverloaded
+        {
+            get { return Power5VTotalConsumption > Power5VCapacities || Power24VTotalConsumption > Power24VCapacities; }
+        }
+
+        /// <summary>
+        /// The controller's bus supply against what its expansion modules draw.
+        /// </summary>
+        public static IoBusConsumption Compute(PlcEntity plc, ICatalogueService catalogue)
+        {
+            var result = new IoBusConsumption();
+            var cpu = plc == null || plc.Cpu == null ? null : catalogue.GetCatalogueItem(plc.Cpu.Reference);
+            if (cpu == null)
+            {
+                return result;
+            }
+            result.Power5VCapacities = cpu.Supply5V;
+            result.Power24VCapacities = cpu.Supply24V;
+            foreach (var item in plc.Extensions.Select(e => catalogue.GetCatalogueItem(e.Reference)).Where(i => i != null))
+            {
+                result.Power5VTotalConsumption += item.Use5V;
+                result.Power24VTotalConsumption += item.Use24V;
+            }
+            return result;
+        }
+    }
+}

@@ -1,0 +1,36 @@
+using System.Collections.Generic;
+using System.Linq;
+using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleEditor.ViewModels;
+using JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.DeviceEntities;
+using JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.IOObjects;
+
+namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleEditor
+{
+    /// <summary>
+    /// The analog channels of a device: its inputs for the input views, its outputs for the
+    /// output views.
+    /// </summary>
+    public class IoController : ChannelListController<AnalogChannelViewModel>
+    {
+        public IoController(DeviceObject selectedDevice, ConfigurationViewType currentViewType)
+            : base(selectedDevice, Channels(selectedDevice, currentViewType))
+        {
+            CurrentViewType = currentViewType;
+        }
+
+        public ConfigurationViewType CurrentViewType { get; private set; }
+
+        public AnalogChannelViewModel SelectedItem
+        {
+            get { return SelectedDataObjectVm; }
+            set { SelectedDataObjectVm = value; }
+        }
+
+        private static IEnumerable<AnalogChannelViewModel> Channels(DeviceObject device, ConfigurationViewType viewType)
+        {
+            bool outputs = viewType == ConfigurationViewType.CpuAnalogOutputs || viewType == ConfigurationViewType.ExpAnalogOutputs || viewType == ConfigurationViewType.AnalogOutput;
+            IEnumerable<IoObject> channels = outputs ? device.AnalogOutputs.Cast<IoObject>() : device.AnalogInputs;
+            return channels.Select(c => new AnalogChannelViewModel(c));
+        }
+    }
+}

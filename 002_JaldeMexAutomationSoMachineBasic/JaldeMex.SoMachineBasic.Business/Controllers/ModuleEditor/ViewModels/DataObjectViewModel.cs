@@ -1,0 +1,86 @@
+using System.Collections.Generic;
+using JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.IOObjects;
+using JaldeMex.CustomerSoftware.Pace.ShellToolkit.ViewModel;
+
+namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleEditor.ViewModels
+{
+    /// <summary>
+    /// An edited copy of the settings of one I/O object; Apply writes it to the object, Cancel
+    /// reads it back.
+    /// </summary>
+    public abstract class DataObjectViewModel : ViewModelBase
+    {
+        private string _symbol;
+        private bool _isModified;
+
+        protected DataObjectViewModel(IoObject baseObject)
+        {
+            BaseObject = baseObject;
+        }
+
+        public IoObject BaseObject { get; private set; }
+
+        public string Address
+        {
+            get { return BaseObject.Address; }
+        }
+
+        public string Symbol
+        {
+            get { return _symbol; }
+            set { Set(ref _symbol, value, "Symbol"); }
+        }
+
+        public bool IsModified
+        {
+            get { return _isModified; }
+            private set
+            {
+                _isModified = value;
+                OnPropertyChanged("IsModified");
+            }
+        }
+
+        /// <summary>
+        /// The edited values are acceptable.
+        /// </summary>
+        public virtual bool IsValid
+        {
+            get { return true; }
+        }
+
+        public void Apply()
+        {
+            BaseObject.Symbol = Symbol;
+            Store();
+            IsModified = false;
+        }
+
+        public void Cancel()
+        {
+            _symbol = BaseObject.Symbol;
+            Load();
+            IsModified = false;
+            OnPropertyChanged(null);
+        }
+
+        /// <summary>
+        /// Takes the settings (not the address nor the symbol) of another object of the same kind.
+        /// </summary>
+        public abstract void CopyFrom(DataObjectViewModel other);
+
+        protected abstract void Load();
+
+        protected abstract void Store();
+
+        protected void Set<T>(ref T field, T value, string propertyName)
+        {
+            if (!EqualityComparer<T>.Default.Equals(field, value))
+            {
+                field = value;
+                IsModified = true;
+                OnPropertyChanged(propertyName);
+            }
+        }
+    }
+}

@@ -1,0 +1,10 @@
+namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleEditor.ViewModels
+{
+    public enum DeviceType
+    {
+        Cpu,
+        Extension,
+        Cartridge,
+        CartridgeAnalogIo
+    }
+}

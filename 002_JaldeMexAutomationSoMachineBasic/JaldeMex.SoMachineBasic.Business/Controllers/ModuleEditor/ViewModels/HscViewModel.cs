@@ -1,0 +1,64 @@
+using System.Collections.Generic;
+using JaldeMex.Automation.SoMachineBasic.Business.Services;
+using JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.IOObjects;
+using JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.IOObjects.Enums;
+
+namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleEditor.ViewModels
+{
+    public class HscViewModel : DataObjectViewModel
+    {
+        private HscViewModelTypeEnum _type;
+        private int _preset;
+
+        public HscViewModel(HighSpeedCounter counter) : base(counter)
+        {
+            Cancel();
+        }
+
+        public HscViewModelTypeEnum Type
+        {
+            get { return _type; }
+            set { Set(ref _type, value, "Type"); }
+        }
+
+        public int Preset
+        {
+            get { return _preset; }
+            set { Set(ref _preset, value, "Preset"); }
+        }
+
+        public IEnumerable<int> UsedInputs
+        {
+            get { return HardwareErrorManagementService.HscInputs(BaseObject.Channel, Type); }
+        }
+
+        /// <summary>
+        /// A counting mode needs a positive preset; the frequency meter has none.
+        /// </summary>
+        public override bool IsValid
+        {
+            get { return Type == HscViewModelTypeEnum.NotConfigured || Type == HscViewModelTypeEnum.FREQMETER || Preset > 0; }
+        }
+
+        public override void CopyFrom(DataObjectViewModel other)
+        {
+            var counter = (HscViewModel)other;
+            Type = counter.Type;
+            Preset = counter.Preset;
+        }
+
+        protected override void Load()
+        {
+            var counter = (HighSpeedCounter)BaseObject;
+            _type = counter.Type;
+            _preset = counter.Preset;
+        }
+
+        protected override void Store()
+        {
+            var counter = (HighSpeedCounter)BaseObject;
+            counter.Type = Type;
+            counter.Preset = Preset;
+        }
+    }
+}

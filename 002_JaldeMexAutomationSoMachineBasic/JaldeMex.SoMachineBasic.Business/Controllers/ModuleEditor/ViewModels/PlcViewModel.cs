@@ -1,0 +1,105 @@
+using System.Collections.ObjectModel;
+using JaldeMex.Automation.SoMachineBasic.Catalog.BusinessCatalog;
+using JaldeMex.Automation.SoMachineBasic.Catalog.ServicesCatalog;
+using JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects;
+using JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.DeviceEntities;
+using JaldeMex.CustomerSoftware.Pace.ShellToolkit.ViewModel;
+
+namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleEditor.ViewModels
+{
+    /// <summary>
+    /// The PLC as the hardware configuration shows it: the devices on the bus, the cartridges, the
+    /// bus power budget and the configuration errors.
+    /// </summary>
+    public class PlcViewModel : ViewModelBase
+    {
+        private ModuleDeviceViewModel _cartridge1DeviceViewModel;
+        private ModuleDeviceViewModel _cartridge2DeviceViewModel;
+        private IoBusConsumption _localIoBusConsumption = new IoBusConsumption();
+
+        public PlcViewModel()
+        {
+            ModuleDeviceViewModels = new ObservableCollection<ModuleDeviceViewModel>();
+            Errors = new ObservableCollection<string>();
+        }
+
+        public PlcEntity PlcEntity { get; private set; }
+
+        /// <summary>
+        /// The controller (index 0) and the expansion modules in bus order.
+        /// </summary>
+        public ObservableCollection<ModuleDeviceViewModel> ModuleDeviceViewModels { get; private set; }
+
+        public ModuleDeviceViewModel Cartridge1DeviceViewModel
+        {
+            get { return _cartridge1DeviceViewModel; }
+            private set
+            {
+                _cartridge1DeviceViewModel = value;
+                OnPropertyChanged("Cartridge1DeviceViewModel");
+            }
+        }
+
+        public ModuleDeviceViewModel Cartridge2DeviceViewModel
+        {
+            get { return _cartridge2DeviceViewModel; }
+            private set
+            {
+                _cartridge2DeviceViewModel = value;
+                OnPropertyChanged("Cartridge2DeviceViewModel");
+            }
+        }
+
+        public IoBusConsumption LocalIoBusConsumption
+        {
+            get { return _localIoBusConsumption; }
+            private set
+            {
+                _localIoBusConsumption = value;
+                OnPropertyChanged("LocalIoBusConsumption");
+            }
+        }
+
+        public ObservableCollection<string> Errors { get; private set; }
+
+        public bool HasErrors
+        {
+            get { return Errors.Count > 0; }
+        }
+
+        /// <summary>
+        /// Reads the PLC again: devices, cartridges, consumption; the errors are given by the caller.
+        /// </summary>
+        public void Refresh(PlcEntity plc, ICatalogueService catalogue, System.Collections.Generic.IEnumerable<string> errors)
+        {
+            PlcEntity = plc;
+            ModuleDeviceViewModels.Clear();
+            if (plc != null && plc.Cpu != null)
+            {
+                ModuleDeviceViewModels.Add(new ModuleDeviceViewModel(plc.Cpu, DeviceType.Cpu, 0));
+                foreach (var extension in plc.Extensions)
+                {
+                    ModuleDeviceViewModels.Add(new ModuleDeviceViewModel(extension, DeviceType.Extension, extension.Index));
+                }
+            }
+            Cartridge1DeviceViewModel = CartridgeViewModel(plc == null ? null : plc.Cartridge1, 100);
+            Cartridge2DeviceViewModel = CartridgeViewModel(plc == null ? null : plc.Cartridge2, 200);
+            LocalIoBusConsumption = IoBusConsumption.Compute(plc, catalogue);
+            Errors.Clear();
+            foreach (var error in errors)
+            {
+                Errors.Add(error);
+            }
+            OnPropertyChanged("HasErrors");
+        }
+
+        private static ModuleDeviceViewModel CartridgeViewModel(CartridgeObject cartridge, int index)
+        {
+            if (cartridge == null)
+            {
+                return null;
+            }
+            return new ModuleDeviceViewModel(cartridge, cartridge.AnalogInputs.Count > 0 ? DeviceType.CartridgeAnalogIo : DeviceType.Cartridge, index);
+        }
+    }
+}

@@ -1,0 +1,79 @@
+using System.Collections.ObjectModel;
+using System.Linq;
+using JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.SerialLine;
+
+namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleEditor.ViewModels
+{
+    /// <summary>
+    /// A serial line running the Modbus I/O scanner, with the devices it polls.
+    /// </summary>
+    public class SerialLineProtocolIoScannerViewModel : SerialLineViewModel
+    {
+        private IoScannerDeviceViewModel _selectedDevice;
+
+        public SerialLineProtocolIoScannerViewModel(SerialLineEntity serialLineEntity)
+            : base(serialLineEntity, Protocol.ModbusSerialLineIO)
+        {
+            Devices = new ObservableCollection<IoScannerDeviceViewModel>(serialLineEntity.Devices.Select(d => new IoScannerDeviceViewModel(d)));
+        }
+
+        public ObservableCollection<IoScannerDeviceViewModel> Devices { get; private set; }
+
+        public IoScannerDeviceViewModel SelectedDevice
+        {
+            get { return _selectedDevice; }
+            set { _selectedDevice = value; OnPropertyChanged("SelectedDevice"); }
+        }
+
+        /// <summary>
+        /// Adds a device to scan, with the next free device id.
+        /// </summary>
+        public IoScannerDeviceViewModel AddDevice(string name, int slaveAddress)
+        {
+            int id = Devices.Select(d => d.SerialLineIoScannerDeviceEntity.DeviceId).DefaultIfEmpty(-1).Max() + 1;
+            var device = new IoScannerDeviceViewModel(new SerialLineIoScannerDeviceEntity { DeviceId = id, Name = name, SlaveAddress = slaveAddress });
+            Devices.Add(device);
+            IsModified = true;
+            SelectedDevice = device;
+            return device;
+        }
+
+        /// <summary>
+        /// Besides the line settings, each device needs a slave address from 1 to 247, not shared.
+        /// </summary>
+        public override bool IsValid
+        {
+            get
+            {
+                return base.IsValid && Devices.All(d => d.SlaveAddress >= 1 && d.SlaveAddress <= 247)
+                    && Devices.Select(d => d.SlaveAddress).Distinct().Count() == Devices.Count;
+            }
+        }
+
+        protected override void Store()
+        {
+            base.Store();
+            SerialLineEntity.Devices.Clear();
+            foreach (var device in Devices)
+            {
+                device.SerialLineIoScannerDeviceEntity.Name = device.DeviceName;
+                device.SerialLineIoScannerDeviceEntity.SlaveAddress = device.SlaveAddress;
+                SerialLineEntity.Devices.Add(device.SerialLineIoScannerDeviceEntity);
+            }
+        }
+
+        protected override void Load()
+        {
+            base.Load();
+            if (Devices != null)
+            {
+                Devices.Clear();
+                foreach (var device in SerialLineEntity.Devices)
+                {
+                    Devices.Add(new IoScannerDeviceViewModel(device));
+                }
+                SelectedDevice = null;
+            }
+        }
+    }
+}

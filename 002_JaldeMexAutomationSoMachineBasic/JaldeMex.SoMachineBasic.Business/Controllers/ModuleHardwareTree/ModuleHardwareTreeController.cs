@@ -1,0 +1,104 @@
+using System;
+using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleHardwareTree.ViewModel;
+using JaldeMex.Automation.SoMachineBasic.Business.Services;
+using JaldeMex.Automation.SoMachineBasic.Entities.Events;
+using JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.DeviceEntities;
+
+namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleHardwareTree
+{
+    /// <summary>
+    /// The hardware tree of the open project, rebuilt when the configuration changes; renaming of
+    /// devices.
+    /// </summary>
+    public class ModuleHardwareTreeController : BaseController
+    {
+        public ModuleHardwareTreeController()
+        {
+            HardwareTreeViewModel = new HardwareTreeViewModel();
+            HardwareTreeViewModel.Build(CurrentProject.HardwareConfiguration.Plc);
+            HardwareErrorManagementService.Instance.ConfigurationChanged += OnConfigurationChanged;
+        }
+
+        public HardwareTreeViewModel HardwareTreeViewModel { get; private set; }
+
+        private DeviceObject SelectedDevice
+        {
+            get
+            {
+                var item = HardwareTreeViewModel.SelectedItem;
+                return item == null || item.Type != ModuleHardwareTreeItemType.Power ? null : item.HardwareDeviceViewModel.DeviceObject;
+            }
+        }
+
+        public bool RenameDeviceCanExecute()
+        {
+            return SelectedDevice != null;
+        }
+
+        public void RenameDeviceExecute()
+        {
+            HardwareTreeViewModel.SelectedItem.IsInEditMode = true;
+        }
+
+        /// <summary>
+        /// Ends the renaming of the selected device: an empty name cancels it.
+        /// </summary>
+        public void EndRename(string newName)
+        {
+            var item = HardwareTreeViewModel.SelectedItem;
+            item.IsInEditMode = false;
+            if (string.IsNullOrWhiteSpace(newName))
+            {
+                HardwareTreeViewModel.RaiseRenamed(false);
+                return;
+            }
+            item.Name = newName.Trim();
+            item.HardwareDeviceViewModel.DeviceObject.Name = item.Name;
+            HardwareTreeViewModel.RaiseRenamed(true);
+        }
+
+        /// <summary>
+        /// Expansion modules and cartridges can be removed; the controller cannot.
+        /// </summary>
+        public bool RemoveDeviceCanExecute()
+        {
+            var device = SelectedDevice;
+            return device is ModuleExtensionObject || device is CartridgeObject;
+        }
+
+        public bool CopyConfigurationCanExecute()
+        {
+            return IsIoNode();
+        }
+
+        public bool PasteConfigurationCanExecute()
+        {
+            return IsIoNode();
+        }
+
+        private bool IsIoNode()
+        {
+            var item = HardwareTreeViewModel.SelectedItem;
+            return item != null && (item.Type == ModuleHardwareTreeItemType.CPU || item.Type == ModuleHardwareTreeItemType.CPU10
+                || item.Type == ModuleHardwareTreeItemType.CPU20 || item.Type == ModuleHardwareTreeItemType.Expansion20
+                || item.Type == ModuleHardwareTreeItemType.Expansion21 || item.Type == ModuleHardwareTreeItemType.SerialLine);
+        }
+
+        protected override void OnCurrentProjectLoaded(object sender, ProjectLoadedEventArgs args)
+        {
+            base.OnCurrentProjectLoaded(sender, args);
+            HardwareTreeViewModel.Build(CurrentProject.HardwareConfiguration.Plc);
+        }
+
+        private void OnConfigurationChanged(object sender, EventArgs e)
+        {
+            HardwareTreeViewModel.Build(CurrentProject.HardwareConfiguration.Plc);
+        }
+
+        public override void Dispose()
+        {
+            HardwareErrorManagementService.Instance.ConfigurationChanged -= OnConfigurationChanged;
+            base.Dispose();
+        }
+    }
+}

@@ -1,0 +1,277 @@
+using System;
+using System.Collections.Generic;
+using System.Collections.ObjectModel;
+using System.Linq;
+using JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects;
+using JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.DeviceEntities;
+using JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.SerialLine;
+using JaldeMex.CustomerSoftware.Pace.ShellToolkit.ViewModel;
+
+namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleHardwareTree.ViewModel
+{
+    /// <summary>
+    /// The hardware tree of a PLC: the configuration node (its errors), the controller with its
+    /// I/O, counters and generators, the cartridges and expansion modules with their I/O, the
+    /// power consumption, the serial lines with their scanned devices and the Ethernet port.
+    /// </summary>
+    public class HardwareTreeViewModel : ViewModelBase
+    {
+        private HardwareTreeItemViewModel _selectedItem;
+
+        public HardwareTreeViewModel()
+        {
+            Items = new ObservableCollection<HardwareTreeItemViewModel>();
+        }
+
+        public PlcEntity Plc { get; private set; }
+
+        public ObservableCollection<HardwareTreeItemViewModel> Items { get; private set; }
+
+        public HardwareTreeItemViewModel SelectedItem
+        {
+            get { return _selectedItem; }
+            set
+            {
+                _selectedItem = value;
+                OnPropertyChanged("SelectedItem");
+            }
+        }
+
+        /// <summary>
+        /// True while the tree is rebuilt; selections made meanwhile are not published.
+        /// </summary>
+        public bool Updating { get; private set; }
+
+        public IEnumerable<HardwareTreeItemViewModel> AllNodes
+        {
+            get { return Items.SelectMany(Flatten); }
+        }
+
+        /// <summary>
+        /// Tells the listeners that a renaming ended: "IsRenamed" or "IsNotRenamed".
+        /// </summary>
+        public void RaiseRenamed(bool renamed)
+        {
+            OnPropertyChanged(renamed ? "IsRenamed" : "IsNotRenamed");
+        }
+
+        public void Build(PlcEntity plc)
+        {
+            Updating = true;
+            Plc = plc;
+            Items.Clear();
+            var root = new HardwareTreeItemViewModel("MyController", ModuleHardwareTreeItemType.TreeView, plc.Cpu);
+            Items.Add(root);
+            if (plc.Cpu != null)
+            {
+                var cpu = DeviceNode(plc.Cpu, ModuleHardwareTreeItemType.CPU20);
+                if (plc.Cpu.HighSpeedCounters.Count > 0)
+                {
+                    cpu.Children.Add(new HardwareTreeItemViewModel("High speed counters", ModuleHardwareTreeItemType.Diagnostics, plc.Cpu));
+                }
+                if (plc.Cpu.PulseTrainOutputs.Count > 0)
+                {
+                    cpu.Children.Add(new HardwareTreeItemViewModel("Pulse generators", ModuleHardwareTreeItemType.ConfigurationParameter, plc.Cpu));
+                }
+                root.Children.Add(cpu);
+                foreach (var cartridge in new[] { plc.Cartridge1, plc.Cartridge2 }.Where(c => c != null))
+                {
+                    root.Children.Add(DeviceNode(cartridge, ModuleHardwareTreeItemType.Expansion20));
+                }
+                foreach (var extension in plc.Extensions)
+                {
+                    root.Children.Add(DeviceNode(extension, ModuleHardwareTreeItemType.Expansion20));
+                }
+                root.Children.Add(new HardwareTreeItemViewModel("Power consumption", ModuleHardwareTreeItemType.Power0, plc.Cpu));
+                ReloadSerialLineTreeView(false);
+                UpdateEthernetModbusNode(false);
+            }
+            Updating = false;
+        }
+
+        /// <summary>
+        /// Rebuilds the serial line nodes (port 1, port 2, cartridge lines) and their devices.
+        /// </summary>
+        public void ReloadSerialLineTreeView(bool keepSelection)
+        {
+            var root = Items.FirstOrDefault();
+            if (root == null || Plc == null || Plc.Cpu == null)
+            {
+                return;
+            }
+            foreach (var node in root.Children.Where(n => n.Type == ModuleHardwareTreeItemType.SerialLine).ToList())
+            {
+                root.Children.Remove(node);
+            }
+            int port = 1;
+            foreach (var line in new[] { Plc.SerialLineConfiguration, Plc.Cpu.AdditionalSerialLineConfiguration,
+                Plc.Cartridge1 == null ? null : Plc.Cartridge1.AdditionalSerialLineConfiguration,
+                Plc.Cartridge2 == null ? null : Plc.Cartridge2.AdditionalSerialLineConfiguration })
+            {
+                if (line == null)
+                {
+                    continue;
+                }
+                var node = new HardwareTreeItemViewModel("SL" + port, ModuleHardwareTreeItemType.SerialLine, Plc.Cpu, port, line);
+                foreach (var device in line.Devices)
+                {
+                    node.Children.Add(new HardwareTreeItemViewModel(device.Name, ModuleHardwareTreeItemType.SerialLineDeviceSlave, Plc.Cpu, port, line) { SelectedModbusIOScannerDevice = device });
+                }
+                root.Children.Add(node);
+                port++;
+            }
+            Reselect(keepSelection);
+        }
+
+        /// <summary>
+        /// Rebuilds the Ethernet node, its Modbus TCP node with the remote servers, and EtherNet/IP.
+        /// </summary>
+        public void UpdateEthernetModbusNode(bool keepSelection)
+        {
+            var root = Items.FirstOrDefault();
+            if (root == null || Plc == null || Plc.Cpu == null)
+            {
+                return;
+            }
+            foreach (var node in root.Children.Where(n => n.Type == ModuleHardwareTreeItemType.Ethernet).ToList())
+            {
+                root.Children.Remove(node);
+            }
+            var ethernet = Plc.Cpu.EthernetConfiguration;
+            if (ethernet == null)
+            {
+                return;
+            }
+            var ethernetNode = new HardwareTreeItemViewModel("ETH1", ModuleHardwareTreeItemType.Ethernet, Plc.Cpu, 0, ethernet);
+            var modbus = new HardwareTreeItemViewModel("Modbus TCP", ModuleHardwareTreeItemType.DeviceNetwork4, Plc.Cpu, 3, ethernet.ModbusTcpSlave);
+            foreach (var server in ethernet.ModbusTcpSlave.RemoteServers)
+            {
+                modbus.Children.Add(new HardwareTreeItemViewModel(server.Name, ModuleHardwareTreeItemType.ModbusDeviceSlave, Plc.Cpu, 3, ethernet.ModbusTcpSlave) { SelectedModbusIOScannerDevice = server });
+            }
+            ethernetNode.Children.Add(modbus);
+            ethernetNode.Children.Add(new HardwareTreeItemViewModel("EtherNet/IP", ModuleHardwareTreeItemType.EtherNetIP, Plc.Cpu, 0, ethernet.EthernetIpEntity));
+            root.Children.Add(ethernetNode);
+            Reselect(keepSelection);
+        }
+
+        public void SelectElementSerialLine(SerialLineIoScannerDeviceEntity element)
+        {
+            SelectDevice(Plc.SerialLineConfiguration, element);
+        }
+
+        public void SelectElementAdditionalSerialLine(SerialLineIoScannerDeviceEntity element)
+        {
+            SelectDevice(Plc.Cpu.AdditionalSerialLineConfiguration, element);
+        }
+
+        public void SelectElementModbus(SerialLineIoScannerDeviceEntity element)
+        {
+            SelectDevice(Plc.Cpu.EthernetConfiguration.ModbusTcpSlave, element);
+        }
+
+        public void SelectElementCartdrige1(SerialLineIoScannerDeviceEntity element)
+        {
+            SelectDevice(Plc.Cartridge1.AdditionalSerialLineConfiguration, element);
+        }
+
+        public void SelectElementCartdrige2(SerialLineIoScannerDeviceEntity element)
+        {
+            SelectDevice(Plc.Cartridge2.AdditionalSerialLineConfiguration, element);
+        }
+
+        public void SelectRootSerialLine()
+        {
+            SelectPort(Plc.SerialLineConfiguration);
+        }
+
+        public void SelectAdditionalSerialLine()
+        {
+            SelectPort(Plc.Cpu.AdditionalSerialLineConfiguration);
+        }
+
+        public void SelectModbus()
+        {
+            SelectPort(Plc.Cpu.EthernetConfiguration.ModbusTcpSlave);
+        }
+
+        public void SelectCartdrige1()
+        {
+            SelectPort(Plc.Cartridge1.AdditionalSerialLineConfiguration);
+        }
+
+        public void SelectCartdrige2()
+        {
+            SelectPort(Plc.Cartridge2.AdditionalSerialLineConfiguration);
+        }
+
+        /// <summary>
+        /// Selects the one node that matches, unselecting the others.
+        /// </summary>
+        public void Select(Func<HardwareTreeItemViewModel, bool> match)
+        {
+            HardwareTreeItemViewModel found = null;
+            foreach (var node in AllNodes)
+            {
+                node.IsSelected = found == null && match(node);
+                if (node.IsSelected)
+                {
+                    found = node;
+                }
+            }
+            SelectedItem = found;
+        }
+
+        private void SelectDevice(object entity, SerialLineIoScannerDeviceEntity element)
+        {
+            Select(n => n.Entity == entity && n.SelectedModbusIOScannerDevice != null && element != null && n.SelectedModbusIOScannerDevice.DeviceId == element.DeviceId);
+        }
+
+        private void SelectPort(object entity)
+        {
+            Select(n => n.Entity == entity && n.SelectedModbusIOScannerDevice == null);
+        }
+
+        private void Reselect(bool keepSelection)
+        {
+            var previous = SelectedItem;
+            if (!keepSelection || previous == null)
+            {
+                return;
+            }
+            Select(n => n.Type == previous.Type && n.PortNumber == previous.PortNumber && n.HardwareDeviceViewModel.DeviceObject == previous.HardwareDeviceViewModel.DeviceObject
+                && (previous.SelectedModbusIOScannerDevice == null ? n.SelectedModbusIOScannerDevice == null
+                    : n.SelectedModbusIOScannerDevice != null && n.SelectedModbusIOScannerDevice.DeviceId == previous.SelectedModbusIOScannerDevice.DeviceId));
+        }
+
+        /// <summary>
+        /// A device node (device information) with its discrete inputs (CPU), discrete outputs
+        /// (CPU10), analog inputs and analog outputs (Expansion21) nodes.
+        /// </summary>
+        private static HardwareTreeItemViewModel DeviceNode(DeviceObject device, ModuleHardwareTreeItemType analogInputsType)
+        {
+            var node = new HardwareTreeItemViewModel(device.Name, ModuleHardwareTreeItemType.Power, device);
+            if (device.DigitalInputs.Count > 0)
+            {
+                node.Children.Add(new HardwareTreeItemViewModel("Digital inputs", ModuleHardwareTreeItemType.CPU, device));
+            }
+            if (device.DigitalOutputs.Count > 0)
+            {
+                node.Children.Add(new HardwareTreeItemViewModel("Digital outputs", ModuleHardwareTreeItemType.CPU10, device));
+            }
+            if (device.AnalogInputs.Count > 0)
+            {
+                node.Children.Add(new HardwareTreeItemViewModel("Analog inputs", analogInputsType, device));
+            }
+            if (device.AnalogOutputs.Count > 0)
+            {
+                node.Children.Add(new HardwareTreeItemViewModel("Analog outputs", ModuleHardwareTreeItemType.Expansion21, device));
+            }
+            return node;
+        }
+
+        private static IEnumerable<HardwareTreeItemViewModel> Flatten(HardwareTreeItemViewModel node)
+        {
+            return new[] { node }.Concat(node.Children.SelectMany(Flatten));
+        }
+    }
+}

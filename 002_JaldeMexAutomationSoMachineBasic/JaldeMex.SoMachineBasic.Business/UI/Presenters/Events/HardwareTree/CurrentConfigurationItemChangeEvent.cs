@@ -1,0 +1,8 @@
+using Microsoft.Practices.Prism.Events;
+
+namespace JaldeMex.Automation.SoMachineBasic.UI.Presenters.Events.HardwareTree
+{
+    public class CurrentConfigurationItemChangeEvent : CompositePresentationEvent<CurrentConfigurationItemChangeEventArgs>
+    {
+    }
+}

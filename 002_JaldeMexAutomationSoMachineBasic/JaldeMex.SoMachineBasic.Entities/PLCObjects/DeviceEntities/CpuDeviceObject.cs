@@ -1,0 +1,27 @@
+using System.Collections.ObjectModel;
+using JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.IOObjects;
+using JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.Network;
+
+namespace JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.DeviceEntities
+{
+    /// <summary>
+    /// The controller: its embedded I/O, high-speed counters, pulse generators and network ports.
+    /// </summary>
+    public class CpuDeviceObject : DeviceObject
+    {
+        public CpuDeviceObject()
+        {
+            HighSpeedCounters = new ObservableCollection<HighSpeedCounter>();
+            PulseTrainOutputs = new ObservableCollection<PulseTrainOutput>();
+        }
+
+        public ObservableCollection<HighSpeedCounter> HighSpeedCounters { get; private set; }
+
+        public ObservableCollection<PulseTrainOutput> PulseTrainOutputs { get; private set; }
+
+        /// <summary>
+        /// The Ethernet port; null when the controller has none.
+        /// </summary>
+        public EthernetEntity EthernetConfiguration { get; set; }
+    }
+}

@@ -1,0 +1,46 @@
+using System.Collections.ObjectModel;
+using JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.IOObjects;
+using JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.SerialLine;
+
+namespace JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.DeviceEntities
+{
+    /// <summary>
+    /// A device of the hardware configuration (controller, expansion module or cartridge) with
+    /// its embedded I/O.
+    /// </summary>
+    public class DeviceObject
+    {
+        public DeviceObject()
+        {
+            DigitalInputs = new ObservableCollection<DigitalInput>();
+            DigitalOutputs = new ObservableCollection<DigitalOutput>();
+            AnalogInputs = new ObservableCollection<AnalogInput>();
+            AnalogOutputs = new ObservableCollection<AnalogOutput>();
+        }
+
+        /// <summary>
+        /// The catalogue reference of the device.
+        /// </summary>
+        public string Reference { get; set; }
+
+        public string Name { get; set; }
+
+        /// <summary>
+        /// Position of the device on the I/O bus: 0 for the controller, 1.. for the expansions.
+        /// </summary>
+        public int Index { get; set; }
+
+        /// <summary>
+        /// The serial line the device adds to the controller, if any.
+        /// </summary>
+        public SerialLineEntity AdditionalSerialLineConfiguration { get; set; }
+
+        public ObservableCollection<DigitalInput> DigitalInputs { get; private set; }
+
+        public ObservableCollection<DigitalOutput> DigitalOutputs { get; private set; }
+
+        public ObservableCollection<AnalogInput> AnalogInputs { get; private set; }
+
+        public ObservableCollection<AnalogOutput> AnalogOutputs { get; private set; }
+    }
+}

@@ -1,0 +1,12 @@
+namespace JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.IOObjects
+{
+    /// <summary>
+    /// An I/O object of a device: its address, symbol and channel number on the device.
+    /// </summary>
+    public class IoObject : BasePlcObject
+    {
+        public string Symbol { get; set; }
+
+        public int Channel { get; set; }
+    }
+}
