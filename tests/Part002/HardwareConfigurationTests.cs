@@ -1,0 +1,262 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleEditor;
+using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleEditor.ViewModels;
+using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleHardwareTree;
+using JaldeMex.Automation.SoMachineBasic.Business.Services;
+using JaldeMex.Automation.SoMachineBasic.Catalog.ServicesCatalog;
+using JaldeMex.Automation.SoMachineBasic.Common.CommonCore.UserNotification;
+using JaldeMex.Automation.SoMachineBasic.Entities;
+using JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects;
+using JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.IOObjects.Enums;
+using JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.SerialLine;
+using Microsoft.Practices.ServiceLocation;
+using Xunit;
+
+namespace Tests.Part002
+{
+    /// <summary>
+    /// Hardware configuration jobs 1-8 through the Business controllers the ModuleEditor and
+    /// ModuleHardwareTree presenters derive from.
+    /// </summary>
+    public class HardwareConfigurationTests
+    {
+        private readonly Context _context = new Context();
+        private readonly HardwareConfigurationController _hardware;
+        private readonly View _view = new View();
+
+        public HardwareConfigurationTests()
+        {
+            var services = new Dictionary<Type, object> { { typeof(ISoMachineBasicContext), _context }, { typeof(ICatalogueService), CatalogueService.Default } };
+            ServiceLocator.SetLocatorProvider(() => new Locator(services));
+            _hardware = new HardwareConfigurationController { AttachedView = _view };
+            _hardware.SetController("JM-C24TE");
+        }
+
+        private PlcEntity Plc
+        {
+            get { return _context.CurrentProject.HardwareConfiguration.Plc; }
+        }
+
+        private void Add(string reference)
+        {
+            _hardware.CatalogueReference = reference;
+            Assert.True(_hardware.AddExtensionCommandCanExecute());
+            _hardware.AddExtensionCommandExecute();
+        }
+
+        [Fact]
+        public void Job1_AddCpuAndExpansionFromCatalog()
+        {
+            Add("JM-X8DI");
+            Assert.Equal("JM-C24TE", Plc.Cpu.Reference);
+            Assert.Equal(new[] { DeviceType.Cpu, DeviceType.Extension }, _hardware.ModuleDeviceViewModels.Select(m => m.DeviceType).ToArray());
+            Assert.Equal("%I1.7", Plc.Extensions[0].DigitalInputs[7].Address);
+            Assert.Equal(1, _hardware.SelectedIndex);
+            _hardware.CatalogueReference = "JM-C16R";
+            Assert.False(_hardware.AddExtensionCommandCanExecute());
+        }
+
+        [Fact]
+        public void Job2_TreeFollowsConfigurationAndRenames()
+        {
+            var tree = new ModuleHardwareTreeController();
+            Add("JM-X4AI");
+            var root = tree.HardwareTreeViewModel.Items.Single();
+            var module = root.Children.Single(n => n.Type == ModuleHardwareTreeItemType.Power && n.HardwareDeviceViewModel.DeviceObject == Plc.Extensions[0]);
+            Assert.Contains(module.Children, n => n.Type == ModuleHardwareTreeItemType.Expansion20);
+            Assert.Contains(root.Children, n => n.Type == ModuleHardwareTreeItemType.Ethernet);
+            tree.HardwareTreeViewModel.Select(n => n == module);
+            Assert.True(tree.RemoveDeviceCanExecute());
+            tree.RenameDeviceExecute();
+            tree.EndRename("Tank level");
+            Assert.Equal("Tank level", Plc.Extensions[0].Name);
+            tree.Dispose();
+        }
+
+        [Fact]
+        public void Job4_DeviceInformationAndDiscreteInputFilter()
+        {
+            var info = new DeviceController(_hardware.PlcViewModel, null, ConfigurationViewType.PlcStartupView);
+            Assert.Equal("14 DI, 10 DO, 2 AI", info.IoSummary);
+
+            var inputs = new DiscretInputController(Plc.Cpu);
+            inputs.SelectedDataObjectVm = inputs.Items[3];
+            inputs.SelectedDataObjectVm.Filter = InputFilterEnum.Filter12ms;
+            Assert.NotEqual(InputFilterEnum.Filter12ms, Plc.Cpu.DigitalInputs[3].Filter);
+            inputs.CopyConfigurationCommand.Execute(null);
+            inputs.SelectedDataObjectVm = inputs.Items[4];
+            inputs.PasteConfigurationCommand.Execute(null);
+            Assert.True(inputs.ApplyAllCommandCanExecute());
+            inputs.ApplyAllCommandExecute();
+            Assert.Equal(InputFilterEnum.Filter12ms, Plc.Cpu.DigitalInputs[4].Filter);
+            Assert.False(inputs.CancelAllCommandCanExecute());
+        }
+
+        [Fact]
+        public void Job4_AnalogChannelNeedsMinimumBelowMaximum()
+        {
+            var io = new IoController(Plc.Cpu, ConfigurationViewType.CpuAnalogInputs) { };
+            io.SelectedItem = io.Items[0];
+            io.SelectedItem.Minimum = 2000;
+            Assert.False(io.ApplySelectedCommandCanExecute());
+            io.CancelSelectedCommandExecute();
+            Assert.Equal(0, io.SelectedItem.Minimum);
+        }
+
+        [Fact]
+        public void Job5_HighSpeedCounterAndPulseGenerator()
+        {
+            var hsc = new HighSpeedCounterController(Plc.Cpu);
+            hsc.Items[0].Type = HscViewModelTypeEnum.DUAL_PHASE;
+            hsc.Items[0].Preset = 500;
+            hsc.Items[1].Type = HscViewModelTypeEnum.FREQMETER;
+            Assert.True(hsc.HasInputConflict);
+            Assert.False(hsc.ApplyAllCommandCanExecute());
+            hsc.Items[1].Type = HscViewModelTypeEnum.NotConfigured;
+            hsc.ApplyAllCommandExecute();
+            Assert.Equal(HscViewModelTypeEnum.DUAL_PHASE, Plc.Cpu.HighSpeedCounters[0].Type);
+            Assert.True(new DiscretInputController(Plc.Cpu).Items[1].IsUsedByHsc);
+
+            var pto = new PulseTrainOutputController(Plc.Cpu);
+            pto.Items[0].Type = PtoTypeEnum.PWM;
+            pto.Items[0].Frequency = 200000;
+            Assert.False(pto.ApplyAllCommandCanExecute());
+            pto.Items[0].Frequency = 1000;
+            pto.ApplyAllCommandExecute();
+            Assert.Equal(PtoTypeEnum.PWM, Plc.Cpu.PulseTrainOutputs[0].Type);
+        }
+
+        [Fact]
+        public void Job6_SerialLineProtocolAndIoScanner()
+        {
+            var line = new SerialLineController(true, Plc, Plc.Cpu, Plc.SerialLineConfiguration, 1, Protocol.ModbusSerialLineIO);
+            var scanner = Assert.IsType<SerialLineProtocolIoScannerViewModel>(line.SerialLineConfiguration);
+            scanner.BaudRate = 38400;
+            scanner.AddDevice("Drive", 3);
+            scanner.AddDevice("Meter", 3);
+            Assert.False(line.ApplyCommandCanExecute());
+            scanner.Devices[1].SlaveAddress = 4;
+            line.ApplyCommandExecute();
+            Assert.Equal(Protocol.ModbusSerialLineIO, Plc.SerialLineConfiguration.Protocol);
+            Assert.Equal(38400, Plc.SerialLineConfiguration.BaudRate);
+            Assert.Equal(new[] { "Drive", "Meter" }, Plc.SerialLineConfiguration.Devices.Select(d => d.Name));
+        }
+
+        [Fact]
+        public void Job7_EthernetAddressModbusAndEthernetIp()
+        {
+            var ethernet = new EthernetController(Plc.Cpu.EthernetConfiguration);
+            var ip = (EthernetViewModel)ethernet.ViewModel;
+            ip.IpAddress = "10.0.0.255";
+            ip.SubnetMask = "255.255.255.0";
+            Assert.False(ethernet.ApplyCommandCanExecute());
+            ip.IpAddress = "10.0.0.12";
+            ethernet.ApplyCommandExecute();
+            Assert.Equal("10.0.0.12", Plc.Cpu.EthernetConfiguration.IpAddress);
+
+            var modbus = new EthernetController(Plc.Cpu.EthernetConfiguration.ModbusTcpSlave);
+            ((ModbusViewModel)modbus.ViewModel).AddRemoteServer("Remote1", "10.0.0.20");
+            modbus.ApplyCommandExecute();
+            Assert.Single(Plc.Cpu.EthernetConfiguration.ModbusTcpSlave.RemoteServers);
+
+            var eip = new EthernetController(Plc.Cpu.EthernetConfiguration.EthernetIpEntity);
+            ((EthernetIpViewModel)eip.ViewModel).OutputAssemblyInstance = 100;
+            Assert.False(eip.ApplyCommandCanExecute());
+        }
+
+        [Fact]
+        public void Job8_PowerConsumptionAndConfigurationErrors()
+        {
+            for (int i = 0; i < 5; i++)
+            {
+                Add("JM-X2AO");
+            }
+            var consumption = new ConsumptionController(_hardware.PlcViewModel.LocalIoBusConsumption);
+            Assert.Equal(225, consumption.IoBusConsumption.Power5VTotalConsumption);
+            Assert.Equal(-50, consumption.Remaining24V);
+            var errors = new ErrorsController(_hardware.PlcViewModel);
+            Assert.Contains(errors.Errors, e => e.Contains("24 V"));
+
+            Plc.Cpu.EthernetConfiguration.ModbusTcpSlave.RemoteServers.Add(new SerialLineIoScannerDeviceEntity { Name = "Twin", IpAddress = Plc.Cpu.EthernetConfiguration.IpAddress });
+            HardwareErrorManagementService.Instance.Refresh();
+            Assert.Contains(errors.Errors, e => e.Contains("Twin"));
+        }
+
+        [Fact]
+        public void ReplacingCpuRemovesExpansionsItCannotTake()
+        {
+            for (int i = 0; i < 3; i++)
+            {
+                Add("JM-X8DI");
+            }
+            _hardware.CatalogueReference = "JX-C10";
+            _hardware.ReplaceCpuCommandExecute();
+            Assert.Equal(2, Plc.Extensions.Count);
+            Assert.Equal("JX-C10", _view.UncompatibleCpu);
+            Assert.Null(Plc.Cpu.EthernetConfiguration);
+        }
+
+        [Fact]
+        public void MovingAndRemovingExpansionReaddressesModules()
+        {
+            Add("JM-X8DI");
+            Add("JM-X8DO");
+            _hardware.SelectedIndex = 2;
+            Assert.True(_hardware.MoveLeftCommandCanExecute());
+            _hardware.MoveLeftCommandExecute();
+            Assert.Equal("%Q1.0", Plc.Extensions[0].DigitalOutputs[0].Address);
+            _hardware.SelectedIndex = 0;
+            Assert.False(_hardware.RemoveDeviceCommandCanExecute());
+            _hardware.SelectedIndex = 1;
+            _hardware.RemoveDeviceCommandExecute();
+            Assert.Equal("%I1.0", Plc.Extensions.Single().DigitalInputs[0].Address);
+        }
+
+        private sealed class Context : ISoMachineBasicContext
+        {
+            private readonly ProjectDescriptor _project = new ProjectDescriptor();
+            private readonly PlcObjects _plcObjects = new PlcObjects();
+
+            public IApplicationContext ApplicationContext { get { return null; } }
+
+            public ProjectDescriptor CurrentProject { get { return _project; } }
+
+            public PlcObjects PlcObjects { get { return _plcObjects; } }
+        }
+
+        private sealed class View : IModuleEditorView
+        {
+            public string UncompatibleCpu;
+
+            public void Display(string message, string title, InformationLevel level) { }
+
+            public QuestionResponses Ask(string message, string title, InformationLevel level, QuestionResponses possibleResponses) { return QuestionResponses.Ok; }
+
+            public void DisplayUncompatibleExpansion(string cpuReference, IEnumerable<string> uncompatibleExpansions) { UncompatibleCpu = cpuReference; }
+
+            public bool AskReplaceModuleLoosingConfigurationConfirmation(string sourceModuleRef, string destModuleRef) { return true; }
+        }
+
+        private sealed class Locator : CommonServiceLocator.ServiceLocatorImplBase
+        {
+            private readonly Dictionary<Type, object> _services;
+
+            public Locator(Dictionary<Type, object> services)
+            {
+                _services = services;
+            }
+
+            protected override object DoGetInstance(Type serviceType, string key)
+            {
+                return _services[serviceType];
+            }
+
+            protected override IEnumerable<object> DoGetAllInstances(Type serviceType)
+            {
+                return new[] { _services[serviceType] };
+            }
+        }
+    }
+}
