@@ -20,5 +20,10 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.Events
         public ProjectDescriptor Project { get; private set; }
 
         public string FilePath { get; private set; }
+
+        /// <summary>
+        /// The hardware view goes back to the controller after the reload.
+        /// </summary>
+        public bool GoCpuView { get; set; }
     }
 }
