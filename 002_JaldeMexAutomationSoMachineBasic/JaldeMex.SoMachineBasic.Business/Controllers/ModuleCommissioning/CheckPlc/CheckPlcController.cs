@@ -15,6 +15,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleCommissi
         private readonly ConnectionController _connection;
 
         public CheckPlcController(ConnectionController connectionController)
+            : base(connectionController.Context)
         {
             _connection = connectionController;
             Messages = new ObservableCollection<ReportMessage>();

@@ -10,6 +10,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleCommissi
         private bool _downloadMetadata;
 
         public DownloadSettingsController(ConnectionController connection, bool isConnected, bool canResetMemories, bool canSelectMetadata)
+            : base(connection.Context)
         {
             _connection = connection;
             IsConnected = isConnected;

@@ -4,6 +4,7 @@ using System.Linq;
 using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleCommissioning.Connection.ViewModel;
 using JaldeMex.Automation.SoMachineBasic.Business.Services;
 using JaldeMex.Automation.SoMachineBasic.Common.CommonCore.UserNotification;
+using JaldeMex.Automation.SoMachineBasic.Entities;
 
 namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleCommissioning.FirmwareUpdate
 {
@@ -19,11 +20,12 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleCommissi
         private string _filePath;
 
         public FirmwareUpdateController()
-            : this(ConnectionPollingService.Instance)
+            : this(ConnectionPollingService.Instance, SoMachineBasicContext.Instance)
         {
         }
 
-        public FirmwareUpdateController(ConnectionPollingService service)
+        public FirmwareUpdateController(ConnectionPollingService service, ISoMachineBasicContext context)
+            : base(context)
         {
             _service = service;
         }

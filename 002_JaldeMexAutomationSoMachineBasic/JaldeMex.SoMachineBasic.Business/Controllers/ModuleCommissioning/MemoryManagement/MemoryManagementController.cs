@@ -28,6 +28,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleCommissi
         private string _firmwarePath;
 
         public MemoryManagementController(ConnectionController connectionController)
+            : base(connectionController.Context)
         {
             _connection = connectionController;
             MemoryManagementVm = new MemoryManagementViewModel();

@@ -1,6 +1,7 @@
 using System;
 using JaldeMex.Automation.SoMachineBasic.Business.Services;
 using JaldeMex.Automation.SoMachineBasic.Common.CommonCore.UserNotification;
+using JaldeMex.Automation.SoMachineBasic.Entities;
 
 namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleCommissioning.RtcTime
 {
@@ -16,11 +17,12 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleCommissi
         private DateTime? _plcTime;
 
         public RtcTimeController()
-            : this(ConnectionPollingService.Instance)
+            : this(ConnectionPollingService.Instance, SoMachineBasicContext.Instance)
         {
         }
 
-        public RtcTimeController(ConnectionPollingService service)
+        public RtcTimeController(ConnectionPollingService service, ISoMachineBasicContext context)
+            : base(context)
         {
             _service = service;
         }
