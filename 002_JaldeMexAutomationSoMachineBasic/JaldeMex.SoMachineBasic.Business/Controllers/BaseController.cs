@@ -1,11 +1,13 @@
 using System.ComponentModel;
 using JaldeMex.Automation.SoMachineBasic.Entities;
+using JaldeMex.Automation.SoMachineBasic.Entities.Events;
 
 namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers
 {
     /// <summary>
-    /// Base of the module controllers: the view they drive, the application context and change
-    /// notification for the presenters bound to them.
+    /// Base of the module controllers: the view they drive, the application context, change
+    /// notification for the presenters bound to them and the loading of a project into the
+    /// current project.
     /// </summary>
     public class BaseController<TView> : INotifyPropertyChanged where TView : class
     {
@@ -17,6 +19,12 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers
         public BaseController(ISoMachineBasicContext context)
         {
             Context = context;
+            if (CurrentProject == null)
+            {
+                return;
+            }
+            CurrentProject.NewProjectLoading += (s, e) => OnCurrentProjectLoading(s, e);
+            CurrentProject.NewProjectLoaded += (s, e) => OnCurrentProjectLoaded(s, e);
         }
 
         public event PropertyChangedEventHandler PropertyChanged;
@@ -35,12 +43,25 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers
             get { return Context.CurrentProject; }
         }
 
+        protected virtual void OnCurrentProjectLoading(object sender, ProjectLoadedEventArgs args)
+        {
+        }
+
+        protected virtual void OnCurrentProjectLoaded(object sender, ProjectLoadedEventArgs args)
+        {
+        }
+
         protected void RaisePropertyChanged(string propertyName)
+        {
+            OnPropertyChanged(new PropertyChangedEventArgs(propertyName));
+        }
+
+        protected virtual void OnPropertyChanged(PropertyChangedEventArgs e)
         {
             var handler = PropertyChanged;
             if (handler != null)
             {
-                handler(this, new PropertyChangedEventArgs(propertyName));
+                handler(this, e);
             }
         }
     }

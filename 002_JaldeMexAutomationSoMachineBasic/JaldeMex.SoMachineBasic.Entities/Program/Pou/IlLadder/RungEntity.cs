@@ -25,5 +25,10 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.Program.Pou.IlLadder
         public ObservableCollectionExtended<LadderEntity> LadderElements { get; private set; }
 
         public ObservableCollectionExtended<InstructionLineEntity> InstructionLines { get; private set; }
+
+        /// <summary>
+        /// The IL instructions of the rung, one per line.
+        /// </summary>
+        public string IlCode { get; set; }
     }
 }
