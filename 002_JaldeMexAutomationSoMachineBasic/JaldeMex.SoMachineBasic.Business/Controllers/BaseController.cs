@@ -1,46 +1,34 @@
-using System.ComponentModel;
 using JaldeMex.Automation.SoMachineBasic.Entities;
 using JaldeMex.Automation.SoMachineBasic.Entities.Events;
+using JaldeMex.CustomerSoftware.Pace.ShellToolkit.ViewModel;
+using Microsoft.Practices.ServiceLocation;
 
 namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers
 {
     /// <summary>
-    /// Base of the module controllers: the view they drive, the application context, change
-    /// notification for the presenters bound to them and the loading of a project into the
-    /// current project.
+    /// Base of the module controllers: the application context, the open project, property change
+    /// notification and the project loading events.
     /// </summary>
-    public class BaseController<TView> : INotifyPropertyChanged where TView : class
+    public abstract class BaseController : ViewModelBase
     {
-        public BaseController()
-            : this(SoMachineBasicContext.Instance)
+        protected BaseController()
         {
+            Context = ServiceLocator.Current.GetInstance<ISoMachineBasicContext>();
+            ProjectEvents.CurrentProjectLoading += OnCurrentProjectLoading;
+            ProjectEvents.CurrentProjectLoaded += OnCurrentProjectLoaded;
+            ProjectEvents.CurrentProjectReloaded += OnCurrentProjectReloaded;
         }
-
-        public BaseController(ISoMachineBasicContext context)
-        {
-            Context = context;
-            if (CurrentProject == null)
-            {
-                return;
-            }
-            CurrentProject.NewProjectLoading += (s, e) => OnCurrentProjectLoading(s, e);
-            CurrentProject.NewProjectLoaded += (s, e) => OnCurrentProjectLoaded(s, e);
-        }
-
-        public event PropertyChangedEventHandler PropertyChanged;
-
-        public TView AttachedView { get; set; }
 
         public ISoMachineBasicContext Context { get; private set; }
-
-        public IApplicationContext ApplicationContext
-        {
-            get { return Context.ApplicationContext; }
-        }
 
         public ProjectDescriptor CurrentProject
         {
             get { return Context.CurrentProject; }
+        }
+
+        public void RaisePropertyChanged(string propertyName)
+        {
+            OnPropertyChanged(propertyName);
         }
 
         protected virtual void OnCurrentProjectLoading(object sender, ProjectLoadedEventArgs args)
@@ -49,20 +37,22 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers
 
         protected virtual void OnCurrentProjectLoaded(object sender, ProjectLoadedEventArgs args)
         {
+            RaisePropertyChanged("CurrentProject");
         }
 
-        protected void RaisePropertyChanged(string propertyName)
+        protected virtual void OnCurrentProjectReloaded(object sender, ProjectLoadedEventArgs args)
         {
-            OnPropertyChanged(new PropertyChangedEventArgs(propertyName));
+            RaisePropertyChanged("CurrentProject");
         }
 
-        protected virtual void OnPropertyChanged(PropertyChangedEventArgs e)
+        /// <summary>
+        /// Stops following the project events.
+        /// </summary>
+        public virtual void Dispose()
         {
-            var handler = PropertyChanged;
-            if (handler != null)
-            {
-                handler(this, e);
-            }
+            ProjectEvents.CurrentProjectLoading -= OnCurrentProjectLoading;
+            ProjectEvents.CurrentProjectLoaded -= OnCurrentProjectLoaded;
+            ProjectEvents.CurrentProjectReloaded -= OnCurrentProjectReloaded;
         }
     }
 }

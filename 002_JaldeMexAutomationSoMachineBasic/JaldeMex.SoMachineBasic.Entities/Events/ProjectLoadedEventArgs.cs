@@ -3,7 +3,8 @@ using System;
 namespace JaldeMex.Automation.SoMachineBasic.Entities.Events
 {
     /// <summary>
-    /// Tells that a project is being loaded or has been loaded, and from which file.
+    /// Tells that a project is being loaded or has been loaded: the project, or the file it comes
+    /// from.
     /// </summary>
     public class ProjectLoadedEventArgs : EventArgs
     {
@@ -12,6 +13,18 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.Events
             FilePath = filePath;
         }
 
+        public ProjectLoadedEventArgs(ProjectDescriptor project)
+        {
+            Project = project;
+        }
+
         public string FilePath { get; private set; }
+
+        public ProjectDescriptor Project { get; private set; }
+
+        /// <summary>
+        /// The hardware view goes back to the controller after the reload.
+        /// </summary>
+        public bool GoCpuView { get; set; }
     }
 }
