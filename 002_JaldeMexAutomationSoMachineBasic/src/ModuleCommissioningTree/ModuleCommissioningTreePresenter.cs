@@ -1,7 +1,6 @@
 using System;
 using System.Collections.ObjectModel;
 using Microsoft.Practices.Prism.Events;
-using JaldeMex.Automation.SoMachineBasic.Business.Controllers.Common;
 using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleCommissioningTree;
 using JaldeMex.Automation.SoMachineBasic.Entities;
 using JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.Events.Commissioning;

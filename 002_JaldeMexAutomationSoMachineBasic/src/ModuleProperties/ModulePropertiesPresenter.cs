@@ -5,7 +5,6 @@ using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProperties;
 using JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.Events.Properties;
 using JaldeMex.Automation.SoMachineBasic.UI.Presenters;
 using JaldeMex.Automation.SoMachineBasic.UI.Presenters.Common;
-using JaldeMex.CustomerSoftware.Pace.ShellToolkit.ViewModel;
 
 namespace JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.ModuleProperties
 {

@@ -60,12 +60,12 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProperti
             get { return new PropertiesViewModel[] { UserInformationsViewModel, CompanyInformationsViewModel, ProjectInformationsViewModel, ProjectProtectionViewModel, ApplicationProtectionViewModel }; }
         }
 
-        public bool ApplyCommandCanExecute()
+        public bool ApplyCommandCanExecute(object parameter = null)
         {
             return Pages.Any(p => p.IsModified);
         }
 
-        public void ApplyCommandExecute()
+        public void ApplyCommandExecute(object parameter = null)
         {
             GlobalProperties properties = CurrentProject.GlobalProperties;
             ProjectProtectionViewModel project = ProjectProtectionViewModel;
@@ -113,12 +113,12 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProperti
             }
         }
 
-        public bool CancelCommandCanExecute()
+        public bool CancelCommandCanExecute(object parameter = null)
         {
             return ApplyCommandCanExecute();
         }
 
-        public void CancelCommandExecute()
+        public void CancelCommandExecute(object parameter = null)
         {
             Load();
         }

@@ -315,7 +315,7 @@ namespace JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.ModuleCommissioni
             // null check.
             if (this.ConnectionPresenter.DisconnectCommandCanExecute())
             {
-                Common.CommonCore.UserNotification.QuestionResponses result = this.ConnectionPresenter.AttachedView.Ask(Resources.LocalizationResources.DisconnectionPopupMessage, Resources.LocalizationResources.QuestionMessageTitle, Common.CommonCore.UserNotification.InformationLevel.Warning, Common.CommonCore.UserNotification.QuestionResponses.OK | Common.CommonCore.UserNotification.QuestionResponses.Cancel);
+                Common.CommonCore.UserNotification.QuestionResponses result = this.ConnectionPresenter.AttachedView.Ask(DisplayModules.Resources.LocalizationResources.DisconnectionPopupMessage, DisplayModules.Resources.LocalizationResources.QuestionMessageTitle, Common.CommonCore.UserNotification.InformationLevel.Warning, Common.CommonCore.UserNotification.QuestionResponses.OK | Common.CommonCore.UserNotification.QuestionResponses.Cancel);
                 if (result == Common.CommonCore.UserNotification.QuestionResponses.OK)
                 {
                     // The firmware update runs in the completion callback, not right after this

@@ -1,0 +1,24 @@
+using System;
+using System.IO;
+
+namespace JaldeMex.Automation.SoMachineBasic.Business.Helpers.Files
+{
+    public static class FileHelper
+    {
+        /// <summary>
+        /// True when the path is rooted, has a file name and no invalid character.
+        /// </summary>
+        public static bool IsValidFilePath(string path)
+        {
+            try
+            {
+                return !string.IsNullOrWhiteSpace(path) && path.IndexOfAny(Path.GetInvalidPathChars()) < 0
+                       && Path.IsPathRooted(path) && !string.IsNullOrEmpty(Path.GetFileName(path));
+            }
+            catch (ArgumentException)
+            {
+                return false;
+            }
+        }
+    }
+}
