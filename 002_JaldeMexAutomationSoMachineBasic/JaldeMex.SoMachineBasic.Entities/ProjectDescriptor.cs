@@ -1,3 +1,5 @@
+using System;
+using JaldeMex.Automation.SoMachineBasic.Entities.Events;
 using JaldeMex.Automation.SoMachineBasic.Entities.Program;
 
 namespace JaldeMex.Automation.SoMachineBasic.Entities
@@ -13,7 +15,35 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities
             HardwareConfiguration = new HardwareConfiguration();
         }
 
+        /// <summary>
+        /// Raised when a project starts being loaded into this descriptor.
+        /// </summary>
+        public event EventHandler<ProjectLoadedEventArgs> NewProjectLoading;
+
+        /// <summary>
+        /// Raised once a project has been loaded into this descriptor.
+        /// </summary>
+        public event EventHandler<ProjectLoadedEventArgs> NewProjectLoaded;
+
         public string Name { get; set; }
+
+        public void RaiseNewProjectLoading(ProjectLoadedEventArgs args)
+        {
+            var handler = NewProjectLoading;
+            if (handler != null)
+            {
+                handler(this, args);
+            }
+        }
+
+        public void RaiseNewProjectLoaded(ProjectLoadedEventArgs args)
+        {
+            var handler = NewProjectLoaded;
+            if (handler != null)
+            {
+                handler(this, args);
+            }
+        }
 
         /// <summary>
         /// The program of the project: its tasks, POUs and watch lists.

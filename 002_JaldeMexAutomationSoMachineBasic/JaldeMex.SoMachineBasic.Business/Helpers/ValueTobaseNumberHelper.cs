@@ -9,20 +9,43 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Helpers
     /// </summary>
     public static class ValueTobaseNumberHelper
     {
-        public static string ConvertFromInt32(string value, int toBase)
+        /// <summary>
+        /// With <paramref name="fullWidth"/> the digits are padded to the 32 bits of the value, and
+        /// binary digits are grouped by four ("0000 0000 ... 0101").
+        /// </summary>
+        public static string ConvertFromInt32(string value, int toBase, bool fullWidth = false)
         {
             int parsed;
             return int.TryParse(value, NumberStyles.Integer, CultureInfo.InvariantCulture, out parsed)
-                ? Convert.ToString(parsed, toBase).ToUpperInvariant()
+                ? Format(Convert.ToString(parsed, toBase).ToUpperInvariant(), toBase, 32, fullWidth)
                 : value;
         }
 
-        public static string ConvertFromInt16(string value, int toBase)
+        public static string ConvertFromInt16(string value, int toBase, bool fullWidth = false)
         {
             short parsed;
             return short.TryParse(value, NumberStyles.Integer, CultureInfo.InvariantCulture, out parsed)
-                ? Convert.ToString(parsed, toBase).ToUpperInvariant()
+                ? Format(Convert.ToString(parsed, toBase).ToUpperInvariant(), toBase, 16, fullWidth)
                 : value;
+        }
+
+        private static string Format(string digits, int toBase, int bits, bool fullWidth)
+        {
+            if (!fullWidth || (toBase != 2 && toBase != 16))
+            {
+                return digits;
+            }
+            digits = digits.PadLeft(toBase == 2 ? bits : bits / 4, '0');
+            if (toBase == 16)
+            {
+                return digits;
+            }
+            var grouped = new System.Text.StringBuilder();
+            for (var i = 0; i < digits.Length; i += 4)
+            {
+                grouped.Append(i == 0 ? string.Empty : " ").Append(digits, i, 4);
+            }
+            return grouped.ToString();
         }
 
         /// <summary>

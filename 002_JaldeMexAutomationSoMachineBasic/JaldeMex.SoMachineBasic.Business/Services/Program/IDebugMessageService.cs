@@ -1,4 +1,7 @@
+using System;
+using System.Collections.ObjectModel;
 using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramWorkspace;
+using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramWorkspace.Debug;
 
 namespace JaldeMex.Automation.SoMachineBasic.Business.Services.Program
 {
@@ -7,6 +10,14 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Services.Program
     /// </summary>
     public interface IDebugMessageService
     {
+        event EventHandler<DebugMessageActivationEventArgs> OnDebugMessageActivated;
+
+        event EventHandler<DebugMessageOrderingEventArgs> OnDebugMessageActivationOrdered;
+
+        event EventHandler<DebugMessageReorderingEventArgs> OnDebugMessageReordered;
+
+        ObservableCollection<DebugMessage> Messages { get; }
+
         /// <summary>
         /// True when no message is an error.
         /// </summary>
@@ -21,5 +32,20 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Services.Program
         /// Selects the first message about the rung of this controller.
         /// </summary>
         void SelectMessageByRungController(RungController rungController);
+    
+        /// <summary>
+        /// Shows every message, only warnings, only errors, or none of them.
+        /// </summary>
+        void ActivateEverything();
+
+        void ActivateWarningMessage();
+
+        void ActivateErrorMessage();
+
+        void DesactivateEverything();
+
+        void SetMessagesOrdering(object locker, bool isActivated);
+
+        void ReorderMessages();
     }
 }

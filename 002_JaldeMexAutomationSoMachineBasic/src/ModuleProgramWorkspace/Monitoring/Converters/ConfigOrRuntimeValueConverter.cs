@@ -1,7 +1,6 @@
 using System;
 using System.Windows.Data;
 using System.Globalization;
-using JaldeMex.CustomerSoftware.Pace.ShellToolkit.Infrastructure;
 using JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.ModuleProgramWorkspace.Mapping.Converters;
 
 namespace JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.ModuleProgramWorkspace.Monitoring.Converters

@@ -1,0 +1,11 @@
+using System;
+
+namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramWorkspace.Debug
+{
+    /// <summary>
+    /// Asks the message list to sort its messages again.
+    /// </summary>
+    public class DebugMessageReorderingEventArgs : EventArgs
+    {
+    }
+}
