@@ -1,4 +1,5 @@
 using System.ComponentModel;
+using System.Globalization;
 
 namespace JaldeMex.Automation.SoMachineBasic.Entities
 {
@@ -35,6 +36,18 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities
         public bool CanEditConfiguration
         {
             get { return !IsLocked; }
+        }
+
+        private CultureInfo _applicationCulture = CultureInfo.CurrentUICulture;
+
+        public CultureInfo ApplicationCulture
+        {
+            get { return _applicationCulture; }
+            set
+            {
+                _applicationCulture = value;
+                OnPropertyChanged("ApplicationCulture");
+            }
         }
 
         protected void OnPropertyChanged(string propertyName)

@@ -1,4 +1,5 @@
 using System.ComponentModel;
+using System.Globalization;
 
 namespace JaldeMex.Automation.SoMachineBasic.Entities
 {
@@ -12,5 +13,10 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities
         bool IsLocked { get; set; }
 
         bool CanEditConfiguration { get; }
+
+        /// <summary>
+        /// The culture the application shows numbers, dates and texts in.
+        /// </summary>
+        CultureInfo ApplicationCulture { get; set; }
     }
 }

@@ -1,9 +1,12 @@
 using System.Linq;
+using JaldeMex.Automation.SoMachineBasic.Business;
+using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramWorkspace;
 using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramWorkspace.Debug;
 using JaldeMex.Automation.SoMachineBasic.Business.Services.Program;
 using JaldeMex.Automation.SoMachineBasic.Entities;
 using JaldeMex.Automation.SoMachineBasic.Entities.Events;
 using JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects;
+using JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.SimpleObjects;
 using JaldeMex.Automation.SoMachineBasic.Entities.Program;
 using JaldeMex.Automation.SoMachineBasic.Entities.Program.Pou.IlLadder;
 using Xunit;
@@ -40,16 +43,76 @@ namespace Tests.Part002
             Assert.True(error.SectionRank > controller.Messages[0].SectionRank);
             Assert.False(service.IsValidForCompilation);
 
-            _context.CurrentProject.RaiseNewProjectLoading(new ProjectLoadedEventArgs());
+            _context.CurrentProject.RaiseNewProjectLoading(new ProjectLoadedEventArgs(_context.CurrentProject));
             service.Messages.Clear();
             Assert.Equal(2, controller.Messages.Count);
-            _context.CurrentProject.RaiseNewProjectLoaded(new ProjectLoadedEventArgs());
+            _context.CurrentProject.RaiseNewProjectLoaded(new ProjectLoadedEventArgs(_context.CurrentProject));
             service.Messages.Add(new DebugMessage(MessageLevel.Warning, "w", null));
             Assert.Single(controller.Messages);
             Assert.Equal(string.Empty, controller.Messages[0].FirstGroupName);
 
             service.ActivateErrorMessage();
             Assert.Equal(DebugMessageType.Error, shown);
+        }
+
+        [Fact]
+        public void WatchListAddsInsertsAndRemovesLinesThatReadTheirPlcObjects()
+        {
+            var word = new ConstantWord { Address = "%KW3", Value = "12" };
+            _context.PlcObjects.Add(word);
+            _context.PlcObjects.Add(new ConstantWord { Address = "%KW30" });
+            var list = new WatchListEntity { Name = "Pumps" };
+            _context.CurrentProject.SoftwareConfiguration.WatchLists.Add(list);
+            var workspace = new ProgramWorkspaceController(_context, new JaldeMex.Automation.SoMachineBasic.Common.CommonCore.UndoRedo.TransactionManager());
+            var controller = workspace.WatchListController;
+            workspace.SelectWatchList(controller.GetWatchListViewModel(list.Id), false);
+
+            controller.NewWatchedAddress = "%kw3";
+            Assert.Equal(new[] { "%KW30" }, controller.Suggestions);
+            controller.AddNewObjectToWatchListCommandExecute(controller.NewWatchedAddress, null);
+            controller.AddNewObjectToWatchListCommandExecute("%M7", list.Items[0]);
+
+            Assert.Equal(new[] { "%M7", "%KW3" }, list.Items.Select(i => i.Address));
+            var line = controller.SelectedWatchList.WatchListItemsViewModel[1];
+            Assert.Same(word, line.BaseObject);
+            Assert.Equal("BaseObject.Value", line.ValueBindingName);
+            Assert.False(controller.SelectedWatchList.WatchListItemsViewModel[0].IsValid);
+            Assert.False(controller.AddNewObjectToWatchListCommandCanExecute("%KW3"));
+            Assert.False(controller.AddNewObjectToWatchListCommandCanExecute("pump"));
+
+            var changes = 0;
+            line.PropertyChanged += (s, e) => changes++;
+            word.Value = "13";
+            controller.RemoveObjectsFromWatchList(list.Items.ToList());
+            word.Value = "14";
+            Assert.Equal(1, changes);
+            Assert.Empty(controller.SelectedWatchList.WatchListItemsViewModel);
+        }
+
+        [Fact]
+        public void AWatchListWindowClosesWhenItsListIsDeleted()
+        {
+            var list = new WatchListEntity { Name = "A" };
+            _context.CurrentProject.SoftwareConfiguration.WatchLists.Add(list);
+            var controller = new WatchListController(_context, true);
+            var view = new View();
+            controller.AttachedView = view;
+            controller.SelectedWatchList = controller.GetWatchListViewModel(list.Id);
+
+            _context.CurrentProject.SoftwareConfiguration.WatchLists.Remove(list);
+
+            Assert.True(view.Closed);
+            Assert.Null(controller.SelectedWatchList);
+            Assert.Empty(controller.WatchLists);
+        }
+
+        private sealed class View : IWatchListView
+        {
+            public bool Closed;
+
+            public void Close() { Closed = true; }
+
+            public void OpenTraceView() { }
         }
 
         private sealed class Context : ISoMachineBasicContext

@@ -2,19 +2,18 @@ using System;
 
 namespace JaldeMex.Automation.SoMachineBasic.Entities.Events
 {
-    /// <summary>
-    /// Tells that a project is being loaded or has been loaded.
-    /// </summary>
     public class ProjectLoadedEventArgs : EventArgs
     {
-        public ProjectLoadedEventArgs(bool goCpuView = false)
+        public ProjectLoadedEventArgs(ProjectDescriptor project)
         {
-            GoCpuView = goCpuView;
+            Project = project;
         }
 
+        public ProjectDescriptor Project { get; private set; }
+
         /// <summary>
-        /// True when the hardware view should show the CPU once the project is open.
+        /// The hardware view goes back to the controller after the reload.
         /// </summary>
-        public bool GoCpuView { get; private set; }
+        public bool GoCpuView { get; set; }
     }
 }

@@ -67,6 +67,31 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramW
 
         public TasksViewModel TasksView { get; private set; }
 
+        private WatchListController _watchListController;
+
+        /// <summary>
+        /// The watch lists shown in the workspace.
+        /// </summary>
+        public WatchListController WatchListController
+        {
+            get { return _watchListController ?? (_watchListController = new WatchListController(Context, false)); }
+        }
+
+        /// <summary>
+        /// Shows a watch list in the workspace; with <paramref name="addToSelection"/> the lists
+        /// selected before stay selected.
+        /// </summary>
+        public void SelectWatchList(Monitoring.WatchListViewModel watchList, bool addToSelection)
+        {
+            WatchListController.SelectWatchList(watchList, addToSelection);
+            if (watchList != null)
+            {
+                SelectedProgramTreeItemType = ProgramTreeItemType.WatchList;
+                SelectedProgramTreeItemName = watchList.Entity.Name;
+                DisplayView(WorkspaceViewType.WatchList);
+            }
+        }
+
         public ProgramTreeItemType SelectedProgramTreeItemType { get; set; }
 
         public string SelectedProgramTreeItemName { get; set; }
