@@ -130,13 +130,13 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramW
                 switch (pou.PouType)
                 {
                     case PouType.Grafcet:
-                        controller = new GrafcetController();
+                        controller = new GrafcetController(Context, TransactionManager);
                         break;
                     case PouType.Step:
-                        controller = new StepPouController();
+                        controller = new StepPouController((Entities.Program.Pou.IlLadder.IlLadderPou)pou, TransactionManager);
                         break;
                     case PouType.Transition:
-                        controller = new TransitionPouController();
+                        controller = new TransitionPouController((Entities.Program.Pou.IlLadder.IlLadderPou)pou, TransactionManager);
                         break;
                     case PouType.UserFunction:
                         controller = new UserFunctionPouController();
@@ -145,13 +145,19 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramW
                         controller = new UserFunctionBlockPouController();
                         break;
                     default:
-                        controller = new IlLadderController();
+                        controller = new IlLadderController((Entities.Program.Pou.IlLadder.IlLadderPou)pou, TransactionManager);
                         break;
                 }
                 controller.Pou = pou;
                 _pouControllers.Add(controller);
             }
             return controller;
+        }
+
+        public PouController GetPouController(Guid pouId)
+        {
+            return _pouControllers.FirstOrDefault(c => c.Pou != null && c.Pou.Id == pouId)
+                ?? _pouControllers.OfType<GrafcetController>().SelectMany(g => g.GrafcetElementControllers).FirstOrDefault(c => c.Pou.Id == pouId);
         }
 
         /// <summary>

@@ -1,9 +1,17 @@
+using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramWorkspace.Program.Pou.IlLadder;
+using JaldeMex.Automation.SoMachineBasic.Common.CommonCore.UndoRedo;
+using JaldeMex.Automation.SoMachineBasic.Entities.Program.Pou.IlLadder;
+
 namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramWorkspace.Program.Pou.Grafcet
 {
     /// <summary>
     /// The controller of the actions of a Grafcet step.
     /// </summary>
-    public class StepPouController : PouController
+    public class StepPouController : IlLadderController
     {
+        public StepPouController(IlLadderPou pou, ITransactionManager transactionManager)
+            : base(pou, transactionManager)
+        {
+        }
     }
 }

@@ -1,9 +1,17 @@
+using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramWorkspace.Program.Pou.IlLadder;
+using JaldeMex.Automation.SoMachineBasic.Common.CommonCore.UndoRedo;
+using JaldeMex.Automation.SoMachineBasic.Entities.Program.Pou.IlLadder;
+
 namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramWorkspace.Program.Pou.Grafcet
 {
     /// <summary>
     /// The controller of the condition of a Grafcet transition.
     /// </summary>
-    public class TransitionPouController : PouController
+    public class TransitionPouController : IlLadderController
     {
+        public TransitionPouController(IlLadderPou pou, ITransactionManager transactionManager)
+            : base(pou, transactionManager)
+        {
+        }
     }
 }
