@@ -106,6 +106,25 @@ namespace Tests.Part002
             Assert.Empty(controller.WatchLists);
         }
 
+        [Fact]
+        public void ConstantStringAssistantWritesTwoCharactersAWordFromTheStartIndex()
+        {
+            _context.PlcObjects.Add(new ConstantWord { Address = "%KW5", Value = "7" });
+            var workspace = new ProgramWorkspaceController(_context, new JaldeMex.Automation.SoMachineBasic.Common.CommonCore.UndoRedo.TransactionManager());
+            var assistant = workspace.ConstantStringAssistantViewModel;
+            assistant.SetStartIndex(4);
+            Assert.Equal(string.Empty, assistant.Text);
+
+            assistant.Text = "ABC";
+            assistant.ApplyConstantStringCommand.Execute(null);
+
+            Assert.Equal("16961", ((ConstantWord)_context.PlcObjects.GetPlcObject("%KW4", false, false)).Value);
+            Assert.Equal("67", ((ConstantWord)_context.PlcObjects.GetPlcObject("%KW5", false, false)).Value);
+            assistant.Text = "changed";
+            assistant.CancelConstantStringCommand.Execute(null);
+            Assert.Equal("ABC", assistant.Text);
+        }
+
         private sealed class View : IWatchListView
         {
             public bool Closed;

@@ -68,6 +68,15 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramW
         public TasksViewModel TasksView { get; private set; }
 
         private WatchListController _watchListController;
+        private MemoryObjects.ConstantStringAssistantViewModel _constantStringAssistantViewModel;
+
+        /// <summary>
+        /// The string assistant of the constant words view.
+        /// </summary>
+        public MemoryObjects.ConstantStringAssistantViewModel ConstantStringAssistantViewModel
+        {
+            get { return _constantStringAssistantViewModel ?? (_constantStringAssistantViewModel = new MemoryObjects.ConstantStringAssistantViewModel(Context)); }
+        }
 
         /// <summary>
         /// The watch lists shown in the workspace.
