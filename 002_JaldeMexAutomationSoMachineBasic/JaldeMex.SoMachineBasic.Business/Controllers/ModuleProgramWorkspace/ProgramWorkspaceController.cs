@@ -148,14 +148,19 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramW
                         controller = new TransitionPouController((Entities.Program.Pou.IlLadder.IlLadderPou)pou, TransactionManager);
                         break;
                     case PouType.UserFunction:
-                        controller = new UserFunctionPouController();
+                        controller = new UserFunctionPouController { Context = Context, TransactionManager = TransactionManager };
                         break;
                     case PouType.UserFunctionBlock:
-                        controller = new UserFunctionBlockPouController();
+                        controller = new UserFunctionBlockPouController { Context = Context, TransactionManager = TransactionManager };
                         break;
                     default:
                         controller = new IlLadderController((Entities.Program.Pou.IlLadder.IlLadderPou)pou, TransactionManager);
                         break;
+                }
+                var ilLadderController = controller as IlLadderController;
+                if (ilLadderController != null)
+                {
+                    ilLadderController.TransactionManager = TransactionManager;
                 }
                 controller.Pou = pou;
                 _pouControllers.Add(controller);
@@ -185,7 +190,8 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramW
         /// </summary>
         public void ReleaseRemovedPous()
         {
-            var pous = CurrentProject.SoftwareConfiguration.Pous;
+            var software = CurrentProject.SoftwareConfiguration;
+            var pous = software.Pous.Concat(software.UserFunctionPous).Concat(software.UserFunctionBlockPous).ToList();
             foreach (var controller in _pouControllers.Where(c => !pous.Contains(c.Pou)).ToList())
             {
                 _pouControllers.Remove(controller);
