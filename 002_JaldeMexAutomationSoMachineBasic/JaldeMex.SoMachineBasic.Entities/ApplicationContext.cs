@@ -2,6 +2,7 @@ using System;
 using System.ComponentModel;
 using JaldeMex.Automation.SoMachineBasic.Entities.Events;
 using JaldeMex.Automation.SoMachineBasic.Entities.Program;
+using System.Globalization;
 
 namespace JaldeMex.Automation.SoMachineBasic.Entities
 {
@@ -95,6 +96,18 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities
         public bool CanEditConfiguration
         {
             get { return !IsLocked; }
+        }
+
+        private CultureInfo _applicationCulture = CultureInfo.CurrentUICulture;
+
+        public CultureInfo ApplicationCulture
+        {
+            get { return _applicationCulture; }
+            set
+            {
+                _applicationCulture = value;
+                OnPropertyChanged("ApplicationCulture");
+            }
         }
 
         protected void OnPropertyChanged(string propertyName)

@@ -2,6 +2,7 @@ using System;
 using System.ComponentModel;
 using JaldeMex.Automation.SoMachineBasic.Entities.Events;
 using JaldeMex.Automation.SoMachineBasic.Entities.Program;
+using System.Globalization;
 
 namespace JaldeMex.Automation.SoMachineBasic.Entities
 {
@@ -25,5 +26,9 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities
         MessageLevel GlobalPropertiesStatus { get; set; }
 
         event EventHandler<GlobalPropertiesStatusEventArgs> GlobalPropertiesStatusChanged;
+        /// <summary>
+        /// The culture the application shows numbers, dates and texts in.
+        /// </summary>
+        CultureInfo ApplicationCulture { get; set; }
     }
 }

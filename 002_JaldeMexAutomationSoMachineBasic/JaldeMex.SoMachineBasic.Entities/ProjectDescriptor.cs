@@ -23,8 +23,34 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities
         /// The project information and protections.
         /// </summary>
         public GlobalProperties GlobalProperties { get; set; }
+        /// Raised when a project starts being loaded into this descriptor.
+        /// </summary>
+        public event EventHandler<ProjectLoadedEventArgs> NewProjectLoading;
+
+        /// <summary>
+        /// Raised once a project has been loaded into this descriptor.
+        /// </summary>
+        public event EventHandler<ProjectLoadedEventArgs> NewProjectLoaded;
 
         public string Name { get; set; }
+
+        public void RaiseNewProjectLoading(ProjectLoadedEventArgs args)
+        {
+            var handler = NewProjectLoading;
+            if (handler != null)
+            {
+                handler(this, args);
+            }
+        }
+
+        public void RaiseNewProjectLoaded(ProjectLoadedEventArgs args)
+        {
+            var handler = NewProjectLoaded;
+            if (handler != null)
+            {
+                handler(this, args);
+            }
+        }
 
         /// <summary>
         /// The program of the project: its tasks, POUs and watch lists.
@@ -46,9 +72,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities
         /// </summary>
         public ManagementLevel ManagementLevel { get; set; }
 
-        public event EventHandler<ProjectLoadedEventArgs> NewProjectLoading;
 
-        public event EventHandler<ProjectLoadedEventArgs> NewProjectLoaded;
 
         /// <summary>
         /// Takes the content of a loaded project; listeners are told before and after, with this
