@@ -6,7 +6,6 @@ using System.ComponentModel;
 using System.Linq;
 using System.Text.RegularExpressions;
 using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramWorkspace.Program.Pou.IlLadder;
-using JaldeMex.Automation.SoMachineBasic.Common.CommonCore.UndoRedo;
 using JaldeMex.Automation.SoMachineBasic.Common.CommonCore.UndoRedo.UndoRedoCommands;
 using JaldeMex.Automation.SoMachineBasic.Entities;
 using JaldeMex.Automation.SoMachineBasic.Entities.Program.Pou.UserFunction;
@@ -46,11 +45,6 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramW
         public ISoMachineBasicContext Context { get; set; }
 
         /// <summary>
-        /// Where applied changes are recorded for undo/redo; none records nothing.
-        /// </summary>
-        public ITransactionManager TransactionManager { get; set; }
-
-        /// <summary>
         /// True when the project may be changed (no context: nothing forbids it).
         /// </summary>
         public bool CanEdit
@@ -69,7 +63,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramW
             set
             {
                 _name = value;
-                RaisePropertyChanged("Name");
+                OnPropertyChanged("Name");
                 MarkModified();
             }
         }
@@ -80,7 +74,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramW
             set
             {
                 _description = value;
-                RaisePropertyChanged("Description");
+                OnPropertyChanged("Description");
                 MarkModified();
             }
         }
@@ -109,7 +103,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramW
                 if (_isModified != value)
                 {
                     _isModified = value;
-                    RaisePropertyChanged("IsModified");
+                    OnPropertyChanged("IsModified");
                 }
             }
         }
@@ -258,7 +252,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramW
                     () => Restore(before), () => Restore(after)));
             }
             Update();
-            RaisePropertyChanged("Properties");
+            OnPropertyChanged("Properties");
         }
 
         public bool CancelUserFunctionPropertiesCanExecute()
@@ -392,7 +386,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramW
             var copy = (UserFunctionPouController)snapshot;
             copy.SaveEdited((UserFunctionPou)copy.Pou);
             Update();
-            RaisePropertyChanged("Properties");
+            OnPropertyChanged("Properties");
         }
     }
 }
