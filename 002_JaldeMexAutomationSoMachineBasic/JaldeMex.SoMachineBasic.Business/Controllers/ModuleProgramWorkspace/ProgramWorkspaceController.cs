@@ -114,10 +114,10 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramW
                         controller = new TransitionPouController();
                         break;
                     case PouType.UserFunction:
-                        controller = new UserFunctionPouController { Context = Context, TransactionManager = TransactionManager };
+                        controller = new UserFunctionPouController((Entities.Program.Pou.UserFunction.UserFunctionPou)pou, TransactionManager) { Context = Context };
                         break;
                     case PouType.UserFunctionBlock:
-                        controller = new UserFunctionBlockPouController { Context = Context, TransactionManager = TransactionManager };
+                        controller = new UserFunctionBlockPouController((Entities.Program.Pou.UserFunctionBlock.UserFunctionBlockPou)pou, TransactionManager) { Context = Context };
                         break;
                     default:
                         controller = new IlLadderController();

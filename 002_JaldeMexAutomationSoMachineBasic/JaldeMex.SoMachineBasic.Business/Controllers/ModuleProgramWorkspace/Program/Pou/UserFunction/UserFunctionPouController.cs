@@ -6,6 +6,7 @@ using System.ComponentModel;
 using System.Linq;
 using System.Text.RegularExpressions;
 using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramWorkspace.Program.Pou.IlLadder;
+using JaldeMex.Automation.SoMachineBasic.Common.CommonCore.UndoRedo;
 using JaldeMex.Automation.SoMachineBasic.Common.CommonCore.UndoRedo.UndoRedoCommands;
 using JaldeMex.Automation.SoMachineBasic.Entities;
 using JaldeMex.Automation.SoMachineBasic.Entities.Program.Pou.UserFunction;
@@ -35,12 +36,21 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramW
 
         public UserFunctionPouController()
         {
-            _userFunctionObjects.CollectionChanged += OnEditedCollectionChanged;
-            _returnValues.CollectionChanged += OnEditedCollectionChanged;
+            Context = SoMachineBasicContext.Instance;
+            HookEditedCollection(_userFunctionObjects);
+            HookEditedCollection(_returnValues);
+        }
+
+        public UserFunctionPouController(UserFunctionPou pou, ITransactionManager transactionManager)
+            : this()
+        {
+            TransactionManager = transactionManager;
+            Pou = pou;
         }
 
         /// <summary>
-        /// The application context and open project, given by the workspace that opens the editor.
+        /// The application context and open project: the application's, unless the workspace that
+        /// opens the editor gives its own.
         /// </summary>
         public ISoMachineBasicContext Context { get; set; }
 
@@ -305,6 +315,18 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramW
         {
             base.OnPouChanged();
             Update();
+        }
+
+        /// <summary>
+        /// Follows a collection of the working copy and the items it holds already.
+        /// </summary>
+        protected void HookEditedCollection<T>(ObservableCollection<T> collection)
+        {
+            collection.CollectionChanged += OnEditedCollectionChanged;
+            foreach (INotifyPropertyChanged item in collection)
+            {
+                item.PropertyChanged += OnEditedItemPropertyChanged;
+            }
         }
 
         /// <summary>

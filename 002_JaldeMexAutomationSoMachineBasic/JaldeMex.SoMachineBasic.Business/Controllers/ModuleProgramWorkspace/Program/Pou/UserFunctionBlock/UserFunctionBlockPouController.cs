@@ -1,6 +1,7 @@
 using System.Collections.ObjectModel;
 using System.Linq;
 using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramWorkspace.Program.Pou.UserFunction;
+using JaldeMex.Automation.SoMachineBasic.Common.CommonCore.UndoRedo;
 using JaldeMex.Automation.SoMachineBasic.Entities.Program.Pou.UserFunction;
 using JaldeMex.Automation.SoMachineBasic.Entities.Program.Pou.UserFunctionBlock;
 
@@ -17,8 +18,15 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramW
 
         public UserFunctionBlockPouController()
         {
-            _inputs.CollectionChanged += OnEditedCollectionChanged;
-            _outputs.CollectionChanged += OnEditedCollectionChanged;
+            HookEditedCollection(_inputs);
+            HookEditedCollection(_outputs);
+        }
+
+        public UserFunctionBlockPouController(UserFunctionBlockPou pou, ITransactionManager transactionManager)
+            : this()
+        {
+            TransactionManager = transactionManager;
+            Pou = pou;
         }
 
         public UserFunctionBlockPou UserFunctionBlockPou
