@@ -1,3 +1,5 @@
+using System;
+using System.Linq;
 using JaldeMex.Automation.SoMachineBasic.Common.CommonCore.Collections;
 
 namespace JaldeMex.Automation.SoMachineBasic.Entities.Program.Pou.IlLadder
@@ -31,5 +33,23 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.Program.Pou.IlLadder
         /// The rung in Ladder, one graphic element a cell.
         /// </summary>
         public LadderElementsCollection LadderElements { get; private set; }
+
+        /// <summary>
+        /// A copy of the rung with a new identity, for copy/paste.
+        /// </summary>
+        public virtual RungEntity Clone()
+        {
+            var clone = (RungEntity)MemberwiseClone();
+            clone.Id = Guid.NewGuid();
+            clone.InstructionLines = new ObservableCollectionEx<InstructionLineEntity>(InstructionLines.Select(l => new InstructionLineEntity { InstructionLine = l.InstructionLine, Comment = l.Comment }));
+            clone.LadderElements = new LadderElementsCollection();
+            foreach (var element in LadderElements)
+            {
+                var copy = element.Clone();
+                copy.Id = Guid.NewGuid();
+                clone.LadderElements.Add(copy);
+            }
+            return clone;
+        }
     }
 }

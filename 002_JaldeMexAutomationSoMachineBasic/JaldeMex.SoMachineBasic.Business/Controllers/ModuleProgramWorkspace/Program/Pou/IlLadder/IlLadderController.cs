@@ -1,5 +1,7 @@
 using System;
 using System.Collections.Generic;
+using System.Collections.ObjectModel;
+using System.Collections.Specialized;
 using System.ComponentModel;
 using System.Linq;
 using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramWorkspace.IL;
@@ -28,11 +30,13 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramW
         private int _columnCount = DefaultColumnCount;
         private bool _isBranchMode;
 
-        private MessageLevel _pouStatus = MessageLevel.Success;
+        private IlLadderPou _followedPou;
+        private readonly Dictionary<RungEntity, RungController> _knownRungs = new Dictionary<RungEntity, RungController>();
 
         public IlLadderController()
         {
             Rungs = new ObservableCollectionEx<RungController>();
+            SelectedRungs = new ObservableCollection<RungController>();
         }
 
         public IlLadderController(IlLadderPou pou, ITransactionManager transactionManager)
@@ -42,42 +46,69 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramW
             Pou = pou;
         }
 
-        public event PropertyChangedEventHandler PropertyChanged;
-
         public event EventHandler SelectedToolChanged;
-
-        /// <summary>Records the changes made to the rungs, for undo.</summary>
-        public ITransactionManager TransactionManager { get; set; }
-
-        /// <summary>
-        /// The worst level of the messages of the POU's last check.
-        /// </summary>
-        public MessageLevel PouStatus
-        {
-            get { return _pouStatus; }
-            set
-            {
-                if (_pouStatus != value)
-                {
-                    _pouStatus = value;
-                    OnPropertyChanged("PouStatus");
-                }
-            }
-        }
 
         protected override void OnPouChanged()
         {
-            Rungs.Clear();
-            var pou = Pou as IlLadderPou;
-            if (pou != null)
+            if (_followedPou != null)
             {
-                foreach (var rung in pou.RungEntities.ToList())
+                _followedPou.RungEntities.CollectionChanged -= OnRungEntitiesChanged;
+            }
+            _followedPou = Pou as IlLadderPou;
+            if (_followedPou != null)
+            {
+                _followedPou.RungEntities.CollectionChanged += OnRungEntitiesChanged;
+            }
+            SyncRungs();
+            if (_selectedRung == null || !Rungs.Contains(_selectedRung))
+            {
+                _selectedRung = null;
+                SelectedRung = Rungs.FirstOrDefault();
+            }
+            base.OnPouChanged();
+        }
+
+        private void OnRungEntitiesChanged(object sender, NotifyCollectionChangedEventArgs e)
+        {
+            SyncRungs();
+        }
+
+        /// <summary>
+        /// Keeps one controller per rung entity, in the entities' order, and numbers the rungs.
+        /// A rung entity put back (undo) gets its former controller again.
+        /// </summary>
+        private void SyncRungs()
+        {
+            var entities = _followedPou != null ? _followedPou.RungEntities.ToList() : new List<RungEntity>();
+            foreach (var removed in Rungs.Where(r => !entities.Contains(r.Entity)).ToList())
+            {
+                Rungs.Remove(removed);
+                removed.IsRungSelected = false;
+                SelectedRungs.Remove(removed);
+                if (_selectedRung == removed)
                 {
-                    Rungs.Add(new RungController(this, rung));
+                    _selectedRung = SelectedRungs.FirstOrDefault();
+                    RaisePropertyChanged("SelectedRung");
                 }
             }
-            _selectedRung = null;
-            SelectedRung = Rungs.FirstOrDefault();
+            for (int i = 0; i < entities.Count; i++)
+            {
+                entities[i].RungIndex = i;
+                var controller = Rungs.FirstOrDefault(r => r.Entity == entities[i]);
+                if (controller == null)
+                {
+                    if (!_knownRungs.TryGetValue(entities[i], out controller))
+                    {
+                        controller = new RungController(this, entities[i]);
+                        _knownRungs[entities[i]] = controller;
+                    }
+                    Rungs.Insert(i, controller);
+                }
+                else if (Rungs.IndexOf(controller) != i)
+                {
+                    Rungs.Move(Rungs.IndexOf(controller), i);
+                }
+            }
         }
 
         public IlLadderPou IlLadderPou
@@ -94,16 +125,16 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramW
             set { SelectRung(value, false, true); }
         }
 
-        public IList<RungController> SelectedRungs
-        {
-            get { return Rungs.Where(r => r.IsRungSelected).ToList(); }
-        }
+        /// <summary>
+        /// The rungs selected together; the selected rung is one of them.
+        /// </summary>
+        public ObservableCollection<RungController> SelectedRungs { get; private set; }
 
         /// <summary>Columns of the ladder grid of every rung.</summary>
         public int ColumnCount
         {
             get { return _columnCount; }
-            set { if (_columnCount != value) { _columnCount = value; OnPropertyChanged("ColumnCount"); } }
+            set { if (_columnCount != value) { _columnCount = value; RaisePropertyChanged("ColumnCount"); } }
         }
 
         public LadderProgramElement SelectedTool
@@ -112,7 +143,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramW
             set
             {
                 _selectedTool = value ?? new LadderProgramElement(ProgramElementTypes.None);
-                OnPropertyChanged("SelectedTool");
+                RaisePropertyChanged("SelectedTool");
                 var handler = SelectedToolChanged;
                 if (handler != null) handler(this, EventArgs.Empty);
             }
@@ -122,7 +153,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramW
         public bool IsBranchMode
         {
             get { return _isBranchMode; }
-            set { if (_isBranchMode != value) { _isBranchMode = value; OnPropertyChanged("IsBranchMode"); } }
+            set { if (_isBranchMode != value) { _isBranchMode = value; RaisePropertyChanged("IsBranchMode"); } }
         }
 
         public bool IsBranchingEnabled()
@@ -147,13 +178,21 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramW
         {
             if (!addToSelection)
             {
-                foreach (var other in Rungs.Where(r => r != rung)) other.IsRungSelected = false;
+                foreach (var other in SelectedRungs.Where(r => r != rung).ToList())
+                {
+                    other.IsRungSelected = false;
+                    SelectedRungs.Remove(other);
+                }
             }
-            if (rung != null) rung.IsRungSelected = true;
+            if (rung != null)
+            {
+                rung.IsRungSelected = true;
+                if (!SelectedRungs.Contains(rung)) SelectedRungs.Add(rung);
+            }
             if (makeCurrent && _selectedRung != rung)
             {
                 _selectedRung = rung;
-                OnPropertyChanged("SelectedRung");
+                RaisePropertyChanged("SelectedRung");
             }
         }
 
@@ -163,6 +202,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramW
             if (rung.IsRungSelected && SelectedRungs.Count > 1)
             {
                 rung.IsRungSelected = false;
+                SelectedRungs.Remove(rung);
                 if (_selectedRung == rung) SelectRung(SelectedRungs.First(), true, true);
             }
             else
@@ -276,23 +316,13 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramW
 
         private void InsertRung(int index, RungController rung)
         {
-            index = Math.Min(index, Rungs.Count);
-            IlLadderPou.RungEntities.Insert(index, rung.Entity);
-            Rungs.Insert(index, rung);
-            RenumberRungs();
+            _knownRungs[rung.Entity] = rung;
+            IlLadderPou.RungEntities.Insert(Math.Min(index, IlLadderPou.RungEntities.Count), rung.Entity);
         }
 
         private void RemoveRung(RungController rung)
         {
-            rung.IsRungSelected = false;
             IlLadderPou.RungEntities.Remove(rung.Entity);
-            Rungs.Remove(rung);
-            RenumberRungs();
-        }
-
-        private void RenumberRungs()
-        {
-            for (int i = 0; i < Rungs.Count; i++) Rungs[i].Entity.RungIndex = i;
         }
 
         #endregion
@@ -411,7 +441,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramW
         /// </summary>
         public void ConvertSelectedPouExecute(string language, bool allRungs)
         {
-            var conversions = (allRungs ? Rungs.ToList() : SelectedRungs)
+            var conversions = (allRungs ? Rungs.ToList() : SelectedRungs.ToList())
                 .Select(r => r.CreateConversion(language)).Where(c => c != null).ToList();
             if (conversions.Count == 0) return;
             foreach (var conversion in conversions) conversion.Redo();
@@ -428,12 +458,6 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramW
             {
                 TransactionManager.Record(new UndoRedoCommand(description, undo, redo));
             }
-        }
-
-        protected void OnPropertyChanged(string name)
-        {
-            var handler = PropertyChanged;
-            if (handler != null) handler(this, new PropertyChangedEventArgs(name));
         }
     }
 }

@@ -55,11 +55,11 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramW
         public ISoMachineBasicContext Context { get; set; }
 
         /// <summary>
-        /// True when the project may be changed (no context: nothing forbids it).
+        /// True when neither the unit nor the project is protected against changes.
         /// </summary>
         public bool CanEdit
         {
-            get { return Context == null || Context.ApplicationContext.CanEditConfiguration; }
+            get { return IsUnlocked && (Context == null || Context.ApplicationContext.CanEditConfiguration); }
         }
 
         public UserFunctionPou UserFunctionPou
@@ -73,7 +73,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramW
             set
             {
                 _name = value;
-                OnPropertyChanged("Name");
+                RaisePropertyChanged("Name");
                 MarkModified();
             }
         }
@@ -84,7 +84,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramW
             set
             {
                 _description = value;
-                OnPropertyChanged("Description");
+                RaisePropertyChanged("Description");
                 MarkModified();
             }
         }
@@ -113,7 +113,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramW
                 if (_isModified != value)
                 {
                     _isModified = value;
-                    OnPropertyChanged("IsModified");
+                    RaisePropertyChanged("IsModified");
                 }
             }
         }
@@ -129,7 +129,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramW
                 {
                     return string.Format("'{0}' is not a valid name: a letter or '_' then up to 31 letters, digits or '_'.", Name);
                 }
-                var software = Context != null ? Context.CurrentProject.SoftwareConfiguration : null;
+                var software = Software ?? (Context != null ? Context.CurrentProject.SoftwareConfiguration : null);
                 if (software != null && software.UserFunctionPous.Cast<Entities.Program.Pou.PouBase>().Concat(software.UserFunctionBlockPous)
                         .Any(p => p != Pou && string.Equals(p.Name, Name, StringComparison.OrdinalIgnoreCase)))
                 {
@@ -262,7 +262,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramW
                     () => Restore(before), () => Restore(after)));
             }
             Update();
-            OnPropertyChanged("Properties");
+            RaisePropertyChanged("Properties");
         }
 
         public bool CancelUserFunctionPropertiesCanExecute()
@@ -408,7 +408,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramW
             var copy = (UserFunctionPouController)snapshot;
             copy.SaveEdited((UserFunctionPou)copy.Pou);
             Update();
-            OnPropertyChanged("Properties");
+            RaisePropertyChanged("Properties");
         }
     }
 }
