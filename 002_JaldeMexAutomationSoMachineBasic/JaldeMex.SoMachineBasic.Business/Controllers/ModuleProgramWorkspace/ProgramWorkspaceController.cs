@@ -109,10 +109,10 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramW
                         controller = new GrafcetController(Context, TransactionManager);
                         break;
                     case PouType.Step:
-                        controller = new StepPouController();
+                        controller = new StepPouController((Entities.Program.Pou.IlLadder.IlLadderPou)pou, TransactionManager);
                         break;
                     case PouType.Transition:
-                        controller = new TransitionPouController();
+                        controller = new TransitionPouController((Entities.Program.Pou.IlLadder.IlLadderPou)pou, TransactionManager);
                         break;
                     case PouType.UserFunction:
                         controller = new UserFunctionPouController((Entities.Program.Pou.UserFunction.UserFunctionPou)pou, TransactionManager) { Context = Context };

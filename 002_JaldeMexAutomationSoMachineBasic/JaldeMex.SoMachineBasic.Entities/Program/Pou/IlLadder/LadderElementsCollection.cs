@@ -5,7 +5,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.Program.Pou.IlLadder
     /// <summary>
     /// The Ladder elements of a rung.
     /// </summary>
-    public class LadderElementsCollection : ObservableCollectionEx<LadderEntity>
+    public class LadderElementsCollection : ObservableCollectionExtended<LadderEntity>
     {
     }
 }

@@ -8,7 +8,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.Program.Pou.IlLadder
     {
         public RungEntity()
         {
-            InstructionLines = new ObservableCollectionEx<InstructionLineEntity>();
+            InstructionLines = new ObservableCollectionExtended<InstructionLineEntity>();
             LadderElements = new LadderElementsCollection();
             IsLadder = true;
         }
@@ -27,7 +27,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.Program.Pou.IlLadder
         /// <summary>
         /// The rung in IL, one instruction a line.
         /// </summary>
-        public ObservableCollectionEx<InstructionLineEntity> InstructionLines { get; private set; }
+        public ObservableCollectionExtended<InstructionLineEntity> InstructionLines { get; private set; }
 
         /// <summary>
         /// The rung in Ladder, one graphic element a cell.
@@ -41,7 +41,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.Program.Pou.IlLadder
         {
             var clone = (RungEntity)MemberwiseClone();
             clone.Id = Guid.NewGuid();
-            clone.InstructionLines = new ObservableCollectionEx<InstructionLineEntity>(InstructionLines.Select(l => new InstructionLineEntity { InstructionLine = l.InstructionLine, Comment = l.Comment }));
+            clone.InstructionLines = new ObservableCollectionExtended<InstructionLineEntity>(InstructionLines.Select(l => new InstructionLineEntity { InstructionLine = l.InstructionLine, Comment = l.Comment }));
             clone.LadderElements = new LadderElementsCollection();
             foreach (var element in LadderElements)
             {

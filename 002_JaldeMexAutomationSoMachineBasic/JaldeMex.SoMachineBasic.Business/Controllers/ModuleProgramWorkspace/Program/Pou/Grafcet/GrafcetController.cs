@@ -613,8 +613,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramW
             }
             foreach (var pou in pous.Where(p => GrafcetElementControllers.All(c => c.Pou != p)))
             {
-                PouController controller = pou is GrafcetStepPou ? (PouController)new StepPouController() : new TransitionPouController();
-                controller.Pou = pou;
+                PouController controller = pou is GrafcetStepPou ? (PouController)new StepPouController(pou, TransactionManager) : new TransitionPouController(pou, TransactionManager);
                 GrafcetElementControllers.Add(controller);
             }
         }

@@ -1,4 +1,6 @@
 using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramWorkspace.Program.Pou.IlLadder;
+using JaldeMex.Automation.SoMachineBasic.Common.CommonCore.UndoRedo;
+using JaldeMex.Automation.SoMachineBasic.Entities.Program.Pou.IlLadder;
 
 namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramWorkspace.Program.Pou.Grafcet
 {
@@ -7,5 +9,9 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramW
     /// </summary>
     public class StepPouController : IlLadderController
     {
+        public StepPouController(IlLadderPou pou, ITransactionManager transactionManager)
+            : base(pou, transactionManager)
+        {
+        }
     }
 }

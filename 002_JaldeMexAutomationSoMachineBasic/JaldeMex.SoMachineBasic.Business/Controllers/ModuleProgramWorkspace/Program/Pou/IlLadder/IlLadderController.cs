@@ -35,7 +35,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramW
 
         public IlLadderController()
         {
-            Rungs = new ObservableCollectionEx<RungController>();
+            Rungs = new ObservableCollectionExtended<RungController>();
             SelectedRungs = new ObservableCollection<RungController>();
         }
 
@@ -116,7 +116,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramW
             get { return (IlLadderPou)Pou; }
         }
 
-        public ObservableCollectionEx<RungController> Rungs { get; private set; }
+        public ObservableCollectionExtended<RungController> Rungs { get; private set; }
 
         /// <summary>The rung the editor acts on; it is the only selected rung once set.</summary>
         public RungController SelectedRung
