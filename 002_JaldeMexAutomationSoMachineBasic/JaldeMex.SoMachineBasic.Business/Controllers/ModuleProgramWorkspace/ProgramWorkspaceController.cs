@@ -121,7 +121,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramW
                         controller = new UserFunctionBlockPouController((Entities.Program.Pou.UserFunctionBlock.UserFunctionBlockPou)pou, TransactionManager) { Context = Context };
                         break;
                     default:
-                        controller = new IlLadderController();
+                        controller = new IlLadderController((Entities.Program.Pou.IlLadder.IlLadderPou)pou, TransactionManager);
                         break;
                 }
                 controller.Software = CurrentProject.SoftwareConfiguration;
