@@ -38,7 +38,11 @@ namespace Tests.Part002
         {
             var pou = new UserFunctionPou { Name = "Scale" };
             _context.CurrentProject.SoftwareConfiguration.UserFunctionPous.Add(pou);
+            var selection = new List<string>();
+            _workspace.PropertyChanged += (s, e) => selection.Add(e.PropertyName);
             var controller = Open<UserFunctionPouController>(pou);
+            Assert.True(selection.IndexOf("SelectedPouControllerChanging") < selection.IndexOf("SelectedPouController"));
+            Assert.Contains("SelectedPouControllerChanging", selection);
             var changes = new List<string>();
             controller.PropertyChanged += (s, e) => changes.Add(e.PropertyName);
 

@@ -85,6 +85,12 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramW
             get { return _selectedPouController; }
             set
             {
+                if (_selectedPouController != value)
+                {
+                    // Sent while the outgoing editor is still selected, so that its views can
+                    // apply their pending changes first.
+                    RaisePropertyChanged("SelectedPouControllerChanging");
+                }
                 _selectedPouController = value;
                 KeepSelectedPouInSelection(value);
                 RaisePropertyChanged("SelectedPouController");
