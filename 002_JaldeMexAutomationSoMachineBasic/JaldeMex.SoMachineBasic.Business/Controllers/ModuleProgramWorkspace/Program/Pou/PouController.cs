@@ -1,5 +1,6 @@
 using System.ComponentModel;
 using JaldeMex.Automation.SoMachineBasic.Common.CommonCore.UndoRedo;
+using JaldeMex.Automation.SoMachineBasic.Entities;
 using JaldeMex.Automation.SoMachineBasic.Entities.Program;
 
 namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramWorkspace.Program.Pou
@@ -54,6 +55,20 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramW
         public bool IsLocked { get; set; }
 
         /// <summary>
+        /// The application context and open project, given by the workspace that opens the editor.
+        /// </summary>
+        public ISoMachineBasicContext Context { get; set; }
+
+        /// <summary>
+        /// True when neither the unit nor the project is protected against changes (no context:
+        /// only the unit's lock counts).
+        /// </summary>
+        public bool CanEdit
+        {
+            get { return IsUnlocked && (Context == null || Context.ApplicationContext.CanEditConfiguration); }
+        }
+
+        /// <summary>
         /// The worst message level of the unit after the last check.
         /// </summary>
         public Entities.Program.MessageLevel PouStatus
@@ -72,6 +87,11 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramW
         protected virtual void OnPouChanged()
         {
             RaisePropertyChanged("Pou");
+        }
+
+        protected void OnPropertyChanged(string propertyName)
+        {
+            RaisePropertyChanged(propertyName);
         }
 
         public void RaisePropertyChanged(string propertyName)

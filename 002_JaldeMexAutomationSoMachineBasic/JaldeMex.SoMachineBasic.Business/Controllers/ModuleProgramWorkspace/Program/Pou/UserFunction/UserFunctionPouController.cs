@@ -48,20 +48,6 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramW
             Pou = pou;
         }
 
-        /// <summary>
-        /// The application context and open project: the application's, unless the workspace that
-        /// opens the editor gives its own.
-        /// </summary>
-        public ISoMachineBasicContext Context { get; set; }
-
-        /// <summary>
-        /// True when neither the unit nor the project is protected against changes.
-        /// </summary>
-        public bool CanEdit
-        {
-            get { return IsUnlocked && (Context == null || Context.ApplicationContext.CanEditConfiguration); }
-        }
-
         public UserFunctionPou UserFunctionPou
         {
             get { return Pou as UserFunctionPou; }
