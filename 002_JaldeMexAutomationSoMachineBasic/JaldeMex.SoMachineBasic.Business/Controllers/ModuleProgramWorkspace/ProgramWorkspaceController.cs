@@ -119,6 +119,12 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramW
             get { return _selectedPouController; }
             set
             {
+                if (_selectedPouController != value)
+                {
+                    // Sent while the outgoing editor is still selected, so that its views can
+                    // apply their pending changes first.
+                    RaisePropertyChanged("SelectedPouControllerChanging");
+                }
                 _selectedPouController = value;
                 KeepSelectedPouInSelection(value);
                 RaisePropertyChanged("SelectedPouController");
@@ -149,10 +155,10 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramW
                         controller = new TransitionPouController((Entities.Program.Pou.IlLadder.IlLadderPou)pou, TransactionManager);
                         break;
                     case PouType.UserFunction:
-                        controller = new UserFunctionPouController { Context = Context, TransactionManager = TransactionManager };
+                        controller = new UserFunctionPouController((Entities.Program.Pou.UserFunction.UserFunctionPou)pou, TransactionManager) { Context = Context };
                         break;
                     case PouType.UserFunctionBlock:
-                        controller = new UserFunctionBlockPouController { Context = Context, TransactionManager = TransactionManager };
+                        controller = new UserFunctionBlockPouController((Entities.Program.Pou.UserFunctionBlock.UserFunctionBlockPou)pou, TransactionManager) { Context = Context };
                         break;
                     default:
                         controller = new IlLadderController((Entities.Program.Pou.IlLadder.IlLadderPou)pou, TransactionManager);
@@ -189,8 +195,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramW
         /// </summary>
         public void ReleaseRemovedPous()
         {
-            var software = CurrentProject.SoftwareConfiguration;
-            var pous = software.Pous.Concat(software.UserFunctionPous).Concat(software.UserFunctionBlockPous).ToList();
+            var pous = CurrentProject.SoftwareConfiguration.Pous;
             foreach (var controller in _pouControllers.Where(c => !pous.Contains(c.Pou)).ToList())
             {
                 _pouControllers.Remove(controller);

@@ -40,19 +40,6 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramW
         public SoftwareConfiguration Software { get; set; }
 
         /// <summary>
-        /// The application context and open project, given by the workspace that opens the editor.
-        /// </summary>
-        public ISoMachineBasicContext Context { get; set; }
-
-        /// <summary>
-        /// True when the project may be changed (no context: nothing forbids it).
-        /// </summary>
-        public bool CanEdit
-        {
-            get { return Context == null || Context.ApplicationContext.CanEditConfiguration; }
-        }
-
-        /// <summary>
         /// Where the changes to the unit are recorded for undo; none records nothing.
         /// </summary>
         public ITransactionManager TransactionManager { get; set; }
@@ -66,6 +53,20 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramW
         }
 
         public bool IsLocked { get; set; }
+
+        /// <summary>
+        /// The application context and open project, given by the workspace that opens the editor.
+        /// </summary>
+        public ISoMachineBasicContext Context { get; set; }
+
+        /// <summary>
+        /// True when neither the unit nor the project is protected against changes (no context:
+        /// only the unit's lock counts).
+        /// </summary>
+        public bool CanEdit
+        {
+            get { return IsUnlocked && (Context == null || Context.ApplicationContext.CanEditConfiguration); }
+        }
 
         /// <summary>
         /// The worst message level of the unit after the last check.
@@ -86,6 +87,11 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramW
         protected virtual void OnPouChanged()
         {
             RaisePropertyChanged("Pou");
+        }
+
+        protected void OnPropertyChanged(string propertyName)
+        {
+            RaisePropertyChanged(propertyName);
         }
 
         public void RaisePropertyChanged(string propertyName)

@@ -36,26 +36,16 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramW
 
         public UserFunctionPouController()
         {
-            _userFunctionObjects.CollectionChanged += OnEditedCollectionChanged;
-            _returnValues.CollectionChanged += OnEditedCollectionChanged;
+            Context = SoMachineBasicContext.Instance;
+            HookEditedCollection(_userFunctionObjects);
+            HookEditedCollection(_returnValues);
         }
 
-        /// <summary>
-        /// The application context and open project, given by the workspace that opens the editor.
-        /// </summary>
-        public ISoMachineBasicContext Context { get; set; }
-
-        /// <summary>
-        /// Where applied changes are recorded for undo/redo; none records nothing.
-        /// </summary>
-        public ITransactionManager TransactionManager { get; set; }
-
-        /// <summary>
-        /// True when the project may be changed (no context: nothing forbids it).
-        /// </summary>
-        public bool CanEdit
+        public UserFunctionPouController(UserFunctionPou pou, ITransactionManager transactionManager)
+            : this()
         {
-            get { return Context == null || Context.ApplicationContext.CanEditConfiguration; }
+            TransactionManager = transactionManager;
+            Pou = pou;
         }
 
         public UserFunctionPou UserFunctionPou
@@ -125,7 +115,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramW
                 {
                     return string.Format("'{0}' is not a valid name: a letter or '_' then up to 31 letters, digits or '_'.", Name);
                 }
-                var software = Context != null ? Context.CurrentProject.SoftwareConfiguration : null;
+                var software = Software ?? (Context != null ? Context.CurrentProject.SoftwareConfiguration : null);
                 if (software != null && software.UserFunctionPous.Cast<Entities.Program.Pou.PouBase>().Concat(software.UserFunctionBlockPous)
                         .Any(p => p != Pou && string.Equals(p.Name, Name, StringComparison.OrdinalIgnoreCase)))
                 {
@@ -311,6 +301,18 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramW
         {
             base.OnPouChanged();
             Update();
+        }
+
+        /// <summary>
+        /// Follows a collection of the working copy and the items it holds already.
+        /// </summary>
+        protected void HookEditedCollection<T>(ObservableCollection<T> collection)
+        {
+            collection.CollectionChanged += OnEditedCollectionChanged;
+            foreach (INotifyPropertyChanged item in collection)
+            {
+                item.PropertyChanged += OnEditedItemPropertyChanged;
+            }
         }
 
         /// <summary>
