@@ -36,5 +36,35 @@ namespace JaldeMex.Automation.SoMachineBasic.Common.CommonResources
         {
             get { return ResourceManager.GetString("Display_R4_Button", Culture); }
         }
+
+        public static string GrafcetStepAlreadyDefined
+        {
+            get { return ResourceManager.GetString("GrafcetStepAlreadyDefined", Culture); }
+        }
+
+        public static string GrafcetStepOutOfRange
+        {
+            get { return ResourceManager.GetString("GrafcetStepOutOfRange", Culture); }
+        }
+
+        public static string GrafcetStepInvalid
+        {
+            get { return ResourceManager.GetString("GrafcetStepInvalid", Culture); }
+        }
+
+        public static string GrafcetEndTransitionOneTooltip
+        {
+            get { return ResourceManager.GetString("GrafcetEndTransitionOneTooltip", Culture); }
+        }
+
+        public static string GrafcetEndTransitionMultTooltip
+        {
+            get { return ResourceManager.GetString("GrafcetEndTransitionMultTooltip", Culture); }
+        }
+
+        public static string NormalRung
+        {
+            get { return ResourceManager.GetString("NormalRung", Culture); }
+        }
     }
 }

@@ -58,6 +58,15 @@ namespace Northwoods.GoXam.Model
             return InsertLink(fromData, fromPort, toData, toPort);
         }
 
+        public void RemoveLink(LinkType linkData)
+        {
+            IList links = _linksSource as IList;
+            if (links != null)
+            {
+                links.Remove(linkData);
+            }
+        }
+
         protected virtual LinkType InsertLink(NodeType fromdata, PortKey fromparam, NodeType todata, PortKey toparam)
         {
             LinkType link = (LinkType)Activator.CreateInstance(typeof(LinkType));

@@ -11,6 +11,7 @@ namespace JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.ModuleProgramWork
     public class GrafcetLinkViewModel : INotifyPropertyChanged
     {
         private bool _isGhostLink;
+        private bool _isMoving;
 
         public GrafcetLinkViewModel()
         {
@@ -77,6 +78,22 @@ namespace JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.ModuleProgramWork
                 {
                     _isGhostLink = value;
                     RaisePropertyChanged("IsGhostLink");
+                }
+            }
+        }
+
+        /// <summary>
+        /// True while a node at one of its ends is being dragged.
+        /// </summary>
+        public bool IsMoving
+        {
+            get { return _isMoving; }
+            set
+            {
+                if (_isMoving != value)
+                {
+                    _isMoving = value;
+                    RaisePropertyChanged("IsMoving");
                 }
             }
         }

@@ -1,12 +1,8 @@
 using System.Windows;
-using JaldeMex.Automation.SoMachineBasic.Entities.Metadata.EventInterface;
 using JaldeMex.Automation.SoMachineBasic.Entities.Program.Pou.Grafcet;
 using JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.ModuleProgramWorkspace.ProgramEditor.Grafcet.Link;
 using JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.ModuleProgramWorkspace.ProgramEditor.Grafcet.Port;
-using Microsoft.Practices.Prism.PubSubEvents;
-using JaldeMex.Automation.SoMachineBasic.Entities.Program.Pou.Grafcet.LineChart;
 using JaldeMex.Automation.SoMachineBasic.Entities.Program;
-using JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.ModuleProgramWorkspace.View.Grafcet.Views;
 
 namespace JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.ModuleProgramWorkspace.ProgramEditor.Grafcet.Nodes
 {

@@ -47,6 +47,35 @@ namespace JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.ModuleProgramWork
             }
         }
 
+        /// <summary>
+        /// Links the output port kept for <paramref name="grafcetElement"/> to that element's input port.
+        /// </summary>
+        protected void CreateLink(IGrafcetElement grafcetElement)
+        {
+            GrafcetNodeViewModel next = grafcetElement == null ? null : _grafcetActions.GetViewModel(grafcetElement);
+            if (next != null)
+            {
+                GrafcetPortViewModel outputPort = this.CreateOrUpdatePortColumn(next, next.Column);
+                GrafcetPortViewModel inputPort = next.GetInputPortViewModel(this, outputPort.Column, false);
+                outputPort.Column = inputPort.Column;
+                _grafcetActions.AddLink(outputPort, inputPort);
+            }
+        }
+
+        /// <summary>
+        /// Removes the link to <paramref name="grafcetElement"/> and its output port.
+        /// </summary>
+        protected void RemoveLink(IGrafcetElement grafcetElement)
+        {
+            GrafcetNodeViewModel viewModel = grafcetElement == null ? null : _grafcetActions.GetViewModel(grafcetElement);
+            GrafcetPortViewModel outputPort = _grafcetOutputPortViewModel.FirstOrDefault(p => p.ParentElement == viewModel);
+            if (outputPort != null)
+            {
+                _grafcetActions.RemoveLink(outputPort);
+                _grafcetOutputPortViewModel.Remove(outputPort);
+            }
+        }
+
         protected void RemovePort(IGrafcetElement grafcetElement)
         {
             GrafcetNodeViewModel viewModel = _grafcetActions.GetViewModel(grafcetElement);

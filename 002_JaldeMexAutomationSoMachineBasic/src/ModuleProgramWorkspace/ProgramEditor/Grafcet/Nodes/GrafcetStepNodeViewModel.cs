@@ -8,7 +8,6 @@ using Microsoft.Practices.ServiceLocation;
 using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramWorkspace;
 using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramWorkspace.Grafcet;
 using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramWorkspace.Program.Pou.Grafcet;
-using JaldeMex.Automation.SoMachineBasic.Business.Mediators.Interface.Services;
 using JaldeMex.Automation.SoMachineBasic.Business.Services.Project;
 using JaldeMex.Automation.SoMachineBasic.Common.CommonCore.Collections;
 using JaldeMex.Automation.SoMachineBasic.Common.CommonResources;

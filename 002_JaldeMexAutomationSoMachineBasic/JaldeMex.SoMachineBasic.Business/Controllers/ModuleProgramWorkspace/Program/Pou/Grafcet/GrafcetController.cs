@@ -608,7 +608,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramW
             }
             foreach (var pou in pous.Where(p => GrafcetElementControllers.All(c => c.Pou != p)))
             {
-                PouController controller = pou is GrafcetStepPou ? (PouController)new StepPouController(pou, TransactionManager) : new TransitionPouController(pou, TransactionManager);
+                PouController controller = pou is GrafcetStepPou ? (PouController)new StepPouController(pou, TransactionManager) { GrafcetController = this } : new TransitionPouController(pou, TransactionManager) { GrafcetController = this };
                 controller.Context = Context;
                 GrafcetElementControllers.Add(controller);
             }

@@ -13,5 +13,10 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramW
             : base(pou, transactionManager)
         {
         }
+
+        /// <summary>
+        /// The controller of the chart that holds this element.
+        /// </summary>
+        public GrafcetController GrafcetController { get; set; }
     }
 }
