@@ -43,10 +43,12 @@ namespace Northwoods.GoXam
 
         private readonly ObservableCollection<Part> _selectedParts = new ObservableCollection<Part>();
         private DiagramTool _currentTool;
+        private Layout.DiagramLayout _layout;
 
         public Diagram()
         {
             Panel = new DiagramPanel(this);
+            Layout = new Layout.DiagramLayout();
             PartManager = new PartManager(this);
             Content = Panel;
             GridPattern = new GridPattern();
@@ -115,6 +117,19 @@ namespace Northwoods.GoXam
         }
 
         public DiagramPanel Panel { get; private set; }
+
+        public Layout.DiagramLayout Layout
+        {
+            get { return _layout; }
+            set
+            {
+                _layout = value;
+                if (value != null)
+                {
+                    value.Diagram = this;
+                }
+            }
+        }
 
         public PartManager PartManager { get; private set; }
 

@@ -124,6 +124,10 @@ namespace Northwoods.GoXam
                 child.Arrange(new Rect(new Point(at.X - Position.X, at.Y - Position.Y), child.DesiredSize));
             }
             RenderTransform = new ScaleTransform(Scale, Scale);
+            if (_diagram.Layout != null)
+            {
+                _diagram.Layout.DoLayout(_diagram.Nodes, _diagram.Links);
+            }
             _diagram.RaiseLayoutCompleted(!_initialLayoutDone);
             _initialLayoutDone = true;
             return finalSize;

@@ -18,6 +18,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Common.CommonCore.CopyService
         Rungs,
         IL,
         InstructionLine,
+        IL_Instruction = InstructionLine,
         IlLadderElement,
         Diagram,
         GrafcetElement,

@@ -17,7 +17,7 @@ using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramWorks
 using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramWorkspace.Program.Pou.Grafcet;
 using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramWorkspace.Program.Pou.IlLadder;
 using JaldeMex.Automation.SoMachineBasic.Common.CommonControls;
-using JaldeMex.Automation.SoMachineBasic.Common.CommonCore.CopyService;
+using CopyService = JaldeMex.Automation.SoMachineBasic.Common.CommonCore.CopyService;
 using JaldeMex.Automation.SoMachineBasic.Common.CommonCore.UserNotification;
 using JaldeMex.Automation.SoMachineBasic.Entities.Program.Pou.Grafcet;
 using JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.Events.Program;
