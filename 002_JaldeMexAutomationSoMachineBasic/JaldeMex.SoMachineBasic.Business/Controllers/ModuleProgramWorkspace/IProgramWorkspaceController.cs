@@ -16,6 +16,11 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramW
         PouController GetPouController(PouBase pou);
 
         /// <summary>
+        /// The open editor of a ladder/IL unit, also of a step or transition of a chart.
+        /// </summary>
+        Program.Pou.IlLadder.IlLadderController GetPouController(Entities.Program.Pou.IlLadder.IlLadderPou pou);
+
+        /// <summary>
         /// The open editor of the POU with this id, also of a step or transition of a chart.
         /// </summary>
         PouController GetPouController(System.Guid pouId);

@@ -16,6 +16,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramW
         CpuBehaviour,
         MemoryConsumption,
         UserFunction,
-        UserFunctionBlock
+        UserFunctionBlock,
+        Industrial
     }
 }

@@ -20,5 +20,13 @@ namespace JaldeMex.Automation.SoMachineBasic.Common.CommonCore.ManagementLevel
         {
             return level >= Entities.ManagementLevel.AnalogIOLevel;
         }
+
+        /// <summary>
+        /// Loop conditions outside transition rungs need the highest functional level.
+        /// </summary>
+        public static bool SupportsLoopsConditions(this Entities.ManagementLevel level)
+        {
+            return level >= Entities.ManagementLevel.AnalogIOLevel;
+        }
     }
 }
