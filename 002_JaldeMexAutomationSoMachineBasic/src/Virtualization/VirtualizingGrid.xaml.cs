@@ -23,7 +23,6 @@ using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramWorks
 using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramWorkspace.Program.Pou.IlLadder;
 using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramWorkspace.Program.Pou.Grafcet;
 using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramWorkspace.IL;
-using JaldeMex.Automation.SoMachineBasic.Common.CommonCore.Services;
 
 namespace JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.Virtualization
 {

@@ -37,6 +37,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramW
         {
             PouController = pouController;
             Entity = entity;
+            RungViewModel = new RungViewModel(entity);
             LadderElements = new ObservableCollectionExtended<LadderElementViewModel>(entity.LadderElements.Select(e => new LadderElementViewModel(e, this)));
             InstructionLines = new ObservableCollectionExtended<InstructionLineViewModel>(entity.InstructionLines.Select(l => new InstructionLineViewModel(l, this)));
             entity.IsLadder = entity.LadderElements.Any(l => l.ElementType != ProgramElementTypes.None)
@@ -57,6 +58,16 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramW
         public PouController PouController { get; private set; }
 
         public RungEntity Entity { get; private set; }
+
+        public RungViewModel RungViewModel { get; private set; }
+
+        /// <summary>
+        /// Gets the application state (connection, edition rights) of the POU's project, or null.
+        /// </summary>
+        public Entities.IApplicationContext ApplicationContext
+        {
+            get { return PouController != null && PouController.Context != null ? PouController.Context.ApplicationContext : null; }
+        }
 
         /// <summary>
         /// True while the template function blocks of the rung are being set up; the unit

@@ -17,6 +17,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.SystemSettings
             ActivationSettingsViewModel = new ActivationSettingsViewModel();
             SmartCodingSettingsViewModel = new SmartCodingSettingsViewModel();
             _currentSystemSettingsViewModel = GeneralSettingsViewModel;
+            Ladder.LadderSettings.Apply(LadderEditorSettingsViewModel);
         }
 
         public GeneralSettingsViewModel GeneralSettingsViewModel { get; private set; }
@@ -55,6 +56,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.SystemSettings
             {
                 page.Save();
             }
+            Ladder.LadderSettings.Apply(LadderEditorSettingsViewModel);
         }
 
         public bool CancelCommandCanExecute()

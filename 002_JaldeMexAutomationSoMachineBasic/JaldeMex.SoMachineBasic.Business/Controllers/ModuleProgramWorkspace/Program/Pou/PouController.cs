@@ -1,3 +1,4 @@
+using System.Collections.ObjectModel;
 using System.ComponentModel;
 using JaldeMex.Automation.SoMachineBasic.Common.CommonCore.UndoRedo;
 using JaldeMex.Automation.SoMachineBasic.Entities;
@@ -14,6 +15,11 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramW
         private Entities.Program.MessageLevel _pouStatus;
 
         public event PropertyChangedEventHandler PropertyChanged;
+
+        /// <summary>
+        /// The rungs selected in the unit's editor, in selection order (empty for units without rungs).
+        /// </summary>
+        public ObservableCollection<RungController> SelectedRungs { get; } = new ObservableCollection<RungController>();
 
         /// <summary>
         /// The POU of the project this controller edits.

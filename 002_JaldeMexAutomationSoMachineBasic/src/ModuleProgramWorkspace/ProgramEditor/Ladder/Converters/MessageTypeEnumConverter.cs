@@ -3,7 +3,6 @@ namespace JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.ModuleProgramWork
     using System;
     using System.Globalization;
     using System.Windows.Data;
-    using JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.Controllers;
     using JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.FunctionBlocks.Enums;
     using JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.Resources;
 

@@ -36,7 +36,6 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramW
         public IlLadderController()
         {
             Rungs = new ObservableCollectionExtended<RungController>();
-            SelectedRungs = new ObservableCollection<RungController>();
         }
 
         public IlLadderController(IlLadderPou pou, ITransactionManager transactionManager)
@@ -128,7 +127,6 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramW
         /// <summary>
         /// The rungs selected together; the selected rung is one of them.
         /// </summary>
-        public ObservableCollection<RungController> SelectedRungs { get; private set; }
 
         /// <summary>Columns of the ladder grid of every rung.</summary>
         public int ColumnCount
