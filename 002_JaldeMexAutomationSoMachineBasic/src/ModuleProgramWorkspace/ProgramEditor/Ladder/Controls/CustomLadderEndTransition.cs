@@ -1,6 +1,5 @@
 using System.Windows;
 using System.Windows.Controls;
-using JaldeMex.Automation.SoMachineBasic.UI.Common.CommonResources.Diagnostics;
 
 namespace JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.ModuleProgramWorkspace.ProgramEditor.Ladder.Controls
 {
