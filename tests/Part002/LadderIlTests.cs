@@ -1,4 +1,10 @@
+using System;
+using System.IO;
 using System.Linq;
+using System.Windows.Input;
+using JaldeMex.Automation.SoMachineBasic.Business.Controllers.SystemSettings;
+using JaldeMex.Automation.SoMachineBasic.Business.Controllers.SystemSettings.Ladder;
+using JaldeMex.Automation.SoMachineBasic.Business.Helpers;
 using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramWorkspace;
 using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramWorkspace.Ladder;
 using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramWorkspace.Program.Pou.IlLadder;
@@ -147,6 +153,50 @@ namespace Tests.Part002
             _transactions.Undo();
             Assert.Equal(new[] { first, second }, _controller.Rungs);
             Assert.Equal(new[] { 0, 1 }, _pou.RungEntities.Select(r => r.RungIndex));
+        }
+
+        [Fact]
+        public void Job10_LadderSettings_ShortcutSetAndGridFromSystemSettings()
+        {
+            UserDataHelper.FilePath = Path.Combine(Path.GetTempPath(), "ld" + Guid.NewGuid().ToString("N"), "UserData.xml");
+            var settings = new SystemSettingsController();
+            int gridChanges = 0;
+            EventHandler onGrid = (s, e) => gridChanges++;
+            LadderSettings.GridLinesStyleChanged += onGrid;
+            try
+            {
+                settings.LadderEditorSettingsViewModel.ShortcutSetName = "Melsoft";
+                settings.LadderEditorSettingsViewModel.GridVisible = false;
+                settings.ApplyCommandExecute();
+
+                Assert.Same(DefaultShortcutSets.MelsoftShortcutSet, LadderSettings.ShortcutSet);
+                Assert.Equal(LadderAction.ContactNO, LadderSettings.ShortcutSet.Find(Key.F5, ModifierKeys.None).Action);
+                Assert.Equal(LadderAction.ParallelContactNO, LadderSettings.ShortcutSet.Find(Key.F5, ModifierKeys.Shift).Action);
+                Assert.Null(LadderSettings.ShortcutSet.Find(Key.F2, ModifierKeys.None));
+                Assert.Equal(GridLinesStyle.None, LadderSettings.GridLinesStyle);
+                Assert.Equal(1, gridChanges);
+
+                // An unknown set name falls back to the default set; a shown grid gets its style back.
+                settings.LadderEditorSettingsViewModel.ShortcutSetName = "Unknown";
+                settings.LadderEditorSettingsViewModel.GridVisible = true;
+                settings.ApplyCommandExecute();
+                Assert.Same(DefaultShortcutSets.SoMachineShortcutSet, LadderSettings.ShortcutSet);
+                Assert.Equal(GridLinesStyle.Dot, LadderSettings.GridLinesStyle);
+                Assert.Equal(2, gridChanges);
+            }
+            finally
+            {
+                LadderSettings.GridLinesStyleChanged -= onGrid;
+            }
+        }
+
+        [Fact]
+        public void Job10_Shortcut_AlternativeKeyMatchesOnlyWithItsModifiers()
+        {
+            var contact = DefaultShortcutSets.SysmacShortcutSet.Find(Key.C, ModifierKeys.Shift);
+            Assert.Equal(LadderAction.ContactNO, contact.Action);
+            Assert.Equal("Shift+C", contact.AlternativeShortcutKey);
+            Assert.Null(DefaultShortcutSets.SysmacShortcutSet.Find(Key.C, ModifierKeys.Control));
         }
 
         /// <summary>Types IL lines the way the IL editor does: Enter opens a new line after the edited one.</summary>
