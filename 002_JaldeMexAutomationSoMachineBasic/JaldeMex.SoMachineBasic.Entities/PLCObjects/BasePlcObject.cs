@@ -9,6 +9,10 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects
     public class BasePlcObject : INotifyPropertyChanged
     {
         private string _address;
+        private int _index;
+        private bool _isAllocated;
+        private string _symbol;
+        private string _comment;
 
         public event PropertyChangedEventHandler PropertyChanged;
 
@@ -20,6 +24,64 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects
                 _address = value;
                 OnPropertyChanged("Address");
             }
+        }
+
+        /// <summary>
+        /// The number of the object in its kind (5 for %TM5).
+        /// </summary>
+        public int Index
+        {
+            get { return _index; }
+            protected set
+            {
+                _index = value;
+                OnPropertyChanged("Index");
+            }
+        }
+
+        /// <summary>
+        /// True when the object lies inside the memory the program reserves for its kind.
+        /// </summary>
+        public bool IsAllocated
+        {
+            get { return _isAllocated; }
+            set
+            {
+                if (_isAllocated != value)
+                {
+                    _isAllocated = value;
+                    OnPropertyChanged("IsAllocated");
+                }
+            }
+        }
+
+        public string Symbol
+        {
+            get { return _symbol; }
+            set
+            {
+                _symbol = value;
+                OnPropertyChanged("Symbol");
+            }
+        }
+
+        public string Comment
+        {
+            get { return _comment; }
+            set
+            {
+                _comment = value;
+                OnPropertyChanged("Comment");
+            }
+        }
+
+        /// <summary>
+        /// True while the object keeps its default state: no symbol, no comment and no value of
+        /// its own, so nothing of it needs saving.
+        /// </summary>
+        public virtual bool IsObjectByDefault()
+        {
+            return string.IsNullOrEmpty(Symbol) && string.IsNullOrEmpty(Comment);
         }
 
         protected void OnPropertyChanged(string propertyName)

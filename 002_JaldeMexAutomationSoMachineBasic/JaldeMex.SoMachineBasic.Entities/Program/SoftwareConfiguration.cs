@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Collections.ObjectModel;
 using System.Collections.Specialized;
 using System.Linq;
+using JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects;
 using JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.SimpleObjects;
 using JaldeMex.Automation.SoMachineBasic.Entities.Program.Pou;
 using JaldeMex.Automation.SoMachineBasic.Entities.Program.Pou.UserFunction;
@@ -25,6 +26,13 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.Program
             WatchLists = new ObservableCollection<WatchListEntity>();
             EventTasks = new ObservableCollection<TaskEntity>();
             GrafcetSteps = new ObservableCollection<GrafcetStep>(Enumerable.Range(0, DefaultGrafcetStepCount).Select(i => new GrafcetStep(i)));
+            CpuBehavior = new CpuBehaviorConfiguration();
+            MemoryBits = new ObservableCollection<MemoryBit>();
+            Timers = new ObservableCollection<TimerTM>();
+            Counters = new ObservableCollection<Counter>();
+            MemoryBitsMemoryAllocation = new MemoryAllocationEntity();
+            TimersMemoryAllocation = new MemoryAllocationEntity();
+            CountersMemoryAllocation = new MemoryAllocationEntity();
             MastPous = Track(new ObservableCollection<PouBase>());
             PeriodicPous = Track(new ObservableCollection<PeriodicPou>());
             EventPous = Track(new ObservableCollection<EventPou>());
@@ -78,6 +86,24 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.Program
         /// The Grafcet step bits of the program's global variable list.
         /// </summary>
         public ObservableCollection<GrafcetStep> GrafcetSteps { get; private set; }
+
+        public CpuBehaviorConfiguration CpuBehavior { get; private set; }
+
+        /// <summary>
+        /// The memory bits %Mi, timers %TMi and counters %Ci reserved by the program, in index
+        /// order, with how each kind is allocated.
+        /// </summary>
+        public ObservableCollection<MemoryBit> MemoryBits { get; private set; }
+
+        public ObservableCollection<TimerTM> Timers { get; private set; }
+
+        public ObservableCollection<Counter> Counters { get; private set; }
+
+        public MemoryAllocationEntity MemoryBitsMemoryAllocation { get; private set; }
+
+        public MemoryAllocationEntity TimersMemoryAllocation { get; private set; }
+
+        public MemoryAllocationEntity CountersMemoryAllocation { get; private set; }
 
         public bool IsProgramValid { get; set; }
 

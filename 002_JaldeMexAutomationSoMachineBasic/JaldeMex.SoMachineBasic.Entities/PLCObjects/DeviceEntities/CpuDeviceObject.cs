@@ -13,7 +13,10 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.DeviceEntities
         {
             HighSpeedCounters = new ObservableCollection<HighSpeedCounter>();
             PulseTrainOutputs = new ObservableCollection<PulseTrainOutput>();
+            TechnicalConfiguration = new TechnicalConfiguration();
         }
+
+        public TechnicalConfiguration TechnicalConfiguration { get; private set; }
 
         public ObservableCollection<HighSpeedCounter> HighSpeedCounters { get; private set; }
 

@@ -5,8 +5,6 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.IOObjects
     /// </summary>
     public class IoObject : BasePlcObject
     {
-        public string Symbol { get; set; }
-
         public int Channel { get; set; }
     }
 }

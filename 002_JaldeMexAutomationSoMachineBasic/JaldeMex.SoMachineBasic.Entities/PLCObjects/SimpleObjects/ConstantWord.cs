@@ -16,7 +16,5 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.SimpleObjects
                 OnPropertyChanged("Value");
             }
         }
-
-        public string Symbol { get; set; }
     }
 }

@@ -7,15 +7,12 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.SimpleObjects
     public class GrafcetStep : BasePlcObject
     {
         private bool _defined;
-        private bool _isAllocated;
 
         public GrafcetStep(int index)
         {
             Index = index;
             Address = "%X" + index;
         }
-
-        public int Index { get; private set; }
 
         public bool Defined
         {
@@ -26,19 +23,6 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.SimpleObjects
                 {
                     _defined = value;
                     OnPropertyChanged("Defined");
-                }
-            }
-        }
-
-        public bool IsAllocated
-        {
-            get { return _isAllocated; }
-            set
-            {
-                if (_isAllocated != value)
-                {
-                    _isAllocated = value;
-                    OnPropertyChanged("IsAllocated");
                 }
             }
         }

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Diagnostics.CodeAnalysis;
 using System.Windows.Controls;
 using Xceed.Wpf.DataGrid;
-using JaldeMex.Automation.SoMachineBasic.Entities.NetworkObject.DriveObject;
 using JaldeMex.CustomerSoftware.Pace.CSGridControl;
 
 namespace JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.ModuleProgramWorkspace.Mapping.NetworkObjects

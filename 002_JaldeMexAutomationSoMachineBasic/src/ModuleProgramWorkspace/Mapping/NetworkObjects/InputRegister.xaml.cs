@@ -8,10 +8,7 @@ using System.Diagnostics.CodeAnalysis;
 using System.Windows;
 using System.Windows.Controls;
 using Xceed.Wpf.DataGrid;
-using JaldeMex.Automation.SoMachineBasic.Business.Catalog;
 using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramWorkspace;
-using JaldeMex.Automation.SoMachineBasic.Entities.NetworkObject;
-using JaldeMex.Automation.SoMachineBasic.Entities.NetworkObject.ExpansionRack;
 using JaldeMex.CustomerSoftware.Pace.CSGridControl;
 
 namespace JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.ModuleProgramWorkspace.Mapping.NetworkObjects

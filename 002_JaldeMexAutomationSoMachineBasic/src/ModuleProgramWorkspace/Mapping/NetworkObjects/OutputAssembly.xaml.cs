@@ -9,7 +9,6 @@ using JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.Resources;
 using Xceed.Wpf.DataGrid;
 using JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.ModuleProgramWorkspace.Mapping.SimpleObjects;
 using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramWorkspace;
-using JaldeMex.Automation.SoMachineBasic.Entities.NetworkObject.AssemblyObject;
 using JaldeMex.CustomerSoftware.Pace.CSGridControl;
 
 namespace JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.ModuleProgramWorkspace.Mapping.NetworkObjects

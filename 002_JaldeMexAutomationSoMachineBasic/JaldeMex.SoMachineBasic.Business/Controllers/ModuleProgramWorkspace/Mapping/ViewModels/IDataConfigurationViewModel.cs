@@ -1,3 +1,5 @@
+using JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects;
+
 namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramWorkspace.Mapping.ViewModels
 {
     /// <summary>
@@ -5,5 +7,27 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramW
     /// </summary>
     public interface IDataConfigurationViewModel
     {
+        BasePlcObject BaseObject { get; }
+
+        /// <summary>
+        /// The view model whose properties the configuration form shows (itself, or the one a
+        /// wrapper holds).
+        /// </summary>
+        IDataConfigurationViewModel ConcreteViewModel { get; }
+
+        bool IsEditableOnline { get; }
+
+        /// <summary>
+        /// Some edited value differs from the object.
+        /// </summary>
+        bool DeepDirty { get; }
+
+        bool IsValid { get; }
+
+        bool Apply();
+
+        void Cancel();
+
+        void UnsubscribeEvent();
     }
 }

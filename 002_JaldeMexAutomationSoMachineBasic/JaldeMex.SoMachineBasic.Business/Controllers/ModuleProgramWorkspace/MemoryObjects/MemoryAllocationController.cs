@@ -1,0 +1,96 @@
+using System;
+using System.Collections.Generic;
+using System.Collections.ObjectModel;
+using System.Linq;
+using System.Text.RegularExpressions;
+using JaldeMex.Automation.SoMachineBasic.Entities;
+using JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects;
+using JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.SimpleObjects;
+using JaldeMex.Automation.SoMachineBasic.Entities.Program;
+
+namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramWorkspace.MemoryObjects
+{
+    /// <summary>
+    /// Reserves the memory bits, timers and counters of the program: from the addresses the
+    /// program uses (automatic allocation) or up to a forced count (manual allocation). The lists
+    /// of the software configuration grow to the reserved count; objects beyond it stay listed
+    /// only while they hold a symbol, comment or setting of their own, and are not allocated.
+    /// </summary>
+    public class MemoryAllocationController
+    {
+        private static readonly Regex AddressPattern = new Regex(@"^%(M|TM|C)(\d+)", RegexOptions.IgnoreCase);
+
+        private readonly SoftwareConfiguration _configuration;
+
+        public MemoryAllocationController(SoftwareConfiguration configuration)
+        {
+            _configuration = configuration;
+        }
+
+        /// <summary>
+        /// Sets how one kind ("M", "TM" or "C") is reserved; a manual count cannot be negative.
+        /// </summary>
+        public void SetAllocation(string kind, AllocationModeEnum mode, int forcedCount)
+        {
+            if (forcedCount < 0)
+            {
+                throw new ArgumentOutOfRangeException("forcedCount");
+            }
+            var allocation = GetAllocation(kind);
+            allocation.Allocation = mode;
+            allocation.ForcedCount = forcedCount;
+        }
+
+        /// <summary>
+        /// Reserves every kind from the addresses the program uses (such as "%M3", "%TM0.Q").
+        /// </summary>
+        public void Allocate(IEnumerable<string> usedAddresses)
+        {
+            var highest = new Dictionary<string, int>(StringComparer.OrdinalIgnoreCase) { { "M", -1 }, { "TM", -1 }, { "C", -1 } };
+            foreach (var address in usedAddresses ?? Enumerable.Empty<string>())
+            {
+                var match = AddressPattern.Match(address ?? string.Empty);
+                int index;
+                if (match.Success && int.TryParse(match.Groups[2].Value, out index))
+                {
+                    var kind = match.Groups[1].Value.ToUpperInvariant();
+                    highest[kind] = Math.Max(highest[kind], index);
+                }
+            }
+            Resize(_configuration.MemoryBits, _configuration.MemoryBitsMemoryAllocation.GetAllocatedCount(highest["M"]), i => new MemoryBit(i));
+            Resize(_configuration.Timers, _configuration.TimersMemoryAllocation.GetAllocatedCount(highest["TM"]), i => new TimerTM(i));
+            Resize(_configuration.Counters, _configuration.CountersMemoryAllocation.GetAllocatedCount(highest["C"]), i => new Counter(i));
+        }
+
+        private MemoryAllocationEntity GetAllocation(string kind)
+        {
+            switch ((kind ?? string.Empty).ToUpperInvariant())
+            {
+                case "M":
+                    return _configuration.MemoryBitsMemoryAllocation;
+                case "TM":
+                    return _configuration.TimersMemoryAllocation;
+                case "C":
+                    return _configuration.CountersMemoryAllocation;
+                default:
+                    throw new ArgumentException("Unknown kind of memory object: " + kind, "kind");
+            }
+        }
+
+        private static void Resize<T>(ObservableCollection<T> objects, int count, Func<int, T> create) where T : BasePlcObject
+        {
+            for (int i = objects.Count; i < count; i++)
+            {
+                objects.Add(create(i));
+            }
+            for (int i = objects.Count - 1; i >= count && objects[i].IsObjectByDefault(); i--)
+            {
+                objects.RemoveAt(i);
+            }
+            foreach (var item in objects)
+            {
+                item.IsAllocated = item.Index < count;
+            }
+        }
+    }
+}

@@ -1,0 +1,186 @@
+using System.Collections.Generic;
+using System.Collections.ObjectModel;
+using System.Linq;
+using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramWorkspace.Mapping;
+using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramWorkspace.Mapping.ViewModels;
+using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramWorkspace.MemoryObjects;
+using JaldeMex.Automation.SoMachineBasic.Business.Services.IndexedFunctionBlock;
+using JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects;
+using JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.DeviceEntities;
+
+namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramWorkspace
+{
+    /// <summary>
+    /// The mapping views: the rows (data objects) of the selected kind of object, the selected
+    /// row, applying or cancelling their edits, memory allocation and new instance numbers.
+    /// </summary>
+    public partial class ProgramWorkspaceController
+    {
+        private ObservableCollection<IDataConfigurationViewModel> _allDataObjectsVm = new ObservableCollection<IDataConfigurationViewModel>();
+        private IDataConfigurationViewModel _selectedDataObjectVm;
+        private MemoryAllocationController _memoryAllocation;
+        private IIndexedFunctionBlockService _indexedFunctionBlockService;
+
+        public ObservableCollection<IDataConfigurationViewModel> AllDataObjectsVm
+        {
+            get { return _allDataObjectsVm; }
+            private set
+            {
+                RaisePropertyChanged("AllDataObjectsVmChanging");
+                _allDataObjectsVm = value;
+                RaisePropertyChanged("AllDataObjectsVm");
+            }
+        }
+
+        public IDataConfigurationViewModel SelectedDataObjectVm
+        {
+            get { return _selectedDataObjectVm; }
+            set
+            {
+                _selectedDataObjectVm = value;
+                RaisePropertyChanged("SelectedDataObjectVm");
+            }
+        }
+
+        /// <summary>
+        /// Objects are dragged from the mapping grids into the program only while it can be edited.
+        /// </summary>
+        public bool IsDragAllowed
+        {
+            get { return !ApplicationContext.IsLocked && !ApplicationContext.OperationInProgress; }
+        }
+
+        public MemoryAllocationController MemoryAllocation
+        {
+            get { return _memoryAllocation ?? (_memoryAllocation = new MemoryAllocationController(CurrentProject.SoftwareConfiguration)); }
+        }
+
+        public IIndexedFunctionBlockService IndexedFunctionBlockService
+        {
+            get { return _indexedFunctionBlockService ?? (_indexedFunctionBlockService = new IndexedFunctionBlockService()); }
+            set { _indexedFunctionBlockService = value; }
+        }
+
+        public bool HasMappingChanges
+        {
+            get { return AllDataObjectsVm.Any(vm => vm.DeepDirty); }
+        }
+
+        /// <summary>
+        /// Fills the rows with the objects of the selected mapping type; the previous rows stop
+        /// following their objects.
+        /// </summary>
+        public void UpdateDataObjectsViewModel()
+        {
+            foreach (var old in AllDataObjectsVm)
+            {
+                old.UnsubscribeEvent();
+            }
+            var software = CurrentProject.SoftwareConfiguration;
+            var cpu = CurrentProject.HardwareConfiguration.Plc.Cpu;
+            IEnumerable<IDataConfigurationViewModel> rows;
+            switch (SelectedMappingType)
+            {
+                case ProgramTreeItemType.MemoryBit:
+                case ProgramTreeItemType.MemoryBitObject:
+                    rows = software.MemoryBits.Select(o => Row(new PlcObjectViewModel(o)));
+                    break;
+                case ProgramTreeItemType.GrafcetStep:
+                    rows = software.GrafcetSteps.Select(o => Row(new PlcObjectViewModel(o)));
+                    break;
+                case ProgramTreeItemType.Timer:
+                case ProgramTreeItemType.TimersConfiguration:
+                    var oneMsTimers = cpu == null ? 0 : cpu.TechnicalConfiguration.NumberOf1MsTimerBase;
+                    rows = software.Timers.Select(o => Row(new TimerViewModel(o, oneMsTimers)));
+                    break;
+                case ProgramTreeItemType.Counter:
+                case ProgramTreeItemType.CounterConfiguration:
+                    rows = software.Counters.Select(o => Row(new CounterViewModel(o)));
+                    break;
+                case ProgramTreeItemType.IoScanningDigitalInputNode:
+                    rows = Devices(cpu).SelectMany(d => d.DigitalInputs).Select(o => Row(new PlcObjectViewModel(o)));
+                    break;
+                case ProgramTreeItemType.IoScanningDigitalOutputNode:
+                    rows = Devices(cpu).SelectMany(d => d.DigitalOutputs).Select(o => Row(new PlcObjectViewModel(o)));
+                    break;
+                case ProgramTreeItemType.IoScanningAnalogInputNode:
+                    rows = Devices(cpu).SelectMany(d => d.AnalogInputs).Select(o => Row(new PlcObjectViewModel(o)));
+                    break;
+                case ProgramTreeItemType.IoScanningAnalogOutputNode:
+                    rows = Devices(cpu).SelectMany(d => d.AnalogOutputs).Select(o => Row(new PlcObjectViewModel(o)));
+                    break;
+                default:
+                    rows = Enumerable.Empty<IDataConfigurationViewModel>();
+                    break;
+            }
+            AllDataObjectsVm = new ObservableCollection<IDataConfigurationViewModel>(rows);
+            SelectedDataObjectVm = AllDataObjectsVm.FirstOrDefault();
+        }
+
+        /// <summary>
+        /// Writes every edited row to its object; nothing is written while one row is invalid.
+        /// </summary>
+        public bool ApplyMappingChanges()
+        {
+            var edited = AllDataObjectsVm.Where(vm => vm.DeepDirty).ToList();
+            if (edited.Any(vm => !vm.IsValid))
+            {
+                return false;
+            }
+            edited.ForEach(vm => vm.Apply());
+            RaisePropertyChanged("HasMappingChanges");
+            return true;
+        }
+
+        public void CancelMappingChanges()
+        {
+            foreach (var vm in AllDataObjectsVm)
+            {
+                vm.Cancel();
+            }
+            RaisePropertyChanged("HasMappingChanges");
+        }
+
+        /// <summary>
+        /// The index a new timer ("%TM") or counter ("%C") placed in the program takes.
+        /// </summary>
+        public int GetNewInstanceIndex(string prefix, IEnumerable<string> usedAddresses)
+        {
+            var software = CurrentProject.SoftwareConfiguration;
+            IEnumerable<BasePlcObject> instances = prefix == "%TM" ? software.Timers.Cast<BasePlcObject>()
+                : prefix == "%C" ? software.Counters.Cast<BasePlcObject>()
+                : Enumerable.Empty<BasePlcObject>();
+            return IndexedFunctionBlockService.GetFreeIndex(prefix, instances, usedAddresses);
+        }
+
+        private IDataConfigurationViewModel Row<T>(DataConfigurationViewModelBase<T> row) where T : BasePlcObject
+        {
+            row.SymbolScope = SymbolledObjects();
+            return row;
+        }
+
+        /// <summary>
+        /// Every object that can hold a symbol, read again at each check.
+        /// </summary>
+        private IEnumerable<BasePlcObject> SymbolledObjects()
+        {
+            var software = CurrentProject.SoftwareConfiguration;
+            return Context.PlcObjects
+                .Concat(software.MemoryBits).Concat(software.GrafcetSteps).Concat(software.Timers).Concat(software.Counters)
+                .Concat(Devices(CurrentProject.HardwareConfiguration.Plc.Cpu).SelectMany(d =>
+                    d.DigitalInputs.Cast<BasePlcObject>().Concat(d.DigitalOutputs).Concat(d.AnalogInputs).Concat(d.AnalogOutputs)));
+        }
+
+        private IEnumerable<DeviceObject> Devices(CpuDeviceObject cpu)
+        {
+            if (cpu != null)
+            {
+                yield return cpu;
+            }
+            foreach (var extension in CurrentProject.HardwareConfiguration.Plc.Extensions.Where(e => e != null))
+            {
+                yield return extension;
+            }
+        }
+    }
+}

@@ -1,0 +1,129 @@
+using System.Linq;
+using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramWorkspace;
+using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramWorkspace.Mapping;
+using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramWorkspace.Mapping.ViewModels;
+using JaldeMex.Automation.SoMachineBasic.Common.CommonCore.UndoRedo;
+using JaldeMex.Automation.SoMachineBasic.Entities;
+using JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects;
+using JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.DeviceEntities;
+using JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.Enums;
+using JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.IOObjects;
+using Xunit;
+
+namespace Tests.Part002
+{
+    /// <summary>
+    /// Part 002, jobs 15, 17 and 18: the mapping rows of ProgramWorkspaceController (the base of
+    /// ProgramWorkspacePresenter, which the mapping grids bind to), memory allocation and instance
+    /// numbering.
+    /// </summary>
+    public class MappingTests
+    {
+        private readonly Context _context = new Context();
+        private readonly ProgramWorkspaceController _controller;
+
+        public MappingTests()
+        {
+            var cpu = new CpuDeviceObject();
+            cpu.TechnicalConfiguration.NumberOf1MsTimerBase = 2;
+            cpu.DigitalInputs.Add(new DigitalInput { Address = "%I0.0" });
+            cpu.DigitalInputs.Add(new DigitalInput { Address = "%I0.1", Symbol = "StartButton" });
+            _context.CurrentProject.HardwareConfiguration.Plc.Cpu = cpu;
+            _controller = new ProgramWorkspaceController(_context, new TransactionManager());
+        }
+
+        [Fact]
+        public void MemoryBitsAreAllocatedFromTheUsedAddressesOrAForcedCount()
+        {
+            var software = _context.CurrentProject.SoftwareConfiguration;
+            _controller.MemoryAllocation.Allocate(new[] { "%M4", "%TM1.Q", "%MW3" });
+            _controller.SelectedMappingType = ProgramTreeItemType.MemoryBit;
+            _controller.UpdateDataObjectsViewModel();
+
+            Assert.Equal(new[] { "%M0", "%M1", "%M2", "%M3", "%M4" }, _controller.AllDataObjectsVm.Select(r => r.BaseObject.Address));
+            Assert.Equal(2, software.Timers.Count);
+            Assert.Empty(software.Counters);
+
+            // Shrinking keeps an object that holds a symbol, outside the allocation.
+            software.MemoryBits[3].Symbol = "Kept";
+            _controller.MemoryAllocation.SetAllocation("M", AllocationModeEnum.Manual, 2);
+            _controller.MemoryAllocation.Allocate(new[] { "%M4" });
+            Assert.Equal(4, software.MemoryBits.Count);
+            Assert.Equal(new[] { true, true, false, false }, software.MemoryBits.Select(m => m.IsAllocated));
+        }
+
+        [Fact]
+        public void AnIoObjectSymbolIsAppliedOnlyWhenItIsAValidUnusedIdentifier()
+        {
+            _controller.SelectedMappingType = ProgramTreeItemType.IoScanningDigitalInputNode;
+            _controller.UpdateDataObjectsViewModel();
+            var row = (PlcObjectViewModel)_controller.SelectedDataObjectVm;
+            Assert.Equal("%I0.0", row.Address);
+
+            row.Symbol = "startbutton";
+            Assert.False(_controller.ApplyMappingChanges());
+            row.Symbol = "1Motor";
+            Assert.False(row.IsValid);
+            row.Symbol = "Motor_1";
+            Assert.True(_controller.ApplyMappingChanges());
+            Assert.Equal("Motor_1", _context.CurrentProject.HardwareConfiguration.Plc.Cpu.DigitalInputs[0].Symbol);
+            Assert.False(_controller.HasMappingChanges);
+        }
+
+        [Fact]
+        public void ATimersPresetAndBaseAreValidatedThenAppliedOrCancelled()
+        {
+            _controller.MemoryAllocation.Allocate(new[] { "%TM2" });
+            _controller.SelectedMappingType = ProgramTreeItemType.TimersConfiguration;
+            _controller.UpdateDataObjectsViewModel();
+            var timer = (TimerViewModel)_controller.AllDataObjectsVm[2];
+
+            timer.Preset = 40000;
+            Assert.NotNull(timer["Preset"]);
+            timer.Preset = 150;
+            timer.Base = TimerBase.OneMs;
+            Assert.NotNull(timer["Base"]);
+            Assert.False(_controller.ApplyMappingChanges());
+            Assert.Equal(0, _context.CurrentProject.SoftwareConfiguration.Timers[2].Preset);
+
+            timer.Base = TimerBase.TenMs;
+            Assert.True(_controller.ApplyMappingChanges());
+            var entity = _context.CurrentProject.SoftwareConfiguration.Timers[2];
+            Assert.Equal(150, entity.Preset);
+            Assert.Equal(TimerBase.TenMs, entity.Base);
+
+            timer.Type = TimerType.TOF;
+            timer.Retentive = true;
+            Assert.False(timer.IsValid);
+            _controller.CancelMappingChanges();
+            Assert.Equal(TimerType.TON, timer.Type);
+            Assert.False(timer.DeepDirty);
+
+            // The first timers, within the controller's count, may count in 1 ms.
+            var first = (TimerViewModel)_controller.AllDataObjectsVm[0];
+            first.Base = TimerBase.OneMs;
+            Assert.True(first.IsValid);
+        }
+
+        [Fact]
+        public void ANewFunctionBlockInstanceTakesTheLowestFreeIndex()
+        {
+            _controller.MemoryAllocation.Allocate(new[] { "%C3" });
+            var counters = _context.CurrentProject.SoftwareConfiguration.Counters;
+            counters[0].Preset = 10;
+
+            Assert.Equal(1, _controller.GetNewInstanceIndex("%C", new string[0]));
+            Assert.Equal(2, _controller.GetNewInstanceIndex("%C", new[] { "%C1.D" }));
+            Assert.Equal(0, _controller.GetNewInstanceIndex("%TM", new[] { "%C0" }));
+        }
+
+        private sealed class Context : ISoMachineBasicContext
+        {
+            public IApplicationContext ApplicationContext { get; } = new ApplicationContext();
+
+            public ProjectDescriptor CurrentProject { get; } = new ProjectDescriptor();
+
+            public PlcObjects PlcObjects { get; } = new PlcObjects();
+        }
+    }
+}
