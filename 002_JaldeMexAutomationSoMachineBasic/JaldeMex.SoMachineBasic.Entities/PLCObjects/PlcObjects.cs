@@ -35,5 +35,13 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects
                     ? this.FirstOrDefault(item => !string.IsNullOrEmpty(item.Address) && expression.StartsWith(item.Address + ".", comparison))
                     : null);
         }
+
+        /// <summary>
+        /// Tells whether an object of the project has this symbol (case ignored).
+        /// </summary>
+        public bool ContainsSymbol(string symbol)
+        {
+            return !string.IsNullOrEmpty(symbol) && this.Any(item => string.Equals(item.Symbol, symbol, StringComparison.OrdinalIgnoreCase));
+        }
     }
 }
