@@ -16,7 +16,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.DeviceEntities
             TechnicalConfiguration = new TechnicalConfiguration();
         }
 
-        public TechnicalConfiguration TechnicalConfiguration { get; set; }
+        public TechnicalConfiguration TechnicalConfiguration { get; private set; }
 
         public ObservableCollection<HighSpeedCounter> HighSpeedCounters { get; private set; }
 

@@ -3,7 +3,8 @@ using JaldeMex.Automation.SoMachineBasic.Entities.Program;
 namespace JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.DeviceEntities
 {
     /// <summary>
-    /// The technical limits of a CPU.
+    /// Capacities of a controller that the program objects depend on, read from its catalogue
+    /// entry.
     /// </summary>
     public class TechnicalConfiguration
     {
@@ -11,6 +12,8 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.DeviceEntities
         {
             GrafcetBitsMax = SoftwareConfiguration.DefaultGrafcetStepCount;
         }
+
+        public int NumberOf1MsTimerBase { get; set; }
 
         /// <summary>
         /// Number of Grafcet step bits (%X0 to %X(GrafcetBitsMax - 1)).
