@@ -18,5 +18,9 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.Main
         void NavigateToApplicationProtectionView();
 
         void NavigateToEthernetConfigurationView();
+
+        void NavigateToConnectionView();
+
+        void NavigateToTraceView();
     }
 }

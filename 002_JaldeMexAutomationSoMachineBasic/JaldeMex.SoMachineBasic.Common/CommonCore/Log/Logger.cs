@@ -1,0 +1,22 @@
+using System.Diagnostics;
+
+namespace JaldeMex.Automation.SoMachineBasic.Common.CommonCore.Log
+{
+    /// <summary>
+    /// A named logger writing its entries to System.Diagnostics.Trace.
+    /// </summary>
+    public class Logger
+    {
+        public Logger(string name)
+        {
+            Name = name;
+        }
+
+        public string Name { get; private set; }
+
+        public void LogWarn(string message)
+        {
+            Trace.TraceWarning("{0}: {1}", Name, message);
+        }
+    }
+}
