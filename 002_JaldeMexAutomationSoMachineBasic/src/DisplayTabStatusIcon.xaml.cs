@@ -3,8 +3,6 @@ using System.Windows.Controls;
 using System.Windows.Data;
 using System.Windows.Input;
 using Microsoft.Practices.Prism.Events;
-using Microsoft.Practices.Prism.Modularity;
-using Microsoft.Practices.Prism.Regions;
 using Microsoft.Practices.ServiceLocation;
 
 using JaldeMex.Automation.SoMachineBasic.Business.Controllers.Main;

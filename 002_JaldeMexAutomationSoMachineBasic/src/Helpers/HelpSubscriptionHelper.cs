@@ -587,7 +587,7 @@ namespace JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.Helpers
         /// adds in element all bindings and controls, propagate updates.
         /// </summary>
         /// <param name="element">The element.</param>
-        public static void SubscribeF1ToHelp(FrameworkElement element)
+        public static void SubscribeF1ToHelp(this FrameworkElement element)
         {
             // The list is created lazily on first registration; every later register, cursor
             // toggle and close handler works on this single shared list, so all registered windows

@@ -52,5 +52,10 @@ namespace JaldeMex.Automation.SoMachineBasic.Catalog.EntitiesCatalog
         public int Use5V { get; set; }
 
         public int Use24V { get; set; }
+
+        /// <summary>
+        /// Every field of the item by its catalogue name.
+        /// </summary>
+        public System.Collections.Generic.Dictionary<string, string> Details { get; set; }
     }
 }

@@ -59,7 +59,8 @@ namespace JaldeMex.Automation.SoMachineBasic.Catalog.ServicesCatalog
                 Supply5V = number("supply5V"),
                 Supply24V = number("supply24V"),
                 Use5V = number("use5V"),
-                Use24V = number("use24V")
+                Use24V = number("use24V"),
+                Details = e.Attributes().ToDictionary(a => a.Name.LocalName, a => a.Value)
             };
         }
     }

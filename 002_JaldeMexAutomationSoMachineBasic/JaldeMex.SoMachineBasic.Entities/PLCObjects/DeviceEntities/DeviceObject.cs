@@ -1,4 +1,5 @@
 using System.Collections.ObjectModel;
+using System.ComponentModel;
 using JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.IOObjects;
 using JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.SerialLine;
 
@@ -8,8 +9,11 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.DeviceEntities
     /// A device of the hardware configuration (controller, expansion module or cartridge) with
     /// its embedded I/O.
     /// </summary>
-    public class DeviceObject
+    public class DeviceObject : INotifyPropertyChanged
     {
+        private string _reference;
+        private TechnicalConfiguration _technicalConfiguration = new TechnicalConfiguration();
+
         public DeviceObject()
         {
             DigitalInputs = new ObservableCollection<DigitalInput>();
@@ -21,7 +25,36 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.DeviceEntities
         /// <summary>
         /// The catalogue reference of the device.
         /// </summary>
-        public string Reference { get; set; }
+        public string Reference
+        {
+            get { return _reference; }
+            set
+            {
+                _reference = value;
+                OnPropertyChanged("Reference");
+            }
+        }
+
+        public TechnicalConfiguration TechnicalConfiguration
+        {
+            get { return _technicalConfiguration; }
+            set
+            {
+                _technicalConfiguration = value;
+                OnPropertyChanged("TechnicalConfiguration");
+            }
+        }
+
+        public event PropertyChangedEventHandler PropertyChanged;
+
+        protected void OnPropertyChanged(string propertyName)
+        {
+            var handler = PropertyChanged;
+            if (handler != null)
+            {
+                handler(this, new PropertyChangedEventArgs(propertyName));
+            }
+        }
 
         public string Name { get; set; }
 

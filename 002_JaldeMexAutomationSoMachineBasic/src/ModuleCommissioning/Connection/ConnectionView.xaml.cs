@@ -143,7 +143,7 @@ namespace JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.ModuleCommissioni
                                                  Width = 640,
                                                  ResizeMode = ResizeMode.NoResize,
                                                  WindowStartupLocation = WindowStartupLocation.CenterOwner,
-                                                 Title = Resources.LocalizationResources
+                                                 Title = DisplayModules.Resources.LocalizationResources
                                                      .headerCommunicationParameter
                                              };
 
@@ -179,7 +179,7 @@ namespace JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.ModuleCommissioni
                                                      Width = 600,
                                                      ResizeMode = ResizeMode.NoResize,
                                                      WindowStartupLocation = WindowStartupLocation.CenterOwner,
-                                                     Title = Resources.LocalizationResources.headerModemConfiguration
+                                                     Title = DisplayModules.Resources.LocalizationResources.headerModemConfiguration
                                                  };
 
             var contentCommissioning = new SerialLineConfigurationView(this._modemConfigurationWindow)
@@ -228,7 +228,7 @@ namespace JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.ModuleCommissioni
                                                    Width = 550,
                                                    ResizeMode = ResizeMode.NoResize,
                                                    WindowStartupLocation = WindowStartupLocation.CenterOwner,
-                                                   Title = Resources.LocalizationResources.buttonDownloadSettingsContent,
+                                                   Title = DisplayModules.Resources.LocalizationResources.buttonDownloadSettingsContent,
                                                    PopupContent =
                                                        new DownloadSettingsView(
                                                        this,

@@ -4,6 +4,7 @@ namespace JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.ModulePropertiesT
     using System.Drawing;
     using CustomerSoftware.Pace.ShellToolkit.ViewModel;
     using Resources;
+    using HardwareIcons = Resources.HardwareIcons;
     using System;
     using Automation.SoMachineBasic.UI.DisplayModules.Events.Properties;
     using Microsoft.Practices.ServiceLocation;
