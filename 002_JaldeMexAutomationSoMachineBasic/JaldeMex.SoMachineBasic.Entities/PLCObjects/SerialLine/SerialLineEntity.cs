@@ -1,12 +1,15 @@
 using System.Collections.ObjectModel;
+using System.ComponentModel;
 
 namespace JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.SerialLine
 {
     /// <summary>
     /// A serial line: its physical settings, its protocol and, for the I/O scanner, its devices.
     /// </summary>
-    public class SerialLineEntity
+    public class SerialLineEntity : INotifyPropertyChanged
     {
+        private string _modemReference;
+
         public SerialLineEntity()
         {
             BaudRate = 19200;
@@ -37,5 +40,24 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.SerialLine
         /// The devices the I/O scanner polls on this line.
         /// </summary>
         public ObservableCollection<SerialLineIoScannerDeviceEntity> Devices { get; private set; }
+
+        /// <summary>
+        /// Reference of the modem on the line; empty when none is configured.
+        /// </summary>
+        public string ModemReference
+        {
+            get { return _modemReference; }
+            set
+            {
+                _modemReference = value;
+                var handler = PropertyChanged;
+                if (handler != null)
+                {
+                    handler(this, new PropertyChangedEventArgs("ModemReference"));
+                }
+            }
+        }
+
+        public event PropertyChangedEventHandler PropertyChanged;
     }
 }
