@@ -41,5 +41,20 @@ namespace JaldeMex.Automation.SoMachineBasic.Common.CommonResources
         {
             get { return ResourceManager.GetString("TreeItemNameSerialLine", Culture); }
         }
+
+        public static string InfoMargin
+        {
+            get { return ResourceManager.GetString("InfoMargin", Culture); }
+        }
+
+        public static string ReportUnitInches
+        {
+            get { return ResourceManager.GetString("ReportUnitInches", Culture); }
+        }
+
+        public static string ReportUnitMillimeters
+        {
+            get { return ResourceManager.GetString("ReportUnitMillimeters", Culture); }
+        }
     }
 }

@@ -30,6 +30,11 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramW
 
         public IRungController ParentRung { get; private set; }
 
+        /// <summary>
+        /// Note printed under the element in the project report; empty when it has none.
+        /// </summary>
+        public string ReportFootnote { get; set; }
+
         public ProgramElementTypes ElementType
         {
             get { return Entity.ElementType; }
