@@ -11,9 +11,15 @@ namespace JaldeMex.Automation.SoMachineBasic.Common.CommonHelper
         public const string HelpFolderName = "Help";
         public const string LocalOfferHelpFolderName = "LocalOffer";
 
+        private static string _applicationFolder;
+
+        /// <summary>
+        /// The installation folder: the executable's folder unless another one is set.
+        /// </summary>
         public static string ApplicationFolder
         {
-            get { return AppDomain.CurrentDomain.BaseDirectory; }
+            get { return _applicationFolder ?? AppDomain.CurrentDomain.BaseDirectory; }
+            set { _applicationFolder = value; }
         }
 
         /// <summary>

@@ -1,0 +1,84 @@
+using System;
+using System.IO;
+using JaldeMex.Automation.SoMachineBasic.Catalog.EntitiesCatalog;
+using JaldeMex.Automation.SoMachineBasic.Catalog.ServicesCatalog;
+using JaldeMex.Automation.SoMachineBasic.Common.CommonCore.ManagementLevel;
+using JaldeMex.Automation.SoMachineBasic.Common.CommonHelper;
+using JaldeMex.Automation.SoMachineBasic.UI.Presenters.Common;
+using JaldeMex.Automation.SoMachineBasic.UI.Presenters.Main;
+using Xunit;
+
+namespace Tests.Part002
+{
+    /// <summary>
+    /// Part 002, job 36 (F1 help through the main presenter) and the catalogue limits the
+    /// commissioning presenter reads for memory management (job 27).
+    /// </summary>
+    public class ShellHelpTests : IDisposable
+    {
+        private readonly string _dir = Path.Combine(Path.GetTempPath(), "help" + Guid.NewGuid().ToString("N"));
+
+        public ShellHelpTests()
+        {
+            ApplicationPathHelper.ApplicationFolder = _dir;
+        }
+
+        public void Dispose()
+        {
+            ApplicationPathHelper.ApplicationFolder = null;
+            if (Directory.Exists(_dir))
+            {
+                Directory.Delete(_dir, true);
+            }
+        }
+
+        private string InstallHelp(bool localOffer)
+        {
+            var folder = ApplicationPathHelper.GetMainHelpFilePath(localOffer);
+            Directory.CreateDirectory(folder);
+            var file = Path.Combine(folder, MainPresenter.HelpFileName);
+            File.WriteAllText(file, "help");
+            return file;
+        }
+
+        [Fact]
+        public void HelpOpensTheChapterOfTheTargetedFamilysHelp()
+        {
+            var main = InstallHelp(false);
+            var local = InstallHelp(true);
+            var presenter = new MainPresenter();
+
+            var start = presenter.GetHelpStartInfo("Timers.htm", true);
+            Assert.Equal("hh.exe", start.FileName);
+            Assert.Equal("\"" + local + "::/Timers.htm\"", start.Arguments);
+
+            // No chapter opens the whole help of the family.
+            Assert.Equal(main, presenter.GetHelpStartInfo(string.Empty, false).FileName);
+        }
+
+        [Fact]
+        public void HelpIsNotStartedWhenTheFamilysHelpIsNotInstalled()
+        {
+            InstallHelp(false);
+            var presenter = new MainPresenter();
+
+            Assert.Null(presenter.GetHelpStartInfo("Timers.htm", true));
+            presenter.HelpExecute("Timers.htm", true);
+        }
+
+        [Fact]
+        public void MemoryLimitsComeFromTheControllersCatalogueAtACompatibleVersion()
+        {
+            var levels = new ManagementLevelService();
+            var catalog = new CatalogCustomService();
+            var version = levels.GetCatalogCompatibleVersion(new Version(1, 5));
+
+            Assert.True(levels.CheckCatalogCompatibility(new Version(1, 5)));
+            Assert.False(levels.CheckCatalogCompatibility(new Version(2, 0)));
+            Assert.Equal(levels.GetCatalogVersionMax(), version);
+            Assert.Equal(511, TryParseHelper.TryParseInt(catalog.LoadValue(version, "JM-C24TE", DetailFields.DetailMemoryInternalBitEndRangeConfigure)));
+            // An unknown reference gives no value, which reads as 0.
+            Assert.Equal(0, TryParseHelper.TryParseInt(catalog.LoadValue(version, "unknown", DetailFields.DetailMemoryInternalWordEndRangeEntity)));
+        }
+    }
+}
