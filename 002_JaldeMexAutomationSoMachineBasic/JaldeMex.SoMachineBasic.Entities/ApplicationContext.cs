@@ -98,6 +98,36 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities
             get { return !IsLocked; }
         }
 
+        /// <summary>
+        /// The program and the display may be edited while the project is not locked.
+        /// </summary>
+        public bool CanEditProgram
+        {
+            get { return !IsLocked; }
+        }
+
+        private JaldeMex.Automation.SoMachineBasic.Common.CommonCore.UserNotification.DeviceMessageLevel _displayStatus;
+
+        public event EventHandler<DisplayStatusEventArgs> DisplayStatusChanged;
+
+        /// <summary>
+        /// Worst message level of the display application; a change is announced to the display tree.
+        /// </summary>
+        public JaldeMex.Automation.SoMachineBasic.Common.CommonCore.UserNotification.DeviceMessageLevel DisplayStatus
+        {
+            get { return _displayStatus; }
+            set
+            {
+                if (_displayStatus == value)
+                {
+                    return;
+                }
+                _displayStatus = value;
+                OnPropertyChanged("DisplayStatus");
+                DisplayStatusChanged?.Invoke(this, new DisplayStatusEventArgs(value));
+            }
+        }
+
         private CultureInfo _applicationCulture = CultureInfo.CurrentUICulture;
 
         public CultureInfo ApplicationCulture

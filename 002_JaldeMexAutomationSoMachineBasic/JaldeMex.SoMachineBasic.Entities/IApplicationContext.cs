@@ -19,6 +19,12 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities
 
         bool CanEditConfiguration { get; }
 
+        bool CanEditProgram { get; }
+
+        JaldeMex.Automation.SoMachineBasic.Common.CommonCore.UserNotification.DeviceMessageLevel DisplayStatus { get; set; }
+
+        event EventHandler<DisplayStatusEventArgs> DisplayStatusChanged;
+
         bool IsSimuLaunched { get; set; }
 
         bool OperationInProgress { get; set; }

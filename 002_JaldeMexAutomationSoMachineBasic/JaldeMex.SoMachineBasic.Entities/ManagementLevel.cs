@@ -9,6 +9,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities
         DefaultLevel,
         GlobalLevel,
         DigitalIOLevel,
-        AnalogIOLevel
+        AnalogIOLevel,
+        Extensions
     }
 }

@@ -1,4 +1,5 @@
 using System;
+using System.ComponentModel;
 using JaldeMex.Automation.SoMachineBasic.Entities.Display;
 using JaldeMex.Automation.SoMachineBasic.Entities.Events;
 using JaldeMex.Automation.SoMachineBasic.Entities.Program;
@@ -9,7 +10,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities
     /// <summary>
     /// The project open in the application.
     /// </summary>
-    public class ProjectDescriptor
+    public class ProjectDescriptor : INotifyPropertyChanged
     {
         public ProjectDescriptor()
         {
@@ -65,12 +66,43 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities
         /// <summary>
         /// The display (HMI) application of the project.
         /// </summary>
-        public KP_Application DisplayConfiguration { get; set; }
+        public KP_Application DisplayConfiguration
+        {
+            get { return _displayConfiguration; }
+            set
+            {
+                _displayConfiguration = value;
+                PropertyChanged?.Invoke(this, new PropertyChangedEventArgs("DisplayConfiguration"));
+            }
+        }
+
+        private KP_Application _displayConfiguration;
+
+        public event PropertyChangedEventHandler PropertyChanged;
+
+        /// <summary>
+        /// The user labels of the display application, by language.
+        /// </summary>
+        public UserLabelsConfiguration DisplayUserLabelsConfiguration { get; set; } = new UserLabelsConfiguration();
 
         /// <summary>
         /// The functional level of the project: which features of the controller it may use.
         /// </summary>
-        public ManagementLevel ManagementLevel { get; set; }
+        public ManagementLevel ManagementLevel
+        {
+            get { return _managementLevel; }
+            set
+            {
+                if (_managementLevel == value)
+                {
+                    return;
+                }
+                _managementLevel = value;
+                PropertyChanged?.Invoke(this, new PropertyChangedEventArgs("ManagementLevel"));
+            }
+        }
+
+        private ManagementLevel _managementLevel;
 
 
 
@@ -87,6 +119,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities
             HardwareConfiguration = loaded.HardwareConfiguration;
             ManagementLevel = loaded.ManagementLevel;
             DisplayConfiguration = loaded.DisplayConfiguration;
+            DisplayUserLabelsConfiguration = loaded.DisplayUserLabelsConfiguration;
             GlobalProperties = loaded.GlobalProperties;
             NewProjectLoaded?.Invoke(this, args);
         }

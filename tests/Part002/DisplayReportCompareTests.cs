@@ -1,3 +1,4 @@
+using JaldeMex.Automation.SoMachineBasic.Entities.Display.NavigationStuffActionFile.Enum;
 using System;
 using System.Collections.Generic;
 using System.IO;

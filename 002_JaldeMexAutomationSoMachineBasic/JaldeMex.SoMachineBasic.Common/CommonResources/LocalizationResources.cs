@@ -36,5 +36,39 @@ namespace JaldeMex.Automation.SoMachineBasic.Common.CommonResources
         {
             get { return ResourceManager.GetString("Display_R4_Button", Culture); }
         }
+        public static string DisplayRemovePageConfirmation
+        {
+            get { return ResourceManager.GetString("DisplayRemovePageConfirmation", Culture); }
+        }
+
+        public static string DisplayRemovePageAdditionWarningFL5
+        {
+            get { return ResourceManager.GetString("DisplayRemovePageAdditionWarningFL5", Culture); }
+        }
+
+        public static string DisplayMultilingualSupportEnabledText
+        {
+            get { return ResourceManager.GetString("DisplayMultilingualSupportEnabledText", Culture); }
+        }
+
+        public static string DisplayTreeElements
+        {
+            get { return ResourceManager.GetString("DisplayTreeElements", Culture); }
+        }
+
+        public static string Display_F1_Button
+        {
+            get { return ResourceManager.GetString("Display_F1_Button", Culture); }
+        }
+
+        public static string Display_F2_Button
+        {
+            get { return ResourceManager.GetString("Display_F2_Button", Culture); }
+        }
+
+        public static string FilterDisplayPage
+        {
+            get { return ResourceManager.GetString("FilterDisplayPage", Culture); }
+        }
     }
 }

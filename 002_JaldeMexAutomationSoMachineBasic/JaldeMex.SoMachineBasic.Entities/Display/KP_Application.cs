@@ -25,6 +25,20 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.Display
         public ScreenFile ScreenDefinitionFile { get; set; }
 
         /// <summary>
+        /// The page the operating application starts on.
+        /// </summary>
+        public string HomePage { get; set; }
+
+        /// <summary>
+        /// The captions of the F1 and F2 keys.
+        /// </summary>
+        public string F1Key { get; set; }
+
+        public string F2Key { get; set; }
+
+        public bool MultilingualSupportEnabled { get; set; }
+
+        /// <summary>
         /// Takes a copy of another application's pages and actions.
         /// </summary>
         public void Load(KP_Application other)
@@ -32,6 +46,10 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.Display
             Pages = new ObservableCollection<KP_Page>(other.Pages.Select(p => p.Clone()));
             Actions = new ObservableCollection<KP_Action>(other.Actions.Select(a => a.Clone()));
             ScreenDefinitionFile = other.ScreenDefinitionFile;
+            HomePage = other.HomePage;
+            F1Key = other.F1Key;
+            F2Key = other.F2Key;
+            MultilingualSupportEnabled = other.MultilingualSupportEnabled;
         }
 
         /// <summary>

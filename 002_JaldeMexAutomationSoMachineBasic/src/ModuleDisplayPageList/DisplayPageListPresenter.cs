@@ -1,13 +1,40 @@
+using System.Collections.Generic;
+using System.Collections.ObjectModel;
+using System.Linq;
+using System.Windows;
+using System.Windows.Controls;
+using JaldeMex.Automation.SoMachineBasic.Business.Controllers.CommonView;
+using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleDisplayWorkspace;
+using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleDisplayWorkspace.Enum;
+using JaldeMex.Automation.SoMachineBasic.Common.CommonCore;
 using JaldeMex.Automation.SoMachineBasic.Entities;
+using JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.Events.Display;
+using JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.ModuleDisplayEditor;
+using JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.ModuleDisplayPageList.ViewModels;
+using JaldeMex.Automation.SoMachineBasic.UI.Presenters.Common;
+using Microsoft.Practices.Prism.Events;
 
 namespace JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.ModuleDisplayPageList
 {
     /// <summary>
     ///  <para> This class is a [Presenter] in the [Model-View-Presenter] architectural model </para>
-    /// The presenter of the display page tree.
+    /// The presenter of the display page tree: an application node whose children follow the
+    /// page list the display editor publishes, and the context menu of the add, remove, export
+    /// and import commands.
     /// </summary>
-    public partial class DisplayPageListPresenter
+    public partial class DisplayPageListPresenter : DisplayControllerBase<IDisplayView>
     {
+        private readonly List<DisplayPage> _pages = new List<DisplayPage>();
+        private DisplayTreeItemViewModel _selectedItem;
+
+        public DisplayPageListPresenter()
+        {
+            Root = new DisplayTreeItemViewModel("Application", ApplicationOwnerType.Application, "DisplayApplicationSection");
+            Items = new ObservableCollection<DisplayTreeItemViewModel> { Root };
+            DisplayTreeViewOwnerTypeSelector.Presenter = this;
+            PresenterHelper.Suscribe<PagesListChangeEvent, PagesListChangeEventArgs>(OnPagesListChanged, ThreadOption.PublisherThread);
+        }
+
         /// <summary>
         /// The functional level of the current project, which decides the display steps the
         /// page tree offers (the default level when no project is open).
@@ -19,6 +46,90 @@ namespace JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.ModuleDisplayPage
                 var project = SoMachineBasicContext.Instance.CurrentProject;
                 return project != null ? project.ManagementLevel : ManagementLevel.DefaultLevel;
             }
+        }
+
+        public DisplayTreeItemViewModel Root { get; private set; }
+
+        public ObservableCollection<DisplayTreeItemViewModel> Items { get; private set; }
+
+        public DisplayTreeItemViewModel SelectedItem
+        {
+            get { return _selectedItem; }
+            set
+            {
+                if (_selectedItem != null)
+                {
+                    _selectedItem.IsSelected = false;
+                }
+                _selectedItem = value;
+                if (_selectedItem != null)
+                {
+                    _selectedItem.IsSelected = true;
+                }
+                RaisePropertyChanged("SelectedItem");
+            }
+        }
+
+        /// <summary>
+        /// Pages can't be added, removed or renamed while the project is locked or a controller
+        /// is connected.
+        /// </summary>
+        public bool IsLockedOrConnected
+        {
+            get { return ApplicationContext != null && (ApplicationContext.IsLocked || ApplicationContext.IsConnected); }
+        }
+
+        /// <summary>
+        /// Opens the context menu of a tree item: add and import always, remove, export and rename
+        /// for a page that is not read-only; nothing while locked or connected.
+        /// </summary>
+        public void CreateContextMenu(FrameworkElement view, DisplayTreeItemViewModel item)
+        {
+            if (IsLockedOrConnected)
+            {
+                return;
+            }
+            var menu = new ContextMenu();
+            menu.Items.Add(CommandItem("Add page", SharedCommandType.AddPage));
+            menu.Items.Add(CommandItem("Import page", SharedCommandType.ImportPage));
+            if (item.Page != null && !item.Page.IsReadOnly)
+            {
+                menu.Items.Add(CommandItem("Remove page", SharedCommandType.RemovePage));
+                menu.Items.Add(CommandItem("Export page", SharedCommandType.ExportPage));
+                var rename = new MenuItem { Header = "Rename" };
+                rename.Click += (s, e) => item.ChooseToEnableRenamingMode();
+                menu.Items.Add(rename);
+            }
+            view.ContextMenu = menu;
+            menu.IsOpen = true;
+        }
+
+        private MenuItem CommandItem(string header, SharedCommandType command)
+        {
+            var menuItem = new MenuItem { Header = header };
+            menuItem.Click += (s, e) => PresenterHelper.Publish<CommandEvent, CommandEventArgs>(new CommandEventArgs(this, command));
+            return menuItem;
+        }
+
+        private void OnPagesListChanged(PagesListChangeEventArgs e)
+        {
+            _pages.Clear();
+            _pages.AddRange(e.Pages);
+            Root.SetPagesChildren(_pages);
+            foreach (var node in Root.Children)
+            {
+                node.Renaming -= OnRenaming;
+                node.Renaming += OnRenaming;
+            }
+        }
+
+        /// <summary>
+        /// A page name the application can't take (empty, too long or already used) is refused.
+        /// </summary>
+        private void OnRenaming(object sender, PropertyChangingCancelEventArgs e)
+        {
+            var node = (DisplayTreeItemViewModel)sender;
+            e.Cancel = !DisplayApplicationController.IsValidPageName(_pages, node.Page, e.NewValue as string);
         }
     }
 }

@@ -8,7 +8,6 @@ using Microsoft.Win32;
 using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleDisplayWorkspace;
 using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleDisplayWorkspace.DataObject;
 using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleDisplayWorkspace.Enum;
-using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleDisplayWorkspace.Events;
 using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleDisplayWorkspace.Property;
 using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleDisplayWorkspace.Template;
 using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleDisplayWorkspace.UserAction;
@@ -17,6 +16,7 @@ using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleDisplayWorks
 using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleDisplayWorkspace.Validator;
 using JaldeMex.Automation.SoMachineBasic.Business.Resources.Display.Label;
 using JaldeMex.Automation.SoMachineBasic.Common.CommonCore.ManagementLevel;
+using ManagementLevel = JaldeMex.Automation.SoMachineBasic.Entities.ManagementLevel;
 using JaldeMex.Automation.SoMachineBasic.Common.CommonControls;
 using JaldeMex.Automation.SoMachineBasic.Common.CommonResources;
 using JaldeMex.Automation.SoMachineBasic.Entities.Display.NavigationStuffActionFile.Enum;

@@ -9,8 +9,6 @@ using System.ComponentModel;
 using System.Windows;
 using System.Windows.Controls;
 using JaldeMex.Automation.SoMachineBasic.Business.Controllers.GraphicBase.Entity.Items;
-using JaldeMex.Automation.SoMachineBasic.Business.Controllers.HardwareController;
-using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModelElement;
 using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleDisplayWorkspace;
 using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleDisplayWorkspace.DataObject;
 using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleDisplayWorkspace.UserLabels;
@@ -34,18 +32,14 @@ using System.Data;
 using System.Windows.Documents;
 using JaldeMex.Automation.SoMachineBasic.Entities.Display.NavigationStuffActionFile;
 using JaldeMex.Automation.SoMachineBasic.Entities.Display.NavigationStuffActionFile.Enum;
-using JaldeMex.Automation.SoMachineBasic.Presenters;
 using JaldeMex.Automation.SoMachineBasic.Entities.Display.ScreenDefinitionFile;
 using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleDisplayWorkspace.Template;
 using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleDisplayWorkspace.Enum;
 using JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.ModuleDisplayWorkspace.Graphics;
-using JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.ModuleDisplayWorkspace.UserLabels;
 using JaldeMex.Automation.SoMachineBasic.Entities.Display;
-using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ApplicationController;
 using System.Reflection;
 using System.Xml.Serialization;
 using System.Xaml;
-using JaldeMex.Automation.SoMachineBasic.Business.Controllers.DevicesFamiliesEditor.Actions;
 
 #endregion
 
@@ -544,10 +538,10 @@ namespace JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.ModuleDisplayWork
             NavigationViewModel.SetAvailableDestinations(_pages);
 			RaisePropertyChanged("AvailableDestinations");
 			//Notify DisplayGeneralParameters
-            if (this.GeneralParameters == null)
+            if (GeneralParameters == null)
 			    return;
             IEnumerable<DisplayPage> fl = ComputePageListWithFunctionalLevel(this.CurrentFunctionalLevel);
-            this.GeneralParameters.SetPagesList(fl);
+            GeneralParameters.SetPagesList(fl);
             // The home page falls back to the default when none is set or when it still points to
             // the setup app page. After a rename or removal the operating application then keeps a
             // usable home page.

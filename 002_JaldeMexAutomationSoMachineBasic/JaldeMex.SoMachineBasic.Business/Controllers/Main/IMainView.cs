@@ -18,5 +18,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.Main
         void NavigateToApplicationProtectionView();
 
         void NavigateToEthernetConfigurationView();
+
+        void NavigateToConfigSerialLineWindow();
     }
 }

@@ -1,3 +1,4 @@
+using JaldeMex.Automation.SoMachineBasic.Entities.Display.NavigationStuffActionFile.Enum;
 using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
@@ -61,18 +62,44 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleDisplayW
         }
 
         /// <summary>
+        /// Adds a page made by the caller, with the next id and a name not yet used; false when it
+        /// is an HMI page and the HMI page limit is reached.
+        /// </summary>
+        public bool AddPage(DisplayPage page)
+        {
+            if (page.ApplicationOwner == ApplicationOwnerType.HMI && !CanAddPage)
+            {
+                return false;
+            }
+            page.Id = Pages.Count == 0 ? 1 : Pages.Max(p => p.Id) + 1;
+            page.PageName = UniqueName(page.PageName);
+            Pages.Add(page);
+            Save();
+            return true;
+        }
+
+        /// <summary>
         /// Renames a page; a name that is empty, too long or used by another page is refused.
         /// </summary>
         public bool RenamePage(DisplayPage page, string newName)
         {
-            if (string.IsNullOrWhiteSpace(newName) || newName.Length > MaxPageNameLength
-                || Pages.Any(p => p != page && string.Equals(p.PageName, newName, StringComparison.OrdinalIgnoreCase)))
+            if (!IsValidPageName(Pages, page, newName))
             {
                 return false;
             }
             page.PageName = newName;
             Save();
             return true;
+        }
+
+        /// <summary>
+        /// A page name is valid when it is not empty, not too long, and no other page of the list
+        /// has it (case ignored).
+        /// </summary>
+        public static bool IsValidPageName(IEnumerable<DisplayPage> pages, DisplayPage page, string newName)
+        {
+            return !string.IsNullOrWhiteSpace(newName) && newName.Length <= MaxPageNameLength
+                && !pages.Any(p => p != page && string.Equals(p.PageName, newName, StringComparison.OrdinalIgnoreCase));
         }
 
         public bool RemovePage(DisplayPage page)

@@ -1,8 +1,11 @@
+using JaldeMex.Automation.SoMachineBasic.Entities.Display.NavigationStuffActionFile.Enum;
 using System;
 using System.Collections.ObjectModel;
 using System.ComponentModel;
 using System.Linq;
 using JaldeMex.Automation.SoMachineBasic.Business.Controllers.GraphicBase.Entity.Items;
+using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleDisplayWorkspace.DataObject;
+using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleDisplayWorkspace.UserAction;
 using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleDisplayWorkspace.Enum;
 using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleDisplayWorkspace.Template;
 using JaldeMex.Automation.SoMachineBasic.Entities.Display;
@@ -10,28 +13,43 @@ using JaldeMex.Automation.SoMachineBasic.Entities.Display;
 namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleDisplayWorkspace
 {
     /// <summary>
-    /// A page of the display application: its name, template, owner and elements.
+    /// A page of the display application: its name, template, owner and elements; the property
+    /// grid shows it like an element.
     /// </summary>
-    public class DisplayPage : INotifyPropertyChanged
+    public class DisplayPage : DisplayGraphicsBaseViewModel
     {
         private string _pageName;
         private bool _isPasswordProtected;
 
         public DisplayPage(TemplateType templateId, ApplicationOwnerType applicationOwner)
+            : base(ToolsType.Page)
         {
             TemplateId = templateId;
             ApplicationOwner = applicationOwner;
             PageGuid = Guid.NewGuid();
             HelpText = string.Empty;
             Elements = new ObservableCollection<DisplayGraphicsBaseViewModel>();
+            Events = new ObservableCollection<DisplayPageEvent>();
         }
 
-        public event PropertyChangedEventHandler PropertyChanged;
+        /// <summary>
+        /// What the buttons of the page do.
+        /// </summary>
+        public ObservableCollection<DisplayPageEvent> Events { get; private set; }
+
+        /// <summary>
+        /// The page in the form written to an exported page file.
+        /// </summary>
+        public ExportPage ExportPage()
+        {
+            SaveToModel();
+            return new ExportPage { Name = PageName, Template = TemplateId.ToString(), Elements = Model.Elements.Select(e => e.Clone()).ToList() };
+        }
 
         /// <summary>
         /// Raised on any change of the page: its name or its elements.
         /// </summary>
-        public event EventHandler Changed;
+        public event PropertyChangedEventHandler Changed;
 
         public int Id { get; set; }
 
@@ -93,7 +111,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleDisplayW
         public void AddElement(DisplayGraphicsBaseViewModel element)
         {
             Elements.Add(element);
-            Changed?.Invoke(this, EventArgs.Empty);
+            Changed?.Invoke(this, new PropertyChangedEventArgs("Elements"));
         }
 
         public bool RemoveElement(DisplayGraphicsBaseViewModel element)
@@ -101,7 +119,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleDisplayW
             bool removed = Elements.Remove(element);
             if (removed)
             {
-                Changed?.Invoke(this, EventArgs.Empty);
+                Changed?.Invoke(this, new PropertyChangedEventArgs("Elements"));
             }
             return removed;
         }
@@ -134,10 +152,10 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleDisplayW
             return page;
         }
 
-        private void Raise(string propertyName)
+        private new void Raise(string propertyName)
         {
-            PropertyChanged?.Invoke(this, new PropertyChangedEventArgs(propertyName));
-            Changed?.Invoke(this, EventArgs.Empty);
+            base.Raise(propertyName);
+            Changed?.Invoke(this, new PropertyChangedEventArgs(propertyName));
         }
     }
 }

@@ -10,8 +10,6 @@ using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleDisplayWorks
 using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleDisplayWorkspace.Property;
 using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleDisplayWorkspace.Template;
 using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleDisplayWorkspace.UserLabels;
-using JaldeMex.Automation.SoMachineBasic.CodeGeneratorService.CompletionService;
-using JaldeMex.Automation.SoMachineBasic.Common.CommonControls.Images;
 using JaldeMex.Automation.SoMachineBasic.Common.CommonCore;
 using JaldeMex.Automation.SoMachineBasic.Common.CommonCore.UserNotification;
 using JaldeMex.Automation.SoMachineBasic.Common.CommonResources;
@@ -19,7 +17,6 @@ using JaldeMex.Automation.SoMachineBasic.Entities;
 using JaldeMex.Automation.SoMachineBasic.Entities.Display.NavigationStuffActionFile.Enum;
 using JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.DeviceEntities;
 using JaldeMex.Automation.SoMachineBasic.Entities.Program;
-using JaldeMex.Automation.SoMachineBasic.ServicesCatalog.Common;
 using JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.ModuleDisplayPageList.ViewModels.Factory;
 using JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.ModuleDisplayWorkspace;
 using JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.Resources.DisplayImages.Bitmap;
@@ -87,6 +84,10 @@ namespace JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.ModuleDisplayPage
             : this(name, type, null, helpSection)
         {
         }
+
+        public DisplayTreeItemViewModel(string name, ApplicationOwnerType type, DisplayPage page) : this(name, type, page, null) { }
+
+        public DisplayTreeItemViewModel(DisplayPage page) : this(page, null) { }
 
         public DisplayTreeItemViewModel(string name, ApplicationOwnerType type, DisplayPage page, string helpSection)
         {

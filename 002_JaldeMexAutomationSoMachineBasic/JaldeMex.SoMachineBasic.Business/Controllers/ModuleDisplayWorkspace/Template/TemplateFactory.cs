@@ -1,4 +1,4 @@
-using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleDisplayWorkspace.Enum;
+using JaldeMex.Automation.SoMachineBasic.Entities.Display.NavigationStuffActionFile.Enum;
 
 namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleDisplayWorkspace.Template
 {
@@ -10,7 +10,18 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleDisplayW
     {
         public static DisplayPage CreateTemplate(TemplateType templateType)
         {
-            return new DisplayPage(templateType, ApplicationOwnerType.HMI) { PageName = templateType.ToString() };
+            DisplayPage page;
+            switch (templateType)
+            {
+                case TemplateType.TEMPLATE_MENU: page = new MenuTemplate(); break;
+                case TemplateType.TEMPLATE_MONITOR: page = new MonitorTemplate(); break;
+                case TemplateType.TEMPLATE_BAR_GRAPH: page = new BarGraphTemplate(); break;
+                case TemplateType.VuMeter: page = new VuMeterTemplate(); break;
+                case TemplateType.TEMPLATE_CONTROL_TABLE: page = new CtrlTableTemplate(); break;
+                default: page = new EmptyTemplate(templateType); break;
+            }
+            page.PageName = templateType.ToString();
+            return page;
         }
     }
 }

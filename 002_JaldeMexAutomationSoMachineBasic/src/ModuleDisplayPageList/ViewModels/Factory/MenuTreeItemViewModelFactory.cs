@@ -2,6 +2,7 @@ using System.Linq;
 using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleDisplayWorkspace;
 using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleDisplayWorkspace.Enum;
 using JaldeMex.Automation.SoMachineBasic.Common.CommonCore.ManagementLevel;
+using ManagementLevel = JaldeMex.Automation.SoMachineBasic.Common.CommonCore.ManagementLevel;
 using JaldeMex.Automation.SoMachineBasic.Common.CommonResources;
 using JaldeMex.Automation.SoMachineBasic.Entities.Display.NavigationStuffActionFile.Enum;
 

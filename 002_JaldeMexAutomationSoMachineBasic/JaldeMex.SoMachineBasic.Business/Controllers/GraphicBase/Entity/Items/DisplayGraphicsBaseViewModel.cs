@@ -89,7 +89,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.GraphicBase.En
             return new KP_Element { Type = Type.ToString(), Name = Name, Left = Left, Top = Top, Width = Width, Height = Height };
         }
 
-        private void Raise(string propertyName)
+        protected void Raise(string propertyName)
         {
             PropertyChanged?.Invoke(this, new PropertyChangedEventArgs(propertyName));
         }

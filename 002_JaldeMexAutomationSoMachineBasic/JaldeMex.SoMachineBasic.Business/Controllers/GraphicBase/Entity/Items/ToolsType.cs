@@ -9,6 +9,10 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.GraphicBase.En
         Text,
         Button,
         Value,
-        Image
+        Image,
+        Header,
+        Footer,
+        ContentBox,
+        Page
     }
 }

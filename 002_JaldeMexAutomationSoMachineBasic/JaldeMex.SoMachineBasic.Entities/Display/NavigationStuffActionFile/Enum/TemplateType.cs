@@ -1,7 +1,8 @@
-namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleDisplayWorkspace.Template
+namespace JaldeMex.Automation.SoMachineBasic.Entities.Display.NavigationStuffActionFile.Enum
 {
     /// <summary>
-    /// The templates a display page is made from.
+    /// The templates a display page is made from; the page tree's names of the menu, monitor,
+    /// bar graph and control table templates stand for the same values.
     /// </summary>
     public enum TemplateType
     {
@@ -16,15 +17,15 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleDisplayW
         TEMPLATE_RICHXY_FINISH,
         Alarm,
         AlarmPage,
-        BarGraph,
-        BargraphControlTable,
         COMM_ERROR,
         DoubleBarGraph,
-        MenuPage,
-        Monitor,
         PackagedAlarmPage,
         PackagedSystemAlarmsPage,
         SystemAlarmPage,
-        VuMeter
+        VuMeter,
+        BarGraph = TEMPLATE_BAR_GRAPH,
+        BargraphControlTable = TEMPLATE_CONTROL_TABLE,
+        MenuPage = TEMPLATE_MENU,
+        Monitor = TEMPLATE_MONITOR
     }
 }
