@@ -11,6 +11,12 @@ using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleReport;
 using JaldeMex.Automation.SoMachineBasic.Common.CommonCore.UserNotification;
 using JaldeMex.Automation.SoMachineBasic.Entities;
 using JaldeMex.Automation.SoMachineBasic.Entities.Program.Pou.IlLadder;
+using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleDisplayWorkspace.Enum;
+using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleDisplayWorkspace.Property;
+using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleDisplayWorkspace.UserLabels;
+using JaldeMex.Automation.SoMachineBasic.Display.UserLabelsInterfaces;
+using JaldeMex.Automation.SoMachineBasic.Entities.Display;
+using JaldeMex.Automation.SoMachineBasic.Entities.Display.NavigationStuffActionFile.Enum;
 using Xunit;
 
 namespace Tests.Part002
@@ -100,6 +106,71 @@ namespace Tests.Part002
             }
             Assert.False(controller.CanAddPage);
             Assert.Null(controller.AddPage(TemplateType.TEMPLATE_KEYPAD));
+        }
+
+        [Fact]
+        public void Job31_TemplatePageKeepsFooterAndAlarmActionFollowsLevel()
+        {
+            var project = Project("P", "");
+            var previous = SoMachineBasicContext.Instance.CurrentProject;
+            SoMachineBasicContext.Instance.CurrentProject = project;
+            try
+            {
+                var controller = new DisplayApplicationController(project);
+                var menu = (MenuTemplate)controller.AddPage(TemplateType.TEMPLATE_MENU);
+                // The header and footer come from the template and are not saved.
+                Assert.Empty(project.DisplayConfiguration.Pages[0].Elements);
+                var reloaded = new DisplayApplicationController(project).Pages.Single();
+                Assert.IsType<MenuTemplate>(reloaded);
+                Assert.IsType<FooterViewModel>(reloaded.Elements[1]);
+
+                menu.AddOrUpdateAlarmAction();
+                var alarm = menu.Events.Single(e => e.IsButtonEvent(ButtonId.AlarmVisu));
+                Assert.Equal(ActionType.ShowAlarms, alarm.ActionSelector.TypeAction);
+                project.ManagementLevel = ManagementLevel.DigitalIOLevel;
+                menu.AddOrUpdateAlarmAction();
+                Assert.Equal(ActionType.None, alarm.ActionSelector.TypeAction);
+            }
+            finally
+            {
+                SoMachineBasicContext.Instance.CurrentProject = previous;
+            }
+        }
+
+        [Fact]
+        public void Job31_NameCaptionAndKeypadRules()
+        {
+            var page = TemplateFactory.CreateTemplate(TemplateType.TEMPLATE_MENU);
+            var pages = new[] { page, TemplateFactory.CreateTemplate(TemplateType.TEMPLATE_MONITOR) };
+            Assert.False(DisplayApplicationController.IsValidPageName(pages, page, pages[1].PageName.ToLowerInvariant()));
+            Assert.False(DisplayApplicationController.IsValidPageName(pages, page, " "));
+            Assert.True(DisplayApplicationController.IsValidPageName(pages, page, page.PageName));
+
+            var caption = new ButtonTextProperty(ApplicationOwnerType.R1, "TooLongText");
+            Assert.False(caption.IsTextValid);
+            Assert.Equal(DeviceMessageLevel.Error, caption.Messages.Single().Level);
+            caption.Value = "Start";
+            Assert.True(caption.IsTextValid);
+            caption.Value = "A\tB";
+            Assert.False(caption.IsTextValid);
+        }
+
+        [Fact]
+        public void Job31_UserLabelTranslationsExportAndImport()
+        {
+            var config = new UserLabelsConfiguration();
+            var en = new UserLabelsLanguage { Code = "EN", IsActivated = true };
+            en.Texts["L1"] = "Start";
+            config.Languages.Add(en);
+            var manager = new UserLabelManagerViewModel { TranslationsFilePath = Path.Combine(_dir, "labels.csv") };
+            manager.Update(config);
+            manager.ExportTranslations(TranslationFileFormat.Csv, new[] { UserLabelLanguageCode.EN, UserLabelLanguageCode.FR });
+            File.WriteAllText(manager.TranslationsFilePath, File.ReadAllText(manager.TranslationsFilePath).Replace("L1;Start;", "L1;Start;Marche"));
+
+            manager.ImportTranslations(TranslationFileFormat.Csv, new[] { UserLabelLanguageCode.FR });
+            Assert.Equal("Marche", manager.Languages[UserLabelLanguageCode.FR].Texts["L1"]);
+            Assert.Equal("Marche", config.Languages.Single(l => l.Code == "FR").Texts["L1"]);
+            Assert.True(config.Languages.Single(l => l.Code == "EN").IsActivated);
         }
 
         [Fact]

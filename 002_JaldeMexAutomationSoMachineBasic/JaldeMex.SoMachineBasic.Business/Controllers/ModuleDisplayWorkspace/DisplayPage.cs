@@ -127,7 +127,8 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleDisplayW
         public void SaveToModel()
         {
             var model = new KP_Page { Id = Id, Name = PageName, Template = TemplateId.ToString() };
-            foreach (var element in Elements)
+            // The header, footer and their boxes come from the template and are not saved.
+            foreach (var element in Elements.Where(e => e.Type != ToolsType.Header && e.Type != ToolsType.Footer && e.Type != ToolsType.ContentBox))
             {
                 model.Elements.Add(element.ToModel());
             }
@@ -141,7 +142,10 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleDisplayW
         {
             TemplateType template;
             System.Enum.TryParse(model.Template, out template);
-            var page = new DisplayPage(template, ApplicationOwnerType.HMI) { Id = model.Id, PageName = model.Name };
+            // A template page gets back its header and footer from its template.
+            var page = template == TemplateType.None ? new DisplayPage(template, ApplicationOwnerType.HMI) : TemplateFactory.CreateTemplate(template);
+            page.Id = model.Id;
+            page.PageName = model.Name;
             foreach (var element in model.Elements)
             {
                 ToolsType type;
