@@ -174,6 +174,33 @@ namespace JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.ModuleDisplayWork
             ApplyFunctionalLevel();
         }
 
+        /// <summary>
+        /// Removes the selected element from its page through the controller, which saves the page.
+        /// </summary>
+        public void RemoveSelectedElement()
+        {
+            if (_selectedPage == null || _selectedPage.IsReadOnly || SelectedElement == null
+                || SelectedElement.ViewModel is HeaderViewModel || SelectedElement.ViewModel is FooterViewModel)
+            {
+                return;
+            }
+            var element = SelectedElement.ViewModel;
+            SelectedElement = null;
+            _controller.RemoveElement(_selectedPage, element);
+            OnViewModelListChanged();
+        }
+
+        /// <summary>
+        /// Saves the pages once a move or resize of an element is over.
+        /// </summary>
+        public void SaveElementChanges()
+        {
+            if (_controller != null)
+            {
+                _controller.Save();
+            }
+        }
+
         public void Dispose()
         {
             PresenterHelper.Unsuscribe<CommandEvent, CommandEventArgs>(OnCommand);
@@ -191,6 +218,18 @@ namespace JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.ModuleDisplayWork
             foreach (var page in _pages)
             {
                 page.PropertyChanged -= PagePropertyChanged;
+                page.Changed -= PageElementsChanged;
+            }
+        }
+
+        /// <summary>
+        /// An element placed on or removed from a page is saved at once.
+        /// </summary>
+        private void PageElementsChanged(object sender, PropertyChangedEventArgs e)
+        {
+            if (e.PropertyName == "Elements" && _controller != null)
+            {
+                _controller.Save();
             }
         }
 
@@ -260,6 +299,7 @@ namespace JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.ModuleDisplayWork
                 return false;
             }
             page.PropertyChanged += PagePropertyChanged;
+            page.Changed += PageElementsChanged;
             if (validate)
             {
                 Valid();
@@ -275,6 +315,7 @@ namespace JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.ModuleDisplayWork
         private void RemovePage(DisplayPage page, bool notifyPagesList, bool publishSelection, bool validate)
         {
             page.PropertyChanged -= PagePropertyChanged;
+            page.Changed -= PageElementsChanged;
             _presenterMessages.RemoveAll(m => m.Page == page);
             _controller.RemovePage(page);
             if (notifyPagesList)
@@ -313,6 +354,7 @@ namespace JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.ModuleDisplayWork
             {
                 var page = DisplayPage.FromModel(saved);
                 page.PropertyChanged += PagePropertyChanged;
+                page.Changed += PageElementsChanged;
                 _pages.Add(page);
             }
             _kpApplication.Actions = model.Actions;

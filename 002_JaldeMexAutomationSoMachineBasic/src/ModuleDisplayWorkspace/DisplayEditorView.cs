@@ -24,7 +24,9 @@ namespace JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.ModuleDisplayWork
             DataContextChanged += OnDataContextChanged;
             _canvas.MouseLeftButtonDown += OnMouseDown;
             _canvas.MouseMove += OnMouseMove;
-            _canvas.MouseLeftButtonUp += (s, e) => _dragStart = null;
+            _canvas.MouseLeftButtonUp += OnMouseUp;
+            Focusable = true;
+            KeyDown += OnKeyDown;
         }
 
         private int Scale
@@ -79,6 +81,7 @@ namespace JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.ModuleDisplayWork
             {
                 return;
             }
+            Focus();
             Point p = e.GetPosition(_canvas);
             var view = (e.OriginalSource as DependencyObject) == null ? null : FindView(e.OriginalSource as DependencyObject);
             if (view != null && _presenter.SelectedToolType == Business.Controllers.GraphicBase.Entity.Items.ToolsType.Pointer)
@@ -106,6 +109,24 @@ namespace JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.ModuleDisplayWork
             _presenter.MoveObject(dX, dY);
             _dragStart = new Point(_dragStart.Value.X + dX * Scale, _dragStart.Value.Y + dY * Scale);
             Redraw();
+        }
+
+        private void OnMouseUp(object sender, MouseButtonEventArgs e)
+        {
+            if (_dragStart != null && _presenter != null)
+            {
+                _presenter.SaveElementChanges();
+            }
+            _dragStart = null;
+        }
+
+        private void OnKeyDown(object sender, KeyEventArgs e)
+        {
+            if (e.Key == Key.Delete && _presenter != null)
+            {
+                _presenter.RemoveSelectedElement();
+                e.Handled = true;
+            }
         }
 
         private static DisplayBaseView FindView(DependencyObject source)
