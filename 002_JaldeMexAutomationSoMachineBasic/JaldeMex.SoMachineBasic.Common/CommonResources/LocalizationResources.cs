@@ -70,5 +70,10 @@ namespace JaldeMex.Automation.SoMachineBasic.Common.CommonResources
         {
             get { return ResourceManager.GetString("FilterDisplayPage", Culture); }
         }
+
+        public static string DisplayMultilingualSupportDisabledConfirmation
+        {
+            get { return ResourceManager.GetString("DisplayMultilingualSupportDisabledConfirmation", Culture); }
+        }
     }
 }

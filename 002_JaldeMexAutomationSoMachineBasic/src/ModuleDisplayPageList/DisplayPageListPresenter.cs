@@ -33,6 +33,10 @@ namespace JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.ModuleDisplayPage
             Items = new ObservableCollection<DisplayTreeItemViewModel> { Root };
             DisplayTreeViewOwnerTypeSelector.Presenter = this;
             PresenterHelper.Suscribe<PagesListChangeEvent, PagesListChangeEventArgs>(OnPagesListChanged, ThreadOption.PublisherThread);
+            if (ModuleDisplayWorkspace.DisplayEditorPresenter.CurrentPages != null)
+            {
+                OnPagesListChanged(new PagesListChangeEventArgs { Pages = ModuleDisplayWorkspace.DisplayEditorPresenter.CurrentPages });
+            }
         }
 
         /// <summary>

@@ -20,6 +20,7 @@ using JaldeMex.Automation.SoMachineBasic.Entities;
 using JaldeMex.Automation.SoMachineBasic.Entities.Display;
 using JaldeMex.Automation.SoMachineBasic.Entities.Display.NavigationStuffActionFile.Enum;
 using JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.Events.Display;
+using JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.ModuleDisplayEditor;
 using JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.ModuleDisplayPageList;
 using JaldeMex.Automation.SoMachineBasic.UI.Presenters.Common;
 using Microsoft.Practices.Prism.Events;
@@ -112,6 +113,11 @@ namespace JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.ModuleDisplayWork
         {
             get { return _pages; }
         }
+
+        /// <summary>
+        /// The pages of the application being edited, for a page list opened after they were published.
+        /// </summary>
+        internal static ObservableCollection<DisplayPage> CurrentPages { get; private set; }
 
         public ManagementLevel CurrentFunctionalLevel
         {
@@ -341,6 +347,7 @@ namespace JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.ModuleDisplayWork
             _project = SoMachineBasicContext.Instance.CurrentProject;
             _controller = new DisplayApplicationController(_project);
             _pages = _controller.Pages;
+            CurrentPages = _pages;
             _functionalLevel = _project.ManagementLevel;
             _pages.Add(new SetupAppPage());
         }
@@ -470,6 +477,13 @@ namespace JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.ModuleDisplayWork
             {
                 PresenterHelper.Publish<MultilingualSupportEnabledChangedEvent, MultilingualSupportEnabledChangedEventArgs>(
                     new MultilingualSupportEnabledChangedEventArgs(GeneralParameters.MultilingualSupportEnabled));
+                // The languages deactivated with the support are saved, and the user is told.
+                UserLabelsManager.SaveToModel();
+                var view = AttachedView as IDisplayEditorView;
+                if (!GeneralParameters.MultilingualSupportEnabled && view != null)
+                {
+                    view.ShowMultilingualSupportDisabledConfirmation();
+                }
             }
             RaisePropertyChanged("MultilingualSupportEnabled");
             Valid();

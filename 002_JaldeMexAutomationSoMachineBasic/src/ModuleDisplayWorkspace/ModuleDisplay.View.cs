@@ -26,7 +26,7 @@ namespace JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.ModuleDisplayWork
         /// </summary>
         public void ShowMultilingualSupportDisabledConfirmation()
         {
-            DialogBoxHelper.Display(LocalizationResources.DisplayMultilingualSupportEnabledText, DisplayModules.Resources.LocalizationResources.dlgRemarkTitle, InformationLevel.Information);
+            DialogBoxHelper.Display(LocalizationResources.DisplayMultilingualSupportDisabledConfirmation, DisplayModules.Resources.LocalizationResources.dlgRemarkTitle, InformationLevel.Information);
         }
     }
 }
