@@ -1,3 +1,5 @@
+using JaldeMex.Automation.SoMachineBasic.Entities.Program;
+
 namespace JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.DeviceEntities
 {
     /// <summary>
@@ -6,9 +8,16 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.DeviceEntities
     /// </summary>
     public class TechnicalConfiguration
     {
-        /// <summary>
-        /// How many of the first timers (%TM0 upwards) can count with the 1 ms base.
-        /// </summary>
+        public TechnicalConfiguration()
+        {
+            GrafcetBitsMax = SoftwareConfiguration.DefaultGrafcetStepCount;
+        }
+
         public int NumberOf1MsTimerBase { get; set; }
+
+        /// <summary>
+        /// Number of Grafcet step bits (%X0 to %X(GrafcetBitsMax - 1)).
+        /// </summary>
+        public int GrafcetBitsMax { get; set; }
     }
 }
