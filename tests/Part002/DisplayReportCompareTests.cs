@@ -138,7 +138,7 @@ namespace Tests.Part002
         }
 
         [Fact]
-        public void Job31_NameCaptionAndKeypadRules()
+        public void Job31_PageNameAndButtonCaptionRules()
         {
             var page = TemplateFactory.CreateTemplate(TemplateType.TEMPLATE_MENU);
             var pages = new[] { page, TemplateFactory.CreateTemplate(TemplateType.TEMPLATE_MONITOR) };
