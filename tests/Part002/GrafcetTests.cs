@@ -1,9 +1,11 @@
 using System.Linq;
 using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramWorkspace;
 using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramWorkspace.Program.Pou.Grafcet;
+using JaldeMex.Automation.SoMachineBasic.Business.Services.Project;
 using JaldeMex.Automation.SoMachineBasic.Common.CommonCore.UndoRedo;
 using JaldeMex.Automation.SoMachineBasic.Entities;
 using JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects;
+using JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.DeviceEntities;
 using JaldeMex.Automation.SoMachineBasic.Entities.Program;
 using JaldeMex.Automation.SoMachineBasic.Entities.Program.Pou;
 using JaldeMex.Automation.SoMachineBasic.Entities.Program.Pou.Grafcet;
@@ -97,6 +99,22 @@ namespace Tests.Part002
             Assert.Equal(1, pasted.StepIlLadderPou.StepNumber);
             Assert.False(pasted.IsInitialStep);
             Assert.Equal(1, pasted.Column);
+        }
+
+        [Fact]
+        public void StepNumberIsCheckedAgainstOtherStepsAndTheCpuStepBits()
+        {
+            var first = _controller.AddStep(0, 0);
+            var second = _controller.AddStep(2, 0);
+            var project = _context.CurrentProject;
+            project.HardwareConfiguration.Plc = new PlcEntity { Cpu = new CpuDeviceObject() };
+            project.HardwareConfiguration.Plc.Cpu.TechnicalConfiguration.GrafcetBitsMax = 10;
+
+            Assert.False(ProjectDescriptorUtils.IsExistingGrafcetStep(project, 0, first.StepIlLadderPou));
+            Assert.True(ProjectDescriptorUtils.IsExistingGrafcetStep(project, 0, second.StepIlLadderPou));
+            Assert.True(ProjectDescriptorUtils.IsValidGrafcetStep(project, 9));
+            Assert.False(ProjectDescriptorUtils.IsValidGrafcetStep(project, 10));
+            Assert.False(ProjectDescriptorUtils.IsValidGrafcetStep(project, -1));
         }
 
         private sealed class TestContext : ISoMachineBasicContext
