@@ -16,6 +16,11 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects
 
         public event PropertyChangedEventHandler PropertyChanged;
 
+        /// <summary>
+        /// Occurs when a value given to the object (e.g. typed to be written) has been checked.
+        /// </summary>
+        public event System.EventHandler<Events.ValueStatusEventArgs> ValueStatusChanged;
+
         public string Address
         {
             get { return _address; }
@@ -82,6 +87,18 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects
         public virtual bool IsObjectByDefault()
         {
             return string.IsNullOrEmpty(Symbol) && string.IsNullOrEmpty(Comment);
+        }
+
+        /// <summary>
+        /// Reports a value given to the object and whether it suits the object.
+        /// </summary>
+        public void ReportValueStatus(string value, bool isValid)
+        {
+            var handler = ValueStatusChanged;
+            if (handler != null)
+            {
+                handler(this, new Events.ValueStatusEventArgs(value, isValid));
+            }
         }
 
         protected void OnPropertyChanged(string propertyName)

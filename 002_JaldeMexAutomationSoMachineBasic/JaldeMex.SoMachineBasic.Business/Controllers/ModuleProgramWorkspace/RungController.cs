@@ -38,7 +38,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramW
             PouController = pouController;
             Entity = entity;
             RungViewModel = new RungViewModel(entity);
-            LadderElements = new ObservableCollectionExtended<LadderElementViewModel>(entity.LadderElements.Select(e => new LadderElementViewModel(e, this)));
+            LadderElements = new ObservableCollectionExtended<LadderElementViewModel>(entity.LadderElements.Select(e => LadderElementViewModel.Create(e, this)));
             InstructionLines = new ObservableCollectionExtended<InstructionLineViewModel>(entity.InstructionLines.Select(l => new InstructionLineViewModel(l, this)));
             entity.IsLadder = entity.LadderElements.Any(l => l.ElementType != ProgramElementTypes.None)
                 || !entity.InstructionLines.Any(i => !string.IsNullOrEmpty(i.InstructionLine));
@@ -183,7 +183,9 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramW
                 Column = cell.Column,
                 Connections = cell.Connection
             };
-            var element = new LadderElementViewModel(entity, this) { IsFloating = isFloating, IsValidated = !isFloating };
+            var element = LadderElementViewModel.Create(entity, this);
+            element.IsFloating = isFloating;
+            element.IsValidated = !isFloating;
             InsertElement(element);
             if (!isFloating)
             {
@@ -405,7 +407,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramW
             {
                 var entities = LadderIlConverter.ToLadder(oldLines.Select(l => l.InstText), ColumnCount);
                 if (entities == null) return null;
-                newLadder = entities.Select(e => new LadderElementViewModel(e, this)).ToList();
+                newLadder = entities.Select(e => LadderElementViewModel.Create(e, this)).ToList();
                 newLines = new List<InstructionLineViewModel>();
             }
             else

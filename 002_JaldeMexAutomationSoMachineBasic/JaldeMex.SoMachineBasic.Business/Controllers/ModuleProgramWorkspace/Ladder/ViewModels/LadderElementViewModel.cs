@@ -26,6 +26,19 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramW
 
         public event PropertyChangedEventHandler PropertyChanged;
 
+        /// <summary>
+        /// Makes the view model that suits the element: contacts and coils follow the PLC object
+        /// of their operand.
+        /// </summary>
+        public static LadderElementViewModel Create(LadderEntity entity, IRungController parentRung)
+        {
+            if (ProgramElementTypeHelper.IsContact(entity.ElementType) || ProgramElementTypeHelper.IsCoil(entity.ElementType))
+            {
+                return new DeviceBasedLadderElementViewModel(entity, parentRung);
+            }
+            return new LadderElementViewModel(entity, parentRung);
+        }
+
         public LadderEntity Entity { get; private set; }
 
         public IRungController ParentRung { get; private set; }

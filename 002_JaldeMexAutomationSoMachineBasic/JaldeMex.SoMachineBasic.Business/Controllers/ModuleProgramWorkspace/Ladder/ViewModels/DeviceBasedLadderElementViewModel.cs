@@ -1,0 +1,52 @@
+using JaldeMex.Automation.SoMachineBasic.Business.ProgramValidation.Enums;
+using JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects;
+using JaldeMex.Automation.SoMachineBasic.Entities.Program.Pou.IlLadder;
+
+namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramWorkspace.Ladder.ViewModels
+{
+    /// <summary>
+    /// A contact or coil: its operand is resolved to the PLC object of the project it reads or
+    /// writes, which the monitoring toolbars act on.
+    /// </summary>
+    public class DeviceBasedLadderElementViewModel : LadderElementViewModel
+    {
+        public DeviceBasedLadderElementViewModel(LadderEntity entity, IRungController parentRung)
+            : base(entity, parentRung)
+        {
+            PropertyChanged += (s, e) =>
+            {
+                if (e.PropertyName == "Descriptor")
+                {
+                    OnPropertyChanged("BaseObject");
+                    OnPropertyChanged("ValidationState");
+                }
+            };
+        }
+
+        /// <summary>
+        /// Gets the PLC object the operand names (by address, or a member of one), or null when
+        /// the rung has no project or the project has no such object.
+        /// </summary>
+        public BasePlcObject BaseObject
+        {
+            get
+            {
+                var rung = ParentRung as RungController;
+                var context = rung == null || rung.PouController == null ? null : rung.PouController.Context;
+                if (context == null || context.PlcObjects == null)
+                    return null;
+                return context.PlcObjects.GetPlcObject(Descriptor, false, true);
+            }
+        }
+
+        public DeviceBasedLadderElementValidationStates ValidationState
+        {
+            get
+            {
+                if (string.IsNullOrWhiteSpace(Descriptor))
+                    return DeviceBasedLadderElementValidationStates.EmptyDescriptor;
+                return BaseObject != null ? DeviceBasedLadderElementValidationStates.Valid : DeviceBasedLadderElementValidationStates.UnknownObject;
+            }
+        }
+    }
+}
