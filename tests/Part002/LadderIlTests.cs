@@ -5,6 +5,11 @@ using System.Windows.Input;
 using JaldeMex.Automation.SoMachineBasic.Business.Controllers.SystemSettings;
 using JaldeMex.Automation.SoMachineBasic.Business.Controllers.SystemSettings.Ladder;
 using JaldeMex.Automation.SoMachineBasic.Business.Helpers;
+using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramWorkspace.Ladder.ViewModels;
+using JaldeMex.Automation.SoMachineBasic.Business.ProgramValidation;
+using JaldeMex.Automation.SoMachineBasic.Business.ProgramValidation.Enums;
+using JaldeMex.Automation.SoMachineBasic.Entities;
+using JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects;
 using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramWorkspace;
 using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramWorkspace.Ladder;
 using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramWorkspace.Program.Pou.IlLadder;
@@ -197,6 +202,43 @@ namespace Tests.Part002
             Assert.Equal(LadderAction.ContactNO, contact.Action);
             Assert.Equal("Shift+C", contact.AlternativeShortcutKey);
             Assert.Null(DefaultShortcutSets.SysmacShortcutSet.Find(Key.C, ModifierKeys.Control));
+        }
+
+        [Fact]
+        public void Job10_ContactOperand_ResolvedToProjectObject()
+        {
+            var bit = new BasePlcObject { Address = "%M3", Symbol = "PUMP" };
+            SoMachineBasicContext.Instance.PlcObjects.Add(bit);
+            try
+            {
+                _controller.Context = SoMachineBasicContext.Instance;
+                _controller.AddNewRungCommandExecute();
+                Place(ProgramElementTypes.LadderProgramInput, 0, 0, "%m3");
+                var contact = Assert.IsType<DeviceBasedLadderElementViewModel>(_controller.SelectedRung.LadderElements.Single(e => e.IsContact));
+                Assert.Same(bit, contact.BaseObject);
+                Assert.Equal(DeviceBasedLadderElementValidationStates.Valid, contact.ValidationState);
+                Assert.True(SoMachineBasicContext.Instance.PlcObjects.ContainsSymbol("pump"));
+
+                contact.Descriptor = "%M4";
+                Assert.Equal(DeviceBasedLadderElementValidationStates.UnknownObject, contact.ValidationState);
+                contact.Descriptor = " ";
+                Assert.Equal(DeviceBasedLadderElementValidationStates.EmptyDescriptor, contact.ValidationState);
+            }
+            finally
+            {
+                SoMachineBasicContext.Instance.PlcObjects.Remove(bit);
+            }
+        }
+
+        [Fact]
+        public void Job11_IlLineSplit_KeepsEscapedSeparatorsInStrings()
+        {
+            var converted = "LD!'a$!b'".ConvertTwoCharsIntoGuid(false);
+            var parts = converted.Instruction.Split(new[] { '!' }, StringSplitOptions.RemoveEmptyEntries);
+            Assert.Equal(new[] { "LD", "'a$!b'" }, converted.ConvertedExpression.ConvertBackTwoCharsIntoGuid(parts));
+            Assert.True("'a$!b'".IsStrings());
+            Assert.True("16#1F".IsHexadecimal());
+            Assert.False("16#1G".IsHexadecimal());
         }
 
         /// <summary>Types IL lines the way the IL editor does: Enter opens a new line after the edited one.</summary>
