@@ -2,13 +2,9 @@ namespace JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.ModuleProgramWork
 {
 	using System;
 	using System.Linq;
-	using JaldeMex.CustomerSoftware.Pace.ShellToolkit.Commands;
-	using JaldeMex.Automation.SoMachineBasic.BusinessCatalog;
-	using JaldeMex.Automation.SoMachineBasic.EntitiesCatalog;
 	using JaldeMex.Automation.SoMachineBasic.Business.Helpers;
 	using JaldeMex.Automation.SoMachineBasic.Business.Controllers;
 	using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramWorkspace.Program.Pou;
-	using JaldeMex.Automation.SoMachineBasic.Business.CommonDisplayProperties;
 	using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramWorkspace;
 	using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramWorkspace.Ladder.ViewModels;
 	using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramWorkspace.Program.Pou.IlLadder;
@@ -16,22 +12,15 @@ namespace JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.ModuleProgramWork
 	using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramWorkspace.IL;
 	using JaldeMex.Automation.SoMachineBasic.Common.CommonCore.CopyService;
 	using JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.Resources;
-	using JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.Services;
-	using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramWorkspace.Proxies;
 	using JaldeMex.Automation.SoMachineBasic.Entities.Program.Pou.IlLadder;
-	using JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.Extensions;
 	using System.Collections.ObjectModel;
 	using System.Windows;
 	using System.Windows.Input;
 	using System.Windows.Controls;
-	using JaldeMex.Automation.SoMachineBasic.Entities.Program.Pou.IlLadder.IXD;
 	using JaldeMex.Automation.SoMachineBasic.Entities.Program;
 	using Xceed.Wpf.DataGrid;
-	using JaldeMex.Automation.SoMachineBasic.Entities.EthernetHss;
-	using JaldeMex.Automation.SoMachineBasic.UI.Extensions;
 	using JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.Helpers;
 	using JaldeMex.CustomerSoftware.Pace.ShellToolkit.Controls.Input;
-    using AppCommon= JaldeMex.Automation.SoMachineBasic.UI.Commands;
     public partial class ProgramWorkspacePresenter : ProgramWorkspaceController, ICopyService, IGrafcetPresenterManager
     {
 		private static bool IsEditableElementType(LadderElementViewModel elem)
@@ -154,12 +143,8 @@ namespace JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.ModuleProperties.
 	using JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.Resources;
 	using Xceed.Wpf.DataGrid;
 	using JaldeMex.Automation.SoMachineBasic.UI.Presenters;
-	using Action = JaldeMex.Automation.SoMachineBasic.Entities.Actions.Action;
 	using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProperties;
-	using JaldeMex.Automation.SoMachineBasic.Business.CommonDisplayProperties;
-	using JaldeMex.Automation.SoMachineBasic.Entities.Permissions;
 	using System.Collections.ObjectModel;
-	using InteractionRequest = Microsoft.Practices.Prism.Interactivity.InteractionRequest;
 	using System.Windows.Controls;
 	public partial class ProjectProtectionRight : UserControl
 	{
@@ -262,11 +247,9 @@ namespace JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.ModuleAskPassword
 	using JaldeMex.Automation.SoMachineBasic.UI.Presenters.Common;
 	using JaldeMex.CustomerSoftware.Pace.ShellToolkit.Controls.Input;
 	using JaldeMex.Automation.SoMachineBasic.Entities.ProjectProperties;
-	using JaldeMex.Automation.SoMachineBasic.Entities.UserAccounts;
 	using JaldeMex.Automation.SoMachineBasic.Entities;
 	using JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.Resources;
 	using JaldeMex.Automation.SoMachineBasic.UI.Controls;
-	using AppConstants = JaldeMex.Automation.SoMachineBasic.Business.Constants;
 
 	/// <summary>
 	/// The verifier decides whether an entered password is accepted. This presenter only adds the
@@ -447,9 +430,7 @@ namespace JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.ModuleProgramWork
 	using System.Windows.Data;
 	using JaldeMex.Automation.SoMachineBasic.Entities.Program;
 	using JaldeMex.Automation.SoMachineBasic.Entities;
-	using JaldeMex.Automation.SoMachineBasic.Entities.Program.IlLadder;
 	using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramWorkspace.Ladder.ViewModels;
-	using JaldeMex.Automation.SoMachineBasic.Entities.Devices;
 
 	/// <summary>
 	/// MonitoringValueToColorConverter
@@ -582,8 +563,6 @@ namespace JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.ModuleReport.View
 	using System;
 	using DevExpress.XtraPrinting;
 	using System.Collections.ObjectModel;
-	using JaldeMex.Automation.SoMachineBasic.Entities.Print.ReportEnum;
-	using AppConstants = JaldeMex.Automation.SoMachineBasic.Business.Constants;
 	using System.ComponentModel;
 
 	/// <summary>

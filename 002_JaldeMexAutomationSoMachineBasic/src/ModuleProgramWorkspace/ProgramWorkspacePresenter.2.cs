@@ -1,65 +1,34 @@
-using Microsoft.Practices.Prism.Regions;
 using Microsoft.Practices.ServiceLocation;
 using Microsoft.Practices.Prism.Events;
 
 using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramWorkspace;
 using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramWorkspace.Program.Pou;
-using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramWorkspace.Variable;
 
 using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramWorkspace.Program.Pou.Grafcet;
-using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramWorkspace.Program.Pou.Function;
 
 using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramWorkspace.Program.Pou.IlLadder;
 
 using JaldeMex.Automation.SoMachineBasic.Entities;
 using JaldeMex.Automation.SoMachineBasic.Entities.Program;
 using JaldeMex.Automation.SoMachineBasic.Entities.Program.Pou;
-using JaldeMex.Automation.SoMachineBasic.Entities.Variables;
-using JaldeMex.Automation.SoMachineBasic.Entities.Programming.Elements;
 using JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects;
 
-using JaldeMex.Automation.SoMachineBasic.Common.CommonResources.Resources;
 using JaldeMex.Automation.SoMachineBasic.Common.CommonCore.CopyService;
-using JaldeMex.Automation.SoMachineBasic.Controls.CommonResources;
-using JaldeMex.Automation.SoMachineBasic.Presenters;
 
-using Syncfusion.Windows.Controls;
 using WPFDocking = Syncfusion.Windows.Tools.Controls.DockingManager;
-using JaldeMex.Automation.SoMachineBasic.Entities.Monitor;
-using JaldeMex.Automation.SoMachineBasic.Display.UserLabelsInterfaces;
-using JaldeMex.Automation.SoMachineBasic.Display.Languages;
 using System.Linq;
-using Syncfusion.Windows.Controls.Grid;
 using Syncfusion.Windows.Tools.Controls;
-using Syncfusion.Windows.Controls.Notification;
 using Xceed.Wpf.Toolkit;
-using JaldeMex.Automation.SoMachineBasic.Entities.Monitor.MonitoringObjects;
-using JaldeMex.Automation.SoMachineBasic.Display.ServicesLocator;
-using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramWorkspace.Program.Slot.SM;
 using JaldeMex.Automation.SoMachineBasic.Business.Controllers;
-using JaldeMex.Automation.SoMachineBasic.Business.Controllers.MainMenu;
-using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramWorkspace.Program.Pou.SimpleInstruction;
-using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramWorkspace.Program.Pou.Migration;
-using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleCommunicationWorkspace;
 using System.Windows.Input;
 using JaldeMex.CustomerSoftware.Pace.ShellToolkit.ViewModel;
-using JaldeMex.Automation.SoMachineBasic.Display.Catalog.CatalogNavigator.Parser;
-using Syncfusion.Windows.Controls.RichTextBoxAdv;
 using System.Xml.XPath;
-using JaldeMex.Automation.SoMachineBasic.Entities.Monitor.CustomObject;
-using JaldeMex.Automation.SoMachineBasic.Iec61131.LanguageModel;
-using JaldeMex.Automation.SoMachineBasic.CommonHelper.FileHelpers;
 
 namespace JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.ModuleProgramWorkspace
 {
-    using Syncfusion.Windows.Controls.Notification;
     using System;
     using System.Linq;
     using System.Windows;
-    using JaldeMex.Automation.SoMachineBasic.Common.CommonResources.ExportEngineeringItems;
-    using JaldeMex.Automation.SoMachineBasic.BusinessCatalog.InstructionsAndFunctionsSymbolLibrary;
-    using JaldeMex.Automation.SoMachineBasic.Entities.EntitiesErrors.CheckingError;
-    using JaldeMex.Automation.SoMachineBasic.LanguageModel;
 
     /// <summary>
     /// Program Workspace Presenter

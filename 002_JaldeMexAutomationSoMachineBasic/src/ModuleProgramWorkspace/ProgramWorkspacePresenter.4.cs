@@ -7,7 +7,6 @@ using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramWorks
 using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramWorkspace.Mapping;
 using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramWorkspace.Monitoring;
 using JaldeMex.Automation.SoMachineBasic.Common.CommonCore.CopyService;
-using JaldeMex.Automation.SoMachineBasic.Common.CommonResources.ReportService;
 using JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.Events.Program;
 namespace JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.ModuleProgramWorkspace
 {
