@@ -12,6 +12,8 @@ using JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.SimpleObjects;
 using JaldeMex.Automation.SoMachineBasic.Entities.Program;
 using JaldeMex.Automation.SoMachineBasic.Entities.Program.Pou;
 using JaldeMex.Automation.SoMachineBasic.Entities.Program.Pou.IlLadder;
+using JaldeMex.Automation.SoMachineBasic.Entities.Program.Pou.IlLadder.LadderProgram;
+using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramWorkspace.Ladder;
 using Xunit;
 
 namespace Tests.Part002
@@ -167,6 +169,31 @@ namespace Tests.Part002
             Assert.Single(watchLists);
             _controller.RedoCommandExecute();
             Assert.Equal(2, watchLists.Count);
+        }
+
+        [Fact]
+        public void ObjectsOfTheSelectedRungAreAddedToTheWatchListOnce()
+        {
+            var list = new WatchListEntity { Name = "Table" };
+            list.Items.Add(new WatchListItemEntity { Address = "%I0.0" });
+            _context.CurrentProject.SoftwareConfiguration.WatchLists.Add(list);
+            var pou = new IlLadderPou { Name = "Main" };
+            _context.CurrentProject.SoftwareConfiguration.Pous.Add(pou);
+            _controller.OpenPou(pou);
+            var ladder = (IlLadderController)_controller.SelectedPouController;
+            Assert.False(_controller.AddRungObjectsToWatchListCanExecute());
+
+            ladder.AddNewRungCommandExecute();
+            foreach (var element in new[] { Tuple.Create(ProgramElementTypes.LadderProgramInput, 0, "%i0.0"), Tuple.Create(ProgramElementTypes.LadderProgramInputClosed, 1, "%M4"), Tuple.Create(ProgramElementTypes.LadderProgramOutputCoil, 10, "%Q0.1") })
+            {
+                ladder.SelectedTool = new LadderProgramElement(element.Item1);
+                ladder.SelectedRung.AddNewElement(new LadderCell { Row = 0, Column = element.Item2, LadderProgramElement = ladder.SelectedTool, Connection = Connections.LeftConnected }, false).Descriptor = element.Item3;
+            }
+            Assert.True(_controller.AddRungObjectsToWatchListCanExecute());
+            _controller.AddRungObjectsToWatchListExecute();
+
+            Assert.Equal(new[] { "%I0.0", "%M4", "%Q0.1" }, list.Items.Select(i => i.Address));
+            Assert.False(_controller.AddRungObjectsToWatchListCanExecute());
         }
 
         [Fact]
