@@ -50,6 +50,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities
             {
                 _operationInProgress = value;
                 OnPropertyChanged("OperationInProgress");
+                OnPropertyChanged("CanEditProgram");
             }
         }
 
@@ -96,6 +97,11 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities
         public bool CanEditConfiguration
         {
             get { return !IsLocked; }
+        }
+
+        public bool CanEditProgram
+        {
+            get { return !IsLocked && !OperationInProgress; }
         }
 
         private CultureInfo _applicationCulture = CultureInfo.CurrentUICulture;

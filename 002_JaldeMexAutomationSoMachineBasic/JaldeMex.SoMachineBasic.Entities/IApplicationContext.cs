@@ -19,6 +19,9 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities
 
         bool CanEditConfiguration { get; }
 
+        /// <summary>The program may be edited: the project is not locked and no PLC operation is running.</summary>
+        bool CanEditProgram { get; }
+
         bool IsSimuLaunched { get; set; }
 
         bool OperationInProgress { get; set; }

@@ -14,6 +14,7 @@ using JaldeMex.Automation.SoMachineBasic.Entities.Program.Pou;
 using JaldeMex.Automation.SoMachineBasic.Entities.Program.Pou.IlLadder;
 using JaldeMex.Automation.SoMachineBasic.Entities.Program.Pou.IlLadder.LadderProgram;
 using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramWorkspace.Ladder;
+using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramWorkspace.Ladder.ViewModels;
 using Xunit;
 
 namespace Tests.Part002
@@ -194,6 +195,66 @@ namespace Tests.Part002
 
             Assert.Equal(new[] { "%I0.0", "%M4", "%Q0.1" }, list.Items.Select(i => i.Address));
             Assert.False(_controller.AddRungObjectsToWatchListCanExecute());
+        }
+
+        [Fact]
+        public void ConvertAllTurnsEveryLadderRungOfTheProjectToIlAsOneUndoStep()
+        {
+            foreach (var name in new[] { "Main", "Sub" })
+            {
+                var pou = new IlLadderPou { Name = name };
+                _context.CurrentProject.SoftwareConfiguration.Pous.Add(pou);
+                var ladder = (IlLadderController)_controller.GetPouController(pou);
+                ladder.AddNewRungCommandExecute();
+                ladder.SelectedTool = new LadderProgramElement(ProgramElementTypes.LadderProgramInput);
+                ladder.SelectedRung.AddNewElement(new LadderCell { Row = 0, Column = 0, LadderProgramElement = ladder.SelectedTool, Connection = Connections.LeftConnected }, false).Descriptor = "%I0.0";
+                ladder.SelectedTool = new LadderProgramElement(ProgramElementTypes.LadderProgramOutputCoil);
+                ladder.SelectedRung.AddNewElement(new LadderCell { Row = 0, Column = 10, LadderProgramElement = ladder.SelectedTool, Connection = Connections.LeftConnected }, false).Descriptor = "%Q0.0";
+                ladder.SelectedTool = new LadderProgramElement(ProgramElementTypes.HorizontalConnector);
+                for (int c = 1; c < 10; c++) ladder.SelectedRung.AddNewElement(new LadderCell { Row = 0, Column = c, LadderProgramElement = ladder.SelectedTool, Connection = Connections.LeftConnected }, false);
+            }
+            var rungs = _controller.PouControllers.OfType<IlLadderController>().SelectMany(c => c.Rungs).ToList();
+
+            _controller.ConvertAll(RungController.Languages[1]);
+            Assert.Equal(2, rungs.Count(r => !r.IsLadderSelected && r.InstructionLines.Select(l => l.InstText).SequenceEqual(new[] { "LD %I0.0", "ST %Q0.0" })));
+
+            _controller.UndoCommandExecute();
+            Assert.All(rungs, r => Assert.True(r.IsLadderSelected));
+        }
+
+        [Fact]
+        public void LadderColumnsAndLinesAreInsertedAndDeletedAtTheSelectedCellButTheOutputsStay()
+        {
+            var pou = new IlLadderPou { Name = "Main" };
+            _context.CurrentProject.SoftwareConfiguration.Pous.Add(pou);
+            _controller.OpenPou(pou);
+            var ladder = (IlLadderController)_controller.SelectedPouController;
+            ladder.AddNewRungCommandExecute();
+            Func<ProgramElementTypes, int, int, LadderElementViewModel> place = (type, row, column) =>
+            {
+                ladder.SelectedTool = new LadderProgramElement(type);
+                return ladder.SelectedRung.AddNewElement(new LadderCell { Row = row, Column = column, LadderProgramElement = ladder.SelectedTool, Connection = Connections.LeftConnected }, false);
+            };
+            var contact = place(ProgramElementTypes.LadderProgramInput, 0, 1);
+            var coil = place(ProgramElementTypes.LadderProgramOutputCoil, 0, 10);
+            var lower = place(ProgramElementTypes.LadderProgramInput, 1, 0);
+            Assert.False(ladder.InsertLadderColumnCommandCanExecute());
+
+            ladder.UpdateLadderSelection(contact, true);
+            ladder.InsertLadderColumnCommandExecute();
+            Assert.Equal(2, contact.Column);
+            Assert.Equal(10, coil.Column);
+            Assert.Equal(0, lower.Column);
+
+            ladder.DeleteLadderLineCommandExecute();
+            Assert.Equal(new[] { lower }, ladder.SelectedRung.LadderElements);
+            Assert.Equal(0, lower.Row);
+            _controller.UndoCommandExecute();
+            Assert.Equal(3, ladder.SelectedRung.LadderElements.Count);
+            Assert.Equal(1, lower.Row);
+
+            ladder.UpdateLadderSelection(coil, true);
+            Assert.False(ladder.DeleteLadderColumnCommandCanExecute());
         }
 
         [Fact]

@@ -1,6 +1,8 @@
 using System.Collections.Generic;
 using System.Linq;
 using System.Text.RegularExpressions;
+using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramWorkspace.Program.Pou.IlLadder;
+using JaldeMex.Automation.SoMachineBasic.Common.CommonCore.UndoRedo.UndoRedoCommands;
 using JaldeMex.Automation.SoMachineBasic.Entities.Program.Pou.IlLadder;
 
 namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramWorkspace
@@ -11,6 +13,15 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramW
     public partial class ProgramWorkspaceController
     {
         private static readonly Regex RungOperand = new Regex(@"%[A-Z]+\d+(\[\d+\])?(\.\w+)?(:X\d+)?", RegexOptions.IgnoreCase | RegexOptions.CultureInvariant);
+
+        /// <summary>The project is not locked by its protection.</summary>
+        public bool IsNotProtected
+        {
+            get { return !ApplicationContext.IsLocked; }
+        }
+
+        /// <summary>A ladder toolbar has the keyboard focus: the editor's keys then stay with it.</summary>
+        public bool IsToolbarFocused { get; set; }
 
         /// <summary>
         /// The operands of a rung in the order they appear: those of its contacts, coils and
@@ -62,6 +73,30 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramW
             {
                 WatchListController.AddNewObjectToWatchListCommandExecute(address, null);
             }
+        }
+
+        /// <summary>
+        /// Converts every rung of every IL/Ladder POU of the project to the language given (one
+        /// of <see cref="RungController.Languages"/>), as one undo step; a rung that cannot be
+        /// converted stays as it is.
+        /// </summary>
+        public void ConvertAll(string language)
+        {
+            var conversions = CurrentProject.SoftwareConfiguration.Pous.ToList()
+                .Select(GetPouController).OfType<IlLadderController>()
+                .SelectMany(c => c.Rungs.ToList())
+                .Select(r => r.CreateConversion(language)).Where(c => c != null).ToList();
+            if (conversions.Count == 0)
+            {
+                return;
+            }
+            foreach (var conversion in conversions)
+            {
+                conversion.Redo();
+            }
+            TransactionManager.Record(new UndoRedoCommand("Convert all",
+                () => { for (int i = conversions.Count - 1; i >= 0; i--) conversions[i].Undo(); },
+                () => { foreach (var conversion in conversions) conversion.Redo(); }));
         }
     }
 }

@@ -232,6 +232,68 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramW
             }
         }
 
+        /// <summary>
+        /// The elements that move when a column is inserted or deleted at <paramref name="column"/>:
+        /// those from that column on, but the outputs of the last column, which stay at the right.
+        /// </summary>
+        private List<LadderElementViewModel> ElementsRightOf(int column)
+        {
+            return LadderElements.Where(e => e.Column >= column && e.Column + e.Width < ColumnCount).ToList();
+        }
+
+        /// <summary>A column can be inserted when the elements it pushes keep clear of the output column.</summary>
+        public bool CanInsertColumn(int column)
+        {
+            return column >= 0 && column < ColumnCount - 1 && ElementsRightOf(column).All(e => e.Column + e.Width < ColumnCount - 1);
+        }
+
+        /// <summary>Inserts an empty row before <paramref name="row"/>: the rows from there move down, as one undo step.</summary>
+        public void InsertLine(int row)
+        {
+            var moved = LadderElements.Where(e => e.Row >= row).ToList();
+            Action redo = () => Shift(moved, 1, 0);
+            Action undo = () => Shift(moved, -1, 0);
+            redo();
+            Record("Insert ladder line", undo, redo);
+        }
+
+        /// <summary>Deletes the row and its elements; the rows below move up, as one undo step.</summary>
+        public void DeleteLine(int row)
+        {
+            var removed = LadderElements.Where(e => e.Row == row).ToList();
+            var moved = LadderElements.Where(e => e.Row > row).ToList();
+            Action redo = () => { foreach (var e in removed) DetachElement(e); Shift(moved, -1, 0); };
+            Action undo = () => { Shift(moved, 1, 0); foreach (var e in removed) InsertElement(e); };
+            redo();
+            Record("Delete ladder line", undo, redo);
+        }
+
+        /// <summary>Inserts an empty column before <paramref name="column"/>, as one undo step.</summary>
+        public void InsertColumn(int column)
+        {
+            if (!CanInsertColumn(column)) return;
+            var moved = ElementsRightOf(column);
+            Action redo = () => Shift(moved, 0, 1);
+            Action undo = () => Shift(moved, 0, -1);
+            redo();
+            Record("Insert ladder column", undo, redo);
+        }
+
+        /// <summary>
+        /// Deletes the column and its elements (never the output column); the columns after it
+        /// move left, as one undo step.
+        /// </summary>
+        public void DeleteColumn(int column)
+        {
+            if (column < 0 || column >= ColumnCount - 1) return;
+            var removed = ElementsRightOf(column).Where(e => e.Column == column).ToList();
+            var moved = ElementsRightOf(column + 1);
+            Action redo = () => { foreach (var e in removed) DetachElement(e); Shift(moved, 0, -1); };
+            Action undo = () => { Shift(moved, 0, 1); foreach (var e in removed) InsertElement(e); };
+            redo();
+            Record("Delete ladder column", undo, redo);
+        }
+
         private void Shift(IList<LadderElementViewModel> elements, int deltaRow, int deltaColumn)
         {
             foreach (var e in elements)

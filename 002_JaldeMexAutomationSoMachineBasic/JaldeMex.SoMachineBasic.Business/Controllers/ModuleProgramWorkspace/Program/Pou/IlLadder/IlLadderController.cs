@@ -409,6 +409,64 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramW
             foreach (var element in SelectedRung.SelectedElements.ToList()) SelectedRung.RemoveElement(element);
         }
 
+        /// <summary>The cell that the line and column commands work on: the first selected element of the selected ladder rung.</summary>
+        private LadderElementViewModel SelectedLadderCell
+        {
+            get
+            {
+                return SelectedRung != null && SelectedRung.IsLadderSelected
+                    ? SelectedRung.SelectedElements.OrderBy(e => e.Row).ThenBy(e => e.Column).FirstOrDefault()
+                    : null;
+            }
+        }
+
+        public bool InsertLadderLineCommandCanExecute()
+        {
+            return SelectedLadderCell != null;
+        }
+
+        public void InsertLadderLineCommandExecute()
+        {
+            var cell = SelectedLadderCell;
+            if (cell != null) SelectedRung.InsertLine(cell.Row);
+        }
+
+        public bool DeleteLadderLineCommandCanExecute()
+        {
+            return SelectedLadderCell != null;
+        }
+
+        public void DeleteLadderLineCommandExecute()
+        {
+            var cell = SelectedLadderCell;
+            if (cell != null) SelectedRung.DeleteLine(cell.Row);
+        }
+
+        public bool InsertLadderColumnCommandCanExecute()
+        {
+            var cell = SelectedLadderCell;
+            return cell != null && SelectedRung.CanInsertColumn(cell.Column);
+        }
+
+        public void InsertLadderColumnCommandExecute()
+        {
+            var cell = SelectedLadderCell;
+            if (cell != null) SelectedRung.InsertColumn(cell.Column);
+        }
+
+        /// <summary>The output column, at the right of the grid, cannot be deleted.</summary>
+        public bool DeleteLadderColumnCommandCanExecute()
+        {
+            var cell = SelectedLadderCell;
+            return cell != null && cell.Column < ColumnCount - 1;
+        }
+
+        public void DeleteLadderColumnCommandExecute()
+        {
+            var cell = SelectedLadderCell;
+            if (cell != null) SelectedRung.DeleteColumn(cell.Column);
+        }
+
         public void UnSelectAllInstructionsLines()
         {
             foreach (var rung in Rungs) rung.UnSelectAllInstructionsLines();
