@@ -5,7 +5,9 @@ using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramWorks
 using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramWorkspace.Mapping;
 using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramWorkspace.Program.Pou.Grafcet;
 using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramWorkspace.Program.Pou.IlLadder;
+using JaldeMex.Automation.SoMachineBasic.Business.Helpers;
 using JaldeMex.Automation.SoMachineBasic.Common.CommonCore.UndoRedo;
+using JaldeMex.Automation.SoMachineBasic.Entities.Program.CopyPaste;
 using JaldeMex.Automation.SoMachineBasic.Entities;
 using JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects;
 using JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.SimpleObjects;
@@ -255,6 +257,29 @@ namespace Tests.Part002
 
             ladder.UpdateLadderSelection(coil, true);
             Assert.False(ladder.DeleteLadderColumnCommandCanExecute());
+        }
+
+        [Fact]
+        public void CopiedRungsArePastedAboveTheSelectedRungAsOneUndoStep()
+        {
+            var pou = new IlLadderPou { Name = "Main" };
+            _context.CurrentProject.SoftwareConfiguration.Pous.Add(pou);
+            _controller.OpenPou(pou);
+            var ladder = (IlLadderController)_controller.SelectedPouController;
+            ladder.AddNewRungCommandExecute();
+            ladder.SelectedRung.Entity.Name = "First";
+            ladder.AddNewRungCommandExecute();
+            ClipboardHelper.SetData(new RungCopyPaste(new[] { ladder.Rungs[0].Entity }));
+
+            ladder.SelectPreviousRung(1);
+            Assert.Same(ladder.Rungs[0], ladder.SelectedRung);
+            ladder.SelectNextRung(0);
+            Assert.True(ladder.PasteRungsCommandCanExecute());
+            ladder.PasteRungsCommandExecute(_controller.GetSelectedRungController().Entity.RungIndex);
+            Assert.Equal(new[] { "First", "First", null }, ladder.Rungs.Select(r => r.Entity.Name));
+            Assert.NotSame(ladder.Rungs[0].Entity, ladder.Rungs[1].Entity);
+            _controller.UndoCommandExecute();
+            Assert.Equal(2, ladder.Rungs.Count);
         }
 
         [Fact]

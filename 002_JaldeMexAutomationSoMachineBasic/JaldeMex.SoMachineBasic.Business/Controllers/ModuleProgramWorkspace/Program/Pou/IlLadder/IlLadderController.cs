@@ -4,6 +4,9 @@ using System.Collections.ObjectModel;
 using System.Collections.Specialized;
 using System.ComponentModel;
 using System.Linq;
+using System.Windows.Input;
+using JaldeMex.Automation.SoMachineBasic.Business.Helpers;
+using JaldeMex.Automation.SoMachineBasic.Entities.Program.CopyPaste;
 using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramWorkspace.IL;
 using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramWorkspace.Ladder.ViewModels;
 using JaldeMex.Automation.SoMachineBasic.Common.CommonCore.Collections;
@@ -223,6 +226,67 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramW
             if (index > 0) SelectedRung = Rungs[index - 1];
         }
 
+        /// <summary>Selects the rung after the one at <paramref name="rungIndex"/>, if any.</summary>
+        public void SelectNextRung(int rungIndex)
+        {
+            if (rungIndex >= 0 && rungIndex < Rungs.Count - 1) SelectRung(Rungs[rungIndex + 1], false, true);
+        }
+
+        /// <summary>Selects the rung before the one at <paramref name="rungIndex"/>, if any.</summary>
+        public void SelectPreviousRung(int rungIndex)
+        {
+            if (rungIndex > 0 && rungIndex < Rungs.Count) SelectRung(Rungs[rungIndex - 1], false, true);
+        }
+
+        public bool RenameSelectedRungCommandCanExecute()
+        {
+            return SelectedRung != null;
+        }
+
+        /// <summary>Puts the selected rung's name into its edit mode.</summary>
+        public void RenameSelectedRungCommandExecute()
+        {
+            if (SelectedRung != null) SelectedRung.IsRenamed = true;
+        }
+
+        public bool PasteRungsCommandCanExecute()
+        {
+            return ClipboardHelper.GetData<RungCopyPaste>() != null;
+        }
+
+        /// <summary>
+        /// Inserts copies of the rungs on the clipboard before the rung at <paramref name="rungIndex"/>
+        /// (at the end for -1), as one undo step; the clipboard can be pasted again.
+        /// </summary>
+        public void PasteRungsCommandExecute(int rungIndex)
+        {
+            var copied = ClipboardHelper.GetData<RungCopyPaste>();
+            if (copied != null) InsertRungs(rungIndex, copied.Rungs.Select(r => r.Clone()).ToList(), "Paste rungs");
+        }
+
+        /// <summary>Show the symbols of the operands in the ladder rungs.</summary>
+        public bool DisplaySymbols
+        {
+            get { return _displaySymbols; }
+            set { if (_displaySymbols != value) { _displaySymbols = value; RaisePropertyChanged("DisplaySymbols"); } }
+        }
+        private bool _displaySymbols = true;
+
+        /// <summary>Show the comments of the rungs and their elements.</summary>
+        public bool DisplayComments
+        {
+            get { return _displayComments; }
+            set { if (_displayComments != value) { _displayComments = value; RaisePropertyChanged("DisplayComments"); } }
+        }
+        private bool _displayComments = true;
+
+        /// <summary>Show the shortcut key hints of the ladder toolbar.</summary>
+        public bool ShowShortcutKeys
+        {
+            get { return _showShortcutKeys; }
+            set { if (_showShortcutKeys != value) { _showShortcutKeys = value; RaisePropertyChanged("ShowShortcutKeys"); } }
+        }
+        private bool _showShortcutKeys;
         #endregion
 
         #region Rung commands
@@ -379,6 +443,38 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramW
                 UnselectAllLadderItems();
             }
             element.IsSelected = isSelected;
+        }
+
+        /// <summary>
+        /// Moves the ladder selection with an arrow key to the nearest element in that direction:
+        /// on the same line for left and right, over the same column for up and down.
+        /// </summary>
+        public void UpdateLadderSelection(Key key)
+        {
+            var current = SelectedRung == null ? null : SelectedRung.SelectedElements.FirstOrDefault();
+            if (current == null) return;
+            var others = SelectedRung.LadderElements.Where(e => e != current && !e.IsFloating);
+            LadderElementViewModel target = null;
+            switch (key)
+            {
+                case Key.Left:
+                    target = others.Where(e => e.Row == current.Row && e.Column < current.Column).OrderByDescending(e => e.Column).FirstOrDefault();
+                    break;
+                case Key.Right:
+                    target = others.Where(e => e.Row == current.Row && e.Column > current.Column).OrderBy(e => e.Column).FirstOrDefault();
+                    break;
+                case Key.Up:
+                    target = others.Where(e => e.Row < current.Row && e.Column <= current.Column && current.Column < e.Column + e.Width).OrderByDescending(e => e.Row).FirstOrDefault();
+                    break;
+                case Key.Down:
+                    target = others.Where(e => e.Row > current.Row && e.Column <= current.Column && current.Column < e.Column + e.Width).OrderBy(e => e.Row).FirstOrDefault();
+                    break;
+            }
+            if (target != null)
+            {
+                UnselectAllLadderItems();
+                target.IsSelected = true;
+            }
         }
 
         public bool IsMultiSelectionActivated { get; private set; }
