@@ -241,6 +241,34 @@ namespace Tests.Part002
             Assert.False("16#1G".IsHexadecimal());
         }
 
+        [Fact]
+        public void Job10_RungHeight_FollowsRowsUsedAndSelection()
+        {
+            _controller.AddNewRungCommandExecute();
+            var rung = _controller.SelectedRung;
+            int heightChanges = 0, rowsAdded = 0, columnsAdded = 0;
+            rung.LadderPanelHeightChanged += (s, e) => heightChanges++;
+            rung.RowAdded += (s, e) => rowsAdded++;
+            rung.NewColumnAdded += (s, e) => columnsAdded++;
+            Assert.Equal(RungController.MinLadderRows, rung.LadderRowsCount);
+
+            Place(ProgramElementTypes.LadderProgramInput, 3, 0, "%I0.0");
+            Assert.Equal(1, rowsAdded);
+            rung.UpdateRungHeight(false, true);
+            Assert.Equal(5, rung.LadderRowsCount);
+            Assert.Equal(RungSettings.RungSizeWithoutLadderOrIL + 5 * LadderSettings.CellHeight, rung.RungHeight);
+
+            // Leaving the rung keeps its rows until a decrease is allowed.
+            rung.UpdateRungHeight(false, false);
+            Assert.Equal(5, rung.LadderRowsCount);
+            rung.UpdateRungHeight(true, false);
+            Assert.Equal(4, rung.LadderRowsCount);
+            Assert.Equal(2, heightChanges);
+
+            _controller.IncreaseColumnCountExecute();
+            Assert.Equal(1, columnsAdded);
+        }
+
         /// <summary>Types IL lines the way the IL editor does: Enter opens a new line after the edited one.</summary>
         private static class InstructionLineTyper
         {

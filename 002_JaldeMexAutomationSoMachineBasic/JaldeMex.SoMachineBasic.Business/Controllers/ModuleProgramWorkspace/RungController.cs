@@ -22,7 +22,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramW
     /// The controller of one rung of an IL/Ladder POU: its ladder elements, its IL lines, the
     /// conversion between them, and the undo records of the changes made to them.
     /// </summary>
-    public class RungController : IRungController, INotifyPropertyChanged
+    public partial class RungController : IRungController, INotifyPropertyChanged
     {
         /// <summary>The two languages of a rung: [0] Ladder, [1] IL.</summary>
         public static readonly string[] Languages = { "Ladder", "IL" };
@@ -43,6 +43,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramW
             entity.IsLadder = entity.LadderElements.Any(l => l.ElementType != ProgramElementTypes.None)
                 || !entity.InstructionLines.Any(i => !string.IsNullOrEmpty(i.InstructionLine));
             RenumberLines();
+            InitializeLayout();
         }
 
         public event PropertyChangedEventHandler PropertyChanged;

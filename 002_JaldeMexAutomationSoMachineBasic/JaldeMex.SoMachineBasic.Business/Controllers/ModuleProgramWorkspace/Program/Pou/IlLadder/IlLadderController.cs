@@ -132,6 +132,14 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramW
         /// </summary>
 
         /// <summary>Columns of the ladder grid of every rung.</summary>
+        /// <summary>
+        /// Gets the ladder shortcut set in use, which also picks the editor's cursors.
+        /// </summary>
+        public SystemSettings.Ladder.ShortcutSet ShortcutSet
+        {
+            get { return SystemSettings.Ladder.LadderSettings.ShortcutSet; }
+        }
+
         public int ColumnCount
         {
             get { return _columnCount; }
