@@ -269,6 +269,31 @@ namespace Tests.Part002
             Assert.Equal(1, columnsAdded);
         }
 
+        [Fact]
+        public void Job23_MonitoredOperands_AreThoseOfTheVisibleRowsOrLines()
+        {
+            _controller.AddNewRungCommandExecute();
+            var rung = _controller.SelectedRung;
+            Place(ProgramElementTypes.LadderProgramInput, 0, 0, "%I0.0");
+            Place(ProgramElementTypes.LadderProgramInput, 2, 0, "%I0.2");
+            Place(ProgramElementTypes.LadderProgramOutputCoil, 2, 10, "%Q0.0");
+
+            rung.UpdateMonitoredDescriptors(1, 2);
+            Assert.Equal(new[] { "%I0.2", "%Q0.0" }, rung.MonitoredDescriptors.OrderBy(d => d));
+            rung.UpdateMonitoredDescriptors(0, 1);
+            Assert.Equal(new[] { "%I0.0" }, rung.MonitoredDescriptors);
+
+            _controller.AddNewRungCommandExecute();
+            var il = _controller.SelectedRung;
+            il.Convert(RungController.Languages[1]);
+            InstructionLineTyper.Type(_controller, il, new[] { "LD %M1", "ADD %MW0 16#0F", "ST %Q0.1" });
+            il.UpdateMonitoredDescriptors(il.InstructionLines[1].SerialNumber, 2);
+            Assert.Equal(new[] { "%MW0", "%Q0.1" }, il.MonitoredDescriptors.OrderBy(d => d));
+
+            il.StopMonitoring();
+            Assert.Empty(il.MonitoredDescriptors);
+        }
+
         /// <summary>Types IL lines the way the IL editor does: Enter opens a new line after the edited one.</summary>
         private static class InstructionLineTyper
         {
