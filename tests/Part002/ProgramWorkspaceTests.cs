@@ -283,6 +283,31 @@ namespace Tests.Part002
         }
 
         [Fact]
+        public void CutLadderElementsArePastedFloatingFromTheTopLeftCell()
+        {
+            var pou = new IlLadderPou { Name = "Main" };
+            _context.CurrentProject.SoftwareConfiguration.Pous.Add(pou);
+            _controller.OpenPou(pou);
+            var ladder = (IlLadderController)_controller.SelectedPouController;
+            ladder.AddNewRungCommandExecute();
+            ladder.SelectedTool = new LadderProgramElement(ProgramElementTypes.LadderProgramInput);
+            var a = ladder.SelectedRung.AddNewElement(new LadderCell { Row = 1, Column = 2, LadderProgramElement = ladder.SelectedTool }, false);
+            var b = ladder.SelectedRung.AddNewElement(new LadderCell { Row = 2, Column = 3, LadderProgramElement = ladder.SelectedTool }, false);
+            a.Descriptor = "%M1";
+            ladder.SelectAllSelectedRungItems();
+            Assert.False(ladder.CanPasteLadderItems());
+
+            ladder.CutSelectedLadderItems();
+            Assert.Empty(ladder.SelectedRung.LadderElements);
+            ladder.PasteLadderItems();
+
+            var pasted = ladder.SelectedRung.LadderElements.OrderBy(e => e.Row).ToList();
+            Assert.Equal(new[] { Tuple.Create(0, 0, "%M1"), Tuple.Create(1, 1, (string)null) }, pasted.Select(e => Tuple.Create(e.Row, e.Column, e.Descriptor)));
+            Assert.All(pasted, e => Assert.True(e.IsFloating && e.IsSelected));
+            Assert.False(ladder.CanCopyCutSelectedLadderItems());
+        }
+
+        [Fact]
         public void ANewChangeEmptiesTheRedoStackAndALockedProjectCannotBeChanged()
         {
             var manager = new TransactionManager();

@@ -24,6 +24,7 @@ namespace JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.ModuleProgramWork
 	using JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.Events.Program;
 	using JaldeMex.Automation.SoMachineBasic.UI.Presenters.Common;
 	using JaldeMex.CustomerSoftware.Pace.ShellToolkit.ViewModel;
+	using RelayCommand = JaldeMex.CustomerSoftware.Pace.ShellToolkit.ViewModel.RelayCommand;
 
 	/// <summary>
 	/// Manage all presenters linked to the ProgramWorkspaceView.

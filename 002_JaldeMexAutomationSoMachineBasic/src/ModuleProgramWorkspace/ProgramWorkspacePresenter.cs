@@ -17,6 +17,7 @@ using JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.Events.Program;
 using JaldeMex.Automation.SoMachineBasic.UI.Presenters.Common;
 using JaldeMex.Automation.SoMachineBasic.UI.Presenters.SharedPresenters;
 using JaldeMex.CustomerSoftware.Pace.ShellToolkit.ViewModel;
+using RelayCommand = JaldeMex.CustomerSoftware.Pace.ShellToolkit.ViewModel.RelayCommand;
 using System.Collections.Generic;
 using System.Linq;
 using System.Threading.Tasks;

@@ -17,6 +17,11 @@ namespace JaldeMex.Automation.SoMachineBasic.UI.Presenters.Common
         {
         }
 
+        public RelayCommand(Action execute)
+            : this(o => execute(), null)
+        {
+        }
+
         public RelayCommand(Action<object> execute, Predicate<object> canExecute)
         {
             if (execute == null)

@@ -8,6 +8,7 @@ using System.Windows.Input;
 using JaldeMex.Automation.SoMachineBasic.Business.Helpers;
 using JaldeMex.Automation.SoMachineBasic.Entities.Program.CopyPaste;
 using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramWorkspace.IL;
+using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramWorkspace.Ladder;
 using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramWorkspace.Ladder.ViewModels;
 using JaldeMex.Automation.SoMachineBasic.Common.CommonCore.Collections;
 using JaldeMex.Automation.SoMachineBasic.Common.CommonCore.UndoRedo;
@@ -345,6 +346,37 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramW
             DeleteSelectedRungCommandExecute();
         }
 
+        public bool DeleteRungCommandCanExecute(RungController rung)
+        {
+            return rung != null && Rungs.Contains(rung);
+        }
+
+        /// <summary>Deletes the rung given (not the selection); with <paramref name="record"/> as an undo step.</summary>
+        public void DeleteRungCommandExecute(RungController rung, bool record)
+        {
+            if (!DeleteRungCommandCanExecute(rung)) return;
+            int index = Rungs.IndexOf(rung);
+            Action redo = () =>
+            {
+                RemoveRung(rung);
+                if (SelectedRung == rung || SelectedRung == null) SelectedRung = Rungs.Count == 0 ? null : Rungs[Math.Min(index, Rungs.Count - 1)];
+            };
+            Action undo = () => { InsertRung(index, rung); SelectedRung = rung; };
+            redo();
+            if (record) Record("Delete rung", undo, redo);
+        }
+
+        public bool CopySelectedRungsCommandCanExecute()
+        {
+            return SelectedRungs.Count > 0;
+        }
+
+        /// <summary>Puts copies of the selected rungs on the clipboard, in their order in the unit.</summary>
+        public void CopySelectedRungsCommandExecute()
+        {
+            if (CopySelectedRungsCommandCanExecute()) ClipboardHelper.SetData(new RungCopyPaste(SelectedRungs.Select(r => r.Entity)));
+        }
+
         public bool IncreaseColumnCountCanExecute()
         {
             return ColumnCount < MaxColumnCount;
@@ -472,6 +504,97 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramW
             {
                 UnselectAllLadderItems();
                 target.IsSelected = true;
+            }
+        }
+
+        public bool DeleteSelectedLadderItemsCanExecute()
+        {
+            return CanDeleteSelectedLadderItems();
+        }
+
+        /// <summary>Selects every element of the selected ladder rung, or every line of an IL rung.</summary>
+        public void SelectAllSelectedRungItems()
+        {
+            if (SelectedRung == null) return;
+            if (SelectedRung.IsLadderSelected)
+            {
+                foreach (var element in SelectedRung.LadderElements.Where(e => !e.IsFloating)) element.IsSelected = true;
+            }
+            else if (CanSelectAllIlLine())
+            {
+                SelectAllIlLine();
+            }
+        }
+
+        public bool CanUnSelectAllInstructionsLines()
+        {
+            return Rungs.Any(r => r.InstructionLines.Any(l => l.IsSelected));
+        }
+
+        /// <summary>
+        /// Settles the floating elements of the selected rung (true) before a drop is checked, or
+        /// makes the ones settled so floating again (false) when the drop is refused.
+        /// </summary>
+        public void SwitchFloatingState(bool settle)
+        {
+            if (SelectedRung == null) return;
+            if (settle)
+            {
+                _settledElements = SelectedRung.LadderElements.Where(e => e.IsFloating).ToList();
+                foreach (var element in _settledElements) element.IsFloating = false;
+            }
+            else
+            {
+                foreach (var element in _settledElements.Where(e => SelectedRung.LadderElements.Contains(e))) element.IsFloating = true;
+                _settledElements.Clear();
+            }
+        }
+        private List<LadderElementViewModel> _settledElements = new List<LadderElementViewModel>();
+
+        public bool CanCopyCutSelectedLadderItems()
+        {
+            return SelectedRung != null && SelectedRung.IsLadderSelected && SelectedRung.SelectedElements.Any(e => !e.IsFloating);
+        }
+
+        /// <summary>Puts copies of the selected ladder elements on the clipboard.</summary>
+        public void CopySelectedLadderItems()
+        {
+            if (CanCopyCutSelectedLadderItems())
+            {
+                ClipboardHelper.SetData(new LadderElementsCopyPaste(SelectedRung.SelectedElements.Where(e => !e.IsFloating).Select(e => e.Entity)));
+            }
+        }
+
+        public void CutSelectedLadderItems()
+        {
+            if (!CanCopyCutSelectedLadderItems()) return;
+            CopySelectedLadderItems();
+            DeleteSelectedLadderItemsExecute();
+        }
+
+        public bool CanPasteLadderItems()
+        {
+            return SelectedRung != null && SelectedRung.IsLadderSelected && ClipboardHelper.GetData<LadderElementsCopyPaste>() != null;
+        }
+
+        /// <summary>
+        /// Adds copies of the clipboard's elements to the selected rung as floating elements,
+        /// from its top left cell, selected, for the user to drop where they go.
+        /// </summary>
+        public void PasteLadderItems()
+        {
+            if (!CanPasteLadderItems()) return;
+            SelectedRung.ResetTemporaryItems();
+            UnselectAllLadderItems();
+            foreach (var copy in ClipboardHelper.GetData<LadderElementsCopyPaste>().Elements)
+            {
+                var element = SelectedRung.AddNewElement(new LadderCell
+                {
+                    Row = copy.Row, Column = copy.Column, Connection = copy.Connections,
+                    LadderProgramElement = new LadderProgramElement(copy.ElementType)
+                }, true);
+                element.Descriptor = copy.Descriptor;
+                element.IsSelected = true;
             }
         }
 
