@@ -308,6 +308,23 @@ namespace Tests.Part002
         }
 
         [Fact]
+        public void UnitsAddedFromTheEditorAreOpenedAndTheAdditionIsUndoable()
+        {
+            var software = _context.CurrentProject.SoftwareConfiguration;
+            _controller.AddNewMastPouCommandExecute();
+            var ladder = Assert.IsType<IlLadderController>(_controller.SelectedPouController);
+            Assert.Single(ladder.Rungs);
+            Assert.Contains(ladder.Pou, software.MastPous);
+            Assert.Equal(WorkspaceViewType.ProgramEditor, _controller.CurrentView);
+
+            _controller.AddNewFreePouCommandExecute();
+            _controller.AddNewFreePouCommandExecute();
+            Assert.Equal(new[] { 0, 1 }, software.FreePous.Select(p => p.Number));
+            _controller.UndoCommandExecute();
+            Assert.Single(software.FreePous);
+        }
+
+        [Fact]
         public void ANewChangeEmptiesTheRedoStackAndALockedProjectCannotBeChanged()
         {
             var manager = new TransactionManager();
