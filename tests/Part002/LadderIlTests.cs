@@ -294,6 +294,44 @@ namespace Tests.Part002
             Assert.Empty(il.MonitoredDescriptors);
         }
 
+        [Fact]
+        public void Job10_BranchMode_ClosingLinkShownThenKept_AndMovesStayInGrid()
+        {
+            _controller.AddNewRungCommandExecute();
+            var rung = _controller.SelectedRung;
+            Place(ProgramElementTypes.LadderProgramInput, 0, 0, "%I0.0");
+            _controller.SelectedTool = new LadderProgramElement(ProgramElementTypes.LadderProgramInput);
+            var parallel = rung.AddNewElement(new LadderCell
+            {
+                Row = 1, Column = 0, LadderProgramElement = _controller.SelectedTool, Connection = Connections.LeftConnected | Connections.UpperConnected
+            }, true);
+
+            rung.UpdateBranch(parallel);
+            var link = rung.BranchItems.Single();
+            Assert.Equal(ProgramElementTypes.LadderProgramVerticalLink, link.ElementType);
+            Assert.Equal(1, link.Row);
+            Assert.Equal(parallel.Width, link.Column);
+
+            // A settled element is in the way one row up, not in the grid's last row.
+            Assert.False(rung.LadderElements.IsMoveValid(parallel, 0, -1, 4, _controller.ColumnCount));
+            Assert.False(rung.LadderElements.IsMoveValid(parallel, 0, 3, 4, _controller.ColumnCount));
+            Assert.True(rung.LadderElements.IsMoveValid(parallel, 0, 2, 4, _controller.ColumnCount));
+
+            rung.ValidateElement(parallel);
+            rung.ValidateBranchingItem();
+            Assert.Empty(rung.BranchItems);
+            Assert.Contains(link, rung.LadderElements);
+            _transactions.Undo();
+            Assert.DoesNotContain(link, rung.LadderElements);
+
+            _controller.AddNewRungCommandExecute();
+            var other = _controller.SelectedRung;
+            var moved = other.MoveLadderElementBetweenRung(rung, parallel);
+            Assert.DoesNotContain(parallel, rung.LadderElements);
+            Assert.True(moved.IsFloating);
+            Assert.Equal(parallel.Entity.Id, moved.Entity.Id);
+        }
+
         /// <summary>Types IL lines the way the IL editor does: Enter opens a new line after the edited one.</summary>
         private static class InstructionLineTyper
         {
