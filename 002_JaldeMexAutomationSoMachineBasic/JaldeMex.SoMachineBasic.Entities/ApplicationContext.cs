@@ -99,11 +99,12 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities
         }
 
         /// <summary>
-        /// The program and the display may be edited while the project is not locked.
+        /// The program and the display may be edited while the project is not locked and no PLC
+        /// operation is running.
         /// </summary>
         public bool CanEditProgram
         {
-            get { return !IsLocked; }
+            get { return !IsLocked && !OperationInProgress; }
         }
 
         private JaldeMex.Automation.SoMachineBasic.Common.CommonCore.UserNotification.DeviceMessageLevel _displayStatus;
