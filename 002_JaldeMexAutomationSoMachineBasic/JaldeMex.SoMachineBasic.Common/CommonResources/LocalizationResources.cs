@@ -36,5 +36,10 @@ namespace JaldeMex.Automation.SoMachineBasic.Common.CommonResources
         {
             get { return ResourceManager.GetString("Display_R4_Button", Culture); }
         }
+
+        public static string FilteringUsage
+        {
+            get { return ResourceManager.GetString("FilteringUsage", Culture); }
+        }
     }
 }

@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using System.ComponentModel;
 
 namespace JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects
@@ -9,8 +10,17 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects
     public class BasePlcObject : INotifyPropertyChanged
     {
         private string _address;
+        private readonly List<string> _usages = new List<string>();
 
         public event PropertyChangedEventHandler PropertyChanged;
+
+        /// <summary>
+        /// The program elements (rungs, blocks, counters) that use this object.
+        /// </summary>
+        public List<string> Usages
+        {
+            get { return _usages; }
+        }
 
         public string Address
         {

@@ -1,8 +1,6 @@
 using System.Windows;
 using JaldeMex.Automation.SoMachineBasic.Common.CommonCore;
 using JaldeMex.Automation.SoMachineBasic.Common.CommonResources;
-using JaldeMex.Automation.SoMachineBasic.Entities.CpuReferences;
-using JaldeMex.Automation.SoMachineBasic.UI.Common.CommonControls.Converters;
 
 namespace JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.ModuleEditor.Converters
 {

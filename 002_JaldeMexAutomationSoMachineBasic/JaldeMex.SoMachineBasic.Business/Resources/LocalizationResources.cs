@@ -1,0 +1,34 @@
+using System.Globalization;
+using System.Resources;
+
+namespace JaldeMex.Automation.SoMachineBasic.Business.Resources
+{
+    /// <summary>
+    /// The texts of the business layer, read from LocalizationResources.resx beside this file.
+    /// </summary>
+    public class LocalizationResources
+    {
+        private static ResourceManager _resourceManager;
+
+        public static ResourceManager ResourceManager
+        {
+            get
+            {
+                return _resourceManager ?? (_resourceManager = new ResourceManager(
+                    "JaldeMex.Automation.SoMachineBasic.Business.Resources.LocalizationResources", typeof(LocalizationResources).Assembly));
+            }
+        }
+
+        public static CultureInfo Culture { get; set; }
+
+        public static string InputAlreadyUsedBy
+        {
+            get { return ResourceManager.GetString("InputAlreadyUsedBy", Culture); }
+        }
+
+        public static string OutputAlreadyUsedBy
+        {
+            get { return ResourceManager.GetString("OutputAlreadyUsedBy", Culture); }
+        }
+    }
+}
