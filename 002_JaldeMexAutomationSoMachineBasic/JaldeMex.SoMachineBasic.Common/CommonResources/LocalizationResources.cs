@@ -41,5 +41,25 @@ namespace JaldeMex.Automation.SoMachineBasic.Common.CommonResources
         {
             get { return ResourceManager.GetString("FilteringUsage", Culture); }
         }
+
+        public static string TreeItemNameCartridgeModbusSerialIoScanner
+        {
+            get { return ResourceManager.GetString("TreeItemNameCartridgeModbusSerialIoScanner", Culture); }
+        }
+
+        public static string TreeItemNameModbusTcpIoScanner
+        {
+            get { return ResourceManager.GetString("TreeItemNameModbusTcpIoScanner", Culture); }
+        }
+
+        public static string TreeItemNameModbusSerialIoScanner
+        {
+            get { return ResourceManager.GetString("TreeItemNameModbusSerialIoScanner", Culture); }
+        }
+
+        public static string TreeItemNameSerialLine
+        {
+            get { return ResourceManager.GetString("TreeItemNameSerialLine", Culture); }
+        }
     }
 }

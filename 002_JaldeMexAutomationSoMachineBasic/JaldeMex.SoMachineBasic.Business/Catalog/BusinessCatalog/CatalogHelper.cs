@@ -35,6 +35,11 @@ namespace JaldeMex.Automation.SoMachineBasic.Catalog.BusinessCatalog
             return IsFamily(reference, CartridgeFamily);
         }
 
+        public static bool IsCartridge(CatalogueItem item)
+        {
+            return item != null && item.Family == CartridgeFamily;
+        }
+
         /// <summary>
         /// True for a controller of the compact local offer.
         /// </summary>

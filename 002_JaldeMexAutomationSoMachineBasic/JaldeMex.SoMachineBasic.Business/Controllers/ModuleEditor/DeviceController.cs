@@ -18,6 +18,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleEditor
             Device = device ?? (plcViewModel == null || plcViewModel.PlcEntity == null ? null : plcViewModel.PlcEntity.Cpu);
             ConfigurationViewType = configurationViewType;
             CatalogueItem = Device == null ? null : ServiceLocator.Current.GetInstance<ICatalogueService>().GetCatalogueItem(Device.Reference);
+            DeviceInformationsViewModel = Device == null ? null : new DeviceInformationsViewModel(Device, CatalogueItem);
         }
 
         public PlcViewModel PlcViewModel { get; private set; }
@@ -27,6 +28,8 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleEditor
         public ConfigurationViewType ConfigurationViewType { get; private set; }
 
         public CatalogueItem CatalogueItem { get; private set; }
+
+        public DeviceInformationsViewModel DeviceInformationsViewModel { get; private set; }
 
         public string Reference
         {

@@ -40,6 +40,14 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleEditor
 
         public DeviceObject Source { get; private set; }
 
+        /// <summary>
+        /// The device that holds the serial line (the same as <see cref="Source"/>).
+        /// </summary>
+        public DeviceObject Device
+        {
+            get { return Source; }
+        }
+
         public int PortNumber { get; private set; }
 
         public SerialLineViewModel SerialLineConfiguration { get; private set; }

@@ -30,6 +30,14 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleEditor.V
         /// </summary>
         public ObservableCollection<ModuleDeviceViewModel> ModuleDeviceViewModels { get; private set; }
 
+        /// <summary>
+        /// The controller's entry in the device list, or null without a controller.
+        /// </summary>
+        public CpuDeviceViewModel CpuDeviceViewModel
+        {
+            get { return ModuleDeviceViewModels.Count > 0 ? ModuleDeviceViewModels[0] as CpuDeviceViewModel : null; }
+        }
+
         public ModuleDeviceViewModel Cartridge1DeviceViewModel
         {
             get { return _cartridge1DeviceViewModel; }
@@ -76,12 +84,13 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleEditor.V
             ModuleDeviceViewModels.Clear();
             if (plc != null && plc.Cpu != null)
             {
-                ModuleDeviceViewModels.Add(new ModuleDeviceViewModel(plc.Cpu, DeviceType.Cpu, 0));
+                ModuleDeviceViewModels.Add(new CpuDeviceViewModel(plc.Cpu));
                 foreach (var extension in plc.Extensions)
                 {
                     ModuleDeviceViewModels.Add(new ModuleDeviceViewModel(extension, DeviceType.Extension, extension.Index));
                 }
             }
+            OnPropertyChanged("CpuDeviceViewModel");
             Cartridge1DeviceViewModel = CartridgeViewModel(plc == null ? null : plc.Cartridge1, 100);
             Cartridge2DeviceViewModel = CartridgeViewModel(plc == null ? null : plc.Cartridge2, 200);
             LocalIoBusConsumption = IoBusConsumption.Compute(plc, catalogue);

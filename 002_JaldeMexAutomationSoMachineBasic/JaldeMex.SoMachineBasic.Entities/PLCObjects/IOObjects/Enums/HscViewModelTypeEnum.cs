@@ -9,6 +9,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.IOObjects.Enums
         SINGLE,
         SINGLE_TYPE2,
         DUAL_PHASE,
-        FREQMETER
+        FREQMETER,
+        FrequencyMeter = FREQMETER
     }
 }

@@ -9,6 +9,12 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.IOObjects.Enums
         PLS,
         PWM,
         PTO,
-        FREQGEN
+        FREQGEN,
+        /// <summary>A pulse output driving a transmitter, which may share its outputs with a CW/CCW pair.</summary>
+        PtoForTransmitter,
+        Pls = PLS,
+        Pwm = PWM,
+        Pto = PTO,
+        FrequencyGenerator = FREQGEN
     }
 }
