@@ -35,6 +35,14 @@ namespace JaldeMex.Automation.SoMachineBasic.Catalog.BusinessCatalog
             return IsFamily(reference, CartridgeFamily);
         }
 
+        /// <summary>
+        /// True for an expansion module of the former generation (product line "TM2").
+        /// </summary>
+        public static bool IsTM2(CatalogueItem item)
+        {
+            return item != null && item.Family == ExpansionFamily && item.Line == "TM2";
+        }
+
         public static bool IsCartridge(CatalogueItem item)
         {
             return item != null && item.Family == CartridgeFamily;

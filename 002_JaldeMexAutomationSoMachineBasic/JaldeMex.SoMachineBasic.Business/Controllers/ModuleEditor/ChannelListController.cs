@@ -6,7 +6,9 @@ using System.Windows.Input;
 using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleEditor.ViewModels;
 using JaldeMex.Automation.SoMachineBasic.Business.Services;
 using JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.DeviceEntities;
+using JaldeMex.Automation.SoMachineBasic.Catalog.ServicesCatalog;
 using JaldeMex.CustomerSoftware.Pace.ShellToolkit.ViewModel;
+using Microsoft.Practices.ServiceLocation;
 
 namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleEditor
 {
@@ -29,6 +31,24 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleEditor
         }
 
         public DeviceObject Source { get; private set; }
+
+        /// <summary>
+        /// The device is an expansion of a bus coupler rather than of a controller: its I/O then
+        /// also have a network address.
+        /// </summary>
+        public bool IsBehindBusCoupler
+        {
+            get
+            {
+                var plc = CurrentProject == null || CurrentProject.HardwareConfiguration == null ? null : CurrentProject.HardwareConfiguration.Plc;
+                if (plc == null || plc.Cpu == null || plc.Cpu == Source || !plc.Extensions.Contains(Source as ModuleExtensionObject))
+                {
+                    return false;
+                }
+                var head = ServiceLocator.Current.GetInstance<ICatalogueService>().GetCatalogueItem(plc.Cpu.Reference);
+                return head != null && head.Family == "BusCoupler";
+            }
+        }
 
         public ObservableCollection<TViewModel> Items { get; private set; }
 

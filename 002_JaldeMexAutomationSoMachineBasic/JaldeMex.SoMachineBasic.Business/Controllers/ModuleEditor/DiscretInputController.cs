@@ -30,6 +30,15 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleEditor
             }
         }
 
+        /// <summary>
+        /// The controller's own inputs have the functional modes (filtering, latch); expansion
+        /// inputs do not.
+        /// </summary>
+        public bool SupportDioFunctionalMode
+        {
+            get { return Source is CpuDeviceObject; }
+        }
+
         private void OnInputPropertyChanged(object sender, PropertyChangedEventArgs e)
         {
             var input = (DigitalInputViewModel)sender;

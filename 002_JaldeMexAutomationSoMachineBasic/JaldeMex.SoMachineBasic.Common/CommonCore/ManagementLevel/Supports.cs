@@ -20,5 +20,14 @@ namespace JaldeMex.Automation.SoMachineBasic.Common.CommonCore.ManagementLevel
         {
             return level >= Entities.ManagementLevel.AnalogIOLevel;
         }
+
+        /// <summary>
+        /// From the digital I/O level, each output keeps its own fallback value even when the
+        /// controller maintains the outputs on fallback.
+        /// </summary>
+        public static bool SupportsFallbackOnMaintain(this Entities.ManagementLevel level)
+        {
+            return level >= Entities.ManagementLevel.DigitalIOLevel;
+        }
     }
 }

@@ -12,6 +12,7 @@ using JaldeMex.Automation.SoMachineBasic.Catalog.BusinessCatalog;
 using JaldeMex.Automation.SoMachineBasic.Catalog.ServicesCatalog;
 using JaldeMex.Automation.SoMachineBasic.Common.CommonCore;
 using JaldeMex.Automation.SoMachineBasic.Entities;
+using ManagementLevel = JaldeMex.Automation.SoMachineBasic.Common.CommonCore.ManagementLevel;
 using JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.Helpers;
 using JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.ModuleEditor;
 using JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.ModuleEditor.ViewModels;
