@@ -44,6 +44,31 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleEditor.V
         /// <summary>
         /// The edited values are acceptable.
         /// </summary>
+        /// <summary>
+        /// The object's own settings were edited since the last apply, cancel or clean.
+        /// </summary>
+        public bool Dirty
+        {
+            get { return IsModified; }
+        }
+
+        /// <summary>
+        /// The object or one of its sub-settings (for example the advanced settings of an
+        /// assistant) has pending edits.
+        /// </summary>
+        public virtual bool DeepDirty
+        {
+            get { return IsModified; }
+        }
+
+        /// <summary>
+        /// Keeps the edited values but no longer counts them as pending.
+        /// </summary>
+        public void SetClean()
+        {
+            IsModified = false;
+        }
+
         public virtual bool IsValid
         {
             get { return true; }

@@ -13,6 +13,17 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleEditor.V
         public HscViewModel(HighSpeedCounter counter) : base(counter)
         {
             Cancel();
+            HscAdvancedViewModel = new HscAdvancedViewModel(this);
+        }
+
+        /// <summary>
+        /// The settings the counter assistant edits.
+        /// </summary>
+        public HscAdvancedViewModel HscAdvancedViewModel { get; private set; }
+
+        public override bool DeepDirty
+        {
+            get { return Dirty || (HscAdvancedViewModel != null && HscAdvancedViewModel.DeepDirty); }
         }
 
         public HscViewModelTypeEnum Type
