@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using JaldeMex.Automation.SoMachineBasic.Business.Controllers.CommonView;
 using JaldeMex.Automation.SoMachineBasic.Common.CommonCore.UserNotification;
 
 namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleEditor
@@ -6,12 +7,8 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleEditor
     /// <summary>
     /// What the configuration editor asks of its view: questions and messages to the user.
     /// </summary>
-    public interface IModuleEditorView
+    public interface IModuleEditorView : ICommonView
     {
-        void Display(string message, string title, InformationLevel level);
-
-        QuestionResponses Ask(string message, string title, InformationLevel level, QuestionResponses possibleResponses);
-
         void DisplayUncompatibleExpansion(string cpuReference, IEnumerable<string> uncompatibleExpansions);
 
         bool AskReplaceModuleLoosingConfigurationConfirmation(string sourceModuleRef, string destModuleRef);
