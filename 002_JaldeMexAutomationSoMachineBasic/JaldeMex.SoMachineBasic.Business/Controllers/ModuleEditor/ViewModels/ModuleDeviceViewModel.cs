@@ -5,16 +5,19 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleEditor.V
     /// <summary>
     /// A device drawn in the hardware configuration: its place and kind.
     /// </summary>
-    public class ModuleDeviceViewModel
+    public class ModuleDeviceViewModel : HardwareDeviceViewModel<DeviceObject>
     {
         public ModuleDeviceViewModel(DeviceObject device, DeviceType deviceType, int index)
+            : base(device)
         {
-            Device = device;
             DeviceType = deviceType;
             Index = index;
         }
 
-        public DeviceObject Device { get; private set; }
+        public DeviceObject Device
+        {
+            get { return DeviceObject; }
+        }
 
         public DeviceType DeviceType { get; private set; }
 
