@@ -185,6 +185,36 @@ namespace Tests.Part002
         }
 
         [Fact]
+        public void DiscreteViewsShowFunctionalModesOnlyForControllerInputs()
+        {
+            Add("JM-X8DI");
+            var cpuInputs = new DiscretInputController(Plc.Cpu);
+            var moduleInputs = new DiscretInputController(Plc.Extensions[0]);
+            Assert.True(cpuInputs.SupportDioFunctionalMode);
+            Assert.False(moduleInputs.SupportDioFunctionalMode);
+            Assert.False(moduleInputs.IsBehindBusCoupler);
+            Assert.Same(_hardware.ModuleDeviceViewModels[0], _hardware.PlcViewModel.CpuDeviceViewModel);
+            Assert.Equal("JM-C24TE", new DeviceController(_hardware.PlcViewModel, null, ConfigurationViewType.PlcStartupView).DeviceInformationsViewModel.HardwareDeviceViewModel.DeviceObject.Reference);
+        }
+
+        [Fact]
+        public void CounterAssistantEditsAreTrackedUntilCleanedOrCancelled()
+        {
+            var hsc = new HighSpeedCounterController(Plc.Cpu);
+            var counter = hsc.Items[0];
+            Assert.False(counter.DeepDirty);
+            counter.HscAdvancedViewModel.ViewModelType = HscViewModelTypeEnum.SINGLE;
+            Assert.True(counter.Dirty && counter.HscAdvancedViewModel.DeepDirty && counter.DeepDirty);
+            counter.HscAdvancedViewModel.CleanInDepth();
+            Assert.False(counter.DeepDirty);
+            Assert.Equal(HscViewModelTypeEnum.SINGLE, counter.Type);
+            counter.HscAdvancedViewModel.Preset = 10;
+            counter.Cancel();
+            Assert.Equal(HscViewModelTypeEnum.NotConfigured, counter.HscAdvancedViewModel.ViewModelType);
+            Assert.Equal(HscViewModelTypeEnum.NotConfigured, Plc.Cpu.HighSpeedCounters[0].Type);
+        }
+
+        [Fact]
         public void ReplacingCpuRemovesExpansionsItCannotTake()
         {
             for (int i = 0; i < 3; i++)
@@ -237,6 +267,8 @@ namespace Tests.Part002
             public void DisplayUncompatibleExpansion(string cpuReference, IEnumerable<string> uncompatibleExpansions) { UncompatibleCpu = cpuReference; }
 
             public bool AskReplaceModuleLoosingConfigurationConfirmation(string sourceModuleRef, string destModuleRef) { return true; }
+
+            public void ShowReportMessages(IEnumerable<ReportMessage> messages, string reportName, bool allowSave = false) { }
         }
 
         private sealed class Locator : CommonServiceLocator.ServiceLocatorImplBase
