@@ -37,6 +37,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Common.CommonResources
             get { return ResourceManager.GetString("Display_R4_Button", Culture); }
         }
 
+<<<<<<< HEAD
         public static string FilteringUsage
         {
             get { return ResourceManager.GetString("FilteringUsage", Culture); }
@@ -55,11 +56,59 @@ namespace JaldeMex.Automation.SoMachineBasic.Common.CommonResources
         public static string TreeItemNameModbusSerialIoScanner
         {
             get { return ResourceManager.GetString("TreeItemNameModbusSerialIoScanner", Culture); }
+=======
+        public static string GrafcetStepAlreadyDefined
+        {
+            get { return ResourceManager.GetString("GrafcetStepAlreadyDefined", Culture); }
+        }
+
+        public static string GrafcetStepOutOfRange
+        {
+            get { return ResourceManager.GetString("GrafcetStepOutOfRange", Culture); }
+        }
+
+        public static string GrafcetStepInvalid
+        {
+            get { return ResourceManager.GetString("GrafcetStepInvalid", Culture); }
+        }
+
+        public static string GrafcetEndTransitionOneTooltip
+        {
+            get { return ResourceManager.GetString("GrafcetEndTransitionOneTooltip", Culture); }
+        }
+
+        public static string GrafcetEndTransitionMultTooltip
+        {
+            get { return ResourceManager.GetString("GrafcetEndTransitionMultTooltip", Culture); }
+        }
+
+        public static string NormalRung
+        {
+            get { return ResourceManager.GetString("NormalRung", Culture); }
+>>>>>>> main
         }
 
         public static string TreeItemNameSerialLine
         {
             get { return ResourceManager.GetString("TreeItemNameSerialLine", Culture); }
         }
+<<<<<<< HEAD
+=======
+
+        public static string InfoMargin
+        {
+            get { return ResourceManager.GetString("InfoMargin", Culture); }
+        }
+
+        public static string ReportUnitInches
+        {
+            get { return ResourceManager.GetString("ReportUnitInches", Culture); }
+        }
+
+        public static string ReportUnitMillimeters
+        {
+            get { return ResourceManager.GetString("ReportUnitMillimeters", Culture); }
+        }
+>>>>>>> main
     }
 }
