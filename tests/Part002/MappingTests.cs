@@ -2,6 +2,7 @@ using System.Linq;
 using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramWorkspace;
 using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramWorkspace.Mapping;
 using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramWorkspace.Mapping.ViewModels;
+using JaldeMex.Automation.SoMachineBasic.Business.Services.DragAndDrop;
 using JaldeMex.Automation.SoMachineBasic.Common.CommonCore.UndoRedo;
 using JaldeMex.Automation.SoMachineBasic.Entities;
 using JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects;
@@ -115,6 +116,52 @@ namespace Tests.Part002
             Assert.Equal(1, _controller.GetNewInstanceIndex("%C", new string[0]));
             Assert.Equal(2, _controller.GetNewInstanceIndex("%C", new[] { "%C1.D" }));
             Assert.Equal(0, _controller.GetNewInstanceIndex("%TM", new[] { "%C0" }));
+        }
+
+        [Fact]
+        public void ATimersConfigurationIsCopiedToTheSelectedTimersAsEdits()
+        {
+            _controller.MemoryAllocation.Allocate(new[] { "%TM3", "%C0" });
+            _controller.SelectedMappingType = ProgramTreeItemType.TimersConfiguration;
+            _controller.UpdateDataObjectsViewModel();
+            var rows = _controller.AllDataObjectsVm.Cast<TimerViewModel>().ToList();
+            rows[1].Preset = 25;
+            rows[1].Type = TimerType.TP;
+            Assert.True(_controller.ApplyMappingChanges());
+
+            _controller.SelectedDataObjects.Add(rows[1]);
+            Assert.True(_controller.CopyFunctionBlockConfigurationCanExecute());
+            _controller.SearchText = "%TM1";
+            _controller.CopyFunctionBlockConfigurationExecute();
+            _controller.SelectedDataObjects.Clear();
+            Assert.False(_controller.PasteFunctionBlockConfigurationCanExecute());
+
+            _controller.SelectedDataObjects.Add(rows[2]);
+            _controller.SelectedDataObjects.Add(rows[3]);
+            _controller.PasteFunctionBlockConfigurationExecute();
+            Assert.True(_controller.HasMappingChanges);
+            Assert.Equal(0, _context.CurrentProject.SoftwareConfiguration.Timers[3].Preset);
+            Assert.True(_controller.ApplyMappingChanges());
+            Assert.All(_context.CurrentProject.SoftwareConfiguration.Timers.Skip(1), t => Assert.Equal(TimerType.TP, t.Type));
+            Assert.Equal(25, _context.CurrentProject.SoftwareConfiguration.Timers[3].Preset);
+
+            // A counter row takes no timer settings.
+            Assert.False(new CounterViewModel(_context.CurrentProject.SoftwareConfiguration.Counters[0]).CopyConfigurationFrom(rows[1]));
+        }
+
+        [Fact]
+        public void ADraggedAddressIsPlacedAsABlockOrGivenToAnElement()
+        {
+            var service = new DragAndDropService();
+            service.InitializeDragObject("%TM4");
+            Assert.True(service.IsDraggingFunctionBlock);
+            service.InitializeDragObject("%IW0.1");
+            Assert.True(service.IsDraggingConfiguration);
+            Assert.False(service.IsDraggingFunctionBlock);
+            Assert.Equal(DragAndDropState.CanDrag, service.DragAndDropState);
+            service.InitializeDragObject("Motor");
+            Assert.False(service.IsDraggingConfiguration || service.IsDraggingFunctionBlock);
+            Assert.Null(service.DraggedAddress);
         }
 
         private sealed class Context : ISoMachineBasicContext

@@ -1,5 +1,6 @@
 using System.Collections.ObjectModel;
 using System.ComponentModel;
+using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramWorkspace.Mapping.ViewModels;
 using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramWorkspace.Program.Pou;
 using JaldeMex.Automation.SoMachineBasic.Entities.Program.Pou;
 
@@ -21,5 +22,23 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramW
         PouController GetPouController(System.Guid pouId);
 
         RungController GetSelectedRungController();
+
+        ObservableCollection<IDataConfigurationViewModel> SelectedDataObjects { get; }
+
+        string SearchText { get; set; }
+
+        string SymbolText { get; set; }
+
+        bool CopyFunctionBlockConfigurationCanExecute();
+
+        void CopyFunctionBlockConfigurationExecute();
+
+        bool PasteFunctionBlockConfigurationCanExecute();
+
+        void PasteFunctionBlockConfigurationExecute();
+
+        bool CopyTextFromGridCommandCanExecute(string text);
+
+        void CopyTextFromGridCommandExecute(string text);
     }
 }

@@ -20,6 +20,9 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramW
         private IDataConfigurationViewModel _selectedDataObjectVm;
         private MemoryAllocationController _memoryAllocation;
         private IIndexedFunctionBlockService _indexedFunctionBlockService;
+        private IDataConfigurationViewModel _copiedConfiguration;
+        private string _searchText;
+        private string _symbolText;
 
         public ObservableCollection<IDataConfigurationViewModel> AllDataObjectsVm
         {
@@ -59,6 +62,37 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramW
         {
             get { return _indexedFunctionBlockService ?? (_indexedFunctionBlockService = new IndexedFunctionBlockService()); }
             set { _indexedFunctionBlockService = value; }
+        }
+
+        /// <summary>
+        /// The rows selected in the grid shown.
+        /// </summary>
+        public ObservableCollection<IDataConfigurationViewModel> SelectedDataObjects { get; } = new ObservableCollection<IDataConfigurationViewModel>();
+
+        /// <summary>
+        /// The address or symbol of the grid cell a command applies to (copy, search).
+        /// </summary>
+        public string SearchText
+        {
+            get { return _searchText; }
+            set
+            {
+                _searchText = value;
+                RaisePropertyChanged("SearchText");
+            }
+        }
+
+        /// <summary>
+        /// The symbol of the right-clicked cell, or empty.
+        /// </summary>
+        public string SymbolText
+        {
+            get { return _symbolText; }
+            set
+            {
+                _symbolText = value;
+                RaisePropertyChanged("SymbolText");
+            }
         }
 
         public bool HasMappingChanges
@@ -139,6 +173,52 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramW
                 vm.Cancel();
             }
             RaisePropertyChanged("HasMappingChanges");
+        }
+
+        public bool CopyFunctionBlockConfigurationCanExecute()
+        {
+            return SelectedDataObjects.Count == 1 && SelectedDataObjects[0].HasCopyableConfiguration;
+        }
+
+        /// <summary>
+        /// Remembers the row whose address is the search text as the configuration to paste.
+        /// </summary>
+        public void CopyFunctionBlockConfigurationExecute()
+        {
+            _copiedConfiguration = AllDataObjectsVm.FirstOrDefault(vm => vm.BaseObject.Address == SearchText && vm.HasCopyableConfiguration)
+                ?? _copiedConfiguration;
+            RaisePropertyChanged("PasteFunctionBlockConfigurationCanExecute");
+        }
+
+        public bool PasteFunctionBlockConfigurationCanExecute()
+        {
+            return _copiedConfiguration != null && ApplicationContext.CanEditConfiguration
+                && SelectedDataObjects.Any(vm => vm != _copiedConfiguration && vm.GetType() == _copiedConfiguration.GetType());
+        }
+
+        /// <summary>
+        /// Gives the copied settings, as edits, to every selected row of the same kind.
+        /// </summary>
+        public void PasteFunctionBlockConfigurationExecute()
+        {
+            foreach (var row in SelectedDataObjects.ToList())
+            {
+                row.CopyConfigurationFrom(_copiedConfiguration);
+            }
+            RaisePropertyChanged("HasMappingChanges");
+        }
+
+        public bool CopyTextFromGridCommandCanExecute(string text)
+        {
+            return !string.IsNullOrEmpty(text);
+        }
+
+        /// <summary>
+        /// Puts the text of a grid cell (an address or symbol) on the clipboard.
+        /// </summary>
+        public void CopyTextFromGridCommandExecute(string text)
+        {
+            System.Windows.Clipboard.SetText(text);
         }
 
         /// <summary>

@@ -18,6 +18,16 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramW
             set { Set("Preset", value, Object.Preset); }
         }
 
+        public override bool HasCopyableConfiguration
+        {
+            get { return true; }
+        }
+
+        protected override void CopyConfiguration(DataConfigurationViewModelBase<Counter> source)
+        {
+            Preset = ((CounterViewModel)source).Preset;
+        }
+
         protected override string Validate(string propertyName)
         {
             if ((propertyName == "Preset" || propertyName == string.Empty) && (Preset < 0 || Preset > Counter.MaxPreset))

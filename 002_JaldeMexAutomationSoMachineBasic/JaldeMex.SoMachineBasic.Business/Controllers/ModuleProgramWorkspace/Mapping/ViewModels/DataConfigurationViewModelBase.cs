@@ -129,6 +129,30 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramW
             OnPropertyChanged(null);
         }
 
+        public virtual bool HasCopyableConfiguration
+        {
+            get { return false; }
+        }
+
+        public bool CopyConfigurationFrom(IDataConfigurationViewModel source)
+        {
+            var other = source as DataConfigurationViewModelBase<T>;
+            if (!HasCopyableConfiguration || other == null || other == this || other.GetType() != GetType())
+            {
+                return false;
+            }
+            CopyConfiguration(other);
+            return true;
+        }
+
+        /// <summary>
+        /// Sets the settings of another row of the same kind as edits of this one.
+        /// </summary>
+        protected virtual void CopyConfiguration(DataConfigurationViewModelBase<T> source)
+        {
+            throw new InvalidOperationException(GetType().Name + " has no configuration to copy.");
+        }
+
         public void UnsubscribeEvent()
         {
             Object.PropertyChanged -= OnObjectPropertyChanged;

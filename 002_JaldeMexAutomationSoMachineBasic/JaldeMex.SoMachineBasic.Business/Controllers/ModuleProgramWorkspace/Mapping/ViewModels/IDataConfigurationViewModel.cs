@@ -29,5 +29,16 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramW
         void Cancel();
 
         void UnsubscribeEvent();
+
+        /// <summary>
+        /// A function block row whose settings can be copied to another row of its kind.
+        /// </summary>
+        bool HasCopyableConfiguration { get; }
+
+        /// <summary>
+        /// Takes the settings (not the address, symbol or comment) of another row of the same kind
+        /// as edits; false when the rows differ in kind.
+        /// </summary>
+        bool CopyConfigurationFrom(IDataConfigurationViewModel source);
     }
 }

@@ -58,6 +58,20 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramW
             get { return Object.Index < _numberOf1MsTimerBase; }
         }
 
+        public override bool HasCopyableConfiguration
+        {
+            get { return true; }
+        }
+
+        protected override void CopyConfiguration(DataConfigurationViewModelBase<TimerTM> source)
+        {
+            var timer = (TimerViewModel)source;
+            Type = timer.Type;
+            Base = timer.Base;
+            Preset = timer.Preset;
+            Retentive = timer.Retentive;
+        }
+
         protected override string Validate(string propertyName)
         {
             if ((propertyName == "Preset" || propertyName == string.Empty) && (Preset < 0 || Preset > TimerTM.MaxPreset))
