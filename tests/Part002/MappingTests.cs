@@ -8,6 +8,8 @@ using JaldeMex.Automation.SoMachineBasic.Entities;
 using JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects;
 using JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.DeviceEntities;
 using JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.Enums;
+using JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.FunctionBlocks.Com;
+using JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.FunctionBlocks.Enums;
 using JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.IOObjects;
 using Xunit;
 
@@ -38,8 +40,7 @@ namespace Tests.Part002
         {
             var software = _context.CurrentProject.SoftwareConfiguration;
             _controller.MemoryAllocation.Allocate(new[] { "%M4", "%TM1.Q", "%MW3" });
-            _controller.SelectedMappingType = ProgramTreeItemType.MemoryBit;
-            _controller.UpdateDataObjectsViewModel();
+            Show(ProgramTreeItemType.MemoryBit);
 
             Assert.Equal(new[] { "%M0", "%M1", "%M2", "%M3", "%M4" }, _controller.AllDataObjectsVm.Select(r => r.BaseObject.Address));
             Assert.Equal(2, software.Timers.Count);
@@ -56,17 +57,16 @@ namespace Tests.Part002
         [Fact]
         public void AnIoObjectSymbolIsAppliedOnlyWhenItIsAValidUnusedIdentifier()
         {
-            _controller.SelectedMappingType = ProgramTreeItemType.IoScanningDigitalInputNode;
-            _controller.UpdateDataObjectsViewModel();
+            Show(ProgramTreeItemType.IoScanningDigitalInputNode);
             var row = (PlcObjectViewModel)_controller.SelectedDataObjectVm;
             Assert.Equal("%I0.0", row.Address);
 
             row.Symbol = "startbutton";
-            Assert.False(_controller.ApplyMappingChanges());
+            Apply(false);
             row.Symbol = "1Motor";
             Assert.False(row.IsValid);
             row.Symbol = "Motor_1";
-            Assert.True(_controller.ApplyMappingChanges());
+            Apply(true);
             Assert.Equal("Motor_1", _context.CurrentProject.HardwareConfiguration.Plc.Cpu.DigitalInputs[0].Symbol);
             Assert.False(_controller.HasMappingChanges);
         }
@@ -75,8 +75,7 @@ namespace Tests.Part002
         public void ATimersPresetAndBaseAreValidatedThenAppliedOrCancelled()
         {
             _controller.MemoryAllocation.Allocate(new[] { "%TM2" });
-            _controller.SelectedMappingType = ProgramTreeItemType.TimersConfiguration;
-            _controller.UpdateDataObjectsViewModel();
+            Show(ProgramTreeItemType.TimersConfiguration);
             var timer = (TimerViewModel)_controller.AllDataObjectsVm[2];
 
             timer.Preset = 40000;
@@ -84,11 +83,11 @@ namespace Tests.Part002
             timer.Preset = 150;
             timer.Base = TimerBase.OneMs;
             Assert.NotNull(timer["Base"]);
-            Assert.False(_controller.ApplyMappingChanges());
+            Apply(false);
             Assert.Equal(0, _context.CurrentProject.SoftwareConfiguration.Timers[2].Preset);
 
             timer.Base = TimerBase.TenMs;
-            Assert.True(_controller.ApplyMappingChanges());
+            Apply(true);
             var entity = _context.CurrentProject.SoftwareConfiguration.Timers[2];
             Assert.Equal(150, entity.Preset);
             Assert.Equal(TimerBase.TenMs, entity.Base);
@@ -96,7 +95,7 @@ namespace Tests.Part002
             timer.Type = TimerType.TOF;
             timer.Retentive = true;
             Assert.False(timer.IsValid);
-            _controller.CancelMappingChanges();
+            _controller.CancelAllCommandExecute(_controller.SelectedMappingType);
             Assert.Equal(TimerType.TON, timer.Type);
             Assert.False(timer.DeepDirty);
 
@@ -122,12 +121,11 @@ namespace Tests.Part002
         public void ATimersConfigurationIsCopiedToTheSelectedTimersAsEdits()
         {
             _controller.MemoryAllocation.Allocate(new[] { "%TM3", "%C0" });
-            _controller.SelectedMappingType = ProgramTreeItemType.TimersConfiguration;
-            _controller.UpdateDataObjectsViewModel();
+            Show(ProgramTreeItemType.TimersConfiguration);
             var rows = _controller.AllDataObjectsVm.Cast<TimerViewModel>().ToList();
             rows[1].Preset = 25;
             rows[1].Type = TimerType.TP;
-            Assert.True(_controller.ApplyMappingChanges());
+            Apply(true);
 
             _controller.SelectedDataObjects.Add(rows[1]);
             Assert.True(_controller.CopyFunctionBlockConfigurationCanExecute());
@@ -141,12 +139,37 @@ namespace Tests.Part002
             _controller.PasteFunctionBlockConfigurationExecute();
             Assert.True(_controller.HasMappingChanges);
             Assert.Equal(0, _context.CurrentProject.SoftwareConfiguration.Timers[3].Preset);
-            Assert.True(_controller.ApplyMappingChanges());
+            Apply(true);
             Assert.All(_context.CurrentProject.SoftwareConfiguration.Timers.Skip(1), t => Assert.Equal(TimerType.TP, t.Type));
             Assert.Equal(25, _context.CurrentProject.SoftwareConfiguration.Timers[3].Preset);
 
             // A counter row takes no timer settings.
             Assert.False(new CounterViewModel(_context.CurrentProject.SoftwareConfiguration.Counters[0]).CopyConfigurationFrom(rows[1]));
+        }
+
+        [Fact]
+        public void ACommunicationBlocksParametersAreCheckedAgainstTheirRangesAndApplied()
+        {
+            var blocks = _context.CurrentProject.SoftwareConfiguration.FunctionBlocks;
+            blocks.Add(new ReadVarBasic(0));
+            blocks.Add(new WriteVarBasic(0));
+            blocks.Add(new ReadVarBasic(1));
+            Show(ProgramTreeItemType.ReadVarBasic);
+            Assert.Equal(new[] { "%READ_VAR0", "%READ_VAR1" }, _controller.AllDataObjectsVm.Select(r => r.BaseObject.Address));
+
+            var row = (VarBasicViewModel)_controller.AllDataObjectsVm[0];
+            row.Quantity = 200;
+            row.ObjType = FBComObjTypeParameterEnums.SingleCoil;
+            Assert.NotNull(row["Quantity"]);
+            Assert.NotNull(row["ObjType"]);
+            Apply(false);
+            row.Quantity = 20;
+            row.ObjType = FBComObjTypeParameterEnums.IW;
+            Apply(true);
+            Assert.Equal(20, ((ReadVarBasic)blocks[0]).GetParameter("Quantity").Value);
+            Assert.False(((ReadVarBasic)blocks[0]).IsObjectByDefault());
+            Assert.Equal(1, _controller.GetNewInstanceIndex("%READ_VAR", new string[0]));
+            Assert.Equal(2, _controller.GetNewInstanceIndex("%READ_VAR", new[] { "%READ_VAR1" }));
         }
 
         [Fact]
@@ -162,6 +185,19 @@ namespace Tests.Part002
             service.InitializeDragObject("Motor");
             Assert.False(service.IsDraggingConfiguration || service.IsDraggingFunctionBlock);
             Assert.Null(service.DraggedAddress);
+        }
+
+        private void Show(ProgramTreeItemType treeItem)
+        {
+            _controller.SelectedProgramTreeItemType = treeItem;
+            _controller.UpdateSelectedMappingType();
+            _controller.UpdateDataObjectsViewModel();
+        }
+
+        private void Apply(bool accepted)
+        {
+            _controller.ApplyAllCommandExecute(_controller.SelectedMappingType);
+            Assert.Equal(accepted, _controller.MappingError == null);
         }
 
         private sealed class Context : ISoMachineBasicContext

@@ -4,6 +4,7 @@ using System.Collections.ObjectModel;
 using System.Collections.Specialized;
 using System.Linq;
 using JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects;
+using JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.FunctionBlocks;
 using JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.SimpleObjects;
 using JaldeMex.Automation.SoMachineBasic.Entities.Program.Pou;
 using JaldeMex.Automation.SoMachineBasic.Entities.Program.Pou.UserFunction;
@@ -27,6 +28,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.Program
             EventTasks = new ObservableCollection<TaskEntity>();
             GrafcetSteps = new ObservableCollection<GrafcetStep>(Enumerable.Range(0, DefaultGrafcetStepCount).Select(i => new GrafcetStep(i)));
             CpuBehavior = new CpuBehaviorConfiguration();
+            FunctionBlocks = new FunctionBlockCollection();
             MemoryBits = new ObservableCollection<MemoryBit>();
             Timers = new ObservableCollection<TimerTM>();
             Counters = new ObservableCollection<Counter>();
@@ -96,6 +98,8 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.Program
         public ObservableCollection<MemoryBit> MemoryBits { get; private set; }
 
         public ObservableCollection<TimerTM> Timers { get; private set; }
+
+        public FunctionBlockCollection FunctionBlocks { get; private set; }
 
         public ObservableCollection<Counter> Counters { get; private set; }
 

@@ -144,7 +144,13 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramW
                     rows = Devices(cpu).SelectMany(d => d.AnalogOutputs).Select(o => Row(new PlcObjectViewModel(o)));
                     break;
                 default:
-                    rows = Enumerable.Empty<IDataConfigurationViewModel>();
+                    Entities.Program.ProgramElementTypes elementType;
+                    var factory = ProgramTreeItemTypeHelper.TryGetProgramElementType(SelectedMappingType, out elementType)
+                        ? FbConfigurationViewModelManager.Instance.GetFactory(SelectedMappingType)
+                        : null;
+                    rows = factory == null
+                        ? Enumerable.Empty<IDataConfigurationViewModel>()
+                        : software.FunctionBlocks.OfElementType(elementType).Select(fb => Row(factory.Create(fb)));
                     break;
             }
             AllDataObjectsVm = new ObservableCollection<IDataConfigurationViewModel>(rows);
@@ -152,26 +158,56 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramW
         }
 
         /// <summary>
-        /// Writes every edited row to its object; nothing is written while one row is invalid.
+        /// Why the last apply wrote nothing (the first fault of an edited row), or null.
         /// </summary>
-        public bool ApplyMappingChanges()
+        public string MappingError { get; private set; }
+
+        /// <summary>
+        /// The mapping view follows the item selected in the program tree.
+        /// </summary>
+        public void UpdateSelectedMappingType()
         {
-            var edited = AllDataObjectsVm.Where(vm => vm.DeepDirty).ToList();
-            if (edited.Any(vm => !vm.IsValid))
-            {
-                return false;
-            }
-            edited.ForEach(vm => vm.Apply());
-            RaisePropertyChanged("HasMappingChanges");
-            return true;
+            SelectedMappingType = SelectedProgramTreeItemType;
+            RaisePropertyChanged("SelectedMappingType");
         }
 
-        public void CancelMappingChanges()
+        public bool ApplyAllCommandCanExecute()
         {
+            return HasMappingChanges;
+        }
+
+        /// <summary>
+        /// Writes every edited row of the mapping view of that type to its object; nothing is
+        /// written while one row is invalid.
+        /// </summary>
+        public void ApplyAllCommandExecute(ProgramTreeItemType mappingType)
+        {
+            if (mappingType != SelectedMappingType)
+            {
+                return;
+            }
+            var edited = AllDataObjectsVm.Where(vm => vm.DeepDirty).ToList();
+            var invalid = edited.FirstOrDefault(vm => !vm.IsValid);
+            MappingError = invalid == null ? null : invalid.Error;
+            if (invalid == null)
+            {
+                edited.ForEach(vm => vm.Apply());
+            }
+            RaisePropertyChanged("MappingError");
+            RaisePropertyChanged("HasMappingChanges");
+        }
+
+        public void CancelAllCommandExecute(ProgramTreeItemType mappingType)
+        {
+            if (mappingType != SelectedMappingType)
+            {
+                return;
+            }
             foreach (var vm in AllDataObjectsVm)
             {
                 vm.Cancel();
             }
+            MappingError = null;
             RaisePropertyChanged("HasMappingChanges");
         }
 
@@ -222,14 +258,15 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramW
         }
 
         /// <summary>
-        /// The index a new timer ("%TM") or counter ("%C") placed in the program takes.
+        /// The index a new function block instance with that address prefix ("%TM", "%C",
+        /// "%READ_VAR", ...) placed in the program takes.
         /// </summary>
         public int GetNewInstanceIndex(string prefix, IEnumerable<string> usedAddresses)
         {
             var software = CurrentProject.SoftwareConfiguration;
-            IEnumerable<BasePlcObject> instances = prefix == "%TM" ? software.Timers.Cast<BasePlcObject>()
-                : prefix == "%C" ? software.Counters.Cast<BasePlcObject>()
-                : Enumerable.Empty<BasePlcObject>();
+            var pattern = new System.Text.RegularExpressions.Regex("^" + System.Text.RegularExpressions.Regex.Escape(prefix) + @"\d+$");
+            var instances = software.Timers.Cast<BasePlcObject>().Concat(software.Counters).Concat(software.FunctionBlocks.OfType<BasePlcObject>())
+                .Where(o => pattern.IsMatch(o.Address ?? string.Empty));
             return IndexedFunctionBlockService.GetFreeIndex(prefix, instances, usedAddresses);
         }
 

@@ -1,3 +1,6 @@
+using System.Collections.Generic;
+using JaldeMex.Automation.SoMachineBasic.Entities.Program;
+
 namespace JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.FunctionBlocks
 {
     /// <summary>
@@ -5,5 +8,13 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.FunctionBlocks
     /// </summary>
     public interface IFunctionBlock
     {
+        ProgramElementTypes ProgramElementType { get; }
+
+        /// <summary>
+        /// Some parameter can be changed while connected to the controller.
+        /// </summary>
+        bool IsEditableOnline { get; }
+
+        IList<IFunctionBlockElement> Parameters { get; }
     }
 }

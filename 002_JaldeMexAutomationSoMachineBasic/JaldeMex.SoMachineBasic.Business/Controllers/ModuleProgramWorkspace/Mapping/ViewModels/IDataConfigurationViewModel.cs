@@ -24,6 +24,11 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramW
 
         bool IsValid { get; }
 
+        /// <summary>
+        /// The first fault of the edited values, or null.
+        /// </summary>
+        string Error { get; }
+
         bool Apply();
 
         void Cancel();

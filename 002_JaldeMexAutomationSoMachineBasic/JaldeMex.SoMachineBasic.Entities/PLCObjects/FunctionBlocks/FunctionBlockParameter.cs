@@ -1,0 +1,79 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+
+namespace JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.FunctionBlocks
+{
+    /// <summary>
+    /// A setting of a function block: an integer within a range, or one of the allowed values of
+    /// an enumeration.
+    /// </summary>
+    public class FunctionBlockParameter : IFunctionBlockParameterElement
+    {
+        public FunctionBlockParameter(string id, int defaultValue, int minimum, int maximum, AccessRight onlineAccessRight)
+        {
+            Id = id;
+            DefaultValue = defaultValue;
+            Value = defaultValue;
+            Minimum = minimum;
+            Maximum = maximum;
+            OnlineAccessRight = onlineAccessRight;
+        }
+
+        public FunctionBlockParameter(string id, Enum defaultValue, IEnumerable<Enum> allowedValues, AccessRight onlineAccessRight)
+        {
+            Id = id;
+            DefaultValue = defaultValue;
+            Value = defaultValue;
+            AllowedValues = allowedValues.Cast<object>().ToList();
+            OnlineAccessRight = onlineAccessRight;
+        }
+
+        public string Id { get; private set; }
+
+        public string VisibleName
+        {
+            get { return Id; }
+        }
+
+        public KindOfFunctionBlockElement KindOf
+        {
+            get { return KindOfFunctionBlockElement.Parameter; }
+        }
+
+        public bool IsEnumeration
+        {
+            get { return AllowedValues != null; }
+        }
+
+        public IList<object> AllowedValues { get; private set; }
+
+        public int Minimum { get; private set; }
+
+        public int Maximum { get; private set; }
+
+        public AccessRight OnlineAccessRight { get; private set; }
+
+        public string ValuePropertyName
+        {
+            get { return Id; }
+        }
+
+        public object DefaultValue { get; private set; }
+
+        public object Value { get; set; }
+
+        public string Check(object value)
+        {
+            if (IsEnumeration)
+            {
+                return AllowedValues.Contains(value) ? null : string.Format("{0} is not an allowed {1}.", value, Id);
+            }
+            if (!(value is int) || (int)value < Minimum || (int)value > Maximum)
+            {
+                return string.Format("{0} must be between {1} and {2}.", Id, Minimum, Maximum);
+            }
+            return null;
+        }
+    }
+}
