@@ -11,6 +11,7 @@ using JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.Enums;
 using JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.FunctionBlocks.Com;
 using JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.FunctionBlocks.Enums;
 using JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.IOObjects;
+using JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.Network;
 using Xunit;
 
 namespace Tests.Part002
@@ -69,6 +70,34 @@ namespace Tests.Part002
             Apply(true);
             Assert.Equal("Motor_1", _context.CurrentProject.HardwareConfiguration.Plc.Cpu.DigitalInputs[0].Symbol);
             Assert.False(_controller.HasMappingChanges);
+        }
+
+        [Fact]
+        public void NetworkWordsFollowTheEthernetServicesAndOnlyReceivedWordsTakeAFallback()
+        {
+            var ethernet = new EthernetEntity();
+            ethernet.EthernetIpEntity.Enabled = true;
+            ethernet.EthernetIpEntity.OutputAssemblySize = 3;
+            _context.CurrentProject.HardwareConfiguration.Plc.Cpu.EthernetConfiguration = ethernet;
+            Show(ProgramTreeItemType.InputWordE);
+            Assert.Equal(new[] { "%IWE0", "%IWE1", "%IWE2" }, _controller.AllDataObjectsVm.Select(r => r.BaseObject.Address));
+
+            var row = (NetworkWordViewModel)_controller.AllDataObjectsVm[2];
+            row.FallbackValue = 40000;
+            Apply(false);
+            row.FallbackValue = -5;
+            Apply(true);
+
+            ethernet.EthernetIpEntity.OutputAssemblySize = 1;
+            Show(ProgramTreeItemType.InputWordE);
+            Assert.Equal(new[] { "%IWE0", "%IWE2" }, _controller.AllDataObjectsVm.Select(r => r.BaseObject.Address));
+            Assert.False(_controller.AllDataObjectsVm[1].BaseObject.IsAllocated);
+
+            Show(ProgramTreeItemType.OutputWordE);
+            var sent = (NetworkWordViewModel)_controller.AllDataObjectsVm[0];
+            Assert.False(sent.HasFallback);
+            sent.FallbackValue = 1;
+            Assert.False(sent.IsValid);
         }
 
         [Fact]

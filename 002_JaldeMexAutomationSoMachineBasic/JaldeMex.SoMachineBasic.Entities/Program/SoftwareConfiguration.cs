@@ -5,6 +5,7 @@ using System.Collections.Specialized;
 using System.Linq;
 using JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects;
 using JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.FunctionBlocks;
+using JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.Network;
 using JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.SimpleObjects;
 using JaldeMex.Automation.SoMachineBasic.Entities.Program.Pou;
 using JaldeMex.Automation.SoMachineBasic.Entities.Program.Pou.UserFunction;
@@ -29,6 +30,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.Program
             GrafcetSteps = new ObservableCollection<GrafcetStep>(Enumerable.Range(0, DefaultGrafcetStepCount).Select(i => new GrafcetStep(i)));
             CpuBehavior = new CpuBehaviorConfiguration();
             FunctionBlocks = new FunctionBlockCollection();
+            NetworkWords = new ObservableCollection<NetworkWord>();
             MemoryBits = new ObservableCollection<MemoryBit>();
             Timers = new ObservableCollection<TimerTM>();
             Counters = new ObservableCollection<Counter>();
@@ -100,6 +102,11 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.Program
         public ObservableCollection<TimerTM> Timers { get; private set; }
 
         public FunctionBlockCollection FunctionBlocks { get; private set; }
+
+        /// <summary>
+        /// The %IWM, %QWM, %IWE and %QWE words of the Ethernet services.
+        /// </summary>
+        public ObservableCollection<NetworkWord> NetworkWords { get; private set; }
 
         public ObservableCollection<Counter> Counters { get; private set; }
 

@@ -7,6 +7,7 @@ using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramWorks
 using JaldeMex.Automation.SoMachineBasic.Business.Services.IndexedFunctionBlock;
 using JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects;
 using JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.DeviceEntities;
+using JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.Network;
 
 namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramWorkspace
 {
@@ -142,6 +143,22 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramW
                     break;
                 case ProgramTreeItemType.IoScanningAnalogOutputNode:
                     rows = Devices(cpu).SelectMany(d => d.AnalogOutputs).Select(o => Row(new PlcObjectViewModel(o)));
+                    break;
+                case ProgramTreeItemType.InputWordM:
+                case ProgramTreeItemType.InputRegister:
+                    rows = NetworkRows("%IWM");
+                    break;
+                case ProgramTreeItemType.OutputWordM:
+                case ProgramTreeItemType.HoldingRegister:
+                    rows = NetworkRows("%QWM");
+                    break;
+                case ProgramTreeItemType.InputWordE:
+                case ProgramTreeItemType.OutputAssemblyObject:
+                    rows = NetworkRows("%IWE");
+                    break;
+                case ProgramTreeItemType.OutputWordE:
+                case ProgramTreeItemType.InputAssemblyObject:
+                    rows = NetworkRows("%QWE");
                     break;
                 default:
                     Entities.Program.ProgramElementTypes elementType;
@@ -284,8 +301,54 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramW
             var software = CurrentProject.SoftwareConfiguration;
             return Context.PlcObjects
                 .Concat(software.MemoryBits).Concat(software.GrafcetSteps).Concat(software.Timers).Concat(software.Counters)
+                .Concat(software.NetworkWords).Concat(software.FunctionBlocks.OfType<BasePlcObject>())
                 .Concat(Devices(CurrentProject.HardwareConfiguration.Plc.Cpu).SelectMany(d =>
                     d.DigitalInputs.Cast<BasePlcObject>().Concat(d.DigitalOutputs).Concat(d.AnalogInputs).Concat(d.AnalogOutputs)));
+        }
+
+        /// <summary>
+        /// Brings the network words in line with the controller's Ethernet services: the Modbus TCP
+        /// server registers while it is enabled, the EtherNet/IP assemblies (the output assembly is
+        /// received as %IWE, the input assembly sent as %QWE) while the adapter is enabled. Words
+        /// beyond the counts stay only while they hold a symbol, comment or fallback value.
+        /// </summary>
+        public void UpdateNetworkObjects()
+        {
+            var cpu = CurrentProject.HardwareConfiguration.Plc.Cpu;
+            var ethernet = cpu == null ? null : cpu.EthernetConfiguration;
+            var modbus = ethernet == null || !ethernet.ModbusTcpSlave.Enabled ? null : ethernet.ModbusTcpSlave;
+            var ethernetIp = ethernet == null || !ethernet.EthernetIpEntity.Enabled ? null : ethernet.EthernetIpEntity;
+            ResizeNetworkWords("%IWM", modbus == null ? 0 : modbus.InputRegisterCount);
+            ResizeNetworkWords("%QWM", modbus == null ? 0 : modbus.HoldingRegisterCount);
+            ResizeNetworkWords("%IWE", ethernetIp == null ? 0 : ethernetIp.OutputAssemblySize);
+            ResizeNetworkWords("%QWE", ethernetIp == null ? 0 : ethernetIp.InputAssemblySize);
+        }
+
+        private void ResizeNetworkWords(string prefix, int count)
+        {
+            var words = CurrentProject.SoftwareConfiguration.NetworkWords;
+            var ofKind = words.Where(w => w.Address.StartsWith(prefix) && char.IsDigit(w.Address[prefix.Length])).ToList();
+            foreach (var index in Enumerable.Range(0, count).Where(i => ofKind.All(w => w.Index != i)))
+            {
+                words.Add(new NetworkWord(prefix, index));
+            }
+            foreach (var word in ofKind)
+            {
+                word.IsAllocated = word.Index < count;
+                if (!word.IsAllocated && word.IsObjectByDefault())
+                {
+                    words.Remove(word);
+                }
+            }
+        }
+
+        private IEnumerable<IDataConfigurationViewModel> NetworkRows(string prefix)
+        {
+            UpdateNetworkObjects();
+            return CurrentProject.SoftwareConfiguration.NetworkWords
+                .Where(w => w.Address.StartsWith(prefix) && char.IsDigit(w.Address[prefix.Length]))
+                .OrderBy(w => w.Index)
+                .Select(w => Row(new NetworkWordViewModel(w)));
         }
 
         private IEnumerable<DeviceObject> Devices(CpuDeviceObject cpu)
