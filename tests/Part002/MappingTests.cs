@@ -1,7 +1,9 @@
+using System;
 using System.Linq;
 using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramWorkspace;
 using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramWorkspace.Mapping;
 using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramWorkspace.Mapping.ViewModels;
+using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramWorkspace.Ladder.ViewModels;
 using JaldeMex.Automation.SoMachineBasic.Business.Services.DragAndDrop;
 using JaldeMex.Automation.SoMachineBasic.Common.CommonCore.UndoRedo;
 using JaldeMex.Automation.SoMachineBasic.Entities;
@@ -12,6 +14,8 @@ using JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.FunctionBlocks.Com;
 using JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.FunctionBlocks.Enums;
 using JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.IOObjects;
 using JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.Network;
+using JaldeMex.Automation.SoMachineBasic.Entities.Program;
+using JaldeMex.Automation.SoMachineBasic.Entities.Program.Pou.IlLadder;
 using Xunit;
 
 namespace Tests.Part002
@@ -202,17 +206,32 @@ namespace Tests.Part002
         }
 
         [Fact]
-        public void ADraggedAddressIsPlacedAsABlockOrGivenToAnElement()
+        public void ADraggedBitPreviewsOnAContactAndIsKeptOnlyWhenDropped()
         {
             var service = new DragAndDropService();
+            var contact = new DeviceBasedLadderElementViewModel(new LadderEntity { ElementType = ProgramElementTypes.ContactNo, Descriptor = "%I0.0" }, null);
+            ConfigurationDroppedEventArgs dropped = null;
+            service.ConfigurationDropped += (s, e) => dropped = e;
+
             service.InitializeDragObject("%TM4");
             Assert.True(service.IsDraggingFunctionBlock);
-            service.InitializeDragObject("%IW0.1");
-            Assert.True(service.IsDraggingConfiguration);
-            Assert.False(service.IsDraggingFunctionBlock);
-            Assert.Equal(DragAndDropState.CanDrag, service.DragAndDropState);
-            service.InitializeDragObject("Motor");
-            Assert.False(service.IsDraggingConfiguration || service.IsDraggingFunctionBlock);
+            service.InitializeDragObject("%MW3");
+            service.BeginPreviewDropConfiguration(contact);
+            Assert.Equal(DragAndDropState.CannotDrag, service.DragAndDropState);
+
+            service.InitializeDragObject("%M7");
+            service.BeginPreviewDropConfiguration(contact);
+            Assert.Equal("%M7", contact.Descriptor);
+            service.EndPreviewDropConfiguration(false);
+            Assert.Equal("%I0.0", contact.Descriptor);
+
+            service.BeginPreviewDropConfiguration(contact);
+            service.EndPreviewDropConfiguration(true);
+            var rungId = Guid.NewGuid();
+            service.CommitDropConfiguration(rungId);
+            Assert.Equal("%M7", contact.Descriptor);
+            Assert.Equal(rungId, dropped.RungId);
+            Assert.Equal("%I0.0", dropped.PreviousDescriptor);
             Assert.Null(service.DraggedAddress);
         }
 

@@ -1,5 +1,6 @@
 using System;
 using System.Linq;
+using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramWorkspace.Ladder.ViewModels;
 
 namespace JaldeMex.Automation.SoMachineBasic.Business.Services.DragAndDrop
 {
@@ -12,6 +13,14 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Services.DragAndDrop
     {
         private static readonly string[] FunctionBlockPrefixes = { "%TM", "%C", "%R", "%DR", "%SCH", "%FC", "%HSC", "%PLS", "%PWM", "%PTO", "%FREQGEN", "%MSG", "%SBR", "%SC" };
         private static readonly string[] ConfigurationPrefixes = { "%M", "%MW", "%MD", "%MF", "%S", "%SW", "%KW", "%KD", "%KF", "%I", "%Q", "%IW", "%QW", "%X", "%IWM", "%QWM" };
+
+        private static readonly string[] BitPrefixes = { "%M", "%I", "%Q", "%S", "%X" };
+
+        private DeviceBasedLadderElementViewModel _previewElement;
+        private string _previousDescriptor;
+        private bool _previewAccepted;
+
+        public event EventHandler<ConfigurationDroppedEventArgs> ConfigurationDropped;
 
         public string DraggedAddress { get; private set; }
 
@@ -36,6 +45,55 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Services.DragAndDrop
                 DraggedAddress = address;
                 DragAndDropState = DragAndDropState.CanDrag;
             }
+        }
+
+        /// <summary>
+        /// Only a bit (%M, %I, %Q, %S, %X, or a bit of a word such as %MW0.3) fits a contact or
+        /// coil.
+        /// </summary>
+        public void BeginPreviewDropConfiguration(DeviceBasedLadderElementViewModel element)
+        {
+            EndPreviewDropConfiguration(false);
+            var prefix = Prefix(DraggedAddress);
+            var isBit = prefix != null && (BitPrefixes.Contains(prefix, StringComparer.OrdinalIgnoreCase) || DraggedAddress.Contains("."));
+            if (!IsDraggingConfiguration || element == null || !isBit || !(element.IsContact || element.IsCoil))
+            {
+                DragAndDropState = DragAndDropState.CannotDrag;
+                return;
+            }
+            _previewElement = element;
+            _previousDescriptor = element.Descriptor;
+            _previewAccepted = false;
+            element.Descriptor = DraggedAddress;
+            DragAndDropState = DragAndDropState.CanDrag;
+        }
+
+        public void EndPreviewDropConfiguration(bool accepted)
+        {
+            if (_previewElement != null && !accepted)
+            {
+                _previewElement.Descriptor = _previousDescriptor;
+                _previewElement = null;
+            }
+            _previewAccepted = accepted && _previewElement != null;
+        }
+
+        /// <summary>
+        /// Keeps the accepted preview on the element of that rung and ends the drag.
+        /// </summary>
+        public void CommitDropConfiguration(Guid rungId)
+        {
+            if (_previewElement != null && _previewAccepted)
+            {
+                var handler = ConfigurationDropped;
+                if (handler != null)
+                {
+                    handler(this, new ConfigurationDroppedEventArgs(rungId, _previewElement, _previousDescriptor));
+                }
+            }
+            _previewElement = null;
+            _previewAccepted = false;
+            EndDrag();
         }
 
         public void EndDrag()

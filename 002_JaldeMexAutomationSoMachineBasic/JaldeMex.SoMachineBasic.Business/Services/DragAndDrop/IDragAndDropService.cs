@@ -1,3 +1,6 @@
+using System;
+using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramWorkspace.Ladder.ViewModels;
+
 namespace JaldeMex.Automation.SoMachineBasic.Business.Services.DragAndDrop
 {
     /// <summary>
@@ -17,5 +20,22 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Services.DragAndDrop
         void InitializeDragObject(string address);
 
         void EndDrag();
+
+        /// <summary>
+        /// Raised when a dragged address is dropped on a contact or coil: the rung id and element.
+        /// </summary>
+        event EventHandler<ConfigurationDroppedEventArgs> ConfigurationDropped;
+
+        /// <summary>
+        /// Shows the dragged address on the contact or coil under the pointer, if it fits there.
+        /// </summary>
+        void BeginPreviewDropConfiguration(DeviceBasedLadderElementViewModel element);
+
+        /// <summary>
+        /// Ends the preview: a refused one gives the element its operand back.
+        /// </summary>
+        void EndPreviewDropConfiguration(bool accepted);
+
+        void CommitDropConfiguration(Guid rungId);
     }
 }
