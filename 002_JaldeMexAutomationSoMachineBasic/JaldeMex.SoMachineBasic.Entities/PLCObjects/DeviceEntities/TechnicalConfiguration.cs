@@ -1,11 +1,21 @@
 namespace JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.DeviceEntities
 {
     /// <summary>
-    /// Capacities of a controller that the program objects depend on, read from its catalogue
-    /// entry.
+    /// Technical characteristics of a device that the configuration and the program objects
+    /// depend on, read from its catalogue entry.
     /// </summary>
     public class TechnicalConfiguration
     {
+        public TechnicalConfiguration()
+        {
+            InternalRtc = true;
+        }
+
+        /// <summary>
+        /// Whether the device has its own real-time clock.
+        /// </summary>
+        public bool InternalRtc { get; set; }
+
         /// <summary>
         /// How many of the first timers (%TM0 upwards) can count with the 1 ms base.
         /// </summary>
