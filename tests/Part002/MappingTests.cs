@@ -139,6 +139,34 @@ namespace Tests.Part002
         }
 
         [Fact]
+        public void APidsLimitsAndADrumsStepsAreCheckedThenApplied()
+        {
+            var software = _context.CurrentProject.SoftwareConfiguration;
+            _controller.MemoryAllocation.Allocate(new[] { "%PID0", "%DR1" });
+            Show(ProgramTreeItemType.Pid);
+            var pid = (PidViewModel)_controller.SelectedDataObjectVm;
+            pid.OutputMin = 5000;
+            pid.OutputMax = 4000;
+            Apply(false);
+            pid.OutputMax = 9000;
+            pid.SetPoint = 2500;
+            Apply(true);
+            Assert.Equal(9000, software.Pids[0].OutputMax);
+
+            Show(ProgramTreeItemType.DrumConfiguration);
+            var drum = (DrumViewModel)_controller.AllDataObjectsVm[1];
+            drum.NumberOfSteps = 9;
+            Assert.False(drum.IsValid);
+            drum.NumberOfSteps = 2;
+            drum.SetStepOutput(1, 15, true);
+            drum.SetStepOutput(1, 0, true);
+            drum.SetStepOutput(1, 0, false);
+            Apply(true);
+            Assert.Equal(0x8000, software.Drums[1].StepMasks[1]);
+            Assert.Equal(2, software.Drums[1].NumberOfSteps);
+        }
+
+        [Fact]
         public void ANewFunctionBlockInstanceTakesTheLowestFreeIndex()
         {
             _controller.MemoryAllocation.Allocate(new[] { "%C3" });

@@ -37,6 +37,10 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.Program
             MemoryBitsMemoryAllocation = new MemoryAllocationEntity();
             TimersMemoryAllocation = new MemoryAllocationEntity();
             CountersMemoryAllocation = new MemoryAllocationEntity();
+            Drums = new ObservableCollection<Drum>();
+            DrumsMemoryAllocation = new MemoryAllocationEntity();
+            Pids = new ObservableCollection<Pid>();
+            PidsMemoryAllocation = new MemoryAllocationEntity();
             MastPous = Track(new ObservableCollection<PouBase>());
             PeriodicPous = Track(new ObservableCollection<PeriodicPou>());
             EventPous = Track(new ObservableCollection<EventPou>());
@@ -115,6 +119,14 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.Program
         public MemoryAllocationEntity TimersMemoryAllocation { get; private set; }
 
         public MemoryAllocationEntity CountersMemoryAllocation { get; private set; }
+
+        public ObservableCollection<Drum> Drums { get; private set; }
+
+        public MemoryAllocationEntity DrumsMemoryAllocation { get; private set; }
+
+        public ObservableCollection<Pid> Pids { get; private set; }
+
+        public MemoryAllocationEntity PidsMemoryAllocation { get; private set; }
 
         public bool IsProgramValid { get; set; }
 

@@ -144,6 +144,13 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramW
                 case ProgramTreeItemType.IoScanningAnalogOutputNode:
                     rows = Devices(cpu).SelectMany(d => d.AnalogOutputs).Select(o => Row(new PlcObjectViewModel(o)));
                     break;
+                case ProgramTreeItemType.Drum:
+                case ProgramTreeItemType.DrumConfiguration:
+                    rows = software.Drums.Select(o => Row(new DrumViewModel(o)));
+                    break;
+                case ProgramTreeItemType.Pid:
+                    rows = software.Pids.Select(o => Row(new PidViewModel(o)));
+                    break;
                 case ProgramTreeItemType.InputWordM:
                 case ProgramTreeItemType.InputRegister:
                     rows = NetworkRows("%IWM");
@@ -282,7 +289,8 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramW
         {
             var software = CurrentProject.SoftwareConfiguration;
             var pattern = new System.Text.RegularExpressions.Regex("^" + System.Text.RegularExpressions.Regex.Escape(prefix) + @"\d+$");
-            var instances = software.Timers.Cast<BasePlcObject>().Concat(software.Counters).Concat(software.FunctionBlocks.OfType<BasePlcObject>())
+            var instances = software.Timers.Cast<BasePlcObject>().Concat(software.Counters).Concat(software.Drums).Concat(software.Pids)
+                .Concat(software.FunctionBlocks.OfType<BasePlcObject>())
                 .Where(o => pattern.IsMatch(o.Address ?? string.Empty));
             return IndexedFunctionBlockService.GetFreeIndex(prefix, instances, usedAddresses);
         }
@@ -301,7 +309,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramW
             var software = CurrentProject.SoftwareConfiguration;
             return Context.PlcObjects
                 .Concat(software.MemoryBits).Concat(software.GrafcetSteps).Concat(software.Timers).Concat(software.Counters)
-                .Concat(software.NetworkWords).Concat(software.FunctionBlocks.OfType<BasePlcObject>())
+                .Concat(software.Drums).Concat(software.Pids).Concat(software.NetworkWords).Concat(software.FunctionBlocks.OfType<BasePlcObject>())
                 .Concat(Devices(CurrentProject.HardwareConfiguration.Plc.Cpu).SelectMany(d =>
                     d.DigitalInputs.Cast<BasePlcObject>().Concat(d.DigitalOutputs).Concat(d.AnalogInputs).Concat(d.AnalogOutputs)));
         }
