@@ -1,13 +1,21 @@
+using System;
 using System.Linq;
 using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramWorkspace;
 using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramWorkspace.Mapping;
 using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramWorkspace.Mapping.ViewModels;
+using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramWorkspace.Ladder.ViewModels;
+using JaldeMex.Automation.SoMachineBasic.Business.Services.DragAndDrop;
 using JaldeMex.Automation.SoMachineBasic.Common.CommonCore.UndoRedo;
 using JaldeMex.Automation.SoMachineBasic.Entities;
 using JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects;
 using JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.DeviceEntities;
 using JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.Enums;
+using JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.FunctionBlocks.Com;
+using JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.FunctionBlocks.Enums;
 using JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.IOObjects;
+using JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.Network;
+using JaldeMex.Automation.SoMachineBasic.Entities.Program;
+using JaldeMex.Automation.SoMachineBasic.Entities.Program.Pou.IlLadder;
 using Xunit;
 
 namespace Tests.Part002
@@ -37,8 +45,7 @@ namespace Tests.Part002
         {
             var software = _context.CurrentProject.SoftwareConfiguration;
             _controller.MemoryAllocation.Allocate(new[] { "%M4", "%TM1.Q", "%MW3" });
-            _controller.SelectedMappingType = ProgramTreeItemType.MemoryBit;
-            _controller.UpdateDataObjectsViewModel();
+            Show(ProgramTreeItemType.MemoryBit);
 
             Assert.Equal(new[] { "%M0", "%M1", "%M2", "%M3", "%M4" }, _controller.AllDataObjectsVm.Select(r => r.BaseObject.Address));
             Assert.Equal(2, software.Timers.Count);
@@ -55,27 +62,53 @@ namespace Tests.Part002
         [Fact]
         public void AnIoObjectSymbolIsAppliedOnlyWhenItIsAValidUnusedIdentifier()
         {
-            _controller.SelectedMappingType = ProgramTreeItemType.IoScanningDigitalInputNode;
-            _controller.UpdateDataObjectsViewModel();
+            Show(ProgramTreeItemType.IoScanningDigitalInputNode);
             var row = (PlcObjectViewModel)_controller.SelectedDataObjectVm;
             Assert.Equal("%I0.0", row.Address);
 
             row.Symbol = "startbutton";
-            Assert.False(_controller.ApplyMappingChanges());
+            Apply(false);
             row.Symbol = "1Motor";
             Assert.False(row.IsValid);
             row.Symbol = "Motor_1";
-            Assert.True(_controller.ApplyMappingChanges());
+            Apply(true);
             Assert.Equal("Motor_1", _context.CurrentProject.HardwareConfiguration.Plc.Cpu.DigitalInputs[0].Symbol);
             Assert.False(_controller.HasMappingChanges);
+        }
+
+        [Fact]
+        public void NetworkWordsFollowTheEthernetServicesAndOnlyReceivedWordsTakeAFallback()
+        {
+            var ethernet = new EthernetEntity();
+            ethernet.EthernetIpEntity.Enabled = true;
+            ethernet.EthernetIpEntity.OutputAssemblySize = 3;
+            _context.CurrentProject.HardwareConfiguration.Plc.Cpu.EthernetConfiguration = ethernet;
+            Show(ProgramTreeItemType.InputWordE);
+            Assert.Equal(new[] { "%IWE0", "%IWE1", "%IWE2" }, _controller.AllDataObjectsVm.Select(r => r.BaseObject.Address));
+
+            var row = (NetworkWordViewModel)_controller.AllDataObjectsVm[2];
+            row.FallbackValue = 40000;
+            Apply(false);
+            row.FallbackValue = -5;
+            Apply(true);
+
+            ethernet.EthernetIpEntity.OutputAssemblySize = 1;
+            Show(ProgramTreeItemType.InputWordE);
+            Assert.Equal(new[] { "%IWE0", "%IWE2" }, _controller.AllDataObjectsVm.Select(r => r.BaseObject.Address));
+            Assert.False(_controller.AllDataObjectsVm[1].BaseObject.IsAllocated);
+
+            Show(ProgramTreeItemType.OutputWordE);
+            var sent = (NetworkWordViewModel)_controller.AllDataObjectsVm[0];
+            Assert.False(sent.HasFallback);
+            sent.FallbackValue = 1;
+            Assert.False(sent.IsValid);
         }
 
         [Fact]
         public void ATimersPresetAndBaseAreValidatedThenAppliedOrCancelled()
         {
             _controller.MemoryAllocation.Allocate(new[] { "%TM2" });
-            _controller.SelectedMappingType = ProgramTreeItemType.TimersConfiguration;
-            _controller.UpdateDataObjectsViewModel();
+            Show(ProgramTreeItemType.TimersConfiguration);
             var timer = (TimerViewModel)_controller.AllDataObjectsVm[2];
 
             timer.Preset = 40000;
@@ -83,11 +116,11 @@ namespace Tests.Part002
             timer.Preset = 150;
             timer.Base = TimerBase.OneMs;
             Assert.NotNull(timer["Base"]);
-            Assert.False(_controller.ApplyMappingChanges());
+            Apply(false);
             Assert.Equal(0, _context.CurrentProject.SoftwareConfiguration.Timers[2].Preset);
 
             timer.Base = TimerBase.TenMs;
-            Assert.True(_controller.ApplyMappingChanges());
+            Apply(true);
             var entity = _context.CurrentProject.SoftwareConfiguration.Timers[2];
             Assert.Equal(150, entity.Preset);
             Assert.Equal(TimerBase.TenMs, entity.Base);
@@ -95,7 +128,7 @@ namespace Tests.Part002
             timer.Type = TimerType.TOF;
             timer.Retentive = true;
             Assert.False(timer.IsValid);
-            _controller.CancelMappingChanges();
+            _controller.CancelAllCommandExecute(_controller.SelectedMappingType);
             Assert.Equal(TimerType.TON, timer.Type);
             Assert.False(timer.DeepDirty);
 
@@ -103,6 +136,34 @@ namespace Tests.Part002
             var first = (TimerViewModel)_controller.AllDataObjectsVm[0];
             first.Base = TimerBase.OneMs;
             Assert.True(first.IsValid);
+        }
+
+        [Fact]
+        public void APidsLimitsAndADrumsStepsAreCheckedThenApplied()
+        {
+            var software = _context.CurrentProject.SoftwareConfiguration;
+            _controller.MemoryAllocation.Allocate(new[] { "%PID0", "%DR1" });
+            Show(ProgramTreeItemType.Pid);
+            var pid = (PidViewModel)_controller.SelectedDataObjectVm;
+            pid.OutputMin = 5000;
+            pid.OutputMax = 4000;
+            Apply(false);
+            pid.OutputMax = 9000;
+            pid.SetPoint = 2500;
+            Apply(true);
+            Assert.Equal(9000, software.Pids[0].OutputMax);
+
+            Show(ProgramTreeItemType.DrumConfiguration);
+            var drum = (DrumViewModel)_controller.AllDataObjectsVm[1];
+            drum.NumberOfSteps = 9;
+            Assert.False(drum.IsValid);
+            drum.NumberOfSteps = 2;
+            drum.SetStepOutput(1, 15, true);
+            drum.SetStepOutput(1, 0, true);
+            drum.SetStepOutput(1, 0, false);
+            Apply(true);
+            Assert.Equal(0x8000, software.Drums[1].StepMasks[1]);
+            Assert.Equal(2, software.Drums[1].NumberOfSteps);
         }
 
         [Fact]
@@ -115,6 +176,104 @@ namespace Tests.Part002
             Assert.Equal(1, _controller.GetNewInstanceIndex("%C", new string[0]));
             Assert.Equal(2, _controller.GetNewInstanceIndex("%C", new[] { "%C1.D" }));
             Assert.Equal(0, _controller.GetNewInstanceIndex("%TM", new[] { "%C0" }));
+        }
+
+        [Fact]
+        public void ATimersConfigurationIsCopiedToTheSelectedTimersAsEdits()
+        {
+            _controller.MemoryAllocation.Allocate(new[] { "%TM3", "%C0" });
+            Show(ProgramTreeItemType.TimersConfiguration);
+            var rows = _controller.AllDataObjectsVm.Cast<TimerViewModel>().ToList();
+            rows[1].Preset = 25;
+            rows[1].Type = TimerType.TP;
+            Apply(true);
+
+            _controller.SelectedDataObjects.Add(rows[1]);
+            Assert.True(_controller.CopyFunctionBlockConfigurationCanExecute());
+            _controller.SearchText = "%TM1";
+            _controller.CopyFunctionBlockConfigurationExecute();
+            _controller.SelectedDataObjects.Clear();
+            Assert.False(_controller.PasteFunctionBlockConfigurationCanExecute());
+
+            _controller.SelectedDataObjects.Add(rows[2]);
+            _controller.SelectedDataObjects.Add(rows[3]);
+            _controller.PasteFunctionBlockConfigurationExecute();
+            Assert.True(_controller.HasMappingChanges);
+            Assert.Equal(0, _context.CurrentProject.SoftwareConfiguration.Timers[3].Preset);
+            Apply(true);
+            Assert.All(_context.CurrentProject.SoftwareConfiguration.Timers.Skip(1), t => Assert.Equal(TimerType.TP, t.Type));
+            Assert.Equal(25, _context.CurrentProject.SoftwareConfiguration.Timers[3].Preset);
+
+            // A counter row takes no timer settings.
+            Assert.False(new CounterViewModel(_context.CurrentProject.SoftwareConfiguration.Counters[0]).CopyConfigurationFrom(rows[1]));
+        }
+
+        [Fact]
+        public void ACommunicationBlocksParametersAreCheckedAgainstTheirRangesAndApplied()
+        {
+            var blocks = _context.CurrentProject.SoftwareConfiguration.FunctionBlocks;
+            blocks.Add(new ReadVarBasic(0));
+            blocks.Add(new WriteVarBasic(0));
+            blocks.Add(new ReadVarBasic(1));
+            Show(ProgramTreeItemType.ReadVarBasic);
+            Assert.Equal(new[] { "%READ_VAR0", "%READ_VAR1" }, _controller.AllDataObjectsVm.Select(r => r.BaseObject.Address));
+
+            var row = (VarBasicViewModel)_controller.AllDataObjectsVm[0];
+            row.Quantity = 200;
+            row.ObjType = FBComObjTypeParameterEnums.SingleCoil;
+            Assert.NotNull(row["Quantity"]);
+            Assert.NotNull(row["ObjType"]);
+            Apply(false);
+            row.Quantity = 20;
+            row.ObjType = FBComObjTypeParameterEnums.IW;
+            Apply(true);
+            Assert.Equal(20, ((ReadVarBasic)blocks[0]).GetParameter("Quantity").Value);
+            Assert.False(((ReadVarBasic)blocks[0]).IsObjectByDefault());
+            Assert.Equal(1, _controller.GetNewInstanceIndex("%READ_VAR", new string[0]));
+            Assert.Equal(2, _controller.GetNewInstanceIndex("%READ_VAR", new[] { "%READ_VAR1" }));
+        }
+
+        [Fact]
+        public void ADraggedBitPreviewsOnAContactAndIsKeptOnlyWhenDropped()
+        {
+            var service = new DragAndDropService();
+            var contact = new DeviceBasedLadderElementViewModel(new LadderEntity { ElementType = ProgramElementTypes.ContactNo, Descriptor = "%I0.0" }, null);
+            ConfigurationDroppedEventArgs dropped = null;
+            service.ConfigurationDropped += (s, e) => dropped = e;
+
+            service.InitializeDragObject("%TM4");
+            Assert.True(service.IsDraggingFunctionBlock);
+            service.InitializeDragObject("%MW3");
+            service.BeginPreviewDropConfiguration(contact);
+            Assert.Equal(DragAndDropState.CannotDrag, service.DragAndDropState);
+
+            service.InitializeDragObject("%M7");
+            service.BeginPreviewDropConfiguration(contact);
+            Assert.Equal("%M7", contact.Descriptor);
+            service.EndPreviewDropConfiguration(false);
+            Assert.Equal("%I0.0", contact.Descriptor);
+
+            service.BeginPreviewDropConfiguration(contact);
+            service.EndPreviewDropConfiguration(true);
+            var rungId = Guid.NewGuid();
+            service.CommitDropConfiguration(rungId);
+            Assert.Equal("%M7", contact.Descriptor);
+            Assert.Equal(rungId, dropped.RungId);
+            Assert.Equal("%I0.0", dropped.PreviousDescriptor);
+            Assert.Null(service.DraggedAddress);
+        }
+
+        private void Show(ProgramTreeItemType treeItem)
+        {
+            _controller.SelectedProgramTreeItemType = treeItem;
+            _controller.UpdateSelectedMappingType();
+            _controller.UpdateDataObjectsViewModel();
+        }
+
+        private void Apply(bool accepted)
+        {
+            _controller.ApplyAllCommandExecute(_controller.SelectedMappingType);
+            Assert.Equal(accepted, _controller.MappingError == null);
         }
 
         private sealed class Context : ISoMachineBasicContext

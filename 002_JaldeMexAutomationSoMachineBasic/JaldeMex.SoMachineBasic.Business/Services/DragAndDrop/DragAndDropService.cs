@@ -1,0 +1,124 @@
+using System;
+using System.Linq;
+using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramWorkspace.Ladder.ViewModels;
+
+namespace JaldeMex.Automation.SoMachineBasic.Business.Services.DragAndDrop
+{
+    /// <summary>
+    /// Sorts a dragged address: function block instances (%TM, %C, %R, %DR, %SCH, %FC, %HSC,
+    /// %PLS, %PWM, %PTO, %FREQGEN, %MSG, %SBR, %SC) are placed as blocks; bits and words of
+    /// memory, system, constants and I/O are given to elements. Any other text drags nothing.
+    /// </summary>
+    public class DragAndDropService : IDragAndDropService
+    {
+        private static readonly string[] FunctionBlockPrefixes = { "%TM", "%C", "%R", "%DR", "%SCH", "%FC", "%HSC", "%PLS", "%PWM", "%PTO", "%FREQGEN", "%MSG", "%SBR", "%SC" };
+        private static readonly string[] ConfigurationPrefixes = { "%M", "%MW", "%MD", "%MF", "%S", "%SW", "%KW", "%KD", "%KF", "%I", "%Q", "%IW", "%QW", "%X", "%IWM", "%QWM" };
+
+        private static readonly string[] BitPrefixes = { "%M", "%I", "%Q", "%S", "%X" };
+
+        private DeviceBasedLadderElementViewModel _previewElement;
+        private string _previousDescriptor;
+        private bool _previewAccepted;
+
+        public event EventHandler<ConfigurationDroppedEventArgs> ConfigurationDropped;
+
+        public string DraggedAddress { get; private set; }
+
+        public bool IsDraggingConfiguration { get; private set; }
+
+        public bool IsDraggingFunctionBlock { get; private set; }
+
+        public DragAndDropState DragAndDropState { get; set; }
+
+        public void InitializeDragObject(string address)
+        {
+            EndDrag();
+            var prefix = Prefix(address);
+            if (prefix == null)
+            {
+                return;
+            }
+            IsDraggingFunctionBlock = FunctionBlockPrefixes.Contains(prefix, StringComparer.OrdinalIgnoreCase);
+            IsDraggingConfiguration = !IsDraggingFunctionBlock && ConfigurationPrefixes.Contains(prefix, StringComparer.OrdinalIgnoreCase);
+            if (IsDraggingFunctionBlock || IsDraggingConfiguration)
+            {
+                DraggedAddress = address;
+                DragAndDropState = DragAndDropState.CanDrag;
+            }
+        }
+
+        /// <summary>
+        /// Only a bit (%M, %I, %Q, %S, %X, or a bit of a word such as %MW0.3) fits a contact or
+        /// coil.
+        /// </summary>
+        public void BeginPreviewDropConfiguration(DeviceBasedLadderElementViewModel element)
+        {
+            EndPreviewDropConfiguration(false);
+            var prefix = Prefix(DraggedAddress);
+            var isBit = prefix != null && (BitPrefixes.Contains(prefix, StringComparer.OrdinalIgnoreCase) || DraggedAddress.Contains("."));
+            if (!IsDraggingConfiguration || element == null || !isBit || !(element.IsContact || element.IsCoil))
+            {
+                DragAndDropState = DragAndDropState.CannotDrag;
+                return;
+            }
+            _previewElement = element;
+            _previousDescriptor = element.Descriptor;
+            _previewAccepted = false;
+            element.Descriptor = DraggedAddress;
+            DragAndDropState = DragAndDropState.CanDrag;
+        }
+
+        public void EndPreviewDropConfiguration(bool accepted)
+        {
+            if (_previewElement != null && !accepted)
+            {
+                _previewElement.Descriptor = _previousDescriptor;
+                _previewElement = null;
+            }
+            _previewAccepted = accepted && _previewElement != null;
+        }
+
+        /// <summary>
+        /// Keeps the accepted preview on the element of that rung and ends the drag.
+        /// </summary>
+        public void CommitDropConfiguration(Guid rungId)
+        {
+            if (_previewElement != null && _previewAccepted)
+            {
+                var handler = ConfigurationDropped;
+                if (handler != null)
+                {
+                    handler(this, new ConfigurationDroppedEventArgs(rungId, _previewElement, _previousDescriptor));
+                }
+            }
+            _previewElement = null;
+            _previewAccepted = false;
+            EndDrag();
+        }
+
+        public void EndDrag()
+        {
+            DraggedAddress = null;
+            IsDraggingConfiguration = false;
+            IsDraggingFunctionBlock = false;
+            DragAndDropState = DragAndDropState.InitialState;
+        }
+
+        /// <summary>
+        /// "%TM" for "%TM3", "%IW" for "%IW0.2"; null when the text is not "%" letters digits.
+        /// </summary>
+        private static string Prefix(string address)
+        {
+            if (string.IsNullOrEmpty(address) || address[0] != '%')
+            {
+                return null;
+            }
+            int i = 1;
+            while (i < address.Length && char.IsLetter(address[i]))
+            {
+                i++;
+            }
+            return i > 1 && i < address.Length && char.IsDigit(address[i]) ? address.Substring(0, i) : null;
+        }
+    }
+}
