@@ -37,7 +37,6 @@ namespace JaldeMex.Automation.SoMachineBasic.Common.CommonResources
             get { return ResourceManager.GetString("Display_R4_Button", Culture); }
         }
 
-<<<<<<< HEAD
         public static string FilteringUsage
         {
             get { return ResourceManager.GetString("FilteringUsage", Culture); }
@@ -56,7 +55,8 @@ namespace JaldeMex.Automation.SoMachineBasic.Common.CommonResources
         public static string TreeItemNameModbusSerialIoScanner
         {
             get { return ResourceManager.GetString("TreeItemNameModbusSerialIoScanner", Culture); }
-=======
+        }
+
         public static string GrafcetStepAlreadyDefined
         {
             get { return ResourceManager.GetString("GrafcetStepAlreadyDefined", Culture); }
@@ -85,15 +85,12 @@ namespace JaldeMex.Automation.SoMachineBasic.Common.CommonResources
         public static string NormalRung
         {
             get { return ResourceManager.GetString("NormalRung", Culture); }
->>>>>>> main
         }
 
         public static string TreeItemNameSerialLine
         {
             get { return ResourceManager.GetString("TreeItemNameSerialLine", Culture); }
         }
-<<<<<<< HEAD
-=======
 
         public static string InfoMargin
         {
@@ -109,6 +106,5 @@ namespace JaldeMex.Automation.SoMachineBasic.Common.CommonResources
         {
             get { return ResourceManager.GetString("ReportUnitMillimeters", Culture); }
         }
->>>>>>> main
     }
 }

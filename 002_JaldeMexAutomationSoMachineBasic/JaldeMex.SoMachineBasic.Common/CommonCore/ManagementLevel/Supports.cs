@@ -22,20 +22,20 @@ namespace JaldeMex.Automation.SoMachineBasic.Common.CommonCore.ManagementLevel
         }
 
         /// <summary>
-<<<<<<< HEAD
         /// From the digital I/O level, each output keeps its own fallback value even when the
         /// controller maintains the outputs on fallback.
         /// </summary>
         public static bool SupportsFallbackOnMaintain(this Entities.ManagementLevel level)
         {
             return level >= Entities.ManagementLevel.DigitalIOLevel;
-=======
+        }
+
+        /// <summary>
         /// Loop conditions outside transition rungs need the highest functional level.
         /// </summary>
         public static bool SupportsLoopsConditions(this Entities.ManagementLevel level)
         {
             return level >= Entities.ManagementLevel.AnalogIOLevel;
->>>>>>> main
         }
     }
 }

@@ -14,8 +14,6 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.DeviceEntities
             InternalRtc = true;
         }
 
-        public int NumberOf1MsTimerBase { get; set; }
-
         /// <summary>
         /// Number of Grafcet step bits (%X0 to %X(GrafcetBitsMax - 1)).
         /// </summary>
