@@ -14,7 +14,21 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleEditor.V
             DeviceName = entity.Name;
             SlaveAddress = entity.SlaveAddress;
             LocalIoBusConsumption = new IoBusConsumption();
+            InitRequestsAssistantViewModel = new IoScannerInitRequestsAssistantViewModel();
+            ChannelsAssistantViewModel = new IoScannerChannelsAssistantViewModel();
         }
+
+        /// <summary>
+        /// The device's position in its scanner's list.
+        /// </summary>
+        public int DeviceId
+        {
+            get { return SerialLineIoScannerDeviceEntity.DeviceId; }
+        }
+
+        public IoScannerInitRequestsAssistantViewModel InitRequestsAssistantViewModel { get; private set; }
+
+        public IoScannerChannelsAssistantViewModel ChannelsAssistantViewModel { get; private set; }
 
         public SerialLineIoScannerDeviceEntity SerialLineIoScannerDeviceEntity { get; private set; }
 
