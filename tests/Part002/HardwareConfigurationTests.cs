@@ -215,6 +215,24 @@ namespace Tests.Part002
         }
 
         [Fact]
+        public void IoScannerAssistantCancelRestoresTheCopyTakenAtOpening()
+        {
+            var line = new SerialLineController(true, Plc, Plc.Cpu, Plc.SerialLineConfiguration, 1, Protocol.ModbusSerialLineIO);
+            var scanner = (SerialLineProtocolIoScannerViewModel)line.SerialLineConfiguration;
+            var channels = scanner.AddDevice("Drive", 3).ChannelsAssistantViewModel;
+            channels.AddChannel("Speed").ChannelAdvancedAssistantViewModel.ReadLength = 2;
+            channels.ViewModelBase = (IoScannerChannelsAssistantViewModel)channels.Clone();
+            Assert.False(channels.DeepDirty);
+            channels.Channels[0].ChannelAdvancedAssistantViewModel.ReadLength = 4;
+            channels.AddChannel("Status");
+            Assert.True(channels.DeepDirty);
+            channels.CancelChannelsAssistantCommand.Execute(null);
+            Assert.False(channels.DeepDirty);
+            Assert.Equal(2, channels.Channels[0].ChannelAdvancedAssistantViewModel.ReadLength);
+            Assert.Equal(new[] { "Speed" }, channels.Channels.Select(c => c.Name).ToArray());
+        }
+
+        [Fact]
         public void ReplacingCpuRemovesExpansionsItCannotTake()
         {
             for (int i = 0; i < 3; i++)
