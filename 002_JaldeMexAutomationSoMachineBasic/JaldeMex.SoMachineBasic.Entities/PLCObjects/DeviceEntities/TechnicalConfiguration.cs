@@ -14,8 +14,6 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.DeviceEntities
             InternalRtc = true;
         }
 
-        public int NumberOf1MsTimerBase { get; set; }
-
         /// <summary>
         /// Number of Grafcet step bits (%X0 to %X(GrafcetBitsMax - 1)).
         /// </summary>
@@ -25,5 +23,10 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.DeviceEntities
         /// Whether the device has its own real-time clock.
         /// </summary>
         public bool InternalRtc { get; set; }
+
+        /// <summary>
+        /// How many of the first timers (%TM0 upwards) can count with the 1 ms base.
+        /// </summary>
+        public int NumberOf1MsTimerBase { get; set; }
     }
 }
