@@ -22,6 +22,10 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities
         /// <summary>The program may be edited: the project is not locked and no PLC operation is running.</summary>
         bool CanEditProgram { get; }
 
+        JaldeMex.Automation.SoMachineBasic.Common.CommonCore.UserNotification.DeviceMessageLevel DisplayStatus { get; set; }
+
+        event EventHandler<DisplayStatusEventArgs> DisplayStatusChanged;
+
         bool IsSimuLaunched { get; set; }
 
         bool OperationInProgress { get; set; }
