@@ -43,6 +43,13 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramW
                 _monitoredDescriptors.Add(added);
         }
 
+        /// <summary>Lets the rung view show a clipboard action on the IL lines.</summary>
+        private void Animate(IL.IlAction action)
+        {
+            if (AttachedView != null)
+                AttachedView.StartIlAnimation(action);
+        }
+
         /// <summary>Stops monitoring the rung's operands.</summary>
         public void StopMonitoring()
         {

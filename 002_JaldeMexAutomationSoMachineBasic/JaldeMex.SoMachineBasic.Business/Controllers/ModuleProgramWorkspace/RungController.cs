@@ -137,17 +137,17 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramW
 
         public ICommand CopyCommand
         {
-            get { return _copyCommand ?? (_copyCommand = new RelayCommand(p => CopyInstructions(), p => SelectedInstructions.Count > 0)); }
+            get { return _copyCommand ?? (_copyCommand = new RelayCommand(p => { Animate(IL.IlAction.Copy); CopyInstructions(); }, p => SelectedInstructions.Count > 0)); }
         }
 
         public ICommand CutCommand
         {
-            get { return _cutCommand ?? (_cutCommand = new RelayCommand(p => { CopyInstructions(); DeleteInstructions(); }, p => SelectedInstructions.Count > 0)); }
+            get { return _cutCommand ?? (_cutCommand = new RelayCommand(p => { Animate(IL.IlAction.Cut); CopyInstructions(); DeleteInstructions(); }, p => SelectedInstructions.Count > 0)); }
         }
 
         public ICommand PasteCommand
         {
-            get { return _pasteCommand ?? (_pasteCommand = new RelayCommand(p => PasteInstructions(), p => ClipboardHelper.IlDatas() && !IsLadderSelected)); }
+            get { return _pasteCommand ?? (_pasteCommand = new RelayCommand(p => { PasteInstructions(); Animate(IL.IlAction.Paste); }, p => ClipboardHelper.IlDatas() && !IsLadderSelected)); }
         }
 
         public ICommand DeleteInstructionsCommand
