@@ -1,3 +1,5 @@
+using JaldeMex.Automation.SoMachineBasic.Entities.Program;
+
 namespace JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.DeviceEntities
 {
     /// <summary>
@@ -8,17 +10,20 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.DeviceEntities
     {
         public TechnicalConfiguration()
         {
+            GrafcetBitsMax = SoftwareConfiguration.DefaultGrafcetStepCount;
             InternalRtc = true;
         }
+
+        public int NumberOf1MsTimerBase { get; set; }
+
+        /// <summary>
+        /// Number of Grafcet step bits (%X0 to %X(GrafcetBitsMax - 1)).
+        /// </summary>
+        public int GrafcetBitsMax { get; set; }
 
         /// <summary>
         /// Whether the device has its own real-time clock.
         /// </summary>
         public bool InternalRtc { get; set; }
-
-        /// <summary>
-        /// How many of the first timers (%TM0 upwards) can count with the 1 ms base.
-        /// </summary>
-        public int NumberOf1MsTimerBase { get; set; }
     }
 }
