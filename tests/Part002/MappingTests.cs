@@ -152,6 +152,13 @@ namespace Tests.Part002
             pid.SetPoint = 2500;
             Apply(true);
             Assert.Equal(9000, software.Pids[0].OutputMax);
+            Assert.Same(pid, _controller.SelectedPidVm);
+
+            // Online, the settings are sent only from the digital I/O level on.
+            _context.ApplicationContext.IsConnected = true;
+            Assert.False(_controller.CanSendConfigurationModificationOnline());
+            _context.CurrentProject.ManagementLevel = ManagementLevel.DigitalIOLevel;
+            Assert.True(_controller.CanSendConfigurationModificationOnline());
 
             Show(ProgramTreeItemType.DrumConfiguration);
             var drum = (DrumViewModel)_controller.AllDataObjectsVm[1];

@@ -5,6 +5,7 @@ using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramWorks
 using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramWorkspace.Mapping.ViewModels;
 using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramWorkspace.MemoryObjects;
 using JaldeMex.Automation.SoMachineBasic.Business.Services.IndexedFunctionBlock;
+using JaldeMex.Automation.SoMachineBasic.Common.CommonCore.ManagementLevel;
 using JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects;
 using JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.DeviceEntities;
 using JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.Network;
@@ -43,7 +44,28 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramW
             {
                 _selectedDataObjectVm = value;
                 RaisePropertyChanged("SelectedDataObjectVm");
+                RaisePropertyChanged("SelectedPidVm");
             }
+        }
+
+        public PidViewModel SelectedPidVm
+        {
+            get { return SelectedDataObjectVm as PidViewModel; }
+        }
+
+        public bool IsLockedOrConnected
+        {
+            get { return ApplicationContext.IsLocked || ApplicationContext.IsConnected; }
+        }
+
+        /// <summary>
+        /// While connected (and the project not locked), edited function block settings are sent
+        /// to the controller when the project's functional level supports it; otherwise the
+        /// mapping cannot be changed online.
+        /// </summary>
+        public bool CanSendConfigurationModificationOnline()
+        {
+            return ApplicationContext.IsConnected && !ApplicationContext.IsLocked && CurrentProject.ManagementLevel.SupportsModifConfigFbOnline();
         }
 
         /// <summary>

@@ -22,6 +22,15 @@ namespace JaldeMex.Automation.SoMachineBasic.Common.CommonCore.ManagementLevel
         }
 
         /// <summary>
+        /// Function block settings can be sent to a connected controller from the digital I/O
+        /// level on.
+        /// </summary>
+        public static bool SupportsModifConfigFbOnline(this Entities.ManagementLevel level)
+        {
+            return level >= Entities.ManagementLevel.DigitalIOLevel;
+        }
+
+        /// <summary>
         /// Loop conditions outside transition rungs need the highest functional level.
         /// </summary>
         public static bool SupportsLoopsConditions(this Entities.ManagementLevel level)
