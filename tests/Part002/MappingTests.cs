@@ -174,6 +174,26 @@ namespace Tests.Part002
         }
 
         [Fact]
+        public void AnEnabledScheduleBlockNeedsRealDatesADayAndAnOutputBit()
+        {
+            _controller.MemoryAllocation.Allocate(new[] { "%SCH0" });
+            Show(ProgramTreeItemType.Scheduler);
+            var block = (ScheduleBlockViewModel)_controller.SelectedDataObjectVm;
+            block.Enabled = true;
+            block.StartMonth = 2;
+            block.StartDay = 30;
+            Apply(false);
+            block.StartDay = 29;
+            Apply(false);
+            block.SetDay(DayOfWeek.Monday, true);
+            block.Output = "%Q0.2";
+            Apply(true);
+            var entity = _context.CurrentProject.SoftwareConfiguration.ScheduleBlocks[0];
+            Assert.Equal(2, entity.Days);
+            Assert.Equal("%Q0.2", entity.Output);
+        }
+
+        [Fact]
         public void ANewFunctionBlockInstanceTakesTheLowestFreeIndex()
         {
             _controller.MemoryAllocation.Allocate(new[] { "%C3" });

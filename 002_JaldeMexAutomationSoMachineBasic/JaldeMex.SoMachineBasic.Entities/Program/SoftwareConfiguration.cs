@@ -40,6 +40,8 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.Program
             Drums = new ObservableCollection<Drum>();
             DrumsMemoryAllocation = new MemoryAllocationEntity();
             Pids = new ObservableCollection<Pid>();
+            ScheduleBlocks = new ObservableCollection<ScheduleBlock>();
+            SchsMemoryAllocation = new MemoryAllocationEntity();
             PidsMemoryAllocation = new MemoryAllocationEntity();
             MastPous = Track(new ObservableCollection<PouBase>());
             PeriodicPous = Track(new ObservableCollection<PeriodicPou>());
@@ -127,6 +129,10 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.Program
         public ObservableCollection<Pid> Pids { get; private set; }
 
         public MemoryAllocationEntity PidsMemoryAllocation { get; private set; }
+
+        public ObservableCollection<ScheduleBlock> ScheduleBlocks { get; private set; }
+
+        public MemoryAllocationEntity SchsMemoryAllocation { get; private set; }
 
         public bool IsProgramValid { get; set; }
 

@@ -173,6 +173,10 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramW
                 case ProgramTreeItemType.Pid:
                     rows = software.Pids.Select(o => Row(new PidViewModel(o)));
                     break;
+                case ProgramTreeItemType.Scheduler:
+                case ProgramTreeItemType.ScheduleBlock:
+                    rows = software.ScheduleBlocks.Select(o => Row(new ScheduleBlockViewModel(o)));
+                    break;
                 case ProgramTreeItemType.InputWordM:
                 case ProgramTreeItemType.InputRegister:
                     rows = NetworkRows("%IWM");
@@ -311,7 +315,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramW
         {
             var software = CurrentProject.SoftwareConfiguration;
             var pattern = new System.Text.RegularExpressions.Regex("^" + System.Text.RegularExpressions.Regex.Escape(prefix) + @"\d+$");
-            var instances = software.Timers.Cast<BasePlcObject>().Concat(software.Counters).Concat(software.Drums).Concat(software.Pids)
+            var instances = software.Timers.Cast<BasePlcObject>().Concat(software.Counters).Concat(software.Drums).Concat(software.Pids).Concat(software.ScheduleBlocks)
                 .Concat(software.FunctionBlocks.OfType<BasePlcObject>())
                 .Where(o => pattern.IsMatch(o.Address ?? string.Empty));
             return IndexedFunctionBlockService.GetFreeIndex(prefix, instances, usedAddresses);
@@ -331,7 +335,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramW
             var software = CurrentProject.SoftwareConfiguration;
             return Context.PlcObjects
                 .Concat(software.MemoryBits).Concat(software.GrafcetSteps).Concat(software.Timers).Concat(software.Counters)
-                .Concat(software.Drums).Concat(software.Pids).Concat(software.NetworkWords).Concat(software.FunctionBlocks.OfType<BasePlcObject>())
+                .Concat(software.Drums).Concat(software.Pids).Concat(software.ScheduleBlocks).Concat(software.NetworkWords).Concat(software.FunctionBlocks.OfType<BasePlcObject>())
                 .Concat(Devices(CurrentProject.HardwareConfiguration.Plc.Cpu).SelectMany(d =>
                     d.DigitalInputs.Cast<BasePlcObject>().Concat(d.DigitalOutputs).Concat(d.AnalogInputs).Concat(d.AnalogOutputs)));
         }

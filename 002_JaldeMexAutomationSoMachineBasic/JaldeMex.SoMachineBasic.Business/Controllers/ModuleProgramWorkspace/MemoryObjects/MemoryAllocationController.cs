@@ -11,14 +11,14 @@ using JaldeMex.Automation.SoMachineBasic.Entities.Program;
 namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramWorkspace.MemoryObjects
 {
     /// <summary>
-    /// Reserves the memory bits, timers, counters, drums and PIDs of the program: from the addresses the
+    /// Reserves the memory bits, timers, counters, drums, PIDs and schedule blocks of the program: from the addresses the
     /// program uses (automatic allocation) or up to a forced count (manual allocation). The lists
     /// of the software configuration grow to the reserved count; objects beyond it stay listed
     /// only while they hold a symbol, comment or setting of their own, and are not allocated.
     /// </summary>
     public class MemoryAllocationController
     {
-        private static readonly Regex AddressPattern = new Regex(@"^%(M|TM|C|DR|PID)(\d+)", RegexOptions.IgnoreCase);
+        private static readonly Regex AddressPattern = new Regex(@"^%(M|TM|C|DR|PID|SCH)(\d+)", RegexOptions.IgnoreCase);
 
         private readonly SoftwareConfiguration _configuration;
 
@@ -28,7 +28,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramW
         }
 
         /// <summary>
-        /// Sets how one kind ("M", "TM", "C", "DR" or "PID") is reserved; a manual count cannot be negative.
+        /// Sets how one kind ("M", "TM", "C", "DR", "PID" or "SCH") is reserved; a manual count cannot be negative.
         /// </summary>
         public void SetAllocation(string kind, AllocationModeEnum mode, int forcedCount)
         {
@@ -46,7 +46,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramW
         /// </summary>
         public void Allocate(IEnumerable<string> usedAddresses)
         {
-            var highest = new Dictionary<string, int>(StringComparer.OrdinalIgnoreCase) { { "M", -1 }, { "TM", -1 }, { "C", -1 }, { "DR", -1 }, { "PID", -1 } };
+            var highest = new Dictionary<string, int>(StringComparer.OrdinalIgnoreCase) { { "M", -1 }, { "TM", -1 }, { "C", -1 }, { "DR", -1 }, { "PID", -1 }, { "SCH", -1 } };
             foreach (var address in usedAddresses ?? Enumerable.Empty<string>())
             {
                 var match = AddressPattern.Match(address ?? string.Empty);
@@ -62,6 +62,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramW
             Resize(_configuration.Counters, _configuration.CountersMemoryAllocation.GetAllocatedCount(highest["C"]), i => new Counter(i));
             Resize(_configuration.Drums, _configuration.DrumsMemoryAllocation.GetAllocatedCount(highest["DR"]), i => new Drum(i));
             Resize(_configuration.Pids, _configuration.PidsMemoryAllocation.GetAllocatedCount(highest["PID"]), i => new Pid(i));
+            Resize(_configuration.ScheduleBlocks, _configuration.SchsMemoryAllocation.GetAllocatedCount(highest["SCH"]), i => new ScheduleBlock(i));
         }
 
         private MemoryAllocationEntity GetAllocation(string kind)
@@ -78,6 +79,8 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramW
                     return _configuration.DrumsMemoryAllocation;
                 case "PID":
                     return _configuration.PidsMemoryAllocation;
+                case "SCH":
+                    return _configuration.SchsMemoryAllocation;
                 default:
                     throw new ArgumentException("Unknown kind of memory object: " + kind, "kind");
             }
