@@ -4,7 +4,11 @@ using System.Collections.ObjectModel;
 using System.Collections.Specialized;
 using System.ComponentModel;
 using System.Linq;
+using System.Windows.Input;
+using JaldeMex.Automation.SoMachineBasic.Business.Helpers;
+using JaldeMex.Automation.SoMachineBasic.Entities.Program.CopyPaste;
 using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramWorkspace.IL;
+using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramWorkspace.Ladder;
 using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramWorkspace.Ladder.ViewModels;
 using JaldeMex.Automation.SoMachineBasic.Common.CommonCore.Collections;
 using JaldeMex.Automation.SoMachineBasic.Common.CommonCore.UndoRedo;
@@ -129,6 +133,14 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramW
         /// </summary>
 
         /// <summary>Columns of the ladder grid of every rung.</summary>
+        /// <summary>
+        /// Gets the ladder shortcut set in use, which also picks the editor's cursors.
+        /// </summary>
+        public SystemSettings.Ladder.ShortcutSet ShortcutSet
+        {
+            get { return SystemSettings.Ladder.LadderSettings.ShortcutSet; }
+        }
+
         public int ColumnCount
         {
             get { return _columnCount; }
@@ -221,6 +233,67 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramW
             if (index > 0) SelectedRung = Rungs[index - 1];
         }
 
+        /// <summary>Selects the rung after the one at <paramref name="rungIndex"/>, if any.</summary>
+        public void SelectNextRung(int rungIndex)
+        {
+            if (rungIndex >= 0 && rungIndex < Rungs.Count - 1) SelectRung(Rungs[rungIndex + 1], false, true);
+        }
+
+        /// <summary>Selects the rung before the one at <paramref name="rungIndex"/>, if any.</summary>
+        public void SelectPreviousRung(int rungIndex)
+        {
+            if (rungIndex > 0 && rungIndex < Rungs.Count) SelectRung(Rungs[rungIndex - 1], false, true);
+        }
+
+        public bool RenameSelectedRungCommandCanExecute()
+        {
+            return SelectedRung != null;
+        }
+
+        /// <summary>Puts the selected rung's name into its edit mode.</summary>
+        public void RenameSelectedRungCommandExecute()
+        {
+            if (SelectedRung != null) SelectedRung.IsRenamed = true;
+        }
+
+        public bool PasteRungsCommandCanExecute()
+        {
+            return ClipboardHelper.GetData<RungCopyPaste>() != null;
+        }
+
+        /// <summary>
+        /// Inserts copies of the rungs on the clipboard before the rung at <paramref name="rungIndex"/>
+        /// (at the end for -1), as one undo step; the clipboard can be pasted again.
+        /// </summary>
+        public void PasteRungsCommandExecute(int rungIndex)
+        {
+            var copied = ClipboardHelper.GetData<RungCopyPaste>();
+            if (copied != null) InsertRungs(rungIndex, copied.Rungs.Select(r => r.Clone()).ToList(), "Paste rungs");
+        }
+
+        /// <summary>Show the symbols of the operands in the ladder rungs.</summary>
+        public bool DisplaySymbols
+        {
+            get { return _displaySymbols; }
+            set { if (_displaySymbols != value) { _displaySymbols = value; RaisePropertyChanged("DisplaySymbols"); } }
+        }
+        private bool _displaySymbols = true;
+
+        /// <summary>Show the comments of the rungs and their elements.</summary>
+        public bool DisplayComments
+        {
+            get { return _displayComments; }
+            set { if (_displayComments != value) { _displayComments = value; RaisePropertyChanged("DisplayComments"); } }
+        }
+        private bool _displayComments = true;
+
+        /// <summary>Show the shortcut key hints of the ladder toolbar.</summary>
+        public bool ShowShortcutKeys
+        {
+            get { return _showShortcutKeys; }
+            set { if (_showShortcutKeys != value) { _showShortcutKeys = value; RaisePropertyChanged("ShowShortcutKeys"); } }
+        }
+        private bool _showShortcutKeys;
         #endregion
 
         #region Rung commands
@@ -279,6 +352,37 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramW
         public void DeleteRungCommandExecute()
         {
             DeleteSelectedRungCommandExecute();
+        }
+
+        public bool DeleteRungCommandCanExecute(RungController rung)
+        {
+            return rung != null && Rungs.Contains(rung);
+        }
+
+        /// <summary>Deletes the rung given (not the selection); with <paramref name="record"/> as an undo step.</summary>
+        public void DeleteRungCommandExecute(RungController rung, bool record)
+        {
+            if (!DeleteRungCommandCanExecute(rung)) return;
+            int index = Rungs.IndexOf(rung);
+            Action redo = () =>
+            {
+                RemoveRung(rung);
+                if (SelectedRung == rung || SelectedRung == null) SelectedRung = Rungs.Count == 0 ? null : Rungs[Math.Min(index, Rungs.Count - 1)];
+            };
+            Action undo = () => { InsertRung(index, rung); SelectedRung = rung; };
+            redo();
+            if (record) Record("Delete rung", undo, redo);
+        }
+
+        public bool CopySelectedRungsCommandCanExecute()
+        {
+            return SelectedRungs.Count > 0;
+        }
+
+        /// <summary>Puts copies of the selected rungs on the clipboard, in their order in the unit.</summary>
+        public void CopySelectedRungsCommandExecute()
+        {
+            if (CopySelectedRungsCommandCanExecute()) ClipboardHelper.SetData(new RungCopyPaste(SelectedRungs.Select(r => r.Entity)));
         }
 
         public bool IncreaseColumnCountCanExecute()
@@ -379,6 +483,129 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramW
             element.IsSelected = isSelected;
         }
 
+        /// <summary>
+        /// Moves the ladder selection with an arrow key to the nearest element in that direction:
+        /// on the same line for left and right, over the same column for up and down.
+        /// </summary>
+        public void UpdateLadderSelection(Key key)
+        {
+            var current = SelectedRung == null ? null : SelectedRung.SelectedElements.FirstOrDefault();
+            if (current == null) return;
+            var others = SelectedRung.LadderElements.Where(e => e != current && !e.IsFloating);
+            LadderElementViewModel target = null;
+            switch (key)
+            {
+                case Key.Left:
+                    target = others.Where(e => e.Row == current.Row && e.Column < current.Column).OrderByDescending(e => e.Column).FirstOrDefault();
+                    break;
+                case Key.Right:
+                    target = others.Where(e => e.Row == current.Row && e.Column > current.Column).OrderBy(e => e.Column).FirstOrDefault();
+                    break;
+                case Key.Up:
+                    target = others.Where(e => e.Row < current.Row && e.Column <= current.Column && current.Column < e.Column + e.Width).OrderByDescending(e => e.Row).FirstOrDefault();
+                    break;
+                case Key.Down:
+                    target = others.Where(e => e.Row > current.Row && e.Column <= current.Column && current.Column < e.Column + e.Width).OrderBy(e => e.Row).FirstOrDefault();
+                    break;
+            }
+            if (target != null)
+            {
+                UnselectAllLadderItems();
+                target.IsSelected = true;
+            }
+        }
+
+        public bool DeleteSelectedLadderItemsCanExecute()
+        {
+            return CanDeleteSelectedLadderItems();
+        }
+
+        /// <summary>Selects every element of the selected ladder rung, or every line of an IL rung.</summary>
+        public void SelectAllSelectedRungItems()
+        {
+            if (SelectedRung == null) return;
+            if (SelectedRung.IsLadderSelected)
+            {
+                foreach (var element in SelectedRung.LadderElements.Where(e => !e.IsFloating)) element.IsSelected = true;
+            }
+            else if (CanSelectAllIlLine())
+            {
+                SelectAllIlLine();
+            }
+        }
+
+        public bool CanUnSelectAllInstructionsLines()
+        {
+            return Rungs.Any(r => r.InstructionLines.Any(l => l.IsSelected));
+        }
+
+        /// <summary>
+        /// Settles the floating elements of the selected rung (true) before a drop is checked, or
+        /// makes the ones settled so floating again (false) when the drop is refused.
+        /// </summary>
+        public void SwitchFloatingState(bool settle)
+        {
+            if (SelectedRung == null) return;
+            if (settle)
+            {
+                _settledElements = SelectedRung.LadderElements.Where(e => e.IsFloating).ToList();
+                foreach (var element in _settledElements) element.IsFloating = false;
+            }
+            else
+            {
+                foreach (var element in _settledElements.Where(e => SelectedRung.LadderElements.Contains(e))) element.IsFloating = true;
+                _settledElements.Clear();
+            }
+        }
+        private List<LadderElementViewModel> _settledElements = new List<LadderElementViewModel>();
+
+        public bool CanCopyCutSelectedLadderItems()
+        {
+            return SelectedRung != null && SelectedRung.IsLadderSelected && SelectedRung.SelectedElements.Any(e => !e.IsFloating);
+        }
+
+        /// <summary>Puts copies of the selected ladder elements on the clipboard.</summary>
+        public void CopySelectedLadderItems()
+        {
+            if (CanCopyCutSelectedLadderItems())
+            {
+                ClipboardHelper.SetData(new LadderElementsCopyPaste(SelectedRung.SelectedElements.Where(e => !e.IsFloating).Select(e => e.Entity)));
+            }
+        }
+
+        public void CutSelectedLadderItems()
+        {
+            if (!CanCopyCutSelectedLadderItems()) return;
+            CopySelectedLadderItems();
+            DeleteSelectedLadderItemsExecute();
+        }
+
+        public bool CanPasteLadderItems()
+        {
+            return SelectedRung != null && SelectedRung.IsLadderSelected && ClipboardHelper.GetData<LadderElementsCopyPaste>() != null;
+        }
+
+        /// <summary>
+        /// Adds copies of the clipboard's elements to the selected rung as floating elements,
+        /// from its top left cell, selected, for the user to drop where they go.
+        /// </summary>
+        public void PasteLadderItems()
+        {
+            if (!CanPasteLadderItems()) return;
+            SelectedRung.ResetTemporaryItems();
+            UnselectAllLadderItems();
+            foreach (var copy in ClipboardHelper.GetData<LadderElementsCopyPaste>().Elements)
+            {
+                var element = SelectedRung.AddNewElement(new LadderCell
+                {
+                    Row = copy.Row, Column = copy.Column, Connection = copy.Connections,
+                    LadderProgramElement = new LadderProgramElement(copy.ElementType)
+                }, true);
+                element.Descriptor = copy.Descriptor;
+                element.IsSelected = true;
+            }
+        }
+
         public bool IsMultiSelectionActivated { get; private set; }
 
         public bool IsExtendedSelectionActivated { get; private set; }
@@ -405,6 +632,64 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramW
         {
             if (SelectedRung == null) return;
             foreach (var element in SelectedRung.SelectedElements.ToList()) SelectedRung.RemoveElement(element);
+        }
+
+        /// <summary>The cell that the line and column commands work on: the first selected element of the selected ladder rung.</summary>
+        private LadderElementViewModel SelectedLadderCell
+        {
+            get
+            {
+                return SelectedRung != null && SelectedRung.IsLadderSelected
+                    ? SelectedRung.SelectedElements.OrderBy(e => e.Row).ThenBy(e => e.Column).FirstOrDefault()
+                    : null;
+            }
+        }
+
+        public bool InsertLadderLineCommandCanExecute()
+        {
+            return SelectedLadderCell != null;
+        }
+
+        public void InsertLadderLineCommandExecute()
+        {
+            var cell = SelectedLadderCell;
+            if (cell != null) SelectedRung.InsertLine(cell.Row);
+        }
+
+        public bool DeleteLadderLineCommandCanExecute()
+        {
+            return SelectedLadderCell != null;
+        }
+
+        public void DeleteLadderLineCommandExecute()
+        {
+            var cell = SelectedLadderCell;
+            if (cell != null) SelectedRung.DeleteLine(cell.Row);
+        }
+
+        public bool InsertLadderColumnCommandCanExecute()
+        {
+            var cell = SelectedLadderCell;
+            return cell != null && SelectedRung.CanInsertColumn(cell.Column);
+        }
+
+        public void InsertLadderColumnCommandExecute()
+        {
+            var cell = SelectedLadderCell;
+            if (cell != null) SelectedRung.InsertColumn(cell.Column);
+        }
+
+        /// <summary>The output column, at the right of the grid, cannot be deleted.</summary>
+        public bool DeleteLadderColumnCommandCanExecute()
+        {
+            var cell = SelectedLadderCell;
+            return cell != null && cell.Column < ColumnCount - 1;
+        }
+
+        public void DeleteLadderColumnCommandExecute()
+        {
+            var cell = SelectedLadderCell;
+            if (cell != null) SelectedRung.DeleteColumn(cell.Column);
         }
 
         public void UnSelectAllInstructionsLines()
