@@ -152,6 +152,13 @@ namespace Tests.Part002
             pid.SetPoint = 2500;
             Apply(true);
             Assert.Equal(9000, software.Pids[0].OutputMax);
+            Assert.Same(pid, _controller.SelectedPidVm);
+
+            // Online, the settings are sent only from the digital I/O level on.
+            _context.ApplicationContext.IsConnected = true;
+            Assert.False(_controller.CanSendConfigurationModificationOnline());
+            _context.CurrentProject.ManagementLevel = ManagementLevel.DigitalIOLevel;
+            Assert.True(_controller.CanSendConfigurationModificationOnline());
 
             Show(ProgramTreeItemType.DrumConfiguration);
             var drum = (DrumViewModel)_controller.AllDataObjectsVm[1];
@@ -164,6 +171,26 @@ namespace Tests.Part002
             Apply(true);
             Assert.Equal(0x8000, software.Drums[1].StepMasks[1]);
             Assert.Equal(2, software.Drums[1].NumberOfSteps);
+        }
+
+        [Fact]
+        public void AnEnabledScheduleBlockNeedsRealDatesADayAndAnOutputBit()
+        {
+            _controller.MemoryAllocation.Allocate(new[] { "%SCH0" });
+            Show(ProgramTreeItemType.Scheduler);
+            var block = (ScheduleBlockViewModel)_controller.SelectedDataObjectVm;
+            block.Enabled = true;
+            block.StartMonth = 2;
+            block.StartDay = 30;
+            Apply(false);
+            block.StartDay = 29;
+            Apply(false);
+            block.SetDay(DayOfWeek.Monday, true);
+            block.Output = "%Q0.2";
+            Apply(true);
+            var entity = _context.CurrentProject.SoftwareConfiguration.ScheduleBlocks[0];
+            Assert.Equal(2, entity.Days);
+            Assert.Equal("%Q0.2", entity.Output);
         }
 
         [Fact]

@@ -5,6 +5,7 @@ using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramWorks
 using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramWorkspace.Mapping.ViewModels;
 using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramWorkspace.MemoryObjects;
 using JaldeMex.Automation.SoMachineBasic.Business.Services.IndexedFunctionBlock;
+using JaldeMex.Automation.SoMachineBasic.Common.CommonCore.ManagementLevel;
 using JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects;
 using JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.DeviceEntities;
 using JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.Network;
@@ -43,7 +44,28 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramW
             {
                 _selectedDataObjectVm = value;
                 RaisePropertyChanged("SelectedDataObjectVm");
+                RaisePropertyChanged("SelectedPidVm");
             }
+        }
+
+        public PidViewModel SelectedPidVm
+        {
+            get { return SelectedDataObjectVm as PidViewModel; }
+        }
+
+        public bool IsLockedOrConnected
+        {
+            get { return ApplicationContext.IsLocked || ApplicationContext.IsConnected; }
+        }
+
+        /// <summary>
+        /// While connected (and the project not locked), edited function block settings are sent
+        /// to the controller when the project's functional level supports it; otherwise the
+        /// mapping cannot be changed online.
+        /// </summary>
+        public bool CanSendConfigurationModificationOnline()
+        {
+            return ApplicationContext.IsConnected && !ApplicationContext.IsLocked && CurrentProject.ManagementLevel.SupportsModifConfigFbOnline();
         }
 
         /// <summary>
@@ -150,6 +172,10 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramW
                     break;
                 case ProgramTreeItemType.Pid:
                     rows = software.Pids.Select(o => Row(new PidViewModel(o)));
+                    break;
+                case ProgramTreeItemType.Scheduler:
+                case ProgramTreeItemType.ScheduleBlock:
+                    rows = software.ScheduleBlocks.Select(o => Row(new ScheduleBlockViewModel(o)));
                     break;
                 case ProgramTreeItemType.InputWordM:
                 case ProgramTreeItemType.InputRegister:
@@ -289,7 +315,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramW
         {
             var software = CurrentProject.SoftwareConfiguration;
             var pattern = new System.Text.RegularExpressions.Regex("^" + System.Text.RegularExpressions.Regex.Escape(prefix) + @"\d+$");
-            var instances = software.Timers.Cast<BasePlcObject>().Concat(software.Counters).Concat(software.Drums).Concat(software.Pids)
+            var instances = software.Timers.Cast<BasePlcObject>().Concat(software.Counters).Concat(software.Drums).Concat(software.Pids).Concat(software.ScheduleBlocks)
                 .Concat(software.FunctionBlocks.OfType<BasePlcObject>())
                 .Where(o => pattern.IsMatch(o.Address ?? string.Empty));
             return IndexedFunctionBlockService.GetFreeIndex(prefix, instances, usedAddresses);
@@ -309,7 +335,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramW
             var software = CurrentProject.SoftwareConfiguration;
             return Context.PlcObjects
                 .Concat(software.MemoryBits).Concat(software.GrafcetSteps).Concat(software.Timers).Concat(software.Counters)
-                .Concat(software.Drums).Concat(software.Pids).Concat(software.NetworkWords).Concat(software.FunctionBlocks.OfType<BasePlcObject>())
+                .Concat(software.Drums).Concat(software.Pids).Concat(software.ScheduleBlocks).Concat(software.NetworkWords).Concat(software.FunctionBlocks.OfType<BasePlcObject>())
                 .Concat(Devices(CurrentProject.HardwareConfiguration.Plc.Cpu).SelectMany(d =>
                     d.DigitalInputs.Cast<BasePlcObject>().Concat(d.DigitalOutputs).Concat(d.AnalogInputs).Concat(d.AnalogOutputs)));
         }

@@ -37,5 +37,14 @@ namespace JaldeMex.Automation.SoMachineBasic.Common.CommonCore.ManagementLevel
         {
             return level >= Entities.ManagementLevel.AnalogIOLevel;
         }
+
+        /// <summary>
+        /// Function block settings can be sent to a connected controller from the digital I/O
+        /// level on.
+        /// </summary>
+        public static bool SupportsModifConfigFbOnline(this Entities.ManagementLevel level)
+        {
+            return level >= Entities.ManagementLevel.DigitalIOLevel;
+        }
     }
 }
