@@ -106,5 +106,30 @@ namespace JaldeMex.Automation.SoMachineBasic.Common.CommonResources
         {
             get { return ResourceManager.GetString("ReportUnitMillimeters", Culture); }
         }
+
+        public static string PtoNotConfigurableBecauseOfCwCcw
+        {
+            get { return ResourceManager.GetString("PtoNotConfigurableBecauseOfCwCcw", Culture); }
+        }
+
+        public static string PtoNotConfigurableBecauseHsc1IsFrequencyMeter
+        {
+            get { return ResourceManager.GetString("PtoNotConfigurableBecauseHsc1IsFrequencyMeter", Culture); }
+        }
+
+        public static string PtoNotConfigurableBecauseHsc3IsConfigured
+        {
+            get { return ResourceManager.GetString("PtoNotConfigurableBecauseHsc3IsConfigured", Culture); }
+        }
+
+        public static string CwCcwNotSupported
+        {
+            get { return ResourceManager.GetString("CwCcwNotSupported", Culture); }
+        }
+
+        public static string CwCcwNotConfigurableBecauseOfPto
+        {
+            get { return ResourceManager.GetString("CwCcwNotConfigurableBecauseOfPto", Culture); }
+        }
     }
 }

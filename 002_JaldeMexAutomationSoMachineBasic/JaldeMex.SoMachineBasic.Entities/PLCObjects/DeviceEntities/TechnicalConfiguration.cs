@@ -10,6 +10,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.DeviceEntities
     {
         public TechnicalConfiguration()
         {
+            PtoIoMappingCollection = new PtoIoMappingCollection();
             GrafcetBitsMax = SoftwareConfiguration.DefaultGrafcetStepCount;
             InternalRtc = true;
         }
@@ -18,6 +19,8 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.DeviceEntities
         /// Number of Grafcet step bits (%X0 to %X(GrafcetBitsMax - 1)).
         /// </summary>
         public int GrafcetBitsMax { get; set; }
+
+        public PtoIoMappingCollection PtoIoMappingCollection { get; private set; }
 
         /// <summary>
         /// Whether the device has its own real-time clock.
