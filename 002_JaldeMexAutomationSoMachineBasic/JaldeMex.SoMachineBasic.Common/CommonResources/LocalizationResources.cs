@@ -131,5 +131,10 @@ namespace JaldeMex.Automation.SoMachineBasic.Common.CommonResources
         {
             get { return ResourceManager.GetString("CwCcwNotConfigurableBecauseOfPto", Culture); }
         }
+
+        public static string assistantIWConfiguration
+        {
+            get { return ResourceManager.GetString("assistantIWConfiguration", Culture); }
+        }
     }
 }

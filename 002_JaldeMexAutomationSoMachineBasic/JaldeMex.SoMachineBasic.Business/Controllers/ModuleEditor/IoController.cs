@@ -20,6 +20,14 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleEditor
 
         public ConfigurationViewType CurrentViewType { get; private set; }
 
+        /// <summary>
+        /// The device whose analog channels are edited (the same as Source).
+        /// </summary>
+        public DeviceObject DeviceSource
+        {
+            get { return Source; }
+        }
+
         public AnalogChannelViewModel SelectedItem
         {
             get { return SelectedDataObjectVm; }

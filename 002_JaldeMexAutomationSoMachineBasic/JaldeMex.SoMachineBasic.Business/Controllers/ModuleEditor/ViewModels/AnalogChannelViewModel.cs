@@ -6,7 +6,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleEditor.V
     /// <summary>
     /// An analog input or output channel: signal type, scale and (inputs) filter.
     /// </summary>
-    public class AnalogChannelViewModel : DataObjectViewModel
+    public class AnalogChannelViewModel : EntityViewModels.AnalogIOViewModel
     {
         private AnalogTypeEnum _type;
         private int _minimum;
