@@ -5,13 +5,18 @@ using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramWorks
 using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramWorkspace.Mapping;
 using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramWorkspace.Program.Pou.Grafcet;
 using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramWorkspace.Program.Pou.IlLadder;
+using JaldeMex.Automation.SoMachineBasic.Business.Helpers;
 using JaldeMex.Automation.SoMachineBasic.Common.CommonCore.UndoRedo;
+using JaldeMex.Automation.SoMachineBasic.Entities.Program.CopyPaste;
 using JaldeMex.Automation.SoMachineBasic.Entities;
 using JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects;
 using JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.SimpleObjects;
 using JaldeMex.Automation.SoMachineBasic.Entities.Program;
 using JaldeMex.Automation.SoMachineBasic.Entities.Program.Pou;
 using JaldeMex.Automation.SoMachineBasic.Entities.Program.Pou.IlLadder;
+using JaldeMex.Automation.SoMachineBasic.Entities.Program.Pou.IlLadder.LadderProgram;
+using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramWorkspace.Ladder;
+using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramWorkspace.Ladder.ViewModels;
 using Xunit;
 
 namespace Tests.Part002
@@ -167,6 +172,156 @@ namespace Tests.Part002
             Assert.Single(watchLists);
             _controller.RedoCommandExecute();
             Assert.Equal(2, watchLists.Count);
+        }
+
+        [Fact]
+        public void ObjectsOfTheSelectedRungAreAddedToTheWatchListOnce()
+        {
+            var list = new WatchListEntity { Name = "Table" };
+            list.Items.Add(new WatchListItemEntity { Address = "%I0.0" });
+            _context.CurrentProject.SoftwareConfiguration.WatchLists.Add(list);
+            var pou = new IlLadderPou { Name = "Main" };
+            _context.CurrentProject.SoftwareConfiguration.Pous.Add(pou);
+            _controller.OpenPou(pou);
+            var ladder = (IlLadderController)_controller.SelectedPouController;
+            Assert.False(_controller.AddRungObjectsToWatchListCanExecute());
+
+            ladder.AddNewRungCommandExecute();
+            foreach (var element in new[] { Tuple.Create(ProgramElementTypes.LadderProgramInput, 0, "%i0.0"), Tuple.Create(ProgramElementTypes.LadderProgramInputClosed, 1, "%M4"), Tuple.Create(ProgramElementTypes.LadderProgramOutputCoil, 10, "%Q0.1") })
+            {
+                ladder.SelectedTool = new LadderProgramElement(element.Item1);
+                ladder.SelectedRung.AddNewElement(new LadderCell { Row = 0, Column = element.Item2, LadderProgramElement = ladder.SelectedTool, Connection = Connections.LeftConnected }, false).Descriptor = element.Item3;
+            }
+            Assert.True(_controller.AddRungObjectsToWatchListCanExecute());
+            _controller.AddRungObjectsToWatchListExecute();
+
+            Assert.Equal(new[] { "%I0.0", "%M4", "%Q0.1" }, list.Items.Select(i => i.Address));
+            Assert.False(_controller.AddRungObjectsToWatchListCanExecute());
+        }
+
+        [Fact]
+        public void ConvertAllTurnsEveryLadderRungOfTheProjectToIlAsOneUndoStep()
+        {
+            foreach (var name in new[] { "Main", "Sub" })
+            {
+                var pou = new IlLadderPou { Name = name };
+                _context.CurrentProject.SoftwareConfiguration.Pous.Add(pou);
+                var ladder = (IlLadderController)_controller.GetPouController(pou);
+                ladder.AddNewRungCommandExecute();
+                ladder.SelectedTool = new LadderProgramElement(ProgramElementTypes.LadderProgramInput);
+                ladder.SelectedRung.AddNewElement(new LadderCell { Row = 0, Column = 0, LadderProgramElement = ladder.SelectedTool, Connection = Connections.LeftConnected }, false).Descriptor = "%I0.0";
+                ladder.SelectedTool = new LadderProgramElement(ProgramElementTypes.LadderProgramOutputCoil);
+                ladder.SelectedRung.AddNewElement(new LadderCell { Row = 0, Column = 10, LadderProgramElement = ladder.SelectedTool, Connection = Connections.LeftConnected }, false).Descriptor = "%Q0.0";
+                ladder.SelectedTool = new LadderProgramElement(ProgramElementTypes.HorizontalConnector);
+                for (int c = 1; c < 10; c++) ladder.SelectedRung.AddNewElement(new LadderCell { Row = 0, Column = c, LadderProgramElement = ladder.SelectedTool, Connection = Connections.LeftConnected }, false);
+            }
+            var rungs = _controller.PouControllers.OfType<IlLadderController>().SelectMany(c => c.Rungs).ToList();
+
+            _controller.ConvertAll(RungController.Languages[1]);
+            Assert.Equal(2, rungs.Count(r => !r.IsLadderSelected && r.InstructionLines.Select(l => l.InstText).SequenceEqual(new[] { "LD %I0.0", "ST %Q0.0" })));
+
+            _controller.UndoCommandExecute();
+            Assert.All(rungs, r => Assert.True(r.IsLadderSelected));
+        }
+
+        [Fact]
+        public void LadderColumnsAndLinesAreInsertedAndDeletedAtTheSelectedCellButTheOutputsStay()
+        {
+            var pou = new IlLadderPou { Name = "Main" };
+            _context.CurrentProject.SoftwareConfiguration.Pous.Add(pou);
+            _controller.OpenPou(pou);
+            var ladder = (IlLadderController)_controller.SelectedPouController;
+            ladder.AddNewRungCommandExecute();
+            Func<ProgramElementTypes, int, int, LadderElementViewModel> place = (type, row, column) =>
+            {
+                ladder.SelectedTool = new LadderProgramElement(type);
+                return ladder.SelectedRung.AddNewElement(new LadderCell { Row = row, Column = column, LadderProgramElement = ladder.SelectedTool, Connection = Connections.LeftConnected }, false);
+            };
+            var contact = place(ProgramElementTypes.LadderProgramInput, 0, 1);
+            var coil = place(ProgramElementTypes.LadderProgramOutputCoil, 0, 10);
+            var lower = place(ProgramElementTypes.LadderProgramInput, 1, 0);
+            Assert.False(ladder.InsertLadderColumnCommandCanExecute());
+
+            ladder.UpdateLadderSelection(contact, true);
+            ladder.InsertLadderColumnCommandExecute();
+            Assert.Equal(2, contact.Column);
+            Assert.Equal(10, coil.Column);
+            Assert.Equal(0, lower.Column);
+
+            ladder.DeleteLadderLineCommandExecute();
+            Assert.Equal(new[] { lower }, ladder.SelectedRung.LadderElements);
+            Assert.Equal(0, lower.Row);
+            _controller.UndoCommandExecute();
+            Assert.Equal(3, ladder.SelectedRung.LadderElements.Count);
+            Assert.Equal(1, lower.Row);
+
+            ladder.UpdateLadderSelection(coil, true);
+            Assert.False(ladder.DeleteLadderColumnCommandCanExecute());
+        }
+
+        [Fact]
+        public void CopiedRungsArePastedAboveTheSelectedRungAsOneUndoStep()
+        {
+            var pou = new IlLadderPou { Name = "Main" };
+            _context.CurrentProject.SoftwareConfiguration.Pous.Add(pou);
+            _controller.OpenPou(pou);
+            var ladder = (IlLadderController)_controller.SelectedPouController;
+            ladder.AddNewRungCommandExecute();
+            ladder.SelectedRung.Entity.Name = "First";
+            ladder.AddNewRungCommandExecute();
+            ClipboardHelper.SetData(new RungCopyPaste(new[] { ladder.Rungs[0].Entity }));
+
+            ladder.SelectPreviousRung(1);
+            Assert.Same(ladder.Rungs[0], ladder.SelectedRung);
+            ladder.SelectNextRung(0);
+            Assert.True(ladder.PasteRungsCommandCanExecute());
+            ladder.PasteRungsCommandExecute(_controller.GetSelectedRungController().Entity.RungIndex);
+            Assert.Equal(new[] { "First", "First", null }, ladder.Rungs.Select(r => r.Entity.Name));
+            Assert.NotSame(ladder.Rungs[0].Entity, ladder.Rungs[1].Entity);
+            _controller.UndoCommandExecute();
+            Assert.Equal(2, ladder.Rungs.Count);
+        }
+
+        [Fact]
+        public void CutLadderElementsArePastedFloatingFromTheTopLeftCell()
+        {
+            var pou = new IlLadderPou { Name = "Main" };
+            _context.CurrentProject.SoftwareConfiguration.Pous.Add(pou);
+            _controller.OpenPou(pou);
+            var ladder = (IlLadderController)_controller.SelectedPouController;
+            ladder.AddNewRungCommandExecute();
+            ladder.SelectedTool = new LadderProgramElement(ProgramElementTypes.LadderProgramInput);
+            var a = ladder.SelectedRung.AddNewElement(new LadderCell { Row = 1, Column = 2, LadderProgramElement = ladder.SelectedTool }, false);
+            var b = ladder.SelectedRung.AddNewElement(new LadderCell { Row = 2, Column = 3, LadderProgramElement = ladder.SelectedTool }, false);
+            a.Descriptor = "%M1";
+            ladder.SelectAllSelectedRungItems();
+            Assert.False(ladder.CanPasteLadderItems());
+
+            ladder.CutSelectedLadderItems();
+            Assert.Empty(ladder.SelectedRung.LadderElements);
+            ladder.PasteLadderItems();
+
+            var pasted = ladder.SelectedRung.LadderElements.OrderBy(e => e.Row).ToList();
+            Assert.Equal(new[] { Tuple.Create(0, 0, "%M1"), Tuple.Create(1, 1, (string)null) }, pasted.Select(e => Tuple.Create(e.Row, e.Column, e.Descriptor)));
+            Assert.All(pasted, e => Assert.True(e.IsFloating && e.IsSelected));
+            Assert.False(ladder.CanCopyCutSelectedLadderItems());
+        }
+
+        [Fact]
+        public void UnitsAddedFromTheEditorAreOpenedAndTheAdditionIsUndoable()
+        {
+            var software = _context.CurrentProject.SoftwareConfiguration;
+            _controller.AddNewMastPouCommandExecute();
+            var ladder = Assert.IsType<IlLadderController>(_controller.SelectedPouController);
+            Assert.Single(ladder.Rungs);
+            Assert.Contains(ladder.Pou, software.MastPous);
+            Assert.Equal(WorkspaceViewType.ProgramEditor, _controller.CurrentView);
+
+            _controller.AddNewFreePouCommandExecute();
+            _controller.AddNewFreePouCommandExecute();
+            Assert.Equal(new[] { 0, 1 }, software.FreePous.Select(p => p.Number));
+            _controller.UndoCommandExecute();
+            Assert.Single(software.FreePous);
         }
 
         [Fact]
