@@ -6,6 +6,7 @@ using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramWorks
 using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramWorkspace.Program.Pou.Grafcet;
 using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramWorkspace.Program.Pou.IlLadder;
 using JaldeMex.Automation.SoMachineBasic.Business.Helpers;
+using JaldeMex.Automation.SoMachineBasic.Common.CommonCore.CopyService;
 using JaldeMex.Automation.SoMachineBasic.Common.CommonCore.UndoRedo;
 using JaldeMex.Automation.SoMachineBasic.Entities.Program.CopyPaste;
 using JaldeMex.Automation.SoMachineBasic.Entities;
@@ -322,6 +323,25 @@ namespace Tests.Part002
             Assert.Equal(new[] { 0, 1 }, software.FreePous.Select(p => p.Number));
             _controller.UndoCommandExecute();
             Assert.Single(software.FreePous);
+        }
+
+        [Fact]
+        public void TheEditorCopyServiceCopiesTheSelectedRungAndPastesItAfterIt()
+        {
+            _controller.AddNewMastPouCommandExecute();
+            var unit = _controller.SelectedPouController;
+            var ladder = (IlLadderController)unit;
+            ladder.SelectedRung.Entity.Comment = "start";
+            Assert.Equal(CopyType.Rung, unit.GetHighestCopyType);
+            unit.Copy();
+            Assert.Equal(CopyType.Rungs, unit.GetHighestPasteType);
+            unit.Paste();
+            Assert.Equal(new[] { "start", "start" }, ladder.Rungs.Select(r => r.Entity.Comment));
+
+            _context.ApplicationContext.IsLocked = true;
+            Assert.False(unit.CanPaste());
+            Assert.False(unit.CanCut());
+            Assert.True(unit.CanCopy());
         }
 
         [Fact]

@@ -165,6 +165,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramW
                         break;
                 }
                 controller.Software = CurrentProject.SoftwareConfiguration;
+                controller.Context = Context;
                 controller.TransactionManager = TransactionManager;
                 controller.Pou = pou;
                 _pouControllers.Add(controller);

@@ -1,5 +1,7 @@
+using System;
 using System.Collections.ObjectModel;
 using System.ComponentModel;
+using JaldeMex.Automation.SoMachineBasic.Common.CommonCore.CopyService;
 using JaldeMex.Automation.SoMachineBasic.Common.CommonCore.UndoRedo;
 using JaldeMex.Automation.SoMachineBasic.Entities;
 using JaldeMex.Automation.SoMachineBasic.Entities.Program;
@@ -90,6 +92,69 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramW
         /// <summary>
         /// Lets a derived controller follow the content of the unit it edits.
         /// </summary>
+        /// <summary>What a copy would take from the unit's editor now; None when nothing is selected.</summary>
+        public virtual CopyType GetHighestCopyType
+        {
+            get { return CopyType.None; }
+        }
+
+        /// <summary>What a cut would take: what a copy takes, while the unit can be edited.</summary>
+        public CopyType GetHighestCutType
+        {
+            get { return CanEdit ? GetHighestCopyType : CopyType.None; }
+        }
+
+        /// <summary>What a paste would put into the unit's editor from the clipboard; None when it takes nothing.</summary>
+        public virtual CopyType GetHighestPasteType
+        {
+            get { return CopyType.None; }
+        }
+
+        public bool CanCopy()
+        {
+            return GetHighestCopyType != CopyType.None;
+        }
+
+        public bool CanCut()
+        {
+            return GetHighestCutType != CopyType.None;
+        }
+
+        public bool CanPaste()
+        {
+            return CanEdit && GetHighestPasteType != CopyType.None;
+        }
+
+        /// <summary>Copies what <see cref="GetHighestCopyType"/> names to the clipboard.</summary>
+        public void Copy()
+        {
+            if (CanCopy()) Copy(GetHighestCopyType, false);
+        }
+
+        /// <summary>Copies what <see cref="GetHighestCutType"/> names and removes it from the unit.</summary>
+        public void Cut()
+        {
+            if (CanCut()) Copy(GetHighestCutType, true);
+        }
+
+        /// <summary>Puts the clipboard's content into the unit, as <see cref="GetHighestPasteType"/> names it.</summary>
+        public void Paste()
+        {
+            if (CanPaste()) Paste(GetHighestPasteType);
+        }
+
+        /// <summary>Copies (and with <paramref name="remove"/> cuts) the selection of the kind given; only called for a kind the unit named.</summary>
+        protected virtual void Copy(CopyType type, bool remove)
+        {
+            throw new InvalidOperationException("Nothing of the kind " + type + " can be copied from this unit.");
+        }
+
+        /// <summary>Pastes the clipboard's content of the kind given; only called for a kind the unit named.</summary>
+        protected virtual void Paste(CopyType type)
+        {
+            throw new InvalidOperationException("Nothing of the kind " + type + " can be pasted into this unit.");
+        }
+
         protected virtual void OnPouChanged()
         {
             RaisePropertyChanged("Pou");

@@ -11,6 +11,7 @@ using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramWorks
 using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramWorkspace.Ladder;
 using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramWorkspace.Ladder.ViewModels;
 using JaldeMex.Automation.SoMachineBasic.Common.CommonCore.Collections;
+using JaldeMex.Automation.SoMachineBasic.Common.CommonCore.CopyService;
 using JaldeMex.Automation.SoMachineBasic.Common.CommonCore.UndoRedo;
 using JaldeMex.Automation.SoMachineBasic.Common.CommonCore.UndoRedo.UndoRedoCommands;
 using JaldeMex.Automation.SoMachineBasic.Entities.Program;
@@ -595,6 +596,63 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramW
                 }, true);
                 element.Descriptor = copy.Descriptor;
                 element.IsSelected = true;
+            }
+        }
+
+        /// <summary>Selected ladder elements first, then selected IL lines, then the selected rungs.</summary>
+        public override CopyType GetHighestCopyType
+        {
+            get
+            {
+                if (CanCopyCutSelectedLadderItems()) return CopyType.IlLadderElement;
+                if (SelectedRung != null && !SelectedRung.IsLadderSelected && SelectedRung.SelectedInstructions.Count > 0) return CopyType.InstructionLine;
+                if (SelectedRungs.Count > 1) return CopyType.Rungs;
+                return SelectedRungs.Count == 1 ? CopyType.Rung : CopyType.None;
+            }
+        }
+
+        /// <summary>Ladder elements go into a ladder rung, IL lines into an IL rung, rungs into the unit.</summary>
+        public override CopyType GetHighestPasteType
+        {
+            get
+            {
+                if (CanPasteLadderItems()) return CopyType.IlLadderElement;
+                if (SelectedRung != null && !SelectedRung.IsLadderSelected && ClipboardHelper.IlDatas()) return CopyType.InstructionLine;
+                return PasteRungsCommandCanExecute() ? CopyType.Rungs : CopyType.None;
+            }
+        }
+
+        protected override void Copy(CopyType type, bool remove)
+        {
+            switch (type)
+            {
+                case CopyType.IlLadderElement:
+                    if (remove) CutSelectedLadderItems(); else CopySelectedLadderItems();
+                    break;
+                case CopyType.InstructionLine:
+                    (remove ? SelectedRung.CutCommand : SelectedRung.CopyCommand).Execute(null);
+                    break;
+                default:
+                    CopySelectedRungsCommandExecute();
+                    if (remove) DeleteSelectedRungCommandExecute();
+                    break;
+            }
+        }
+
+        /// <summary>Rungs are pasted after the selected rung.</summary>
+        protected override void Paste(CopyType type)
+        {
+            switch (type)
+            {
+                case CopyType.IlLadderElement:
+                    PasteLadderItems();
+                    break;
+                case CopyType.InstructionLine:
+                    SelectedRung.PasteCommand.Execute(null);
+                    break;
+                default:
+                    PasteRungsCommandExecute(SelectedRung == null ? -1 : Rungs.IndexOf(SelectedRung) + 1);
+                    break;
             }
         }
 
