@@ -402,6 +402,27 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramW
             OnInstructionsChanged();
         }
 
+        /// <summary>The rung may be changed: its unit can be edited.</summary>
+        public bool CanEditRung
+        {
+            get { return PouController == null || PouController.CanEdit; }
+        }
+
+        /// <summary>
+        /// Removes the IL lines left empty but <paramref name="keep"/> (the line still being
+        /// typed), as one undo step.
+        /// </summary>
+        public void RemoveEmptyLines(InstructionLineViewModel keep)
+        {
+            var removed = InstructionLines.Where(l => l != keep && string.IsNullOrWhiteSpace(l.InstText))
+                .Select(l => Tuple.Create(InstructionLines.IndexOf(l), l)).ToList();
+            if (removed.Count == 0) return;
+            Action redo = () => { foreach (var r in removed) RemoveLine(r.Item2); };
+            Action undo = () => { foreach (var r in removed) InsertLine(r.Item1, r.Item2); };
+            redo();
+            Record("Remove empty IL lines", undo, redo);
+        }
+
         private void InsertLine(int index, InstructionLineViewModel line)
         {
             index = Math.Min(index, InstructionLines.Count);

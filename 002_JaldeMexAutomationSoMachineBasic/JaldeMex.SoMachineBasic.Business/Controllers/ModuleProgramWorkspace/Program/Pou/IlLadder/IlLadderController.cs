@@ -773,6 +773,12 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramW
             return SelectedRung != null && !SelectedRung.IsLadderSelected;
         }
 
+        /// <summary>A new line can be split from the line with this serial number of the selected IL rung.</summary>
+        public bool CanInsertNewLine(int serialNumber)
+        {
+            return CanInsertNewLine() && serialNumber >= 0 && serialNumber < SelectedRung.InstructionLines.Count;
+        }
+
         /// <summary>Splits a line at the caret into a new line below it.</summary>
         public void InsertNewLine(Tuple<InstructionLineViewModel, int> lineAndCaret)
         {
