@@ -388,6 +388,7 @@ namespace Tests.Part002
             public string GetDirectoryPath() { return Directory; }
             public string GetFilePath(bool multiple = false) { return File; }
             public void CloseCsvView() { LastCall = "CloseCsvView"; }
+            public void SetFocusToPouView() { LastCall = "SetFocusToPouView"; }
         }
     }
 }

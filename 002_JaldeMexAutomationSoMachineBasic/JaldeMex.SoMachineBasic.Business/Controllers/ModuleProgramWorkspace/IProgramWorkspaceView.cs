@@ -28,5 +28,8 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramW
         string GetFilePath(bool multiple = false);
 
         void CloseCsvView();
+
+        /// <summary>Gives the keyboard focus back to the editor of the selected unit.</summary>
+        void SetFocusToPouView();
     }
 }

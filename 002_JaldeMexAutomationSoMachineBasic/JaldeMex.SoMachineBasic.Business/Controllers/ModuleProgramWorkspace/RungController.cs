@@ -57,6 +57,9 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramW
 
         public PouController PouController { get; private set; }
 
+        /// <summary>The view showing the rung, while one does.</summary>
+        public IRungView AttachedView { get; set; }
+
         public RungEntity Entity { get; private set; }
 
         public RungViewModel RungViewModel { get; private set; }
