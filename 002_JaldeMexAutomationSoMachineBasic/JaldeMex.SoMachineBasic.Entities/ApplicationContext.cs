@@ -50,7 +50,6 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities
             {
                 _operationInProgress = value;
                 OnPropertyChanged("OperationInProgress");
-                OnPropertyChanged("CanEditProgram");
             }
         }
 
@@ -99,9 +98,35 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities
             get { return !IsLocked; }
         }
 
+        /// <summary>
+        /// The program and the display may be edited while the project is not locked and no PLC
+        /// operation is running.
+        /// </summary>
         public bool CanEditProgram
         {
             get { return !IsLocked && !OperationInProgress; }
+        }
+
+        private JaldeMex.Automation.SoMachineBasic.Common.CommonCore.UserNotification.DeviceMessageLevel _displayStatus;
+
+        public event EventHandler<DisplayStatusEventArgs> DisplayStatusChanged;
+
+        /// <summary>
+        /// Worst message level of the display application; a change is announced to the display tree.
+        /// </summary>
+        public JaldeMex.Automation.SoMachineBasic.Common.CommonCore.UserNotification.DeviceMessageLevel DisplayStatus
+        {
+            get { return _displayStatus; }
+            set
+            {
+                if (_displayStatus == value)
+                {
+                    return;
+                }
+                _displayStatus = value;
+                OnPropertyChanged("DisplayStatus");
+                DisplayStatusChanged?.Invoke(this, new DisplayStatusEventArgs(value));
+            }
         }
 
         private CultureInfo _applicationCulture = CultureInfo.CurrentUICulture;

@@ -19,8 +19,11 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities
 
         bool CanEditConfiguration { get; }
 
-        /// <summary>The program may be edited: the project is not locked and no PLC operation is running.</summary>
         bool CanEditProgram { get; }
+
+        JaldeMex.Automation.SoMachineBasic.Common.CommonCore.UserNotification.DeviceMessageLevel DisplayStatus { get; set; }
+
+        event EventHandler<DisplayStatusEventArgs> DisplayStatusChanged;
 
         bool IsSimuLaunched { get; set; }
 

@@ -22,5 +22,6 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.Main
         void NavigateToConnectionView();
 
         void NavigateToTraceView();
+        void NavigateToConfigSerialLineWindow();
     }
 }

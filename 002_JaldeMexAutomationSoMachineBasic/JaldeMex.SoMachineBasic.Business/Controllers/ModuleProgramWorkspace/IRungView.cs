@@ -4,7 +4,7 @@ using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramWorks
 namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramWorkspace
 {
     /// <summary>
-    /// The view of one rung: link drawing and element dragging in ladder, caret and line lookup in IL.
+    /// The view of one rung, as the program workspace drives it from the keyboard.
     /// </summary>
     public interface IRungView
     {
@@ -12,20 +12,21 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramW
 
         void StartDrawing();
 
-        void DrawInDirection(DrawingDirection direction);
-
         void StopDrawing();
 
-        /// <summary>Cancels the link being drawn; false when there was none.</summary>
+        /// <summary>Cancels the stroke being drawn; false when there was none.</summary>
         bool CancelDrawing();
+
+        void DrawInDirection(DrawingDirection direction);
 
         void CancelDragging();
 
         void ShowCrossRefFromIl();
 
-        /// <summary>The caret position in the IL line that <paramref name="source"/> belongs to, or -1.</summary>
         int GetInstructionLineCarretPosition(object source);
 
         InstructionLineViewModel GetInstructionLineViewModel(object source);
+
+        void StartIlAnimation(IlAction action);
     }
 }

@@ -22,7 +22,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramW
     /// The controller of one rung of an IL/Ladder POU: its ladder elements, its IL lines, the
     /// conversion between them, and the undo records of the changes made to them.
     /// </summary>
-    public class RungController : IRungController, INotifyPropertyChanged
+    public partial class RungController : IRungController, INotifyPropertyChanged
     {
         /// <summary>The two languages of a rung: [0] Ladder, [1] IL.</summary>
         public static readonly string[] Languages = { "Ladder", "IL" };
@@ -38,11 +38,12 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramW
             PouController = pouController;
             Entity = entity;
             RungViewModel = new RungViewModel(entity);
-            LadderElements = new ObservableCollectionExtended<LadderElementViewModel>(entity.LadderElements.Select(e => new LadderElementViewModel(e, this)));
+            LadderElements = new ObservableCollectionExtended<LadderElementViewModel>(entity.LadderElements.Select(e => LadderElementViewModel.Create(e, this)));
             InstructionLines = new ObservableCollectionExtended<InstructionLineViewModel>(entity.InstructionLines.Select(l => new InstructionLineViewModel(l, this)));
             entity.IsLadder = entity.LadderElements.Any(l => l.ElementType != ProgramElementTypes.None)
                 || !entity.InstructionLines.Any(i => !string.IsNullOrEmpty(i.InstructionLine));
             RenumberLines();
+            InitializeLayout();
         }
 
         public event PropertyChangedEventHandler PropertyChanged;
@@ -56,9 +57,6 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramW
         public event EventHandler InstructionsChanged;
 
         public PouController PouController { get; private set; }
-
-        /// <summary>The view showing the rung, while one does.</summary>
-        public IRungView AttachedView { get; set; }
 
         public RungEntity Entity { get; private set; }
 
@@ -186,7 +184,9 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramW
                 Column = cell.Column,
                 Connections = cell.Connection
             };
-            var element = new LadderElementViewModel(entity, this) { IsFloating = isFloating, IsValidated = !isFloating };
+            var element = LadderElementViewModel.Create(entity, this);
+            element.IsFloating = isFloating;
+            element.IsValidated = !isFloating;
             InsertElement(element);
             if (!isFloating)
             {
@@ -405,27 +405,6 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramW
             OnInstructionsChanged();
         }
 
-        /// <summary>The rung may be changed: its unit can be edited.</summary>
-        public bool CanEditRung
-        {
-            get { return PouController == null || PouController.CanEdit; }
-        }
-
-        /// <summary>
-        /// Removes the IL lines left empty but <paramref name="keep"/> (the line still being
-        /// typed), as one undo step.
-        /// </summary>
-        public void RemoveEmptyLines(InstructionLineViewModel keep)
-        {
-            var removed = InstructionLines.Where(l => l != keep && string.IsNullOrWhiteSpace(l.InstText))
-                .Select(l => Tuple.Create(InstructionLines.IndexOf(l), l)).ToList();
-            if (removed.Count == 0) return;
-            Action redo = () => { foreach (var r in removed) RemoveLine(r.Item2); };
-            Action undo = () => { foreach (var r in removed) InsertLine(r.Item1, r.Item2); };
-            redo();
-            Record("Remove empty IL lines", undo, redo);
-        }
-
         private void InsertLine(int index, InstructionLineViewModel line)
         {
             index = Math.Min(index, InstructionLines.Count);
@@ -491,7 +470,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramW
             {
                 var entities = LadderIlConverter.ToLadder(oldLines.Select(l => l.InstText), ColumnCount);
                 if (entities == null) return null;
-                newLadder = entities.Select(e => new LadderElementViewModel(e, this)).ToList();
+                newLadder = entities.Select(e => LadderElementViewModel.Create(e, this)).ToList();
                 newLines = new List<InstructionLineViewModel>();
             }
             else
