@@ -52,6 +52,12 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramW
 
         public event EventHandler SelectedToolChanged;
 
+        /// <summary>
+        /// The toolbar of the editor listens here for a shortcut that opens one of its menus; the
+        /// workspace raises it (a delegate, so that the workspace can invoke it).
+        /// </summary>
+        public EventHandler<Events.ProgramLadderToolbarEventArgs> OpenLadderMenuRequested;
+
         protected override void OnPouChanged()
         {
             if (_followedPou != null)
@@ -785,6 +791,21 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramW
         public bool CanInsertNewLine(int serialNumber)
         {
             return CanInsertNewLine() && serialNumber >= 0 && serialNumber < SelectedRung.InstructionLines.Count;
+        }
+
+        /// <summary>
+        /// Tab in IL: the line being edited (else the first selected one) switches between its
+        /// instruction and its comment.
+        /// </summary>
+        public void SwitchIlComment()
+        {
+            if (SelectedRung == null || SelectedRung.IsLadderSelected) return;
+            var line = SelectedRung.InstructionLines.FirstOrDefault(l => l.IsEditing || l.IsEditingComment)
+                ?? SelectedRung.InstructionLines.FirstOrDefault(l => l.IsSelected);
+            if (line == null) return;
+            bool toComment = !line.IsEditingComment;
+            line.IsEditing = !toComment;
+            line.IsEditingComment = toComment;
         }
 
         /// <summary>Splits a line at the caret into a new line below it.</summary>
