@@ -15,6 +15,27 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.Program.Pou.IlLadder
 
         public event PropertyChangedEventHandler PropertyChanged;
 
+        public LadderEntity()
+        {
+        }
+
+        /// <summary>
+        /// A copy of <paramref name="source"/> (kind, cell, wiring, operand) with the id given, or a
+        /// new id when none is given.
+        /// </summary>
+        public LadderEntity(LadderEntity source, System.Guid? id)
+        {
+            ElementType = source.ElementType;
+            _row = source.Row;
+            _column = source.Column;
+            _connections = source.Connections;
+            _descriptor = source.Descriptor;
+            if (id.HasValue)
+            {
+                Id = id.Value;
+            }
+        }
+
         public ProgramElementTypes ElementType { get; set; }
 
         public int Row
