@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using System.ComponentModel;
 
 namespace JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects
@@ -9,12 +10,21 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects
     public class BasePlcObject : INotifyPropertyChanged
     {
         private string _address;
+        private readonly List<string> _usages = new List<string>();
         private int _index;
         private bool _isAllocated;
         private string _symbol;
         private string _comment;
 
         public event PropertyChangedEventHandler PropertyChanged;
+
+        /// <summary>
+        /// The program elements (rungs, blocks, counters) that use this object.
+        /// </summary>
+        public List<string> Usages
+        {
+            get { return _usages; }
+        }
 
         /// <summary>
         /// Occurs when a value given to the object (e.g. typed to be written) has been checked.

@@ -4,6 +4,8 @@ using System.Collections.ObjectModel;
 using System.Collections.Specialized;
 using System.Linq;
 using JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects;
+using JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.FunctionBlocks;
+using JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.Network;
 using JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.SimpleObjects;
 using JaldeMex.Automation.SoMachineBasic.Entities.Program.Pou;
 using JaldeMex.Automation.SoMachineBasic.Entities.Program.Pou.UserFunction;
@@ -27,12 +29,18 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.Program
             EventTasks = new ObservableCollection<TaskEntity>();
             GrafcetSteps = new ObservableCollection<GrafcetStep>(Enumerable.Range(0, DefaultGrafcetStepCount).Select(i => new GrafcetStep(i)));
             CpuBehavior = new CpuBehaviorConfiguration();
+            FunctionBlocks = new FunctionBlockCollection();
+            NetworkWords = new ObservableCollection<NetworkWord>();
             MemoryBits = new ObservableCollection<MemoryBit>();
             Timers = new ObservableCollection<TimerTM>();
             Counters = new ObservableCollection<Counter>();
             MemoryBitsMemoryAllocation = new MemoryAllocationEntity();
             TimersMemoryAllocation = new MemoryAllocationEntity();
             CountersMemoryAllocation = new MemoryAllocationEntity();
+            Drums = new ObservableCollection<Drum>();
+            DrumsMemoryAllocation = new MemoryAllocationEntity();
+            Pids = new ObservableCollection<Pid>();
+            PidsMemoryAllocation = new MemoryAllocationEntity();
             MastPous = Track(new ObservableCollection<PouBase>());
             PeriodicPous = Track(new ObservableCollection<PeriodicPou>());
             EventPous = Track(new ObservableCollection<EventPou>());
@@ -97,6 +105,13 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.Program
 
         public ObservableCollection<TimerTM> Timers { get; private set; }
 
+        public FunctionBlockCollection FunctionBlocks { get; private set; }
+
+        /// <summary>
+        /// The %IWM, %QWM, %IWE and %QWE words of the Ethernet services.
+        /// </summary>
+        public ObservableCollection<NetworkWord> NetworkWords { get; private set; }
+
         public ObservableCollection<Counter> Counters { get; private set; }
 
         public MemoryAllocationEntity MemoryBitsMemoryAllocation { get; private set; }
@@ -104,6 +119,14 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.Program
         public MemoryAllocationEntity TimersMemoryAllocation { get; private set; }
 
         public MemoryAllocationEntity CountersMemoryAllocation { get; private set; }
+
+        public ObservableCollection<Drum> Drums { get; private set; }
+
+        public MemoryAllocationEntity DrumsMemoryAllocation { get; private set; }
+
+        public ObservableCollection<Pid> Pids { get; private set; }
+
+        public MemoryAllocationEntity PidsMemoryAllocation { get; private set; }
 
         public bool IsProgramValid { get; set; }
 
