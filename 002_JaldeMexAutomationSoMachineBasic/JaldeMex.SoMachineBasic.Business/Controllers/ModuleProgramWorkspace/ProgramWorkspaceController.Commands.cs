@@ -58,19 +58,5 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramW
         {
             AreRungsInformationsHidden = !AreRungsInformationsHidden;
         }
-        /// <summary>An object of a grid (its address) can be copied as text.</summary>
-        public bool CopyTextFromGridCommandCanExecute(string text)
-        {
-            return !string.IsNullOrWhiteSpace(text);
-        }
-
-        /// <summary>Puts the text on the system clipboard, to be pasted as an operand or elsewhere.</summary>
-        public void CopyTextFromGridCommandExecute(string text)
-        {
-            if (CopyTextFromGridCommandCanExecute(text))
-            {
-                System.Windows.Clipboard.SetText(text.Trim());
-            }
-        }
     }
 }
