@@ -11,6 +11,7 @@ using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramWorks
 using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramWorkspace.Ladder;
 using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramWorkspace.Ladder.ViewModels;
 using JaldeMex.Automation.SoMachineBasic.Common.CommonCore.Collections;
+using JaldeMex.Automation.SoMachineBasic.Common.CommonCore.CopyService;
 using JaldeMex.Automation.SoMachineBasic.Common.CommonCore.UndoRedo;
 using JaldeMex.Automation.SoMachineBasic.Common.CommonCore.UndoRedo.UndoRedoCommands;
 using JaldeMex.Automation.SoMachineBasic.Entities.Program;
@@ -50,6 +51,12 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramW
         }
 
         public event EventHandler SelectedToolChanged;
+
+        /// <summary>
+        /// The toolbar of the editor listens here for a shortcut that opens one of its menus; the
+        /// workspace raises it (a delegate, so that the workspace can invoke it).
+        /// </summary>
+        public EventHandler<Events.ProgramLadderToolbarEventArgs> OpenLadderMenuRequested;
 
         protected override void OnPouChanged()
         {
@@ -606,6 +613,63 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramW
             }
         }
 
+        /// <summary>Selected ladder elements first, then selected IL lines, then the selected rungs.</summary>
+        public override CopyType GetHighestCopyType
+        {
+            get
+            {
+                if (CanCopyCutSelectedLadderItems()) return CopyType.IlLadderElement;
+                if (SelectedRung != null && !SelectedRung.IsLadderSelected && SelectedRung.SelectedInstructions.Count > 0) return CopyType.InstructionLine;
+                if (SelectedRungs.Count > 1) return CopyType.Rungs;
+                return SelectedRungs.Count == 1 ? CopyType.Rung : CopyType.None;
+            }
+        }
+
+        /// <summary>Ladder elements go into a ladder rung, IL lines into an IL rung, rungs into the unit.</summary>
+        public override CopyType GetHighestPasteType
+        {
+            get
+            {
+                if (CanPasteLadderItems()) return CopyType.IlLadderElement;
+                if (SelectedRung != null && !SelectedRung.IsLadderSelected && ClipboardHelper.IlDatas()) return CopyType.InstructionLine;
+                return PasteRungsCommandCanExecute() ? CopyType.Rungs : CopyType.None;
+            }
+        }
+
+        protected override void Copy(CopyType type, bool remove)
+        {
+            switch (type)
+            {
+                case CopyType.IlLadderElement:
+                    if (remove) CutSelectedLadderItems(); else CopySelectedLadderItems();
+                    break;
+                case CopyType.InstructionLine:
+                    (remove ? SelectedRung.CutCommand : SelectedRung.CopyCommand).Execute(null);
+                    break;
+                default:
+                    CopySelectedRungsCommandExecute();
+                    if (remove) DeleteSelectedRungCommandExecute();
+                    break;
+            }
+        }
+
+        /// <summary>Rungs are pasted after the selected rung.</summary>
+        protected override void Paste(CopyType type)
+        {
+            switch (type)
+            {
+                case CopyType.IlLadderElement:
+                    PasteLadderItems();
+                    break;
+                case CopyType.InstructionLine:
+                    SelectedRung.PasteCommand.Execute(null);
+                    break;
+                default:
+                    PasteRungsCommandExecute(SelectedRung == null ? -1 : Rungs.IndexOf(SelectedRung) + 1);
+                    break;
+            }
+        }
+
         public bool IsMultiSelectionActivated { get; private set; }
 
         public bool IsExtendedSelectionActivated { get; private set; }
@@ -721,6 +785,27 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramW
         public bool CanInsertNewLine()
         {
             return SelectedRung != null && !SelectedRung.IsLadderSelected;
+        }
+
+        /// <summary>A new line can be split from the line with this serial number of the selected IL rung.</summary>
+        public bool CanInsertNewLine(int serialNumber)
+        {
+            return CanInsertNewLine() && serialNumber >= 0 && serialNumber < SelectedRung.InstructionLines.Count;
+        }
+
+        /// <summary>
+        /// Tab in IL: the line being edited (else the first selected one) switches between its
+        /// instruction and its comment.
+        /// </summary>
+        public void SwitchIlComment()
+        {
+            if (SelectedRung == null || SelectedRung.IsLadderSelected) return;
+            var line = SelectedRung.InstructionLines.FirstOrDefault(l => l.IsEditing || l.IsEditingComment)
+                ?? SelectedRung.InstructionLines.FirstOrDefault(l => l.IsSelected);
+            if (line == null) return;
+            bool toComment = !line.IsEditingComment;
+            line.IsEditing = !toComment;
+            line.IsEditingComment = toComment;
         }
 
         /// <summary>Splits a line at the caret into a new line below it.</summary>
