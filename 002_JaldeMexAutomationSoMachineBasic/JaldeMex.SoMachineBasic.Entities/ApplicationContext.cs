@@ -22,6 +22,27 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities
 
         public event EventHandler<GlobalPropertiesStatusEventArgs> GlobalPropertiesStatusChanged;
 
+        public event EventHandler<ProgramStatusEventArgs> ProgramStatusChanged;
+
+        private MessageLevel _programStatus = MessageLevel.NoMessage;
+
+        public MessageLevel ProgramStatus
+        {
+            get { return _programStatus; }
+            set
+            {
+                if (_programStatus != value)
+                {
+                    _programStatus = value;
+                    var handler = ProgramStatusChanged;
+                    if (handler != null)
+                    {
+                        handler(this, new ProgramStatusEventArgs(value));
+                    }
+                }
+            }
+        }
+
         /// <summary>
         /// True while a controller is connected.
         /// </summary>

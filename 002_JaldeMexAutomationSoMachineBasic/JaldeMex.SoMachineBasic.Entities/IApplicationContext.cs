@@ -29,6 +29,13 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities
         MessageLevel GlobalPropertiesStatus { get; set; }
 
         event EventHandler<GlobalPropertiesStatusEventArgs> GlobalPropertiesStatusChanged;
+
+        /// <summary>
+        /// The worst message level of the last program check; raises ProgramStatusChanged when it changes.
+        /// </summary>
+        MessageLevel ProgramStatus { get; set; }
+
+        event EventHandler<ProgramStatusEventArgs> ProgramStatusChanged;
         /// <summary>
         /// The culture the application shows numbers, dates and texts in.
         /// </summary>

@@ -66,5 +66,24 @@ namespace JaldeMex.Automation.SoMachineBasic.Common.CommonResources
         {
             get { return ResourceManager.GetString("NormalRung", Culture); }
         }
+        public static string PouIndexTemplate
+        {
+            get { return ResourceManager.GetString("PouIndexTemplate", Culture); }
+        }
+
+        public static string PouIndexWithoutNameTemplate
+        {
+            get { return ResourceManager.GetString("PouIndexWithoutNameTemplate", Culture); }
+        }
+
+        public static string SrNumberTemplate
+        {
+            get { return ResourceManager.GetString("SrNumberTemplate", Culture); }
+        }
+
+        public static string GrafcetStepIndexTemplate
+        {
+            get { return ResourceManager.GetString("GrafcetStepIndexTemplate", Culture); }
+        }
     }
 }

@@ -2,33 +2,23 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Windows;
-using Microsoft.Practices.Prism;
-using JaldeMex.Automation.SoMachineBasic.Business.Controllers.HardwareTree;
 using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramTree;
 using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramWorkspace;
 using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramWorkspace.Mapping;
 using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramWorkspace.Monitoring;
-using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramWorkspace.Program;
 using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramWorkspace.Program.Pou;
 using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramWorkspace.Program.Pou.Grafcet;
 using JaldeMex.Automation.SoMachineBasic.Common.CommonCore;
 using JaldeMex.Automation.SoMachineBasic.Common.CommonCore.CopyService;
 using JaldeMex.Automation.SoMachineBasic.Common.CommonCore.UndoRedo;
-using JaldeMex.Automation.SoMachineBasic.Common.CommonHelper.Serializing;
 using JaldeMex.Automation.SoMachineBasic.Entities;
-using JaldeMex.Automation.SoMachineBasic.Entities.Monitoring;
 using JaldeMex.Automation.SoMachineBasic.Entities.Program;
 using JaldeMex.Automation.SoMachineBasic.Entities.Program.Pou;
-using JaldeMex.Automation.SoMachineBasic.Services.Commands;
-using JaldeMex.Automation.SoMachineBasic.Services.Global;
 using JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.Events.Program;
 using JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.ModuleProgramTree.Converters;
 using JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.ModuleProgramTree.ProgramTreeView;
 using JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.ModuleProgramTree.ViewModels;
-using JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.ModuleProgramTree.Views;
-using JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.ModuleProgramWorkspace.Events;
 using JaldeMex.Automation.SoMachineBasic.UI.Presenters.Common;
-using JaldeMex.Automation.SoMachineBasic.UI.Presenters.Logic.ProgramWorkspace.Pou.Grafcet;
 
 namespace JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.ModuleProgramTree {
     public partial class ProgramTreePresenter : ProgramTreeController, ITextBoxEditionMode, ICopyService {

@@ -4,16 +4,12 @@ using System.Linq;
 using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramTree;
 using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramWorkspace;
 using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramWorkspace.Mapping;
-using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramWorkspace.Program.FunctionsFunctionBlocks;
 using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramWorkspace.Program.Pou;
 using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramWorkspace.Program.Pou.Grafcet;
 using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramWorkspace.Program.Pou.IlLadder;
 using JaldeMex.Automation.SoMachineBasic.Common.CommonCore.UndoRedo;
-using JaldeMex.Automation.SoMachineBasic.Entities.ModuleProgramWorkspace;
-using JaldeMex.Automation.SoMachineBasic.Entities.ModuleProgramWorkspace.Program.Pou;
 using JaldeMex.Automation.SoMachineBasic.Common.CommonResources;
 using JaldeMex.Automation.SoMachineBasic.Common.CommonCore.CopyService;
-using JaldeMex.Automation.SoMachineBasic.Common.CommonCore.CopyService.ProgramTree;
 using JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.ModuleProgramTree.ViewModels;
 
 namespace JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.ModuleProgramTree

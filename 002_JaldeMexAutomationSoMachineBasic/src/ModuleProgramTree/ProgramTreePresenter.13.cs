@@ -4,36 +4,22 @@ using System.Linq;
 using System.Windows.Input;
 using Microsoft.Practices.Prism.Events;
 using JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.ModuleProgramTree.ProgramTreeView;
-using JaldeMex.Automation.SoMachineBasic.Business.Controllers.Documentation;
-using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleHardwareConfiguration;
 using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramTree;
 using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramWorkspace;
-using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramWorkspace.Cell;
-using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramWorkspace.Program;
 using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramWorkspace.Program.Pou;
-using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramWorkspace.Program.Pou.FunctionBlockDiagram;
-using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramWorkspace.Program.Pou.FunctionBlockDiagram.Cell;
 using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramWorkspace.Program.Pou.Grafcet;
 using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramWorkspace.Program.Pou.IlLadder;
-using JaldeMex.Automation.SoMachineBasic.Business.Services.AutoCompletion;
-using JaldeMex.Automation.SoMachineBasic.Business.Services.EditingServices;
 using JaldeMex.Automation.SoMachineBasic.Common.CommonCore;
-using JaldeMex.Automation.SoMachineBasic.Common.CommonCore.CommandService;
-using JaldeMex.Automation.SoMachineBasic.Common.CommonCore.Events;
 using JaldeMex.Automation.SoMachineBasic.Common.CommonCore.UndoRedo;
-using JaldeMex.Automation.SoMachineBasic.Common.CommonResources.Properties;
 using JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.FunctionBlocks;
 using JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.IOObjects;
 using JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.IOObjects.Enums;
 using JaldeMex.Automation.SoMachineBasic.Entities.Program.Pou;
 using JaldeMex.Automation.SoMachineBasic.Entities.Program.Pou.Grafcet;
 using JaldeMex.Automation.SoMachineBasic.Entities.Program.Pou.IlLadder;
-using JaldeMex.Automation.SoMachineBasic.LanguageModel.Elements.Rungs;
 using JaldeMex.Automation.SoMachineBasic.Common.CommonCore.CopyService;
 using JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.ModuleProgramTree.ViewModels;
 using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramWorkspace.Mapping;
-using JaldeMex.Automation.SoMachineBasic.Common.CommonControls.Command;
-using JaldeMex.Automation.SoMachineBasic.Common.CommonCore.Helpers;
 
 namespace JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.ModuleProgramTree
 {

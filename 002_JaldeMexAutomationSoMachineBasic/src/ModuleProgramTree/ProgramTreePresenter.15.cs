@@ -2,9 +2,7 @@ namespace JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.ModuleProgramTree
 {
   using System.Windows;
 
-  using Microsoft.Practices.Prism.Commands;
 
-  using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgram;
   using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramTree;
   using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramWorkspace;
   using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramWorkspace.Mapping;
@@ -14,7 +12,6 @@ namespace JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.ModuleProgramTree
   using JaldeMex.Automation.SoMachineBasic.Common.CommonCore.CopyService;
   using JaldeMex.Automation.SoMachineBasic.Common.CommonCore.UndoRedo;
   using JaldeMex.Automation.SoMachineBasic.Common.CommonHelper;
-  using JaldeMex.Automation.SoMachineBasic.Entities.BusinessEntities;
   using JaldeMex.Automation.SoMachineBasic.Entities.Program.CopyPaste;
   using JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.ModuleProgramTree.ProgramTreeView;
   using JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.ModuleProgramTree.ViewModels;

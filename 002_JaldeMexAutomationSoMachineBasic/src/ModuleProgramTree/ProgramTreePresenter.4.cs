@@ -6,13 +6,11 @@ namespace JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.ModuleProgramTree
     using Business.Controllers.ModuleProgramTree;
     using Business.Controllers.ModuleProgramWorkspace;
     using Business.Controllers.ModuleProgramWorkspace.Mapping;
-    using Business.Controllers.ModuleProgramWorkspace.Program;
     using Business.Controllers.ModuleProgramWorkspace.Program.Pou;
     using Business.Helpers;
     using Common.CommonCore.CopyService;
     using Common.CommonCore.ManagementLevel;
     using Common.CommonCore.UndoRedo;
-    using CustomerSoftware.Pace.ShellToolkit.BE;
     using CustomerSoftware.Pace.ShellToolkit.ViewModel;
     using Entities.Program.CopyPaste;
     using Entities.Program.Pou;

@@ -9,16 +9,13 @@ using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramWorks
 using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramWorkspace.Program.Pou;
 using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramWorkspace.Program.Pou.Grafcet;
 using JaldeMex.Automation.SoMachineBasic.Common.CommonCore.CopyService;
-using JaldeMex.Automation.SoMachineBasic.Common.CommonCore.Interfaces;
 using JaldeMex.Automation.SoMachineBasic.Common.CommonCore.UndoRedo;
 using JaldeMex.Automation.SoMachineBasic.Entities;
-using JaldeMex.Automation.SoMachineBasic.Entities.AwareObjects;
 using JaldeMex.Automation.SoMachineBasic.Entities.Events;
 using JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.DeviceEntities;
 using JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.FunctionBlocks;
 using JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.IOObjects;
 using JaldeMex.Automation.SoMachineBasic.Entities.Program.Pou.IlLadder;
-using JaldeMex.Automation.SoMachineBasic.Entities.Program.Pou.Interfaces;
 using JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.Events.Program;
 using JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.ModuleProgramTree.ProgramTreeView;
 using JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.ModuleProgramTree.ViewModels;

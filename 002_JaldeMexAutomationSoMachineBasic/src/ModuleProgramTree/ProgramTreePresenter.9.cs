@@ -8,12 +8,10 @@ namespace JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.ModuleProgramTree
     using Business.Controllers.ModuleProgramWorkspace.Mapping;
     using Business.Controllers.ModuleProgramWorkspace.Program.Pou;
     using Business.Controllers.ModuleProgramWorkspace.Program.Pou.IlLadder;
-    using Business.Services.CommonService.ApplicationContext;
     using Common.CommonCore.CopyService;
     using Common.CommonCore.UndoRedo;
     using Common.CommonCore.UndoRedo.UndoRedoCommands;
     using Entities;
-    using Microsoft.Practices.Prism;
     using ProgramTreeView;
     using ViewModels;
 

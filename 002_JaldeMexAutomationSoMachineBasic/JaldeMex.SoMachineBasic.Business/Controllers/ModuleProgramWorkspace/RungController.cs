@@ -47,6 +47,21 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramW
 
         public event PropertyChangedEventHandler PropertyChanged;
 
+        private Entities.Program.MessageLevel _rungStatus;
+
+        /// <summary>
+        /// The worst message level of the rung after the last check.
+        /// </summary>
+        public Entities.Program.MessageLevel RungStatus
+        {
+            get { return _rungStatus; }
+            set
+            {
+                _rungStatus = value;
+                OnPropertyChanged("RungStatus");
+            }
+        }
+
         public event EventHandler<LadderElementEventArgs> ElementAdded;
 
         public event EventHandler<LadderElementEventArgs> ElementRemoved;

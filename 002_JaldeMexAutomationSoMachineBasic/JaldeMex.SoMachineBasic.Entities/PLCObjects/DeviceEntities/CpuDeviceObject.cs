@@ -1,4 +1,5 @@
 using System.Collections.ObjectModel;
+using System.ComponentModel;
 using JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.IOObjects;
 using JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.Network;
 
@@ -7,7 +8,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.DeviceEntities
     /// <summary>
     /// The controller: its embedded I/O, high-speed counters, pulse generators and network ports.
     /// </summary>
-    public class CpuDeviceObject : DeviceObject
+    public class CpuDeviceObject : DeviceObject, INotifyPropertyChanged
     {
         public CpuDeviceObject()
         {
@@ -25,6 +26,22 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.DeviceEntities
         /// <summary>
         /// The Ethernet port; null when the controller has none.
         /// </summary>
-        public EthernetEntity EthernetConfiguration { get; set; }
+        private EthernetEntity _ethernetConfiguration;
+
+        public event PropertyChangedEventHandler PropertyChanged;
+
+        public EthernetEntity EthernetConfiguration
+        {
+            get { return _ethernetConfiguration; }
+            set
+            {
+                _ethernetConfiguration = value;
+                var handler = PropertyChanged;
+                if (handler != null)
+                {
+                    handler(this, new PropertyChangedEventArgs("EthernetConfiguration"));
+                }
+            }
+        }
     }
 }

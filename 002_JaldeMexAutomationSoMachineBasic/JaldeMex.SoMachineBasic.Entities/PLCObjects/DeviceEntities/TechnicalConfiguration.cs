@@ -16,6 +16,11 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.DeviceEntities
         public int NumberOf1MsTimerBase { get; set; }
 
         /// <summary>
+        /// The controller has a real-time clock of its own.
+        /// </summary>
+        public bool InternalRtc { get; set; }
+
+        /// <summary>
         /// Number of Grafcet step bits (%X0 to %X(GrafcetBitsMax - 1)).
         /// </summary>
         public int GrafcetBitsMax { get; set; }

@@ -2,7 +2,7 @@ using JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.IOObjects.Enums;
 
 namespace JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.IOObjects
 {
-    public class DigitalInput : IoObject
+    public class DigitalInput : DiscretInput
     {
         public DigitalInput()
         {

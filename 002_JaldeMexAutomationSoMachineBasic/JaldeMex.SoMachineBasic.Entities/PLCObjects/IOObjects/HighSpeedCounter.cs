@@ -1,3 +1,4 @@
+using System.Collections.ObjectModel;
 using JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.IOObjects.Enums;
 
 namespace JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.IOObjects
@@ -10,5 +11,12 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.IOObjects
         public HscViewModelTypeEnum Type { get; set; }
 
         public int Preset { get; set; }
+
+        private readonly ObservableCollection<Threshold> _thresholds = new ObservableCollection<Threshold>();
+
+        public ObservableCollection<Threshold> Thresholds
+        {
+            get { return _thresholds; }
+        }
     }
 }

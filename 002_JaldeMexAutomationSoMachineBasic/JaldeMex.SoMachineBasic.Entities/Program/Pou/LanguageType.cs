@@ -6,6 +6,9 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.Program.Pou
     public enum LanguageType
     {
         IlLadder,
-        Grafcet
+        Grafcet,
+        LD = IlLadder,
+        ST,
+        FBD
     }
 }

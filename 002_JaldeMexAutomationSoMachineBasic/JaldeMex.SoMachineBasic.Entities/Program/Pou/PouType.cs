@@ -7,6 +7,8 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.Program.Pou
         Step,
         Transition,
         UserFunction,
-        UserFunctionBlock
+        UserFunctionBlock,
+        IL = IlLadder,
+        Txt = Transition
     }
 }

@@ -5,6 +5,7 @@ using System.ComponentModel;
 using System.Windows.Media;
 using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramWorkspace.Mapping;
 using JaldeMex.Automation.SoMachineBasic.Common.CommonCore;
+using JaldeMex.CustomerSoftware.Pace.ShellToolkit.ViewModel;
 
 namespace JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.ModuleProgramTree.ProgramTreeView
 {

@@ -1,10 +1,11 @@
 using System;
+using System.ComponentModel;
 using System.Linq;
 using JaldeMex.Automation.SoMachineBasic.Common.CommonCore.Collections;
 
 namespace JaldeMex.Automation.SoMachineBasic.Entities.Program.Pou.IlLadder
 {
-    public class RungEntity : EntityId
+    public class RungEntity : EntityId, INotifyPropertyChanged
     {
         public RungEntity()
         {
@@ -13,7 +14,23 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.Program.Pou.IlLadder
             IsLadder = true;
         }
 
-        public string Name { get; set; }
+        private string _name;
+
+        public event PropertyChangedEventHandler PropertyChanged;
+
+        public string Name
+        {
+            get { return _name; }
+            set
+            {
+                _name = value;
+                var handler = PropertyChanged;
+                if (handler != null)
+                {
+                    handler(this, new PropertyChangedEventArgs("Name"));
+                }
+            }
+        }
 
         public string Comment { get; set; }
 
@@ -41,6 +58,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.Program.Pou.IlLadder
         {
             var clone = (RungEntity)MemberwiseClone();
             clone.Id = Guid.NewGuid();
+            clone.PropertyChanged = null;
             clone.InstructionLines = new ObservableCollectionExtended<InstructionLineEntity>(InstructionLines.Select(l => new InstructionLineEntity { InstructionLine = l.InstructionLine, Comment = l.Comment }));
             clone.LadderElements = new LadderElementsCollection();
             foreach (var element in LadderElements)

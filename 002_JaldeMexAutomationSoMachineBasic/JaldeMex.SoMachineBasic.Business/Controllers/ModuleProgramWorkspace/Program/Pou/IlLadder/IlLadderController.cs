@@ -114,6 +114,12 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramW
             }
         }
 
+        public new IlLadderPou Pou
+        {
+            get { return (IlLadderPou)base.Pou; }
+            set { base.Pou = value; }
+        }
+
         public IlLadderPou IlLadderPou
         {
             get { return (IlLadderPou)Pou; }

@@ -1,0 +1,39 @@
+using JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.IOObjects.Enums;
+
+namespace JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.IOObjects
+{
+    /// <summary>
+    /// A discrete input that can start an event subroutine on an edge.
+    /// </summary>
+    public class DiscretInput : IoObject
+    {
+        private TriggerEventTypeEnum _deactivation;
+        private string _subroutineNumber;
+
+        /// <summary>
+        /// The edge that starts the event; None when the input starts no event.
+        /// </summary>
+        public TriggerEventTypeEnum Deactivation
+        {
+            get { return _deactivation; }
+            set
+            {
+                _deactivation = value;
+                OnPropertyChanged("Deactivation");
+            }
+        }
+
+        /// <summary>
+        /// The name of the subroutine the event starts.
+        /// </summary>
+        public string SubroutineNumber
+        {
+            get { return _subroutineNumber; }
+            set
+            {
+                _subroutineNumber = value;
+                OnPropertyChanged("SubroutineNumber");
+            }
+        }
+    }
+}
