@@ -24,7 +24,6 @@ using JaldeMex.Automation.SoMachineBasic.Entities.Program.Pou.UserFunction;
 using JaldeMex.Automation.SoMachineBasic.Entities.Program.Pou.UserFunctionBlock;
 using JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.ModuleProgramTree.ProgramTreeView;
 using JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.ModuleProgramTree.ViewModels;
-using Task = JaldeMex.Automation.SoMachineBasic.Entities.Program.Pou.Task;
 
 namespace JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.ModuleProgramTree
 {

@@ -458,7 +458,7 @@ namespace JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.ModuleProgramTree
         #endregion
         #endregion
         #endregion
-        public void PublishProgramEditorKeyEvent(Events.Program.ProgramKeyEventArgs keyEventArgs)
+        public void PublishProgramEditorKeyEvent(ProgramKeyEventArgs keyEventArgs)
         {
             PresenterHelper.Publish<ProgramEditorKeyEvent, ProgramKeyEventArgs>(keyEventArgs);
         }

@@ -59,6 +59,11 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramT
 
         public ProgramWorkspaceController ProgramController { get; private set; }
 
+        /// <summary>
+        /// The view of the tree, asked for focus, watch-list windows and choices; null without a view.
+        /// </summary>
+        public Services.IProgramTreeView AttachedView { get; set; }
+
         private SoftwareConfiguration Software
         {
             get { return CurrentProject.SoftwareConfiguration; }
