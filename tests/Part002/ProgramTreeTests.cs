@@ -6,6 +6,8 @@ using JaldeMex.Automation.SoMachineBasic.Business.Helpers;
 using JaldeMex.Automation.SoMachineBasic.Common.CommonCore.UndoRedo;
 using JaldeMex.Automation.SoMachineBasic.Entities;
 using JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects;
+using JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.DeviceEntities;
+using JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.IOObjects;
 using JaldeMex.Automation.SoMachineBasic.Entities.Program.Pou;
 using JaldeMex.Automation.SoMachineBasic.Entities.Program.Pou.IlLadder;
 using Xunit;
@@ -135,6 +137,57 @@ namespace Tests.Part002
             Assert.False(_tree.AddNewPouCommandCanExecute());
             Assert.False(_tree.DeleteSelectedPousCommandCanExecute());
             Assert.True(_tree.CopySelectedPousCommandCanExecute());
+        }
+
+        [Fact]
+        public void AddAndDeleteWatchListsThenUndo()
+        {
+            var watchLists = _context.CurrentProject.SoftwareConfiguration.WatchLists;
+            Assert.False(_tree.DeleteSelectedWatchListCommandCanExecute());
+            _tree.AddNewWatchListCommandExecute();
+            _tree.AddNewWatchListCommandExecute();
+            Assert.Equal(new[] { "WatchList0", "WatchList1" }, watchLists.Select(w => w.Name));
+            Assert.Same(watchLists[1], _workspace.WatchListController.SelectedWatchList.Entity);
+
+            _tree.DeleteSelectedWatchListCommandExecute();
+            Assert.Equal(new[] { "WatchList0" }, watchLists.Select(w => w.Name));
+            _tree.AddNewWatchListCommandExecute();
+            Assert.Equal("WatchList1", watchLists[1].Name);
+
+            _transactions.Undo();
+            _transactions.Undo();
+            Assert.Equal(new[] { "WatchList0", "WatchList1" }, watchLists.Select(w => w.Name));
+            _context.ApplicationContext.IsLocked = true;
+            Assert.False(_tree.AddNewWatchListCommandCanExecute());
+        }
+
+        [Fact]
+        public void EventSubroutineIsFoundByNumberOrNameAndItsInputKeepsTheLink()
+        {
+            var project = SoMachineBasicContext.Instance.CurrentProject;
+            var plc = project.HardwareConfiguration.Plc;
+            var oldCpu = plc.Cpu;
+            var eventPou = new EventPou { Name = "Alarm", Number = 4, EventAddress = "%I0.2" };
+            var input = new DigitalInput { Address = "%I0.2", SubroutineNumber = "Alarm" };
+            plc.Cpu = new CpuDeviceObject();
+            plc.Cpu.DigitalInputs.Add(input);
+            project.SoftwareConfiguration.EventPous.Add(eventPou);
+            try
+            {
+                Assert.Same(eventPou, SubroutineHelper.FindSubroutineByName("4", null));
+                Assert.Same(eventPou, SubroutineHelper.FindSubroutineByName("Alarm", project.SoftwareConfiguration));
+                Assert.Null(SubroutineHelper.FindSubroutineByName("5", null));
+
+                eventPou.Name = "Fault";
+                SubroutineHelper.UpdateSubroutineNameInLinkedObject(eventPou);
+                Assert.Equal("4", input.SubroutineNumber);
+                Assert.Same(eventPou, SubroutineHelper.FindSubroutineByName(input.SubroutineNumber, null));
+            }
+            finally
+            {
+                project.SoftwareConfiguration.EventPous.Remove(eventPou);
+                plc.Cpu = oldCpu;
+            }
         }
 
         private sealed class Context : ISoMachineBasicContext
