@@ -5,6 +5,11 @@ using System.Windows.Input;
 using JaldeMex.Automation.SoMachineBasic.Business.Controllers.SystemSettings;
 using JaldeMex.Automation.SoMachineBasic.Business.Controllers.SystemSettings.Ladder;
 using JaldeMex.Automation.SoMachineBasic.Business.Helpers;
+using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramWorkspace.Ladder.ViewModels;
+using JaldeMex.Automation.SoMachineBasic.Business.ProgramValidation;
+using JaldeMex.Automation.SoMachineBasic.Business.ProgramValidation.Enums;
+using JaldeMex.Automation.SoMachineBasic.Entities;
+using JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects;
 using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramWorkspace;
 using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramWorkspace.Ladder;
 using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramWorkspace.Program.Pou.IlLadder;
@@ -197,6 +202,134 @@ namespace Tests.Part002
             Assert.Equal(LadderAction.ContactNO, contact.Action);
             Assert.Equal("Shift+C", contact.AlternativeShortcutKey);
             Assert.Null(DefaultShortcutSets.SysmacShortcutSet.Find(Key.C, ModifierKeys.Control));
+        }
+
+        [Fact]
+        public void Job10_ContactOperand_ResolvedToProjectObject()
+        {
+            var bit = new BasePlcObject { Address = "%M3", Symbol = "PUMP" };
+            SoMachineBasicContext.Instance.PlcObjects.Add(bit);
+            try
+            {
+                _controller.Context = SoMachineBasicContext.Instance;
+                _controller.AddNewRungCommandExecute();
+                Place(ProgramElementTypes.LadderProgramInput, 0, 0, "%m3");
+                var contact = Assert.IsType<DeviceBasedLadderElementViewModel>(_controller.SelectedRung.LadderElements.Single(e => e.IsContact));
+                Assert.Same(bit, contact.BaseObject);
+                Assert.Equal(DeviceBasedLadderElementValidationStates.Valid, contact.ValidationState);
+                Assert.True(SoMachineBasicContext.Instance.PlcObjects.ContainsSymbol("pump"));
+
+                contact.Descriptor = "%M4";
+                Assert.Equal(DeviceBasedLadderElementValidationStates.UnknownObject, contact.ValidationState);
+                contact.Descriptor = " ";
+                Assert.Equal(DeviceBasedLadderElementValidationStates.EmptyDescriptor, contact.ValidationState);
+            }
+            finally
+            {
+                SoMachineBasicContext.Instance.PlcObjects.Remove(bit);
+            }
+        }
+
+        [Fact]
+        public void Job11_IlLineSplit_KeepsEscapedSeparatorsInStrings()
+        {
+            var converted = "LD!'a$!b'".ConvertTwoCharsIntoGuid(false);
+            var parts = converted.Instruction.Split(new[] { '!' }, StringSplitOptions.RemoveEmptyEntries);
+            Assert.Equal(new[] { "LD", "'a$!b'" }, converted.ConvertedExpression.ConvertBackTwoCharsIntoGuid(parts));
+            Assert.True("'a$!b'".IsStrings());
+            Assert.True("16#1F".IsHexadecimal());
+            Assert.False("16#1G".IsHexadecimal());
+        }
+
+        [Fact]
+        public void Job10_RungHeight_FollowsRowsUsedAndSelection()
+        {
+            _controller.AddNewRungCommandExecute();
+            var rung = _controller.SelectedRung;
+            int heightChanges = 0, rowsAdded = 0, columnsAdded = 0;
+            rung.LadderPanelHeightChanged += (s, e) => heightChanges++;
+            rung.RowAdded += (s, e) => rowsAdded++;
+            rung.NewColumnAdded += (s, e) => columnsAdded++;
+            Assert.Equal(RungController.MinLadderRows, rung.LadderRowsCount);
+
+            Place(ProgramElementTypes.LadderProgramInput, 3, 0, "%I0.0");
+            Assert.Equal(1, rowsAdded);
+            rung.UpdateRungHeight(false, true);
+            Assert.Equal(5, rung.LadderRowsCount);
+            Assert.Equal(RungSettings.RungSizeWithoutLadderOrIL + 5 * LadderSettings.CellHeight, rung.RungHeight);
+
+            // Leaving the rung keeps its rows until a decrease is allowed.
+            rung.UpdateRungHeight(false, false);
+            Assert.Equal(5, rung.LadderRowsCount);
+            rung.UpdateRungHeight(true, false);
+            Assert.Equal(4, rung.LadderRowsCount);
+            Assert.Equal(2, heightChanges);
+
+            _controller.IncreaseColumnCountExecute();
+            Assert.Equal(1, columnsAdded);
+        }
+
+        [Fact]
+        public void Job23_MonitoredOperands_AreThoseOfTheVisibleRowsOrLines()
+        {
+            _controller.AddNewRungCommandExecute();
+            var rung = _controller.SelectedRung;
+            Place(ProgramElementTypes.LadderProgramInput, 0, 0, "%I0.0");
+            Place(ProgramElementTypes.LadderProgramInput, 2, 0, "%I0.2");
+            Place(ProgramElementTypes.LadderProgramOutputCoil, 2, 10, "%Q0.0");
+
+            rung.UpdateMonitoredDescriptors(1, 2);
+            Assert.Equal(new[] { "%I0.2", "%Q0.0" }, rung.MonitoredDescriptors.OrderBy(d => d));
+            rung.UpdateMonitoredDescriptors(0, 1);
+            Assert.Equal(new[] { "%I0.0" }, rung.MonitoredDescriptors);
+
+            _controller.AddNewRungCommandExecute();
+            var il = _controller.SelectedRung;
+            il.Convert(RungController.Languages[1]);
+            InstructionLineTyper.Type(_controller, il, new[] { "LD %M1", "ADD %MW0 16#0F", "ST %Q0.1" });
+            il.UpdateMonitoredDescriptors(il.InstructionLines[1].SerialNumber, 2);
+            Assert.Equal(new[] { "%MW0", "%Q0.1" }, il.MonitoredDescriptors.OrderBy(d => d));
+
+            il.StopMonitoring();
+            Assert.Empty(il.MonitoredDescriptors);
+        }
+
+        [Fact]
+        public void Job10_BranchMode_ClosingLinkShownThenKept_AndMovesStayInGrid()
+        {
+            _controller.AddNewRungCommandExecute();
+            var rung = _controller.SelectedRung;
+            Place(ProgramElementTypes.LadderProgramInput, 0, 0, "%I0.0");
+            _controller.SelectedTool = new LadderProgramElement(ProgramElementTypes.LadderProgramInput);
+            var parallel = rung.AddNewElement(new LadderCell
+            {
+                Row = 1, Column = 0, LadderProgramElement = _controller.SelectedTool, Connection = Connections.LeftConnected | Connections.UpperConnected
+            }, true);
+
+            rung.UpdateBranch(parallel);
+            var link = rung.BranchItems.Single();
+            Assert.Equal(ProgramElementTypes.LadderProgramVerticalLink, link.ElementType);
+            Assert.Equal(1, link.Row);
+            Assert.Equal(parallel.Width, link.Column);
+
+            // A settled element is in the way one row up, not in the grid's last row.
+            Assert.False(rung.LadderElements.IsMoveValid(parallel, 0, -1, 4, _controller.ColumnCount));
+            Assert.False(rung.LadderElements.IsMoveValid(parallel, 0, 3, 4, _controller.ColumnCount));
+            Assert.True(rung.LadderElements.IsMoveValid(parallel, 0, 2, 4, _controller.ColumnCount));
+
+            rung.ValidateElement(parallel);
+            rung.ValidateBranchingItem();
+            Assert.Empty(rung.BranchItems);
+            Assert.Contains(link, rung.LadderElements);
+            _transactions.Undo();
+            Assert.DoesNotContain(link, rung.LadderElements);
+
+            _controller.AddNewRungCommandExecute();
+            var other = _controller.SelectedRung;
+            var moved = other.MoveLadderElementBetweenRung(rung, parallel);
+            Assert.DoesNotContain(parallel, rung.LadderElements);
+            Assert.True(moved.IsFloating);
+            Assert.Equal(parallel.Entity.Id, moved.Entity.Id);
         }
 
         /// <summary>Types IL lines the way the IL editor does: Enter opens a new line after the edited one.</summary>

@@ -36,6 +36,65 @@ namespace JaldeMex.Automation.SoMachineBasic.Common.CommonResources
         {
             get { return ResourceManager.GetString("Display_R4_Button", Culture); }
         }
+        public static string DisplayRemovePageConfirmation
+        {
+            get { return ResourceManager.GetString("DisplayRemovePageConfirmation", Culture); }
+        }
+
+        public static string DisplayRemovePageAdditionWarningFL5
+        {
+            get { return ResourceManager.GetString("DisplayRemovePageAdditionWarningFL5", Culture); }
+        }
+
+        public static string DisplayMultilingualSupportEnabledText
+        {
+            get { return ResourceManager.GetString("DisplayMultilingualSupportEnabledText", Culture); }
+        }
+
+        public static string DisplayTreeElements
+        {
+            get { return ResourceManager.GetString("DisplayTreeElements", Culture); }
+        }
+
+        public static string Display_F1_Button
+        {
+            get { return ResourceManager.GetString("Display_F1_Button", Culture); }
+        }
+
+        public static string Display_F2_Button
+        {
+            get { return ResourceManager.GetString("Display_F2_Button", Culture); }
+        }
+
+        public static string FilterDisplayPage
+        {
+            get { return ResourceManager.GetString("FilterDisplayPage", Culture); }
+        }
+
+        public static string DisplayMultilingualSupportDisabledConfirmation
+        {
+            get { return ResourceManager.GetString("DisplayMultilingualSupportDisabledConfirmation", Culture); }
+        }
+
+        public static string FilteringUsage
+        {
+            get { return ResourceManager.GetString("FilteringUsage", Culture); }
+        }
+
+        public static string TreeItemNameCartridgeModbusSerialIoScanner
+        {
+            get { return ResourceManager.GetString("TreeItemNameCartridgeModbusSerialIoScanner", Culture); }
+        }
+
+        public static string TreeItemNameModbusTcpIoScanner
+        {
+            get { return ResourceManager.GetString("TreeItemNameModbusTcpIoScanner", Culture); }
+        }
+
+        public static string TreeItemNameModbusSerialIoScanner
+        {
+            get { return ResourceManager.GetString("TreeItemNameModbusSerialIoScanner", Culture); }
+        }
 
         public static string GrafcetStepAlreadyDefined
         {
@@ -84,6 +143,26 @@ namespace JaldeMex.Automation.SoMachineBasic.Common.CommonResources
         public static string GrafcetStepIndexTemplate
         {
             get { return ResourceManager.GetString("GrafcetStepIndexTemplate", Culture); }
+        }
+
+        public static string TreeItemNameSerialLine
+        {
+            get { return ResourceManager.GetString("TreeItemNameSerialLine", Culture); }
+        }
+
+        public static string InfoMargin
+        {
+            get { return ResourceManager.GetString("InfoMargin", Culture); }
+        }
+
+        public static string ReportUnitInches
+        {
+            get { return ResourceManager.GetString("ReportUnitInches", Culture); }
+        }
+
+        public static string ReportUnitMillimeters
+        {
+            get { return ResourceManager.GetString("ReportUnitMillimeters", Culture); }
         }
     }
 }

@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using System.ComponentModel;
 
 namespace JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects
@@ -9,12 +10,26 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects
     public class BasePlcObject : INotifyPropertyChanged
     {
         private string _address;
+        private readonly List<string> _usages = new List<string>();
         private int _index;
         private bool _isAllocated;
         private string _symbol;
         private string _comment;
 
         public event PropertyChangedEventHandler PropertyChanged;
+
+        /// <summary>
+        /// The program elements (rungs, blocks, counters) that use this object.
+        /// </summary>
+        public List<string> Usages
+        {
+            get { return _usages; }
+        }
+
+        /// <summary>
+        /// Occurs when a value given to the object (e.g. typed to be written) has been checked.
+        /// </summary>
+        public event System.EventHandler<Events.ValueStatusEventArgs> ValueStatusChanged;
 
         public string Address
         {
@@ -82,6 +97,18 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects
         public virtual bool IsObjectByDefault()
         {
             return string.IsNullOrEmpty(Symbol) && string.IsNullOrEmpty(Comment);
+        }
+
+        /// <summary>
+        /// Reports a value given to the object and whether it suits the object.
+        /// </summary>
+        public void ReportValueStatus(string value, bool isValid)
+        {
+            var handler = ValueStatusChanged;
+            if (handler != null)
+            {
+                handler(this, new Events.ValueStatusEventArgs(value, isValid));
+            }
         }
 
         protected void OnPropertyChanged(string propertyName)

@@ -36,6 +36,19 @@ namespace JaldeMex.Automation.SoMachineBasic.Catalog.BusinessCatalog
         }
 
         /// <summary>
+        /// True for an expansion module of the former generation (product line "TM2").
+        /// </summary>
+        public static bool IsTM2(CatalogueItem item)
+        {
+            return item != null && item.Family == ExpansionFamily && item.Line == "TM2";
+        }
+
+        public static bool IsCartridge(CatalogueItem item)
+        {
+            return item != null && item.Family == CartridgeFamily;
+        }
+
+        /// <summary>
         /// True for a controller of the compact local offer.
         /// </summary>
         public static bool IsXintuCpu(string reference)

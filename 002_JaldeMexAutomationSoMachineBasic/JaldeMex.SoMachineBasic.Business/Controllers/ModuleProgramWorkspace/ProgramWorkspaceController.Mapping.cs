@@ -7,6 +7,7 @@ using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramWorks
 using JaldeMex.Automation.SoMachineBasic.Business.Services.IndexedFunctionBlock;
 using JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects;
 using JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.DeviceEntities;
+using JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.Network;
 
 namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramWorkspace
 {
@@ -20,6 +21,9 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramW
         private IDataConfigurationViewModel _selectedDataObjectVm;
         private MemoryAllocationController _memoryAllocation;
         private IIndexedFunctionBlockService _indexedFunctionBlockService;
+        private IDataConfigurationViewModel _copiedConfiguration;
+        private string _searchText;
+        private string _symbolText;
 
         public ObservableCollection<IDataConfigurationViewModel> AllDataObjectsVm
         {
@@ -59,6 +63,37 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramW
         {
             get { return _indexedFunctionBlockService ?? (_indexedFunctionBlockService = new IndexedFunctionBlockService()); }
             set { _indexedFunctionBlockService = value; }
+        }
+
+        /// <summary>
+        /// The rows selected in the grid shown.
+        /// </summary>
+        public ObservableCollection<IDataConfigurationViewModel> SelectedDataObjects { get; } = new ObservableCollection<IDataConfigurationViewModel>();
+
+        /// <summary>
+        /// The address or symbol of the grid cell a command applies to (copy, search).
+        /// </summary>
+        public string SearchText
+        {
+            get { return _searchText; }
+            set
+            {
+                _searchText = value;
+                RaisePropertyChanged("SearchText");
+            }
+        }
+
+        /// <summary>
+        /// The symbol of the right-clicked cell, or empty.
+        /// </summary>
+        public string SymbolText
+        {
+            get { return _symbolText; }
+            set
+            {
+                _symbolText = value;
+                RaisePropertyChanged("SymbolText");
+            }
         }
 
         public bool HasMappingChanges
@@ -109,8 +144,37 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramW
                 case ProgramTreeItemType.IoScanningAnalogOutputNode:
                     rows = Devices(cpu).SelectMany(d => d.AnalogOutputs).Select(o => Row(new PlcObjectViewModel(o)));
                     break;
+                case ProgramTreeItemType.Drum:
+                case ProgramTreeItemType.DrumConfiguration:
+                    rows = software.Drums.Select(o => Row(new DrumViewModel(o)));
+                    break;
+                case ProgramTreeItemType.Pid:
+                    rows = software.Pids.Select(o => Row(new PidViewModel(o)));
+                    break;
+                case ProgramTreeItemType.InputWordM:
+                case ProgramTreeItemType.InputRegister:
+                    rows = NetworkRows("%IWM");
+                    break;
+                case ProgramTreeItemType.OutputWordM:
+                case ProgramTreeItemType.HoldingRegister:
+                    rows = NetworkRows("%QWM");
+                    break;
+                case ProgramTreeItemType.InputWordE:
+                case ProgramTreeItemType.OutputAssemblyObject:
+                    rows = NetworkRows("%IWE");
+                    break;
+                case ProgramTreeItemType.OutputWordE:
+                case ProgramTreeItemType.InputAssemblyObject:
+                    rows = NetworkRows("%QWE");
+                    break;
                 default:
-                    rows = Enumerable.Empty<IDataConfigurationViewModel>();
+                    Entities.Program.ProgramElementTypes elementType;
+                    var factory = ProgramTreeItemTypeHelper.TryGetProgramElementType(SelectedMappingType, out elementType)
+                        ? FbConfigurationViewModelManager.Instance.GetFactory(SelectedMappingType)
+                        : null;
+                    rows = factory == null
+                        ? Enumerable.Empty<IDataConfigurationViewModel>()
+                        : software.FunctionBlocks.OfElementType(elementType).Select(fb => Row(factory.Create(fb)));
                     break;
             }
             AllDataObjectsVm = new ObservableCollection<IDataConfigurationViewModel>(rows);
@@ -118,38 +182,116 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramW
         }
 
         /// <summary>
-        /// Writes every edited row to its object; nothing is written while one row is invalid.
+        /// Why the last apply wrote nothing (the first fault of an edited row), or null.
         /// </summary>
-        public bool ApplyMappingChanges()
+        public string MappingError { get; private set; }
+
+        /// <summary>
+        /// The mapping view follows the item selected in the program tree.
+        /// </summary>
+        public void UpdateSelectedMappingType()
         {
-            var edited = AllDataObjectsVm.Where(vm => vm.DeepDirty).ToList();
-            if (edited.Any(vm => !vm.IsValid))
-            {
-                return false;
-            }
-            edited.ForEach(vm => vm.Apply());
-            RaisePropertyChanged("HasMappingChanges");
-            return true;
+            SelectedMappingType = SelectedProgramTreeItemType;
+            RaisePropertyChanged("SelectedMappingType");
         }
 
-        public void CancelMappingChanges()
+        public bool ApplyAllCommandCanExecute()
         {
+            return HasMappingChanges;
+        }
+
+        /// <summary>
+        /// Writes every edited row of the mapping view of that type to its object; nothing is
+        /// written while one row is invalid.
+        /// </summary>
+        public void ApplyAllCommandExecute(ProgramTreeItemType mappingType)
+        {
+            if (mappingType != SelectedMappingType)
+            {
+                return;
+            }
+            var edited = AllDataObjectsVm.Where(vm => vm.DeepDirty).ToList();
+            var invalid = edited.FirstOrDefault(vm => !vm.IsValid);
+            MappingError = invalid == null ? null : invalid.Error;
+            if (invalid == null)
+            {
+                edited.ForEach(vm => vm.Apply());
+            }
+            RaisePropertyChanged("MappingError");
+            RaisePropertyChanged("HasMappingChanges");
+        }
+
+        public void CancelAllCommandExecute(ProgramTreeItemType mappingType)
+        {
+            if (mappingType != SelectedMappingType)
+            {
+                return;
+            }
             foreach (var vm in AllDataObjectsVm)
             {
                 vm.Cancel();
             }
+            MappingError = null;
             RaisePropertyChanged("HasMappingChanges");
         }
 
+        public bool CopyFunctionBlockConfigurationCanExecute()
+        {
+            return SelectedDataObjects.Count == 1 && SelectedDataObjects[0].HasCopyableConfiguration;
+        }
+
         /// <summary>
-        /// The index a new timer ("%TM") or counter ("%C") placed in the program takes.
+        /// Remembers the row whose address is the search text as the configuration to paste.
+        /// </summary>
+        public void CopyFunctionBlockConfigurationExecute()
+        {
+            _copiedConfiguration = AllDataObjectsVm.FirstOrDefault(vm => vm.BaseObject.Address == SearchText && vm.HasCopyableConfiguration)
+                ?? _copiedConfiguration;
+            RaisePropertyChanged("PasteFunctionBlockConfigurationCanExecute");
+        }
+
+        public bool PasteFunctionBlockConfigurationCanExecute()
+        {
+            return _copiedConfiguration != null && ApplicationContext.CanEditConfiguration
+                && SelectedDataObjects.Any(vm => vm != _copiedConfiguration && vm.GetType() == _copiedConfiguration.GetType());
+        }
+
+        /// <summary>
+        /// Gives the copied settings, as edits, to every selected row of the same kind.
+        /// </summary>
+        public void PasteFunctionBlockConfigurationExecute()
+        {
+            foreach (var row in SelectedDataObjects.ToList())
+            {
+                row.CopyConfigurationFrom(_copiedConfiguration);
+            }
+            RaisePropertyChanged("HasMappingChanges");
+        }
+
+        public bool CopyTextFromGridCommandCanExecute(string text)
+        {
+            return !string.IsNullOrEmpty(text);
+        }
+
+        /// <summary>
+        /// Puts the text of a grid cell (an address or symbol) on the clipboard.
+        /// </summary>
+        public void CopyTextFromGridCommandExecute(string text)
+        {
+            System.Windows.Clipboard.SetText(text);
+        }
+
+        /// <summary>
+        /// The index a new function block instance with that address prefix ("%TM", "%C",
+        /// "%READ_VAR", ...) placed in the program takes.
         /// </summary>
         public int GetNewInstanceIndex(string prefix, IEnumerable<string> usedAddresses)
         {
             var software = CurrentProject.SoftwareConfiguration;
-            IEnumerable<BasePlcObject> instances = prefix == "%TM" ? software.Timers.Cast<BasePlcObject>()
-                : prefix == "%C" ? software.Counters.Cast<BasePlcObject>()
-                : Enumerable.Empty<BasePlcObject>();
+            var pattern = new System.Text.RegularExpressions.Regex("^" + System.Text.RegularExpressions.Regex.Escape(prefix) + @"\d+$");
+            var instances = software.Timers.Cast<BasePlcObject>().Concat(software.Counters).Concat(software.Drums).Concat(software.Pids)
+                .Concat(software.FunctionBlocks.OfType<BasePlcObject>())
+                .Where(o => pattern.IsMatch(o.Address ?? string.Empty));
             return IndexedFunctionBlockService.GetFreeIndex(prefix, instances, usedAddresses);
         }
 
@@ -167,8 +309,54 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramW
             var software = CurrentProject.SoftwareConfiguration;
             return Context.PlcObjects
                 .Concat(software.MemoryBits).Concat(software.GrafcetSteps).Concat(software.Timers).Concat(software.Counters)
+                .Concat(software.Drums).Concat(software.Pids).Concat(software.NetworkWords).Concat(software.FunctionBlocks.OfType<BasePlcObject>())
                 .Concat(Devices(CurrentProject.HardwareConfiguration.Plc.Cpu).SelectMany(d =>
                     d.DigitalInputs.Cast<BasePlcObject>().Concat(d.DigitalOutputs).Concat(d.AnalogInputs).Concat(d.AnalogOutputs)));
+        }
+
+        /// <summary>
+        /// Brings the network words in line with the controller's Ethernet services: the Modbus TCP
+        /// server registers while it is enabled, the EtherNet/IP assemblies (the output assembly is
+        /// received as %IWE, the input assembly sent as %QWE) while the adapter is enabled. Words
+        /// beyond the counts stay only while they hold a symbol, comment or fallback value.
+        /// </summary>
+        public void UpdateNetworkObjects()
+        {
+            var cpu = CurrentProject.HardwareConfiguration.Plc.Cpu;
+            var ethernet = cpu == null ? null : cpu.EthernetConfiguration;
+            var modbus = ethernet == null || !ethernet.ModbusTcpSlave.Enabled ? null : ethernet.ModbusTcpSlave;
+            var ethernetIp = ethernet == null || !ethernet.EthernetIpEntity.Enabled ? null : ethernet.EthernetIpEntity;
+            ResizeNetworkWords("%IWM", modbus == null ? 0 : modbus.InputRegisterCount);
+            ResizeNetworkWords("%QWM", modbus == null ? 0 : modbus.HoldingRegisterCount);
+            ResizeNetworkWords("%IWE", ethernetIp == null ? 0 : ethernetIp.OutputAssemblySize);
+            ResizeNetworkWords("%QWE", ethernetIp == null ? 0 : ethernetIp.InputAssemblySize);
+        }
+
+        private void ResizeNetworkWords(string prefix, int count)
+        {
+            var words = CurrentProject.SoftwareConfiguration.NetworkWords;
+            var ofKind = words.Where(w => w.Address.StartsWith(prefix) && char.IsDigit(w.Address[prefix.Length])).ToList();
+            foreach (var index in Enumerable.Range(0, count).Where(i => ofKind.All(w => w.Index != i)))
+            {
+                words.Add(new NetworkWord(prefix, index));
+            }
+            foreach (var word in ofKind)
+            {
+                word.IsAllocated = word.Index < count;
+                if (!word.IsAllocated && word.IsObjectByDefault())
+                {
+                    words.Remove(word);
+                }
+            }
+        }
+
+        private IEnumerable<IDataConfigurationViewModel> NetworkRows(string prefix)
+        {
+            UpdateNetworkObjects();
+            return CurrentProject.SoftwareConfiguration.NetworkWords
+                .Where(w => w.Address.StartsWith(prefix) && char.IsDigit(w.Address[prefix.Length]))
+                .OrderBy(w => w.Index)
+                .Select(w => Row(new NetworkWordViewModel(w)));
         }
 
         private IEnumerable<DeviceObject> Devices(CpuDeviceObject cpu)

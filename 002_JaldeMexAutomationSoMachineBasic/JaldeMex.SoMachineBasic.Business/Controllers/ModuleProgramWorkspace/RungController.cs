@@ -22,7 +22,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramW
     /// The controller of one rung of an IL/Ladder POU: its ladder elements, its IL lines, the
     /// conversion between them, and the undo records of the changes made to them.
     /// </summary>
-    public class RungController : IRungController, INotifyPropertyChanged
+    public partial class RungController : IRungController, INotifyPropertyChanged
     {
         /// <summary>The two languages of a rung: [0] Ladder, [1] IL.</summary>
         public static readonly string[] Languages = { "Ladder", "IL" };
@@ -38,11 +38,12 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramW
             PouController = pouController;
             Entity = entity;
             RungViewModel = new RungViewModel(entity);
-            LadderElements = new ObservableCollectionExtended<LadderElementViewModel>(entity.LadderElements.Select(e => new LadderElementViewModel(e, this)));
+            LadderElements = new ObservableCollectionExtended<LadderElementViewModel>(entity.LadderElements.Select(e => LadderElementViewModel.Create(e, this)));
             InstructionLines = new ObservableCollectionExtended<InstructionLineViewModel>(entity.InstructionLines.Select(l => new InstructionLineViewModel(l, this)));
             entity.IsLadder = entity.LadderElements.Any(l => l.ElementType != ProgramElementTypes.None)
                 || !entity.InstructionLines.Any(i => !string.IsNullOrEmpty(i.InstructionLine));
             RenumberLines();
+            InitializeLayout();
         }
 
         public event PropertyChangedEventHandler PropertyChanged;
@@ -198,7 +199,9 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramW
                 Column = cell.Column,
                 Connections = cell.Connection
             };
-            var element = new LadderElementViewModel(entity, this) { IsFloating = isFloating, IsValidated = !isFloating };
+            var element = LadderElementViewModel.Create(entity, this);
+            element.IsFloating = isFloating;
+            element.IsValidated = !isFloating;
             InsertElement(element);
             if (!isFloating)
             {
@@ -482,7 +485,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramW
             {
                 var entities = LadderIlConverter.ToLadder(oldLines.Select(l => l.InstText), ColumnCount);
                 if (entities == null) return null;
-                newLadder = entities.Select(e => new LadderElementViewModel(e, this)).ToList();
+                newLadder = entities.Select(e => LadderElementViewModel.Create(e, this)).ToList();
                 newLines = new List<InstructionLineViewModel>();
             }
             else

@@ -3,26 +3,30 @@ using JaldeMex.Automation.SoMachineBasic.Entities.Program;
 namespace JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.DeviceEntities
 {
     /// <summary>
-    /// Capacities of a controller that the program objects depend on, read from its catalogue
-    /// entry.
+    /// Technical characteristics of a device that the configuration and the program objects
+    /// depend on, read from its catalogue entry.
     /// </summary>
     public class TechnicalConfiguration
     {
         public TechnicalConfiguration()
         {
             GrafcetBitsMax = SoftwareConfiguration.DefaultGrafcetStepCount;
+            InternalRtc = true;
         }
-
-        public int NumberOf1MsTimerBase { get; set; }
-
-        /// <summary>
-        /// The controller has a real-time clock of its own.
-        /// </summary>
-        public bool InternalRtc { get; set; }
 
         /// <summary>
         /// Number of Grafcet step bits (%X0 to %X(GrafcetBitsMax - 1)).
         /// </summary>
         public int GrafcetBitsMax { get; set; }
+
+        /// <summary>
+        /// Whether the device has its own real-time clock.
+        /// </summary>
+        public bool InternalRtc { get; set; }
+
+        /// <summary>
+        /// How many of the first timers (%TM0 upwards) can count with the 1 ms base.
+        /// </summary>
+        public int NumberOf1MsTimerBase { get; set; }
     }
 }

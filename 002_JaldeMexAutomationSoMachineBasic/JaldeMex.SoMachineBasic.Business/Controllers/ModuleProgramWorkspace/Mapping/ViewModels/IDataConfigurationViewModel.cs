@@ -24,10 +24,26 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramW
 
         bool IsValid { get; }
 
+        /// <summary>
+        /// The first fault of the edited values, or null.
+        /// </summary>
+        string Error { get; }
+
         bool Apply();
 
         void Cancel();
 
         void UnsubscribeEvent();
+
+        /// <summary>
+        /// A function block row whose settings can be copied to another row of its kind.
+        /// </summary>
+        bool HasCopyableConfiguration { get; }
+
+        /// <summary>
+        /// Takes the settings (not the address, symbol or comment) of another row of the same kind
+        /// as edits; false when the rows differ in kind.
+        /// </summary>
+        bool CopyConfigurationFrom(IDataConfigurationViewModel source);
     }
 }
