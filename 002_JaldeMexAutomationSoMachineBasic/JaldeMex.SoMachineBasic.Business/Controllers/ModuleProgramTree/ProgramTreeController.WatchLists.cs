@@ -71,6 +71,19 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramT
             TransactionManager.Record(new UndoRedoCommand("Delete watch lists", undo, redo));
         }
 
+        public bool ExtractSelectedWatchListCommandCanExecute()
+        {
+            return AttachedView != null && SelectedWatchListEntities.Count == 1;
+        }
+
+        /// <summary>
+        /// Opens the selected watch list in a window of its own.
+        /// </summary>
+        public void ExtractSelectedWatchListCommandExecute()
+        {
+            AttachedView.ExtractWatchListView(SelectedWatchListEntities[0].Id);
+        }
+
         #endregion
     }
 }
