@@ -161,7 +161,18 @@ namespace Tests.Part002
             _transactions.Undo();
             _transactions.Undo();
             Assert.Equal(new[] { "WatchList0", "WatchList1" }, watchLists.Select(w => w.Name));
+
+            watchLists[1].Items.Add(new JaldeMex.Automation.SoMachineBasic.Entities.Program.WatchListItemEntity { Address = "%M0" });
+            _workspace.WatchListController.SelectWatchList(_workspace.WatchListController.GetWatchListViewModel(watchLists[1].Id), false);
+            _tree.CutSelectedWatchListsCommandExecute();
+            Assert.True(_tree.PasteWatchListCanExecute());
+            _tree.PasteWatchListExecute();
+            _tree.PasteWatchListExecute();
+            Assert.Equal(new[] { "WatchList0", "WatchList1", "WatchList1_1" }, watchLists.Select(w => w.Name));
+            Assert.Equal("%M0", watchLists[2].Items.Single().Address);
+            Assert.NotSame(watchLists[1].Items[0], watchLists[2].Items[0]);
             _context.ApplicationContext.IsLocked = true;
+            Assert.False(_tree.PasteWatchListCanExecute());
             Assert.False(_tree.AddNewWatchListCommandCanExecute());
         }
 

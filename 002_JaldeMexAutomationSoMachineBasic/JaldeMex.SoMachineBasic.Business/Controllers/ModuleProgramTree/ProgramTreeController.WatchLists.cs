@@ -2,8 +2,10 @@ using System;
 using System.Collections.Generic;
 using System.Globalization;
 using System.Linq;
+using JaldeMex.Automation.SoMachineBasic.Business.Helpers;
 using JaldeMex.Automation.SoMachineBasic.Common.CommonCore.UndoRedo.UndoRedoCommands;
 using JaldeMex.Automation.SoMachineBasic.Entities.Program;
+using JaldeMex.Automation.SoMachineBasic.Entities.Program.CopyPaste;
 
 namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramTree
 {
@@ -69,6 +71,56 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramT
             };
             redo();
             TransactionManager.Record(new UndoRedoCommand("Delete watch lists", undo, redo));
+        }
+
+        public bool CopySelectedWatchListsCommandCanExecute()
+        {
+            return SelectedWatchListEntities.Count > 0;
+        }
+
+        public void CopySelectedWatchListsCommandExecute()
+        {
+            ClipboardHelper.SetData(new WatchListCopyPaste(SelectedWatchListEntities));
+        }
+
+        public bool CutSelectedWatchListsCommandCanExecute()
+        {
+            return CopySelectedWatchListsCommandCanExecute() && DeleteSelectedWatchListCommandCanExecute();
+        }
+
+        public void CutSelectedWatchListsCommandExecute()
+        {
+            CopySelectedWatchListsCommandExecute();
+            DeleteSelectedWatchListCommandExecute();
+        }
+
+        public bool PasteWatchListCanExecute()
+        {
+            return CanEdit && ClipboardHelper.GetClipboardType() == typeof(WatchListCopyPaste);
+        }
+
+        /// <summary>
+        /// Adds copies of the watch lists on the clipboard at the end; a name already used gets
+        /// "_1", "_2"... Undo takes them out again.
+        /// </summary>
+        public void PasteWatchListExecute()
+        {
+            var names = new HashSet<string>(Software.WatchLists.Select(w => w.Name), StringComparer.OrdinalIgnoreCase);
+            var pasted = new List<WatchListEntity>();
+            foreach (var watchList in ClipboardHelper.GetData<WatchListCopyPaste>().WatchLists)
+            {
+                var copy = WatchListCopyPaste.Copy(watchList);
+                for (int i = 1; names.Contains(copy.Name); i++)
+                {
+                    copy.Name = string.Format(CultureInfo.InvariantCulture, "{0}_{1}", watchList.Name, i);
+                }
+                names.Add(copy.Name);
+                pasted.Add(copy);
+            }
+            Action redo = () => pasted.ForEach(Software.WatchLists.Add);
+            Action undo = () => pasted.ForEach(w => Software.WatchLists.Remove(w));
+            redo();
+            TransactionManager.Record(new UndoRedoCommand("Paste watch lists", undo, redo));
         }
 
         public bool ExtractSelectedWatchListCommandCanExecute()
