@@ -1,4 +1,8 @@
+using System;
+using System.Collections.Generic;
 using System.Linq;
+using JaldeMex.Automation.SoMachineBasic.Business.Services;
+using JaldeMex.Automation.SoMachineBasic.Common.CommonCore.CopyService;
 using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramTree;
 using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramWorkspace;
 using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramWorkspace.Program.Pou.IlLadder;
@@ -6,6 +10,8 @@ using JaldeMex.Automation.SoMachineBasic.Business.Helpers;
 using JaldeMex.Automation.SoMachineBasic.Common.CommonCore.UndoRedo;
 using JaldeMex.Automation.SoMachineBasic.Entities;
 using JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects;
+using JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.DeviceEntities;
+using JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.IOObjects;
 using JaldeMex.Automation.SoMachineBasic.Entities.Program.Pou;
 using JaldeMex.Automation.SoMachineBasic.Entities.Program.Pou.IlLadder;
 using Xunit;
@@ -135,6 +141,123 @@ namespace Tests.Part002
             Assert.False(_tree.AddNewPouCommandCanExecute());
             Assert.False(_tree.DeleteSelectedPousCommandCanExecute());
             Assert.True(_tree.CopySelectedPousCommandCanExecute());
+        }
+
+        [Fact]
+        public void AddAndDeleteWatchListsThenUndo()
+        {
+            var watchLists = _context.CurrentProject.SoftwareConfiguration.WatchLists;
+            Assert.False(_tree.DeleteSelectedWatchListCommandCanExecute());
+            _tree.AddNewWatchListCommandExecute();
+            _tree.AddNewWatchListCommandExecute();
+            Assert.Equal(new[] { "WatchList0", "WatchList1" }, watchLists.Select(w => w.Name));
+            Assert.Same(watchLists[1], _workspace.WatchListController.SelectedWatchList.Entity);
+
+            _tree.DeleteSelectedWatchListCommandExecute();
+            Assert.Equal(new[] { "WatchList0" }, watchLists.Select(w => w.Name));
+            _tree.AddNewWatchListCommandExecute();
+            Assert.Equal("WatchList1", watchLists[1].Name);
+
+            _transactions.Undo();
+            _transactions.Undo();
+            Assert.Equal(new[] { "WatchList0", "WatchList1" }, watchLists.Select(w => w.Name));
+
+            watchLists[1].Items.Add(new JaldeMex.Automation.SoMachineBasic.Entities.Program.WatchListItemEntity { Address = "%M0" });
+            _workspace.WatchListController.SelectWatchList(_workspace.WatchListController.GetWatchListViewModel(watchLists[1].Id), false);
+            _tree.CutSelectedWatchListsCommandExecute();
+            Assert.True(_tree.PasteWatchListCanExecute());
+            _tree.PasteWatchListExecute();
+            _tree.PasteWatchListExecute();
+            Assert.Equal(new[] { "WatchList0", "WatchList1", "WatchList1_1" }, watchLists.Select(w => w.Name));
+            Assert.Equal("%M0", watchLists[2].Items.Single().Address);
+            Assert.NotSame(watchLists[1].Items[0], watchLists[2].Items[0]);
+            _context.ApplicationContext.IsLocked = true;
+            Assert.False(_tree.PasteWatchListCanExecute());
+            Assert.False(_tree.AddNewWatchListCommandCanExecute());
+        }
+
+        [Fact]
+        public void EventSubroutineIsFoundByNumberOrNameAndItsInputKeepsTheLink()
+        {
+            var project = SoMachineBasicContext.Instance.CurrentProject;
+            var plc = project.HardwareConfiguration.Plc;
+            var oldCpu = plc.Cpu;
+            var eventPou = new EventPou { Name = "Alarm", Number = 4, EventAddress = "%I0.2" };
+            var input = new DigitalInput { Address = "%I0.2", SubroutineNumber = "Alarm" };
+            plc.Cpu = new CpuDeviceObject();
+            plc.Cpu.DigitalInputs.Add(input);
+            project.SoftwareConfiguration.EventPous.Add(eventPou);
+            try
+            {
+                Assert.Same(eventPou, SubroutineHelper.FindSubroutineByName("4", null));
+                Assert.Same(eventPou, SubroutineHelper.FindSubroutineByName("Alarm", project.SoftwareConfiguration));
+                Assert.Null(SubroutineHelper.FindSubroutineByName("5", null));
+
+                eventPou.Name = "Fault";
+                SubroutineHelper.UpdateSubroutineNameInLinkedObject(eventPou);
+                Assert.Equal("4", input.SubroutineNumber);
+                Assert.Same(eventPou, SubroutineHelper.FindSubroutineByName(input.SubroutineNumber, null));
+            }
+            finally
+            {
+                project.SoftwareConfiguration.EventPous.Remove(eventPou);
+                plc.Cpu = oldCpu;
+            }
+        }
+
+        [Fact]
+        public void FreeUnitsAreAssignedToFastAndEventsThenUnassigned()
+        {
+            Assert.False(_tree.AssignFreePouCommandCanExecute());
+            _tree.AddNewFreePouCommandExecute();
+            _tree.AddNewFreePouCommandExecute();
+            var software = _context.CurrentProject.SoftwareConfiguration;
+            var free = software.AllSubroutines.ToList();
+            var view = new TreeView { Answer = free[1] };
+            _tree.AttachedView = view;
+
+            _tree.AssignFreePouCommandExecute();
+            Assert.Equal(free[1].Number, software.FastTask.SubroutineNumber);
+            Assert.Equal(new[] { free[0] }, _tree.UnassignedFreePous);
+
+            view.Answer = free[0];
+            _tree.AssignFreePouCommandExecute("%I0.2");
+            Assert.Equal(free[0].Number, software.EventTasks.Single(t => t.Name == "%I0.2").SubroutineNumber);
+            Assert.False(_tree.AssignFreePouCommandCanExecute());
+
+            _tree.UnassignFreePouCommandExecute(free[1]);
+            Assert.Null(software.FastTask.SubroutineNumber);
+            Assert.False(_tree.UnassignFreePouCommandForFastTaskCanExecute());
+            Assert.True(_tree.UnassignFreePouCommandForEventCanExecute());
+
+            _transactions.Undo();
+            _transactions.Undo();
+            Assert.Empty(software.EventTasks);
+            Assert.Equal(free[1].Number, software.FastTask.SubroutineNumber);
+
+            view.Answer = null;
+            _tree.AssignFreePouCommandExecute("%I0.3");
+            Assert.Empty(software.EventTasks);
+        }
+
+        private sealed class TreeView : IProgramTreeView
+        {
+            public Subroutine Answer { get; set; }
+
+            public Subroutine AskFreePouSelection(IEnumerable<Subroutine> subroutines, Subroutine defaultItem)
+            {
+                return subroutines.Contains(Answer) ? Answer : null;
+            }
+
+            public void BringTreeItemIntoView(object selectedTreeNodeViewModel) { }
+            public void SetFocusInApplicationTreeView() { }
+            public void SetFocusInToolTreeView() { }
+            public bool HasFocus(CopyType copyType) { return false; }
+            public void ExtractWatchListView(Guid watchListEntityId) { }
+            public void CloseAllWatchListViews() { }
+            public bool CanCloseAllWatchListViews() { return false; }
+            public void OpenTraceView() { }
+            public void ShowSubroutineDeletionError(string linkedElement) { }
         }
 
         private sealed class Context : ISoMachineBasicContext
