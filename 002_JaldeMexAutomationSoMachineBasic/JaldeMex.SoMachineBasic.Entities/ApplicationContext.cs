@@ -71,6 +71,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities
             {
                 _operationInProgress = value;
                 OnPropertyChanged("OperationInProgress");
+                OnPropertyChanged("CanEditMetadataObject");
             }
         }
 
@@ -112,7 +113,26 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities
         /// <summary>
         /// True while the project is protected against changes.
         /// </summary>
-        public bool IsLocked { get; set; }
+        public bool IsLocked
+        {
+            get { return _isLocked; }
+            set
+            {
+                _isLocked = value;
+                OnPropertyChanged("IsLocked");
+                OnPropertyChanged("CanEditMetadataObject");
+            }
+        }
+
+        private bool _isLocked;
+
+        /// <summary>
+        /// Names and comments may be edited while the project is not locked and no PLC operation runs.
+        /// </summary>
+        public bool CanEditMetadataObject
+        {
+            get { return !IsLocked && !OperationInProgress; }
+        }
 
         public bool CanEditConfiguration
         {

@@ -21,6 +21,11 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities
 
         bool CanEditProgram { get; }
 
+        /// <summary>
+        /// Names and comments of program objects may be edited; changes are announced by PropertyChanged.
+        /// </summary>
+        bool CanEditMetadataObject { get; }
+
         JaldeMex.Automation.SoMachineBasic.Common.CommonCore.UserNotification.DeviceMessageLevel DisplayStatus { get; set; }
 
         event EventHandler<DisplayStatusEventArgs> DisplayStatusChanged;

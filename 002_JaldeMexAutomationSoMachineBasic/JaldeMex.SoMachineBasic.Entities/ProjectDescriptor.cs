@@ -104,6 +104,25 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities
 
         private ManagementLevel _managementLevel;
 
+        /// <summary>
+        /// True while a password-protected project has not been unlocked: its program can't be copied, cut or pasted.
+        /// </summary>
+        public bool IsPasswordLocked
+        {
+            get { return _isPasswordLocked; }
+            set
+            {
+                if (_isPasswordLocked == value)
+                {
+                    return;
+                }
+                _isPasswordLocked = value;
+                PropertyChanged?.Invoke(this, new PropertyChangedEventArgs("IsPasswordLocked"));
+            }
+        }
+
+        private bool _isPasswordLocked;
+
 
 
         /// <summary>
@@ -121,6 +140,8 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities
             DisplayConfiguration = loaded.DisplayConfiguration;
             DisplayUserLabelsConfiguration = loaded.DisplayUserLabelsConfiguration;
             GlobalProperties = loaded.GlobalProperties;
+            // A protected project stays locked until its password is given again.
+            IsPasswordLocked = GlobalProperties != null && GlobalProperties.ProjectProtection != null && GlobalProperties.ProjectProtection.Active;
             NewProjectLoaded?.Invoke(this, args);
         }
     }

@@ -46,6 +46,14 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Helpers
             return GetData<string[]>() != null;
         }
 
+        /// <summary>
+        /// The copied elements of the type asked (as copy/paste data), else null.
+        /// </summary>
+        public static T GetXmlDataFromClipboard<T>() where T : class
+        {
+            return GetData<T>();
+        }
+
         public static void Clear()
         {
             SetData(null);

@@ -16,6 +16,7 @@ using JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.Events.Program;
 using JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.ModuleProgramTree.ViewModels;
 using JaldeMex.Automation.SoMachineBasic.UI.Presenters.Common;
 using JaldeMex.CustomerSoftware.Pace.ShellToolkit.ViewModel;
+using RelayCommand = JaldeMex.CustomerSoftware.Pace.ShellToolkit.ViewModel.RelayCommand;
 
 namespace JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.ModuleProgramTree
 {

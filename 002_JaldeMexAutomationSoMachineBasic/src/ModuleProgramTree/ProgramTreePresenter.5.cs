@@ -19,6 +19,8 @@ namespace JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.ModuleProgramTree
     using JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.Resources;
     using JaldeMex.Automation.SoMachineBasic.UI.Presenters.Common;
     using SAS = JaldeMex.Automation.SoMachineBasic;
+    using HardwareIcons = JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.Resources.HardwareIcons;
+    using LocalizationResources = JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.Resources.LocalizationResources;
     
     /// <summary>
     /// Program Tree Presenter

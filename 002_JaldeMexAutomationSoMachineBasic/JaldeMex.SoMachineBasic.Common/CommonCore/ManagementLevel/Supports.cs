@@ -42,6 +42,30 @@ namespace JaldeMex.Automation.SoMachineBasic.Common.CommonCore.ManagementLevel
         /// Function block settings can be sent to a connected controller from the digital I/O
         /// level on.
         /// </summary>
+        /// <summary>
+        /// Grafcet charts need the digital I/O level or higher.
+        /// </summary>
+        public static bool SupportsGrafcetPous(this Entities.ManagementLevel level)
+        {
+            return level >= Entities.ManagementLevel.DigitalIOLevel;
+        }
+
+        /// <summary>
+        /// User functions need the highest functional level.
+        /// </summary>
+        public static bool SupportsUdfPous(this Entities.ManagementLevel level)
+        {
+            return level >= Entities.ManagementLevel.AnalogIOLevel;
+        }
+
+        /// <summary>
+        /// User function blocks need the highest functional level.
+        /// </summary>
+        public static bool SupportsUdfbPous(this Entities.ManagementLevel level)
+        {
+            return level >= Entities.ManagementLevel.AnalogIOLevel;
+        }
+
         public static bool SupportsModifConfigFbOnline(this Entities.ManagementLevel level)
         {
             return level >= Entities.ManagementLevel.DigitalIOLevel;

@@ -18,5 +18,13 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramW
         /// The controller of the chart that holds this element.
         /// </summary>
         public GrafcetController GrafcetController { get; set; }
+
+        /// <summary>
+        /// True when the unit edited is the condition of a transition rather than a step's actions.
+        /// </summary>
+        public bool IsTransitionPou
+        {
+            get { return Pou is Entities.Program.Pou.Grafcet.GrafcetTransitionPou; }
+        }
     }
 }

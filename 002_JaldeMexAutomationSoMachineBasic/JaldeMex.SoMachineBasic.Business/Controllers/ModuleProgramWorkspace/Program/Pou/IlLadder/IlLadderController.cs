@@ -693,6 +693,11 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramW
             foreach (var element in Rungs.SelectMany(r => r.LadderElements)) element.IsSelected = false;
         }
 
+        public void UnselectAllIlItems()
+        {
+            foreach (var rung in Rungs) rung.UnSelectAllInstructionsLines();
+        }
+
         public bool CanDeleteSelectedLadderItems()
         {
             return SelectedRung != null && SelectedRung.SelectedElements.Any();
