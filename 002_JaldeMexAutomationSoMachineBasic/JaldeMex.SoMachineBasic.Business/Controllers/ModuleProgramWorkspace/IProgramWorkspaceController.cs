@@ -28,6 +28,40 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramW
 
         RungController GetSelectedRungController();
 
+        ObservableCollection<PouController> SelectedPouControllers { get; }
+
+        System.Collections.Generic.IEnumerable<Program.Pou.IlLadder.IlLadderController> IlLadderControllers { get; }
+
+        System.Collections.Generic.IEnumerable<Program.Pou.Grafcet.GrafcetController> GrafcetControllers { get; }
+
+        void SelectPou(PouController pouController);
+
+        void ToggleSelectionOnPou(PouController pouController);
+
+        WatchListController WatchListController { get; }
+
+        void SelectWatchList(Monitoring.WatchListViewModel watchList, bool addToSelection);
+
+        void ToggleSelectionOnWatchList(Monitoring.WatchListViewModel watchList);
+
+        PouBase AddNewMastPou(LanguageType languageType, int index);
+
+        FreePou AddNewFreePou(LanguageType languageType, int index);
+
+        Entities.Program.Pou.UserFunction.UserFunctionPou AddNewUserFunctionPou(LanguageType languageType, int index);
+
+        Entities.Program.Pou.UserFunctionBlock.UserFunctionBlockPou AddNewUserFunctionBlockPou(LanguageType languageType, int index);
+
+        void PastePousToMast(int index);
+
+        void PastePousToFree(int index);
+
+        void PastePousToEvent(string eventAddress, int index);
+
+        void PastePousToUserFunction(int index);
+
+        void PastePousToUserFunctionBlockPou(int index);
+
         ObservableCollection<IDataConfigurationViewModel> SelectedDataObjects { get; }
 
         string SearchText { get; set; }

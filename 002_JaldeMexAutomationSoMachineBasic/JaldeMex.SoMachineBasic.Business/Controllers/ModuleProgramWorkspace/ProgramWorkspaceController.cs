@@ -101,6 +101,20 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramW
             }
         }
 
+        /// <summary>
+        /// Ctrl-click on a watch list in the tree: toggles it in the selection and shows the watch list view.
+        /// </summary>
+        public void ToggleSelectionOnWatchList(Monitoring.WatchListViewModel watchList)
+        {
+            WatchListController.ToggleSelectionOnWatchList(watchList);
+            if (WatchListController.SelectedWatchList != null)
+            {
+                SelectedProgramTreeItemType = ProgramTreeItemType.WatchList;
+                SelectedProgramTreeItemName = WatchListController.SelectedWatchList.Entity.Name;
+                DisplayView(WorkspaceViewType.WatchList);
+            }
+        }
+
         public ProgramTreeItemType SelectedProgramTreeItemType { get; set; }
 
         public string SelectedProgramTreeItemName { get; set; }

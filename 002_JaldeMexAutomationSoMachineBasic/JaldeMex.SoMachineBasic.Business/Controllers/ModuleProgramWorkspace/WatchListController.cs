@@ -157,6 +157,29 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramW
         }
 
         /// <summary>
+        /// Adds the list to the selection or takes it out (the selected list then becomes the first one left).
+        /// </summary>
+        public void ToggleSelectionOnWatchList(WatchListViewModel watchList)
+        {
+            if (watchList == null)
+            {
+                return;
+            }
+            if (SelectedWatchLists.Remove(watchList))
+            {
+                if (SelectedWatchList == watchList)
+                {
+                    SelectedWatchList = SelectedWatchLists.FirstOrDefault();
+                }
+            }
+            else
+            {
+                SelectedWatchLists.Add(watchList);
+                SelectedWatchList = watchList;
+            }
+        }
+
+        /// <summary>
         /// An operand (%M0, %MW3:X2, %TM1.Q, ...) not yet in the shown watch list.
         /// </summary>
         public bool AddNewObjectToWatchListCommandCanExecute(string address)
