@@ -15,6 +15,7 @@ namespace JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.ModuleProgramTree
   using JaldeMex.Automation.SoMachineBasic.Entities.Program.CopyPaste;
   using JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.ModuleProgramTree.ProgramTreeView;
   using JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.ModuleProgramTree.ViewModels;
+  using ManagementLevel = JaldeMex.Automation.SoMachineBasic.Common.CommonCore.ManagementLevel;
 
   public partial class ProgramTreePresenter : ProgramTreeController, ITextBoxEditionMode, ICopyService
   {   

@@ -17,6 +17,7 @@ using JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.ModuleProgramTree.Vie
 using JaldeMex.Automation.SoMachineBasic.UI.Presenters.Common;
 using JaldeMex.CustomerSoftware.Pace.ShellToolkit.ViewModel;
 using RelayCommand = JaldeMex.CustomerSoftware.Pace.ShellToolkit.ViewModel.RelayCommand;
+using ManagementLevel = JaldeMex.Automation.SoMachineBasic.Common.CommonCore.ManagementLevel;
 
 namespace JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.ModuleProgramTree
 {

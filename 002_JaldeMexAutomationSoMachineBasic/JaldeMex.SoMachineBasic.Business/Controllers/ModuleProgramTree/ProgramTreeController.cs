@@ -59,6 +59,23 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramT
 
         public ProgramWorkspaceController ProgramController { get; private set; }
 
+        /// <summary>The project is not locked by its protection.</summary>
+        public bool IsNotProtected
+        {
+            get { return ProgramController.IsNotProtected; }
+        }
+
+        /// <summary>
+        /// Raised by the tree when a node's renaming box opens or closes; listeners subscribe through TextBoxEditionChanging.
+        /// </summary>
+        protected EventHandler<TextBoxEditionModeEventArgs> RenamingModeChanged;
+
+        public event EventHandler<TextBoxEditionModeEventArgs> TextBoxEditionChanging
+        {
+            add { RenamingModeChanged += value; }
+            remove { RenamingModeChanged -= value; }
+        }
+
         /// <summary>
         /// The view of the tree, asked for focus, watch-list windows and choices; null without a view.
         /// </summary>

@@ -36,6 +36,8 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramW
 
         void SelectPou(PouController pouController);
 
+        void SelectPou(PouController pouController, bool addToSelection);
+
         void ToggleSelectionOnPou(PouController pouController);
 
         WatchListController WatchListController { get; }

@@ -81,6 +81,28 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramW
         }
 
         /// <summary>
+        /// Selects a unit; with <paramref name="addToSelection"/> the units selected before stay selected (shift-click).
+        /// </summary>
+        public void SelectPou(PouController pouController, bool addToSelection)
+        {
+            if (!addToSelection || pouController == null)
+            {
+                SelectPou(pouController);
+                return;
+            }
+            if (!_selectedPouControllers.Contains(pouController))
+            {
+                _selectedPouControllers.Add(pouController);
+            }
+            if (_selectedPouController != pouController)
+            {
+                RaisePropertyChanged("SelectedPouControllerChanging");
+                _selectedPouController = pouController;
+                RaisePropertyChanged("SelectedPouController");
+            }
+        }
+
+        /// <summary>
         /// Adds a unit to the selection or takes it out (control-click).
         /// </summary>
         public void ToggleSelectionOnPou(PouController pouController)

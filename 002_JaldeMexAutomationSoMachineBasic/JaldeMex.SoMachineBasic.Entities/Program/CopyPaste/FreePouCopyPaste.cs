@@ -12,5 +12,10 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.Program.CopyPaste
             : base(pous)
         {
         }
+
+        public IList<PouBase> FreePous
+        {
+            get { return Pous; }
+        }
     }
 }
