@@ -26,6 +26,12 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramW
         /// </summary>
         PouController GetPouController(System.Guid pouId);
 
+        Program.Pou.Grafcet.GrafcetController GetPouController(GrafcetPou pou);
+
+        Program.Pou.UserFunction.UserFunctionPouController GetPouController(Entities.Program.Pou.UserFunction.UserFunctionPou pou);
+
+        Program.Pou.UserFunctionBlock.UserFunctionBlockPouController GetPouController(Entities.Program.Pou.UserFunctionBlock.UserFunctionBlockPou pou);
+
         RungController GetSelectedRungController();
 
         ObservableCollection<PouController> SelectedPouControllers { get; }

@@ -24,6 +24,14 @@ namespace JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.ModuleProgramTree
             UpdateTextBefore();
         }
 
+        /// <summary>
+        /// The editor of the transition condition that holds the rung.
+        /// </summary>
+        public IlLadderController PouController
+        {
+            get { return IlLadderPouController; }
+        }
+
         protected override void OnRungPropertyChanged(object sender, PropertyChangedEventArgs e)
         {
             var rungEntity = sender as RungEntity;
