@@ -26,7 +26,49 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramW
         /// </summary>
         PouController GetPouController(System.Guid pouId);
 
+        Program.Pou.Grafcet.GrafcetController GetPouController(GrafcetPou pou);
+
+        Program.Pou.UserFunction.UserFunctionPouController GetPouController(Entities.Program.Pou.UserFunction.UserFunctionPou pou);
+
+        Program.Pou.UserFunctionBlock.UserFunctionBlockPouController GetPouController(Entities.Program.Pou.UserFunctionBlock.UserFunctionBlockPou pou);
+
         RungController GetSelectedRungController();
+
+        ObservableCollection<PouController> SelectedPouControllers { get; }
+
+        System.Collections.Generic.IEnumerable<Program.Pou.IlLadder.IlLadderController> IlLadderControllers { get; }
+
+        System.Collections.Generic.IEnumerable<Program.Pou.Grafcet.GrafcetController> GrafcetControllers { get; }
+
+        void SelectPou(PouController pouController);
+
+        void SelectPou(PouController pouController, bool addToSelection);
+
+        void ToggleSelectionOnPou(PouController pouController);
+
+        WatchListController WatchListController { get; }
+
+        void SelectWatchList(Monitoring.WatchListViewModel watchList, bool addToSelection);
+
+        void ToggleSelectionOnWatchList(Monitoring.WatchListViewModel watchList);
+
+        PouBase AddNewMastPou(LanguageType languageType, int index);
+
+        FreePou AddNewFreePou(LanguageType languageType, int index);
+
+        Entities.Program.Pou.UserFunction.UserFunctionPou AddNewUserFunctionPou(LanguageType languageType, int index);
+
+        Entities.Program.Pou.UserFunctionBlock.UserFunctionBlockPou AddNewUserFunctionBlockPou(LanguageType languageType, int index);
+
+        void PastePousToMast(int index);
+
+        void PastePousToFree(int index);
+
+        void PastePousToEvent(string eventAddress, int index);
+
+        void PastePousToUserFunction(int index);
+
+        void PastePousToUserFunctionBlockPou(int index);
 
         ObservableCollection<IDataConfigurationViewModel> SelectedDataObjects { get; }
 
