@@ -201,6 +201,24 @@ namespace Tests.Part002
         }
 
         [Fact]
+        public void CrossReferencesFromAGridListTheRungsThatUseTheAddressOrOneOfItsBits()
+        {
+            var pou = new IlLadderPou { Name = "Main" };
+            foreach (var line in new[] { "LD %M1", "LD %MW3:X2", "LD %MW30" })
+            {
+                var rung = new RungEntity { IsLadder = false };
+                rung.InstructionLines.Add(new InstructionLineEntity { InstructionLine = line });
+                pou.RungEntities.Add(rung);
+            }
+            _context.CurrentProject.SoftwareConfiguration.Pous.Add(pou);
+
+            _controller.ShowCrossRefFromGridsCommandExecute("%mw3");
+            Assert.Equal(new[] { 1 }, _controller.CrossReferences.Select(r => r.Value));
+            Assert.Equal("Main", _controller.CrossReferences[0].Key);
+            Assert.False(_controller.ShowCrossRefFromGridsCommandCanExecute("MW3"));
+        }
+
+        [Fact]
         public void ConvertAllTurnsEveryLadderRungOfTheProjectToIlAsOneUndoStep()
         {
             foreach (var name in new[] { "Main", "Sub" })

@@ -15,5 +15,8 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.FunctionBlocks.
         }
 
         public IList<UserFunctionBlockOutput> Outputs { get; private set; }
+
+        /// <summary>The name of the user function block POU this is an instance of.</summary>
+        public string UserDefineFunctionPouName { get; set; }
     }
 }

@@ -15,6 +15,8 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.IOObjects.Enums
         Pls = PLS,
         Pwm = PWM,
         Pto = PTO,
-        FrequencyGenerator = FREQGEN
+        FrequencyGenerator = FREQGEN,
+        Frequency = FREQGEN,
+        PulseTrain = PLS
     }
 }

@@ -1,0 +1,47 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using JaldeMex.Automation.SoMachineBasic.Entities.Program.Pou.IlLadder;
+
+namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramWorkspace
+{
+    /// <summary>
+    /// Cross references: the rungs of the project's POUs that use an address.
+    /// </summary>
+    public partial class ProgramWorkspaceController
+    {
+        private IList<KeyValuePair<string, int>> _crossReferences = new List<KeyValuePair<string, int>>();
+
+        /// <summary>The last references searched: POU name and rung index (from 0).</summary>
+        public IList<KeyValuePair<string, int>> CrossReferences
+        {
+            get { return _crossReferences; }
+            private set { _crossReferences = value; RaisePropertyChanged("CrossReferences"); }
+        }
+
+        /// <summary>The rungs of every IL/Ladder POU whose operands hold the address (a bit of a word counts).</summary>
+        public IList<KeyValuePair<string, int>> GetCrossReferences(string address)
+        {
+            var key = address.Trim().ToUpperInvariant();
+            return CurrentProject.SoftwareConfiguration.Pous.OfType<IlLadderPou>()
+                .SelectMany(p => p.RungEntities.Select((r, i) => new { Pou = p, Rung = r, Index = i }))
+                .Where(x => GetRungOperands(x.Rung).Any(o => o == key || o.StartsWith(key + ":X", StringComparison.Ordinal)))
+                .Select(x => new KeyValuePair<string, int>(x.Pou.Name, x.Index))
+                .ToList();
+        }
+
+        public bool ShowCrossRefFromGridsCommandCanExecute(string address)
+        {
+            return !string.IsNullOrWhiteSpace(address) && address.Trim().StartsWith("%", StringComparison.Ordinal);
+        }
+
+        /// <summary>Searches the references of the address chosen in a mapping grid.</summary>
+        public void ShowCrossRefFromGridsCommandExecute(string address)
+        {
+            if (ShowCrossRefFromGridsCommandCanExecute(address))
+            {
+                CrossReferences = GetCrossReferences(address);
+            }
+        }
+    }
+}
