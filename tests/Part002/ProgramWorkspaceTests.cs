@@ -219,6 +219,29 @@ namespace Tests.Part002
         }
 
         [Fact]
+        public void OnlineLadderChangesNeedAConnectedControllerAndAreUndoneBackToItsLadder()
+        {
+            var link = new JaldeMex.Automation.SoMachineBasic.Business.Services.ConnectionPollingService();
+            _controller.Connection = link;
+            var pou = new IlLadderPou { Name = "Main" };
+            _context.CurrentProject.SoftwareConfiguration.Pous.Add(pou);
+            var ladder = (IlLadderController)_controller.GetPouController(pou);
+            ladder.AddNewRungCommandExecute();
+            Assert.False(_controller.SendLadderChangesExecute());
+
+            link.SimulateController(new JaldeMex.Automation.SoMachineBasic.Business.Services.SimulatedController("PLC1", "CPU24") { State = PlcStates.Stopped });
+            Assert.True(link.Connect(link.ScanDevices()[0]));
+            Assert.False(_controller.HasLadderChanges);
+            ladder.AddNewRungCommandExecute();
+            ladder.AddNewRungCommandExecute();
+            Assert.True(_controller.SendLadderChangesCanExecute());
+
+            _controller.UndoLadderChangesExecute();
+            Assert.Single(pou.RungEntities);
+            Assert.False(_controller.HasLadderChanges);
+        }
+
+        [Fact]
         public void ConvertAllTurnsEveryLadderRungOfTheProjectToIlAsOneUndoStep()
         {
             foreach (var name in new[] { "Main", "Sub" })

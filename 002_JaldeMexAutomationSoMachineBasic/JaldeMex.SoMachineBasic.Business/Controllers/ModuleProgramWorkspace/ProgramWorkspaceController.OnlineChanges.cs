@@ -1,0 +1,91 @@
+using System;
+using System.Linq;
+using JaldeMex.Automation.SoMachineBasic.Business.Services;
+using JaldeMex.Automation.SoMachineBasic.Entities.Program.Pou.IlLadder;
+
+namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramWorkspace
+{
+    /// <summary>
+    /// Online changes of the ladder: the rungs edited while connected are sent to the controller
+    /// or undone back to what the controller holds. The controller is reached through
+    /// ConnectionPollingService (a stand-in that refuses every exchange when nothing is connected).
+    /// </summary>
+    public partial class ProgramWorkspaceController
+    {
+        private string _ladderInController;
+        private ConnectionPollingService _connection;
+
+        /// <summary>The link to the controller (the application's one unless set).</summary>
+        public ConnectionPollingService Connection
+        {
+            get { return _connection ?? ConnectionPollingService.Instance; }
+            set { _connection = value; }
+        }
+
+        /// <summary>The operands of every rung of the project, POU by POU: what an online change alters.</summary>
+        private string LadderSignature
+        {
+            get
+            {
+                return string.Join("\n", CurrentProject.SoftwareConfiguration.Pous.OfType<IlLadderPou>()
+                    .Select(p => p.Name + ":" + string.Join("|", p.RungEntities.Select(r => string.Join(" ", GetRungOperands(r))))));
+            }
+        }
+
+        /// <summary>The ladder differs from the one the connected controller holds (taken when first asked while connected).</summary>
+        public bool HasLadderChanges
+        {
+            get
+            {
+                if (!Connection.IsConnected)
+                {
+                    _ladderInController = null;
+                    return false;
+                }
+                if (_ladderInController == null)
+                {
+                    _ladderInController = LadderSignature;
+                }
+                return _ladderInController != LadderSignature;
+            }
+        }
+
+        public bool SendLadderChangesCanExecute()
+        {
+            return !ApplicationContext.IsLocked && HasLadderChanges;
+        }
+
+        /// <summary>Writes the application with the changes; refused (false) when no controller accepts it.</summary>
+        public bool SendLadderChangesExecute()
+        {
+            if (!SendLadderChangesCanExecute())
+            {
+                return false;
+            }
+            try
+            {
+                Connection.WriteApplication(CurrentProject.Name ?? string.Empty);
+            }
+            catch (InvalidOperationException)
+            {
+                return false;
+            }
+            _ladderInController = LadderSignature;
+            return true;
+        }
+
+        public bool UndoLadderChangesCanExecute()
+        {
+            return HasLadderChanges && TransactionManager.CanUndo;
+        }
+
+        /// <summary>Undoes the edits until the ladder is again the one the controller holds.</summary>
+        public void UndoLadderChangesExecute()
+        {
+            while (UndoLadderChangesCanExecute())
+            {
+                TransactionManager.Undo();
+            }
+        }
+    }
+}
