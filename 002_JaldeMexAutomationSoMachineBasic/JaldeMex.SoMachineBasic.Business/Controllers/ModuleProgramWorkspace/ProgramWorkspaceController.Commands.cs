@@ -58,5 +58,11 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramW
         {
             AreRungsInformationsHidden = !AreRungsInformationsHidden;
         }
+
+        /// <summary>Logs an error of the workspace.</summary>
+        public void LogError(string message)
+        {
+            Common.CommonCore.Log.LoggerManager.Get(GetType().Name).LogError(message);
+        }
     }
 }

@@ -18,5 +18,10 @@ namespace JaldeMex.Automation.SoMachineBasic.Common.CommonCore.Log
         {
             Trace.TraceWarning("{0}: {1}", Name, message);
         }
+
+        public void LogError(string message)
+        {
+            Trace.TraceError("{0}: {1}", Name, message);
+        }
     }
 }
