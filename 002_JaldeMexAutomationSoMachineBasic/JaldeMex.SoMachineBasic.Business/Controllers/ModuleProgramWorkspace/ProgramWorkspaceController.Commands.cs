@@ -64,5 +64,20 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramW
         {
             Common.CommonCore.Log.LoggerManager.Get(GetType().Name).LogError(message);
         }
+
+        public bool UnlockUserFunctionCanExecute()
+        {
+            var userFunction = SelectedPouController as Program.Pou.UserFunction.UserFunctionPouController;
+            return userFunction != null && userFunction.IsLocked && !ApplicationContext.IsLocked;
+        }
+
+        /// <summary>Lifts the lock of the user function shown, unless the project itself is protected.</summary>
+        public void UnlockUserFunctionExecute()
+        {
+            if (UnlockUserFunctionCanExecute())
+            {
+                SelectedPouController.IsLocked = false;
+            }
+        }
     }
 }
