@@ -43,5 +43,32 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramW
                 CrossReferences = GetCrossReferences(address);
             }
         }
+
+        /// <summary>The address of the one ladder element selected in the rung shown, or null.</summary>
+        private string SelectedLadderAddress
+        {
+            get
+            {
+                var rung = GetSelectedRungController();
+                var elements = rung == null ? new List<Ladder.ViewModels.LadderElementViewModel>() : rung.SelectedElements.ToList();
+                var match = elements.Count == 1 && elements[0].Descriptor != null ? RungOperand.Match(elements[0].Descriptor) : null;
+                return match != null && match.Success ? match.Value.ToUpperInvariant() : null;
+            }
+        }
+
+        public bool ShowCrossRefFromLadderCommandCanExecute()
+        {
+            return SelectedLadderAddress != null;
+        }
+
+        /// <summary>Searches the references of the address of the ladder element selected.</summary>
+        public void ShowCrossRefFromLadderCommandExecute()
+        {
+            var address = SelectedLadderAddress;
+            if (address != null)
+            {
+                CrossReferences = GetCrossReferences(address);
+            }
+        }
     }
 }
