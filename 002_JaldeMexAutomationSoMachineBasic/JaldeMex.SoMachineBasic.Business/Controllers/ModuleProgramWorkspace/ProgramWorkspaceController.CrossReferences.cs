@@ -70,5 +70,31 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramW
                 CrossReferences = GetCrossReferences(address);
             }
         }
+
+        /// <summary>The user function block POU of the instance selected in the ladder, or null.</summary>
+        private Entities.Program.Pou.PouBase SelectedUdfbDefinition
+        {
+            get
+            {
+                var address = SelectedLadderAddress;
+                var instance = address == null ? null : Context.PlcObjects.GetPlcObject(address, false, true) as Entities.PLCObjects.FunctionBlocks.UserDefineFunctionBlock.UserDefineFunctionBlock;
+                return instance == null ? null : CurrentProject.SoftwareConfiguration.Pous.FirstOrDefault(p => string.Equals(p.Name, instance.UserDefineFunctionPouName, StringComparison.OrdinalIgnoreCase));
+            }
+        }
+
+        public bool GoToUdfbDefinitionFromLadderCommandCanExecute()
+        {
+            return SelectedUdfbDefinition != null;
+        }
+
+        /// <summary>Opens the POU defining the user function block instance selected in the ladder.</summary>
+        public void GoToUdfbDefinitionFromLadderCommandExecute()
+        {
+            var pou = SelectedUdfbDefinition;
+            if (pou != null)
+            {
+                OpenPou(pou);
+            }
+        }
     }
 }
