@@ -22,6 +22,7 @@ namespace JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.ModuleProgramWork
 	using JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.IOObjects.Enums;
 	using JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.Behaviors;
 	using JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.Events.Program;
+	using JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.ModuleProgramWorkspace.ProgramEditor.Grafcet;
 	using JaldeMex.Automation.SoMachineBasic.UI.Presenters.Common;
 	using JaldeMex.CustomerSoftware.Pace.ShellToolkit.ViewModel;
 	using RelayCommand = JaldeMex.CustomerSoftware.Pace.ShellToolkit.ViewModel.RelayCommand;

@@ -247,6 +247,60 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramW
             RaisePropertyChanged("HasMappingChanges");
         }
 
+        public bool CancelAllCommandCanExecute()
+        {
+            return HasMappingChanges;
+        }
+
+        /// <summary>The edited row selected when it is of that kind and differs from its object, else null.</summary>
+        private IDataConfigurationViewModel EditedSelected<T>() where T : class, IDataConfigurationViewModel
+        {
+            var vm = SelectedDataObjectVm as T;
+            return vm != null && vm.DeepDirty ? vm : null;
+        }
+
+        /// <summary>Writes the selected row to its object when valid, else keeps its fault in MappingError.</summary>
+        private void ApplySelected(IDataConfigurationViewModel vm)
+        {
+            if (vm == null)
+            {
+                return;
+            }
+            MappingError = vm.IsValid ? null : vm.Error;
+            if (vm.IsValid)
+            {
+                vm.Apply();
+            }
+            RaisePropertyChanged("MappingError");
+            RaisePropertyChanged("HasMappingChanges");
+        }
+
+        private void CancelSelected(IDataConfigurationViewModel vm)
+        {
+            if (vm != null)
+            {
+                vm.Cancel();
+                MappingError = null;
+                RaisePropertyChanged("HasMappingChanges");
+            }
+        }
+
+        public bool ApplySelectedPidCommandCanExecute() { return EditedSelected<PidViewModel>() != null; }
+
+        public void ApplySelectedPidCommandExecute() { ApplySelected(EditedSelected<PidViewModel>()); }
+
+        public bool CancelSelectedPidCommandCanExecute() { return EditedSelected<PidViewModel>() != null; }
+
+        public void CancelSelectedPidCommandExecute() { CancelSelected(EditedSelected<PidViewModel>()); }
+
+        public bool ApplySelectedDrumCommandCanExecute() { return EditedSelected<DrumViewModel>() != null; }
+
+        public void ApplySelectedDrumCommandExecute() { ApplySelected(EditedSelected<DrumViewModel>()); }
+
+        public bool CancelSelectedDrumCommandCanExecute() { return EditedSelected<DrumViewModel>() != null; }
+
+        public void CancelSelectedDrumCommandExecute() { CancelSelected(EditedSelected<DrumViewModel>()); }
+
         public void CancelAllCommandExecute(ProgramTreeItemType mappingType)
         {
             if (mappingType != SelectedMappingType)
