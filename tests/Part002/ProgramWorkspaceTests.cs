@@ -227,7 +227,7 @@ namespace Tests.Part002
             _context.CurrentProject.SoftwareConfiguration.Pous.Add(pou);
             var ladder = (IlLadderController)_controller.GetPouController(pou);
             ladder.AddNewRungCommandExecute();
-            Assert.False(_controller.SendLadderChangesExecute());
+            Assert.False(_controller.SendLadderChangesCanExecute());
 
             link.SimulateController(new JaldeMex.Automation.SoMachineBasic.Business.Services.SimulatedController("PLC1", "CPU24") { State = PlcStates.Stopped });
             Assert.True(link.Connect(link.ScanDevices()[0]));

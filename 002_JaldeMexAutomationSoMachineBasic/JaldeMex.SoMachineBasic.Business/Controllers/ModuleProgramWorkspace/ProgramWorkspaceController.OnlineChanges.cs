@@ -55,23 +55,22 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramW
             return !ApplicationContext.IsLocked && HasLadderChanges;
         }
 
-        /// <summary>Writes the application with the changes; refused (false) when no controller accepts it.</summary>
-        public bool SendLadderChangesExecute()
+        /// <summary>Writes the application with the changes; a refusal of the controller is logged and the changes stay pending.</summary>
+        public void SendLadderChangesExecute()
         {
             if (!SendLadderChangesCanExecute())
             {
-                return false;
+                return;
             }
             try
             {
                 Connection.WriteApplication(CurrentProject.Name ?? string.Empty);
+                _ladderInController = LadderSignature;
             }
-            catch (InvalidOperationException)
+            catch (InvalidOperationException e)
             {
-                return false;
+                LogError(e.Message);
             }
-            _ladderInController = LadderSignature;
-            return true;
         }
 
         public bool UndoLadderChangesCanExecute()
