@@ -58,5 +58,26 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramW
         {
             AreRungsInformationsHidden = !AreRungsInformationsHidden;
         }
+
+        /// <summary>Logs an error of the workspace.</summary>
+        public void LogError(string message)
+        {
+            Common.CommonCore.Log.LoggerManager.Get(GetType().Name).LogError(message);
+        }
+
+        public bool UnlockUserFunctionCanExecute()
+        {
+            var userFunction = SelectedPouController as Program.Pou.UserFunction.UserFunctionPouController;
+            return userFunction != null && userFunction.IsLocked && !ApplicationContext.IsLocked;
+        }
+
+        /// <summary>Lifts the lock of the user function shown, unless the project itself is protected.</summary>
+        public void UnlockUserFunctionExecute()
+        {
+            if (UnlockUserFunctionCanExecute())
+            {
+                SelectedPouController.IsLocked = false;
+            }
+        }
     }
 }
