@@ -194,5 +194,10 @@ namespace JaldeMex.Automation.SoMachineBasic.Common.CommonResources
         {
             get { return ResourceManager.GetString("assistantIWConfiguration", Culture); }
         }
+
+        public static string TransitionNodeName
+        {
+            get { return ResourceManager.GetString("TransitionNodeName", Culture); }
+        }
     }
 }

@@ -405,7 +405,16 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramW
         /// </summary>
         public void ExportWatchlistCommandExecute()
         {
-            foreach (var watchList in CurrentProject.SoftwareConfiguration.WatchLists)
+            ExportWatchLists(CurrentProject.SoftwareConfiguration.WatchLists, WatchlistExportDirectory);
+            CloseWatchlistCommandExecute();
+        }
+
+        /// <summary>
+        /// Writes each watch list to "name.csv" in the folder, one address per line.
+        /// </summary>
+        public void ExportWatchLists(IEnumerable<WatchListEntity> watchListsToExport, string directory)
+        {
+            foreach (var watchList in watchListsToExport)
             {
                 var lines = new List<string>();
                 if (IncludeWatchlistHeaders)
@@ -413,9 +422,25 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramW
                     lines.Add("Address;Symbol");
                 }
                 lines.AddRange(watchList.Items.Select(i => i.Address + ";" + (i.Symbol ?? string.Empty)));
-                File.WriteAllLines(Path.Combine(WatchlistExportDirectory, watchList.Name + ".csv"), lines);
+                File.WriteAllLines(Path.Combine(directory, watchList.Name + ".csv"), lines);
             }
-            CloseWatchlistCommandExecute();
+        }
+
+        /// <summary>
+        /// Reads the items of a watch list file; lines that are not addresses, such as a header, are skipped.
+        /// </summary>
+        public static IList<WatchListItemEntity> ReadWatchListItems(string filePath)
+        {
+            var items = new List<WatchListItemEntity>();
+            foreach (var line in File.ReadAllLines(filePath))
+            {
+                var cells = line.Split(';', ',', '\t');
+                if (cells[0].Trim().StartsWith("%"))
+                {
+                    items.Add(new WatchListItemEntity { Address = cells[0].Trim(), Symbol = cells.Length > 1 ? cells[1].Trim() : null });
+                }
+            }
+            return items;
         }
 
         public bool ImportWatchlistCommandCanExecute()
@@ -430,26 +455,31 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramW
         /// </summary>
         public void ImportWatchlistCommandExecute()
         {
+            ImportWatchListFile(WatchlistImportFilePath);
+            CloseWatchlistCommandExecute();
+        }
+
+        /// <summary>
+        /// Adds the file as a watch list named after it (a name taken already gets a number). Undo removes it.
+        /// </summary>
+        public WatchListEntity ImportWatchListFile(string filePath)
+        {
             var watchLists = CurrentProject.SoftwareConfiguration.WatchLists;
-            var baseName = Path.GetFileNameWithoutExtension(WatchlistImportFilePath);
+            var baseName = Path.GetFileNameWithoutExtension(filePath);
             var name = baseName;
             for (int i = 1; watchLists.Any(w => w.Name == name); i++)
             {
                 name = baseName + "_" + i;
             }
             var watchList = new WatchListEntity { Name = name };
-            foreach (var line in File.ReadAllLines(WatchlistImportFilePath))
+            foreach (var item in ReadWatchListItems(filePath))
             {
-                var cells = line.Split(';', ',', '\t');
-                if (cells[0].Trim().StartsWith("%"))
-                {
-                    watchList.Items.Add(new WatchListItemEntity { Address = cells[0].Trim(), Symbol = cells.Length > 1 ? cells[1].Trim() : null });
-                }
+                watchList.Items.Add(item);
             }
             watchLists.Add(watchList);
             TransactionManager.Record(new UndoRedoCommand("Import watch list " + name,
                 () => watchLists.Remove(watchList), () => watchLists.Add(watchList)));
-            CloseWatchlistCommandExecute();
+            return watchList;
         }
 
         public bool CloseWatchlistCommandCanExecute()

@@ -33,7 +33,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramW
         private ICommand _deleteInstructionsCommand;
         private ICommand _insertNewLineCommand;
 
-        public RungController(PouController pouController, RungEntity entity)
+        public RungController(IlLadderController pouController, RungEntity entity)
         {
             PouController = pouController;
             Entity = entity;
@@ -71,7 +71,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramW
 
         public event EventHandler InstructionsChanged;
 
-        public PouController PouController { get; private set; }
+        public IlLadderController PouController { get; private set; }
 
         public RungEntity Entity { get; private set; }
 

@@ -1,18 +1,14 @@
-using System.ComponentModel;
-
 namespace JaldeMex.Automation.SoMachineBasic.Entities.Program.Pou
 {
     /// <summary>
     /// What every program organization unit shows: its name, description and its number in its
     /// task (PouIndex, from 1), with change notification.
     /// </summary>
-    public abstract class ProgramOrganizationUnits : EntityId, INotifyPropertyChanged
+    public abstract class ProgramOrganizationUnits : BaseEntity
     {
         private string _name;
         private string _description;
         private int _pouIndex;
-
-        public event PropertyChangedEventHandler PropertyChanged;
 
         public string Name
         {
@@ -45,7 +41,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.Program.Pou
         protected ProgramOrganizationUnits CloneUnit()
         {
             var clone = (ProgramOrganizationUnits)MemberwiseClone();
-            clone.PropertyChanged = null;
+            clone.ClearPropertyChangedListeners();
             clone.Id = System.Guid.NewGuid();
             return clone;
         }
@@ -56,15 +52,6 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.Program.Pou
             {
                 field = value;
                 OnPropertyChanged(propertyName);
-            }
-        }
-
-        protected void OnPropertyChanged(string propertyName)
-        {
-            var handler = PropertyChanged;
-            if (handler != null)
-            {
-                handler(this, new PropertyChangedEventArgs(propertyName));
             }
         }
     }

@@ -1,0 +1,109 @@
+using System.IO;
+using System.Linq;
+using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramWorkspace;
+using JaldeMex.Automation.SoMachineBasic.Entities.Program;
+using JaldeMex.Automation.SoMachineBasic.Entities.Program.Pou;
+
+namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramTree
+{
+    public partial class ProgramTreeController
+    {
+        #region Watch lists import/export
+
+        protected bool ExportSelectedWatchListsCanExecute()
+        {
+            return ProgramController.AttachedView != null && SelectedWatchListEntities.Count > 0;
+        }
+
+        /// <summary>
+        /// Writes the selected watch lists as CSV files to the folder the user picks.
+        /// </summary>
+        protected void ExportSelectedWatchListsExecute()
+        {
+            var directory = ProgramController.AttachedView.GetDirectoryPath();
+            if (directory != null)
+            {
+                ProgramController.ExportWatchLists(SelectedWatchListEntities, directory);
+            }
+        }
+
+        protected bool ExportAllWatchListsCommandCanExecute()
+        {
+            return ProgramController.AttachedView != null && Software.WatchLists.Count > 0;
+        }
+
+        protected void ExportAllWatchListsCommandExecute()
+        {
+            var directory = ProgramController.AttachedView.GetDirectoryPath();
+            if (directory != null)
+            {
+                ProgramController.ExportWatchLists(Software.WatchLists, directory);
+            }
+        }
+
+        protected bool ImportSelectedWatchListsCanExecute()
+        {
+            return CanEdit && ProgramController.AttachedView != null && SelectedWatchListEntities.Count == 1;
+        }
+
+        /// <summary>
+        /// Adds the objects of the CSV file the user picks that the selected watch list lacks to its end.
+        /// </summary>
+        protected void ImportSelectedWatchListsExecute()
+        {
+            var file = ProgramController.AttachedView.GetFilePath();
+            if (file == null)
+            {
+                return;
+            }
+            var watchList = SelectedWatchListEntities[0];
+            var added = ProgramWorkspaceController.ReadWatchListItems(file)
+                .Where(i => !watchList.Items.Any(w => string.Equals(w.Address, i.Address, System.StringComparison.OrdinalIgnoreCase))).ToList();
+            added.ForEach(watchList.Items.Add);
+            TransactionManager.Record(new Common.CommonCore.UndoRedo.UndoRedoCommands.UndoRedoCommand("Import watch list items",
+                () => added.ForEach(i => watchList.Items.Remove(i)), () => added.ForEach(watchList.Items.Add)));
+        }
+
+        protected bool ImportAllWatchListsCanExecute()
+        {
+            return CanEdit && ProgramController.AttachedView != null;
+        }
+
+        /// <summary>
+        /// Adds every CSV file of the folder the user picks as a watch list.
+        /// </summary>
+        protected void ImportAllWatchListsExecute()
+        {
+            var directory = ProgramController.AttachedView.GetDirectoryPath();
+            if (directory == null)
+            {
+                return;
+            }
+            foreach (var file in Directory.GetFiles(directory, "*.csv").OrderBy(f => f))
+            {
+                ProgramController.ImportWatchListFile(file);
+            }
+        }
+
+        #endregion
+
+        protected bool AddRungObjectsToWatchListCanExecute()
+        {
+            return ProgramController.AddRungObjectsToWatchListCanExecute();
+        }
+
+        protected void AddRungObjectsToWatchListExecute()
+        {
+            ProgramController.AddRungObjectsToWatchListExecute();
+        }
+
+        /// <summary>
+        /// Inserts a new Grafcet unit in the main task before the selected unit.
+        /// </summary>
+        protected void InsertGrafcetCommandExecute()
+        {
+            var pou = ProgramController.SelectedPouController == null ? null : ProgramController.SelectedPouController.Pou;
+            ProgramController.AddNewMastPou(LanguageType.Grafcet, Software.MastPous.IndexOf(pou));
+        }
+    }
+}
