@@ -87,6 +87,52 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramT
 
         #endregion
 
+        #region Units import/export
+
+        protected bool ExportSelectedPousCanExecute()
+        {
+            return ProgramController.AttachedView != null && SelectedPous.Count > 0;
+        }
+
+        /// <summary>
+        /// Writes the selected units to "SelectedPous.xml" in the folder the user picks.
+        /// </summary>
+        protected void ExportSelectedPousExecute()
+        {
+            ProgramController.ExportPous(SelectedPous, "SelectedPous");
+        }
+
+        protected bool ImportSelectedPousCanExecute()
+        {
+            return CanEdit && ProgramController.AttachedView != null && SelectedPous.Count == 1;
+        }
+
+        /// <summary>
+        /// Adds the units of the file the user picks to the task of the selected unit.
+        /// </summary>
+        protected void ImportSelectedPousExecute()
+        {
+            var pou = SelectedPous[0];
+            if (pou is Entities.Program.Pou.UserFunctionBlock.UserFunctionBlockPou)
+            {
+                ProgramController.ImportAllUserFunctionBlockPous();
+            }
+            else if (pou is Entities.Program.Pou.UserFunction.UserFunctionPou)
+            {
+                ProgramController.ImportAllUserFunctionPous();
+            }
+            else if (pou is FreePou)
+            {
+                ProgramController.ImportAllFreePous();
+            }
+            else
+            {
+                ProgramController.ImportAllMastPous();
+            }
+        }
+
+        #endregion
+
         protected bool AddRungObjectsToWatchListCanExecute()
         {
             return ProgramController.AddRungObjectsToWatchListCanExecute();

@@ -52,6 +52,26 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramW
 
         void ToggleSelectionOnWatchList(Monitoring.WatchListViewModel watchList);
 
+        void ExportAllMastPous();
+
+        void ExportAllPeriodicPous();
+
+        void ExportAllEventPous();
+
+        void ExportAllFreePous();
+
+        void ExportAllUserFunctionPous();
+
+        void ExportAllUserFunctionBlockPous();
+
+        void ImportAllMastPous();
+
+        void ImportAllFreePous();
+
+        void ImportAllUserFunctionPous();
+
+        void ImportAllUserFunctionBlockPous();
+
         PouBase AddNewMastPou(LanguageType languageType, int index);
 
         FreePou AddNewFreePou(LanguageType languageType, int index);
