@@ -516,7 +516,7 @@ namespace JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.ModuleProgramTree
                             else
                             {
                                 // This is a transition pou controller. So add it to the transition node
-                                AddGrafcetTransition((TransitionPouController)pouController, grafcetNode, true);
+                                AddGrafcetTransition((TransitionPouController)grafcetPouController, grafcetNode, true);
                             }
 
                             grafcetNode.IsExpanded = true;

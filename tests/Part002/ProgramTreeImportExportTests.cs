@@ -1,0 +1,100 @@
+using System.IO;
+using System.Linq;
+using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramWorkspace;
+using JaldeMex.Automation.SoMachineBasic.Common.CommonCore.UndoRedo;
+using JaldeMex.Automation.SoMachineBasic.Entities;
+using JaldeMex.Automation.SoMachineBasic.Entities.Program;
+using JaldeMex.Automation.SoMachineBasic.Entities.Program.Pou;
+using JaldeMex.Automation.SoMachineBasic.Entities.Program.Pou.IlLadder;
+using Xunit;
+
+namespace Tests.Part002
+{
+    /// <summary>
+    /// Part 002, program tree import/export: through the workspace controller that the tree presenter's commands call.
+    /// </summary>
+    public class ProgramTreeImportExportTests
+    {
+        private readonly Context _context = new Context();
+        private readonly ProgramWorkspaceController _workspace;
+        private readonly View _view = new View();
+        private readonly string _dir = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName());
+
+        public ProgramTreeImportExportTests()
+        {
+            Directory.CreateDirectory(_dir);
+            _workspace = new ProgramWorkspaceController(_context, new TransactionManager()) { AttachedView = _view };
+        }
+
+        private SoftwareConfiguration Software
+        {
+            get { return _context.CurrentProject.SoftwareConfiguration; }
+        }
+
+        [Fact]
+        public void MastUnitsExportedAndImportedAsFreeUnits()
+        {
+            var pou = (IlLadderPou)_workspace.AddNewMastPou(LanguageType.IlLadder, -1);
+            pou.Name = "Conveyor";
+            pou.RungEntities[0].InstructionLines.Add(new InstructionLineEntity { InstructionLine = "LD %I0.0", Comment = "start" });
+            _view.Directory = _dir;
+            _workspace.ExportAllMastPous();
+
+            _view.File = Path.Combine(_dir, "MastPous.xml");
+            _workspace.ImportAllFreePous();
+
+            var imported = (IlLadderPou)Software.FreePous.Single();
+            Assert.Equal("Conveyor", imported.Name);
+            Assert.Equal(new[] { "LD %I0.0" }, imported.RungEntities.SelectMany(r => r.InstructionLines).Select(l => l.InstructionLine).Where(l => l != null));
+        }
+
+        [Fact]
+        public void NoFolderPickedWritesNothing()
+        {
+            _workspace.AddNewMastPou(LanguageType.IlLadder, -1);
+            _workspace.ExportAllMastPous();
+            Assert.Empty(Directory.GetFiles(_dir));
+        }
+
+        [Fact]
+        public void WatchListWrittenAndReadBackUnderFreeName()
+        {
+            var watchList = new WatchListEntity { Name = "Motors" };
+            watchList.Items.Add(new WatchListItemEntity { Address = "%M1", Symbol = "RUN" });
+            Software.WatchLists.Add(watchList);
+            _workspace.ExportWatchLists(Software.WatchLists, _dir);
+
+            var imported = _workspace.ImportWatchListFile(Path.Combine(_dir, "Motors.csv"));
+
+            Assert.Equal("Motors_1", imported.Name);
+            Assert.Equal("%M1", imported.Items.Single().Address);
+            Assert.Equal("RUN", imported.Items.Single().Symbol);
+        }
+
+        private sealed class Context : ISoMachineBasicContext
+        {
+            public IApplicationContext ApplicationContext { get; } = new ApplicationContext();
+
+            public ProjectDescriptor CurrentProject { get; } = new ProjectDescriptor();
+
+            public JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.PlcObjects PlcObjects { get; } = new JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.PlcObjects();
+        }
+
+        private sealed class View : IProgramWorkspaceView
+        {
+            public string Directory;
+            public string File;
+
+            public void ExpandConfiguration() { }
+            public void AskApplyMappingChanges() { }
+            public void ShowExportConstantsPopup() { }
+            public void ShowImportConstantsPopup() { }
+            public void ShowExportWatchlistsPopup() { }
+            public void ShowImportWatchlistsPopup() { }
+            public string GetDirectoryPath() { return Directory; }
+            public string GetFilePath(bool multiple = false) { return File; }
+            public void CloseCsvView() { }
+            public void SetFocusToPouView() { }
+        }
+    }
+}
