@@ -346,5 +346,27 @@ namespace Tests.Part002
                 }
             }
         }
+
+        [Fact]
+        public void CancelledDragPutsMovedElementBackAndDropsNewOne()
+        {
+            _controller.AddNewRungCommandExecute();
+            var rung = _controller.SelectedRung;
+            Place(ProgramElementTypes.LadderProgramInput, 0, 0, "%I0.0");
+            var placed = rung.LadderElements.GetItemFromCell(0, 0);
+            placed.IsFloating = true;
+            placed.Row = 2;
+            placed.Column = 3;
+            placed.IsSelected = true;
+            var added = rung.AddNewElement(new LadderProgramElement(ProgramElementTypes.LadderProgramOutputCoil), Connections.LeftConnected, true);
+            Assert.Equal(3, added.Row);
+            Assert.Equal(-1, added.BackupPosition.Row);
+
+            rung.ResetTemporaryItems(false);
+
+            Assert.Same(placed, rung.LadderElements.GetItemFromCell(0, 0));
+            Assert.False(placed.IsFloating);
+            Assert.DoesNotContain(added, rung.LadderElements);
+        }
     }
 }

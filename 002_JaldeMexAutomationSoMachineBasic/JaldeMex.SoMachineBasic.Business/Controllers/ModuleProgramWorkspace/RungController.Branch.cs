@@ -44,6 +44,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramW
                 Connections = Connections.UpperConnected
             }, this);
             link.IsFloating = true;
+            link.BackupPosition = LadderCell.Outside;
             link.IsValidated = false;
             _branchItems.Add(link);
             InsertElement(link);
@@ -75,6 +76,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramW
                 sourceRung.RemoveElement(element);
             var moved = LadderElementViewModel.Create(element.Entity.Clone(), this);
             moved.IsFloating = true;
+            moved.BackupPosition = LadderCell.Outside;
             moved.IsValidated = false;
             InsertElement(moved);
             return moved;

@@ -14,6 +14,7 @@ using JaldeMex.Automation.SoMachineBasic.Common.CommonCore.UndoRedo;
 using JaldeMex.Automation.SoMachineBasic.Common.CommonCore.UndoRedo.UndoRedoCommands;
 using JaldeMex.Automation.SoMachineBasic.Entities.Program;
 using JaldeMex.Automation.SoMachineBasic.Entities.Program.Pou.IlLadder;
+using JaldeMex.Automation.SoMachineBasic.Entities.Program.Pou.IlLadder.LadderProgram;
 using JaldeMex.Automation.SoMachineBasic.UI.Presenters.Common;
 
 namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramWorkspace
@@ -202,12 +203,47 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramW
             var element = LadderElementViewModel.Create(entity, this);
             element.IsFloating = isFloating;
             element.IsValidated = !isFloating;
+            if (isFloating) element.BackupPosition = LadderCell.Outside;
             InsertElement(element);
             if (!isFloating)
             {
                 Record("Add ladder element", () => DetachElement(element), () => InsertElement(element));
             }
             return element;
+        }
+
+        /// <summary>
+        /// Places a new floating element for <paramref name="tool"/>: at the first selected element's
+        /// cell, or on the row below it when branching, joined upward.
+        /// </summary>
+        public LadderElementViewModel AddNewElement(LadderProgramElement tool, Connections initialConnection, bool isBranching)
+        {
+            var anchor = SelectedElements.FirstOrDefault();
+            var cell = new LadderCell
+            {
+                LadderProgramElement = tool,
+                Row = anchor == null ? 0 : anchor.Row + (isBranching ? 1 : 0),
+                Column = anchor == null ? 0 : anchor.Column,
+                Connection = isBranching ? initialConnection | Connections.Top : initialConnection
+            };
+            return AddNewElement(cell, true);
+        }
+
+        /// <summary>
+        /// Puts a floating element back in the cell it had before floating; one new to the rung
+        /// (negative backup cell, never validated) is removed.
+        /// </summary>
+        public void RestoreBackupPosition(LadderElementViewModel element)
+        {
+            var backup = element.BackupPosition;
+            if (!element.IsValidated || backup == null || backup.Row < 0 || backup.Column < 0)
+            {
+                DetachElement(element);
+                return;
+            }
+            element.Row = backup.Row;
+            element.Column = backup.Column;
+            element.IsFloating = false;
         }
 
         /// <summary>Drops a floating element where it stands.</summary>
@@ -255,10 +291,20 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramW
         /// <summary>Removes the elements still floating, dropped by a cancelled placement.</summary>
         public void ResetTemporaryItems()
         {
+            ResetTemporaryItems(false);
+        }
+
+        /// <summary>
+        /// Puts the floating elements back in their backup cells (new ones are removed); with
+        /// <paramref name="removeEmptyCells"/> the empty placeholder cells go too.
+        /// </summary>
+        public void ResetTemporaryItems(bool removeEmptyCells)
+        {
             foreach (var floating in LadderElements.Where(e => e.IsFloating).ToList())
             {
-                DetachElement(floating);
+                RestoreBackupPosition(floating);
             }
+            if (removeEmptyCells) RemoveEmptyCells(null);
         }
 
         /// <summary>

@@ -8,6 +8,12 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramW
     /// </summary>
     public class LadderCell
     {
+        /// <summary>The backup cell of an element that came from outside the rung.</summary>
+        public static LadderCell Outside
+        {
+            get { return new LadderCell { Row = -1, Column = -1 }; }
+        }
+
         public int Row { get; set; }
 
         public int Column { get; set; }

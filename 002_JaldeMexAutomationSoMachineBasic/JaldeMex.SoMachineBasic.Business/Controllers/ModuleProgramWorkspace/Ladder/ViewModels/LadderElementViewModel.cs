@@ -1,6 +1,7 @@
 using System.ComponentModel;
 using JaldeMex.Automation.SoMachineBasic.Entities.Program;
 using JaldeMex.Automation.SoMachineBasic.Entities.Program.Pou.IlLadder;
+using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramWorkspace.Ladder;
 
 namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramWorkspace.Ladder.ViewModels
 {
@@ -158,8 +159,18 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramW
         public bool IsFloating
         {
             get { return _isFloating; }
-            set { if (_isFloating != value) { _isFloating = value; OnPropertyChanged("IsFloating"); } }
+            set
+            {
+                if (_isFloating == value) return;
+                // The cell the element leaves when it starts floating, to go back to on cancel.
+                if (value) BackupPosition = new LadderCell { Row = Row, Column = Column };
+                _isFloating = value;
+                OnPropertyChanged("IsFloating");
+            }
         }
+
+        /// <summary>The cell the element had before it floated; row and column -1 for an element new to the rung.</summary>
+        public LadderCell BackupPosition { get; set; }
 
         public bool IsValidated
         {
