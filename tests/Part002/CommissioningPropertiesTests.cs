@@ -66,6 +66,17 @@ namespace Tests.Part002
         }
 
         [Fact]
+        public void OnlineChangesBackupIsRefusedUntilConnected()
+        {
+            Assert.False(_connection.BackupOnlineChangesCommandExecute());
+            Assert.False(_connection.DownloadMetadataCommandExecute());
+            var plc = SimulateAndConnect();
+
+            Assert.True(_connection.BackupOnlineChangesCommandExecute());
+            Assert.Equal("App", plc.BackupApplicationName);
+        }
+
+        [Fact]
         public void Job25_SimulatedController_ConnectsAndDisconnects()
         {
             SimulateAndConnect();

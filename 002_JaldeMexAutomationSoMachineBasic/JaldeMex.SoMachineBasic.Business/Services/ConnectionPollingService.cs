@@ -173,6 +173,24 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Services
             OnStateChanged();
         }
 
+        /// <summary>Saves the running application, with its online changes, into the controller's backup memory.</summary>
+        public void BackupApplication()
+        {
+            SimulatedController controller = Require();
+            if (controller.ApplicationName == null)
+            {
+                throw new InvalidOperationException("The controller holds no application.");
+            }
+
+            controller.BackupApplicationName = controller.ApplicationName;
+        }
+
+        /// <summary>Writes the project's metadata beside the application the controller holds.</summary>
+        public void WriteMetadata(string metadata)
+        {
+            Require().Metadata = metadata;
+        }
+
         public void UpdateFirmware(Version version)
         {
             RequireStopped().FirmwareVersion = version;

@@ -51,6 +51,12 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Services
         /// </summary>
         public string ApplicationName { get; set; }
 
+        /// <summary>The application kept in non-volatile memory (online changes included once backed up).</summary>
+        public string BackupApplicationName { get; set; }
+
+        /// <summary>The project metadata written with the application; null when none.</summary>
+        public string Metadata { get; set; }
+
         public bool[] MemoryBits { get; private set; }
 
         public int[] MemoryWords { get; private set; }

@@ -232,6 +232,40 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleCommissi
             return true;
         }
 
+        public bool BackupOnlineChangesCommandCanExecute()
+        {
+            return ApplicationContext.IsConnected && !ApplicationContext.OperationInProgress && Service.PlcState != PlcStates.Empty;
+        }
+
+        /// <summary>Keeps the online changes made to the running application in the controller's backup memory.</summary>
+        public bool BackupOnlineChangesCommandExecute()
+        {
+            if (!BackupOnlineChangesCommandCanExecute())
+            {
+                return false;
+            }
+
+            Service.BackupApplication();
+            return true;
+        }
+
+        public bool DownloadMetadataCommandCanExecute()
+        {
+            return ApplicationContext.IsConnected && !ApplicationContext.OperationInProgress && Service.PlcState != PlcStates.Empty;
+        }
+
+        /// <summary>Writes the project's metadata (its name) into the connected controller.</summary>
+        public bool DownloadMetadataCommandExecute()
+        {
+            if (!DownloadMetadataCommandCanExecute())
+            {
+                return false;
+            }
+
+            Service.WriteMetadata(CurrentProject.Name ?? string.Empty);
+            return true;
+        }
+
         public bool EditIpAddressCommandCanExecute()
         {
             return !ApplicationContext.OperationInProgress && ConnectionDevicesController.SelectedDevice is NetworkCpuViewModel;

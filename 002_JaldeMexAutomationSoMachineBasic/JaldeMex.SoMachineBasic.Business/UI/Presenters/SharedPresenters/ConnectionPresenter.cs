@@ -19,6 +19,8 @@ namespace JaldeMex.Automation.SoMachineBasic.UI.Presenters.SharedPresenters
         private ICommand _downloadSettingsCommand;
         private ICommand _editIpAddressCommand;
         private ICommand _refreshDevicesCommand;
+        private ICommand _backupOnlineChangesCommand;
+        private ICommand _downloadMetadataCommand;
 
         public static ConnectionPresenter Instance
         {
@@ -58,6 +60,16 @@ namespace JaldeMex.Automation.SoMachineBasic.UI.Presenters.SharedPresenters
         public ICommand RefreshDevicesCommand
         {
             get { return _refreshDevicesCommand ?? (_refreshDevicesCommand = new RelayCommand(ConnectionDevicesController.RefreshDevices)); }
+        }
+
+        public ICommand BackupOnlineChangesCommand
+        {
+            get { return _backupOnlineChangesCommand ?? (_backupOnlineChangesCommand = new RelayCommand(() => BackupOnlineChangesCommandExecute(), BackupOnlineChangesCommandCanExecute)); }
+        }
+
+        public ICommand DownloadMetadataCommand
+        {
+            get { return _downloadMetadataCommand ?? (_downloadMetadataCommand = new RelayCommand(() => DownloadMetadataCommandExecute(), DownloadMetadataCommandCanExecute)); }
         }
 
         /// <summary>
