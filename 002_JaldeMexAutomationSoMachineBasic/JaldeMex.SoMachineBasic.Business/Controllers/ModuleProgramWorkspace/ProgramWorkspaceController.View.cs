@@ -1,0 +1,161 @@
+using System;
+using System.Linq;
+using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramWorkspace.Mapping;
+using JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects;
+using JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.IOObjects.Enums;
+using JaldeMex.Automation.SoMachineBasic.Entities.Program;
+
+namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramWorkspace
+{
+    /// <summary>
+    /// Workspace view state: memory type and I/O representation shown, quick search, pulse
+    /// generator type, properties of a ladder element and closing of the property views.
+    /// </summary>
+    public partial class ProgramWorkspaceController
+    {
+        /// <summary>The text part a ladder element is editing (its EditionIndex).</summary>
+        public enum LadderPart
+        {
+            None = 0,
+            Address = 1,
+            Variable = 2,
+            Details = 3,
+            NumberOfArray = 4,
+            RefTable = 5
+        }
+
+        /// <summary>Most property views open side by side.</summary>
+        public const int MaxDisplayedViews = 3;
+
+        private string _quickSearch = string.Empty;
+        private PtoTypeEnum _selectedPulseGeneratorType;
+        private MemoryTypeEnum _selectedMemoryType = MemoryTypeEnum.Real;
+        private ValueRepresentationTypeEnum _selectedIoRepresentation = ValueRepresentationTypeEnum.Decimal;
+        private BasePlcObject _elementPropertiesObject;
+
+        /// <summary>Which property views are shown in a popup rather than docked.</summary>
+        public bool[] DisplayedViewInPopup { get; } = new bool[MaxDisplayedViews];
+
+        /// <summary>The number of property views open.</summary>
+        public int DisplayedViewCount { get; set; }
+
+        /// <summary>Index of the property view closed last.</summary>
+        public int LastViewClosed { get; private set; } = -1;
+
+        /// <summary>
+        /// Selects the first data object whose address or symbol starts with the text.
+        /// </summary>
+        public string QuickSearch
+        {
+            get { return _quickSearch; }
+            set
+            {
+                _quickSearch = value ?? string.Empty;
+                RaisePropertyChanged("QuickSearch");
+                if (_quickSearch.Length == 0)
+                {
+                    return;
+                }
+
+                var match = AllDataObjectsVm.FirstOrDefault(vm => vm.BaseObject != null &&
+                    (StartsWith(vm.BaseObject.Address, _quickSearch) || StartsWith(vm.BaseObject.Symbol, _quickSearch)));
+                if (match != null)
+                {
+                    SelectedDataObjects.Clear();
+                    SelectedDataObjects.Add(match);
+                }
+            }
+        }
+
+        private static bool StartsWith(string value, string text)
+        {
+            return value != null && value.StartsWith(text, StringComparison.OrdinalIgnoreCase);
+        }
+
+        /// <summary>The kind of pulse generator the pulse view shows.</summary>
+        public PtoTypeEnum SelectedPulseGeneratorType
+        {
+            get { return _selectedPulseGeneratorType; }
+            set
+            {
+                _selectedPulseGeneratorType = value;
+                RaisePropertyChanged("SelectedPulseGeneratorType");
+            }
+        }
+
+        public MemoryTypeEnum SelectedMemoryType
+        {
+            get { return _selectedMemoryType; }
+        }
+
+        public ValueRepresentationTypeEnum SelectedIoRepresentation
+        {
+            get { return _selectedIoRepresentation; }
+        }
+
+        /// <summary>The object of the ladder element whose properties are shown.</summary>
+        public BasePlcObject ElementPropertiesObject
+        {
+            get { return _elementPropertiesObject; }
+        }
+
+        /// <summary>Word views only; another type than the one shown.</summary>
+        public bool SelectMemoryTypeCommandCanExecute(MemoryTypeEnum memoryType)
+        {
+            var wordView = SelectedMappingType == ProgramTreeItemType.ConstantWords || SelectedMappingType == ProgramTreeItemType.MemoryWord;
+            return wordView && memoryType != _selectedMemoryType;
+        }
+
+        /// <summary>Sets the memory type shown and refreshes the data objects.</summary>
+        public void SelectMemoryTypeCommandExecute(MemoryTypeEnum memoryType)
+        {
+            _selectedMemoryType = memoryType;
+            RaisePropertyChanged("SelectedMemoryType");
+            UpdateDataObjectsViewModel();
+        }
+
+        public bool SelectIoRepresentationCommandCanExecute(ValueRepresentationTypeEnum representation)
+        {
+            return representation != _selectedIoRepresentation;
+        }
+
+        /// <summary>Sets how the I/O values are written in the grids.</summary>
+        public void SelectIoRepresentationCommandExecute(ValueRepresentationTypeEnum representation)
+        {
+            _selectedIoRepresentation = representation;
+            RaisePropertyChanged("SelectedIoRepresentation");
+        }
+
+        /// <summary>The parameter is the index of an open property view.</summary>
+        public bool CloseViewCommandCanExecute(string viewIndex)
+        {
+            int index;
+            return int.TryParse(viewIndex, out index) && index >= 0 && index < DisplayedViewCount;
+        }
+
+        /// <summary>Closes a property view; the views after it move down one index.</summary>
+        public void CloseViewCommandExecute(string viewIndex)
+        {
+            if (!CloseViewCommandCanExecute(viewIndex))
+            {
+                return;
+            }
+
+            LastViewClosed = int.Parse(viewIndex);
+            DisplayedViewCount--;
+            RaisePropertyChanged("CloseView");
+        }
+
+        /// <summary>Shows the properties of the object of the ladder element selected.</summary>
+        public void ShowElementPropertiesFromLadderCommandExecute()
+        {
+            var address = SelectedLadderAddress;
+            var plcObject = address == null ? null : Context.PlcObjects.GetPlcObject(address, false, true);
+            if (plcObject != null)
+            {
+                _elementPropertiesObject = plcObject;
+                RaisePropertyChanged("ElementPropertiesObject");
+            }
+        }
+    }
+}
