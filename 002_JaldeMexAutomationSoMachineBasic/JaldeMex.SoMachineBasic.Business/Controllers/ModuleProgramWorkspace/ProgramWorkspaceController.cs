@@ -40,6 +40,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramW
         {
             Context = context;
             TransactionManager = transactionManager;
+            Ladder.RungControllerChanges.TransactionManager = transactionManager;
             TasksView = new TasksViewModel();
             ConstantImportExportController = new ConstantImportExportController(this);
             IncludeWatchlistHeaders = true;

@@ -1,0 +1,99 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramWorkspace.Ladder.ViewModels;
+using JaldeMex.Automation.SoMachineBasic.Common.CommonCore.UndoRedo;
+using JaldeMex.Automation.SoMachineBasic.Common.CommonCore.UndoRedo.UndoRedoCommands;
+using JaldeMex.Automation.SoMachineBasic.Entities.Program;
+using JaldeMex.Automation.SoMachineBasic.Entities.Program.Pou.IlLadder;
+
+namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramWorkspace.Ladder
+{
+    /// <summary>
+    /// Closes the ladder edits made by drag and drop in a rung: an add keeps the elements that fit
+    /// and drops the rejected ones; a move and a drawn line are recorded for undo.
+    /// </summary>
+    public static class RungControllerChanges
+    {
+        private enum PendingChange { None, Adding, Moving }
+
+        private static PendingChange _pending;
+
+        /// <summary>Where the changes are recorded (the program workspace's).</summary>
+        public static ITransactionManager TransactionManager { get; set; }
+
+        public static void BeginAddingLadderElements()
+        {
+            _pending = PendingChange.Adding;
+        }
+
+        public static void BeginMovingLadderElements()
+        {
+            _pending = PendingChange.Moving;
+        }
+
+        /// <summary>Validates the elements added to the rung and removes the rejected ones.</summary>
+        public static void EndAddingLadderElements(Guid rungId, IList<LadderElementViewModel> added, IList<LadderElementViewModel> invalid)
+        {
+            if (_pending != PendingChange.Adding) return;
+            _pending = PendingChange.None;
+            foreach (var element in invalid)
+            {
+                var rung = element.ParentRung as RungController;
+                if (rung != null && rung.Entity.Id == rungId) rung.RemoveElement(element);
+            }
+
+            foreach (var element in added.Where(e => !e.IsValidated))
+            {
+                var rung = element.ParentRung as RungController;
+                if (rung != null && rung.Entity.Id == rungId) rung.ValidateElement(element);
+            }
+        }
+
+        /// <summary>Records the move of the elements from their entities before to after.</summary>
+        public static void EndMovingLadderElements(Guid rungId, IList<LadderElementViewModel> moved, IList<LadderEntity> before, IList<LadderEntity> after)
+        {
+            if (_pending != PendingChange.Moving) return;
+            _pending = PendingChange.None;
+            if (before == null || after == null) return;
+            var elements = moved.Where(e => e.ParentRung != null && e.ParentRung.Entity.Id == rungId).ToList();
+            Record("Move ladder elements", () => Place(elements, before), () => Place(elements, after));
+        }
+
+        private static void Place(IEnumerable<LadderElementViewModel> elements, IList<LadderEntity> state)
+        {
+            foreach (var element in elements)
+            {
+                var saved = state.FirstOrDefault(s => s.Id == element.Entity.Id);
+                if (saved == null) continue;
+                element.Entity.Row = saved.Row;
+                element.Entity.Column = saved.Column;
+                element.Entity.Connections = saved.Connections;
+            }
+        }
+
+        /// <summary>
+        /// Records a line drawn in the rung: the entities given held the connections given before
+        /// the line; they hold their current ones after it.
+        /// </summary>
+        public static void DrawLine(Guid rungId, Dictionary<LadderEntity, Connections> previousElements, Dictionary<LadderEntity, Connections> previousComments)
+        {
+            var before = previousElements.Concat(previousComments).ToList();
+            var after = before.Select(p => new KeyValuePair<LadderEntity, Connections>(p.Key, p.Key.Connections)).ToList();
+            Record("Draw line", () => Connect(before), () => Connect(after));
+        }
+
+        private static void Connect(IEnumerable<KeyValuePair<LadderEntity, Connections>> state)
+        {
+            foreach (var pair in state)
+            {
+                pair.Key.Connections = pair.Value;
+            }
+        }
+
+        private static void Record(string description, Action undo, Action redo)
+        {
+            if (TransactionManager != null) TransactionManager.Record(new UndoRedoCommand(description, undo, redo));
+        }
+    }
+}
