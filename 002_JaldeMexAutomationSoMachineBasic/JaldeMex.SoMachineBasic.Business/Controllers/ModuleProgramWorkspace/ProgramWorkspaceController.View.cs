@@ -16,9 +16,6 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramW
         /// <summary>The text part a ladder element is editing (its EditionIndex).</summary>
         public enum LadderPart
         {
-            None = 0,
-            Address = 1,
-            Variable = 2,
             Details = 3,
             NumberOfArray = 4,
             RefTable = 5
