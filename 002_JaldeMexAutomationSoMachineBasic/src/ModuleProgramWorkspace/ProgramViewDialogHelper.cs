@@ -2,6 +2,7 @@ using System;
 using System.Globalization;
 
 using JaldeMex.Automation.SoMachineBasic.Common.CommonCore;
+using UserNotification = JaldeMex.Automation.SoMachineBasic.Common.CommonCore.UserNotification;
 using JaldeMex.Automation.SoMachineBasic.Common.CommonControls;
 using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramWorkspace;
 
