@@ -191,6 +191,12 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Services
             Require().Metadata = metadata;
         }
 
+        /// <summary>Sends the configuration of objects changed while connected (online).</summary>
+        public void WriteOnlineConfiguration(IEnumerable<string> addresses)
+        {
+            Require().OnlineConfiguredObjects.AddRange(addresses);
+        }
+
         public void UpdateFirmware(Version version)
         {
             RequireStopped().FirmwareVersion = version;

@@ -65,5 +65,8 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Services
         /// Messages of the controller's self-check.
         /// </summary>
         public List<string> Diagnostics { get; private set; }
+
+        /// <summary>The addresses of the objects whose configuration was changed online.</summary>
+        public List<string> OnlineConfiguredObjects { get; } = new List<string>();
     }
 }

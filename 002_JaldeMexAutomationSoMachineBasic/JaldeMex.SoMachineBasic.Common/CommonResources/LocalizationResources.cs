@@ -106,6 +106,11 @@ namespace JaldeMex.Automation.SoMachineBasic.Common.CommonResources
             get { return ResourceManager.GetString("GrafcetStepOutOfRange", Culture); }
         }
 
+        public static string GrafcetEditorPopupTitle
+        {
+            get { return ResourceManager.GetString("GrafcetEditorPopupTitle", Culture); }
+        }
+
         public static string GrafcetStepInvalid
         {
             get { return ResourceManager.GetString("GrafcetStepInvalid", Culture); }

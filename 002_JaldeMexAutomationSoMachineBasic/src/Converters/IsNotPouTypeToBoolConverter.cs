@@ -33,7 +33,7 @@ namespace JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.Converters
             // Returns false only when the controller type matches the requested POU type; every
             // other combination, including a null value, is true.
             if (pouType == PouType.Transition && value is TransitionPouController) return false;
-            if (pouType == PouType.Step && value is StepPouController) return false;
+            if (pouType == PouType.Step && value is StepPouController && !(value is TransitionPouController)) return false;
             if (pouType == PouType.Grafcet && value is GrafcetController) return false;
             if (pouType == PouType.IlLadder && value is IlLadderController) return false;
             if (pouType == PouType.UserFunctionBlock && value is UserFunctionBlockPouController) return false;

@@ -147,6 +147,19 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramW
         }
 
         /// <summary>
+        /// The chart being edited: the selected Grafcet unit, or the chart of the selected step or
+        /// transition; null when the selection is no part of a chart.
+        /// </summary>
+        public PouController SelectedGrafcetController
+        {
+            get
+            {
+                var element = _selectedPouController as StepPouController;
+                return element != null && element.GrafcetController != null ? element.GrafcetController : _selectedPouController as GrafcetController;
+            }
+        }
+
+        /// <summary>
         /// The editor of a POU: the one open already, or a new one of the POU's language.
         /// </summary>
         public PouController GetPouController(PouBase pou)
@@ -528,6 +541,11 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramW
             if (handler != null)
             {
                 handler(this, new PropertyChangedEventArgs(propertyName));
+                // The chart being edited follows the selected unit.
+                if (propertyName == "SelectedPouController")
+                {
+                    handler(this, new PropertyChangedEventArgs("SelectedGrafcetController"));
+                }
             }
         }
     }

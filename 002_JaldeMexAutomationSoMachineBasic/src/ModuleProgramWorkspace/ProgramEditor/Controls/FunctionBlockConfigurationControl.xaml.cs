@@ -5,7 +5,6 @@ using System.Linq;
 using System.Reflection;
 using System.Windows.Controls;
 using System.Windows.Data;
-using JaldeMex.Automation.SoMachineBasic.Business.Controllers.Common;
 using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramWorkspace;
 using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramWorkspace.Ladder.ViewModels;
 using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramWorkspace.Mapping;

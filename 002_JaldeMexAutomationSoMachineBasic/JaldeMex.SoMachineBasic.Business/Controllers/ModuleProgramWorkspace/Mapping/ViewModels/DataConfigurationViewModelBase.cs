@@ -129,6 +129,16 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramW
             OnPropertyChanged(null);
         }
 
+        public void SaveCurrentViewModel()
+        {
+            Apply();
+        }
+
+        public void CleanCurrentViewModel()
+        {
+            Cancel();
+        }
+
         public virtual bool HasCopyableConfiguration
         {
             get { return false; }

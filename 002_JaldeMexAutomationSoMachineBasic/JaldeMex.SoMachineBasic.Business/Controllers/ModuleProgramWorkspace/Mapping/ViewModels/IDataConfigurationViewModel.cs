@@ -33,6 +33,12 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramW
 
         void Cancel();
 
+        /// <summary>Writes the edited values to the object (as Apply).</summary>
+        void SaveCurrentViewModel();
+
+        /// <summary>Drops the edited values (as Cancel).</summary>
+        void CleanCurrentViewModel();
+
         void UnsubscribeEvent();
 
         /// <summary>

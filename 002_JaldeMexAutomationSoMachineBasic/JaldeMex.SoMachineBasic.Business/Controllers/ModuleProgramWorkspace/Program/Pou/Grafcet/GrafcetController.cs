@@ -29,6 +29,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramW
         private readonly bool _isVirtual;
         private GrafcetPou _subscribedPou;
         private PouController _selectedPouController;
+        private bool _popupMode;
         private MessageLevel _pouStatus = MessageLevel.Success;
 
         public GrafcetController()
@@ -109,6 +110,22 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramW
                 {
                     _selectedPouController = value;
                     RaisePropertyChanged("SelectedPouController");
+                }
+            }
+        }
+
+        /// <summary>
+        /// True while the chart's editor is shown in its own floating window.
+        /// </summary>
+        public bool PopupMode
+        {
+            get { return _popupMode; }
+            set
+            {
+                if (_popupMode != value)
+                {
+                    _popupMode = value;
+                    RaisePropertyChanged("PopupMode");
                 }
             }
         }
