@@ -23,5 +23,8 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Services.Program
         public RungEntity Rung { get; private set; }
 
         public bool PreventsIlConversion { get; private set; }
+
+        /// <summary>The ladder element the message is about, or null for the whole rung.</summary>
+        public LadderEntity Element { get; set; }
     }
 }

@@ -3,6 +3,8 @@ using System.Collections.ObjectModel;
 using System.Linq;
 using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramWorkspace;
 using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramWorkspace.Debug;
+using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramWorkspace.Ladder.ViewModels;
+using JaldeMex.Automation.SoMachineBasic.Business.ProgramValidation.Enums;
 using JaldeMex.Automation.SoMachineBasic.Entities.Program;
 
 namespace JaldeMex.Automation.SoMachineBasic.Business.Services.Program
@@ -44,6 +46,31 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Services.Program
             SelectedMessage = rungController == null ? null : Messages.FirstOrDefault(m => m.Rung == rungController.Entity);
         }
     
+        /// <summary>
+        /// Replaces the messages about the element: a contact, coil or block whose operand is
+        /// empty or names no object of the project gets an error.
+        /// </summary>
+        public void UpdateLadderMessage(IRungController rung, LadderElementViewModel element)
+        {
+            if (rung == null || element == null)
+            {
+                return;
+            }
+            foreach (var old in Messages.Where(m => m.Rung == rung.Entity && m.Element == element.Entity).ToList())
+            {
+                Messages.Remove(old);
+            }
+            var device = element as DeviceBasedLadderElementViewModel;
+            if (device == null || device.ValidationState == DeviceBasedLadderElementValidationStates.Valid)
+            {
+                return;
+            }
+            string text = device.ValidationState == DeviceBasedLadderElementValidationStates.EmptyDescriptor
+                ? string.Format("The element in row {0}, column {1} has no operand.", element.Row, element.Column)
+                : string.Format("'{0}' is not an object of the project.", element.Descriptor);
+            Messages.Add(new DebugMessage(MessageLevel.ERRORS, text, rung.Entity) { Element = element.Entity });
+        }
+
         public void ActivateEverything()
         {
             Activate(DebugMessageType.All);

@@ -32,6 +32,11 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Services.Program
         /// Selects the first message about the rung of this controller.
         /// </summary>
         void SelectMessageByRungController(RungController rungController);
+
+        /// <summary>
+        /// Brings the messages about one ladder element of a rung up to date.
+        /// </summary>
+        void UpdateLadderMessage(IRungController rung, Controllers.ModuleProgramWorkspace.Ladder.ViewModels.LadderElementViewModel element);
     
         /// <summary>
         /// Shows every message, only warnings, only errors, or none of them.

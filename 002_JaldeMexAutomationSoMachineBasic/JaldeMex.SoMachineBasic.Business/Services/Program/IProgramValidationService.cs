@@ -6,5 +6,11 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Services.Program
     public interface IProgramValidationService
     {
         bool DisableValidation { get; set; }
+
+        /// <summary>Checks one ladder element against its rung and the project.</summary>
+        void ValidateConsistency(Controllers.ModuleProgramWorkspace.Ladder.ViewModels.LadderElementViewModel element, Controllers.ModuleProgramWorkspace.IRungController rung);
+
+        /// <summary>Checks the whole program and lists its messages.</summary>
+        void RunMainValidation();
     }
 }
