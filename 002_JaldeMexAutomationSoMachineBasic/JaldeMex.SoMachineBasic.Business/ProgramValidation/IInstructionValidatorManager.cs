@@ -19,6 +19,6 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.ProgramValidation
         /// <summary>Functions usable in an operation (ABS, SQRT...), upper case.</summary>
         IList<string> FunctionOperators { get; }
 
-        ILadderProgramElement LadderProgramElementFactory(ProgramElementTypes elementType, string elementName);
+        LadderProgramElement LadderProgramElementFactory(ProgramElementTypes elementType, string elementName);
     }
 }

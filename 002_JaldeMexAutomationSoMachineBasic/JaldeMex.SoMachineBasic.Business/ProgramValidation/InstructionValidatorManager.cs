@@ -45,7 +45,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.ProgramValidation
             get { return Functions; }
         }
 
-        public ILadderProgramElement LadderProgramElementFactory(ProgramElementTypes elementType, string elementName)
+        public LadderProgramElement LadderProgramElementFactory(ProgramElementTypes elementType, string elementName)
         {
             return new LadderProgramElement(elementType, elementName);
         }

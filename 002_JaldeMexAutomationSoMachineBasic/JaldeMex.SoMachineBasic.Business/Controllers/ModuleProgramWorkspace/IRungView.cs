@@ -10,6 +10,14 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramW
     {
         bool IsDrawing { get; }
 
+        /// <summary>True while the rung's context menu is open.</summary>
+        bool IsContextMenuOpen { get; }
+
+        /// <summary>True while the rung shows a modal message box.</summary>
+        bool MessageDialogBoxOpened { get; }
+
+        void GiveFocus();
+
         void StartDrawing();
 
         void StopDrawing();

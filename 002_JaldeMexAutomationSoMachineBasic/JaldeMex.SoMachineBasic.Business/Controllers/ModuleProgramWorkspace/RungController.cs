@@ -271,7 +271,49 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramW
             Action move = () => Shift(elements, deltaRow, deltaColumn);
             Action back = () => Shift(elements, -deltaRow, -deltaColumn);
             move();
-            if (record) Record("Move ladder elements", back, move);
+            // Floating elements follow the mouse: their move is recorded once, when dropped.
+            if (record && !elements.Any(e => e.IsFloating)) Record("Move ladder elements", back, move);
+        }
+
+        public void MoveElement(LadderElementViewModel element, LadderCell cell, bool record)
+        {
+            MoveElements(new[] { element }, cell.Row - element.Row, cell.Column - element.Column, record);
+        }
+
+        /// <summary>
+        /// Places the block dragged from a workspace grid: a floating element of the cell's tool
+        /// (the rung's selected tool when no cell is given) bearing the dragged address. Blocks
+        /// wider than a cell never start on the left rail's column.
+        /// </summary>
+        public LadderElementViewModel AddNewElementCustomDragDrop(string address, LadderCell cell, bool isFloating)
+        {
+            cell = cell ?? new LadderCell { LadderProgramElement = PouController.SelectedTool };
+            var tool = cell.LadderProgramElement ?? new LadderProgramElement(ProgramElementTypes.FunctionBlock);
+            var placed = new LadderCell
+            {
+                Row = cell.Row,
+                Column = cell.Column == 0 && ProgramElementTypeHelper.GetWidth(tool.ElementType) > 1 ? 1 : cell.Column,
+                LadderProgramElement = tool,
+                Connection = Connections.Left
+            };
+            var element = AddNewElement(placed, isFloating);
+            element.Descriptor = address;
+            return element;
+        }
+
+        /// <summary>
+        /// Tells whether the elements stand inside the grid on no other element. When
+        /// <paramref name="isMoving"/> and <paramref name="restoreInvalid"/>, the moved elements
+        /// standing wrong go back to the cell they had before floating.
+        /// </summary>
+        public bool ValidateItemsPosition(IList<LadderElementViewModel> elements, bool isMoving, bool restoreInvalid)
+        {
+            var invalid = elements.Where(e => !LadderElements.IsMoveValid(e, 0, 0, 255, ColumnCount)).ToList();
+            if (isMoving && restoreInvalid)
+            {
+                foreach (var element in invalid) RestoreBackupPosition(element);
+            }
+            return invalid.Count == 0;
         }
 
         public void MoveElement(LadderElementViewModel element, int row, int column)

@@ -1,4 +1,6 @@
 using System;
+using JaldeMex.Automation.SoMachineBasic.Entities;
+using JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects;
 using System.Linq;
 using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramWorkspace.Ladder.ViewModels;
 
@@ -96,8 +98,55 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Services.DragAndDrop
             EndDrag();
         }
 
+        public BasePlcObject BasePlcObject
+        {
+            get { return DraggedAddress == null ? null : SoMachineBasicContext.Instance.PlcObjects.GetPlcObject(DraggedAddress, false, false); }
+        }
+
+        public bool IsPreviewingFunctionBlock { get; private set; }
+
+        public LadderElementViewModel PreviewedFunctionBlock { get; private set; }
+
+        public void BeginPreviewDropFunctionBlock()
+        {
+            IsPreviewingFunctionBlock = IsDraggingFunctionBlock;
+            PreviewedFunctionBlock = null;
+            DragAndDropState = IsDraggingFunctionBlock ? DragAndDropState.CanDrag : DragAndDropState.CannotDrag;
+        }
+
+        public void DragOverFunctionBlock(LadderElementViewModel element)
+        {
+            if (!IsPreviewingFunctionBlock) return;
+            PreviewedFunctionBlock = element;
+            DragAndDropState = element != null ? DragAndDropState.CanDrag : DragAndDropState.CannotDrag;
+        }
+
+        public void EndPreviewDropFunctionBlock()
+        {
+            IsPreviewingFunctionBlock = false;
+        }
+
+        /// <summary>
+        /// The dragged address and kind stay set: the ladder surface reads them while it places the
+        /// dropped block, after this call.
+        /// </summary>
+        public void CommitDropFunctionBlock()
+        {
+            IsPreviewingFunctionBlock = false;
+            PreviewedFunctionBlock = null;
+            DragAndDropState = DragAndDropState.InitialState;
+        }
+
+        public void UpdateMouseStatus(object cursor)
+        {
+            if (DragAndDropState == DragAndDropState.InitialState) return;
+            DragAndDropState = cursor != null && cursor == (object)System.Windows.Input.Cursors.No ? DragAndDropState.CannotDrag : DragAndDropState.CanDrag;
+        }
+
         public void EndDrag()
         {
+            IsPreviewingFunctionBlock = false;
+            PreviewedFunctionBlock = null;
             DraggedAddress = null;
             IsDraggingConfiguration = false;
             IsDraggingFunctionBlock = false;

@@ -1,4 +1,5 @@
 using System;
+using JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects;
 using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramWorkspace.Ladder.ViewModels;
 
 namespace JaldeMex.Automation.SoMachineBasic.Business.Services.DragAndDrop
@@ -37,5 +38,21 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Services.DragAndDrop
         void EndPreviewDropConfiguration(bool accepted);
 
         void CommitDropConfiguration(Guid rungId);
+
+        /// <summary>The PLC object of the dragged address; null when the project has none.</summary>
+        BasePlcObject BasePlcObject { get; }
+
+        void BeginPreviewDropFunctionBlock();
+
+        /// <summary>Follows the block element under the pointer: none means it cannot be dropped there.</summary>
+        void DragOverFunctionBlock(LadderElementViewModel element);
+
+        void EndPreviewDropFunctionBlock();
+
+        /// <summary>Accepts the dropped block; the drag stays known until the next one begins.</summary>
+        void CommitDropFunctionBlock();
+
+        /// <summary>Takes the cursor the ladder shows while dragging (a WPF Cursor): the "No" cursor means the drop is refused.</summary>
+        void UpdateMouseStatus(object cursor);
     }
 }

@@ -5,7 +5,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Common.CommonCore.Log
     /// <summary>
     /// A named logger writing its entries to System.Diagnostics.Trace.
     /// </summary>
-    public class Logger
+    public class Logger : ILogger
     {
         public Logger(string name)
         {

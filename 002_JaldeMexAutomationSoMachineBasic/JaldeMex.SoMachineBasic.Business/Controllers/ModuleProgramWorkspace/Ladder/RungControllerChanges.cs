@@ -73,14 +73,41 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramW
         }
 
         /// <summary>
-        /// Records a line drawn in the rung: the entities given held the connections given before
-        /// the line; they hold their current ones after it.
+        /// Records a line drawn in the rung: the entities held the connections of
+        /// <paramref name="previousElements"/> before the line and hold those of
+        /// <paramref name="updatedElements"/> after it (their current ones when not given there).
         /// </summary>
-        public static void DrawLine(Guid rungId, Dictionary<LadderEntity, Connections> previousElements, Dictionary<LadderEntity, Connections> previousComments)
+        public static void DrawLine(Guid rungId, Dictionary<LadderEntity, Connections> previousElements, Dictionary<LadderEntity, Connections> updatedElements)
         {
-            var before = previousElements.Concat(previousComments).ToList();
-            var after = before.Select(p => new KeyValuePair<LadderEntity, Connections>(p.Key, p.Key.Connections)).ToList();
-            Record("Draw line", () => Connect(before), () => Connect(after));
+            RecordConnections("Draw line", previousElements, updatedElements);
+        }
+
+        /// <summary>Records a line erased in the rung, as <see cref="DrawLine"/> does.</summary>
+        public static void EraseLine(Guid rungId, Dictionary<LadderEntity, Connections> previousElements, Dictionary<LadderEntity, Connections> updatedElements)
+        {
+            RecordConnections("Erase line", previousElements, updatedElements);
+        }
+
+        /// <summary>
+        /// Removes the elements from the rung; the removal of the validated ones can be undone,
+        /// the never validated ones (<paramref name="invalid"/> or not) just go.
+        /// </summary>
+        public static void RemoveLadderElements(Guid rungId, IList<LadderElementViewModel> removed, IList<LadderElementViewModel> invalid)
+        {
+            foreach (var element in removed.Concat(invalid).ToList())
+            {
+                var rung = element.ParentRung as RungController;
+                if (rung != null && rung.Entity.Id == rungId) rung.RemoveElement(element);
+            }
+        }
+
+        private static void RecordConnections(string description, Dictionary<LadderEntity, Connections> previous, Dictionary<LadderEntity, Connections> updated)
+        {
+            var entities = previous.Keys.Union(updated.Keys).ToList();
+            Func<Dictionary<LadderEntity, Connections>, LadderEntity, Connections> of = (d, e) => { Connections c; return d.TryGetValue(e, out c) ? c : e.Connections; };
+            var before = entities.Select(e => new KeyValuePair<LadderEntity, Connections>(e, of(previous, e))).ToList();
+            var after = entities.Select(e => new KeyValuePair<LadderEntity, Connections>(e, of(updated, e))).ToList();
+            Record(description, () => Connect(before), () => Connect(after));
         }
 
         private static void Connect(IEnumerable<KeyValuePair<LadderEntity, Connections>> state)

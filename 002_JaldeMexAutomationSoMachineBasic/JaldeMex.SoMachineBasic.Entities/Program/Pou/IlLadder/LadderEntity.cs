@@ -65,6 +65,16 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.Program.Pou.IlLadder
             set { _descriptor = value; OnPropertyChanged("Descriptor"); }
         }
 
+        /// <summary>True once the element has been marked as changed by <see cref="ForceDirty"/>.</summary>
+        public bool IsDirty { get; private set; }
+
+        /// <summary>Marks the element changed though none of its values moved (a line drawn over it).</summary>
+        public void ForceDirty()
+        {
+            IsDirty = true;
+            OnPropertyChanged("IsDirty");
+        }
+
         public LadderEntity Clone()
         {
             return new LadderEntity { Id = Id, ElementType = ElementType, Row = Row, Column = Column, Connections = Connections, Descriptor = Descriptor };

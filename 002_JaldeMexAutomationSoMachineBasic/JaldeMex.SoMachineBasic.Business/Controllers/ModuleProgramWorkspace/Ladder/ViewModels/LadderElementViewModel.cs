@@ -149,6 +149,36 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramW
         }
         private int _editionIndex;
 
+        /// <summary>
+        /// The cell of the selection box inside the element, counted from its first column and
+        /// row; -1 when the element shows no selection box.
+        /// </summary>
+        public int SelectionPositionColumn
+        {
+            get { return _selectionPositionColumn; }
+            set { if (_selectionPositionColumn != value) { _selectionPositionColumn = value; OnPropertyChanged("SelectionPositionColumn"); } }
+        }
+        private int _selectionPositionColumn = -1;
+
+        public int SelectionPositionRow
+        {
+            get { return _selectionPositionRow; }
+            set { if (_selectionPositionRow != value) { _selectionPositionRow = value; OnPropertyChanged("SelectionPositionRow"); } }
+        }
+        private int _selectionPositionRow = -1;
+
+        /// <summary>Elements that open a rung on the left rail (its label, its LD edge).</summary>
+        public bool IsStartElement
+        {
+            get { return ElementType == ProgramElementTypes.SetLabel || ElementType == ProgramElementTypes.RungLdEdge; }
+        }
+
+        /// <summary>Elements of the rung's read-only last column: a Grafcet transition, an HMI panel.</summary>
+        public bool IsReadOnlyItem
+        {
+            get { return ElementType == ProgramElementTypes.Transition || ElementType == ProgramElementTypes.PanelHmi; }
+        }
+
         public bool IsSelected
         {
             get { return _isSelected; }

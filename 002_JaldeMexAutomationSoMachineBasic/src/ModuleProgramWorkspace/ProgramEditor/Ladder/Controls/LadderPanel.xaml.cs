@@ -4,7 +4,6 @@ namespace JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.ModuleProgramWork
     using Common.CommonCore.Collections;
     using Common.CommonCore.Log;
     using Business.Controllers.ModuleProgramWorkspace.Ladder.ViewModels;
-    using Business.Controllers.ModuleProgramWorkspace.Ladder.Events;
     using System.Collections;
     using System.Collections.Generic;
     using System.Collections.Specialized;
@@ -29,7 +28,6 @@ namespace JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.ModuleProgramWork
     using JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.Virtualization;
     using JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.ModuleProgramWorkspace.DragAndDrop;
     using Microsoft.Practices.ServiceLocation;
-    using Business.OperationParser.Engine;
     using Entities.Program;
 
     /// <summary>
@@ -2940,7 +2938,7 @@ namespace JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.ModuleProgramWork
             // This exception is thrown when the drag service is not available.
             if (_dragAndDropService == null)
             {
-                throw new NotImplementedException(Resources.NonLocalizedExceptions.DragDropServiceNotInstancied);
+                throw new NotImplementedException(DisplayModules.Resources.NonLocalizedExceptions.DragDropServiceNotInstancied);
             }
 
             // Set Ladder IsSelected property

@@ -1,0 +1,14 @@
+using JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects;
+
+namespace JaldeMex.Automation.SoMachineBasic.Entities.Program.Pou.UserFunctionBlock
+{
+    /// <summary>
+    /// A function block declared inside a user function block: the instances of the user block
+    /// each get their own copy of it, known in the block's program by its template address.
+    /// </summary>
+    public class TemplateFunctionBlock : BasePlcObject
+    {
+        /// <summary>The address the block's program uses for it.</summary>
+        public string TemplateAddress { get; set; }
+    }
+}
