@@ -107,5 +107,8 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramW
         bool CopyTextFromGridCommandCanExecute(string text);
 
         void CopyTextFromGridCommandExecute(string text);
+
+        /// <summary>A ladder toolbar got or lost the keyboard focus.</summary>
+        void SetToolbarFocus(bool isFocused);
     }
 }

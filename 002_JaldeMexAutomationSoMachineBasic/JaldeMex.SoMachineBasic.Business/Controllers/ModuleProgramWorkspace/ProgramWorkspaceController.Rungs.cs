@@ -23,6 +23,11 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramW
         /// <summary>A ladder toolbar has the keyboard focus: the editor's keys then stay with it.</summary>
         public bool IsToolbarFocused { get; set; }
 
+        public void SetToolbarFocus(bool isFocused)
+        {
+            IsToolbarFocused = isFocused;
+        }
+
         /// <summary>
         /// The operands of a rung in the order they appear: those of its contacts, coils and
         /// blocks in ladder, else those of its instruction lines; each once.

@@ -237,6 +237,22 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramW
             RaisePropertyChanged("CurrentView");
         }
 
+        /// <summary>The help section of the view shown last.</summary>
+        public string CurrentSectionId { get; private set; }
+
+        /// <summary>
+        /// Shows a view with the help section it stands for; a null section keeps the current one.
+        /// </summary>
+        public void DisplayView(WorkspaceViewType viewType, string sectionId)
+        {
+            if (sectionId != null)
+            {
+                CurrentSectionId = sectionId;
+            }
+
+            DisplayView(viewType);
+        }
+
         /// <summary>
         /// Shows the view of the item selected in the program tree; a task opens its editor.
         /// </summary>
