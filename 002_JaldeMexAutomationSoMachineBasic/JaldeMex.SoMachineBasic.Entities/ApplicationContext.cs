@@ -53,7 +53,26 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities
             {
                 _isConnected = value;
                 OnPropertyChanged("IsConnected");
+                OnPropertyChanged("ConnectedAndSync");
             }
+        }
+
+        private bool _isApplicationSynchronized;
+
+        public bool IsApplicationSynchronized
+        {
+            get { return _isApplicationSynchronized; }
+            set
+            {
+                _isApplicationSynchronized = value;
+                OnPropertyChanged("IsApplicationSynchronized");
+                OnPropertyChanged("ConnectedAndSync");
+            }
+        }
+
+        public bool ConnectedAndSync
+        {
+            get { return IsConnected && IsApplicationSynchronized; }
         }
 
         /// <summary>

@@ -155,6 +155,41 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Services
         }
 
         /// <summary>
+        /// Writes a value of the application online (%Mi, %MWi or another object's address);
+        /// refused when not connected, or with an ArgumentException for a text that is no address.
+        /// </summary>
+        public void WriteValue(string address, string value)
+        {
+            SimulatedController controller = Require();
+            if (string.IsNullOrEmpty(address) || address[0] != '%')
+            {
+                throw new ArgumentException("The controller holds no object " + address + ".", "address");
+            }
+
+            int index;
+            if (TryGetIndex(address, "%MW", controller.MemoryWords.Length, out index))
+            {
+                controller.MemoryWords[index] = int.Parse(value, System.Globalization.CultureInfo.InvariantCulture);
+            }
+            else if (TryGetIndex(address, "%M", controller.MemoryBits.Length, out index))
+            {
+                controller.MemoryBits[index] = value == "1";
+            }
+            else
+            {
+                controller.Values[address] = value;
+            }
+        }
+
+        private static bool TryGetIndex(string address, string prefix, int count, out int index)
+        {
+            index = -1;
+            return address.StartsWith(prefix, StringComparison.OrdinalIgnoreCase)
+                && int.TryParse(address.Substring(prefix.Length), System.Globalization.NumberStyles.None, System.Globalization.CultureInfo.InvariantCulture, out index)
+                && index < count;
+        }
+
+        /// <summary>
         /// Removes the application; the controller must be stopped.
         /// </summary>
         public void EraseApplication()

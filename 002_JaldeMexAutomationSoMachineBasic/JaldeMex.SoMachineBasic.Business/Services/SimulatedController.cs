@@ -20,6 +20,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Services
             MemoryBits = new bool[512];
             MemoryWords = new int[2000];
             Diagnostics = new List<string>();
+            Values = new Dictionary<string, string>(StringComparer.OrdinalIgnoreCase);
         }
 
         public string Name { get; private set; }
@@ -60,6 +61,9 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Services
         public bool[] MemoryBits { get; private set; }
 
         public int[] MemoryWords { get; private set; }
+
+        /// <summary>The values of the other objects (I/O, blocks' members) written online, by address.</summary>
+        public Dictionary<string, string> Values { get; private set; }
 
         /// <summary>
         /// Messages of the controller's self-check.

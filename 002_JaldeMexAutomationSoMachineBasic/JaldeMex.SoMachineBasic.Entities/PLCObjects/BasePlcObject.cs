@@ -7,7 +7,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects
     /// <summary>
     /// An object of the PLC memory or program, known by its address (%M0, %TM1, ...).
     /// </summary>
-    public class BasePlcObject : INotifyPropertyChanged
+    public class BasePlcObject : BaseEntity
     {
         private string _address;
         private readonly List<string> _usages = new List<string>();
@@ -15,8 +15,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects
         private bool _isAllocated;
         private string _symbol;
         private string _comment;
-
-        public event PropertyChangedEventHandler PropertyChanged;
+        private string _runtimeValue = string.Empty;
 
         /// <summary>
         /// The program elements (rungs, blocks, counters) that use this object.
@@ -111,12 +110,16 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects
             }
         }
 
-        protected void OnPropertyChanged(string propertyName)
+        /// <summary>
+        /// The last value read from or written to the controller, as text; empty while none.
+        /// </summary>
+        public string RuntimeValue
         {
-            var handler = PropertyChanged;
-            if (handler != null)
+            get { return _runtimeValue; }
+            set
             {
-                handler(this, new PropertyChangedEventArgs(propertyName));
+                _runtimeValue = value ?? string.Empty;
+                OnPropertyChanged("RuntimeValue");
             }
         }
     }

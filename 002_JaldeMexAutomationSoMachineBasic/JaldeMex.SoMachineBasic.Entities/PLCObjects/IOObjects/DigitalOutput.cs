@@ -2,6 +2,11 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.IOObjects
 {
     public class DigitalOutput : IoObject
     {
+        public override bool CanForce
+        {
+            get { return true; }
+        }
+
         /// <summary>
         /// The value the output takes when the controller stops.
         /// </summary>

@@ -7,6 +7,11 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.IOObjects
     /// </summary>
     public class DiscretInput : IoObject
     {
+        public override bool CanForce
+        {
+            get { return true; }
+        }
+
         private TriggerEventTypeEnum _deactivation;
         private string _subroutineNumber;
 

@@ -1,9 +1,11 @@
+using JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.Monitoring;
+
 namespace JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.SimpleObjects
 {
     /// <summary>
     /// A memory bit %Mi, or a system bit %Si when <see cref="IsSystem"/>.
     /// </summary>
-    public class MemoryBit : BasePlcObject
+    public class MemoryBit : BasePlcObject, IWritableValue<bool>
     {
         private bool _value;
 
@@ -15,6 +17,17 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.SimpleObjects
         }
 
         public bool IsSystem { get; private set; }
+
+        /// <summary>A memory bit can be written online; a system bit is set by the controller.</summary>
+        public bool CanWrite
+        {
+            get { return !IsSystem; }
+        }
+
+        public string GetRuntimeValue()
+        {
+            return RuntimeValue;
+        }
 
         public bool Value
         {

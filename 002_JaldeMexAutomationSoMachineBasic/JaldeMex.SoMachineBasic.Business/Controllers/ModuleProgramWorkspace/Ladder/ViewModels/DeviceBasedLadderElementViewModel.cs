@@ -1,3 +1,6 @@
+using System.Collections.Generic;
+using System.Linq;
+using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramWorkspace.Monitoring;
 using JaldeMex.Automation.SoMachineBasic.Business.ProgramValidation.Enums;
 using JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects;
 using JaldeMex.Automation.SoMachineBasic.Entities.Program.Pou.IlLadder;
@@ -36,6 +39,22 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramW
                 if (context == null || context.PlcObjects == null)
                     return null;
                 return context.PlcObjects.GetPlcObject(Descriptor, false, true);
+            }
+        }
+
+        /// <summary>
+        /// The operands shown online: the element's one operand, none while it has none or no
+        /// project.
+        /// </summary>
+        public IEnumerable<MonitoredObjectViewModel> MonitoredObjects
+        {
+            get
+            {
+                var rung = ParentRung as RungController;
+                var context = rung == null || rung.PouController == null ? null : rung.PouController.Context;
+                if (string.IsNullOrWhiteSpace(Descriptor) || context == null || context.PlcObjects == null)
+                    return Enumerable.Empty<MonitoredObjectViewModel>();
+                return new[] { new MonitoredObjectViewModel(Descriptor, context.PlcObjects) };
             }
         }
 

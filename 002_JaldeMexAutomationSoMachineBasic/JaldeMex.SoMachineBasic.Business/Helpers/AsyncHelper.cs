@@ -1,0 +1,41 @@
+using System;
+using System.Threading.Tasks;
+using System.Windows;
+using System.Windows.Threading;
+
+namespace JaldeMex.Automation.SoMachineBasic.Business.Helpers
+{
+    /// <summary>
+    /// Runs work on the thread of the user interface, from a timer or worker thread.
+    /// </summary>
+    public static class AsyncHelper
+    {
+        /// <summary>
+        /// Runs the action on the main thread: queued when asynchronous, else waited for; after
+        /// the delay (ms) when one is given. Without an application it runs on the calling thread.
+        /// </summary>
+        public static void ExecuteActionInMainThread(Action action, bool asynchronous, int delayMilliseconds = 0)
+        {
+            if (delayMilliseconds > 0)
+            {
+                Task.Delay(delayMilliseconds).ContinueWith(t => ExecuteActionInMainThread(action, asynchronous));
+                return;
+            }
+
+            Application application = Application.Current;
+            Dispatcher dispatcher = application == null ? null : application.Dispatcher;
+            if (dispatcher == null || (dispatcher.CheckAccess() && !asynchronous))
+            {
+                action();
+            }
+            else if (asynchronous)
+            {
+                dispatcher.BeginInvoke(action);
+            }
+            else
+            {
+                dispatcher.Invoke(action);
+            }
+        }
+    }
+}
