@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects;
+using JaldeMex.Automation.SoMachineBasic.Entities.Program.Pou.UserFunctionBlock;
 
 namespace JaldeMex.Automation.SoMachineBasic.Business.Services.IndexedFunctionBlock
 {
@@ -11,6 +12,17 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Services.IndexedFunctionBl
     /// </summary>
     public class IndexedFunctionBlockService : IIndexedFunctionBlockService
     {
+        public event EventHandler<TemplateFunctionBlockEventArgs> TemplateFunctionBlockUpdated;
+
+        public void TemplateUpdated(TemplateFunctionBlock templateFunctionBlock)
+        {
+            var handler = TemplateFunctionBlockUpdated;
+            if (handler != null && templateFunctionBlock != null)
+            {
+                handler(this, new TemplateFunctionBlockEventArgs(templateFunctionBlock));
+            }
+        }
+
         public int GetFreeIndex(string prefix, IEnumerable<BasePlcObject> instances, IEnumerable<string> usedAddresses)
         {
             var taken = new HashSet<string>((usedAddresses ?? Enumerable.Empty<string>()).Select(a => a.Split('.')[0]), StringComparer.OrdinalIgnoreCase);

@@ -13,6 +13,7 @@ namespace JaldeMex.Automation.SoMachineBasic.UI.Controls
     public class PopupWindows : Window
     {
         private readonly ContentPresenter _contentPresenter = new ContentPresenter();
+        private readonly ScrollViewer _scrollViewer = new ScrollViewer { HorizontalScrollBarVisibility = ScrollBarVisibility.Disabled, VerticalScrollBarVisibility = ScrollBarVisibility.Disabled };
 
         public PopupWindows()
         {
@@ -34,7 +35,8 @@ namespace JaldeMex.Automation.SoMachineBasic.UI.Controls
             var root = new DockPanel();
             DockPanel.SetDock(titleBar, Dock.Top);
             root.Children.Add(titleBar);
-            root.Children.Add(_contentPresenter);
+            _scrollViewer.Content = _contentPresenter;
+            root.Children.Add(_scrollViewer);
             Content = new Border { BorderBrush = Brushes.Gray, BorderThickness = new Thickness(1), Child = root };
         }
 
@@ -45,6 +47,21 @@ namespace JaldeMex.Automation.SoMachineBasic.UI.Controls
         {
             get { return _contentPresenter.Content as FrameworkElement; }
             set { _contentPresenter.Content = value; }
+        }
+
+        /// <summary>
+        /// Whether the view scrolls across when larger than the window (Disabled: it is fitted).
+        /// </summary>
+        public ScrollBarVisibility horizontalScrollBarVisibility
+        {
+            get { return _scrollViewer.HorizontalScrollBarVisibility; }
+            set { _scrollViewer.HorizontalScrollBarVisibility = value; }
+        }
+
+        public ScrollBarVisibility verticalScrollBarVisibility
+        {
+            get { return _scrollViewer.VerticalScrollBarVisibility; }
+            set { _scrollViewer.VerticalScrollBarVisibility = value; }
         }
     }
 }

@@ -10,5 +10,11 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.Program.Pou.UserFunctionBl
     {
         /// <summary>The address the block's program uses for it.</summary>
         public string TemplateAddress { get; set; }
+
+        /// <summary>The kind of block: a user block, or one built on a timer or a counter.</summary>
+        public ProgramElementTypes Type { get; set; }
+
+        /// <summary>The block it runs (a timer, a counter or another function block), or null.</summary>
+        public BasePlcObject InternalFunctionBlock { get; set; }
     }
 }
