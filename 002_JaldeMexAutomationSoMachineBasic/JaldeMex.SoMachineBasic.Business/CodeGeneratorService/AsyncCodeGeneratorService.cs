@@ -15,6 +15,18 @@ namespace JaldeMex.Automation.SoMachineBasic.CodeGeneratorService
     /// </summary>
     public class AsyncCodeGeneratorService : IAsyncCodeGeneratorService
     {
+        private readonly ConnectionPollingService _link;
+
+        public AsyncCodeGeneratorService()
+            : this(ConnectionPollingService.Instance)
+        {
+        }
+
+        public AsyncCodeGeneratorService(ConnectionPollingService link)
+        {
+            _link = link;
+        }
+
         public IAsyncResult BeginSetOnlineConfiguration(ProjectDescriptor project, List<BasePlcObject> objects, Action<int> progress, object state)
         {
             return Task.Factory.StartNew(s => SetOnlineConfiguration(project, objects, progress), state);
@@ -25,9 +37,9 @@ namespace JaldeMex.Automation.SoMachineBasic.CodeGeneratorService
             return ((Task<ActionResult>)asyncResult).Result;
         }
 
-        private static ActionResult SetOnlineConfiguration(ProjectDescriptor project, List<BasePlcObject> objects, Action<int> progress)
+        private ActionResult SetOnlineConfiguration(ProjectDescriptor project, List<BasePlcObject> objects, Action<int> progress)
         {
-            var link = ConnectionPollingService.Instance;
+            var link = _link;
             if (project == null || !link.IsConnected)
             {
                 return new ActionResult(false, "No controller is connected.");
