@@ -214,7 +214,7 @@ namespace Tests.Part002
                 _controller.Context = SoMachineBasicContext.Instance;
                 _controller.AddNewRungCommandExecute();
                 Place(ProgramElementTypes.LadderProgramInput, 0, 0, "%m3");
-                var contact = Assert.IsType<DeviceBasedLadderElementViewModel>(_controller.SelectedRung.LadderElements.Single(e => e.IsContact));
+                var contact = Assert.IsType<LadderContactOrCoilViewModel>(_controller.SelectedRung.LadderElements.Single(e => e.IsContact));
                 Assert.Same(bit, contact.BaseObject);
                 Assert.Equal(DeviceBasedLadderElementValidationStates.Valid, contact.ValidationState);
                 Assert.True(SoMachineBasicContext.Instance.PlcObjects.ContainsSymbol("pump"));

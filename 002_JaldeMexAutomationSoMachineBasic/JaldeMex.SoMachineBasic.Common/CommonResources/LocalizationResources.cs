@@ -22,6 +22,11 @@ namespace JaldeMex.Automation.SoMachineBasic.Common.CommonResources
 
         public static CultureInfo Culture { get; set; }
 
+        public static string SmartCodingFunctionWizardPopupTitle
+        {
+            get { return ResourceManager.GetString("SmartCodingFunctionWizardPopupTitle", Culture); }
+        }
+
         public static string Display_R2_Button
         {
             get { return ResourceManager.GetString("Display_R2_Button", Culture); }

@@ -252,6 +252,8 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.Program
         sendRecvMsgFunctionBlock,
         sendRecvSMSFunctionBlock,
         writeReadVarFunctionBlock,
-        writeVarFunctionBlock
+        writeVarFunctionBlock,
+        For,
+        EndFor
     }
 }

@@ -122,6 +122,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramW
 
         private void OnLadderElementsChanged(object sender, NotifyCollectionChangedEventArgs e)
         {
+            OnPropertyChanged("IsSynchronized");
             if (e.NewItems != null && e.NewItems.OfType<Ladder.ViewModels.LadderElementViewModel>().Any(l => l.Row + Math.Max(1, l.Height) > _ladderRowsCount))
                 RowAdded?.Invoke(this, EventArgs.Empty);
         }

@@ -20,6 +20,41 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramW
             get { return _monitoredDescriptors; }
         }
 
+        private string _contentInController;
+
+        /// <summary>
+        /// True while connected and the rung is still the one the controller runs: the same
+        /// elements, wiring and operands as when first asked since the connection (or since
+        /// <see cref="MarkSynchronized"/>). Monitored values only mean something then.
+        /// </summary>
+        public bool IsSynchronized
+        {
+            get
+            {
+                var context = ApplicationContext;
+                if (context == null || !context.IsConnected)
+                {
+                    _contentInController = null;
+                    return false;
+                }
+                if (_contentInController == null)
+                    _contentInController = ContentSignature;
+                return _contentInController == ContentSignature;
+            }
+        }
+
+        /// <summary>Takes the rung as it is now as the one the controller runs (after a download).</summary>
+        public void MarkSynchronized()
+        {
+            _contentInController = null;
+            OnPropertyChanged("IsSynchronized");
+        }
+
+        private string ContentSignature
+        {
+            get { return string.Join(";", LadderElements.Select(e => string.Format("{0}@{1},{2}:{3}:{4}", e.ElementType, e.Row, e.Column, e.Connections, e.Descriptor))); }
+        }
+
         /// <summary>Gets or sets the view that shows the rung.</summary>
         public IRungView AttachedView { get; set; }
 

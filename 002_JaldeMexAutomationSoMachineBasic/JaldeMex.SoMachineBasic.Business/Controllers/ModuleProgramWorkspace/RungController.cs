@@ -39,7 +39,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramW
             PouController = pouController;
             Entity = entity;
             RungViewModel = new RungViewModel(entity);
-            LadderElements = new ObservableCollectionExtended<LadderElementViewModel>(entity.LadderElements.Select(e => LadderElementViewModel.Create(e, this)));
+            LadderElements = new LadderElementsCollection(entity.LadderElements.Select(e => LadderElementViewModel.Create(e, this)));
             InstructionLines = new ObservableCollectionExtended<InstructionLineViewModel>(entity.InstructionLines.Select(l => new InstructionLineViewModel(l, this)));
             entity.IsLadder = entity.LadderElements.Any(l => l.ElementType != ProgramElementTypes.None)
                 || !entity.InstructionLines.Any(i => !string.IsNullOrEmpty(i.InstructionLine));
@@ -92,7 +92,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramW
         /// </summary>
         public bool IsInitTemplateFunctionBlocks { get; set; }
 
-        public ObservableCollectionExtended<LadderElementViewModel> LadderElements { get; private set; }
+        public LadderElementsCollection LadderElements { get; private set; }
 
         public ObservableCollectionExtended<InstructionLineViewModel> InstructionLines { get; private set; }
 
@@ -585,6 +585,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramW
         private void Raise(EventHandler<LadderElementEventArgs> handler, IList<LadderElementViewModel> elements)
         {
             if (handler != null) handler(this, new LadderElementEventArgs(elements));
+            OnPropertyChanged("IsSynchronized");
         }
 
         private void OnInstructionsChanged()

@@ -14,6 +14,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.FunctionBlocks
             ProgramElementType = programElementType;
             Index = index;
             Address = addressPrefix + index;
+            FbTypeId = addressPrefix.TrimStart('%');
             Parameters = parameters.Cast<IFunctionBlockElement>().ToList();
         }
 
@@ -25,6 +26,12 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.FunctionBlocks
         }
 
         public IList<IFunctionBlockElement> Parameters { get; private set; }
+
+        public string FbTypeId { get; private set; }
+
+        public int InTopMargin { get; set; }
+
+        public int OutTopMargin { get; set; } = 10;
 
         public FunctionBlockParameter GetParameter(string id)
         {

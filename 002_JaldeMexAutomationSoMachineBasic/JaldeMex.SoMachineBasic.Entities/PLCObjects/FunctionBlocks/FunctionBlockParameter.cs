@@ -54,6 +54,21 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.FunctionBlocks
 
         public AccessRight OnlineAccessRight { get; private set; }
 
+        /// <summary>Settings of a block are set by the program: IN unless told otherwise.</summary>
+        public AccessRight OfflineAccessRight { get; set; } = AccessRight.IN;
+
+        public bool IsRuntime
+        {
+            get { return OnlineAccessRight != AccessRight.NotAccessible; }
+        }
+
+        public string RuntimeValuePropertyName
+        {
+            get { return Id + ".RuntimeValue"; }
+        }
+
+        public object RuntimeValue { get; set; }
+
         public string ValuePropertyName
         {
             get { return Id; }

@@ -16,5 +16,13 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.FunctionBlocks
         bool IsEditableOnline { get; }
 
         IList<IFunctionBlockElement> Parameters { get; }
+
+        /// <summary>Name of the block type (READ_VAR, ...), the same for all its instances.</summary>
+        string FbTypeId { get; }
+
+        /// <summary>Space, in pixels, above the IN and the OUT parameters where the block shows them.</summary>
+        int InTopMargin { get; }
+
+        int OutTopMargin { get; }
     }
 }

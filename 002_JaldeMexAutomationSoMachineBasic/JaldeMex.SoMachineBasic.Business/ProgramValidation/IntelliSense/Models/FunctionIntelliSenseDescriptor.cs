@@ -9,6 +9,9 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.ProgramValidation.IntelliS
 
         public string HelpSectionId { get; set; }
 
+        /// <summary>True when the arguments go in parentheses, as in ABS(%MW0); false as in INC %MW0.</summary>
+        public bool UseParenthesis { get; set; }
+
         public override string ToString()
         {
             return FunctionIdentifier;

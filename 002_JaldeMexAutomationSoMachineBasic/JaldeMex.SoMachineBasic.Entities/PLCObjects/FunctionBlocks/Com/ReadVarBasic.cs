@@ -7,7 +7,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.FunctionBlocks.
     /// The function block that reads objects of a remote device: on serial line Link, from slave
     /// Id, Quantity objects of type ObjType from FirstObj into the words from %MW IndexData.
     /// </summary>
-    public class ReadVarBasic : FunctionBlockBase
+    public class ReadVarBasic : FunctionBlockBase, IComFunctionBlock
     {
         public ReadVarBasic()
             : this(0)

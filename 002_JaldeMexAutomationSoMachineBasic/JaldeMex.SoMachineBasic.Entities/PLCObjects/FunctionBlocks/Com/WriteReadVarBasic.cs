@@ -7,7 +7,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.FunctionBlocks.
     /// The function block that writes then reads holding registers of a remote device in one
     /// exchange.
     /// </summary>
-    public class WriteReadVarBasic : FunctionBlockBase
+    public class WriteReadVarBasic : FunctionBlockBase, IComFunctionBlock
     {
         public WriteReadVarBasic()
             : this(0)

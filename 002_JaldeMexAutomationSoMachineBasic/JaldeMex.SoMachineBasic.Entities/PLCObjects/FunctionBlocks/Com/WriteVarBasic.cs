@@ -7,7 +7,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.FunctionBlocks.
     /// The function block that writes objects of a remote device: Quantity objects of type
     /// ObjType from FirstObj, taken from the words from %MW IndexData.
     /// </summary>
-    public class WriteVarBasic : FunctionBlockBase
+    public class WriteVarBasic : FunctionBlockBase, IComFunctionBlock
     {
         public WriteVarBasic()
             : this(0)

@@ -6,14 +6,12 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.Program.Pou.IlLadder
     /// <summary>
     /// One element of a ladder rung: its kind, its cell, its wiring and its operand.
     /// </summary>
-    public class LadderEntity : EntityId, INotifyPropertyChanged
+    public class LadderEntity : BaseEntity
     {
         private int _row;
         private int _column;
         private Connections _connections;
         private string _descriptor;
-
-        public event PropertyChangedEventHandler PropertyChanged;
 
         public LadderEntity()
         {
@@ -56,6 +54,12 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.Program.Pou.IlLadder
             set { _connections = value; OnPropertyChanged("Connections"); }
         }
 
+        /// <summary>The sides through which the element is wired.</summary>
+        public Connections ChosenConnection
+        {
+            get { return Connections; }
+        }
+
         /// <summary>
         /// The operand (address or symbol) of a contact or coil.
         /// </summary>
@@ -68,12 +72,6 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.Program.Pou.IlLadder
         public LadderEntity Clone()
         {
             return new LadderEntity { Id = Id, ElementType = ElementType, Row = Row, Column = Column, Connections = Connections, Descriptor = Descriptor };
-        }
-
-        private void OnPropertyChanged(string name)
-        {
-            var handler = PropertyChanged;
-            if (handler != null) handler(this, new PropertyChangedEventArgs(name));
         }
     }
 }

@@ -5,7 +5,7 @@ using JaldeMex.Automation.SoMachineBasic.Common.CommonCore.Collections;
 
 namespace JaldeMex.Automation.SoMachineBasic.Entities.Program.Pou.IlLadder
 {
-    public class RungEntity : EntityId, INotifyPropertyChanged
+    public class RungEntity : BaseEntity
     {
         public RungEntity()
         {
@@ -16,19 +16,13 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.Program.Pou.IlLadder
 
         private string _name;
 
-        public event PropertyChangedEventHandler PropertyChanged;
-
         public string Name
         {
             get { return _name; }
             set
             {
                 _name = value;
-                var handler = PropertyChanged;
-                if (handler != null)
-                {
-                    handler(this, new PropertyChangedEventArgs("Name"));
-                }
+                OnPropertyChanged("Name");
             }
         }
 
@@ -58,7 +52,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.Program.Pou.IlLadder
         {
             var clone = (RungEntity)MemberwiseClone();
             clone.Id = Guid.NewGuid();
-            clone.PropertyChanged = null;
+            clone.ClearPropertyChangedListeners();
             clone.InstructionLines = new ObservableCollectionExtended<InstructionLineEntity>(InstructionLines.Select(l => new InstructionLineEntity { InstructionLine = l.InstructionLine, Comment = l.Comment }));
             clone.LadderElements = new LadderElementsCollection();
             foreach (var element in LadderElements)

@@ -35,7 +35,20 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramW
         {
             if (ProgramElementTypeHelper.IsContact(entity.ElementType) || ProgramElementTypeHelper.IsCoil(entity.ElementType))
             {
-                return new DeviceBasedLadderElementViewModel(entity, parentRung);
+                return new LadderContactOrCoilViewModel(entity, parentRung);
+            }
+            if (ProgramElementTypeHelper.IsFunctionBlock(entity.ElementType))
+                return new LadderFunctionBlockViewModel(entity, parentRung);
+            switch (entity.ElementType)
+            {
+                case ProgramElementTypes.CompareOperation:
+                case ProgramElementTypes.Comparator:
+                    return new LadderComparatorViewModel(entity, parentRung);
+                case ProgramElementTypes.Operation:
+                case ProgramElementTypes.LadderProgramOperationBlock:
+                    return new LadderOperatorViewModel(entity, parentRung);
+                case ProgramElementTypes.For:
+                    return new LadderForViewModel(entity, parentRung);
             }
             return new LadderElementViewModel(entity, parentRung);
         }
@@ -154,6 +167,14 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramW
             get { return _isSelected; }
             set { if (_isSelected != value) { _isSelected = value; OnPropertyChanged("IsSelected"); } }
         }
+
+        /// <summary>True while the element lies under another one of a stacked rung: it is dimmed and takes no click.</summary>
+        public bool IsStacked
+        {
+            get { return _isStacked; }
+            set { if (_isStacked != value) { _isStacked = value; OnPropertyChanged("IsStacked"); } }
+        }
+        private bool _isStacked;
 
         /// <summary>True while the element follows the mouse and is not yet placed.</summary>
         public bool IsFloating

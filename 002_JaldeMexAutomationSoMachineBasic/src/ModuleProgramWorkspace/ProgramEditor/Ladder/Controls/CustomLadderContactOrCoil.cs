@@ -11,7 +11,6 @@ using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramWorks
 using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramWorkspace.Program.Pou;
 using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramWorkspace.Program.Pou.IlLadder;
 using JaldeMex.Automation.SoMachineBasic.Business.Helpers;
-using JaldeMex.Automation.SoMachineBasic.UI.Common.CommonResources.Commands;
 using JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.ModuleProgramWorkspace.DragAndDrop;
 using JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.ModuleProgramWorkspace.ProgramEditor.Controls;
 using JaldeMex.CustomerSoftware.Pace.ShellToolkit.Helpers;

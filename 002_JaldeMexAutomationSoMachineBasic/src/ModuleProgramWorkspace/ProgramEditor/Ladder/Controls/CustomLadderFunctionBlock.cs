@@ -14,7 +14,6 @@ using JaldeMex.Automation.SoMachineBasic.Business.Helpers;
 using JaldeMex.Automation.SoMachineBasic.Common.CommonCore.UserNotification;
 using JaldeMex.Automation.SoMachineBasic.Entities.Program;
 using JaldeMex.Automation.SoMachineBasic.Entities.Program.Pou.UserFunctionBlock;
-using JaldeMex.Automation.SoMachineBasic.UI.Common.CommonResources.Commands;
 using JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.ModuleProgramWorkspace.DragAndDrop;
 using JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.ModuleProgramWorkspace.ProgramEditor.Controls;
 using JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.Resources;
@@ -333,7 +332,7 @@ namespace JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.ModuleProgramWork
                 {
                     if (_adorner.FunctionBlockConfigurationControl.ApplyAllCommand.CanExecute(null))
                     {
-                        QuestionResponses response = ServiceLocator.Current.GetInstance<INotifyUser>().Ask(Resources.LocalizationResources.dlgApplyMappingChanges,
+                        QuestionResponses response = ServiceLocator.Current.GetInstance<INotifyUser>().Ask(DisplayModules.Resources.LocalizationResources.dlgApplyMappingChanges,
                             QuestionResponses.YesNo, QuestionIcons.Question);
                         if (response == QuestionResponses.Yes)
                         {

@@ -20,7 +20,7 @@ namespace JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.ModuleProgramWork
     using Business.ProgramValidation.IntelliSense.Models;
     using CustomerSoftware.Pace.ShellToolkit.Helpers;
     using Helpers;
-    using ProgramEditor.Controls;
+    using JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.ModuleProgramWorkspace.ProgramEditor.Controls;
     using Resources;
     using JaldeMex.Automation.SoMachineBasic.Common.CommonResources;
     using JaldeMex.Automation.SoMachineBasic.UI.Controls;
