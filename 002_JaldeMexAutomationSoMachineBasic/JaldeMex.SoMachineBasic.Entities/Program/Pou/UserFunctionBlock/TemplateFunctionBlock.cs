@@ -3,19 +3,15 @@ using JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects;
 namespace JaldeMex.Automation.SoMachineBasic.Entities.Program.Pou.UserFunctionBlock
 {
     /// <summary>
-    /// An instance of a user function block: the block named by its POU (%NAME), followed by the
-    /// number of the instance (%NAME0, %NAME1, ...).
+    /// A function block declared inside a user function block: the instances of the user block
+    /// each get their own copy of it, known in the block's program by its template address.
     /// </summary>
     public class TemplateFunctionBlock : BasePlcObject
     {
-        public TemplateFunctionBlock(string pouName, int index)
-        {
-            RootAddress = "%" + pouName;
-            Index = index;
-            Address = RootAddress + index;
-        }
+        /// <summary>The address the block's program uses for it.</summary>
+        public string TemplateAddress { get; set; }
 
-        /// <summary>The address of the block without the instance number.</summary>
-        public string RootAddress { get; private set; }
+        /// <summary>The address of the block without its instance number: its first instance is this followed by 0.</summary>
+        public string RootAddress { get; set; }
     }
 }
