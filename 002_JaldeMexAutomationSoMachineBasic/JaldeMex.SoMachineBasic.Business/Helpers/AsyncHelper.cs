@@ -14,7 +14,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Helpers
         /// Runs the action on the main thread: queued when asynchronous, else waited for; after
         /// the delay (ms) when one is given. Without an application it runs on the calling thread.
         /// </summary>
-        public static void ExecuteActionInMainThread(Action action, bool asynchronous, int delayMilliseconds = 0)
+        public static void ExecuteActionInMainThread(Action action, bool asynchronous = false, int delayMilliseconds = 0)
         {
             if (delayMilliseconds > 0)
             {
