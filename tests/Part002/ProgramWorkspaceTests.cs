@@ -443,6 +443,7 @@ namespace Tests.Part002
             public string GetFilePath(bool multiple = false) { return File; }
             public void CloseCsvView() { LastCall = "CloseCsvView"; }
             public void SetFocusToPouView() { LastCall = "SetFocusToPouView"; }
+            public JaldeMex.Automation.SoMachineBasic.Common.CommonCore.UserNotification.QuestionResponses Ask(string message, string title, JaldeMex.Automation.SoMachineBasic.Common.CommonCore.UserNotification.InformationLevel level, JaldeMex.Automation.SoMachineBasic.Common.CommonCore.UserNotification.QuestionResponses possibleResponses) { return JaldeMex.Automation.SoMachineBasic.Common.CommonCore.UserNotification.QuestionResponses.No; }
         }
     }
 }

@@ -199,5 +199,10 @@ namespace JaldeMex.Automation.SoMachineBasic.Common.CommonResources
         {
             get { return ResourceManager.GetString("TransitionNodeName", Culture); }
         }
+
+        public static string PulseTrainOutputMustBeUnconfigured
+        {
+            get { return ResourceManager.GetString("PulseTrainOutputMustBeUnconfigured", Culture); }
+        }
     }
 }

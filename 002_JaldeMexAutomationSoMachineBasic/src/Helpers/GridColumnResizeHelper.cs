@@ -25,6 +25,18 @@ namespace JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.Helpers
             grid.Columns.CollectionChanged += (sender, e) => Resize(grid, stretchedColumns);
         }
 
+        /// <summary>
+        /// Shares the free width among the given columns at once, e.g. after columns were shown or
+        /// hidden.
+        /// </summary>
+        public static void AutoFit(DataGridControl grid, IList<int> stretchedColumns)
+        {
+            if (grid != null && stretchedColumns != null)
+            {
+                Resize(grid, stretchedColumns);
+            }
+        }
+
         private static void Resize(DataGridControl grid, IList<int> stretchedColumns)
         {
             var visible = grid.Columns.Where(c => c.Visible).ToList();

@@ -3,7 +3,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Catalog.EntitiesCatalog
     /// <summary>
     /// A device of the catalogue and what it brings: I/O counts, ports, counters, bus power.
     /// </summary>
-    public class CatalogueItem
+    public class CatalogueItem : Device
     {
         public string Reference { get; set; }
 

@@ -7,5 +7,11 @@ namespace JaldeMex.Automation.SoMachineBasic.Catalog.EntitiesCatalog
     {
         public const string DetailMemoryInternalBitEndRangeConfigure = "memoryBitEnd";
         public const string DetailMemoryInternalWordEndRangeEntity = "memoryWordEnd";
+
+        /// <summary>Number of embedded pulse generators usable as pulse train outputs.</summary>
+        public const string PulseChannelsEmbedded = "pto";
+
+        /// <summary>Number of embedded pulse generators usable as frequency generators.</summary>
+        public const string FrequencyGeneratorEmbedded = "freqGen";
     }
 }

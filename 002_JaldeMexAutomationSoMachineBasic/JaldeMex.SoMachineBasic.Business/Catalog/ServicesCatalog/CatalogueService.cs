@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Xml.Linq;
 using JaldeMex.Automation.SoMachineBasic.Catalog.EntitiesCatalog;
+using JaldeMex.Automation.SoMachineBasic.Common.CommonCore.ManagementLevel;
 
 namespace JaldeMex.Automation.SoMachineBasic.Catalog.ServicesCatalog
 {
@@ -43,6 +44,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Catalog.ServicesCatalog
             return new CatalogueItem
             {
                 Reference = (string)e.Attribute("reference"),
+                CatalogVersion = ManagementLevelService.CatalogVersionMax,
                 Family = (string)e.Attribute("family"),
                 Line = (string)e.Attribute("line"),
                 Description = (string)e.Attribute("description"),

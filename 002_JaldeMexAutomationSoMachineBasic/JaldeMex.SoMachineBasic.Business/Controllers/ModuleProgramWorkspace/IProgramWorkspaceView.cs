@@ -1,3 +1,5 @@
+using JaldeMex.Automation.SoMachineBasic.Common.CommonCore.UserNotification;
+
 namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramWorkspace
 {
     /// <summary>
@@ -31,5 +33,8 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramW
 
         /// <summary>Gives the keyboard focus back to the editor of the selected unit.</summary>
         void SetFocusToPouView();
+
+        /// <summary>Asks a question whose message and title are resource keys.</summary>
+        QuestionResponses Ask(string message, string title, InformationLevel level, QuestionResponses possibleResponses);
     }
 }

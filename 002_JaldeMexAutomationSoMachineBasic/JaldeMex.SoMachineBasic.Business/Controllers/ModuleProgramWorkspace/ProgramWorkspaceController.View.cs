@@ -26,7 +26,6 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramW
 
         private string _quickSearch = string.Empty;
         private PtoTypeEnum _selectedPulseGeneratorType;
-        private MemoryTypeEnum _selectedMemoryType = MemoryTypeEnum.Real;
         private ValueRepresentationTypeEnum _selectedIoRepresentation = ValueRepresentationTypeEnum.Decimal;
         private BasePlcObject _elementPropertiesObject;
 
@@ -82,8 +81,11 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramW
 
         public MemoryTypeEnum SelectedMemoryType
         {
-            get { return _selectedMemoryType; }
+            get { return MemoryObjectRepresentation.MemoryType; }
         }
+
+        /// <summary>The memory type shown, which the word views follow.</summary>
+        public MemoryObjectRepresentation MemoryObjectRepresentation { get; } = new MemoryObjectRepresentation();
 
         public ValueRepresentationTypeEnum SelectedIoRepresentation
         {
@@ -100,15 +102,28 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramW
         public bool SelectMemoryTypeCommandCanExecute(MemoryTypeEnum memoryType)
         {
             var wordView = SelectedMappingType == ProgramTreeItemType.ConstantWords || SelectedMappingType == ProgramTreeItemType.MemoryWord;
-            return wordView && memoryType != _selectedMemoryType;
+            return wordView && memoryType != SelectedMemoryType;
         }
 
         /// <summary>Sets the memory type shown and refreshes the data objects.</summary>
         public void SelectMemoryTypeCommandExecute(MemoryTypeEnum memoryType)
         {
-            _selectedMemoryType = memoryType;
+            MemoryObjectRepresentation.MemoryType = memoryType;
             RaisePropertyChanged("SelectedMemoryType");
             UpdateDataObjectsViewModel();
+        }
+
+        /// <summary>Word views only: some row was edited.</summary>
+        public bool ApplyMemoryEditionCommandCanExecute()
+        {
+            var wordView = SelectedMappingType == ProgramTreeItemType.ConstantWords || SelectedMappingType == ProgramTreeItemType.MemoryWord;
+            return wordView && HasMappingChanges;
+        }
+
+        /// <summary>Writes the edited words of the view to their objects (nothing while one is invalid).</summary>
+        public void ApplyMemoryEditionCommandExecute()
+        {
+            ApplyAllCommandExecute(SelectedMappingType);
         }
 
         public bool SelectIoRepresentationCommandCanExecute(ValueRepresentationTypeEnum representation)

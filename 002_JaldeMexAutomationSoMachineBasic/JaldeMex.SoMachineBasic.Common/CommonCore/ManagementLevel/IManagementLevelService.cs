@@ -12,5 +12,10 @@ namespace JaldeMex.Automation.SoMachineBasic.Common.CommonCore.ManagementLevel
         Version GetCatalogVersionMax();
 
         Version GetCatalogCompatibleVersion(Version catalogVersion);
+
+        /// <summary>
+        /// The catalogue version whose limits apply at a management level.
+        /// </summary>
+        Version GetCatalogVersionFromMntLevel(Entities.ManagementLevel level);
     }
 }

@@ -30,5 +30,14 @@ namespace JaldeMex.Automation.SoMachineBasic.Common.CommonCore.ManagementLevel
 
             return catalogVersion < CatalogVersionMin ? CatalogVersionMin : catalogVersion;
         }
+
+        /// <summary>
+        /// The default level works with the newest catalogue; every other level keeps to the
+        /// oldest one, whose limits all catalogues honour.
+        /// </summary>
+        public Version GetCatalogVersionFromMntLevel(Entities.ManagementLevel level)
+        {
+            return level == Entities.ManagementLevel.DefaultLevel ? CatalogVersionMax : CatalogVersionMin;
+        }
     }
 }

@@ -6,19 +6,16 @@ using JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.Network;
 namespace JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.DeviceEntities
 {
     /// <summary>
-    /// The controller: its embedded I/O, high-speed counters, pulse generators and network ports.
+    /// The controller: its embedded I/O, high-speed counters and network ports.
     /// </summary>
     public class CpuDeviceObject : DeviceObject, INotifyPropertyChanged
     {
         public CpuDeviceObject()
         {
             HighSpeedCounters = new ObservableCollection<HighSpeedCounter>();
-            PulseTrainOutputs = new ObservableCollection<PulseTrainOutput>();
         }
 
         public ObservableCollection<HighSpeedCounter> HighSpeedCounters { get; private set; }
-
-        public ObservableCollection<PulseTrainOutput> PulseTrainOutputs { get; private set; }
 
         /// <summary>
         /// The Ethernet port; null when the controller has none.

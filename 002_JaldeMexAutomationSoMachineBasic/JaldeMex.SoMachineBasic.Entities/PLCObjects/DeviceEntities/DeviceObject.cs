@@ -20,6 +20,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.DeviceEntities
             DigitalOutputs = new ObservableCollection<DigitalOutput>();
             AnalogInputs = new ObservableCollection<AnalogInput>();
             AnalogOutputs = new ObservableCollection<AnalogOutput>();
+            PulseTrainOutputs = new ObservableCollection<PulseTrainOutput>();
         }
 
         /// <summary>
@@ -75,5 +76,10 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.DeviceEntities
         public ObservableCollection<AnalogInput> AnalogInputs { get; private set; }
 
         public ObservableCollection<AnalogOutput> AnalogOutputs { get; private set; }
+
+        /// <summary>
+        /// The pulse generators of the device (embedded in a controller, or of a cartridge).
+        /// </summary>
+        public ObservableCollection<PulseTrainOutput> PulseTrainOutputs { get; private set; }
     }
 }

@@ -13,5 +13,13 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.IOObjects
         /// Frequency in Hz for PLS, PWM and frequency generator modes.
         /// </summary>
         public int Frequency { get; set; }
+
+        /// <summary>
+        /// The generator's number among all those of the controller (%PTOn, %FREQGENn).
+        /// </summary>
+        public int GlobalIndex
+        {
+            get { return Channel; }
+        }
     }
 }

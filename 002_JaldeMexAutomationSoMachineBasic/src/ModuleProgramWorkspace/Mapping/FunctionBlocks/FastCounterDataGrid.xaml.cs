@@ -7,9 +7,7 @@ using System.Diagnostics.CodeAnalysis;
 
 using JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.Helpers;
 using JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.ModuleProgramWorkspace.DragAndDrop;
-using JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.Properties;
 
-using JaldeMex.Automation.SoMachineBasic.UI.Controls.DataGridHelpers;
 
 using JaldeMex.Automation.SoMachineBasic.Entities;
 
@@ -17,7 +15,6 @@ using JaldeMex.Automation.SoMachineBasic.Business.Helpers;
 
 using JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.FunctionBlocks;
 
-using JaldeMex.Automation.Languages.ResourcesAutomation.Resources;
 using JaldeMex.Automation.SoMachineBasic.UI.Controls;
 
 namespace JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.ModuleProgramWorkspace.Mapping.FunctionBlocks

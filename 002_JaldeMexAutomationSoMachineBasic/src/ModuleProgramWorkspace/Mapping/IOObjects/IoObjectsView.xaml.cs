@@ -1,10 +1,8 @@
 using System.Windows;
 using System.Windows.Controls;
-using JaldeMex.Automation.SoMachineBasic.Business.Common;
 using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramWorkspace.Mapping;
 using JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.ModuleProgramWorkspace.DragAndDrop;
 using JaldeMex.Automation.SoMachineBasic.UI.Controls.AttachedProperties;
-using JaldeMex.Automation.SoMachineBasic.UI.Controls.Controls;
 using System.Diagnostics.CodeAnalysis;
 using JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.Helpers;
 using System.Collections.Generic;

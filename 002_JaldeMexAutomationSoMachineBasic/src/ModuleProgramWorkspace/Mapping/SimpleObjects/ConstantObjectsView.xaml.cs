@@ -6,6 +6,7 @@ using System.Windows.Controls;
 using System.Windows.Input;
 using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramWorkspace.Mapping;
 using JaldeMex.Automation.SoMachineBasic.Common.CommonCore;
+using UserNotification = JaldeMex.Automation.SoMachineBasic.Common.CommonCore.UserNotification;
 using JaldeMex.Automation.SoMachineBasic.UI.Controls;
 using JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.Helpers;
 using Xceed.Wpf.DataGrid;

@@ -3,7 +3,6 @@ using System.Diagnostics.CodeAnalysis;
 using System.Windows;
 using System.Windows.Controls;
 using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramWorkspace.Mapping;
-using JaldeMex.Automation.SoMachineBasic.Entities.NetworkObject.PtoObject;
 using JaldeMex.CustomerSoftware.Pace.CSGridControl;
 using JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.Helpers;
 using JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.ModuleProgramWorkspace.Mapping.SimpleObjects;
