@@ -23,6 +23,14 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Helpers
         }
 
         /// <summary>
+        /// Puts a text (an address or symbol copied from a grid) on the system clipboard.
+        /// </summary>
+        public static void SetTextFromClipboard(string text)
+        {
+            System.Windows.Clipboard.SetText(text);
+        }
+
+        /// <summary>
         /// The elements on the clipboard if they are of the type asked, else null.
         /// </summary>
         public static T GetData<T>() where T : class

@@ -384,7 +384,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramW
         /// <summary>
         /// Every object that can hold a symbol, read again at each check.
         /// </summary>
-        private IEnumerable<BasePlcObject> SymbolledObjects()
+        public IEnumerable<BasePlcObject> SymbolledObjects()
         {
             var software = CurrentProject.SoftwareConfiguration;
             return Context.PlcObjects

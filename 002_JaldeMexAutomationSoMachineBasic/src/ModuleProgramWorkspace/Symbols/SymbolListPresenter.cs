@@ -1,23 +1,16 @@
 using System.Collections.Generic;
 using System.Linq;
-using JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.Events.Service;
 using JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.Events.Program;
-using JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.ModuleProgramWorkspace.Common;
-using JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.ModuleService;
-using JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.Properties;
 using JaldeMex.Automation.SoMachineBasic.UI.Presenters.SharedPresenters;
-using JaldeMex.Automation.SoMachineBasic.Business.Controllers.BusinessModule;
 using JaldeMex.Automation.SoMachineBasic.UI.Presenters.Common;
-using JaldeMex.Automation.SoMachineBasic.Business.Controllers.BusinessProject;
 using System.Windows;
-using JaldeMex.Automation.SoMachineBasic.Entities.MachineModel;
 using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramWorkspace.Symbols;
 using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramWorkspace.Mapping;
 using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramWorkspace;
 using JaldeMex.CustomerSoftware.Pace.ShellToolkit.ViewModel;
 using System.Windows.Input;
-using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramWorkspace.Mapping.Enum;
 using Microsoft.Practices.Prism.Events;
+using RelayCommand = JaldeMex.CustomerSoftware.Pace.ShellToolkit.ViewModel.RelayCommand;
 
 namespace JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.ModuleProgramWorkspace.Symbols
 {

@@ -1,0 +1,25 @@
+using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramWorkspace.Mapping.ViewModels;
+using JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects;
+
+namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramWorkspace.Symbols
+{
+    /// <summary>
+    /// A row of the symbol list: an object that holds a symbol, whose symbol and comment are edited
+    /// until applied.
+    /// </summary>
+    public class SymbolListItemViewModel : DataConfigurationViewModelBase<BasePlcObject>
+    {
+        public SymbolListItemViewModel(BasePlcObject baseObject)
+            : base(baseObject)
+        {
+        }
+
+        /// <summary>
+        /// A symbol the user declared for an expression with no object of its own.
+        /// </summary>
+        public bool IsCustomSymbol
+        {
+            get { return Object is CustomSymbol; }
+        }
+    }
+}
