@@ -35,6 +35,11 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities
 
         public string Name { get; set; }
 
+        /// <summary>
+        /// The file the project was saved to or opened from; empty while it was never saved.
+        /// </summary>
+        public string FullName { get; set; }
+
         public void RaiseNewProjectLoading(ProjectLoadedEventArgs args)
         {
             var handler = NewProjectLoading;
