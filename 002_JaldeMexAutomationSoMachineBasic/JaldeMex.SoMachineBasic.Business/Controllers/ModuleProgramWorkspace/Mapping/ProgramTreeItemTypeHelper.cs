@@ -13,7 +13,8 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramW
         {
             { ProgramElementTypes.readVarFunctionBlock, ProgramTreeItemType.ReadVarBasic },
             { ProgramElementTypes.writeVarFunctionBlock, ProgramTreeItemType.WriteVarBasic },
-            { ProgramElementTypes.writeReadVarFunctionBlock, ProgramTreeItemType.WriteReadVarBasic }
+            { ProgramElementTypes.writeReadVarFunctionBlock, ProgramTreeItemType.WriteReadVarBasic },
+            { ProgramElementTypes.dataLoggingBlock, ProgramTreeItemType.DataLoggingBlock }
         };
 
         public static bool TryGetTreeItemType(ProgramElementTypes programElementType, out ProgramTreeItemType treeItemType)

@@ -18,6 +18,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramW
             Register(ProgramTreeItemType.ReadVarBasic, fb => new VarBasicViewModel(fb));
             Register(ProgramTreeItemType.WriteVarBasic, fb => new VarBasicViewModel(fb));
             Register(ProgramTreeItemType.WriteReadVarBasic, fb => new WriteReadVarBasicViewModel(fb));
+            Register(ProgramTreeItemType.DataLoggingBlock, fb => new DataLogging.DataLoggingViewModel(fb));
         }
 
         public static FbConfigurationViewModelManager Instance

@@ -1,0 +1,76 @@
+using System.Linq;
+using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramWorkspace;
+using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramWorkspace.Mapping;
+using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramWorkspace.Mapping.ViewModels.DataLogging;
+using JaldeMex.Automation.SoMachineBasic.Common.CommonCore.UndoRedo;
+using JaldeMex.Automation.SoMachineBasic.Entities;
+using JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects;
+using JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.DeviceEntities;
+using JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.FunctionBlocks.DataLogging;
+using JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.IOObjects;
+using Xunit;
+
+namespace Tests.Part002
+{
+    /// <summary>
+    /// Part 002, job 18: the data logging grid and its assistant (DataLoggingDataGrid opens
+    /// DataLoggingAssistant on the row's DataLoggingAdvancedViewModel), through
+    /// ProgramWorkspaceController, the base of the presenter the grids bind to.
+    /// </summary>
+    public class MappingViewsTests
+    {
+        private readonly Context _context = new Context();
+        private readonly DataLoggingBlock _block = new DataLoggingBlock(0);
+        private readonly ProgramWorkspaceController _controller;
+
+        public MappingViewsTests()
+        {
+            var cpu = new CpuDeviceObject();
+            cpu.DigitalInputs.Add(new DigitalInput { Address = "%I0.0", Symbol = "Start" });
+            _context.CurrentProject.HardwareConfiguration.Plc.Cpu = cpu;
+            _context.CurrentProject.SoftwareConfiguration.Timers.Add(new TimerTM(0));
+            _context.CurrentProject.SoftwareConfiguration.FunctionBlocks.Add(_block);
+            _controller = new ProgramWorkspaceController(_context, new TransactionManager());
+            _controller.SelectedProgramTreeItemType = ProgramTreeItemType.DataLoggingBlock;
+            _controller.UpdateSelectedMappingType();
+            _controller.UpdateDataObjectsViewModel();
+        }
+
+        [Fact]
+        public void ADataLoggingRecordTakesKnownBitsAndWordsOnceAndIsWrittenOnApply()
+        {
+            var assistant = ((DataLoggingViewModel)_controller.SelectedDataObjectVm).DataLoggingAdvancedViewModel;
+            Assert.Equal(DataLoggingBlock.MaxRecordedObjects, assistant.Records.Count);
+
+            assistant.Records[0].Address = "%I0.0";
+            assistant.Records[1].Address = "%TM0";
+            assistant.Records[2].Address = "%MW99";
+            assistant.Records[3].Address = "%i0.0";
+            Assert.Equal("Start", assistant.Records[0].Symbol);
+            Assert.False(assistant.ValidateGrid());
+            Assert.Null(assistant.Records[0]["Address"]);
+            Assert.All(assistant.Records.Skip(1).Take(3), r => Assert.NotNull(r["Address"]));
+            Assert.False(assistant.ApplyAllCommand.CanExecute(null));
+
+            assistant.Records[1].Address = string.Empty;
+            assistant.Records[2].Address = string.Empty;
+            assistant.Records[3].Address = string.Empty;
+            assistant.ApplyAllCommand.Execute(null);
+            Assert.Equal(new[] { "%I0.0" }, _block.RecordedObjects);
+
+            assistant.Records[0].Address = string.Empty;
+            assistant.CancelAllCommand.Execute(null);
+            Assert.Equal("%I0.0", assistant.Records[0].Address);
+            Assert.False(assistant.IsDirty);
+        }
+
+        private sealed class Context : ISoMachineBasicContext
+        {
+            public IApplicationContext ApplicationContext { get; } = new ApplicationContext();
+
+            public ProjectDescriptor CurrentProject { get; } = new ProjectDescriptor();
+
+            public PlcObjects PlcObjects { get; } = new PlcObjects();
+        }
+    }
+}
