@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.ComponentModel;
 using System.Linq;
 using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleEditor.ViewModels;
 using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramWorkspace.Ladder;
@@ -7,6 +8,8 @@ using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramWorks
 using JaldeMex.Automation.SoMachineBasic.Business.ProgramValidation.IntelliSense;
 using JaldeMex.Automation.SoMachineBasic.Common.CommonCore.UndoRedo;
 using JaldeMex.Automation.SoMachineBasic.Entities;
+using JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.FunctionBlocks;
+using JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.FunctionBlocks.Com;
 using JaldeMex.Automation.SoMachineBasic.Entities.Program;
 using JaldeMex.Automation.SoMachineBasic.Entities.Program.Pou.IlLadder;
 using JaldeMex.Automation.SoMachineBasic.Entities.Program.Pou.IlLadder.LadderProgram;
@@ -113,6 +116,20 @@ namespace Tests.Part002
             Assert.True(matches[0].UseParenthesis);
             Assert.False(FunctionIntelliSenseHelper.GetMatchingFunctions("inc").Single().UseParenthesis);
             Assert.Empty(FunctionIntelliSenseHelper.GetMatchingFunctions(string.Empty));
+        }
+    
+        [Fact]
+        public void ComBlockShowsItsParametersAsPropertiesInTheLadderBlock()
+        {
+            var block = new ReadVarBasic(2);
+            var timeout = TypeDescriptor.GetProperties(block)["Timeout"];
+            Assert.Same(block.GetParameter("Timeout"), timeout.GetValue(block));
+            Assert.Equal(100, ((FunctionBlockParameter)timeout.GetValue(block)).Value);
+            Assert.Equal("READ_VAR", block.FbTypeId);
+            var parameter = (IFunctionBlockParameterElement)block.Parameters[0];
+            Assert.Equal(AccessRight.IN, parameter.OfflineAccessRight);
+            Assert.Equal("Link.RuntimeValue", parameter.RuntimeValuePropertyName);
+            Assert.IsAssignableFrom<IComFunctionBlock>(block);
         }
     }
 }

@@ -1,13 +1,16 @@
+using System;
 using System.Collections.Generic;
+using System.ComponentModel;
 using System.Linq;
 using JaldeMex.Automation.SoMachineBasic.Entities.Program;
 
 namespace JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.FunctionBlocks
 {
     /// <summary>
-    /// A numbered function block instance (%READ_VAR0, ...) with its parameters.
+    /// A numbered function block instance (%READ_VAR0, ...) with its parameters; to a view's
+    /// binding each parameter is also a property of the block named after its id.
     /// </summary>
-    public abstract class FunctionBlockBase : BasePlcObject, IFunctionBlock
+    public abstract class FunctionBlockBase : BasePlcObject, IFunctionBlock, ICustomTypeDescriptor
     {
         protected FunctionBlockBase(ProgramElementTypes programElementType, string addressPrefix, int index, params FunctionBlockParameter[] parameters)
         {
@@ -42,5 +45,28 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.FunctionBlocks
         {
             return base.IsObjectByDefault() && Parameters.OfType<FunctionBlockParameter>().All(p => Equals(p.Value, p.DefaultValue));
         }
+
+        PropertyDescriptorCollection ICustomTypeDescriptor.GetProperties(Attribute[] attributes)
+        {
+            var properties = TypeDescriptor.GetProperties(this, attributes, true).Cast<PropertyDescriptor>()
+                .Concat(Parameters.OfType<FunctionBlockParameter>().Select(p => new FunctionBlockParameterDescriptor(p.Id)));
+            return new PropertyDescriptorCollection(properties.ToArray());
+        }
+
+        PropertyDescriptorCollection ICustomTypeDescriptor.GetProperties()
+        {
+            return ((ICustomTypeDescriptor)this).GetProperties(null);
+        }
+
+        AttributeCollection ICustomTypeDescriptor.GetAttributes() { return TypeDescriptor.GetAttributes(this, true); }
+        string ICustomTypeDescriptor.GetClassName() { return TypeDescriptor.GetClassName(this, true); }
+        string ICustomTypeDescriptor.GetComponentName() { return TypeDescriptor.GetComponentName(this, true); }
+        TypeConverter ICustomTypeDescriptor.GetConverter() { return TypeDescriptor.GetConverter(this, true); }
+        EventDescriptor ICustomTypeDescriptor.GetDefaultEvent() { return TypeDescriptor.GetDefaultEvent(this, true); }
+        PropertyDescriptor ICustomTypeDescriptor.GetDefaultProperty() { return TypeDescriptor.GetDefaultProperty(this, true); }
+        object ICustomTypeDescriptor.GetEditor(Type editorBaseType) { return TypeDescriptor.GetEditor(this, editorBaseType, true); }
+        EventDescriptorCollection ICustomTypeDescriptor.GetEvents() { return TypeDescriptor.GetEvents(this, true); }
+        EventDescriptorCollection ICustomTypeDescriptor.GetEvents(Attribute[] attributes) { return TypeDescriptor.GetEvents(this, attributes, true); }
+        object ICustomTypeDescriptor.GetPropertyOwner(PropertyDescriptor pd) { return this; }
     }
 }
