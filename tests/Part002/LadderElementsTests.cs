@@ -48,6 +48,8 @@ namespace Tests.Part002
             block.Descriptor = "%MW0 >=";
             Assert.False(block.IsComparisonExpressionValid);
             Assert.Contains("IsComparisonExpressionValid", changed);
+            Assert.Equal("%MW0 >=", block.Entity.ComparisonExpression);
+            Assert.Null(block.Entity.OperationExpression);
             Assert.True(LadderComparatorViewModel.IsValidComparison("[ (%MW0 + 1) <> %MW1 ]"));
             Assert.False(LadderComparatorViewModel.IsValidComparison("%MW0 + 1"));
         }

@@ -54,6 +54,24 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.Program.Pou.IlLadder
             set { _connections = value; OnPropertyChanged("Connections"); }
         }
 
+        /// <summary>The comparison of a comparison block (its descriptor), or null for other elements.</summary>
+        public string ComparisonExpression
+        {
+            get { return ElementType == ProgramElementTypes.CompareOperation || ElementType == ProgramElementTypes.Comparator ? Descriptor : null; }
+        }
+
+        /// <summary>The assignment of an operation block (its descriptor), or null for other elements.</summary>
+        public string OperationExpression
+        {
+            get { return ElementType == ProgramElementTypes.Operation || ElementType == ProgramElementTypes.LadderProgramOperationBlock ? Descriptor : null; }
+        }
+
+        /// <summary>The loop of a FOR block (its descriptor), or null for other elements.</summary>
+        public string ForExpression
+        {
+            get { return ElementType == ProgramElementTypes.For ? Descriptor : null; }
+        }
+
         /// <summary>The sides through which the element is wired.</summary>
         public Connections ChosenConnection
         {
