@@ -128,6 +128,32 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities
 
         private bool _isPasswordLocked;
 
+        /// <summary>
+        /// True for the project the application starts with, never loaded from nor saved to a file.
+        /// </summary>
+        public bool IsDefaultProject
+        {
+            get { return string.IsNullOrEmpty(FullName); }
+        }
+
+        /// <summary>
+        /// True once the project has changes not saved yet; loading a project clears it.
+        /// </summary>
+        public bool IsDirty
+        {
+            get { return _isDirty; }
+            set
+            {
+                if (_isDirty != value)
+                {
+                    _isDirty = value;
+                    PropertyChanged?.Invoke(this, new PropertyChangedEventArgs("IsDirty"));
+                }
+            }
+        }
+
+        private bool _isDirty;
+
 
 
         /// <summary>
@@ -139,6 +165,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities
             var args = new ProjectLoadedEventArgs(filePath);
             NewProjectLoading?.Invoke(this, args);
             Name = loaded.Name;
+            FullName = filePath;
             SoftwareConfiguration = loaded.SoftwareConfiguration;
             HardwareConfiguration = loaded.HardwareConfiguration;
             ManagementLevel = loaded.ManagementLevel;
@@ -147,6 +174,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities
             GlobalProperties = loaded.GlobalProperties;
             // A protected project stays locked until its password is given again.
             IsPasswordLocked = GlobalProperties != null && GlobalProperties.ProjectProtection != null && GlobalProperties.ProjectProtection.Active;
+            IsDirty = false;
             NewProjectLoaded?.Invoke(this, args);
         }
     }

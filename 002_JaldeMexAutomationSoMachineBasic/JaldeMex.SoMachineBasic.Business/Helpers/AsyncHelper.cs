@@ -2,6 +2,8 @@ using System;
 using System.Threading.Tasks;
 using System.Windows;
 using System.Windows.Threading;
+using JaldeMex.Automation.SoMachineBasic.CodeGeneratorService;
+using JaldeMex.Automation.SoMachineBasic.Common.CommonCore.UserNotification;
 
 namespace JaldeMex.Automation.SoMachineBasic.Business.Helpers
 {
@@ -36,6 +38,21 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Helpers
             {
                 dispatcher.Invoke(action);
             }
+        }
+
+        /// <summary>
+        /// Tells the user when an exchange with the controller failed (and when it succeeded, if
+        /// asked); true on success.
+        /// </summary>
+        public static bool TestActionResult(ActionResult result, bool reportSuccess)
+        {
+            bool success = result != null && result.Success;
+            if ((!success || reportSuccess) && Microsoft.Practices.ServiceLocation.ServiceLocator.IsLocationProviderSet)
+            {
+                string message = result != null && !string.IsNullOrEmpty(result.Message) ? result.Message : (success ? "The operation succeeded." : "The operation failed.");
+                Microsoft.Practices.ServiceLocation.ServiceLocator.Current.GetInstance<INotifyUser>().Ask(message, QuestionResponses.Ok, success ? QuestionIcons.Information : QuestionIcons.Error);
+            }
+            return success;
         }
     }
 }

@@ -31,7 +31,7 @@ namespace JaldeMex.CustomerSoftware.Pace.ShellToolkit.Helpers
             return FindVisualChild(element, typeof(T)) as T;
         }
 
-        public static DependencyObject FindVisualChild(DependencyObject element, Type childType)
+        public static DependencyObject FindVisualChild(this DependencyObject element, Type childType)
         {
             foreach (DependencyObject child in Descendants(element))
             {

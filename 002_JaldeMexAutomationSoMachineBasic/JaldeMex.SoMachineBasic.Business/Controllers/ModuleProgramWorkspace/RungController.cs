@@ -26,7 +26,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramW
     public partial class RungController : IRungController, INotifyPropertyChanged
     {
         /// <summary>The two languages of a rung: [0] Ladder, [1] IL.</summary>
-        public static readonly string[] Languages = { "Ladder", "IL" };
+        public static readonly System.Collections.ObjectModel.ReadOnlyCollection<string> Languages = new System.Collections.ObjectModel.ReadOnlyCollection<string>(new[] { "Ladder", "IL" });
 
         private ICommand _copyCommand;
         private ICommand _cutCommand;
@@ -106,6 +106,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramW
                 {
                     Entity.IsLadder = value;
                     OnPropertyChanged("IsLadderSelected");
+                    OnPropertyChanged("SelectedLanguage");
                 }
             }
         }
@@ -322,7 +323,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramW
         }
 
         /// <summary>Removes the empty placeholder cells but the one given.</summary>
-        public void RemoveEmptyCells(LadderElementViewModel keep)
+        public void RemoveEmptyCells(LadderElementViewModel keep = null)
         {
             foreach (var empty in LadderElements.Where(e => e.IsEmpty && e != keep).ToList())
             {
@@ -532,8 +533,30 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramW
 
         #region Conversion
 
+        /// <summary>
+        /// While true (the default), choosing the other language of the rung converts it.
+        /// </summary>
+        public bool CanConvert { get; set; } = true;
+
+        /// <summary>
+        /// The language the rung is shown in; setting the other one converts the rung when
+        /// conversion is allowed and possible.
+        /// </summary>
+        public string SelectedLanguage
+        {
+            get { return IsLadderSelected ? Languages[0] : Languages[1]; }
+            set
+            {
+                if (value != null && value != SelectedLanguage && CanConvert)
+                {
+                    Convert(value);
+                }
+                OnPropertyChanged("SelectedLanguage");
+            }
+        }
+
         /// <summary>Whether the rung can be shown in the other language (or is already in it).</summary>
-        public bool CanConvert(string language)
+        public bool CanConvertTo(string language)
         {
             if (language == Languages[0])
             {

@@ -17,6 +17,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramW
         MemoryConsumption,
         UserFunction,
         UserFunctionBlock,
-        Industrial
+        Industrial,
+        DisplayPouEditor = ProgramEditor
     }
 }

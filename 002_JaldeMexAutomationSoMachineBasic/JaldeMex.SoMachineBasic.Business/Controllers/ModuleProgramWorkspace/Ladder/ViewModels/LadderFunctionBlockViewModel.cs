@@ -1,4 +1,6 @@
+using JaldeMex.Automation.SoMachineBasic.Business.ProgramValidation.Enums;
 using JaldeMex.Automation.SoMachineBasic.Entities.Program.Pou.IlLadder;
+using JaldeMex.Automation.SoMachineBasic.Entities.Program.Pou.UserFunctionBlock;
 
 namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramWorkspace.Ladder.ViewModels
 {
@@ -19,6 +21,26 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramW
                     OnPropertyChanged("Size");
                 }
             };
+        }
+
+        /// <summary>
+        /// The faults of the block: an empty or unknown instance, and a block of a user function
+        /// block whose template has no address (I/O variable) in the block's program.
+        /// </summary>
+        public new ValidationState ValidationState
+        {
+            get
+            {
+                var operand = base.ValidationState;
+                var state = operand == DeviceBasedLadderElementValidationStates.EmptyDescriptor ? ValidationState.EmptyDescriptor
+                    : operand == DeviceBasedLadderElementValidationStates.UnknownObject ? ValidationState.UnknownObject : ValidationState.Valid;
+                var template = BaseObject as TemplateFunctionBlock;
+                if (template != null && string.IsNullOrEmpty(template.TemplateAddress))
+                {
+                    state |= ValidationState.TemplateFBMissingIoVariable;
+                }
+                return state;
+            }
         }
     }
 }

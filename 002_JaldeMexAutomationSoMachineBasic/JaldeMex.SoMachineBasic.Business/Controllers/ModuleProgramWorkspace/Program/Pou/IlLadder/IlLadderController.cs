@@ -134,6 +134,12 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramW
 
         public ObservableCollectionExtended<RungController> Rungs { get; private set; }
 
+        /// <summary>The project the unit belongs to, or null without a context.</summary>
+        public Entities.ProjectDescriptor CurrentProject
+        {
+            get { return Context == null ? null : Context.CurrentProject; }
+        }
+
         /// <summary>The rung the editor acts on; it is the only selected rung once set.</summary>
         public RungController SelectedRung
         {
@@ -852,7 +858,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramW
         public bool ConvertSelectedPouCanExecute(string language)
         {
             var rungs = Rungs.Where(r => r.IsLadderSelected != (language == RungController.Languages[0])).ToList();
-            return rungs.Count > 0 && rungs.All(r => r.CanConvert(language));
+            return rungs.Count > 0 && rungs.All(r => r.CanConvertTo(language));
         }
 
         /// <summary>
