@@ -16,5 +16,13 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Helpers
         {
             return !string.IsNullOrEmpty(operand) && BitExtraction.IsMatch(operand.Trim());
         }
+
+        /// <summary>
+        /// True for consecutive bits read as one value, such as "%M0:8".
+        /// </summary>
+        public static bool IsBitString(OperandRangeType rangeType)
+        {
+            return rangeType == OperandRangeType.BitString;
+        }
     }
 }

@@ -1,3 +1,4 @@
+using JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.Monitoring;
 using JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.IOObjects.Enums;
 
 namespace JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.IOObjects
@@ -5,8 +6,31 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.IOObjects
     /// <summary>
     /// A discrete input that can start an event subroutine on an edge.
     /// </summary>
-    public class DiscretInput : IoObject
+    public class DiscretInput : IoObject, IForcableObject
     {
+        private ForceIoEnum _force;
+
+        /// <summary>
+        /// The forcing state the controller applies to this I/O.
+        /// </summary>
+        public ForceIoEnum Force
+        {
+            get { return _force; }
+            set
+            {
+                _force = value;
+                OnPropertyChanged("Force");
+            }
+        }
+
+        /// <summary>
+        /// Only an I/O given an address on its device can be forced.
+        /// </summary>
+        public bool CanForce
+        {
+            get { return !string.IsNullOrEmpty(Address); }
+        }
+
         private TriggerEventTypeEnum _deactivation;
         private string _subroutineNumber;
 

@@ -1,9 +1,11 @@
+using JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.Monitoring;
+
 namespace JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.SimpleObjects
 {
     /// <summary>
     /// A memory bit %Mi, or a system bit %Si when <see cref="IsSystem"/>.
     /// </summary>
-    public class MemoryBit : BasePlcObject
+    public class MemoryBit : BasePlcObject, IWritableValue<bool>
     {
         private bool _value;
 
