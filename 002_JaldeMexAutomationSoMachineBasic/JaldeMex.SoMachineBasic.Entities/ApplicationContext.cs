@@ -53,7 +53,42 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities
             {
                 _isConnected = value;
                 OnPropertyChanged("IsConnected");
+                OnPropertyChanged("ConnectedAndSync");
             }
+        }
+
+        private bool _isSyncWithPlc;
+        private readonly System.Collections.Generic.HashSet<Guid> _tracedWatchLists = new System.Collections.Generic.HashSet<Guid>();
+
+        public bool IsSyncWithPlc
+        {
+            get { return _isSyncWithPlc; }
+            set
+            {
+                _isSyncWithPlc = value;
+                OnPropertyChanged("IsSyncWithPlc");
+                OnPropertyChanged("ConnectedAndSync");
+            }
+        }
+
+        public bool ConnectedAndSync
+        {
+            get { return IsConnected && IsSyncWithPlc; }
+        }
+
+        public bool CanAddWatchListTracing(Guid watchListId)
+        {
+            return !_tracedWatchLists.Contains(watchListId);
+        }
+
+        public void AddWatchListTracing(Guid watchListId)
+        {
+            _tracedWatchLists.Add(watchListId);
+        }
+
+        public void RemoveWatchListTracing(Guid watchListId)
+        {
+            _tracedWatchLists.Remove(watchListId);
         }
 
         /// <summary>

@@ -32,6 +32,25 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities
 
         bool IsSimuLaunched { get; set; }
 
+        /// <summary>
+        /// True while the controller holds the application of the open project.
+        /// </summary>
+        bool IsSyncWithPlc { get; set; }
+
+        /// <summary>
+        /// True while a controller is connected and holds the application of the open project.
+        /// </summary>
+        bool ConnectedAndSync { get; }
+
+        /// <summary>
+        /// A watch list may be traced once at a time.
+        /// </summary>
+        bool CanAddWatchListTracing(Guid watchListId);
+
+        void AddWatchListTracing(Guid watchListId);
+
+        void RemoveWatchListTracing(Guid watchListId);
+
         bool OperationInProgress { get; set; }
 
         MessageLevel GlobalPropertiesStatus { get; set; }

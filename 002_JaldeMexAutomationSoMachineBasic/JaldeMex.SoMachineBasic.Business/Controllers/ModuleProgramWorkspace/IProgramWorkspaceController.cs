@@ -107,5 +107,9 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramW
         bool CopyTextFromGridCommandCanExecute(string text);
 
         void CopyTextFromGridCommandExecute(string text);
+
+        bool ShowCrossRefFromGridsCommandCanExecute(string address);
+
+        void ShowCrossRefFromGridsCommandExecute(string address);
     }
 }

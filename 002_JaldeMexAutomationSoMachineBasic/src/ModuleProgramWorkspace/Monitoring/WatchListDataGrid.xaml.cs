@@ -15,10 +15,9 @@ namespace JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.ModuleProgramWork
     using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramWorkspace;
     using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramWorkspace.Monitoring;
     using JaldeMex.Automation.SoMachineBasic.Business.Helpers;
-    using JaldeMex.Automation.SoMachineBasic.Business.Manager;
     using JaldeMex.Automation.SoMachineBasic.Common.CommonCore;
+    using UserNotification = JaldeMex.Automation.SoMachineBasic.Common.CommonCore.UserNotification;
     using JaldeMex.Automation.SoMachineBasic.Common.CommonControls;
-    using JaldeMex.Automation.SoMachineBasic.CommonHelper;
     using JaldeMex.Automation.SoMachineBasic.Entities;
     using JaldeMex.Automation.SoMachineBasic.Entities.Program;
     using JaldeMex.Automation.SoMachineBasic.UI.Controls;

@@ -106,6 +106,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleCommissi
                 return false;
             }
 
+            ApplicationContext.IsSyncWithPlc = Service.ReadApplicationName() == (CurrentProject.Name ?? string.Empty);
             ApplicationContext.IsConnected = true;
             ApplicationContext.IsRunning = Service.PlcState == PlcStates.Running;
             VersioningController.Refresh();
@@ -136,6 +137,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleCommissi
 
             Service.Disconnect();
             ApplicationContext.IsConnected = false;
+            ApplicationContext.IsSyncWithPlc = false;
             ApplicationContext.IsRunning = false;
             VersioningController.Refresh();
             RaisePropertyChanged("IsConnected");
@@ -224,6 +226,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleCommissi
             }
 
             Service.WriteApplication(CurrentProject.Name ?? string.Empty);
+            ApplicationContext.IsSyncWithPlc = true;
             if (ResetMemoriesAfterDownload)
             {
                 Service.ResetMemories();
