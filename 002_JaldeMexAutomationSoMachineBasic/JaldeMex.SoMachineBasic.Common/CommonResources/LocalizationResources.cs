@@ -204,5 +204,10 @@ namespace JaldeMex.Automation.SoMachineBasic.Common.CommonResources
         {
             get { return ResourceManager.GetString("PulseTrainOutputMustBeUnconfigured", Culture); }
         }
+
+        public static string tooltipPtoObjectUsedInMotionTable
+        {
+            get { return ResourceManager.GetString("tooltipPtoObjectUsedInMotionTable", Culture); }
+        }
     }
 }

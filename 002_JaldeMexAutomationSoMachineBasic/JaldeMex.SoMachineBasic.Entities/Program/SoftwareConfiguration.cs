@@ -5,6 +5,7 @@ using System.Collections.Specialized;
 using System.Linq;
 using JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects;
 using JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.FunctionBlocks;
+using JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.FunctionBlocks.Pto;
 using JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.Network;
 using JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.SimpleObjects;
 using JaldeMex.Automation.SoMachineBasic.Entities.Program.Pou;
@@ -43,6 +44,13 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.Program
             ScheduleBlocks = new ObservableCollection<ScheduleBlock>();
             SchsMemoryAllocation = new MemoryAllocationEntity();
             PidsMemoryAllocation = new MemoryAllocationEntity();
+            Registers = new ObservableCollection<BasePlcObject>();
+            RegistersMemoryAllocation = new MemoryAllocationEntity();
+            ConstantWords = new ObservableCollection<ConstantWord>();
+            ConstantDoubleWords = new ObservableCollection<ConstantWord>();
+            ConstantMemoryFloats = new ObservableCollection<ConstantWord>();
+            ConstantWordsMemoryAllocation = new MemoryAllocationEntity();
+            MotionTaskTables = new ObservableCollection<MotionTaskTable>();
             MastPous = Track(new ObservableCollection<PouBase>());
             PeriodicPous = Track(new ObservableCollection<PeriodicPou>());
             EventPous = Track(new ObservableCollection<EventPou>());
@@ -133,6 +141,25 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.Program
         public ObservableCollection<ScheduleBlock> ScheduleBlocks { get; private set; }
 
         public MemoryAllocationEntity SchsMemoryAllocation { get; private set; }
+
+        /// <summary>The register blocks %Ri (FIFO/LIFO).</summary>
+        public ObservableCollection<BasePlcObject> Registers { get; private set; }
+
+        public MemoryAllocationEntity RegistersMemoryAllocation { get; private set; }
+
+        /// <summary>The constant words %KWi.</summary>
+        public ObservableCollection<ConstantWord> ConstantWords { get; private set; }
+
+        /// <summary>The constant double words %KDi.</summary>
+        public ObservableCollection<ConstantWord> ConstantDoubleWords { get; private set; }
+
+        /// <summary>The constant floats %KFi.</summary>
+        public ObservableCollection<ConstantWord> ConstantMemoryFloats { get; private set; }
+
+        /// <summary>The memory reserved for the constants, shared by the three kinds.</summary>
+        public MemoryAllocationEntity ConstantWordsMemoryAllocation { get; private set; }
+
+        public ObservableCollection<MotionTaskTable> MotionTaskTables { get; private set; }
 
         public bool IsProgramValid { get; set; }
 

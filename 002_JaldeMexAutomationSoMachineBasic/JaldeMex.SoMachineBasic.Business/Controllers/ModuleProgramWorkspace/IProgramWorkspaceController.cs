@@ -110,6 +110,14 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramW
 
         bool ShowCrossRefFromGridsCommandCanExecute(string address);
 
+        Mapping.MemoryObjectRepresentation MemoryObjectRepresentation { get; }
+
+        ObservableCollection<IDataConfigurationViewModel> AllDataObjectsVm { get; }
+
+        bool IsLockedOrConnected { get; }
+
+        bool CanSendConfigurationModificationOnline();
+
         void ShowCrossRefFromGridsCommandExecute(string address);
     }
 }

@@ -1,3 +1,4 @@
+using System.ComponentModel;
 using JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects;
 
 namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramWorkspace.Mapping.ViewModels
@@ -5,7 +6,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramW
     /// <summary>
     /// The view model of the configuration of one program object, edited in an assistant.
     /// </summary>
-    public interface IDataConfigurationViewModel
+    public interface IDataConfigurationViewModel : INotifyPropertyChanged, IDataErrorInfo
     {
         BasePlcObject BaseObject { get; }
 
