@@ -1,0 +1,119 @@
+using System.Collections.Generic;
+using System.Linq;
+using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleCommissioning.Connection;
+using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramWorkspace;
+using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramWorkspace.Monitoring;
+using JaldeMex.Automation.SoMachineBasic.Business.Helpers;
+using JaldeMex.Automation.SoMachineBasic.Business.Services;
+using JaldeMex.Automation.SoMachineBasic.Entities;
+using JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects;
+using JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.IOObjects;
+using JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.IOObjects.Enums;
+using JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.SimpleObjects;
+using Xunit;
+
+namespace Tests.Part002
+{
+    /// <summary>
+    /// Part 002, jobs 21 and 23: the watch-list grid's animation table (WatchListHelper), the
+    /// sync state the connection sets, and the operands the monitoring controls show
+    /// (MonitoredObjectViewModel), through Business since WPF does not run here.
+    /// </summary>
+    public class MonitoringTests
+    {
+        private readonly Context _context = new Context();
+        private readonly ConnectionPollingService _link = new ConnectionPollingService();
+        private readonly ConnectionController _connection;
+
+        public MonitoringTests()
+        {
+            _context.CurrentProject.Name = "Conveyor";
+            _context.PlcObjects.Add(new MemoryBit(0));
+            _context.PlcObjects.Add(new TimerTM(1));
+            _context.PlcObjects.Add(new DigitalInput { Address = "%I0.0" });
+            _connection = new ConnectionController(_link, _context);
+        }
+
+        private void Connect(string applicationInPlc)
+        {
+            _link.SimulateController(new SimulatedController("PLC1", "CPU24") { ApplicationName = applicationInPlc, State = PlcStates.Stopped });
+            _connection.ConnectionDevicesController.SetDefaultSelectedDevice();
+            Assert.True(_connection.ConnectCommandExecute());
+        }
+
+        [Fact]
+        public void Job23_VisibleWatchedObjectsAreReadOnlyWhileTheControllerHoldsTheProject()
+        {
+            var watchLists = new WatchListController(_context, true);
+            var helper = new WatchListHelper(_context);
+            helper.StoreWatchlistExpressions(watchLists, new[] { "%M0", "%MW99" });
+            Assert.Empty(helper.AnimationTableObjects);
+
+            Connect("Conveyor");
+            Assert.True(_context.ApplicationContext.ConnectedAndSync);
+            Assert.Equal(new[] { "%M0", "%MW99" }, helper.AnimationTableObjects.OrderBy(e => e));
+            Assert.Equal(new[] { "%MW99" }, helper.InvalidAddress);
+
+            // The grid scrolled: only the difference is sent.
+            helper.DynamicallyRemoveAnimationTableObjects(watchLists, new[] { "%MW99" });
+            helper.DynamicallyAddAnimationTableObjects(watchLists, new[] { "%TM1.Preset" });
+            Assert.Equal(new[] { "%M0", "%TM1.Preset" }, helper.GetMonitoredExpressionsInWatchList(watchLists).OrderBy(e => e));
+            Assert.Empty(helper.InvalidAddress);
+
+            _connection.DisconnectCommandExecute(false, null);
+            Assert.Empty(helper.AnimationTableObjects);
+        }
+
+        [Fact]
+        public void AnotherApplicationInTheControllerIsInStepOnlyAfterDownloadAndAListIsTracedOnce()
+        {
+            Connect("Other");
+            var context = _context.ApplicationContext;
+            Assert.False(context.ConnectedAndSync);
+            Assert.True(_connection.DownloadCommandExecute());
+            Assert.True(context.ConnectedAndSync);
+
+            var id = System.Guid.NewGuid();
+            context.AddWatchListTracing(id);
+            Assert.False(context.CanAddWatchListTracing(id));
+            context.RemoveWatchListTracing(id);
+            Assert.True(context.CanAddWatchListTracing(id));
+        }
+
+        [Fact]
+        public void OperandsAreShownByTheKindOfTheirValue()
+        {
+            var bit = new MonitoredObjectViewModel("%M0", _context.PlcObjects);
+            Assert.True(bit.IsMonitored && bit.IsDigital);
+            Assert.Equal("BaseObject.Value", bit.ValueBindingName);
+
+            var preset = new MonitoredObjectViewModel("%TM1.Preset", _context.PlcObjects);
+            Assert.True(preset.IsAnalog && !preset.IsDigital);
+            Assert.Equal("BaseObject.Preset", preset.ValueBindingName);
+
+            var bitString = new MonitoredObjectViewModel("%M0:8", _context.PlcObjects);
+            Assert.True(OperandTypeHelpers.IsBitString(bitString.OperandVariable.RangeType));
+            Assert.Same(bit.BaseObject, bitString.BaseObject);
+
+            var constant = new MonitoredObjectViewModel("16#FF", _context.PlcObjects);
+            Assert.True(constant.IsConstant && !constant.IsMonitored);
+            Assert.Equal("DisplayedExpression", constant.ValueBindingName);
+
+            var input = new MonitoredObjectViewModel("%I0.0", _context.PlcObjects);
+            var changes = new List<string>();
+            input.PropertyChanged += (s, e) => changes.Add(e.PropertyName);
+            ((DigitalInput)input.BaseObject).Force = ForceIoEnum.ForcedOne;
+            Assert.Equal(ForceIoEnum.ForcedOne, input.Force);
+            Assert.Contains("Force", changes);
+        }
+
+        private sealed class Context : ISoMachineBasicContext
+        {
+            public IApplicationContext ApplicationContext { get; } = new ApplicationContext();
+
+            public ProjectDescriptor CurrentProject { get; } = new ProjectDescriptor();
+
+            public PlcObjects PlcObjects { get; } = new PlcObjects();
+        }
+    }
+}
