@@ -6,8 +6,6 @@ using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramWorks
 using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramWorkspace.Mapping.ViewModels;
 using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramWorkspace.Program;
 using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramWorkspace.Program.Pou.IlLadder;
-using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramWorkspace.Program.Pou.IlLadder.Phases;
-using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramWorkspace.WatchList;
 using JaldeMex.Automation.SoMachineBasic.Entities.ProjectProperties;
 using JaldeMex.Automation.SoMachineBasic.Common.CommonCore.CopyService;
 using JaldeMex.Automation.SoMachineBasic.Entities.Program.Pou;
@@ -46,7 +44,6 @@ namespace JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.ModuleProgramWork
     using JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.ModuleProgramWorkspace.ProgramEditor.Grafcet;
     using JaldeMex.Automation.SoMachineBasic.UI.Presenters.Common;
     using JaldeMex.Automation.SoMachineBasic.UI.Presenters.SharedPresenters;
-    using JaldeMex.Automation.SoMachineBasic.UI.ViewsInterfaces.ModuleCommissioning.Connection;
     using JaldeMex.CustomerSoftware.Pace.Shell.Controls;
     using JaldeMex.CustomerSoftware.Pace.ShellToolkit.Controls.Input;
     using JaldeMex.CustomerSoftware.Pace.ShellToolkit.Helpers;

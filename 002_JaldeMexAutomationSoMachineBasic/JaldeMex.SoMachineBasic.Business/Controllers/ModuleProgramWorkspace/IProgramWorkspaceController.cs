@@ -107,5 +107,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramW
         bool CopyTextFromGridCommandCanExecute(string text);
 
         void CopyTextFromGridCommandExecute(string text);
+
+        ElementProperties.ElementPropertiesController ElementPropertiesController { get; }
     }
 }

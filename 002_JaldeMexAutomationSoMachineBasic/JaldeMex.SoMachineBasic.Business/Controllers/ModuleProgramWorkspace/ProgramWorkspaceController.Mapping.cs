@@ -45,7 +45,21 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramW
                 _selectedDataObjectVm = value;
                 RaisePropertyChanged("SelectedDataObjectVm");
                 RaisePropertyChanged("SelectedPidVm");
+                if (value != null && ProgramDataPropertiesView != null)
+                {
+                    ProgramDataPropertiesView.BringItemIntoView(value);
+                }
             }
+        }
+
+        /// <summary>
+        /// The properties panes, which show the row of the data object selected.
+        /// </summary>
+        public IProgramDataPropertiesView ProgramDataPropertiesView { get; private set; }
+
+        public void UpdateProgramDataPropertiesView(IProgramDataPropertiesView view)
+        {
+            ProgramDataPropertiesView = view;
         }
 
         public PidViewModel SelectedPidVm

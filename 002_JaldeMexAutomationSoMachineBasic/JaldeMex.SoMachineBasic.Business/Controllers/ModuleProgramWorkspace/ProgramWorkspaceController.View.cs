@@ -90,6 +90,14 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramW
             get { return _selectedIoRepresentation; }
         }
 
+        private ElementProperties.ElementPropertiesController _elementPropertiesController;
+
+        /// <summary>The element properties view's controller, shared by every such view.</summary>
+        public ElementProperties.ElementPropertiesController ElementPropertiesController
+        {
+            get { return _elementPropertiesController ?? (_elementPropertiesController = new ElementProperties.ElementPropertiesController(this)); }
+        }
+
         /// <summary>The object of the ladder element whose properties are shown.</summary>
         public BasePlcObject ElementPropertiesObject
         {
