@@ -109,5 +109,8 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramW
         void CopyTextFromGridCommandExecute(string text);
 
         ElementProperties.ElementPropertiesController ElementPropertiesController { get; }
+
+        /// <summary>A ladder toolbar got or lost the keyboard focus.</summary>
+        void SetToolbarFocus(bool isFocused);
     }
 }
