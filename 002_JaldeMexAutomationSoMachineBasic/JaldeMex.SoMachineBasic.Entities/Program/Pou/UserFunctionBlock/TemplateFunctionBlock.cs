@@ -16,5 +16,8 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.Program.Pou.UserFunctionBl
 
         /// <summary>The block it runs (a timer, a counter or another function block), or null.</summary>
         public BasePlcObject InternalFunctionBlock { get; set; }
+
+        /// <summary>The address of the block without its instance number: its first instance is this followed by 0.</summary>
+        public string RootAddress { get; set; }
     }
 }
