@@ -1,3 +1,4 @@
+using System;
 using System.Collections.Generic;
 using System.ComponentModel;
 using System.Linq;
@@ -8,34 +9,46 @@ using JaldeMex.Automation.SoMachineBasic.Entities;
 namespace JaldeMex.Automation.SoMachineBasic.Business.Helpers
 {
     /// <summary>
-    /// The animation table: the expressions of the shown watch lists that the controller link
-    /// reads. While the project is not in step with the controller, the expressions are stored
-    /// and enter the table once it is.
+    /// What the watch lists and the online toolbars share: the addresses the controller refused,
+    /// which expressions may be given a value, and the animation table (the expressions of the
+    /// shown watch lists that the controller link reads). While the project is not in step with
+    /// the controller, the expressions are stored and enter the table once it is.
     /// </summary>
     public class WatchListHelper
     {
-        private static WatchListHelper _instance;
+        private static readonly WatchListHelper _instance = new WatchListHelper();
+        private static readonly UmasTypeConverter _typeConverterForUmas = new UmasTypeConverter();
 
-        private readonly ISoMachineBasicContext _context;
         private readonly Dictionary<WatchListController, HashSet<string>> _monitored = new Dictionary<WatchListController, HashSet<string>>();
         private readonly Dictionary<WatchListController, List<string>> _stored = new Dictionary<WatchListController, List<string>>();
+        private ISoMachineBasicContext _context;
+
+        private WatchListHelper()
+        {
+            InvalidAddress = new HashSet<string>(StringComparer.OrdinalIgnoreCase);
+        }
 
         public WatchListHelper(ISoMachineBasicContext context)
+            : this()
         {
-            _context = context;
-            InvalidAddress = new HashSet<string>();
-            _context.ApplicationContext.PropertyChanged += OnApplicationContextPropertyChanged;
+            Attach(context);
         }
 
         public static WatchListHelper Instance
         {
-            get { return _instance ?? (_instance = new WatchListHelper(ServiceLocator.Current.GetInstance<ISoMachineBasicContext>())); }
+            get { return _instance; }
+        }
+
+        /// <summary>Converts typed values into what the controller exchanges.</summary>
+        public static UmasTypeConverter TypeConverterForUmas
+        {
+            get { return _typeConverterForUmas; }
         }
 
         /// <summary>
-        /// Expressions of the table that name no object of the project: the controller cannot read them.
+        /// Addresses the controller does not hold: no value is shown or written for them.
         /// </summary>
-        public HashSet<string> InvalidAddress { get; private set; }
+        public ICollection<string> InvalidAddress { get; private set; }
 
         /// <summary>
         /// Every expression read for the shown watch lists, each once.
@@ -43,6 +56,41 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Helpers
         public IEnumerable<string> AnimationTableObjects
         {
             get { return _monitored.Values.SelectMany(e => e).Distinct().ToList(); }
+        }
+
+        /// <summary>
+        /// The application context, taken from the service locator at first use for the shared instance.
+        /// </summary>
+        private ISoMachineBasicContext Context
+        {
+            get
+            {
+                if (_context == null)
+                {
+                    Attach(ServiceLocator.Current.GetInstance<ISoMachineBasicContext>());
+                }
+                return _context;
+            }
+        }
+
+        /// <summary>
+        /// A value may be typed for an object of the memory or the I/O, not for an immediate
+        /// value (12, -3, 16#FF) nor a constant (%KW, %KD, %KF), which the program cannot change.
+        /// </summary>
+        public static bool IsValueEditableInWatchList(string expression)
+        {
+            if (string.IsNullOrWhiteSpace(expression))
+            {
+                return false;
+            }
+
+            string text = expression.Trim();
+            if (char.IsDigit(text[0]) || text[0] == '-' || text[0] == '+')
+            {
+                return false;
+            }
+
+            return !text.StartsWith("%K", StringComparison.OrdinalIgnoreCase);
         }
 
         public IEnumerable<string> GetMonitoredExpressionsInWatchList(WatchListController controller)
@@ -56,6 +104,8 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Helpers
         /// </summary>
         public void StoreWatchlistExpressions(WatchListController controller, IEnumerable<string> expressions)
         {
+            // Reading Context attaches the shared instance to the sync state before anything is stored.
+            var context = Context;
             _stored[controller] = expressions.ToList();
         }
 
@@ -75,7 +125,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Helpers
             foreach (var expression in expressions.ToList())
             {
                 monitored.Add(expression);
-                if (_context.PlcObjects.GetPlcObject(StripBit(expression), false, true) == null)
+                if (Context.PlcObjects.GetPlcObject(StripBit(expression), false, true) == null)
                 {
                     InvalidAddress.Add(expression);
                 }
@@ -101,6 +151,12 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Helpers
             {
                 _monitored.Remove(controller);
             }
+        }
+
+        private void Attach(ISoMachineBasicContext context)
+        {
+            _context = context;
+            _context.ApplicationContext.PropertyChanged += OnApplicationContextPropertyChanged;
         }
 
         private static string StripBit(string expression)

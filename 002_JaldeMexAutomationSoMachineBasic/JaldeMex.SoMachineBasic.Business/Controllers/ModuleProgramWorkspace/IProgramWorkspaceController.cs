@@ -119,5 +119,10 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramW
         bool CanSendConfigurationModificationOnline();
 
         void ShowCrossRefFromGridsCommandExecute(string address);
+
+        ElementProperties.ElementPropertiesController ElementPropertiesController { get; }
+
+        /// <summary>A ladder toolbar got or lost the keyboard focus.</summary>
+        void SetToolbarFocus(bool isFocused);
     }
 }

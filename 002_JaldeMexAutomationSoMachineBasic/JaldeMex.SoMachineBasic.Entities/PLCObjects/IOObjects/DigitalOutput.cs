@@ -1,31 +1,10 @@
-using JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.Monitoring;
-using JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.IOObjects.Enums;
-
 namespace JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.IOObjects
 {
-    public class DigitalOutput : IoObject, IForcableObject
+    public class DigitalOutput : IoObject
     {
-        private ForceIoEnum _force;
-
-        /// <summary>
-        /// The forcing state the controller applies to this I/O.
-        /// </summary>
-        public ForceIoEnum Force
+        public override bool CanForce
         {
-            get { return _force; }
-            set
-            {
-                _force = value;
-                OnPropertyChanged("Force");
-            }
-        }
-
-        /// <summary>
-        /// Only an I/O given an address on its device can be forced.
-        /// </summary>
-        public bool CanForce
-        {
-            get { return !string.IsNullOrEmpty(Address); }
+            get { return true; }
         }
 
         /// <summary>

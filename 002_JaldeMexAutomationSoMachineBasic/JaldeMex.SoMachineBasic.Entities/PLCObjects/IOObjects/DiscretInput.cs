@@ -1,4 +1,3 @@
-using JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.Monitoring;
 using JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.IOObjects.Enums;
 
 namespace JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.IOObjects
@@ -6,29 +5,11 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.IOObjects
     /// <summary>
     /// A discrete input that can start an event subroutine on an edge.
     /// </summary>
-    public class DiscretInput : IoObject, IForcableObject
+    public class DiscretInput : IoObject
     {
-        private ForceIoEnum _force;
-
-        /// <summary>
-        /// The forcing state the controller applies to this I/O.
-        /// </summary>
-        public ForceIoEnum Force
+        public override bool CanForce
         {
-            get { return _force; }
-            set
-            {
-                _force = value;
-                OnPropertyChanged("Force");
-            }
-        }
-
-        /// <summary>
-        /// Only an I/O given an address on its device can be forced.
-        /// </summary>
-        public bool CanForce
-        {
-            get { return !string.IsNullOrEmpty(Address); }
+            get { return true; }
         }
 
         private TriggerEventTypeEnum _deactivation;

@@ -1,17 +1,10 @@
-using JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.IOObjects.Enums;
-
 namespace JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.Monitoring
 {
     /// <summary>
-    /// A PLC object whose value can be forced while the controller runs (discrete I/O).
+    /// A monitored object whose value the controller can be told to force.
     /// </summary>
-    public interface IForcableObject
+    public interface IForcableObject : IMonitorableSingleObject
     {
-        ForceIoEnum Force { get; set; }
-
-        /// <summary>
-        /// True when the object may be forced now.
-        /// </summary>
         bool CanForce { get; }
     }
 }

@@ -1,9 +1,9 @@
 namespace JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.Monitoring
 {
     /// <summary>
-    /// A PLC object whose value of type <typeparamref name="T"/> can be written while monitoring.
+    /// A writable object with a value of type T (bool for a bit, short for a word).
     /// </summary>
-    public interface IWritableValue<T>
+    public interface IWritableValue<T> : IWritableObject
     {
         T Value { get; set; }
     }

@@ -18,6 +18,17 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.SimpleObjects
 
         public bool IsSystem { get; private set; }
 
+        /// <summary>A memory bit can be written online; a system bit is set by the controller.</summary>
+        public bool CanWrite
+        {
+            get { return !IsSystem; }
+        }
+
+        public string GetRuntimeValue()
+        {
+            return RuntimeValue;
+        }
+
         public bool Value
         {
             get { return _value; }

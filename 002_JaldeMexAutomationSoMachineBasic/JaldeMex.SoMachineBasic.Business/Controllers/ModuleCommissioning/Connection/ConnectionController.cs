@@ -106,7 +106,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleCommissi
                 return false;
             }
 
-            ApplicationContext.IsSyncWithPlc = Service.ReadApplicationName() == (CurrentProject.Name ?? string.Empty);
+            ApplicationContext.IsApplicationSynchronized = Service.ReadApplicationName() == (CurrentProject.Name ?? string.Empty);
             ApplicationContext.IsConnected = true;
             ApplicationContext.IsRunning = Service.PlcState == PlcStates.Running;
             VersioningController.Refresh();
@@ -137,7 +137,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleCommissi
 
             Service.Disconnect();
             ApplicationContext.IsConnected = false;
-            ApplicationContext.IsSyncWithPlc = false;
+            ApplicationContext.IsApplicationSynchronized = false;
             ApplicationContext.IsRunning = false;
             VersioningController.Refresh();
             RaisePropertyChanged("IsConnected");
@@ -226,7 +226,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleCommissi
             }
 
             Service.WriteApplication(CurrentProject.Name ?? string.Empty);
-            ApplicationContext.IsSyncWithPlc = true;
+            ApplicationContext.IsApplicationSynchronized = true;
             if (ResetMemoriesAfterDownload)
             {
                 Service.ResetMemories();

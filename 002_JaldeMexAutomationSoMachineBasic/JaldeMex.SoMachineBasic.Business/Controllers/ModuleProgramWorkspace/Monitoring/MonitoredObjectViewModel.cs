@@ -1,198 +1,137 @@
 using System;
-using System.ComponentModel;
+using System.Linq;
 using JaldeMex.Automation.SoMachineBasic.Business.Helpers;
 using JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects;
+using JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.FunctionBlocks;
 using JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.IOObjects.Enums;
 using JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.Monitoring;
+using JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.SimpleObjects;
 
 namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramWorkspace.Monitoring
 {
     /// <summary>
-    /// An operand of a program element (%M0, %MW3:X2, %TM1.Q, 12) while the program is monitored:
-    /// the PLC object it reads, how its value is shown and the path of that value.
+    /// An operand of a program element shown online: its text and the PLC object read for it (a
+    /// bit of a word is read through its word).
     /// </summary>
-    public class MonitoredObjectViewModel : INotifyPropertyChanged
+    public class MonitoredObjectViewModel
     {
-        private readonly PlcObjects _plcObjects;
-        private BasePlcObject _baseObject;
-
         public MonitoredObjectViewModel(string expression, PlcObjects plcObjects)
         {
-            OperandVariable = new OperandVariable(expression);
-            _plcObjects = plcObjects;
-            ResolveBaseObject();
+            Expression = (expression ?? string.Empty).Trim();
+            OperandVariable = new OperandVariable(Expression);
+            // A bit of a word is read through its word, a bit string or a table through its first object.
+            string address = OperandTypeHelpers.IsBitExtraction(Expression)
+                ? Expression.Substring(0, Expression.LastIndexOf(":X", StringComparison.OrdinalIgnoreCase))
+                : OperandVariable.RangeType == OperandRangeType.BitString || OperandVariable.RangeType == OperandRangeType.Table
+                    ? Expression.Substring(0, Expression.LastIndexOf(':'))
+                    : Expression;
+            BaseObject = plcObjects == null || IsConstant ? null : plcObjects.GetPlcObject(address, false, true);
         }
 
-        public event PropertyChangedEventHandler PropertyChanged;
+        public string Expression { get; private set; }
 
+        /// <summary>The operand with the kind of memory range it names.</summary>
         public OperandVariable OperandVariable { get; private set; }
 
-        public string Expression
-        {
-            get { return OperandVariable.Expression; }
-        }
-
-        /// <summary>
-        /// The PLC object the operand reads (the word of a bit extraction, the first bit of a bit
-        /// string, the block of a member); null for a constant or an unknown address.
-        /// </summary>
-        public BasePlcObject BaseObject
-        {
-            get { return _baseObject; }
-            private set
-            {
-                if (_baseObject != null)
-                {
-                    _baseObject.PropertyChanged -= OnBaseObjectPropertyChanged;
-                }
-                _baseObject = value;
-                if (_baseObject != null)
-                {
-                    _baseObject.PropertyChanged += OnBaseObjectPropertyChanged;
-                }
-                OnPropertyChanged(null);
-            }
-        }
-
-        public bool IsConstant
-        {
-            get { return OperandVariable.RangeType == OperandRangeType.Constant; }
-        }
-
-        /// <summary>
-        /// Only an operand that reads an object of the project has a value to monitor.
-        /// </summary>
+        /// <summary>Only an operand that reads an object of the project has a value to monitor.</summary>
         public bool IsMonitored
         {
-            get { return _baseObject != null; }
+            get { return BaseObject != null; }
         }
 
-        /// <summary>
-        /// The operand as shown: the symbol of its object when it has one, otherwise its text.
-        /// </summary>
-        public string DisplayedExpression
-        {
-            get
-            {
-                return _baseObject != null && !string.IsNullOrEmpty(_baseObject.Symbol) && string.Equals(_baseObject.Address, Expression, StringComparison.OrdinalIgnoreCase)
-                    ? _baseObject.Symbol
-                    : Expression;
-            }
-        }
-
-        /// <summary>
-        /// Binding path of the value from this view model: "BaseObject.Value", "BaseObject.Member"
-        /// for a block member, "DisplayedExpression" when there is no object.
-        /// </summary>
-        public string ValueBindingName
-        {
-            get { return _baseObject == null ? "DisplayedExpression" : "BaseObject." + MemberName; }
-        }
-
-        public bool IsDigital
-        {
-            get
-            {
-                return _baseObject != null && (OperandVariable.RangeType == OperandRangeType.BitExtraction || MemberType == typeof(bool));
-            }
-        }
-
-        public bool IsFbEnumeration
-        {
-            get { return _baseObject != null && !IsDigital && MemberType != null && MemberType.IsEnum; }
-        }
-
-        public bool IsAnalog
-        {
-            get
-            {
-                var type = MemberType;
-                return _baseObject != null && !IsDigital && type != null && !type.IsEnum
-                    && (type.IsPrimitive || type == typeof(decimal)) && type != typeof(char);
-            }
-        }
-
-        /// <summary>
-        /// The forcing state of the object; NotForced for an object that cannot be forced.
-        /// </summary>
+        /// <summary>The forcing state of the object; NotForced for an object that cannot be forced.</summary>
         public ForceIoEnum Force
         {
             get
             {
-                var forcable = _baseObject as IForcableObject;
+                var forcable = BaseObject as IForcableValue;
                 return forcable != null ? forcable.Force : ForceIoEnum.NotForced;
             }
         }
 
-        private string MemberName
+        /// <summary>The PLC object read for the operand, or null for a constant or an unknown one.</summary>
+        public BasePlcObject BaseObject { get; private set; }
+
+        /// <summary>The operand as shown: the symbol of its object when it has one.</summary>
+        public string DisplayedExpression
+        {
+            get { return BaseObject != null && !string.IsNullOrEmpty(BaseObject.Symbol) && BaseObject.Address == Expression ? BaseObject.Symbol : Expression; }
+        }
+
+        /// <summary>An immediate value (12, -3, 16#FF) or a constant (%KW...), never written online.</summary>
+        public bool IsConstant
+        {
+            get { return Expression.Length > 0 && !WatchListHelper.IsValueEditableInWatchList(Expression); }
+        }
+
+        /// <summary>A bit: of a word (%MW0:X3), of the memory or the I/O, or a step.</summary>
+        public bool IsDigital
         {
             get
             {
-                var address = _baseObject.Address ?? string.Empty;
-                var expression = StripRange(Expression);
-                return expression.Length > address.Length + 1 && expression.StartsWith(address + ".", StringComparison.OrdinalIgnoreCase)
-                    ? expression.Substring(address.Length + 1)
-                    : "Value";
+                var forcable = BaseObject as IForcableObject;
+                return OperandTypeHelpers.IsBitExtraction(Expression) || BaseObject is IWritableValue<bool>
+                    || BaseObject is GrafcetStep || (forcable != null && forcable.CanForce);
             }
         }
 
-        private Type MemberType
+        /// <summary>A member of a function block whose value is one of a list (a timer's base...).</summary>
+        public bool IsFbEnumeration
         {
             get
             {
-                if (_baseObject == null)
+                var parameter = Parameter;
+                return parameter != null && parameter.IsEnumeration;
+            }
+        }
+
+        /// <summary>A numeric value that is neither a constant, a bit nor an enumeration.</summary>
+        public bool IsAnalog
+        {
+            get { return !IsConstant && !IsDigital && !IsFbEnumeration; }
+        }
+
+        /// <summary>
+        /// The binding path of the value: "BaseObject.Member" for a member of an object,
+        /// "BaseObject.Value" for the object itself, "DisplayedExpression" without an object.
+        /// </summary>
+        public string ValueBindingName
+        {
+            get
+            {
+                if (BaseObject == null)
+                {
+                    // Without an object (a constant) the operand's own text is shown.
+                    return "DisplayedExpression";
+                }
+                string member = Member;
+                return member == null ? "BaseObject.Value" : "BaseObject." + member;
+            }
+        }
+
+        private string Member
+        {
+            get
+            {
+                if (BaseObject == null || string.IsNullOrEmpty(BaseObject.Address) || Expression.Length <= BaseObject.Address.Length + 1
+                    || !Expression.StartsWith(BaseObject.Address + ".", StringComparison.OrdinalIgnoreCase))
                 {
                     return null;
                 }
-                var property = _baseObject.GetType().GetProperty(MemberName);
-                return property != null ? Nullable.GetUnderlyingType(property.PropertyType) ?? property.PropertyType : null;
+
+                return Expression.Substring(BaseObject.Address.Length + 1);
             }
         }
 
-        /// <summary>
-        /// Looks the operand up again among the PLC objects, after they changed.
-        /// </summary>
-        public void ResolveBaseObject()
+        private IFunctionBlockParameterElement Parameter
         {
-            var found = IsConstant || _plcObjects == null ? null : _plcObjects.GetPlcObject(StripRange(Expression), false, true);
-            if (!ReferenceEquals(found, _baseObject))
+            get
             {
-                BaseObject = found;
-            }
-        }
-
-        /// <summary>
-        /// Stops following the object's changes (when the element leaves the editor).
-        /// </summary>
-        public void UnsubscribeEvent()
-        {
-            if (_baseObject != null)
-            {
-                _baseObject.PropertyChanged -= OnBaseObjectPropertyChanged;
-            }
-        }
-
-        private static string StripRange(string expression)
-        {
-            var index = expression.LastIndexOf(':');
-            return index > 0 ? expression.Substring(0, index) : expression;
-        }
-
-        private void OnBaseObjectPropertyChanged(object sender, PropertyChangedEventArgs e)
-        {
-            OnPropertyChanged("BaseObject." + e.PropertyName);
-            if (e.PropertyName == "Force" || e.PropertyName == "Symbol")
-            {
-                OnPropertyChanged(e.PropertyName == "Force" ? "Force" : "DisplayedExpression");
-            }
-        }
-
-        private void OnPropertyChanged(string propertyName)
-        {
-            var handler = PropertyChanged;
-            if (handler != null)
-            {
-                handler(this, new PropertyChangedEventArgs(propertyName));
+                var block = BaseObject as IFunctionBlock;
+                string member = Member;
+                return block == null || member == null
+                    ? null
+                    : block.Parameters.OfType<IFunctionBlockParameterElement>().FirstOrDefault(p => string.Equals(p.VisibleName, member, StringComparison.OrdinalIgnoreCase));
             }
         }
     }
