@@ -1,6 +1,9 @@
 using System;
+using System.Globalization;
+using System.Linq;
 using JaldeMex.Automation.SoMachineBasic.Business.Services;
 using JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects;
+using JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.FunctionBlocks;
 
 namespace JaldeMex.Automation.SoMachineBasic.Business.Helpers
 {
@@ -50,6 +53,49 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Helpers
 
                 plcObject.ReportValueStatus(value, written);
             }
+        }
+
+        /// <summary>The four bytes of a float, least significant first.</summary>
+        public static byte[] GetByteFromFloat(float value)
+        {
+            return BitConverter.GetBytes(value);
+        }
+
+        /// <summary>The float of four bytes given most significant first.</summary>
+        public static float GetFloatFromByte(byte byte3, byte byte2, byte byte1, byte byte0)
+        {
+            return BitConverter.ToSingle(new[] { byte0, byte1, byte2, byte3 }, 0);
+        }
+
+        public static string GetMonitorableValue(object baseObject, string propertyName)
+        {
+            string structureName;
+            return GetMonitorableValue(baseObject, propertyName, out structureName);
+        }
+
+        /// <summary>
+        /// The online value of a member of the object (its "Value" for a single object, a
+        /// parameter of a function block), as text; the structure is the object's address.
+        /// </summary>
+        public static string GetMonitorableValue(object baseObject, string propertyName, out string structureName)
+        {
+            var plcObject = baseObject as BasePlcObject;
+            structureName = plcObject == null ? string.Empty : plcObject.Address;
+
+            var block = baseObject as IFunctionBlock;
+            var parameter = block == null ? null : block.Parameters.OfType<IFunctionBlockParameterElement>().FirstOrDefault(p => p.RuntimeValuePropertyName == propertyName);
+            if (parameter != null)
+            {
+                return Convert.ToString(parameter.RuntimeValue ?? parameter.Value, CultureInfo.InvariantCulture);
+            }
+
+            if (plcObject != null && propertyName == "Value")
+            {
+                return plcObject.RuntimeValue;
+            }
+
+            var property = baseObject == null ? null : baseObject.GetType().GetProperty(propertyName);
+            return property == null ? string.Empty : Convert.ToString(property.GetValue(baseObject), CultureInfo.InvariantCulture);
         }
     }
 }

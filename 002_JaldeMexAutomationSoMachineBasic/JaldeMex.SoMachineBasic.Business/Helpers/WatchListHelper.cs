@@ -10,6 +10,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Helpers
     public class WatchListHelper
     {
         private static readonly WatchListHelper _instance = new WatchListHelper();
+        private static readonly UmasTypeConverter _typeConverterForUmas = new UmasTypeConverter();
 
         private WatchListHelper()
         {
@@ -19,6 +20,12 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Helpers
         public static WatchListHelper Instance
         {
             get { return _instance; }
+        }
+
+        /// <summary>Converts typed values into what the controller exchanges.</summary>
+        public static UmasTypeConverter TypeConverterForUmas
+        {
+            get { return _typeConverterForUmas; }
         }
 
         /// <summary>

@@ -7,7 +7,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.FunctionBlocks
     /// <summary>
     /// A numbered function block instance (%READ_VAR0, ...) with its parameters.
     /// </summary>
-    public abstract class FunctionBlockBase : BasePlcObject, IFunctionBlock
+    public abstract class FunctionBlockBase : BasePlcObject, IFunctionBlockMonitorable
     {
         protected FunctionBlockBase(ProgramElementTypes programElementType, string addressPrefix, int index, params FunctionBlockParameter[] parameters)
         {
@@ -25,6 +25,12 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.FunctionBlocks
         }
 
         public IList<IFunctionBlockElement> Parameters { get; private set; }
+
+        /// <summary>The elements read online: the parameters.</summary>
+        public IEnumerable<IFunctionBlockElement> GetMonitorableElements()
+        {
+            return Parameters;
+        }
 
         public FunctionBlockParameter GetParameter(string id)
         {

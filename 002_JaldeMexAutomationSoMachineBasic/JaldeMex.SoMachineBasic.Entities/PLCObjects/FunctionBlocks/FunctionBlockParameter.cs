@@ -8,7 +8,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.FunctionBlocks
     /// A setting of a function block: an integer within a range, or one of the allowed values of
     /// an enumeration.
     /// </summary>
-    public class FunctionBlockParameter : IFunctionBlockParameterElement
+    public class FunctionBlockParameter : FbParameterElementBase, IFunctionBlockParameterElement
     {
         public FunctionBlockParameter(string id, int defaultValue, int minimum, int maximum, AccessRight onlineAccessRight)
         {
@@ -31,7 +31,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.FunctionBlocks
 
         public string Id { get; private set; }
 
-        public string VisibleName
+        public override string VisibleName
         {
             get { return Id; }
         }
@@ -39,6 +39,12 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.FunctionBlocks
         public KindOfFunctionBlockElement KindOf
         {
             get { return KindOfFunctionBlockElement.Parameter; }
+        }
+
+        /// <summary>An enumeration is compiled as an INT, a number as the smallest type holding its range.</summary>
+        public override string CompiledType
+        {
+            get { return IsEnumeration || (Minimum >= short.MinValue && Maximum <= short.MaxValue) ? "INT" : "DINT"; }
         }
 
         public bool IsEnumeration

@@ -8,5 +8,8 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.FunctionBlocks
         string VisibleName { get; }
 
         KindOfFunctionBlockElement KindOf { get; }
+
+        /// <summary>The configured value of the element.</summary>
+        object Value { get; }
     }
 }

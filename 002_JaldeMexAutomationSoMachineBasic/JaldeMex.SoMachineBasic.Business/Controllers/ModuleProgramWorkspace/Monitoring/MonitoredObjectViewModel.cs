@@ -1,6 +1,10 @@
 using System;
+using System.Linq;
 using JaldeMex.Automation.SoMachineBasic.Business.Helpers;
 using JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects;
+using JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.FunctionBlocks;
+using JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.Monitoring;
+using JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.SimpleObjects;
 
 namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramWorkspace.Monitoring
 {
@@ -12,16 +16,94 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramW
     {
         public MonitoredObjectViewModel(string expression, PlcObjects plcObjects)
         {
-            Expression = expression ?? string.Empty;
+            Expression = (expression ?? string.Empty).Trim();
             string address = OperandTypeHelpers.IsBitExtraction(Expression)
                 ? Expression.Substring(0, Expression.LastIndexOf(":X", StringComparison.OrdinalIgnoreCase))
                 : Expression;
-            BaseObject = plcObjects == null ? null : plcObjects.GetPlcObject(address, false, true);
+            BaseObject = plcObjects == null || IsConstant ? null : plcObjects.GetPlcObject(address, false, true);
         }
 
         public string Expression { get; private set; }
 
         /// <summary>The PLC object read for the operand, or null for a constant or an unknown one.</summary>
         public BasePlcObject BaseObject { get; private set; }
+
+        /// <summary>The operand as shown: the symbol of its object when it has one.</summary>
+        public string DisplayedExpression
+        {
+            get { return BaseObject != null && !string.IsNullOrEmpty(BaseObject.Symbol) && BaseObject.Address == Expression ? BaseObject.Symbol : Expression; }
+        }
+
+        /// <summary>An immediate value (12, -3, 16#FF) or a constant (%KW...), never written online.</summary>
+        public bool IsConstant
+        {
+            get { return Expression.Length > 0 && !WatchListHelper.IsValueEditableInWatchList(Expression); }
+        }
+
+        /// <summary>A bit: of a word (%MW0:X3), of the memory or the I/O, or a step.</summary>
+        public bool IsDigital
+        {
+            get
+            {
+                var forcable = BaseObject as IForcableObject;
+                return OperandTypeHelpers.IsBitExtraction(Expression) || BaseObject is IWritableValue<bool>
+                    || BaseObject is GrafcetStep || (forcable != null && forcable.CanForce);
+            }
+        }
+
+        /// <summary>A member of a function block whose value is one of a list (a timer's base...).</summary>
+        public bool IsFbEnumeration
+        {
+            get
+            {
+                var parameter = Parameter;
+                return parameter != null && parameter.IsEnumeration;
+            }
+        }
+
+        /// <summary>A numeric value that is neither a constant, a bit nor an enumeration.</summary>
+        public bool IsAnalog
+        {
+            get { return !IsConstant && !IsDigital && !IsFbEnumeration; }
+        }
+
+        /// <summary>
+        /// The binding path of the value: "BaseObject.Member" for a member of an object,
+        /// "BaseObject.Value" for the object itself.
+        /// </summary>
+        public string ValueBindingName
+        {
+            get
+            {
+                string member = Member;
+                return member == null ? "BaseObject.Value" : "BaseObject." + member;
+            }
+        }
+
+        private string Member
+        {
+            get
+            {
+                if (BaseObject == null || string.IsNullOrEmpty(BaseObject.Address) || Expression.Length <= BaseObject.Address.Length + 1
+                    || !Expression.StartsWith(BaseObject.Address + ".", StringComparison.OrdinalIgnoreCase))
+                {
+                    return null;
+                }
+
+                return Expression.Substring(BaseObject.Address.Length + 1);
+            }
+        }
+
+        private IFunctionBlockParameterElement Parameter
+        {
+            get
+            {
+                var block = BaseObject as IFunctionBlock;
+                string member = Member;
+                return block == null || member == null
+                    ? null
+                    : block.Parameters.OfType<IFunctionBlockParameterElement>().FirstOrDefault(p => string.Equals(p.VisibleName, member, StringComparison.OrdinalIgnoreCase));
+            }
+        }
     }
 }

@@ -1,6 +1,7 @@
 using System;
 using System.ComponentModel;
 using JaldeMex.Automation.SoMachineBasic.Business.Helpers;
+using JaldeMex.Automation.SoMachineBasic.Entities;
 using JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects;
 using JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.FunctionBlocks;
 using JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.FunctionBlocks.UserDefineFunctionBlock;
@@ -24,6 +25,12 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramW
             WatchListItemEntity = entity;
             _plcObjects = plcObjects;
             ResolveBaseObject();
+        }
+
+        /// <summary>A line on the PLC objects of the open project.</summary>
+        public WatchListItemViewModel(WatchListItemEntity entity)
+            : this(entity, SoMachineBasicContext.Instance.PlcObjects)
+        {
         }
 
         public event PropertyChangedEventHandler PropertyChanged;

@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.Monitoring;
 using JaldeMex.Automation.SoMachineBasic.Entities.Program.Pou.UserFunctionBlock;
 
 namespace JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.FunctionBlocks.UserDefineFunctionBlock
@@ -7,7 +8,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.FunctionBlocks.
     /// <summary>
     /// An instance of a user function block in the PLC objects.
     /// </summary>
-    public class UserDefineFunctionBlock : BasePlcObject
+    public class UserDefineFunctionBlock : BasePlcObject, IMonitorableFunctionBlock
     {
         public UserDefineFunctionBlock()
         {

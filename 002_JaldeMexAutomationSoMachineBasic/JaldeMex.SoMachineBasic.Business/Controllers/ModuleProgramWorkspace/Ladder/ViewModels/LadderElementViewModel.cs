@@ -37,6 +37,11 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramW
             {
                 return new DeviceBasedLadderElementViewModel(entity, parentRung);
             }
+            if (entity.ElementType == ProgramElementTypes.CompareOperation || entity.ElementType == ProgramElementTypes.Comparator
+                || entity.ElementType == ProgramElementTypes.Operation || entity.ElementType == ProgramElementTypes.LadderProgramOperationBlock)
+            {
+                return new LadderBinaryInstructionViewModel(entity, parentRung);
+            }
             return new LadderElementViewModel(entity, parentRung);
         }
 
