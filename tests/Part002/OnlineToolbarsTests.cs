@@ -1,0 +1,112 @@
+using System;
+using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleCommissioning.Connection;
+using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramWorkspace.Monitoring;
+using JaldeMex.Automation.SoMachineBasic.Business.Helpers;
+using JaldeMex.Automation.SoMachineBasic.Business.Services;
+using JaldeMex.Automation.SoMachineBasic.Entities;
+using JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects;
+using JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.SimpleObjects;
+using Xunit;
+
+namespace Tests.Part002
+{
+    /// <summary>
+    /// Part 002, job 23 as the write-bit and binary-instruction toolbars drive it: the toolbar is
+    /// offered once connected to a controller that holds the project, and a value goes through
+    /// MonitorableValueHelper to the controller-link stand-in.
+    /// </summary>
+    public class OnlineToolbarsTests : IDisposable
+    {
+        private readonly Context _context = new Context();
+        private readonly ConnectionController _connection;
+        private readonly SimulatedController _plc = new SimulatedController("PLC1", "CPU24") { State = PlcStates.Stopped };
+
+        public OnlineToolbarsTests()
+        {
+            _context.CurrentProject.Name = "Pumps";
+            _connection = new ConnectionController(ConnectionPollingService.Instance, _context);
+            ConnectionPollingService.Instance.SimulateController(_plc);
+            _connection.ConnectionDevicesController.SetDefaultSelectedDevice();
+        }
+
+        public void Dispose()
+        {
+            ConnectionPollingService.Instance.ClearSimulatedControllers();
+            WatchListHelper.Instance.InvalidAddress.Clear();
+        }
+
+        [Fact]
+        public void Job23_WriteBit_OfferedOnceInSyncAndWrittenToTheController()
+        {
+            Assert.True(_connection.ConnectCommandExecute());
+            Assert.False(_context.ApplicationContext.ConnectedAndSync);
+            Assert.True(_connection.DownloadCommandExecute());
+            Assert.True(_context.ApplicationContext.ConnectedAndSync);
+
+            var bit = new MemoryBit(3);
+            bool? accepted = null;
+            bit.ValueStatusChanged += (s, e) => accepted = e.IsValid;
+            MonitorableValueHelper.SetMonitorableFieldValue(bit, "1");
+
+            Assert.True(_plc.MemoryBits[3]);
+            Assert.Equal("1", bit.GetRuntimeValue());
+            Assert.True(accepted);
+        }
+
+        [Fact]
+        public void WriteIsRefusedWhenDisconnectedOrForAnUnknownAddress()
+        {
+            var bit = new MemoryBit(4);
+            bool? accepted = null;
+            bit.ValueStatusChanged += (s, e) => accepted = e.IsValid;
+            MonitorableValueHelper.SetMonitorableFieldValue(bit, "1");
+            Assert.False(accepted);
+            Assert.False(_plc.MemoryBits[4]);
+            Assert.Equal(string.Empty, bit.GetRuntimeValue());
+
+            Assert.True(_connection.ConnectCommandExecute());
+            MonitorableValueHelper.SetMonitorableFieldValue(bit, "PUMP", "1");
+            Assert.Contains("PUMP", WatchListHelper.Instance.InvalidAddress);
+            MonitorableValueHelper.SetMonitorableFieldValue(bit, "%MW2", "-7");
+            Assert.Equal(-7, _plc.MemoryWords[2]);
+            Assert.Equal(string.Empty, bit.GetRuntimeValue());
+        }
+
+        [Fact]
+        public void OperandsOfABlockAreClassedForTheToolbar()
+        {
+            var objects = new PlcObjects { new MemoryBit(1), new BasePlcObject { Address = "%MW0", Symbol = "LEVEL" } };
+
+            var word = new MonitoredObjectViewModel("%MW0", objects);
+            Assert.True(word.IsAnalog);
+            Assert.Equal("LEVEL", word.DisplayedExpression);
+            Assert.True(new MonitoredObjectViewModel("%M1", objects).IsDigital);
+            Assert.True(new MonitoredObjectViewModel("%MW0:X3", objects).IsDigital);
+            Assert.Same(word.BaseObject, new MonitoredObjectViewModel("%MW0:X3", objects).BaseObject);
+            var constant = new MonitoredObjectViewModel("%KW2", objects);
+            Assert.True(constant.IsConstant);
+            Assert.False(constant.IsAnalog);
+        }
+
+        [Fact]
+        public void TypedValuesAreConvertedToTheIntegerOfTheirType()
+        {
+            object result;
+            Assert.False(WatchListHelper.TypeConverterForUmas.GetIntegerForUmasUsage("70000", "INT", out result, false));
+            Assert.True(WatchListHelper.TypeConverterForUmas.GetIntegerForUmasUsage("16#FFFF", "WORD", out result, false));
+            Assert.Equal((ushort)65535, result);
+            Assert.True(WatchListHelper.TypeConverterForUmas.GetIntegerForUmasUsage("3.14159274", "REAL", out result, false));
+            Assert.Equal(1078530011, result);
+            Assert.Equal(3.14159274f, MonitorableValueHelper.GetFloatFromByte(0x40, 0x49, 0x0F, 0xDB));
+        }
+
+        private sealed class Context : ISoMachineBasicContext
+        {
+            public IApplicationContext ApplicationContext { get; } = new ApplicationContext();
+
+            public ProjectDescriptor CurrentProject { get; } = new ProjectDescriptor();
+
+            public PlcObjects PlcObjects { get; } = new PlcObjects();
+        }
+    }
+}
