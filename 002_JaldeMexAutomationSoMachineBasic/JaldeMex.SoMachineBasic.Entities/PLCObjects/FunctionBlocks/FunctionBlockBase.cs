@@ -10,7 +10,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.FunctionBlocks
     /// A numbered function block instance (%READ_VAR0, ...) with its parameters; to a view's
     /// binding each parameter is also a property of the block named after its id.
     /// </summary>
-    public abstract class FunctionBlockBase : BasePlcObject, IFunctionBlock, ICustomTypeDescriptor
+    public abstract class FunctionBlockBase : BasePlcObject, IFunctionBlock, ICustomTypeDescriptor, IFunctionBlockMonitorable
     {
         protected FunctionBlockBase(ProgramElementTypes programElementType, string addressPrefix, int index, params FunctionBlockParameter[] parameters)
         {
@@ -35,6 +35,12 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.FunctionBlocks
         public int InTopMargin { get; set; }
 
         public int OutTopMargin { get; set; } = 10;
+
+        /// <summary>The elements read online: the parameters.</summary>
+        public IEnumerable<IFunctionBlockElement> GetMonitorableElements()
+        {
+            return Parameters;
+        }
 
         public FunctionBlockParameter GetParameter(string id)
         {
