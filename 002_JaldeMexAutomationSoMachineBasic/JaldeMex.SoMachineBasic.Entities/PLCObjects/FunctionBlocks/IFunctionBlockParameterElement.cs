@@ -26,7 +26,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.FunctionBlocks
         /// </summary>
         string ValuePropertyName { get; }
 
-        object Value { get; set; }
+        new object Value { get; set; }
 
         /// <summary>
         /// Why the value cannot be taken, or null.
