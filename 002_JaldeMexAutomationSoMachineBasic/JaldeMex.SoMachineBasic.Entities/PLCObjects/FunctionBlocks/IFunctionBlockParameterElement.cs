@@ -28,12 +28,6 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.FunctionBlocks
 
         new object Value { get; set; }
 
-        /// <summary>The value read from or written to the controller; null while none.</summary>
-        object RuntimeValue { get; }
-
-        /// <summary>The member name the online value is bound by.</summary>
-        string RuntimeValuePropertyName { get; }
-
         /// <summary>
         /// Why the value cannot be taken, or null.
         /// </summary>
