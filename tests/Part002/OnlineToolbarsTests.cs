@@ -5,6 +5,8 @@ using JaldeMex.Automation.SoMachineBasic.Business.Helpers;
 using JaldeMex.Automation.SoMachineBasic.Business.Services;
 using JaldeMex.Automation.SoMachineBasic.Entities;
 using JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects;
+using JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.IOObjects;
+using JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.IOObjects.Enums;
 using JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.SimpleObjects;
 using Xunit;
 
@@ -51,6 +53,23 @@ namespace Tests.Part002
             Assert.True(_plc.MemoryBits[3]);
             Assert.Equal("1", bit.GetRuntimeValue());
             Assert.True(accepted);
+        }
+
+        [Fact]
+        public void Job23_ForceBit_SentToTheControllerWhileConnected()
+        {
+            var input = new DigitalInput { Address = "%I0.1" };
+            _context.PlcObjects.Add(input);
+            Assert.True(_connection.ConnectCommandExecute());
+
+            input.Force = ForceIoEnum.ForcedOne;
+            Assert.Equal(ForceIoEnum.ForcedOne, _plc.ForcedBits["%I0.1"]);
+            input.Force = ForceIoEnum.NotForced;
+            Assert.Empty(_plc.ForcedBits);
+
+            _connection.DisconnectCommandExecute(false, null);
+            input.Force = ForceIoEnum.ForcedZero;
+            Assert.Empty(_plc.ForcedBits);
         }
 
         [Fact]

@@ -181,6 +181,27 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Services
             }
         }
 
+        /// <summary>
+        /// Forces an I/O bit to 0 or 1, releases it (NotForced), or releases every bit (OffAll);
+        /// refused when not connected.
+        /// </summary>
+        public void ForceBit(string address, Entities.PLCObjects.IOObjects.Enums.ForceIoEnum force)
+        {
+            SimulatedController controller = Require();
+            switch (force)
+            {
+                case Entities.PLCObjects.IOObjects.Enums.ForceIoEnum.NotForced:
+                    controller.ForcedBits.Remove(address);
+                    break;
+                case Entities.PLCObjects.IOObjects.Enums.ForceIoEnum.OffAll:
+                    controller.ForcedBits.Clear();
+                    break;
+                default:
+                    controller.ForcedBits[address] = force;
+                    break;
+            }
+        }
+
         private static bool TryGetIndex(string address, string prefix, int count, out int index)
         {
             index = -1;

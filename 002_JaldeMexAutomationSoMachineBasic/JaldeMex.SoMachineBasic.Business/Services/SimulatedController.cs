@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects;
+using JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.IOObjects.Enums;
 
 namespace JaldeMex.Automation.SoMachineBasic.Business.Services
 {
@@ -21,6 +22,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Services
             MemoryWords = new int[2000];
             Diagnostics = new List<string>();
             Values = new Dictionary<string, string>(StringComparer.OrdinalIgnoreCase);
+            ForcedBits = new Dictionary<string, ForceIoEnum>(StringComparer.OrdinalIgnoreCase);
         }
 
         public string Name { get; private set; }
@@ -64,6 +66,9 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Services
 
         /// <summary>The values of the other objects (I/O, blocks' members) written online, by address.</summary>
         public Dictionary<string, string> Values { get; private set; }
+
+        /// <summary>The I/O bits forced to 0 or 1, by address.</summary>
+        public Dictionary<string, ForceIoEnum> ForcedBits { get; private set; }
 
         /// <summary>
         /// Messages of the controller's self-check.

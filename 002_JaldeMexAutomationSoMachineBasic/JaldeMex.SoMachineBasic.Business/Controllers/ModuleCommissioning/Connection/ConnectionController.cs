@@ -1,10 +1,13 @@
 using System;
+using System.ComponentModel;
+using System.Linq;
 using JaldeMex.Automation.SoMachineBasic.Business.Controllers.Main;
 using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleCommissioning.Connection.ViewModel;
 using JaldeMex.Automation.SoMachineBasic.Business.Services;
 using JaldeMex.Automation.SoMachineBasic.Common.CommonCore.UserNotification;
 using JaldeMex.Automation.SoMachineBasic.Entities;
 using JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects;
+using JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.Monitoring;
 using JaldeMex.Automation.SoMachineBasic.Entities.ProjectProperties;
 
 namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleCommissioning.Connection
@@ -109,6 +112,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleCommissi
             ApplicationContext.IsApplicationSynchronized = Service.ReadApplicationName() == (CurrentProject.Name ?? string.Empty);
             ApplicationContext.IsConnected = true;
             ApplicationContext.IsRunning = Service.PlcState == PlcStates.Running;
+            FollowForcing(true);
             VersioningController.Refresh();
             RaisePropertyChanged("IsConnected");
             return true;
@@ -135,6 +139,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleCommissi
                 return;
             }
 
+            FollowForcing(false);
             Service.Disconnect();
             ApplicationContext.IsConnected = false;
             ApplicationContext.IsApplicationSynchronized = false;
@@ -296,6 +301,46 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleCommissi
             {
                 var plcProject = new ProjectDescriptor { Name = Service.ReadApplicationName() };
                 AttachedView.DisplayPcAndPlcDifferences(CurrentProject, plcProject);
+            }
+        }
+
+        /// <summary>
+        /// While connected, a forcing asked on an I/O bit of the project (from the ladder
+        /// toolbar) is sent to the controller; a refusal is reported by the bit.
+        /// </summary>
+        private void FollowForcing(bool follow)
+        {
+            if (Context.PlcObjects == null)
+            {
+                return;
+            }
+
+            foreach (BasePlcObject bit in Context.PlcObjects.Where(o => o is IForcableValue))
+            {
+                bit.PropertyChanged -= OnForceChanged;
+                if (follow)
+                {
+                    bit.PropertyChanged += OnForceChanged;
+                }
+            }
+        }
+
+        private void OnForceChanged(object sender, PropertyChangedEventArgs e)
+        {
+            var bit = (BasePlcObject)sender;
+            if (e.PropertyName != "Force")
+            {
+                return;
+            }
+
+            var force = ((IForcableValue)bit).Force;
+            try
+            {
+                Service.ForceBit(bit.Address, force);
+            }
+            catch (InvalidOperationException)
+            {
+                bit.ReportValueStatus(force.ToString(), false);
             }
         }
 
