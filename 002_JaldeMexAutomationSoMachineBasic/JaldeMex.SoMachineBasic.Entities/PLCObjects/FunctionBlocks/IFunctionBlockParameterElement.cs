@@ -13,12 +13,6 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.FunctionBlocks
         /// <summary>True when the controller reports a value of its own while connected.</summary>
         bool IsRuntime { get; }
 
-        /// <summary>The path, from the block, of the value read from the controller.</summary>
-        string RuntimeValuePropertyName { get; }
-
-        /// <summary>The value read from the controller, or null when none was read.</summary>
-        object RuntimeValue { get; }
-
         object DefaultValue { get; }
 
         /// <summary>
@@ -26,7 +20,13 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.FunctionBlocks
         /// </summary>
         string ValuePropertyName { get; }
 
-        object Value { get; set; }
+        new object Value { get; set; }
+
+        /// <summary>The value read from or written to the controller; null while none.</summary>
+        object RuntimeValue { get; }
+
+        /// <summary>The member name the online value is bound by.</summary>
+        string RuntimeValuePropertyName { get; }
 
         /// <summary>
         /// Why the value cannot be taken, or null.
