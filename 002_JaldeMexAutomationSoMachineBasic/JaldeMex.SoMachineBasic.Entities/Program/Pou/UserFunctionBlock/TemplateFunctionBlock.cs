@@ -11,6 +11,12 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.Program.Pou.UserFunctionBl
         /// <summary>The address the block's program uses for it.</summary>
         public string TemplateAddress { get; set; }
 
+        /// <summary>The kind of block: a user block, or one built on a timer or a counter.</summary>
+        public ProgramElementTypes Type { get; set; }
+
+        /// <summary>The block it runs (a timer, a counter or another function block), or null.</summary>
+        public BasePlcObject InternalFunctionBlock { get; set; }
+
         /// <summary>The address of the block without its instance number: its first instance is this followed by 0.</summary>
         public string RootAddress { get; set; }
     }
