@@ -6,14 +6,12 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.Program.Pou.IlLadder
     /// <summary>
     /// One element of a ladder rung: its kind, its cell, its wiring and its operand.
     /// </summary>
-    public class LadderEntity : EntityId, INotifyPropertyChanged
+    public class LadderEntity : BaseEntity
     {
         private int _row;
         private int _column;
         private Connections _connections;
         private string _descriptor;
-
-        public event PropertyChangedEventHandler PropertyChanged;
 
         public LadderEntity()
         {
@@ -56,6 +54,30 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.Program.Pou.IlLadder
             set { _connections = value; OnPropertyChanged("Connections"); }
         }
 
+        /// <summary>The comparison of a comparison block (its descriptor), or null for other elements.</summary>
+        public string ComparisonExpression
+        {
+            get { return ElementType == ProgramElementTypes.CompareOperation || ElementType == ProgramElementTypes.Comparator ? Descriptor : null; }
+        }
+
+        /// <summary>The assignment of an operation block (its descriptor), or null for other elements.</summary>
+        public string OperationExpression
+        {
+            get { return ElementType == ProgramElementTypes.Operation || ElementType == ProgramElementTypes.LadderProgramOperationBlock ? Descriptor : null; }
+        }
+
+        /// <summary>The loop of a FOR block (its descriptor), or null for other elements.</summary>
+        public string ForExpression
+        {
+            get { return ElementType == ProgramElementTypes.For ? Descriptor : null; }
+        }
+
+        /// <summary>The sides through which the element is wired.</summary>
+        public Connections ChosenConnection
+        {
+            get { return Connections; }
+        }
+
         /// <summary>
         /// The operand (address or symbol) of a contact or coil.
         /// </summary>
@@ -78,12 +100,6 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.Program.Pou.IlLadder
         public LadderEntity Clone()
         {
             return new LadderEntity { Id = Id, ElementType = ElementType, Row = Row, Column = Column, Connections = Connections, Descriptor = Descriptor };
-        }
-
-        private void OnPropertyChanged(string name)
-        {
-            var handler = PropertyChanged;
-            if (handler != null) handler(this, new PropertyChangedEventArgs(name));
         }
     }
 }
