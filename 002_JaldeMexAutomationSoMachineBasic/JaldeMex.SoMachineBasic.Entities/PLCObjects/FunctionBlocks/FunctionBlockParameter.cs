@@ -68,12 +68,11 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.FunctionBlocks
             get { return OnlineAccessRight != AccessRight.NotAccessible; }
         }
 
-        public string RuntimeValuePropertyName
+        /// <summary>A parameter reads as its online value when one was read, else as its configured value.</summary>
+        public override string ToString()
         {
-            get { return Id + ".RuntimeValue"; }
+            return Convert.ToString(RuntimeValue ?? Value, System.Globalization.CultureInfo.CurrentCulture);
         }
-
-        public object RuntimeValue { get; set; }
 
         public string ValuePropertyName
         {
