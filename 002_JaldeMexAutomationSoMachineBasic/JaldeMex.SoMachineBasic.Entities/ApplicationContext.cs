@@ -57,22 +57,48 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities
             }
         }
 
-        private bool _isApplicationSynchronized;
+        private bool _isSyncWithPlc;
+        private readonly System.Collections.Generic.HashSet<Guid> _tracedWatchLists = new System.Collections.Generic.HashSet<Guid>();
 
-        public bool IsApplicationSynchronized
+        public bool IsSyncWithPlc
         {
-            get { return _isApplicationSynchronized; }
+            get { return _isSyncWithPlc; }
             set
             {
-                _isApplicationSynchronized = value;
+                _isSyncWithPlc = value;
+                OnPropertyChanged("IsSyncWithPlc");
                 OnPropertyChanged("IsApplicationSynchronized");
                 OnPropertyChanged("ConnectedAndSync");
             }
         }
 
+        /// <summary>
+        /// The same state as <see cref="IsSyncWithPlc"/>.
+        /// </summary>
+        public bool IsApplicationSynchronized
+        {
+            get { return IsSyncWithPlc; }
+            set { IsSyncWithPlc = value; }
+        }
+
         public bool ConnectedAndSync
         {
-            get { return IsConnected && IsApplicationSynchronized; }
+            get { return IsConnected && IsSyncWithPlc; }
+        }
+
+        public bool CanAddWatchListTracing(Guid watchListId)
+        {
+            return !_tracedWatchLists.Contains(watchListId);
+        }
+
+        public void AddWatchListTracing(Guid watchListId)
+        {
+            _tracedWatchLists.Add(watchListId);
+        }
+
+        public void RemoveWatchListTracing(Guid watchListId)
+        {
+            _tracedWatchLists.Remove(watchListId);
         }
 
         /// <summary>

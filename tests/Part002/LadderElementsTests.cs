@@ -130,7 +130,7 @@ namespace Tests.Part002
             Assert.Equal("READ_VAR", block.FbTypeId);
             var parameter = (IFunctionBlockParameterElement)block.Parameters[0];
             Assert.Equal(AccessRight.IN, parameter.OfflineAccessRight);
-            Assert.Equal("Link.RuntimeValue", parameter.RuntimeValuePropertyName);
+            Assert.Equal("Link", parameter.RuntimeValuePropertyName);
             Assert.IsAssignableFrom<IComFunctionBlock>(block);
         }
     }

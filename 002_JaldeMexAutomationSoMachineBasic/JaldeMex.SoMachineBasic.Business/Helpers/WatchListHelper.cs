@@ -1,19 +1,37 @@
 using System;
 using System.Collections.Generic;
+using System.ComponentModel;
+using System.Linq;
+using Microsoft.Practices.ServiceLocation;
+using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramWorkspace;
+using JaldeMex.Automation.SoMachineBasic.Entities;
 
 namespace JaldeMex.Automation.SoMachineBasic.Business.Helpers
 {
     /// <summary>
     /// What the watch lists and the online toolbars share: the addresses the controller refused,
-    /// and which expressions may be given a value.
+    /// which expressions may be given a value, and the animation table (the expressions of the
+    /// shown watch lists that the controller link reads). While the project is not in step with
+    /// the controller, the expressions are stored and enter the table once it is.
     /// </summary>
     public class WatchListHelper
     {
         private static readonly WatchListHelper _instance = new WatchListHelper();
+        private static readonly UmasTypeConverter _typeConverterForUmas = new UmasTypeConverter();
+
+        private readonly Dictionary<WatchListController, HashSet<string>> _monitored = new Dictionary<WatchListController, HashSet<string>>();
+        private readonly Dictionary<WatchListController, List<string>> _stored = new Dictionary<WatchListController, List<string>>();
+        private ISoMachineBasicContext _context;
 
         private WatchListHelper()
         {
             InvalidAddress = new HashSet<string>(StringComparer.OrdinalIgnoreCase);
+        }
+
+        public WatchListHelper(ISoMachineBasicContext context)
+            : this()
+        {
+            Attach(context);
         }
 
         public static WatchListHelper Instance
@@ -21,10 +39,39 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Helpers
             get { return _instance; }
         }
 
+        /// <summary>Converts typed values into what the controller exchanges.</summary>
+        public static UmasTypeConverter TypeConverterForUmas
+        {
+            get { return _typeConverterForUmas; }
+        }
+
         /// <summary>
         /// Addresses the controller does not hold: no value is shown or written for them.
         /// </summary>
         public ICollection<string> InvalidAddress { get; private set; }
+
+        /// <summary>
+        /// Every expression read for the shown watch lists, each once.
+        /// </summary>
+        public IEnumerable<string> AnimationTableObjects
+        {
+            get { return _monitored.Values.SelectMany(e => e).Distinct().ToList(); }
+        }
+
+        /// <summary>
+        /// The application context, taken from the service locator at first use for the shared instance.
+        /// </summary>
+        private ISoMachineBasicContext Context
+        {
+            get
+            {
+                if (_context == null)
+                {
+                    Attach(ServiceLocator.Current.GetInstance<ISoMachineBasicContext>());
+                }
+                return _context;
+            }
+        }
 
         /// <summary>
         /// A value may be typed for an object of the memory or the I/O, not for an immediate
@@ -44,6 +91,106 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Helpers
             }
 
             return !text.StartsWith("%K", StringComparison.OrdinalIgnoreCase);
+        }
+
+        public IEnumerable<string> GetMonitoredExpressionsInWatchList(WatchListController controller)
+        {
+            HashSet<string> expressions;
+            return _monitored.TryGetValue(controller, out expressions) ? expressions.ToList() : new List<string>();
+        }
+
+        /// <summary>
+        /// Keeps the expressions shown by the controller's grid, to be read once in step with the controller.
+        /// </summary>
+        public void StoreWatchlistExpressions(WatchListController controller, IEnumerable<string> expressions)
+        {
+            // Reading Context attaches the shared instance to the sync state before anything is stored.
+            var context = Context;
+            _stored[controller] = expressions.ToList();
+        }
+
+        public void CleanWatchlistExpressions(WatchListController controller)
+        {
+            _stored.Remove(controller);
+        }
+
+        public void DynamicallyAddAnimationTableObjects(WatchListController controller, IEnumerable<string> expressions)
+        {
+            HashSet<string> monitored;
+            if (!_monitored.TryGetValue(controller, out monitored))
+            {
+                monitored = new HashSet<string>();
+                _monitored[controller] = monitored;
+            }
+            foreach (var expression in expressions.ToList())
+            {
+                monitored.Add(expression);
+                if (Context.PlcObjects.GetPlcObject(StripBit(expression), false, true) == null)
+                {
+                    InvalidAddress.Add(expression);
+                }
+            }
+        }
+
+        public void DynamicallyRemoveAnimationTableObjects(WatchListController controller, IEnumerable<string> expressions)
+        {
+            HashSet<string> monitored;
+            if (!_monitored.TryGetValue(controller, out monitored))
+            {
+                return;
+            }
+            foreach (var expression in expressions.ToList())
+            {
+                monitored.Remove(expression);
+                if (!AnimationTableObjects.Contains(expression))
+                {
+                    InvalidAddress.Remove(expression);
+                }
+            }
+            if (monitored.Count == 0)
+            {
+                _monitored.Remove(controller);
+            }
+        }
+
+        private void Attach(ISoMachineBasicContext context)
+        {
+            _context = context;
+            _context.ApplicationContext.PropertyChanged += OnApplicationContextPropertyChanged;
+        }
+
+        private static string StripBit(string expression)
+        {
+            return OperandTypeHelpers.IsBitExtraction(expression) ? expression.Substring(0, expression.LastIndexOf(':')) : expression;
+        }
+
+        /// <summary>
+        /// In step with the controller the stored expressions enter the table; out of step the
+        /// table is emptied and its expressions are stored again.
+        /// </summary>
+        private void OnApplicationContextPropertyChanged(object sender, PropertyChangedEventArgs e)
+        {
+            if (e.PropertyName != "IsSyncWithPlc")
+            {
+                return;
+            }
+            if (_context.ApplicationContext.IsSyncWithPlc)
+            {
+                foreach (var stored in _stored.ToList())
+                {
+                    DynamicallyAddAnimationTableObjects(stored.Key, stored.Value);
+                }
+                _stored.Clear();
+            }
+            else
+            {
+                foreach (var monitored in _monitored.ToList())
+                {
+                    _stored[monitored.Key] = monitored.Value.ToList();
+                }
+                _monitored.Clear();
+                InvalidAddress.Clear();
+            }
         }
     }
 }

@@ -108,6 +108,20 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramW
 
         void CopyTextFromGridCommandExecute(string text);
 
+        bool ShowCrossRefFromGridsCommandCanExecute(string address);
+
+        Mapping.MemoryObjectRepresentation MemoryObjectRepresentation { get; }
+
+        ObservableCollection<IDataConfigurationViewModel> AllDataObjectsVm { get; }
+
+        bool IsLockedOrConnected { get; }
+
+        bool CanSendConfigurationModificationOnline();
+
+        void ShowCrossRefFromGridsCommandExecute(string address);
+
+        ElementProperties.ElementPropertiesController ElementPropertiesController { get; }
+
         /// <summary>A ladder toolbar got or lost the keyboard focus.</summary>
         void SetToolbarFocus(bool isFocused);
     }

@@ -1,3 +1,4 @@
+using System.ComponentModel;
 using JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects;
 using JaldeMex.Automation.SoMachineBasic.Entities.Program.Pou.UserFunctionBlock;
 
@@ -56,6 +57,31 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramW
         public string Error
         {
             get { return _concrete == null ? null : _concrete.Error; }
+        }
+
+        /// <summary>The fault of a column of the internal block, or null.</summary>
+        public string this[string columnName]
+        {
+            get { return _concrete == null ? null : _concrete[columnName]; }
+        }
+
+        /// <summary>The changes of the internal block's view model.</summary>
+        public event PropertyChangedEventHandler PropertyChanged
+        {
+            add
+            {
+                if (_concrete != null)
+                {
+                    _concrete.PropertyChanged += value;
+                }
+            }
+            remove
+            {
+                if (_concrete != null)
+                {
+                    _concrete.PropertyChanged -= value;
+                }
+            }
         }
 
         public bool Apply()
