@@ -1,5 +1,6 @@
 // Stands in for Abt.Controls.SciChart's surface, line series, tick and label providers (plain stand-in: no chart drawing).
 using System;
+using System.Collections.ObjectModel;
 using System.Windows.Controls;
 using System.Windows.Media;
 using Abt.Controls.SciChart.Model.DataSeries;
@@ -8,6 +9,14 @@ namespace Abt.Controls.SciChart.Visuals
 {
     public class SciChartSurface : ContentControl
     {
+        private ObservableCollection<global::Abt.Controls.SciChart.Visuals.RenderableSeries.IRenderableSeries> _renderableSeries = new ObservableCollection<global::Abt.Controls.SciChart.Visuals.RenderableSeries.IRenderableSeries>();
+
+        /// <summary>The series the surface shows (kept, not drawn).</summary>
+        public ObservableCollection<global::Abt.Controls.SciChart.Visuals.RenderableSeries.IRenderableSeries> RenderableSeries
+        {
+            get { return _renderableSeries; }
+            set { _renderableSeries = value ?? new ObservableCollection<global::Abt.Controls.SciChart.Visuals.RenderableSeries.IRenderableSeries>(); }
+        }
     }
 }
 

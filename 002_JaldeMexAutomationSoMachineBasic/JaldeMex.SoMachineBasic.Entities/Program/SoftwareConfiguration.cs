@@ -38,6 +38,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.Program
             TimersMemoryAllocation = new MemoryAllocationEntity();
             CountersMemoryAllocation = new MemoryAllocationEntity();
             Drums = new ObservableCollection<Drum>();
+            MotionTaskTables = new ObservableCollection<PLCObjects.FunctionBlocks.Pto.MotionTaskTable>();
             DrumsMemoryAllocation = new MemoryAllocationEntity();
             Pids = new ObservableCollection<Pid>();
             ScheduleBlocks = new ObservableCollection<ScheduleBlock>();
@@ -123,6 +124,8 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.Program
         public MemoryAllocationEntity CountersMemoryAllocation { get; private set; }
 
         public ObservableCollection<Drum> Drums { get; private set; }
+
+        public ObservableCollection<PLCObjects.FunctionBlocks.Pto.MotionTaskTable> MotionTaskTables { get; private set; }
 
         public MemoryAllocationEntity DrumsMemoryAllocation { get; private set; }
 
