@@ -107,5 +107,17 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramW
         bool CopyTextFromGridCommandCanExecute(string text);
 
         void CopyTextFromGridCommandExecute(string text);
+
+        bool ShowCrossRefFromGridsCommandCanExecute(string address);
+
+        Mapping.MemoryObjectRepresentation MemoryObjectRepresentation { get; }
+
+        ObservableCollection<IDataConfigurationViewModel> AllDataObjectsVm { get; }
+
+        bool IsLockedOrConnected { get; }
+
+        bool CanSendConfigurationModificationOnline();
+
+        void ShowCrossRefFromGridsCommandExecute(string address);
     }
 }
