@@ -1,6 +1,7 @@
 namespace JaldeMex.Automation.SoMachineBasic.UI.Controls
 {
     using System.Windows;
+    using System.Windows.Input;
     using System.Windows.Controls;
     using System.Windows.Data;
 
@@ -16,6 +17,30 @@ namespace JaldeMex.Automation.SoMachineBasic.UI.Controls
 
         public static readonly RoutedEvent CancelButtonClickEvent = EventManager.RegisterRoutedEvent(
             "CancelButtonClick", RoutingStrategy.Bubble, typeof(RoutedEventHandler), typeof(ApplyCancelButtons));
+
+        /// <summary>
+        /// When set, the command of the Apply button instead of the data context's ApplyCommand.
+        /// </summary>
+        public static readonly DependencyProperty ApplyCommandProperty = DependencyProperty.Register(
+            "ApplyCommand", typeof(ICommand), typeof(ApplyCancelButtons), new PropertyMetadata(null, (d, e) => ((ApplyCancelButtons)d).ApplyButton.Command = (ICommand)e.NewValue));
+
+        /// <summary>
+        /// When set, the command of the Cancel button instead of the data context's CancelCommand.
+        /// </summary>
+        public static readonly DependencyProperty CancelCommandProperty = DependencyProperty.Register(
+            "CancelCommand", typeof(ICommand), typeof(ApplyCancelButtons), new PropertyMetadata(null, (d, e) => ((ApplyCancelButtons)d).CancelButton.Command = (ICommand)e.NewValue));
+
+        public ICommand ApplyCommand
+        {
+            get { return (ICommand)GetValue(ApplyCommandProperty); }
+            set { SetValue(ApplyCommandProperty, value); }
+        }
+
+        public ICommand CancelCommand
+        {
+            get { return (ICommand)GetValue(CancelCommandProperty); }
+            set { SetValue(CancelCommandProperty, value); }
+        }
 
         public ApplyCancelButtons()
         {
