@@ -4,16 +4,21 @@ using System.Linq;
 using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramWorkspace;
 using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramWorkspace.Mapping.ViewModels;
 using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramWorkspace.Program.Pou.Grafcet;
+using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramWorkspace.Ladder;
+using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramWorkspace.Program.Pou.IlLadder;
 using JaldeMex.Automation.SoMachineBasic.Business.Services;
+using JaldeMex.Automation.SoMachineBasic.Business.Services.Program;
 using JaldeMex.Automation.SoMachineBasic.CodeGeneratorService;
 using JaldeMex.Automation.SoMachineBasic.Common.CommonCore.UndoRedo;
 using JaldeMex.Automation.SoMachineBasic.Entities;
 using JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects;
 using JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.IOObjects;
 using JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.IOObjects.Enums;
+using JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.SimpleObjects;
 using JaldeMex.Automation.SoMachineBasic.Entities.Program;
 using JaldeMex.Automation.SoMachineBasic.Entities.Program.Pou;
 using JaldeMex.Automation.SoMachineBasic.Entities.Program.Pou.IlLadder;
+using JaldeMex.Automation.SoMachineBasic.Entities.Program.Pou.IlLadder.LadderProgram;
 using JaldeMex.Automation.SoMachineBasic.Entities.Program.Pou.UserFunctionBlock;
 using Xunit;
 
@@ -107,6 +112,34 @@ namespace Tests.Part002
             viewModel.CleanCurrentViewModel();
             Assert.False(viewModel.DeepDirty);
             Assert.Equal(FastCounterConfigured.NotConfigured, fastCounter.Configured);
+        }
+
+        [Fact]
+        public void MainValidationListsContactsNamingNoObjectOfTheProject()
+        {
+            var workspace = new ProgramWorkspaceController(_context, new TransactionManager());
+            var pou = new IlLadderPou { Name = "Main" };
+            _context.CurrentProject.SoftwareConfiguration.Pous.Add(pou);
+            var ladder = (IlLadderController)workspace.GetPouController(pou);
+            ladder.AddNewRungCommandExecute();
+            ladder.SelectedTool = new LadderProgramElement(ProgramElementTypes.LadderProgramInput);
+            var contact = ladder.SelectedRung.AddNewElement(new LadderCell { Row = 0, Column = 0, LadderProgramElement = ladder.SelectedTool, Connection = Connections.LeftConnected }, false);
+            contact.Descriptor = "%M7";
+            var messages = new DebugMessageService();
+            var validation = new ProgramValidationService(workspace, messages);
+
+            validation.RunMainValidation();
+            var message = Assert.Single(messages.Messages);
+            Assert.Equal(MessageLevel.ERRORS, message.Level);
+            Assert.Same(ladder.SelectedRung.Entity, message.Rung);
+
+            _context.PlcObjects.Add(new MemoryBit(7));
+            validation.DisableValidation = true;
+            validation.ValidateConsistency(contact, ladder.SelectedRung);
+            Assert.Single(messages.Messages);
+            validation.DisableValidation = false;
+            validation.ValidateConsistency(contact, ladder.SelectedRung);
+            Assert.Empty(messages.Messages);
         }
 
         private sealed class TestContext : ISoMachineBasicContext

@@ -1,0 +1,59 @@
+using System.Collections.Generic;
+using System.Linq;
+using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramWorkspace;
+using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramWorkspace.Ladder.ViewModels;
+using JaldeMex.Automation.SoMachineBasic.Entities.Program.Pou.IlLadder;
+
+namespace JaldeMex.Automation.SoMachineBasic.Business.Services.Program
+{
+    /// <summary>
+    /// Checks the ladder elements of the program and keeps their messages in the message service;
+    /// does nothing while validation is disabled (preview changes of the editors).
+    /// </summary>
+    public class ProgramValidationService : IProgramValidationService
+    {
+        private readonly IProgramWorkspaceController _workspace;
+        private readonly IDebugMessageService _messages;
+
+        public ProgramValidationService(IProgramWorkspaceController workspace, IDebugMessageService messages)
+        {
+            _workspace = workspace;
+            _messages = messages;
+        }
+
+        public bool DisableValidation { get; set; }
+
+        public void ValidateConsistency(LadderElementViewModel element, IRungController rung)
+        {
+            if (!DisableValidation)
+            {
+                _messages.UpdateLadderMessage(rung, element);
+            }
+        }
+
+        /// <summary>
+        /// Checks again every element of the rungs of the IL/ladder units open in the workspace.
+        /// </summary>
+        public void RunMainValidation()
+        {
+            if (DisableValidation)
+            {
+                return;
+            }
+            var rungs = _workspace.IlLadderControllers.SelectMany(c => c.Rungs).ToList();
+            // Messages about elements no longer in any rung go.
+            var elements = new HashSet<LadderEntity>(rungs.SelectMany(r => r.LadderElements).Select(e => e.Entity));
+            foreach (var stale in _messages.Messages.Where(m => m.Element != null && !elements.Contains(m.Element)).ToList())
+            {
+                _messages.Messages.Remove(stale);
+            }
+            foreach (var rung in rungs)
+            {
+                foreach (var element in rung.LadderElements.ToList())
+                {
+                    _messages.UpdateLadderMessage(rung, element);
+                }
+            }
+        }
+    }
+}
