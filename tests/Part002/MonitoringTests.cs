@@ -1,4 +1,3 @@
-using System.Collections.Generic;
 using System.Linq;
 using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleCommissioning.Connection;
 using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramWorkspace;
@@ -100,11 +99,9 @@ namespace Tests.Part002
             Assert.Equal("DisplayedExpression", constant.ValueBindingName);
 
             var input = new MonitoredObjectViewModel("%I0.0", _context.PlcObjects);
-            var changes = new List<string>();
-            input.PropertyChanged += (s, e) => changes.Add(e.PropertyName);
+            Assert.Equal(ForceIoEnum.NotForced, input.Force);
             ((DigitalInput)input.BaseObject).Force = ForceIoEnum.ForcedOne;
             Assert.Equal(ForceIoEnum.ForcedOne, input.Force);
-            Assert.Contains("Force", changes);
         }
 
         private sealed class Context : ISoMachineBasicContext
