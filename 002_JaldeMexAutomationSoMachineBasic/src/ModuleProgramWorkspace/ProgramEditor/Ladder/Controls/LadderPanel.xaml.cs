@@ -1156,7 +1156,7 @@ namespace JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.ModuleProgramWork
         /// A drawing session starts with one dirty-service deactivation that EndDrawing later
         /// releases. A second call while drawing does nothing.
         /// </summary>
-        public void BeginDrawLine(LadderCell cell, bool fromKeyboard)
+        public void BeginDrawLine(LadderCell cell = null, bool fromKeyboard = true)
         {
             if (DrawingHelper.IsDrawingTool(ProgramEditorContext.SelectedTool.ElementType))
             {
@@ -1210,7 +1210,7 @@ namespace JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.ModuleProgramWork
             }
         }
 
-        public void EndDrawing(bool apply, LadderCell cell)
+        public void EndDrawing(bool apply = true, LadderCell cell = null)
         {
             // When no cell is given (keyboard end, or release outside the panel), the first
             // selected element is used, or else the first drawing cell. Either way the cell can
