@@ -142,6 +142,27 @@ namespace Tests.Part002
             Assert.Empty(messages.Messages);
         }
 
+        [Fact]
+        public void ChoosingTheOtherLanguageOfARungConvertsItOnlyWhileConversionIsAllowed()
+        {
+            var workspace = new ProgramWorkspaceController(_context, new TransactionManager());
+            var pou = new IlLadderPou { Name = "Main" };
+            _context.CurrentProject.SoftwareConfiguration.Pous.Add(pou);
+            var ladder = (IlLadderController)workspace.GetPouController(pou);
+            ladder.AddNewRungCommandExecute();
+            var rung = ladder.SelectedRung;
+            Assert.Equal(RungController.Languages[0], rung.SelectedLanguage);
+
+            rung.CanConvert = false;
+            rung.SelectedLanguage = RungController.Languages[1];
+            Assert.True(rung.IsLadderSelected);
+
+            rung.CanConvert = true;
+            rung.SelectedLanguage = RungController.Languages[1];
+            Assert.False(rung.IsLadderSelected);
+            Assert.Equal(RungController.Languages[1], rung.SelectedLanguage);
+        }
+
         private sealed class TestContext : ISoMachineBasicContext
         {
             public IApplicationContext ApplicationContext { get; } = new ApplicationContext();
