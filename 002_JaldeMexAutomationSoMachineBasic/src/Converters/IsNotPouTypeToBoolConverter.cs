@@ -35,9 +35,9 @@ namespace JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.Converters
             if (pouType == PouType.Transition && value is TransitionPouController) return false;
             if (pouType == PouType.Step && value is StepPouController && !(value is TransitionPouController)) return false;
             if (pouType == PouType.Grafcet && value is GrafcetController) return false;
-            if (pouType == PouType.IlLadder && value is IlLadderController && !(value is StepPouController)) return false;
+            if (pouType == PouType.IlLadder && value != null && value.GetType() == typeof(IlLadderController)) return false;
             if (pouType == PouType.UserFunctionBlock && value is UserFunctionBlockPouController) return false;
-            if (pouType == PouType.UserFunction && value is UserFunctionPouController) return false;
+            if (pouType == PouType.UserFunction && value is UserFunctionPouController && !(value is UserFunctionBlockPouController)) return false;
             return true;
         }
 
