@@ -13,6 +13,12 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.FunctionBlocks
         /// <summary>True when the controller reports a value of its own while connected.</summary>
         bool IsRuntime { get; }
 
+        /// <summary>The path, from the block, of the value read from the controller.</summary>
+        string RuntimeValuePropertyName { get; }
+
+        /// <summary>The value read from the controller, or null when none was read.</summary>
+        object RuntimeValue { get; }
+
         object DefaultValue { get; }
 
         /// <summary>
