@@ -214,5 +214,25 @@ namespace JaldeMex.Automation.SoMachineBasic.Common.CommonResources
         {
             get { return ResourceManager.GetString("PulseTrainOutputMustBeUnconfigured", Culture); }
         }
+
+        public static string ExportWatchListFileName
+        {
+            get { return ResourceManager.GetString("ExportWatchListFileName", Culture); }
+        }
+
+        public static string ExportWatchListDefaultFileName
+        {
+            get { return ResourceManager.GetString("ExportWatchListDefaultFileName", Culture); }
+        }
+
+        public static string ExportPouFileName
+        {
+            get { return ResourceManager.GetString("ExportPouFileName", Culture); }
+        }
+
+        public static string ExportPouDefaultFileName
+        {
+            get { return ResourceManager.GetString("ExportPouDefaultFileName", Culture); }
+        }
     }
 }

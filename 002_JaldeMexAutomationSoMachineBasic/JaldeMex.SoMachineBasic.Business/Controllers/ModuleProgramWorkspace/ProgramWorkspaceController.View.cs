@@ -35,6 +35,38 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramW
         /// <summary>The number of property views open.</summary>
         public int DisplayedViewCount { get; set; }
 
+        /// <summary>The property views open, in order: the view and its help section.</summary>
+        public System.Collections.Generic.List<Tuple<WorkspaceViewType, string>> DisplayedViews { get; } = new System.Collections.Generic.List<Tuple<WorkspaceViewType, string>>();
+
+        /// <summary>The title of each open property view, by index.</summary>
+        public string[] ViewsTitle { get; } = new string[MaxDisplayedViews];
+
+        /// <summary>
+        /// Opens a property view (cross references, element properties) after those open; a view
+        /// open already stays where it is, and with three open the first docked one gives way.
+        /// </summary>
+        private void OpenPropertyView(WorkspaceViewType viewType, string title)
+        {
+            if (DisplayedViews.All(v => v.Item1 != viewType))
+            {
+                if (DisplayedViews.Count == MaxDisplayedViews)
+                {
+                    var docked = Enumerable.Range(0, MaxDisplayedViews).FirstOrDefault(i => !DisplayedViewInPopup[i]);
+                    DisplayedViews.RemoveAt(docked);
+                    for (int i = docked; i < MaxDisplayedViews - 1; i++)
+                    {
+                        DisplayedViewInPopup[i] = DisplayedViewInPopup[i + 1];
+                        ViewsTitle[i] = ViewsTitle[i + 1];
+                    }
+                    DisplayedViewInPopup[MaxDisplayedViews - 1] = false;
+                }
+                ViewsTitle[DisplayedViews.Count] = title;
+                DisplayedViews.Add(Tuple.Create(viewType, CurrentSectionId));
+                DisplayedViewCount = DisplayedViews.Count;
+                RaisePropertyChanged("Title");
+            }
+        }
+
         /// <summary>Index of the property view closed last.</summary>
         public int LastViewClosed { get; private set; } = -1;
 
@@ -162,6 +194,15 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramW
             }
 
             LastViewClosed = int.Parse(viewIndex);
+            if (LastViewClosed < DisplayedViews.Count)
+            {
+                DisplayedViews.RemoveAt(LastViewClosed);
+                for (int i = LastViewClosed; i < MaxDisplayedViews - 1; i++)
+                {
+                    ViewsTitle[i] = ViewsTitle[i + 1];
+                }
+                ViewsTitle[MaxDisplayedViews - 1] = null;
+            }
             DisplayedViewCount--;
             RaisePropertyChanged("CloseView");
         }

@@ -244,8 +244,24 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramW
             get { return _currentView; }
         }
 
+        /// <summary>
+        /// Shows a view. The property views (cross references, element properties) open in the
+        /// panes below the editor; DataConfiguration only refreshes those panes.
+        /// </summary>
         public void DisplayView(WorkspaceViewType viewType)
         {
+            switch (viewType)
+            {
+                case WorkspaceViewType.DataConfiguration:
+                    RaisePropertyChanged("DisplayedViews");
+                    return;
+                case WorkspaceViewType.CrossReferenceView:
+                    OpenPropertyView(viewType, "Cross references");
+                    break;
+                case WorkspaceViewType.AddDdtEntityView:
+                    OpenPropertyView(viewType, "Element properties");
+                    break;
+            }
             _currentView = viewType;
             RaisePropertyChanged("CurrentView");
         }

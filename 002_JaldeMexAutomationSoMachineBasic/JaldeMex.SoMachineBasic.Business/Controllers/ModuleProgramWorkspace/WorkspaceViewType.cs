@@ -17,6 +17,9 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramW
         MemoryConsumption,
         UserFunction,
         UserFunctionBlock,
-        Industrial
+        Industrial,
+
+        /// <summary>The mapping and property panes below the editor.</summary>
+        DataConfiguration
     }
 }

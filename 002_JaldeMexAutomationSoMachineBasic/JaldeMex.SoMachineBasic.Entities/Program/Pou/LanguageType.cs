@@ -8,6 +8,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.Program.Pou
         IlLadder,
         Grafcet,
         LD = IlLadder,
+        Il = IlLadder,
         ST,
         FBD
     }

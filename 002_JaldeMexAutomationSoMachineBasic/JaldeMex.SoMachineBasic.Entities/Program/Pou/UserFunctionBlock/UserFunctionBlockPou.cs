@@ -14,10 +14,14 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.Program.Pou.UserFunctionBl
         {
             Inputs = new ObservableCollection<UserFunctionBlockInput>();
             Outputs = new ObservableCollection<UserFunctionBlockOutput>();
+            TemplateFunctionBlocks = new ObservableCollection<TemplateFunctionBlock>();
         }
 
         public ObservableCollection<UserFunctionBlockInput> Inputs { get; private set; }
 
         public ObservableCollection<UserFunctionBlockOutput> Outputs { get; private set; }
+
+        /// <summary>The function blocks declared inside the block, copied for each instance.</summary>
+        public ObservableCollection<TemplateFunctionBlock> TemplateFunctionBlocks { get; private set; }
     }
 }
