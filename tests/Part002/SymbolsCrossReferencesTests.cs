@@ -136,6 +136,25 @@ namespace Tests.Part002
             Assert.Equal("%I0.1", Assert.Single(crossReferences.SearchResults).Expression);
             _transactions.Undo();
             Assert.Equal("LD %I0.0", _rung.InstructionLines[0].InstructionLine);
+
+            // A search from a mapping grid shows in the cross references view too.
+            _workspace.ShowCrossRefFromGridsCommandExecute("%Q0.0");
+            Assert.Equal("%Q0.0", Assert.Single(crossReferences.SearchResults).BaseObjectAddress);
+        }
+
+        [Fact]
+        public void PropertyViewsOpenOnceSideBySideAndCloseDownOneIndex()
+        {
+            _workspace.DisplayView(WorkspaceViewType.CrossReferenceView, "CrossReferences");
+            _workspace.DisplayView(WorkspaceViewType.AddDdtEntityView, "ElementPropertiesSection");
+            _workspace.DisplayView(WorkspaceViewType.CrossReferenceView);
+            Assert.Equal(2, _workspace.DisplayedViewCount);
+            Assert.Equal("ElementPropertiesSection", _workspace.DisplayedViews[1].Item2);
+
+            _workspace.CloseViewCommandExecute("0");
+            Assert.Equal(WorkspaceViewType.AddDdtEntityView, Assert.Single(_workspace.DisplayedViews).Item1);
+            Assert.Equal("Element properties", _workspace.ViewsTitle[0]);
+            Assert.Null(_workspace.ViewsTitle[1]);
         }
 
         private sealed class Context : ISoMachineBasicContext

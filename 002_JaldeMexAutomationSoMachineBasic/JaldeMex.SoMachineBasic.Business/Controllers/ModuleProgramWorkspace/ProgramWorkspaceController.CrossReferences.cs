@@ -19,6 +19,9 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramW
             private set { _crossReferences = value; RaisePropertyChanged("CrossReferences"); }
         }
 
+        /// <summary>The address whose references were searched last.</summary>
+        public string CrossReferencesAddress { get; private set; }
+
         /// <summary>The rungs of every IL/Ladder POU whose operands hold the address (a bit of a word counts).</summary>
         public IList<KeyValuePair<string, int>> GetCrossReferences(string address)
         {
@@ -40,6 +43,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramW
         {
             if (ShowCrossRefFromGridsCommandCanExecute(address))
             {
+                CrossReferencesAddress = address.Trim();
                 CrossReferences = GetCrossReferences(address);
             }
         }
@@ -67,6 +71,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramW
             var address = SelectedLadderAddress;
             if (address != null)
             {
+                CrossReferencesAddress = address;
                 CrossReferences = GetCrossReferences(address);
             }
         }

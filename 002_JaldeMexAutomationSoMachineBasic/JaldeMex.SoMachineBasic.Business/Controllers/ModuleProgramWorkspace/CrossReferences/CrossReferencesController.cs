@@ -30,6 +30,14 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramW
             SearchOptions = SearchOptions.Program;
             ReplaceOptions = ReplaceOptions.All;
             SelectedSearchResults = new ObservableCollection<SearchResultViewModel>();
+            // A search started from a mapping grid or the ladder editor shows here too.
+            workspace.PropertyChanged += (s, e) =>
+            {
+                if (e.PropertyName == "CrossReferences" && workspace.CrossReferencesAddress != null)
+                {
+                    SearchReferences(workspace.CrossReferencesAddress);
+                }
+            };
         }
 
         public event PropertyChangedEventHandler PropertyChanged;
