@@ -22,8 +22,6 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramW
 
         void ShowExportSymbols();
 
-        void ShowReportSymbols(string file = "");
-
         void CloseCsvView();
 
         string GetFilePath();
