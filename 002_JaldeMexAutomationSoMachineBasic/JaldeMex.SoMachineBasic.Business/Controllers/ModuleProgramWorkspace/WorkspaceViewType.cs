@@ -18,6 +18,9 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramW
         UserFunction,
         UserFunctionBlock,
         Industrial,
-        DisplayPouEditor = ProgramEditor
+        DisplayPouEditor = ProgramEditor,
+
+        /// <summary>The mapping and property panes below the editor.</summary>
+        DataConfiguration
     }
 }
