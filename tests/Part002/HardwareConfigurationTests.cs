@@ -286,6 +286,10 @@ namespace Tests.Part002
 
             public bool AskReplaceModuleLoosingConfigurationConfirmation(string sourceModuleRef, string destModuleRef) { return true; }
 
+            public bool IsConfigurationApplyable() { return false; }
+
+            public void AskApplyMappingChanges() { }
+
             public void ShowReportMessages(IEnumerable<ReportMessage> messages, string reportName, bool allowSave = false) { }
         }
 

@@ -34,6 +34,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.Program
             MemoryBits = new ObservableCollection<MemoryBit>();
             Timers = new ObservableCollection<TimerTM>();
             Counters = new ObservableCollection<Counter>();
+            MessageBlocks = new ObservableCollection<MessageBlock>();
             MemoryBitsMemoryAllocation = new MemoryAllocationEntity();
             TimersMemoryAllocation = new MemoryAllocationEntity();
             CountersMemoryAllocation = new MemoryAllocationEntity();
@@ -115,6 +116,8 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.Program
         public ObservableCollection<NetworkWord> NetworkWords { get; private set; }
 
         public ObservableCollection<Counter> Counters { get; private set; }
+
+        public ObservableCollection<MessageBlock> MessageBlocks { get; private set; }
 
         public MemoryAllocationEntity MemoryBitsMemoryAllocation { get; private set; }
 

@@ -9,15 +9,25 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.ProjectProperties
 
         public string PasswordHash { get; set; }
 
+        /// <summary>
+        /// The password as it was set; the locker of the project compares a typed password with
+        /// it, with or without case as CheckCase says.
+        /// </summary>
+        public string Password { get; private set; }
+
+        public bool CheckCase { get; set; } = true;
+
         public void SetPassword(string password)
         {
             PasswordHash = ProjectProperties.PasswordHash.Create(password);
+            Password = password;
             Active = true;
         }
 
         public void Clear()
         {
             PasswordHash = null;
+            Password = null;
             Active = false;
         }
 

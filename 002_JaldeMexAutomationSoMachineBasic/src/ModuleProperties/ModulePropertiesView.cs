@@ -1,6 +1,7 @@
 using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProperties;
 using JaldeMex.Automation.SoMachineBasic.Common.CommonControls;
 using JaldeMex.Automation.SoMachineBasic.Common.CommonCore;
+using UserNotification = JaldeMex.Automation.SoMachineBasic.Common.CommonCore.UserNotification;
 using JaldeMex.Automation.SoMachineBasic.Entities.ProjectProperties;
 using JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.Resources;
 using JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.ModuleAskPassword;

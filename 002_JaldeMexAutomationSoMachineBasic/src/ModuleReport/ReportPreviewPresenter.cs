@@ -8,7 +8,6 @@ using System.Windows.Input;
 using Microsoft.Win32;
 using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleReport;
 using JaldeMex.Automation.SoMachineBasic.Business.Helpers.Files;
-using JaldeMex.Automation.SoMachineBasic.Business.Helpers.Reflection;
 using JaldeMex.Automation.SoMachineBasic.Common.CommonControls;
 using JaldeMex.Automation.SoMachineBasic.Common.CommonResources;
 using JaldeMex.Automation.SoMachineBasic.Entities;

@@ -44,6 +44,14 @@ namespace JaldeMex.Automation.SoMachineBasic.Catalog.BusinessCatalog
             return item != null && item.Family == ExpansionFamily && item.Line == "TM2";
         }
 
+        /// <summary>
+        /// True for an expansion module of the current generation (product line "TM3").
+        /// </summary>
+        public static bool IsTM3(CatalogueItem item)
+        {
+            return item != null && item.Family == ExpansionFamily && item.Line == "TM3";
+        }
+
         public static bool IsCartridge(CatalogueItem item)
         {
             return item != null && item.Family == CartridgeFamily;
@@ -78,7 +86,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Catalog.BusinessCatalog
             DeviceObject device;
             if (item.Family == CpuFamily)
             {
-                var cpu = new CpuDeviceObject();
+                var cpu = new CpuDeviceObject { MaxCartridge = item.CartridgeSlots };
                 for (int i = 0; i < item.HighSpeedCounters; i++)
                 {
                     cpu.HighSpeedCounters.Add(new HighSpeedCounter { Address = "%HSC" + i, Channel = i });

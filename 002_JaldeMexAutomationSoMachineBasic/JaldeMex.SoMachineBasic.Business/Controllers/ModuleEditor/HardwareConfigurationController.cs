@@ -6,6 +6,8 @@ using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleEditor.ViewM
 using JaldeMex.Automation.SoMachineBasic.Business.Services;
 using JaldeMex.Automation.SoMachineBasic.Catalog.BusinessCatalog;
 using JaldeMex.Automation.SoMachineBasic.Catalog.ServicesCatalog;
+using JaldeMex.Automation.SoMachineBasic.Common.CommonCore.UserNotification;
+using JaldeMex.Automation.SoMachineBasic.Entities;
 using JaldeMex.Automation.SoMachineBasic.Entities.Events;
 using JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects;
 using JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.DeviceEntities;
@@ -28,6 +30,8 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleEditor
         private double _zoom = 1.0;
         private ConfigurationViewType _currentConfigurationType;
         private IoScannerDeviceViewModel _selectedDeviceEntityViewModel;
+        private DeviceObject _draggedDevice;
+        private int _dragOverPosition = -1;
 
         public HardwareConfigurationController()
         {
@@ -133,6 +137,104 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleEditor
             {
                 _selectedDeviceEntityViewModel = value;
                 RaisePropertyChanged("SelectedDeviceEntityViewModel");
+            }
+        }
+
+        public IApplicationContext ApplicationContext
+        {
+            get { return Context.ApplicationContext; }
+        }
+
+        /// <summary>
+        /// Error when the configuration check found a fault, None otherwise.
+        /// </summary>
+        public DeviceMessageLevel MaxErrorLevel
+        {
+            get { return PlcViewModel.HasErrors ? DeviceMessageLevel.Error : DeviceMessageLevel.None; }
+        }
+
+        /// <summary>
+        /// The device being dropped on the configuration; its reference is the one the next add,
+        /// replace or place command uses.
+        /// </summary>
+        public DeviceObject DraggedDevice
+        {
+            get { return _draggedDevice; }
+            set
+            {
+                _draggedDevice = value;
+                CatalogueReference = value == null ? null : value.Reference;
+            }
+        }
+
+        /// <summary>
+        /// Where the dragged device goes: -1 the controller, 100 or 200 a cartridge slot, else the
+        /// bus position a module is added or moved to.
+        /// </summary>
+        public int DragOverPosition
+        {
+            get { return _dragOverPosition; }
+            set
+            {
+                _dragOverPosition = value;
+                TargetIndex = value;
+            }
+        }
+
+        public bool IsCpu(string reference)
+        {
+            return CatalogHelper.IsCpu(reference);
+        }
+
+        public bool IsCartridge(string reference)
+        {
+            return CatalogHelper.IsCartridge(reference);
+        }
+
+        /// <summary>
+        /// An expansion module, which goes on the bus after the controller.
+        /// </summary>
+        public bool IsModule(string reference)
+        {
+            return CatalogHelper.IsTM(reference);
+        }
+
+        /// <summary>
+        /// A compact controller (brick), which is dropped like a controller.
+        /// </summary>
+        public bool IsBrick(string reference)
+        {
+            return CatalogHelper.IsXintuCpu(reference);
+        }
+
+        /// <summary>
+        /// Puts the dragged module in place of <paramref name="destination"/>: the module itself
+        /// when it was moved on the bus, a new module of its reference when it comes from the
+        /// catalogue (the destination's settings are lost).
+        /// </summary>
+        public void ReplaceExpansion(bool moved, ModuleExtensionObject destination)
+        {
+            int position = PlcEntity.Extensions.IndexOf(destination);
+            if (position < 0 || DraggedDevice == null)
+            {
+                return;
+            }
+            if (moved)
+            {
+                var module = (ModuleExtensionObject)DraggedDevice;
+                PlcEntity.Extensions.Remove(module);
+                PlcEntity.Extensions[PlcEntity.Extensions.IndexOf(destination)] = module;
+                Readdress();
+                HardwareErrorManagementService.Refresh();
+                SelectedIndex = module.Index;
+            }
+            else
+            {
+                SelectedIndex = position + 1;
+                if (ReplaceExtensionCommandCanExecute())
+                {
+                    ReplaceExtensionCommandExecute();
+                }
             }
         }
 
@@ -257,10 +359,15 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleEditor
             return cpu != null && CatalogHelper.IsTM(CatalogueReference) && PlcEntity.Extensions.Count < cpu.MaxExpansions;
         }
 
+        /// <summary>
+        /// Adds the module at the drop position (a bus position from 1), or last without one.
+        /// </summary>
         public void AddExtensionCommandExecute()
         {
-            var extension = (ModuleExtensionObject)CatalogHelper.CreateDevice(CatalogueReference, PlcEntity.Extensions.Count + 1);
-            PlcEntity.Extensions.Add(extension);
+            int position = DragOverPosition >= 1 && DragOverPosition <= PlcEntity.Extensions.Count ? DragOverPosition : PlcEntity.Extensions.Count + 1;
+            var extension = (ModuleExtensionObject)CatalogHelper.CreateDevice(CatalogueReference, position);
+            PlcEntity.Extensions.Insert(position - 1, extension);
+            Readdress();
             HardwareErrorManagementService.Refresh();
             SelectedIndex = extension.Index;
         }
@@ -330,12 +437,12 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleEditor
         /// </summary>
         public bool PlaceCartridgeCommandCanExecute()
         {
-            return CatalogHelper.IsCartridge(CatalogueReference) && FreeCartridgeSlot() > 0;
+            return CatalogHelper.IsCartridge(CatalogueReference) && DropCartridgeSlot() > 0;
         }
 
         public void PlaceCartridgeCommandExecute()
         {
-            int slot = FreeCartridgeSlot();
+            int slot = DropCartridgeSlot();
             var cartridge = (CartridgeObject)CatalogHelper.CreateDevice(CatalogueReference, slot);
             if (slot == 1)
             {
@@ -350,6 +457,21 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleEditor
         }
 
         #endregion
+
+        /// <summary>
+        /// The slot a cartridge is dropped on (DragOverPosition 100 or 200) when the controller
+        /// has it, else the first free slot.
+        /// </summary>
+        private int DropCartridgeSlot()
+        {
+            var cpu = Catalogue.GetCatalogueItem(MainReference);
+            int slot = DragOverPosition / 100;
+            if ((DragOverPosition == 100 || DragOverPosition == 200) && cpu != null && slot <= cpu.CartridgeSlots)
+            {
+                return slot;
+            }
+            return FreeCartridgeSlot();
+        }
 
         private int FreeCartridgeSlot()
         {

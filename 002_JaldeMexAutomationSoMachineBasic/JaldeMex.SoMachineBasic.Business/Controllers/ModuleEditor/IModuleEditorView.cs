@@ -12,5 +12,15 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleEditor
         void DisplayUncompatibleExpansion(string cpuReference, IEnumerable<string> uncompatibleExpansions);
 
         bool AskReplaceModuleLoosingConfigurationConfirmation(string sourceModuleRef, string destModuleRef);
+
+        /// <summary>
+        /// Whether the configuration page shown has edits not applied yet.
+        /// </summary>
+        bool IsConfigurationApplyable();
+
+        /// <summary>
+        /// Asks whether to apply the pending edits of the page shown, and applies or drops them.
+        /// </summary>
+        void AskApplyMappingChanges();
     }
 }

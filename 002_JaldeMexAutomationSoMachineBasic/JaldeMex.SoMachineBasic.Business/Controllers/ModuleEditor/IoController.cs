@@ -1,6 +1,8 @@
 using System.Collections.Generic;
 using System.Linq;
 using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleEditor.ViewModels;
+using JaldeMex.Automation.SoMachineBasic.Catalog.BusinessCatalog;
+using JaldeMex.Automation.SoMachineBasic.Catalog.ServicesCatalog;
 using JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.DeviceEntities;
 using JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.IOObjects;
 
@@ -26,6 +28,15 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleEditor
         public DeviceObject DeviceSource
         {
             get { return Source; }
+        }
+
+        /// <summary>
+        /// TM2 modules filter their analog inputs by a level rather than a time, and the filter
+        /// column says so.
+        /// </summary>
+        public bool IsFilterLevelHeader
+        {
+            get { return CatalogHelper.IsTM2(CatalogueService.Default.GetCatalogueItem(DeviceSource.Reference)); }
         }
 
         public AnalogChannelViewModel SelectedItem

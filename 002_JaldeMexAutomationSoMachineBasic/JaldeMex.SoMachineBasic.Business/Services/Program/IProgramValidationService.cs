@@ -6,5 +6,10 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Services.Program
     public interface IProgramValidationService
     {
         bool DisableValidation { get; set; }
+
+        /// <summary>
+        /// Checks the program again against the configuration (its I/O addresses may have changed).
+        /// </summary>
+        void UpdateProgramValidation();
     }
 }

@@ -5,7 +5,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Common.CommonCore.Log
     /// <summary>
     /// A named logger writing its entries to System.Diagnostics.Trace.
     /// </summary>
-    public class Logger
+    public class Logger : ILogger
     {
         public Logger(string name)
         {
@@ -13,6 +13,11 @@ namespace JaldeMex.Automation.SoMachineBasic.Common.CommonCore.Log
         }
 
         public string Name { get; private set; }
+
+        public void LogInfo(string message)
+        {
+            Trace.TraceInformation("{0}: {1}", Name, message);
+        }
 
         public void LogWarn(string message)
         {

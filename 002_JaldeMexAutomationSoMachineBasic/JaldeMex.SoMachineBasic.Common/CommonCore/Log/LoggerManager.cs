@@ -23,5 +23,13 @@ namespace JaldeMex.Automation.SoMachineBasic.Common.CommonCore.Log
                 return logger;
             }
         }
+
+        /// <summary>
+        /// Gets the logger named after the given type.
+        /// </summary>
+        public static ILogger Get<T>()
+        {
+            return Get(typeof(T).Name);
+        }
     }
 }

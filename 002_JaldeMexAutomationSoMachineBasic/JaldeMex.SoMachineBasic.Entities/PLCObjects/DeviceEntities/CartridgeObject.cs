@@ -5,6 +5,15 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.DeviceEntities
     /// </summary>
     public class CartridgeObject : DeviceObject
     {
+        public CartridgeObject()
+        {
+        }
+
+        public CartridgeObject(string reference)
+        {
+            Reference = reference;
+        }
+
         /// <summary>
         /// The slot it is plugged in: 1 or 2.
         /// </summary>

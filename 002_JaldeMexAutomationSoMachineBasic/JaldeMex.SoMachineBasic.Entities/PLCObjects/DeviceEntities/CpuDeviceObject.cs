@@ -21,6 +21,11 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.DeviceEntities
         public ObservableCollection<PulseTrainOutput> PulseTrainOutputs { get; private set; }
 
         /// <summary>
+        /// How many cartridges the controller takes.
+        /// </summary>
+        public int MaxCartridge { get; set; }
+
+        /// <summary>
         /// The Ethernet port; null when the controller has none.
         /// </summary>
         private EthernetEntity _ethernetConfiguration;

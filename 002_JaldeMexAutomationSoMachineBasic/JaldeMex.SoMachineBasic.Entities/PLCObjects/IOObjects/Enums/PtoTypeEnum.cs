@@ -17,6 +17,8 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.IOObjects.Enums
         Pto = PTO,
         FrequencyGenerator = FREQGEN,
         Frequency = FREQGEN,
-        PulseTrain = PLS
+        PulseTrain = PLS,
+        PULSE = PLS,
+        FREQUENCY_GENERATOR = FREQGEN
     }
 }

@@ -6,7 +6,6 @@ using System.Windows;
 using System.Windows.Controls;
 using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleEditor;
 using JaldeMex.Automation.SoMachineBasic.Entities;
-using JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.Common.IOEditorDataGrid;
 using JaldeMex.Automation.SoMachineBasic.Catalog.BusinessCatalog;
 using JaldeMex.Automation.SoMachineBasic.Catalog.ServicesCatalog;
 using JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.ModuleEditor.ViewModels;
@@ -14,8 +13,10 @@ using JaldeMex.Automation.SoMachineBasic.Catalog.EntitiesCatalog;
 using JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.Helpers;
 using Microsoft.Practices.ServiceLocation;
 using JaldeMex.Automation.SoMachineBasic.Common.CommonCore;
+using ManagementLevel = JaldeMex.Automation.SoMachineBasic.Common.CommonCore.ManagementLevel;
+using Program = JaldeMex.Automation.SoMachineBasic.Entities.Program;
+using Device = JaldeMex.Automation.SoMachineBasic.Catalog.EntitiesCatalog.CatalogueItem;
 using JaldeMex.Automation.SoMachineBasic.UI.Controls.AttachedProperties;
-using JaldeMex.Automation.SoMachineBasic.Presenters;
 
 namespace JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.ModuleEditor.ConfigurationViews.IOsConfiguration
 {
