@@ -37,5 +37,20 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Helpers
                 dispatcher.Invoke(action);
             }
         }
+
+        /// <summary>
+        /// Lets the dispatcher of the calling thread run what is queued (layout, rendering) before
+        /// going on.
+        /// </summary>
+        public static void DoEvents()
+        {
+            var frame = new DispatcherFrame();
+            Dispatcher.CurrentDispatcher.BeginInvoke(DispatcherPriority.Background, new DispatcherOperationCallback(f =>
+            {
+                ((DispatcherFrame)f).Continue = false;
+                return null;
+            }), frame);
+            Dispatcher.PushFrame(frame);
+        }
     }
 }

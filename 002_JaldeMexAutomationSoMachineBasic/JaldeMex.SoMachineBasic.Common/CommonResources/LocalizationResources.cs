@@ -199,5 +199,25 @@ namespace JaldeMex.Automation.SoMachineBasic.Common.CommonResources
         {
             get { return ResourceManager.GetString("TransitionNodeName", Culture); }
         }
+
+        public static string TOCTitle
+        {
+            get { return ResourceManager.GetString("TOCTitle", Culture); }
+        }
+
+        public static string PdfFiles
+        {
+            get { return ResourceManager.GetString("PdfFiles", Culture); }
+        }
+
+        public static string ImpossibleSaveFileTitle
+        {
+            get { return ResourceManager.GetString("ImpossibleSaveFileTitle", Culture); }
+        }
+
+        public static string ImpossibleSaveFileMessage
+        {
+            get { return ResourceManager.GetString("ImpossibleSaveFileMessage", Culture); }
+        }
     }
 }

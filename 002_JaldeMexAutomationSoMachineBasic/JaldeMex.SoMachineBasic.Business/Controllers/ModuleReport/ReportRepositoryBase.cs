@@ -1,7 +1,11 @@
 using System.Collections.Generic;
 using System.Globalization;
 using System.Linq;
+using System.Windows;
+using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramWorkspace.Program.Pou;
 using JaldeMex.Automation.SoMachineBasic.Entities;
+using JaldeMex.Automation.SoMachineBasic.Entities.Program.Pou;
+using JaldeMex.Automation.SoMachineBasic.Entities.Report;
 using JaldeMex.Automation.SoMachineBasic.Entities.Program.Pou.IlLadder;
 using JaldeMex.Automation.SoMachineBasic.ReportTool;
 
@@ -13,6 +17,11 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleReport
     /// </summary>
     public abstract class ReportRepositoryBase
     {
+        /// <summary>
+        /// The size a Grafcet chart is drawn at for the report (an A4 page in device units).
+        /// </summary>
+        public static readonly Size GrafcetReportSize = new Size(794, 1123);
+
         public virtual ProjectDescriptor Project
         {
             get { return SoMachineBasicContext.Instance.CurrentProject; }
@@ -46,8 +55,53 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleReport
                 }
             }
             yield return new ReportSection("Program", program);
+            var charts = software.Pous.OfType<GrafcetPou>().ToList();
+            if (charts.Count > 0)
+            {
+                yield return GetGrafcetSection(charts);
+            }
             yield return new ReportSection("Display", project.DisplayConfiguration.Pages.Select(p =>
                 string.Format(CultureInfo.InvariantCulture, "{0} ({1}), {2} elements", p.Name, p.Template, p.Elements.Count)));
+        }
+
+        /// <summary>
+        /// A line per chart: the size of its picture, drawn and released one chart at a time.
+        /// </summary>
+        private ReportSection GetGrafcetSection(IEnumerable<GrafcetPou> charts)
+        {
+            var lines = new List<string>();
+            foreach (var pou in charts)
+            {
+                var chart = GetFbGrafcetDiagram(pou, GrafcetReportSize);
+                lines.Add(chart.ImageBuffer == null
+                    ? pou.Name + ": no picture"
+                    : string.Format(CultureInfo.InvariantCulture, "{0}: picture {1} x {2}", pou.Name, chart.ImageBuffer.PixelWidth, chart.ImageBuffer.PixelHeight));
+                ReleaseReportGrafcetDiagramData(chart);
+            }
+            return new ReportSection("Grafcet", lines);
+        }
+
+        /// <summary>
+        /// The Grafcet chart of a POU for the report. Without a view to draw it, the data holds
+        /// the chart's own locked controller and no picture; the application's repository draws it.
+        /// </summary>
+        public virtual ReportGrafcetDiagramData GetFbGrafcetDiagram(ProgramOrganizationUnits pouData, Size reportSize)
+        {
+            return new ReportGrafcetDiagramData { Controller = PouController.Create(PouType.FB, pouData, null, true) };
+        }
+
+        /// <summary>
+        /// Lets go of what drawing the chart held: the picture, the editor and the controller's
+        /// link to the POU.
+        /// </summary>
+        public virtual void ReleaseReportGrafcetDiagramData(ReportGrafcetDiagramData data)
+        {
+            data.ImageBuffer = null;
+            data.GrafcetEditor = null;
+            if (data.Controller != null)
+            {
+                data.Controller.Pou = null;
+            }
         }
     }
 }

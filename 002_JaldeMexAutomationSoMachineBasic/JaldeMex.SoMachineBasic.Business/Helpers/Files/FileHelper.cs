@@ -6,6 +6,28 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Helpers.Files
     public static class FileHelper
     {
         /// <summary>
+        /// True when the file can be opened for writing (it is neither read-only nor locked).
+        /// </summary>
+        public static bool IsWritable(string path)
+        {
+            try
+            {
+                using (new FileStream(path, FileMode.Open, FileAccess.Write, FileShare.None))
+                {
+                    return true;
+                }
+            }
+            catch (UnauthorizedAccessException)
+            {
+                return false;
+            }
+            catch (IOException)
+            {
+                return false;
+            }
+        }
+
+        /// <summary>
         /// True when the path is rooted, has a file name and no invalid character.
         /// </summary>
         public static bool IsValidFilePath(string path)

@@ -13,12 +13,13 @@ namespace JaldeMex.Automation.SoMachineBasic.UI.Controls
     public class PopupWindows : Window
     {
         private readonly ContentPresenter _contentPresenter = new ContentPresenter();
+        private readonly Button _closeButton;
 
         public PopupWindows()
         {
             var title = new TextBlock { Margin = new Thickness(6, 3, 6, 3), FontWeight = FontWeights.Bold };
             title.SetBinding(TextBlock.TextProperty, new System.Windows.Data.Binding("Title") { Source = this });
-            var closeButton = new Button { Content = "X", Width = 22, Margin = new Thickness(2) };
+            var closeButton = _closeButton = new Button { Content = "X", Width = 22, Margin = new Thickness(2) };
             closeButton.Click += (sender, e) => Close();
             var titleBar = new DockPanel { Background = Brushes.LightGray };
             DockPanel.SetDock(closeButton, Dock.Right);
@@ -36,6 +37,15 @@ namespace JaldeMex.Automation.SoMachineBasic.UI.Controls
             root.Children.Add(titleBar);
             root.Children.Add(_contentPresenter);
             Content = new Border { BorderBrush = Brushes.Gray, BorderThickness = new Thickness(1), Child = root };
+        }
+
+        /// <summary>
+        /// Whether the close button of the title bar closes the window (true by default).
+        /// </summary>
+        public bool AllowHeaderClosing
+        {
+            get { return _closeButton.IsEnabled; }
+            set { _closeButton.IsEnabled = value; }
         }
 
         /// <summary>

@@ -9,6 +9,8 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.Program.Pou
         UserFunction,
         UserFunctionBlock,
         IL = IlLadder,
-        Txt = Transition
+        Txt = Transition,
+        /// <summary>A chart as the report draws it: a Grafcet diagram.</summary>
+        FB = Grafcet
     }
 }

@@ -6,6 +6,7 @@ using System.Windows.Data;
 using System.Windows.Input;
 using System.Windows.Media;
 using DevExpress.Xpf.Printing;
+using DocumentViewer = DevExpress.Xpf.Printing.DocumentViewer;
 using JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.ModuleReport.ViewModels;
 using JaldeMex.CustomerSoftware.Pace.ShellToolkit.Controls.Input;
 

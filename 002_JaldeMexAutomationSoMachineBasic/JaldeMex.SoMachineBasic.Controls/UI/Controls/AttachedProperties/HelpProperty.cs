@@ -20,5 +20,14 @@ namespace JaldeMex.Automation.SoMachineBasic.UI.Controls.AttachedProperties
         {
             return (string)element.GetValue(SectionIdProperty);
         }
+
+        /// <summary>
+        /// The help section of a control given as an object; empty for anything else.
+        /// </summary>
+        public static string GetSectionForControl(object control)
+        {
+            var element = control as DependencyObject;
+            return element == null ? string.Empty : GetSectionForControl(element);
+        }
     }
 }

@@ -5,6 +5,10 @@ using JaldeMex.Automation.SoMachineBasic.Common.CommonCore.CopyService;
 using JaldeMex.Automation.SoMachineBasic.Common.CommonCore.UndoRedo;
 using JaldeMex.Automation.SoMachineBasic.Entities;
 using JaldeMex.Automation.SoMachineBasic.Entities.Program;
+using JaldeMex.Automation.SoMachineBasic.Entities.Program.Pou;
+using JaldeMex.Automation.SoMachineBasic.Entities.Program.Pou.IlLadder;
+using JaldeMex.Automation.SoMachineBasic.Entities.Program.Pou.UserFunction;
+using JaldeMex.Automation.SoMachineBasic.Entities.Program.Pou.UserFunctionBlock;
 
 namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramWorkspace.Program.Pou
 {
@@ -153,6 +157,43 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramW
         protected virtual void Paste(CopyType type)
         {
             throw new InvalidOperationException("Nothing of the kind " + type + " can be pasted into this unit.");
+        }
+
+        /// <summary>
+        /// A controller of its own for a unit shown outside the workspace (the project report):
+        /// the workspace does not keep it, and <paramref name="isLocked"/> protects the unit
+        /// against changes through it.
+        /// </summary>
+        public static PouController Create(PouType type, ProgramOrganizationUnits pou, ITransactionManager transactionManager, bool isLocked)
+        {
+            PouController controller;
+            switch (type)
+            {
+                case PouType.Grafcet:
+                    controller = new Grafcet.GrafcetController(SoMachineBasicContext.Instance, transactionManager);
+                    break;
+                case PouType.Step:
+                    controller = new Grafcet.StepPouController((IlLadderPou)pou, transactionManager);
+                    break;
+                case PouType.Transition:
+                    controller = new Grafcet.TransitionPouController((IlLadderPou)pou, transactionManager);
+                    break;
+                case PouType.UserFunction:
+                    controller = new UserFunction.UserFunctionPouController((UserFunctionPou)pou, transactionManager);
+                    break;
+                case PouType.UserFunctionBlock:
+                    controller = new UserFunctionBlock.UserFunctionBlockPouController((UserFunctionBlockPou)pou, transactionManager);
+                    break;
+                default:
+                    controller = new IlLadder.IlLadderController((IlLadderPou)pou, transactionManager);
+                    break;
+            }
+            controller.Context = SoMachineBasicContext.Instance;
+            controller.Software = controller.Context.CurrentProject.SoftwareConfiguration;
+            controller.TransactionManager = transactionManager;
+            controller.IsLocked = isLocked;
+            controller.Pou = (Entities.Program.Pou.PouBase)pou;
+            return controller;
         }
 
         protected virtual void OnPouChanged()
