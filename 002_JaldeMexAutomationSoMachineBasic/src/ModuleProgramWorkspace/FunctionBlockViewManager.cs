@@ -1,12 +1,13 @@
 using System;
 using System.Linq;
+using JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects;
 using JaldeMex.Automation.SoMachineBasic.Entities.Program;
 
 namespace JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.ModuleProgramWorkspace
 {
     /// <summary>
-    /// The function block view factories of this assembly: every concrete class implementing
-    /// IFunctionBlockViewFactory with a parameterless constructor, made once.
+    /// The factories of the views that show function blocks: every concrete class of this
+    /// assembly implementing IFunctionBlockViewFactory with a parameterless constructor, made once.
     /// </summary>
     public class FunctionBlockViewManager : IFunctionBlockViewFactoryManager
     {
@@ -32,9 +33,16 @@ namespace JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.ModuleProgramWork
             return Factories.FirstOrDefault(f => f.GetType() == factoryType);
         }
 
+        /// <summary>The factory of one kind of block.</summary>
         public IFunctionBlockViewFactory GetFactory(ProgramElementTypes functionBlockType)
         {
             return Factories.FirstOrDefault(f => f.FunctionBlockType == functionBlockType);
+        }
+
+        /// <summary>The factory with the highest match for the object, or null when none matches.</summary>
+        public IFunctionBlockViewFactory GetBestFactory(BasePlcObject baseObject)
+        {
+            return Factories.Where(f => f.GetMatch(baseObject) >= 0).OrderByDescending(f => f.GetMatch(baseObject)).FirstOrDefault();
         }
     }
 }

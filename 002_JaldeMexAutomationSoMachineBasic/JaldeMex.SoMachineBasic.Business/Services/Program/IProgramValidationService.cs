@@ -11,5 +11,10 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Services.Program
         /// Checks the program again against the configuration (its I/O addresses may have changed).
         /// </summary>
         void UpdateProgramValidation();
+        /// <summary>Checks one ladder element against its rung and the project.</summary>
+        void ValidateConsistency(Controllers.ModuleProgramWorkspace.Ladder.ViewModels.LadderElementViewModel element, Controllers.ModuleProgramWorkspace.IRungController rung);
+
+        /// <summary>Checks the whole program and lists its messages.</summary>
+        void RunMainValidation();
     }
 }

@@ -35,7 +35,20 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramW
         {
             if (ProgramElementTypeHelper.IsContact(entity.ElementType) || ProgramElementTypeHelper.IsCoil(entity.ElementType))
             {
-                return new DeviceBasedLadderElementViewModel(entity, parentRung);
+                return new LadderContactOrCoilViewModel(entity, parentRung);
+            }
+            if (ProgramElementTypeHelper.IsFunctionBlock(entity.ElementType))
+                return new LadderFunctionBlockViewModel(entity, parentRung);
+            switch (entity.ElementType)
+            {
+                case ProgramElementTypes.CompareOperation:
+                case ProgramElementTypes.Comparator:
+                    return new LadderComparatorViewModel(entity, parentRung);
+                case ProgramElementTypes.Operation:
+                case ProgramElementTypes.LadderProgramOperationBlock:
+                    return new LadderOperatorViewModel(entity, parentRung);
+                case ProgramElementTypes.For:
+                    return new LadderForViewModel(entity, parentRung);
             }
             return new LadderElementViewModel(entity, parentRung);
         }
@@ -149,11 +162,49 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramW
         }
         private int _editionIndex;
 
+        /// <summary>
+        /// The cell of the selection box inside the element, counted from its first column and
+        /// row; -1 when the element shows no selection box.
+        /// </summary>
+        public int SelectionPositionColumn
+        {
+            get { return _selectionPositionColumn; }
+            set { if (_selectionPositionColumn != value) { _selectionPositionColumn = value; OnPropertyChanged("SelectionPositionColumn"); } }
+        }
+        private int _selectionPositionColumn = -1;
+
+        public int SelectionPositionRow
+        {
+            get { return _selectionPositionRow; }
+            set { if (_selectionPositionRow != value) { _selectionPositionRow = value; OnPropertyChanged("SelectionPositionRow"); } }
+        }
+        private int _selectionPositionRow = -1;
+
+        /// <summary>Elements that open a rung on the left rail (its label, its LD edge).</summary>
+        public bool IsStartElement
+        {
+            get { return ElementType == ProgramElementTypes.SetLabel || ElementType == ProgramElementTypes.RungLdEdge; }
+        }
+
+        /// <summary>Elements of the rung's read-only last column: a Grafcet transition, an HMI panel.</summary>
+        public bool IsReadOnlyItem
+        {
+            get { return ElementType == ProgramElementTypes.Transition || ElementType == ProgramElementTypes.PanelHmi; }
+        }
+
         public bool IsSelected
         {
             get { return _isSelected; }
             set { if (_isSelected != value) { _isSelected = value; OnPropertyChanged("IsSelected"); } }
         }
+
+        /// <summary>True while the element lies under another one of a stacked rung: it is dimmed and takes no click.</summary>
+        public bool IsStacked
+        {
+            get { return _isStacked; }
+            set { if (_isStacked != value) { _isStacked = value; OnPropertyChanged("IsStacked"); } }
+        }
+        private bool _isStacked;
 
         /// <summary>True while the element follows the mouse and is not yet placed.</summary>
         public bool IsFloating
