@@ -1,0 +1,147 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleEditor;
+using JaldeMex.Automation.SoMachineBasic.Catalog.ServicesCatalog;
+using JaldeMex.Automation.SoMachineBasic.Common.CommonHelper;
+using JaldeMex.Automation.SoMachineBasic.Entities;
+using JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects;
+using JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.DeviceEntities;
+using JaldeMex.Automation.SoMachineBasic.Entities.ProjectProperties;
+using Microsoft.Practices.ServiceLocation;
+using Xunit;
+
+namespace Tests.Part002
+{
+    /// <summary>
+    /// Job 1 as the hardware configuration view drives it (drops from the catalogue and moves on
+    /// the bus), and job 32's project locker.
+    /// </summary>
+    public class HardwareDropLockerTests
+    {
+        private readonly Context _context = new Context();
+        private readonly HardwareConfigurationController _hardware;
+
+        public HardwareDropLockerTests()
+        {
+            var services = new Dictionary<Type, object> { { typeof(ISoMachineBasicContext), _context }, { typeof(ICatalogueService), CatalogueService.Default } };
+            ServiceLocator.SetLocatorProvider(() => new Locator(services));
+            _hardware = new HardwareConfigurationController();
+            _hardware.SetController("JM-C40TE2");
+        }
+
+        private PlcEntity Plc
+        {
+            get { return _context.CurrentProject.HardwareConfiguration.Plc; }
+        }
+
+        /// <summary>A catalogue drop as the view makes it: the device, then the position.</summary>
+        private void Drop(DeviceObject device, int position)
+        {
+            _hardware.DraggedDevice = device;
+            _hardware.DragOverPosition = position;
+        }
+
+        [Fact]
+        public void Job1_CatalogDropInsertsModuleWhereDroppedAndCartridgeInItsSlot()
+        {
+            Drop(new ModuleExtensionObject { Reference = "JM-X8DI" }, 2);
+            _hardware.AddExtensionCommandExecute();
+            // Dropped after the controller (list index 0), the view asks for bus position 1.
+            Drop(new ModuleExtensionObject { Reference = "JM-X4AI" }, 1);
+            Assert.True(_hardware.AddExtensionCommandCanExecute());
+            _hardware.AddExtensionCommandExecute();
+            Assert.Equal(new[] { "JM-X4AI", "JM-X8DI" }, Plc.Extensions.Select(e => e.Reference));
+            Assert.Equal("%I2.0", Plc.Extensions[1].DigitalInputs[0].Address);
+            Assert.Equal(1, _hardware.SelectedIndex);
+
+            Drop(new CartridgeObject("JM-K2AI"), 200);
+            Assert.True(_hardware.PlaceCartridgeCommandCanExecute());
+            _hardware.PlaceCartridgeCommandExecute();
+            Assert.Null(Plc.Cartridge1);
+            Assert.Equal(2, Plc.Cartridge2.Slot);
+            Assert.Equal(200, _hardware.SelectedIndex);
+            Assert.Equal(2, Plc.Cpu.MaxCartridge);
+        }
+
+        [Fact]
+        public void MovedModuleDroppedOnAnotherTakesItsPlace()
+        {
+            foreach (var reference in new[] { "JM-X8DI", "JM-X8DO", "JM-X4AI" })
+            {
+                Drop(new ModuleExtensionObject { Reference = reference }, -1);
+                _hardware.AddExtensionCommandExecute();
+            }
+            var moved = Plc.Extensions[2];
+            var destination = Plc.Extensions[0];
+            _hardware.DraggedDevice = moved;
+            _hardware.ReplaceExpansion(true, destination);
+            Assert.Equal(new[] { "JM-X4AI", "JM-X8DO" }, Plc.Extensions.Select(e => e.Reference));
+            Assert.Equal("%IW1.0", moved.AnalogInputs[0].Address);
+            Assert.Equal(1, _hardware.SelectedIndex);
+
+            // From the catalogue, a new module of the dragged reference replaces the destination.
+            Drop(new ModuleExtensionObject { Reference = "JM-X16DI" }, 2);
+            _hardware.ReplaceExpansion(false, Plc.Extensions[1]);
+            Assert.Equal("JM-X16DI", Plc.Extensions[1].Reference);
+        }
+
+        [Fact]
+        public void MessageBlocksLeaveASerialLineTheConfigurationNoLongerHas()
+        {
+            var block = new MessageBlock(0) { Port = 2 };
+            _context.CurrentProject.SoftwareConfiguration.MessageBlocks.Add(block);
+            PlcHelper.UpdateMessageBlocks(_context.CurrentProject);
+            Assert.Equal(2, block.Port);
+
+            _hardware.SetController("JM-C24TE");
+            PlcHelper.UpdateMessageBlocks(_context.CurrentProject);
+            Assert.Equal(1, block.Port);
+        }
+
+        [Fact]
+        public void Job32_LockerUnlocksWithPasswordCaseAsConfigured()
+        {
+            var protection = new ProjectProtection();
+            protection.SetPassword("Secret1");
+            Assert.True(SStringHelper.IsSame(protection.Password, "Secret1", protection.CheckCase));
+            Assert.False(SStringHelper.IsSame(protection.Password, "secret1", protection.CheckCase));
+            protection.CheckCase = false;
+            Assert.True(SStringHelper.IsSame(protection.Password, "secret1", protection.CheckCase));
+            protection.Clear();
+            Assert.False(SStringHelper.IsSame(protection.Password, "secret1", protection.CheckCase));
+        }
+
+        private sealed class Context : ISoMachineBasicContext
+        {
+            private readonly ProjectDescriptor _project = new ProjectDescriptor();
+            private readonly PlcObjects _plcObjects = new PlcObjects();
+
+            public IApplicationContext ApplicationContext { get { return null; } }
+
+            public ProjectDescriptor CurrentProject { get { return _project; } }
+
+            public PlcObjects PlcObjects { get { return _plcObjects; } }
+        }
+
+        private sealed class Locator : CommonServiceLocator.ServiceLocatorImplBase
+        {
+            private readonly Dictionary<Type, object> _services;
+
+            public Locator(Dictionary<Type, object> services)
+            {
+                _services = services;
+            }
+
+            protected override object DoGetInstance(Type serviceType, string key)
+            {
+                return _services[serviceType];
+            }
+
+            protected override IEnumerable<object> DoGetAllInstances(Type serviceType)
+            {
+                return new[] { _services[serviceType] };
+            }
+        }
+    }
+}
