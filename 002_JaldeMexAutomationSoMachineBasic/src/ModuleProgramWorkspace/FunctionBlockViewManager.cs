@@ -2,26 +2,28 @@ using System;
 using System.Linq;
 using JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects;
 using JaldeMex.Automation.SoMachineBasic.Entities.Program;
-using JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.ModuleProgramWorkspace.ProgramEditor;
 
 namespace JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.ModuleProgramWorkspace
 {
     /// <summary>
-    /// The factories of the views that show function blocks: the general one, and the one of the
-    /// communication blocks, which matches them better.
+    /// The factories of the views that show function blocks: every concrete class of this
+    /// assembly implementing IFunctionBlockViewFactory with a parameterless constructor, made once.
     /// </summary>
     public class FunctionBlockViewManager : IFunctionBlockViewFactoryManager
     {
-        private static readonly FunctionBlockViewManager _instance = new FunctionBlockViewManager();
+        private static readonly Lazy<FunctionBlockViewManager> _instance = new Lazy<FunctionBlockViewManager>(() => new FunctionBlockViewManager());
 
         private FunctionBlockViewManager()
         {
-            Factories = new IFunctionBlockViewFactory[] { new FunctionBlockViewFactory(), new ComFunctionBlockViewFactory() };
+            Factories = typeof(FunctionBlockViewManager).Assembly.GetTypes()
+                .Where(t => typeof(IFunctionBlockViewFactory).IsAssignableFrom(t) && !t.IsAbstract && !t.IsInterface && t.GetConstructor(Type.EmptyTypes) != null)
+                .Select(t => (IFunctionBlockViewFactory)Activator.CreateInstance(t))
+                .ToArray();
         }
 
         public static FunctionBlockViewManager Instance
         {
-            get { return _instance; }
+            get { return _instance.Value; }
         }
 
         public IFunctionBlockViewFactory[] Factories { get; private set; }
@@ -31,10 +33,10 @@ namespace JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.ModuleProgramWork
             return Factories.FirstOrDefault(f => f.GetType() == factoryType);
         }
 
-        /// <summary>The factory of one kind of block; factories chosen by match have none.</summary>
+        /// <summary>The factory of one kind of block.</summary>
         public IFunctionBlockViewFactory GetFactory(ProgramElementTypes functionBlockType)
         {
-            return Factories.OfType<FunctionBlockViewFactory>().FirstOrDefault(f => f.FunctionBlockType == functionBlockType);
+            return Factories.FirstOrDefault(f => f.FunctionBlockType == functionBlockType);
         }
 
         /// <summary>The factory with the highest match for the object, or null when none matches.</summary>

@@ -32,6 +32,15 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Services.Program
         }
 
         /// <summary>
+        /// After a change of the configuration the operands may name other objects: every rung is
+        /// checked again.
+        /// </summary>
+        public void UpdateProgramValidation()
+        {
+            RunMainValidation();
+        }
+
+        /// <summary>
         /// Checks again every element of the rungs of the IL/ladder units open in the workspace.
         /// </summary>
         public void RunMainValidation()

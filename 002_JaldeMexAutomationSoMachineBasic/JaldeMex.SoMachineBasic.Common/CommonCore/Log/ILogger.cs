@@ -7,6 +7,8 @@ namespace JaldeMex.Automation.SoMachineBasic.Common.CommonCore.Log
     {
         string Name { get; }
 
+        void LogInfo(string message);
+
         void LogWarn(string message);
 
         void LogError(string message);

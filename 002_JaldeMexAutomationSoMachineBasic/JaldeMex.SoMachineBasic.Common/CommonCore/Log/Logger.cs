@@ -14,6 +14,11 @@ namespace JaldeMex.Automation.SoMachineBasic.Common.CommonCore.Log
 
         public string Name { get; private set; }
 
+        public void LogInfo(string message)
+        {
+            Trace.TraceInformation("{0}: {1}", Name, message);
+        }
+
         public void LogWarn(string message)
         {
             Trace.TraceWarning("{0}: {1}", Name, message);

@@ -14,12 +14,13 @@ namespace JaldeMex.Automation.SoMachineBasic.UI.Controls
     {
         private readonly ContentPresenter _contentPresenter = new ContentPresenter();
         private readonly ScrollViewer _scrollViewer = new ScrollViewer { HorizontalScrollBarVisibility = ScrollBarVisibility.Disabled, VerticalScrollBarVisibility = ScrollBarVisibility.Disabled };
+        private readonly Button _closeButton;
 
         public PopupWindows()
         {
             var title = new TextBlock { Margin = new Thickness(6, 3, 6, 3), FontWeight = FontWeights.Bold };
             title.SetBinding(TextBlock.TextProperty, new System.Windows.Data.Binding("Title") { Source = this });
-            var closeButton = new Button { Content = "X", Width = 22, Margin = new Thickness(2) };
+            var closeButton = _closeButton = new Button { Content = "X", Width = 22, Margin = new Thickness(2) };
             closeButton.Click += (sender, e) => Close();
             var titleBar = new DockPanel { Background = Brushes.LightGray };
             DockPanel.SetDock(closeButton, Dock.Right);
@@ -38,6 +39,15 @@ namespace JaldeMex.Automation.SoMachineBasic.UI.Controls
             _scrollViewer.Content = _contentPresenter;
             root.Children.Add(_scrollViewer);
             Content = new Border { BorderBrush = Brushes.Gray, BorderThickness = new Thickness(1), Child = root };
+        }
+
+        /// <summary>
+        /// Whether the close button of the title bar closes the window (true by default).
+        /// </summary>
+        public bool AllowHeaderClosing
+        {
+            get { return _closeButton.IsEnabled; }
+            set { _closeButton.IsEnabled = value; }
         }
 
         /// <summary>

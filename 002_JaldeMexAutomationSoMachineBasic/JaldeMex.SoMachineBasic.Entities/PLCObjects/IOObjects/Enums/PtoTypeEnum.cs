@@ -22,6 +22,8 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.IOObjects.Enums
         Pulse = PTO,
         FrequencyGenerator = FREQGEN,
         Frequency = FREQGEN,
-        PulseTrain = PLS
+        PulseTrain = PLS,
+        PULSE = PLS,
+        FREQUENCY_GENERATOR = FREQGEN
     }
 }
