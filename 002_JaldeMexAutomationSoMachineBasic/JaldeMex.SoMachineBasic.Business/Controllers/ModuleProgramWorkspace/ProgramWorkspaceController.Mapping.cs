@@ -160,12 +160,10 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramW
                     rows = software.GrafcetSteps.Select(o => Row(new PlcObjectViewModel(o)));
                     break;
                 case ProgramTreeItemType.Timer:
-                case ProgramTreeItemType.TimersConfiguration:
                     var oneMsTimers = cpu == null ? 0 : cpu.TechnicalConfiguration.NumberOf1MsTimerBase;
                     rows = software.Timers.Select(o => Row(new TimerViewModel(o, oneMsTimers)));
                     break;
                 case ProgramTreeItemType.Counter:
-                case ProgramTreeItemType.CounterConfiguration:
                     rows = software.Counters.Select(o => Row(new CounterViewModel(o)));
                     break;
                 case ProgramTreeItemType.IoScanningDigitalInputNode:
@@ -188,7 +186,6 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramW
                     rows = software.Pids.Select(o => Row(new PidViewModel(o)));
                     break;
                 case ProgramTreeItemType.Scheduler:
-                case ProgramTreeItemType.ScheduleBlock:
                     rows = software.ScheduleBlocks.Select(o => Row(new ScheduleBlockViewModel(o)));
                     break;
                 case ProgramTreeItemType.InputWordM:

@@ -46,6 +46,20 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramW
         }
 
         /// <summary>
+        /// <see cref="Retentive"/> under the name the block's configuration form and the online
+        /// grid give it.
+        /// </summary>
+        public bool IsRetentive
+        {
+            get { return Retentive; }
+            set
+            {
+                Retentive = value;
+                OnPropertyChanged("IsRetentive");
+            }
+        }
+
+        /// <summary>
         /// Only an on-delay timer keeps its elapsed time.
         /// </summary>
         public bool IsRetentiveAvailable
@@ -82,7 +96,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramW
             {
                 return string.Format("Only the first {0} timers can use the 1 ms base.", _numberOf1MsTimerBase);
             }
-            if ((propertyName == "Retentive" || propertyName == string.Empty) && Retentive && !IsRetentiveAvailable)
+            if ((propertyName == "Retentive" || propertyName == "IsRetentive" || propertyName == string.Empty) && Retentive && !IsRetentiveAvailable)
             {
                 return "Only an on-delay timer can be retentive.";
             }
