@@ -12,6 +12,7 @@ using JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.FunctionBlocks;
 using JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.FunctionBlocks.Com;
 using JaldeMex.Automation.SoMachineBasic.Entities.Program;
 using JaldeMex.Automation.SoMachineBasic.Entities.Program.Pou.IlLadder;
+using JaldeMex.Automation.SoMachineBasic.Entities.Program.Pou.UserFunctionBlock;
 using JaldeMex.Automation.SoMachineBasic.Entities.Program.Pou.IlLadder.LadderProgram;
 using Xunit;
 
@@ -132,6 +133,7 @@ namespace Tests.Part002
             Assert.Equal(AccessRight.IN, parameter.OfflineAccessRight);
             Assert.Equal("Link", parameter.RuntimeValuePropertyName);
             Assert.IsAssignableFrom<IComFunctionBlock>(block);
+            Assert.Equal("%PUMP_CTRL", new TemplateFunctionBlock { Address = "%PUMP_CTRL12" }.RootAddress);
         }
     }
 }

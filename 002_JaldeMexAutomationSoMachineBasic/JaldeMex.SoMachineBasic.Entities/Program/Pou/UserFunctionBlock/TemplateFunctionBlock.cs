@@ -17,7 +17,10 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.Program.Pou.UserFunctionBl
         /// <summary>The block it runs (a timer, a counter or another function block), or null.</summary>
         public BasePlcObject InternalFunctionBlock { get; set; }
 
-        /// <summary>The address of the block without its instance number: its first instance is this followed by 0.</summary>
-        public string RootAddress { get; set; }
+        /// <summary>The address of the block without its instance number (%UDFB for %UDFB3): its first instance is this followed by 0.</summary>
+        public string RootAddress
+        {
+            get { return (Address ?? string.Empty).TrimEnd('0', '1', '2', '3', '4', '5', '6', '7', '8', '9'); }
+        }
     }
 }
