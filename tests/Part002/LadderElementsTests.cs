@@ -112,6 +112,21 @@ namespace Tests.Part002
         }
 
         [Fact]
+        public void ElementUnderAFloatingElementIsStackedUntilItMovesAway()
+        {
+            _controller.AddNewRungCommandExecute();
+            var rung = _controller.SelectedRung;
+            var contact = Place(ProgramElementTypes.LadderProgramInput, 1, "%I0.0");
+            _controller.SelectedTool = new LadderProgramElement(ProgramElementTypes.CompareOperation);
+            var block = rung.AddNewElement(new LadderCell { Row = 0, Column = 0, LadderProgramElement = _controller.SelectedTool }, true);
+            Assert.True(contact.IsStacked);
+            Assert.False(block.IsStacked);
+
+            rung.MoveElement(block, 0, 3);
+            Assert.False(contact.IsStacked);
+        }
+
+        [Fact]
         public void SmartCoding_OffersFunctionsByPrefixWithTheirWriting()
         {
             var matches = FunctionIntelliSenseHelper.GetMatchingFunctions("a");

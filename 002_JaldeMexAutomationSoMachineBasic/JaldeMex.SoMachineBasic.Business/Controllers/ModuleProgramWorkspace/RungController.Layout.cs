@@ -116,6 +116,8 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramW
             _knownColumnCount = ColumnCount;
             UpdateRungHeight(true, false);
             LadderElements.CollectionChanged += OnLadderElementsChanged;
+            foreach (var element in LadderElements)
+                element.PropertyChanged += OnElementPlacementChanged;
             if (PouController != null)
                 PouController.PropertyChanged += OnPouPropertyChanged;
         }
@@ -123,8 +125,29 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramW
         private void OnLadderElementsChanged(object sender, NotifyCollectionChangedEventArgs e)
         {
             OnPropertyChanged("IsSynchronized");
+            foreach (var element in (e.OldItems ?? new object[0]).OfType<Ladder.ViewModels.LadderElementViewModel>())
+                element.PropertyChanged -= OnElementPlacementChanged;
+            foreach (var element in (e.NewItems ?? new object[0]).OfType<Ladder.ViewModels.LadderElementViewModel>())
+                element.PropertyChanged += OnElementPlacementChanged;
+            UpdateStacking();
             if (e.NewItems != null && e.NewItems.OfType<Ladder.ViewModels.LadderElementViewModel>().Any(l => l.Row + Math.Max(1, l.Height) > _ladderRowsCount))
                 RowAdded?.Invoke(this, EventArgs.Empty);
+        }
+
+        private void OnElementPlacementChanged(object sender, PropertyChangedEventArgs e)
+        {
+            if (e.PropertyName == "IsFloating" || e.PropertyName == "Row" || e.PropertyName == "Column")
+                UpdateStacking();
+        }
+
+        /// <summary>An element is stacked while a floating element covers one of its cells.</summary>
+        private void UpdateStacking()
+        {
+            var floating = LadderElements.Where(f => f.IsFloating).ToList();
+            foreach (var element in LadderElements)
+                element.IsStacked = !element.IsFloating && floating.Any(f =>
+                    f.Row < element.Row + Math.Max(1, element.Height) && element.Row < f.Row + Math.Max(1, f.Height)
+                    && f.Column < element.Column + element.Width && element.Column < f.Column + f.Width);
         }
 
         private void OnPouPropertyChanged(object sender, PropertyChangedEventArgs e)

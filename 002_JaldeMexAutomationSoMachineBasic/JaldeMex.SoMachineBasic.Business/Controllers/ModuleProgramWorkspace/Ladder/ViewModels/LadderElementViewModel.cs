@@ -203,7 +203,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramW
             set { if (_isSelected != value) { _isSelected = value; OnPropertyChanged("IsSelected"); } }
         }
 
-        /// <summary>True while the element lies under another one of a stacked rung: it is dimmed and takes no click.</summary>
+        /// <summary>True while a floating element of its rung covers it: it is dimmed and takes no click.</summary>
         public bool IsStacked
         {
             get { return _isStacked; }
