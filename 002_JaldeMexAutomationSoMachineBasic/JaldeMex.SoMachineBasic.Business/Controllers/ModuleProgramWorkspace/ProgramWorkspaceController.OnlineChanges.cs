@@ -66,6 +66,8 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramW
             {
                 Connection.WriteApplication(CurrentProject.Name ?? string.Empty);
                 _ladderInController = LadderSignature;
+                foreach (var rung in IlLadderControllers.SelectMany(c => c.Rungs))
+                    rung.MarkSynchronized();
             }
             catch (InvalidOperationException e)
             {
