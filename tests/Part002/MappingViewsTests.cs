@@ -1,6 +1,7 @@
 using System.Linq;
 using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramWorkspace;
 using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramWorkspace.Mapping;
+using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramWorkspace.Mapping.ViewModels;
 using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramWorkspace.Mapping.ViewModels.DataLogging;
 using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramWorkspace.Mapping.ViewModels.Pto;
 using JaldeMex.Automation.SoMachineBasic.Common.CommonCore.UndoRedo;
@@ -10,12 +11,14 @@ using JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.DeviceEntities;
 using JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.FunctionBlocks.DataLogging;
 using JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.FunctionBlocks.Pto;
 using JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.IOObjects;
+using JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.SimpleObjects;
 using Xunit;
 
 namespace Tests.Part002
 {
     /// <summary>
-    /// Part 002, job 18: the data logging grid and its assistant (DataLoggingDataGrid opens
+    /// Part 002, jobs 15 and 18: the constants grid (ConstantObjectsView applies its edits through
+    /// ApplyMemoryEditionCommand and follows MemoryObjectRepresentation), the data logging grid and its assistant (DataLoggingDataGrid opens
     /// DataLoggingAssistant on the row's DataLoggingAdvancedViewModel), through
     /// ProgramWorkspaceController, the base of the presenter the grids bind to; the motion task
     /// tables assistant's rules.
@@ -65,6 +68,41 @@ namespace Tests.Part002
             assistant.CancelAllCommand.Execute(null);
             Assert.Equal("%I0.0", assistant.Records[0].Address);
             Assert.False(assistant.IsDirty);
+        }
+
+        [Fact]
+        public void AConstantIsEditedInAnyRepresentationWithinItsSizeAndTheShownKindFollowsTheMemoryType()
+        {
+            var software = _context.CurrentProject.SoftwareConfiguration;
+            software.ConstantWords.Add(new ConstantWord { Address = "%KW0", Value = "0" });
+            software.ConstantDoubleWords.Add(new ConstantWord { Address = "%KD0", Value = "0" });
+            _controller.SelectedProgramTreeItemType = ProgramTreeItemType.ConstantWords;
+            _controller.UpdateSelectedMappingType();
+            _controller.UpdateDataObjectsViewModel();
+            var row = (ConstantWordViewModel)_controller.SelectedDataObjectVm;
+
+            row.HexaValue = "FFFF";
+            Assert.Equal(-1, row.DecimalValue);
+            row.AsciiValue = "AB";
+            Assert.Equal("0100000101000010", row.BinaryValue);
+            row.DecimalValue = 40000;
+            Assert.True(_controller.ApplyMemoryEditionCommandCanExecute());
+            _controller.ApplyMemoryEditionCommandExecute();
+            Assert.NotNull(_controller.MappingError);
+            Assert.Equal("0", software.ConstantWords[0].Value);
+
+            row.HexaValue = "4142";
+            _controller.ApplyMemoryEditionCommandExecute();
+            Assert.Equal("16706", software.ConstantWords[0].Value);
+            Assert.False(_controller.ApplyMemoryEditionCommandCanExecute());
+
+            string changed = null;
+            _controller.MemoryObjectRepresentation.PropertyChanged += (s, e) => changed = e.PropertyName;
+            _controller.SelectMemoryTypeCommandExecute(MemoryTypeEnum.ConstantDoubleWords);
+            Assert.Equal("MemoryType", changed);
+            Assert.Equal("%KD0", _controller.SelectedDataObjectVm.BaseObject.Address);
+            ((ConstantWordViewModel)_controller.SelectedDataObjectVm).DecimalValue = 40000;
+            Assert.True(_controller.SelectedDataObjectVm.IsValid);
         }
 
         [Fact]

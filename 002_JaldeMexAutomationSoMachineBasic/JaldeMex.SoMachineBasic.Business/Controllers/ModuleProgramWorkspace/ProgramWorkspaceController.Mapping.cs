@@ -159,6 +159,12 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramW
                 case ProgramTreeItemType.GrafcetStep:
                     rows = software.GrafcetSteps.Select(o => Row(new PlcObjectViewModel(o)));
                     break;
+                case ProgramTreeItemType.ConstantWords:
+                    var constants = SelectedMemoryType == MemoryTypeEnum.ConstantDoubleWords ? software.ConstantDoubleWords
+                        : SelectedMemoryType == MemoryTypeEnum.ConstantMemoryFloats ? software.ConstantMemoryFloats
+                        : software.ConstantWords;
+                    rows = constants.Select(o => Row(new ConstantWordViewModel(o)));
+                    break;
                 case ProgramTreeItemType.Timer:
                     var oneMsTimers = cpu == null ? 0 : cpu.TechnicalConfiguration.NumberOf1MsTimerBase;
                     rows = software.Timers.Select(o => Row(new TimerViewModel(o, oneMsTimers)));
