@@ -17,7 +17,7 @@ using Xunit;
 namespace Tests.Part002
 {
     /// <summary>
-    /// Part 002, jobs 15 and 18: the constants grid (ConstantObjectsView applies its edits through
+    /// Part 002, jobs 15 and 18: the system bits grid, the constants grid (ConstantObjectsView applies its edits through
     /// ApplyMemoryEditionCommand and follows MemoryObjectRepresentation), the data logging grid and its assistant (DataLoggingDataGrid opens
     /// DataLoggingAssistant on the row's DataLoggingAdvancedViewModel), through
     /// ProgramWorkspaceController, the base of the presenter the grids bind to; the motion task
@@ -68,6 +68,23 @@ namespace Tests.Part002
             assistant.CancelAllCommand.Execute(null);
             Assert.Equal("%I0.0", assistant.Records[0].Address);
             Assert.False(assistant.IsDirty);
+        }
+
+        [Fact]
+        public void ASystemBitTakesASymbolNoOtherObjectHolds()
+        {
+            _controller.SelectedProgramTreeItemType = ProgramTreeItemType.SystemBit;
+            _controller.UpdateSelectedMappingType();
+            _controller.UpdateDataObjectsViewModel();
+            Assert.Equal(128, _controller.AllDataObjectsVm.Count);
+            var row = (PlcObjectViewModel)_controller.SelectedDataObjectVm;
+
+            row.Symbol = "start";
+            _controller.ApplyAllCommandExecute(ProgramTreeItemType.SystemBit);
+            Assert.NotNull(_controller.MappingError);
+            row.Symbol = "ColdStart";
+            _controller.ApplyAllCommandExecute(ProgramTreeItemType.SystemBit);
+            Assert.Equal("ColdStart", _context.CurrentProject.SoftwareConfiguration.SystemBits[0].Symbol);
         }
 
         [Fact]

@@ -29,6 +29,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.Program
             WatchLists = new ObservableCollection<WatchListEntity>();
             EventTasks = new ObservableCollection<TaskEntity>();
             GrafcetSteps = new ObservableCollection<GrafcetStep>(Enumerable.Range(0, DefaultGrafcetStepCount).Select(i => new GrafcetStep(i)));
+            SystemBits = new ObservableCollection<SystemBit>(Enumerable.Range(0, SystemBitCount).Select(i => new SystemBit(i)));
             CpuBehavior = new CpuBehaviorConfiguration();
             FunctionBlocks = new FunctionBlockCollection();
             NetworkWords = new ObservableCollection<NetworkWord>();
@@ -105,6 +106,11 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.Program
         /// The Grafcet step bits of the program's global variable list.
         /// </summary>
         public ObservableCollection<GrafcetStep> GrafcetSteps { get; private set; }
+
+        /// <summary>The system bits %S0 to %S127 of the controller.</summary>
+        public ObservableCollection<SystemBit> SystemBits { get; private set; }
+
+        public const int SystemBitCount = 128;
 
         public CpuBehaviorConfiguration CpuBehavior { get; private set; }
 

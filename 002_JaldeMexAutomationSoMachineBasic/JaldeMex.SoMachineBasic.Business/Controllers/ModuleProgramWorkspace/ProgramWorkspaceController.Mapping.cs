@@ -159,6 +159,10 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramW
                 case ProgramTreeItemType.GrafcetStep:
                     rows = software.GrafcetSteps.Select(o => Row(new PlcObjectViewModel(o)));
                     break;
+                case ProgramTreeItemType.SystemBit:
+                case ProgramTreeItemType.SystemBitObject:
+                    rows = software.SystemBits.Select(o => Row(new PlcObjectViewModel(o)));
+                    break;
                 case ProgramTreeItemType.ConstantWords:
                     var constants = SelectedMemoryType == MemoryTypeEnum.ConstantDoubleWords ? software.ConstantDoubleWords
                         : SelectedMemoryType == MemoryTypeEnum.ConstantMemoryFloats ? software.ConstantMemoryFloats
@@ -405,7 +409,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramW
         {
             var software = CurrentProject.SoftwareConfiguration;
             return Context.PlcObjects
-                .Concat(software.MemoryBits).Concat(software.GrafcetSteps).Concat(software.Timers).Concat(software.Counters)
+                .Concat(software.MemoryBits).Concat(software.GrafcetSteps).Concat(software.SystemBits).Concat(software.Timers).Concat(software.Counters)
                 .Concat(software.Drums).Concat(software.Pids).Concat(software.ScheduleBlocks).Concat(software.NetworkWords).Concat(software.FunctionBlocks.OfType<BasePlcObject>())
                 .Concat(Devices(CurrentProject.HardwareConfiguration.Plc.Cpu).SelectMany(d =>
                     d.DigitalInputs.Cast<BasePlcObject>().Concat(d.DigitalOutputs).Concat(d.AnalogInputs).Concat(d.AnalogOutputs)));
