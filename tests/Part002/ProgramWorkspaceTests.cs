@@ -206,7 +206,7 @@ namespace Tests.Part002
             var pou = new IlLadderPou { Name = "Main" };
             foreach (var line in new[] { "LD %M1", "LD %MW3:X2", "LD %MW30" })
             {
-                var rung = new RungEntity { IsLadder = false };
+                var rung = new RungEntity { IsLadderSelected = false };
                 rung.InstructionLines.Add(new InstructionLineEntity { InstructionLine = line });
                 pou.RungEntities.Add(rung);
             }

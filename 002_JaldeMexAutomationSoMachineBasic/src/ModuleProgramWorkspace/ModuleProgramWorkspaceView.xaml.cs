@@ -916,7 +916,7 @@ namespace JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.ModuleProgramWork
                     // Ladder rungs are scanned through the text held by their elements
                     // (descriptor, comparison, operation and loop expression); other rungs are
                     // scanned line by line as instruction list text.
-                    if (rung.IsLadder)
+                    if (rung.IsLadderSelected)
                     {
                         expressions.AddRange(rung.LadderElements.Where(l => !string.IsNullOrEmpty(l.Descriptor)).Select(l => l.Descriptor));
                         expressions.AddRange(rung.LadderElements.Where(l => !string.IsNullOrEmpty(l.ComparisonExpression)).Select(l => l.ComparisonExpression));
@@ -1015,7 +1015,7 @@ namespace JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.ModuleProgramWork
                 foreach (var rung in pou.RungEntities)
                 {
                     var expressions = new List<string>();
-                    if (rung.IsLadder)
+                    if (rung.IsLadderSelected)
                     {
                         expressions.AddRange(rung.LadderElements.Where(l => !string.IsNullOrEmpty(l.Descriptor)).Select(l => l.Descriptor));
                         expressions.AddRange(rung.LadderElements.Where(l => !string.IsNullOrEmpty(l.ComparisonExpression)).Select(l => l.ComparisonExpression));

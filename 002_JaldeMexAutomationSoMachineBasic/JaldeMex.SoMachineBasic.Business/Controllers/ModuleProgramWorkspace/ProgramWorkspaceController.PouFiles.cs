@@ -65,7 +65,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramW
             new XDocument(new XElement("Pous", pous.Select(p => new XElement("Pou",
                 new XAttribute("Name", p.Name ?? string.Empty), new XAttribute("Description", p.Description ?? string.Empty),
                 p is IlLadderPou ? ((IlLadderPou)p).RungEntities.Select(r => new XElement("Rung",
-                    new XAttribute("Name", r.Name ?? string.Empty), new XAttribute("Comment", r.Comment ?? string.Empty), new XAttribute("IsLadder", r.IsLadder),
+                    new XAttribute("Name", r.Name ?? string.Empty), new XAttribute("Comment", r.Comment ?? string.Empty), new XAttribute("IsLadder", r.IsLadderSelected),
                     r.InstructionLines.Select(l => new XElement("Line", new XAttribute("Comment", l.Comment ?? string.Empty), l.InstructionLine ?? string.Empty)))) : null)))).Save(filePath);
         }
 
@@ -86,7 +86,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramW
                     ilLadder.RungEntities.Clear();
                     foreach (var rungElement in element.Elements("Rung"))
                     {
-                        var rung = new RungEntity { Name = (string)rungElement.Attribute("Name"), Comment = (string)rungElement.Attribute("Comment"), IsLadder = (bool)rungElement.Attribute("IsLadder"), RungIndex = ilLadder.RungEntities.Count };
+                        var rung = new RungEntity { Name = (string)rungElement.Attribute("Name"), Comment = (string)rungElement.Attribute("Comment"), IsLadderSelected = (bool)rungElement.Attribute("IsLadder"), RungIndex = ilLadder.RungEntities.Count };
                         foreach (var line in rungElement.Elements("Line"))
                         {
                             rung.InstructionLines.Add(new InstructionLineEntity { InstructionLine = line.Value, Comment = (string)line.Attribute("Comment") });

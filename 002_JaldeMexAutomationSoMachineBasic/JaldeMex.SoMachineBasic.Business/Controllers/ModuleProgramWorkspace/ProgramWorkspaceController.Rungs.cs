@@ -34,7 +34,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramW
         /// </summary>
         public static IList<string> GetRungOperands(RungEntity rung)
         {
-            IEnumerable<string> texts = rung.IsLadder && rung.LadderElements.Count > 0
+            IEnumerable<string> texts = rung.IsLadderSelected && rung.LadderElements.Count > 0
                 ? rung.LadderElements.OrderBy(e => e.Row).ThenBy(e => e.Column).Select(e => e.Descriptor)
                 : rung.InstructionLines.Select(l => l.InstructionLine);
             return texts.Where(t => !string.IsNullOrEmpty(t))

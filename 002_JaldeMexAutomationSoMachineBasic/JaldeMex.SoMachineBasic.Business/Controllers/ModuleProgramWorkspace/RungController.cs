@@ -41,7 +41,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramW
             RungViewModel = new RungViewModel(entity);
             LadderElements = new LadderElementsCollection(entity.LadderElements.Select(e => LadderElementViewModel.Create(e, this)));
             InstructionLines = new ObservableCollectionExtended<InstructionLineViewModel>(entity.InstructionLines.Select(l => new InstructionLineViewModel(l, this)));
-            entity.IsLadder = entity.LadderElements.Any(l => l.ElementType != ProgramElementTypes.None)
+            entity.IsLadderSelected = entity.LadderElements.Any(l => l.ElementType != ProgramElementTypes.None)
                 || !entity.InstructionLines.Any(i => !string.IsNullOrEmpty(i.InstructionLine));
             RenumberLines();
             InitializeLayout();
@@ -99,12 +99,12 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramW
         /// <summary>True while the rung is edited in Ladder, false in IL.</summary>
         public bool IsLadderSelected
         {
-            get { return Entity.IsLadder; }
+            get { return Entity.IsLadderSelected; }
             private set
             {
-                if (Entity.IsLadder != value)
+                if (Entity.IsLadderSelected != value)
                 {
-                    Entity.IsLadder = value;
+                    Entity.IsLadderSelected = value;
                     OnPropertyChanged("IsLadderSelected");
                     OnPropertyChanged("SelectedLanguage");
                 }

@@ -11,7 +11,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.Program.Pou.IlLadder
         {
             InstructionLines = new ObservableCollectionExtended<InstructionLineEntity>();
             LadderElements = new LadderElementsCollection();
-            IsLadder = true;
+            IsLadderSelected = true;
         }
 
         private string _name;
@@ -33,7 +33,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.Program.Pou.IlLadder
         /// <summary>
         /// True while the rung is edited in Ladder, false while it is edited in IL.
         /// </summary>
-        public bool IsLadder { get; set; }
+        public bool IsLadderSelected { get; set; }
 
         /// <summary>
         /// The rung in IL, one instruction a line.
