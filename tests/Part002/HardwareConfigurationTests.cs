@@ -292,25 +292,5 @@ namespace Tests.Part002
 
             public void ShowReportMessages(IEnumerable<ReportMessage> messages, string reportName, bool allowSave = false) { }
         }
-
-        private sealed class Locator : CommonServiceLocator.ServiceLocatorImplBase
-        {
-            private readonly Dictionary<Type, object> _services;
-
-            public Locator(Dictionary<Type, object> services)
-            {
-                _services = services;
-            }
-
-            protected override object DoGetInstance(Type serviceType, string key)
-            {
-                return _services[serviceType];
-            }
-
-            protected override IEnumerable<object> DoGetAllInstances(Type serviceType)
-            {
-                return new[] { _services[serviceType] };
-            }
-        }
     }
 }

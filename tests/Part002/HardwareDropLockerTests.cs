@@ -123,25 +123,5 @@ namespace Tests.Part002
 
             public PlcObjects PlcObjects { get { return _plcObjects; } }
         }
-
-        private sealed class Locator : CommonServiceLocator.ServiceLocatorImplBase
-        {
-            private readonly Dictionary<Type, object> _services;
-
-            public Locator(Dictionary<Type, object> services)
-            {
-                _services = services;
-            }
-
-            protected override object DoGetInstance(Type serviceType, string key)
-            {
-                return _services[serviceType];
-            }
-
-            protected override IEnumerable<object> DoGetAllInstances(Type serviceType)
-            {
-                return new[] { _services[serviceType] };
-            }
-        }
     }
 }
