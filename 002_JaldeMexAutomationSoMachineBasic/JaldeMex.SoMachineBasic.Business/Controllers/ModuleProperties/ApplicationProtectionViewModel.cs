@@ -3,27 +3,14 @@ using JaldeMex.Automation.SoMachineBasic.Entities.ProjectProperties;
 namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProperties
 {
     /// <summary>
-    /// Application protection: the read password and the download password, each on/off with a
-    /// new password typed twice.
+    /// Application protection: the read password (as the project protection) and the download
+    /// password, each on/off with a new password typed twice.
     /// </summary>
-    public class ApplicationProtectionViewModel : PropertiesViewModel
+    public class ApplicationProtectionViewModel : ProjectProtectionViewModel
     {
-        private bool _active;
         private bool _downloadActive;
-        private string _password;
-        private string _confirmPassword;
         private string _downloadPassword;
         private string _confirmDownloadPassword;
-
-        public bool Active
-        {
-            get { return _active; }
-            set
-            {
-                _active = value;
-                Changed("Active");
-            }
-        }
 
         public bool DownloadActive
         {
@@ -32,26 +19,6 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProperti
             {
                 _downloadActive = value;
                 Changed("DownloadActive");
-            }
-        }
-
-        public string Password
-        {
-            get { return _password; }
-            set
-            {
-                _password = value;
-                Changed("Password");
-            }
-        }
-
-        public string ConfirmPassword
-        {
-            get { return _confirmPassword; }
-            set
-            {
-                _confirmPassword = value;
-                Changed("ConfirmPassword");
             }
         }
 

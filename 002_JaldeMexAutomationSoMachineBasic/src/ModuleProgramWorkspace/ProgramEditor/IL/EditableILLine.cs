@@ -12,8 +12,13 @@ namespace JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.ModuleProgramWork
     public class EditableILLine : TextBox
     {
         public EditableILLine()
+            : this("InstText")
         {
-            SetBinding(TextProperty, new Binding("InstText") { Mode = BindingMode.TwoWay, UpdateSourceTrigger = UpdateSourceTrigger.LostFocus });
+        }
+
+        protected EditableILLine(string path)
+        {
+            SetBinding(TextProperty, new Binding(path) { Mode = BindingMode.TwoWay, UpdateSourceTrigger = UpdateSourceTrigger.LostFocus });
         }
 
         private InstructionLineViewModel Line
@@ -24,13 +29,18 @@ namespace JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.ModuleProgramWork
         protected override void OnGotKeyboardFocus(KeyboardFocusChangedEventArgs e)
         {
             base.OnGotKeyboardFocus(e);
-            if (Line != null) Line.IsEditing = true;
+            if (Line != null) SetEditing(Line, true);
         }
 
         protected override void OnLostKeyboardFocus(KeyboardFocusChangedEventArgs e)
         {
             base.OnLostKeyboardFocus(e);
-            if (Line != null) Line.IsEditing = false;
+            if (Line != null) SetEditing(Line, false);
+        }
+
+        protected virtual void SetEditing(InstructionLineViewModel line, bool editing)
+        {
+            line.IsEditing = editing;
         }
     }
 }
