@@ -4,14 +4,14 @@ using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramWorks
 namespace JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.ModuleProgramWorkspace.Mapping.FunctionBlocks
 {
     /// <summary>
-    /// Assistant of the selected PID controller of the workspace (its data context): Apply writes the
+    /// Assistant of the selected object of the workspace (its data context): Apply writes the
     /// edited settings when they are valid and closes, Cancel drops them and closes.
     /// </summary>
-    public partial class PidAssistant
+    public partial class SelectedObjectAssistant
     {
         private readonly Window _owner;
 
-        public PidAssistant(Window owner)
+        public SelectedObjectAssistant(Window owner)
         {
             InitializeComponent();
             _owner = owner;
