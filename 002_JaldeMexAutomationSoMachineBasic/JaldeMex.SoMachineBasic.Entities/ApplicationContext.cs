@@ -67,18 +67,8 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities
             {
                 _isSyncWithPlc = value;
                 OnPropertyChanged("IsSyncWithPlc");
-                OnPropertyChanged("IsApplicationSynchronized");
                 OnPropertyChanged("ConnectedAndSync");
             }
-        }
-
-        /// <summary>
-        /// The same state as <see cref="IsSyncWithPlc"/>.
-        /// </summary>
-        public bool IsApplicationSynchronized
-        {
-            get { return IsSyncWithPlc; }
-            set { IsSyncWithPlc = value; }
         }
 
         public bool ConnectedAndSync

@@ -17,9 +17,6 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities
 
         bool IsConnected { get; set; }
 
-        /// <summary>The controller holds the application of the open project.</summary>
-        bool IsApplicationSynchronized { get; set; }
-
         /// <summary>Connected to a controller that holds the project's application: online values may be forced and written.</summary>
         bool ConnectedAndSync { get; }
 

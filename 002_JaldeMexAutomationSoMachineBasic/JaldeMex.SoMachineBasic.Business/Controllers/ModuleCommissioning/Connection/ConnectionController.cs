@@ -109,7 +109,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleCommissi
                 return false;
             }
 
-            ApplicationContext.IsApplicationSynchronized = Service.ReadApplicationName() == (CurrentProject.Name ?? string.Empty);
+            ApplicationContext.IsSyncWithPlc = Service.ReadApplicationName() == (CurrentProject.Name ?? string.Empty);
             ApplicationContext.IsConnected = true;
             ApplicationContext.IsRunning = Service.PlcState == PlcStates.Running;
             FollowForcing(true);
@@ -142,7 +142,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleCommissi
             FollowForcing(false);
             Service.Disconnect();
             ApplicationContext.IsConnected = false;
-            ApplicationContext.IsApplicationSynchronized = false;
+            ApplicationContext.IsSyncWithPlc = false;
             ApplicationContext.IsRunning = false;
             VersioningController.Refresh();
             RaisePropertyChanged("IsConnected");
@@ -231,7 +231,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleCommissi
             }
 
             Service.WriteApplication(CurrentProject.Name ?? string.Empty);
-            ApplicationContext.IsApplicationSynchronized = true;
+            ApplicationContext.IsSyncWithPlc = true;
             if (ResetMemoriesAfterDownload)
             {
                 Service.ResetMemories();
