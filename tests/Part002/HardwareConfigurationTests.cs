@@ -83,7 +83,7 @@ namespace Tests.Part002
 
             var inputs = new DiscretInputController(Plc.Cpu);
             inputs.SelectedDataObjectVm = inputs.Items[3];
-            inputs.SelectedDataObjectVm.Filter = InputFilterEnum.Filter12ms;
+            inputs.SelectedDataObjectVm.DIFiltering = InputFilterEnum.Filter12ms;
             Assert.NotEqual(InputFilterEnum.Filter12ms, Plc.Cpu.DigitalInputs[3].Filter);
             inputs.CopyConfigurationCommand.Execute(null);
             inputs.SelectedDataObjectVm = inputs.Items[4];

@@ -7,6 +7,7 @@ using JaldeMex.Automation.SoMachineBasic.Common.CommonControls;
 using JaldeMex.Automation.SoMachineBasic.Common.CommonCore.UserNotification;
 using JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.Helpers;
 using JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.ModuleEditor.ConfigurationViews;
+using JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.ModuleEditor.ConfigurationViews.IOsConfiguration;
 using JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.ModuleEditor.Dialog;
 using JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.Resources;
 
@@ -43,11 +44,38 @@ namespace JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.ModuleEditor
             // into the view during binding.
             _presenter.SetAttachedView(this);
             DataContext = _presenter;
+            _presenter.PropertyChanged += OnPresenterPropertyChanged;
+            ShowConfigurationView();
         }
 
         #endregion
 
         #region Methods
+
+        /// <summary>
+        /// The configuration page follows the editor's current type.
+        /// </summary>
+        private void OnPresenterPropertyChanged(object sender, System.ComponentModel.PropertyChangedEventArgs e)
+        {
+            if (e.PropertyName == "CurrentConfigurationType")
+            {
+                ShowConfigurationView();
+            }
+        }
+
+        /// <summary>
+        /// Hosts the page that ConfigurationViewSelector picks for the current type; the page reads
+        /// the editor presenter, its DataContext, and the panel presenter through it.
+        /// </summary>
+        private void ShowConfigurationView()
+        {
+            ConfigurationViewContainer.Children.Clear();
+            var view = ConfigurationViewSelector.Instance.GetView(_presenter.CurrentConfigurationType);
+            if (view != null)
+            {
+                ConfigurationViewContainer.Children.Add(view);
+            }
+        }
 
         /// <summary>
         /// The dialog result is not read: the answer is always Yes, whatever the user does in the

@@ -47,5 +47,31 @@ namespace JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.ModuleHardwareTre
                 _presenter.PublishSelectionChange();
             }
         }
+
+        /// <summary>
+        /// Enter ends the renaming with the typed name, Escape with none (cancelled).
+        /// </summary>
+        private void RenameTextBoxKeyDown(object sender, System.Windows.Input.KeyEventArgs e)
+        {
+            if (e.Key == System.Windows.Input.Key.Enter || e.Key == System.Windows.Input.Key.Escape)
+            {
+                EndRename((TextBox)sender, e.Key == System.Windows.Input.Key.Enter);
+                e.Handled = true;
+            }
+        }
+
+        private void RenameTextBoxLostFocus(object sender, RoutedEventArgs e)
+        {
+            EndRename((TextBox)sender, true);
+        }
+
+        private void EndRename(TextBox textBox, bool accept)
+        {
+            var item = textBox.DataContext as HardwareTreeItemViewModel;
+            if (item != null && item.IsInEditMode && item == _presenter.HardwareTreeViewModel.SelectedItem)
+            {
+                _presenter.EndRename(accept ? textBox.Text : null);
+            }
+        }
     }
 }

@@ -5,6 +5,25 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.SerialLine
     /// </summary>
     public class SerialLineIoScannerDeviceEntity
     {
+        private readonly System.Collections.Generic.List<IoScannerChannelEntity> _channels = new System.Collections.Generic.List<IoScannerChannelEntity>();
+        private readonly System.Collections.Generic.List<IoScannerInitRequestEntity> _initRequests = new System.Collections.Generic.List<IoScannerInitRequestEntity>();
+
+        /// <summary>
+        /// The channels the scanner exchanges with the device.
+        /// </summary>
+        public System.Collections.Generic.List<IoScannerChannelEntity> Channels
+        {
+            get { return _channels; }
+        }
+
+        /// <summary>
+        /// The requests sent to the device when the scanner starts.
+        /// </summary>
+        public System.Collections.Generic.List<IoScannerInitRequestEntity> InitRequests
+        {
+            get { return _initRequests; }
+        }
+
         public int DeviceId { get; set; }
 
         public string Name { get; set; }

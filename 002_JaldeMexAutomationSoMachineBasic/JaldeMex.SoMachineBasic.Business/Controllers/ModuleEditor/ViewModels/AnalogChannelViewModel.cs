@@ -12,6 +12,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleEditor.V
         private int _minimum;
         private int _maximum;
         private int _filter;
+        private int _fallbackValue;
 
         public AnalogChannelViewModel(IoObject channel) : base(channel)
         {
@@ -50,6 +51,15 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleEditor.V
         /// <summary>
         /// A used channel needs a minimum below its maximum; the filter goes from 0 to 100 (x 100 ms).
         /// </summary>
+        /// <summary>
+        /// The value an output takes when the controller stops.
+        /// </summary>
+        public int FallbackValue
+        {
+            get { return _fallbackValue; }
+            set { Set(ref _fallbackValue, value, "FallbackValue"); }
+        }
+
         public override bool IsValid
         {
             get { return (Type == AnalogTypeEnum.NotUsed || Minimum < Maximum) && Filter >= 0 && Filter <= 100; }
@@ -64,6 +74,10 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleEditor.V
             if (IsInput && channel.IsInput)
             {
                 Filter = channel.Filter;
+            }
+            else if (!IsInput && !channel.IsInput)
+            {
+                FallbackValue = channel.FallbackValue;
             }
         }
 
@@ -82,6 +96,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleEditor.V
             _type = output.Type;
             _minimum = output.Minimum;
             _maximum = output.Maximum;
+            _fallbackValue = output.FallbackValue;
         }
 
         protected override void Store()
@@ -99,6 +114,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleEditor.V
             output.Type = Type;
             output.Minimum = Minimum;
             output.Maximum = Maximum;
+            output.FallbackValue = FallbackValue;
         }
     }
 }

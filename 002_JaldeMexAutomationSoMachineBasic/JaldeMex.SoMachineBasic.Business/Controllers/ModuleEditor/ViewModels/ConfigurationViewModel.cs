@@ -14,7 +14,15 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleEditor.V
             PropertyChanged += OnOwnPropertyChanged;
         }
 
-        public bool IsModified { get; protected set; }
+        public virtual bool IsModified { get; protected set; }
+
+        /// <summary>
+        /// An edit of a listed device marks the settings modified.
+        /// </summary>
+        protected void OnDeviceChanged(object sender, PropertyChangedEventArgs e)
+        {
+            IsModified = true;
+        }
 
         public virtual bool IsValid
         {

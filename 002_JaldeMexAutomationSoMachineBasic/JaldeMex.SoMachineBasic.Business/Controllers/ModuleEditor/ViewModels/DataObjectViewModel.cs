@@ -25,6 +25,14 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleEditor.V
             get { return BaseObject.Address; }
         }
 
+        /// <summary>
+        /// The program uses the object.
+        /// </summary>
+        public bool Used
+        {
+            get { return BaseObject.Usages.Count > 0; }
+        }
+
         public string Symbol
         {
             get { return _symbol; }

@@ -14,16 +14,16 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleEditor.V
             Cancel();
         }
 
-        public InputFilterEnum Filter
+        public InputFilterEnum DIFiltering
         {
             get { return _filter; }
-            set { Set(ref _filter, value, "Filter"); }
+            set { Set(ref _filter, value, "DIFiltering"); }
         }
 
-        public bool Latch
+        public bool DILatch
         {
             get { return _latch; }
-            set { Set(ref _latch, value, "Latch"); }
+            set { Set(ref _latch, value, "DILatch"); }
         }
 
         public bool RunStop
@@ -42,14 +42,14 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleEditor.V
         /// </summary>
         public override bool IsValid
         {
-            get { return !IsUsedByHsc || (!Latch && Filter == InputFilterEnum.NoFilter); }
+            get { return !IsUsedByHsc || (!DILatch && DIFiltering == InputFilterEnum.NoFilter); }
         }
 
         public override void CopyFrom(DataObjectViewModel other)
         {
             var input = (DigitalInputViewModel)other;
-            Filter = input.Filter;
-            Latch = input.Latch;
+            DIFiltering = input.DIFiltering;
+            DILatch = input.DILatch;
         }
 
         protected override void Load()
@@ -63,8 +63,8 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleEditor.V
         protected override void Store()
         {
             var input = (DigitalInput)BaseObject;
-            input.Filter = Filter;
-            input.Latch = Latch;
+            input.Filter = DIFiltering;
+            input.Latch = DILatch;
             input.RunStop = RunStop;
         }
     }

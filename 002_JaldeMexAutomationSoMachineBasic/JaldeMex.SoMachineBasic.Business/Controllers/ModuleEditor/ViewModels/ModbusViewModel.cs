@@ -1,6 +1,8 @@
 using System.Collections.ObjectModel;
 using System.Collections.Specialized;
 using System.Linq;
+using System.Windows.Input;
+using JaldeMex.CustomerSoftware.Pace.ShellToolkit.ViewModel;
 using JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.Network;
 using JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.SerialLine;
 
@@ -14,6 +16,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleEditor.V
         private bool _enabled;
         private int _unitId;
         private RemoteServerViewModel _selectedRemoteServer;
+        private ICommand _addRemoteServerCommand;
 
         public ModbusViewModel(ModbusEntity source)
         {
@@ -45,10 +48,25 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleEditor.V
             set { _selectedRemoteServer = value; OnPropertyChanged("SelectedRemoteServer"); }
         }
 
+        /// <summary>
+        /// Adds a remote server, its IP address to be typed.
+        /// </summary>
+        public ICommand AddRemoteServerCommand
+        {
+            get { return _addRemoteServerCommand ?? (_addRemoteServerCommand = new RelayCommand(() => AddRemoteServer("Server" + (RemoteServers.Count + 1), string.Empty))); }
+        }
+
+        public override bool IsModified
+        {
+            get { return base.IsModified || (RemoteServers != null && RemoteServers.Any(r => r.IsAssistantModified)); }
+            protected set { base.IsModified = value; }
+        }
+
         public RemoteServerViewModel AddRemoteServer(string name, string ipAddress)
         {
             int id = RemoteServers.Select(r => r.SerialLineIoScannerDeviceEntity.DeviceId).DefaultIfEmpty(-1).Max() + 1;
             var server = new RemoteServerViewModel(new SerialLineIoScannerDeviceEntity { DeviceId = id, Name = name, IpAddress = ipAddress, SlaveAddress = 255 });
+            server.PropertyChanged += OnDeviceChanged;
             RemoteServers.Add(server);
             return server;
         }
@@ -85,7 +103,9 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleEditor.V
             RemoteServers.Clear();
             foreach (var server in Source.RemoteServers)
             {
-                RemoteServers.Add(new RemoteServerViewModel(server));
+                var viewModel = new RemoteServerViewModel(server);
+                viewModel.PropertyChanged += OnDeviceChanged;
+                RemoteServers.Add(viewModel);
             }
             RemoteServers.CollectionChanged += OnRemoteServersChanged;
             _selectedRemoteServer = null;
@@ -98,8 +118,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleEditor.V
             Source.RemoteServers.Clear();
             foreach (var server in RemoteServers)
             {
-                server.SerialLineIoScannerDeviceEntity.Name = server.DeviceName;
-                server.SerialLineIoScannerDeviceEntity.IpAddress = server.IpAddress;
+                server.Store();
                 Source.RemoteServers.Add(server.SerialLineIoScannerDeviceEntity);
             }
         }

@@ -7,16 +7,32 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleEditor.V
     /// </summary>
     public class RemoteServerViewModel : IoScannerDeviceViewModel
     {
+        private string _ipAddress;
+
         public RemoteServerViewModel(SerialLineIoScannerDeviceEntity entity) : base(entity)
         {
-            IpAddress = entity.IpAddress;
+            _ipAddress = entity.IpAddress;
         }
 
-        public string IpAddress { get; set; }
+        public string IpAddress
+        {
+            get { return _ipAddress; }
+            set
+            {
+                _ipAddress = value;
+                OnPropertyChanged("IpAddress");
+            }
+        }
 
         public override IoScannerDeviceType DeviceGeneralType
         {
             get { return IoScannerDeviceType.Tcp; }
+        }
+
+        public override void Store()
+        {
+            base.Store();
+            SerialLineIoScannerDeviceEntity.IpAddress = IpAddress;
         }
     }
 }

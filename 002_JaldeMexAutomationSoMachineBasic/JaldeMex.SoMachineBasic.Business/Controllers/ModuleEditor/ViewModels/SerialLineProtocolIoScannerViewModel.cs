@@ -1,5 +1,7 @@
 using System.Collections.ObjectModel;
 using System.Linq;
+using System.Windows.Input;
+using JaldeMex.CustomerSoftware.Pace.ShellToolkit.ViewModel;
 using JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.SerialLine;
 
 namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleEditor.ViewModels
@@ -10,11 +12,33 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleEditor.V
     public class SerialLineProtocolIoScannerViewModel : SerialLineViewModel
     {
         private IoScannerDeviceViewModel _selectedDevice;
+        private ICommand _addDeviceCommand;
 
         public SerialLineProtocolIoScannerViewModel(SerialLineEntity serialLineEntity)
             : base(serialLineEntity, Protocol.ModbusSerialLineIO)
         {
-            Devices = new ObservableCollection<IoScannerDeviceViewModel>(serialLineEntity.Devices.Select(d => new IoScannerDeviceViewModel(d)));
+            Devices = new ObservableCollection<IoScannerDeviceViewModel>(serialLineEntity.Devices.Select(d => Track(new IoScannerDeviceViewModel(d))));
+        }
+
+        /// <summary>
+        /// Adds a device with the next free slave address.
+        /// </summary>
+        public ICommand AddDeviceCommand
+        {
+            get
+            {
+                return _addDeviceCommand ?? (_addDeviceCommand = new RelayCommand(() =>
+                {
+                    int address = Devices.Select(d => d.SlaveAddress).DefaultIfEmpty(0).Max() + 1;
+                    AddDevice("Device" + address, address);
+                }));
+            }
+        }
+
+        public override bool IsModified
+        {
+            get { return base.IsModified || (Devices != null && Devices.Any(d => d.IsAssistantModified)); }
+            protected set { base.IsModified = value; }
         }
 
         public ObservableCollection<IoScannerDeviceViewModel> Devices { get; private set; }
@@ -31,7 +55,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleEditor.V
         public IoScannerDeviceViewModel AddDevice(string name, int slaveAddress)
         {
             int id = Devices.Select(d => d.SerialLineIoScannerDeviceEntity.DeviceId).DefaultIfEmpty(-1).Max() + 1;
-            var device = new IoScannerDeviceViewModel(new SerialLineIoScannerDeviceEntity { DeviceId = id, Name = name, SlaveAddress = slaveAddress });
+            var device = Track(new IoScannerDeviceViewModel(new SerialLineIoScannerDeviceEntity { DeviceId = id, Name = name, SlaveAddress = slaveAddress }));
             Devices.Add(device);
             IsModified = true;
             SelectedDevice = device;
@@ -50,14 +74,19 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleEditor.V
             }
         }
 
+        private IoScannerDeviceViewModel Track(IoScannerDeviceViewModel device)
+        {
+            device.PropertyChanged += OnDeviceChanged;
+            return device;
+        }
+
         protected override void Store()
         {
             base.Store();
             SerialLineEntity.Devices.Clear();
             foreach (var device in Devices)
             {
-                device.SerialLineIoScannerDeviceEntity.Name = device.DeviceName;
-                device.SerialLineIoScannerDeviceEntity.SlaveAddress = device.SlaveAddress;
+                device.Store();
                 SerialLineEntity.Devices.Add(device.SerialLineIoScannerDeviceEntity);
             }
         }
@@ -70,7 +99,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleEditor.V
                 Devices.Clear();
                 foreach (var device in SerialLineEntity.Devices)
                 {
-                    Devices.Add(new IoScannerDeviceViewModel(device));
+                    Devices.Add(Track(new IoScannerDeviceViewModel(device)));
                 }
                 SelectedDevice = null;
             }

@@ -10,6 +10,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleHardware
     /// </summary>
     public class HardwareTreeItemViewModel : ViewModelBase
     {
+        private string _name;
         private bool _isSelected;
         private bool _isInEditMode;
 
@@ -23,7 +24,15 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleHardware
             Children = new ObservableCollection<HardwareTreeItemViewModel>();
         }
 
-        public string Name { get; set; }
+        public string Name
+        {
+            get { return _name; }
+            set
+            {
+                _name = value;
+                OnPropertyChanged("Name");
+            }
+        }
 
         public ModuleHardwareTreeItemType Type { get; private set; }
 

@@ -55,6 +55,9 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleHardware
             OnPropertyChanged(renamed ? "IsRenamed" : "IsNotRenamed");
         }
 
+        /// <summary>
+        /// Builds the tree again; the selected node is the one that stands for the same item, if any.
+        /// </summary>
         public void Build(PlcEntity plc)
         {
             Updating = true;
@@ -86,11 +89,13 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleHardware
                 ReloadSerialLineTreeView(false);
                 UpdateEthernetModbusNode(false);
             }
+            Reselect(true);
             Updating = false;
         }
 
         /// <summary>
-        /// Rebuilds the serial line nodes (port 1, port 2, cartridge lines) and their devices.
+        /// Rebuilds the serial line nodes and their devices: port 1, then port 2, the controller's
+        /// second line or else the first cartridge line (the two ports the editor opens).
         /// </summary>
         public void ReloadSerialLineTreeView(bool keepSelection)
         {
@@ -108,7 +113,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleHardware
                 Plc.Cartridge1 == null ? null : Plc.Cartridge1.AdditionalSerialLineConfiguration,
                 Plc.Cartridge2 == null ? null : Plc.Cartridge2.AdditionalSerialLineConfiguration })
             {
-                if (line == null)
+                if (line == null || port > 2)
                 {
                     continue;
                 }
