@@ -177,11 +177,11 @@ namespace Tests.Part002
             Assert.Equal(225, consumption.IoBusConsumption.Power5VTotalConsumption);
             Assert.Equal(-50, consumption.Remaining24V);
             var errors = new ErrorsController(_hardware.PlcViewModel);
-            Assert.Contains(errors.Errors, e => e.Contains("24 V"));
+            Assert.Contains(errors.ErrorDisplay, e => e.Message.Contains("24 V"));
 
             Plc.Cpu.EthernetConfiguration.ModbusTcpSlave.RemoteServers.Add(new SerialLineIoScannerDeviceEntity { Name = "Twin", IpAddress = Plc.Cpu.EthernetConfiguration.IpAddress });
             HardwareErrorManagementService.Instance.Refresh();
-            Assert.Contains(errors.Errors, e => e.Contains("Twin"));
+            Assert.Contains(errors.ErrorDisplay, e => e.Message.Contains("Twin"));
         }
 
         [Fact]
@@ -284,7 +284,7 @@ namespace Tests.Part002
 
             public void DisplayUncompatibleExpansion(string cpuReference, IEnumerable<string> uncompatibleExpansions) { UncompatibleCpu = cpuReference; }
 
-            public bool AskReplaceModuleLoosingConfigurationConfirmation(string sourceModuleRef, string destModuleRef) { return true; }
+            public bool AskReplaceModuleLoosingSymbolOrCommentConfirmation(string sourceModuleRef, string destModuleRef) { return true; }
 
             public bool IsConfigurationApplyable() { return false; }
 

@@ -72,6 +72,14 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Services
             {
                 yield return string.Format("The expansion modules draw {0} mA on 24 V; the controller supplies {1} mA.", consumption.Power24VTotalConsumption, consumption.Power24VCapacities);
             }
+            if (consumption.ExpanderPower5VTotalConsumption > consumption.ExpanderPower5VCapacities)
+            {
+                yield return string.Format("The modules after the expander draw {0} mA on 5 V; the expander supplies {1} mA.", consumption.ExpanderPower5VTotalConsumption, consumption.ExpanderPower5VCapacities);
+            }
+            if (consumption.ExpanderPower24VTotalConsumption > consumption.ExpanderPower24VCapacities)
+            {
+                yield return string.Format("The modules after the expander draw {0} mA on 24 V; the expander supplies {1} mA.", consumption.ExpanderPower24VTotalConsumption, consumption.ExpanderPower24VCapacities);
+            }
 
             var usedBy = new Dictionary<int, string>();
             foreach (var hsc in plc.Cpu.HighSpeedCounters.Where(h => h.Type != HscViewModelTypeEnum.NotConfigured))

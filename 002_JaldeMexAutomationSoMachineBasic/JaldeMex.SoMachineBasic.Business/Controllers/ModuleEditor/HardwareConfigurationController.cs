@@ -176,8 +176,9 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleEditor
             get { return _dragOverPosition; }
             set
             {
-                _dragOverPosition = value;
-                TargetIndex = value;
+                // 0 is the gap after the controller (no module before it): bus position 1.
+                _dragOverPosition = value == 0 ? 1 : value;
+                TargetIndex = _dragOverPosition;
             }
         }
 
@@ -210,7 +211,9 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleEditor
         /// <summary>
         /// Puts the dragged module in place of <paramref name="destination"/>: the module itself
         /// when it was moved on the bus, a new module of its reference when it comes from the
-        /// catalogue (the destination's settings are lost).
+        /// catalogue (the destination's settings are lost). For a move, the destination's place is
+        /// the one it has before the moved module is taken out, as the view counts it (a module
+        /// moved rightward replaces the one after the destination it names).
         /// </summary>
         public void ReplaceExpansion(bool moved, ModuleExtensionObject destination)
         {
@@ -223,7 +226,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleEditor
             {
                 var module = (ModuleExtensionObject)DraggedDevice;
                 PlcEntity.Extensions.Remove(module);
-                PlcEntity.Extensions[PlcEntity.Extensions.IndexOf(destination)] = module;
+                PlcEntity.Extensions[position] = module;
                 Readdress();
                 HardwareErrorManagementService.Refresh();
                 SelectedIndex = module.Index;
@@ -383,7 +386,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleEditor
         public void ReplaceExtensionCommandExecute()
         {
             var old = SelectedExtension;
-            if (AttachedView != null && !AttachedView.AskReplaceModuleLoosingConfigurationConfirmation(old.Reference, CatalogueReference))
+            if (AttachedView != null && !AttachedView.AskReplaceModuleLoosingSymbolOrCommentConfirmation(old.Reference, CatalogueReference))
             {
                 return;
             }

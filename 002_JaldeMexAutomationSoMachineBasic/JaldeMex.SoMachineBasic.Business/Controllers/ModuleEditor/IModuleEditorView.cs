@@ -11,7 +11,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleEditor
     {
         void DisplayUncompatibleExpansion(string cpuReference, IEnumerable<string> uncompatibleExpansions);
 
-        bool AskReplaceModuleLoosingConfigurationConfirmation(string sourceModuleRef, string destModuleRef);
+        bool AskReplaceModuleLoosingSymbolOrCommentConfirmation(string sourceModuleRef, string destModuleRef);
 
         /// <summary>
         /// Whether the configuration page shown has edits not applied yet.

@@ -30,7 +30,11 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleEditor
 
         public bool IsOverloaded
         {
-            get { return Power5VTotalConsumption > Power5VCapacities || Power24VTotalConsumption > Power24VCapacities; }
+            get
+            {
+                return Power5VTotalConsumption > Power5VCapacities || Power24VTotalConsumption > Power24VCapacities
+                    || ExpanderPower5VTotalConsumption > ExpanderPower5VCapacities || ExpanderPower24VTotalConsumption > ExpanderPower24VCapacities;
+            }
         }
 
         /// <summary>
@@ -46,12 +50,44 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleEditor
             }
             result.Power5VCapacities = cpu.Supply5V;
             result.Power24VCapacities = cpu.Supply24V;
+            bool afterExpander = false;
             foreach (var item in plc.Extensions.Select(e => catalogue.GetCatalogueItem(e.Reference)).Where(i => i != null))
             {
-                result.Power5VTotalConsumption += item.Use5V;
-                result.Power24VTotalConsumption += item.Use24V;
+                if (afterExpander)
+                {
+                    result.ExpanderPower5VTotalConsumption += item.Use5V;
+                    result.ExpanderPower24VTotalConsumption += item.Use24V;
+                }
+                else
+                {
+                    result.Power5VTotalConsumption += item.Use5V;
+                    result.Power24VTotalConsumption += item.Use24V;
+                }
+                if (item.Supply5V > 0 || item.Supply24V > 0)
+                {
+                    // A module that supplies the bus (an expander) feeds the modules after it.
+                    afterExpander = true;
+                    result.ExpanderPower5VCapacities += item.Supply5V;
+                    result.ExpanderPower24VCapacities += item.Supply24V;
+                }
             }
             return result;
+        }
+
+        /// <summary>
+        /// Takes the figures of <paramref name="other"/>, so that those who hold this consumption
+        /// read the new ones.
+        /// </summary>
+        public void CopyFrom(IoBusConsumption other)
+        {
+            Power5VCapacities = other.Power5VCapacities;
+            Power5VTotalConsumption = other.Power5VTotalConsumption;
+            Power24VCapacities = other.Power24VCapacities;
+            Power24VTotalConsumption = other.Power24VTotalConsumption;
+            ExpanderPower5VCapacities = other.ExpanderPower5VCapacities;
+            ExpanderPower5VTotalConsumption = other.ExpanderPower5VTotalConsumption;
+            ExpanderPower24VCapacities = other.ExpanderPower24VCapacities;
+            ExpanderPower24VTotalConsumption = other.ExpanderPower24VTotalConsumption;
         }
     }
 }

@@ -40,7 +40,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Catalog.DisplayCatalog
         /// </summary>
         public static event EventHandler<EventArgs<string>> KeyBoardDragStartEvent;
 
-        protected static void RaiseKeyBoardDragStart(object sender, string reference)
+        public static void RaiseKeyBoardDragStart(object sender, string reference)
         {
             var handler = KeyBoardDragStartEvent;
             if (handler != null)

@@ -828,6 +828,7 @@ namespace JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.ModuleEditor.Hard
                                     PlcHelper.UpdateIoAddressForCartridge(source, 100);
                                     _hardwareConfigurationPresenter.CurrentProject.HardwareConfiguration.Plc.Cartridge1 = source;
                                 }
+                                _hardwareConfigurationPresenter.HardwareErrorManagementService.Refresh();
                             }
                             // Selection follows the cartridge to its new slot.
                             _hardwareConfigurationPresenter.SelectedIndex = _hardwareConfigurationPresenter.DragOverPosition;

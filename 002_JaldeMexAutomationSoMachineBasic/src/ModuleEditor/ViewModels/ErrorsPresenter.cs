@@ -15,7 +15,7 @@ namespace JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.ModuleEditor.View
         /// <summary>
         /// All content comes from the base controller built on the PLC view model.
         /// </summary>
-        public ErrorsPresenter(PlcViewModel plcViewModel) : base(plcViewModel) { }
+        public ErrorsPresenter(PlcViewModel plcViewModel) : base(plcViewModel) { Title = Resources.LocalizationResources.titleConfHwError; }
 
         /// <summary>
         /// The Command used to Apply any current configuration change.

@@ -15,7 +15,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleEditor.V
     {
         private ModuleDeviceViewModel _cartridge1DeviceViewModel;
         private ModuleDeviceViewModel _cartridge2DeviceViewModel;
-        private IoBusConsumption _localIoBusConsumption = new IoBusConsumption();
+        private readonly IoBusConsumption _localIoBusConsumption = new IoBusConsumption();
 
         public PlcViewModel()
         {
@@ -58,14 +58,13 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleEditor.V
             }
         }
 
+        /// <summary>
+        /// The bus power budget; the same object throughout, its figures computed again on each
+        /// refresh.
+        /// </summary>
         public IoBusConsumption LocalIoBusConsumption
         {
             get { return _localIoBusConsumption; }
-            private set
-            {
-                _localIoBusConsumption = value;
-                OnPropertyChanged("LocalIoBusConsumption");
-            }
         }
 
         public ObservableCollection<string> Errors { get; private set; }
@@ -93,7 +92,8 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleEditor.V
             OnPropertyChanged("CpuDeviceViewModel");
             Cartridge1DeviceViewModel = CartridgeViewModel(plc == null ? null : plc.Cartridge1, 100);
             Cartridge2DeviceViewModel = CartridgeViewModel(plc == null ? null : plc.Cartridge2, 200);
-            LocalIoBusConsumption = IoBusConsumption.Compute(plc, catalogue);
+            _localIoBusConsumption.CopyFrom(IoBusConsumption.Compute(plc, catalogue));
+            OnPropertyChanged("LocalIoBusConsumption");
             Errors.Clear();
             foreach (var error in errors)
             {
