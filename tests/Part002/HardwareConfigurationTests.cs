@@ -11,6 +11,8 @@ using JaldeMex.Automation.SoMachineBasic.Entities;
 using JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects;
 using JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.IOObjects.Enums;
 using JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.SerialLine;
+using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramWorkspace;
+using JaldeMex.Automation.SoMachineBasic.Start;
 using Microsoft.Practices.ServiceLocation;
 using Xunit;
 
@@ -20,18 +22,24 @@ namespace Tests.Part002
     /// Hardware configuration jobs 1-8 through the Business controllers the ModuleEditor and
     /// ModuleHardwareTree presenters derive from.
     /// </summary>
-    public class HardwareConfigurationTests
+    public class HardwareConfigurationTests : IDisposable
     {
-        private readonly Context _context = new Context();
+        private readonly ISoMachineBasicContext _context;
         private readonly HardwareConfigurationController _hardware;
         private readonly View _view = new View();
 
         public HardwareConfigurationTests()
         {
-            var services = new Dictionary<Type, object> { { typeof(ISoMachineBasicContext), _context }, { typeof(ICatalogueService), CatalogueService.Default } };
-            ServiceLocator.SetLocatorProvider(() => new Locator(services));
+            StartServices.Register(() => new ProgramWorkspaceController());
+            StartProject.CreateNew("JM-C24TE");
+            _context = ServiceLocator.Current.GetInstance<ISoMachineBasicContext>();
             _hardware = new HardwareConfigurationController { AttachedView = _view };
-            _hardware.SetController("JM-C24TE");
+        }
+
+        /// <summary>The start's project again for the tests that follow.</summary>
+        public void Dispose()
+        {
+            StartProject.CreateNew(StartProject.DefaultReference);
         }
 
         private PlcEntity Plc
@@ -260,18 +268,6 @@ namespace Tests.Part002
             _hardware.SelectedIndex = 1;
             _hardware.RemoveDeviceCommandExecute();
             Assert.Equal("%I1.0", Plc.Extensions.Single().DigitalInputs[0].Address);
-        }
-
-        private sealed class Context : ISoMachineBasicContext
-        {
-            private readonly ProjectDescriptor _project = new ProjectDescriptor();
-            private readonly PlcObjects _plcObjects = new PlcObjects();
-
-            public IApplicationContext ApplicationContext { get { return null; } }
-
-            public ProjectDescriptor CurrentProject { get { return _project; } }
-
-            public PlcObjects PlcObjects { get { return _plcObjects; } }
         }
 
         private sealed class View : IModuleEditorView

@@ -8,6 +8,8 @@ using JaldeMex.Automation.SoMachineBasic.Entities;
 using JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects;
 using JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.DeviceEntities;
 using JaldeMex.Automation.SoMachineBasic.Entities.ProjectProperties;
+using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramWorkspace;
+using JaldeMex.Automation.SoMachineBasic.Start;
 using Microsoft.Practices.ServiceLocation;
 using Xunit;
 
@@ -17,17 +19,23 @@ namespace Tests.Part002
     /// Job 1 as the hardware configuration view drives it (drops from the catalogue and moves on
     /// the bus), and job 32's project locker.
     /// </summary>
-    public class HardwareDropLockerTests
+    public class HardwareDropLockerTests : IDisposable
     {
-        private readonly Context _context = new Context();
+        private readonly ISoMachineBasicContext _context;
         private readonly HardwareConfigurationController _hardware;
 
         public HardwareDropLockerTests()
         {
-            var services = new Dictionary<Type, object> { { typeof(ISoMachineBasicContext), _context }, { typeof(ICatalogueService), CatalogueService.Default } };
-            ServiceLocator.SetLocatorProvider(() => new Locator(services));
+            StartServices.Register(() => new ProgramWorkspaceController());
+            StartProject.CreateNew("JM-C40TE2");
+            _context = ServiceLocator.Current.GetInstance<ISoMachineBasicContext>();
             _hardware = new HardwareConfigurationController();
-            _hardware.SetController("JM-C40TE2");
+        }
+
+        /// <summary>The start's project again for the tests that follow.</summary>
+        public void Dispose()
+        {
+            StartProject.CreateNew(StartProject.DefaultReference);
         }
 
         private PlcEntity Plc
@@ -110,18 +118,6 @@ namespace Tests.Part002
             Assert.True(SStringHelper.IsSame(protection.Password, "secret1", protection.CheckCase));
             protection.Clear();
             Assert.False(SStringHelper.IsSame(protection.Password, "secret1", protection.CheckCase));
-        }
-
-        private sealed class Context : ISoMachineBasicContext
-        {
-            private readonly ProjectDescriptor _project = new ProjectDescriptor();
-            private readonly PlcObjects _plcObjects = new PlcObjects();
-
-            public IApplicationContext ApplicationContext { get { return null; } }
-
-            public ProjectDescriptor CurrentProject { get { return _project; } }
-
-            public PlcObjects PlcObjects { get { return _plcObjects; } }
         }
     }
 }

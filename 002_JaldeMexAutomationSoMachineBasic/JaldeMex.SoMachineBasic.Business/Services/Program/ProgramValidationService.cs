@@ -2,6 +2,7 @@ using System.Collections.Generic;
 using System.Linq;
 using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramWorkspace;
 using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramWorkspace.Ladder.ViewModels;
+using JaldeMex.Automation.SoMachineBasic.Business.ProgramValidation;
 using JaldeMex.Automation.SoMachineBasic.Entities.Program.Pou.IlLadder;
 
 namespace JaldeMex.Automation.SoMachineBasic.Business.Services.Program
@@ -10,7 +11,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Services.Program
     /// Checks the ladder elements of the program and keeps their messages in the message service;
     /// does nothing while validation is disabled (preview changes of the editors).
     /// </summary>
-    public class ProgramValidationService : IProgramValidationService
+    public class ProgramValidationService : IProgramValidationService, IValidationService
     {
         private readonly IProgramWorkspaceController _workspace;
         private readonly IDebugMessageService _messages;
