@@ -1,0 +1,118 @@
+using System;
+using System.Collections.Generic;
+using System.Diagnostics;
+using System.IO;
+using System.Linq;
+using System.Text.RegularExpressions;
+using System.Threading;
+using JaldeMex.Automation.SoMachineBasic.Business.Controllers;
+using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramWorkspace;
+using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramWorkspace.Ladder;
+using JaldeMex.Automation.SoMachineBasic.Business.ProgramValidation;
+using JaldeMex.Automation.SoMachineBasic.Business.Services.DragAndDrop;
+using JaldeMex.Automation.SoMachineBasic.Business.Services.IndexedFunctionBlock;
+using JaldeMex.Automation.SoMachineBasic.Business.Services.Program;
+using JaldeMex.Automation.SoMachineBasic.Catalog.ServicesCatalog;
+using JaldeMex.Automation.SoMachineBasic.CodeGeneratorService;
+using JaldeMex.Automation.SoMachineBasic.Common.CommonControls;
+using JaldeMex.Automation.SoMachineBasic.Common.CommonCore.ManagementLevel;
+using JaldeMex.Automation.SoMachineBasic.Common.CommonCore.UndoRedo;
+using JaldeMex.Automation.SoMachineBasic.Common.CommonCore.UserNotification;
+using JaldeMex.Automation.SoMachineBasic.Entities;
+using JaldeMex.Automation.SoMachineBasic.Start;
+using JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.Events.Properties;
+using JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.ModuleProperties;
+using JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.ModulePropertiesTree;
+using JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.ModulePropertiesTree.ViewModels;
+using Microsoft.Practices.ServiceLocation;
+using Xunit;
+
+namespace Tests.Part002
+{
+    /// <summary>
+    /// Part 002, job 36: the start's registrations and new project, as the application runs them
+    /// before it makes its views (the workspace controller stands for its WPF presenter).
+    /// </summary>
+    public class StartJobTests
+    {
+        /// <summary>Each service resolved in part 002, with the class that does its work.</summary>
+        private static readonly Dictionary<Type, Type> Implementations = new Dictionary<Type, Type>
+        {
+            { typeof(IProgramWorkspaceController), typeof(ProgramWorkspaceController) },
+            { typeof(ISoMachineBasicContext), typeof(SoMachineBasicContext) },
+            { typeof(ITransactionManager), typeof(TransactionManager) },
+            { typeof(ICatalogueService), typeof(CatalogueService) },
+            { typeof(ICatalogCustomService), typeof(CatalogCustomService) },
+            { typeof(IManagementLevelService), typeof(ManagementLevelService) },
+            { typeof(IInstructionValidatorManager), typeof(InstructionValidatorManager) },
+            { typeof(IDebugMessageService), typeof(DebugMessageService) },
+            { typeof(IProgramValidationService), typeof(ProgramValidationService) },
+            { typeof(IValidationService), typeof(ProgramValidationService) },
+            { typeof(IDragAndDropService), typeof(DragAndDropService) },
+            { typeof(INotifyUser), typeof(UserNotifier) },
+            { typeof(IProjectDirtyService), typeof(ProjectDirtyService) },
+            { typeof(IIndexedFunctionBlockService), typeof(IndexedFunctionBlockService) },
+            { typeof(IAsyncCodeGeneratorService), typeof(AsyncCodeGeneratorService) },
+            { typeof(IRisingFallingHandler), typeof(IRisingFallingHandler) }
+        };
+
+        [Fact]
+        public void Job36_StartRegistersEveryServiceCreatesTheProjectAndJoinsTheTreeToItsWorkspace()
+        {
+            StartServices.Register(() => new ProgramWorkspaceController());
+            StartProject.CreateNew(StartProject.DefaultReference);
+
+            Assert.Equal(Implementations.Keys.Select(t => t.Name).OrderBy(n => n), ResolvedServiceNames());
+            foreach (var service in Implementations)
+            {
+                Assert.IsAssignableFrom(service.Value, ServiceLocator.Current.GetInstance(service.Key));
+            }
+            Assert.Same(SoMachineBasicContext.Instance, ServiceLocator.Current.GetInstance<ISoMachineBasicContext>());
+            Assert.Same(CatalogueService.Default, ServiceLocator.Current.GetInstance<ICatalogueService>());
+            Assert.Same(ServiceLocator.Current.GetInstance<IProgramValidationService>(), ServiceLocator.Current.GetInstance<IValidationService>());
+
+            var project = SoMachineBasicContext.Instance.CurrentProject;
+            Assert.Equal(StartProject.DefaultReference, project.HardwareConfiguration.Plc.Cpu.Reference);
+            Assert.NotNull(project.HardwareConfiguration.Plc.SerialLineConfiguration);
+            Assert.Single(project.SoftwareConfiguration.MastPous);
+            Assert.False(ServiceLocator.Current.GetInstance<ITransactionManager>().CanUndo);
+            Assert.False(project.IsDirty);
+
+            // The window makes the workspace before the tree; the tree's selection reaches it through
+            // the event aggregator, which may deliver later on the context it was made in.
+            var workspace = new ModulePropertiesPresenter();
+            var tree = new PropertiesTreePresenter();
+            WaitFor(() => workspace.SelectedPropertiesTreeItemType == PropertiesTreeItemType.UserInformations);
+            tree.SelectedItem = tree.ItemsList[0].Children.Cast<PropertiesTreeItemViewModel>().Single(i => i.Type == PropertiesTreeItemType.ApplicationProtection);
+            WaitFor(() => workspace.SelectedPropertiesTreeItemType == PropertiesTreeItemType.ApplicationProtection);
+            Assert.Same(workspace.ApplicationProtectionViewModel, workspace.CurrentPropertiesViewModel);
+            GC.KeepAlive(tree);
+        }
+
+        /// <summary>The names of the services that part 002's code resolves through the locator.</summary>
+        private static IEnumerable<string> ResolvedServiceNames()
+        {
+            var root = new FileInfo(typeof(StartJobTests).Assembly.Location).Directory;
+            while (!Directory.Exists(Path.Combine(root.FullName, "002_JaldeMexAutomationSoMachineBasic")))
+            {
+                root = root.Parent;
+            }
+            var call = new Regex(@"GetInstance(?:<([\w.]+)>\(|\(typeof\(([\w.]+)\))");
+            return Directory.GetFiles(Path.Combine(root.FullName, "002_JaldeMexAutomationSoMachineBasic"), "*.cs", SearchOption.AllDirectories)
+                .Where(f => !f.Contains(Path.DirectorySeparatorChar + "obj" + Path.DirectorySeparatorChar))
+                .SelectMany(f => call.Matches(File.ReadAllText(f)).Cast<Match>())
+                .Select(m => (m.Groups[1].Success ? m.Groups[1].Value : m.Groups[2].Value).Split('.').Last())
+                .Distinct().OrderBy(n => n);
+        }
+
+        /// <summary>Waits, at most ten seconds, for a delivery the aggregator may have posted.</summary>
+        private static void WaitFor(Func<bool> condition)
+        {
+            var watch = Stopwatch.StartNew();
+            while (!condition() && watch.Elapsed < TimeSpan.FromSeconds(10))
+            {
+                Thread.Sleep(10);
+            }
+        }
+    }
+}
