@@ -1,5 +1,8 @@
 using System.Windows;
 using JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.ModuleProgramWorkspace;
+using JaldeMex.Automation.SoMachineBasic.UI.Presenters.Common;
+using JaldeMex.Automation.SoMachineBasic.UI.Presenters.Main;
+using JaldeMex.Automation.SoMachineBasic.UI.Presenters.SharedPresenters;
 
 namespace JaldeMex.Automation.SoMachineBasic.Start
 {
@@ -10,14 +13,20 @@ namespace JaldeMex.Automation.SoMachineBasic.Start
     {
         /// <summary>
         /// Sets everything going, in order: the services (the program workspace presenter needs the
-        /// running application), the new project with its controller (the first command-line
-        /// argument, else the default one), then the main window.
+        /// running application, and the event aggregator is first made here, on the UI thread), the
+        /// new project with its controller (the first command-line argument, else the default one),
+        /// the main presenter, then the main window, whose views are made in its constructor.
         /// </summary>
         protected override void OnStartup(StartupEventArgs e)
         {
             base.OnStartup(e);
             StartServices.Register(() => new ProgramWorkspacePresenter());
             StartProject.CreateNew(e.Args.Length > 0 ? e.Args[0] : StartProject.DefaultReference);
+            var presenter = new MainPresenter();
+            PresenterHelper.Presenter = presenter;
+            ConnectionPresenter.Instance.MainController = presenter;
+            MainWindow = new MainWindow(presenter);
+            MainWindow.Show();
         }
     }
 }
