@@ -19,8 +19,8 @@ using Xunit;
 namespace Tests.Part002
 {
     /// <summary>
-    /// Hardware configuration jobs 1-8 through the Business controllers the ModuleEditor and
-    /// ModuleHardwareTree presenters derive from.
+    /// The rules hardware jobs 1-8 rest on, through the Business controllers the ModuleEditor
+    /// presenters derive from.
     /// </summary>
     public class HardwareConfigurationTests : IDisposable
     {
@@ -55,55 +55,7 @@ namespace Tests.Part002
         }
 
         [Fact]
-        public void Job1_AddCpuAndExpansionFromCatalog()
-        {
-            Add("JM-X8DI");
-            Assert.Equal("JM-C24TE", Plc.Cpu.Reference);
-            Assert.Equal(new[] { DeviceType.Cpu, DeviceType.Extension }, _hardware.ModuleDeviceViewModels.Select(m => m.DeviceType).ToArray());
-            Assert.Equal("%I1.7", Plc.Extensions[0].DigitalInputs[7].Address);
-            Assert.Equal(1, _hardware.SelectedIndex);
-            _hardware.CatalogueReference = "JM-C16R";
-            Assert.False(_hardware.AddExtensionCommandCanExecute());
-        }
-
-        [Fact]
-        public void Job2_TreeFollowsConfigurationAndRenames()
-        {
-            var tree = new ModuleHardwareTreeController();
-            Add("JM-X4AI");
-            var root = tree.HardwareTreeViewModel.Items.Single();
-            var module = root.Children.Single(n => n.Type == ModuleHardwareTreeItemType.Power && n.HardwareDeviceViewModel.DeviceObject == Plc.Extensions[0]);
-            Assert.Contains(module.Children, n => n.Type == ModuleHardwareTreeItemType.Expansion20);
-            Assert.Contains(root.Children, n => n.Type == ModuleHardwareTreeItemType.Ethernet);
-            tree.HardwareTreeViewModel.Select(n => n == module);
-            Assert.True(tree.RemoveDeviceCanExecute());
-            tree.RenameDeviceExecute();
-            tree.EndRename("Tank level");
-            Assert.Equal("Tank level", Plc.Extensions[0].Name);
-            tree.Dispose();
-        }
-
-        [Fact]
-        public void Job4_DeviceInformationAndDiscreteInputFilter()
-        {
-            var info = new DeviceController(_hardware.PlcViewModel, null, ConfigurationViewType.PlcStartupView);
-            Assert.Equal("14 DI, 10 DO, 2 AI", info.IoSummary);
-
-            var inputs = new DiscretInputController(Plc.Cpu);
-            inputs.SelectedDataObjectVm = inputs.Items[3];
-            inputs.SelectedDataObjectVm.DIFiltering = InputFilterEnum.Filter12ms;
-            Assert.NotEqual(InputFilterEnum.Filter12ms, Plc.Cpu.DigitalInputs[3].Filter);
-            inputs.CopyConfigurationCommand.Execute(null);
-            inputs.SelectedDataObjectVm = inputs.Items[4];
-            inputs.PasteConfigurationCommand.Execute(null);
-            Assert.True(inputs.ApplyAllCommandCanExecute());
-            inputs.ApplyAllCommandExecute();
-            Assert.Equal(InputFilterEnum.Filter12ms, Plc.Cpu.DigitalInputs[4].Filter);
-            Assert.False(inputs.CancelAllCommandCanExecute());
-        }
-
-        [Fact]
-        public void Job4_AnalogChannelNeedsMinimumBelowMaximum()
+        public void AnalogChannelNeedsMinimumBelowMaximum()
         {
             var io = new IoController(Plc.Cpu, ConfigurationViewType.CpuAnalogInputs) { };
             io.SelectedItem = io.Items[0];
@@ -114,7 +66,7 @@ namespace Tests.Part002
         }
 
         [Fact]
-        public void Job5_HighSpeedCounterAndPulseGenerator()
+        public void CounterInputConflictAndPulseFrequencyRangeBlockApply()
         {
             var hsc = new HighSpeedCounterController(Plc.Cpu);
             hsc.Items[0].Type = HscViewModelTypeEnum.DUAL_PHASE;
@@ -137,7 +89,7 @@ namespace Tests.Part002
         }
 
         [Fact]
-        public void Job6_SerialLineProtocolAndIoScanner()
+        public void SerialScannerDevicesNeedDistinctSlaveAddresses()
         {
             var line = new SerialLineController(true, Plc, Plc.Cpu, Plc.SerialLineConfiguration, 1, Protocol.ModbusSerialLineIO);
             var scanner = Assert.IsType<SerialLineProtocolIoScannerViewModel>(line.SerialLineConfiguration);
@@ -153,7 +105,7 @@ namespace Tests.Part002
         }
 
         [Fact]
-        public void Job7_EthernetAddressModbusAndEthernetIp()
+        public void EthernetAddressesAndAssemblyInstancesAreChecked()
         {
             var ethernet = new EthernetController(Plc.Cpu.EthernetConfiguration);
             var ip = (EthernetViewModel)ethernet.ViewModel;
@@ -175,7 +127,7 @@ namespace Tests.Part002
         }
 
         [Fact]
-        public void Job8_PowerConsumptionAndConfigurationErrors()
+        public void ControllerBusOverloadAndDuplicateServerAddressAreErrors()
         {
             for (int i = 0; i < 5; i++)
             {
@@ -190,19 +142,6 @@ namespace Tests.Part002
             Plc.Cpu.EthernetConfiguration.ModbusTcpSlave.RemoteServers.Add(new SerialLineIoScannerDeviceEntity { Name = "Twin", IpAddress = Plc.Cpu.EthernetConfiguration.IpAddress });
             HardwareErrorManagementService.Instance.Refresh();
             Assert.Contains(errors.ErrorDisplay, e => e.Message.Contains("Twin"));
-        }
-
-        [Fact]
-        public void DiscreteViewsShowFunctionalModesOnlyForControllerInputs()
-        {
-            Add("JM-X8DI");
-            var cpuInputs = new DiscretInputController(Plc.Cpu);
-            var moduleInputs = new DiscretInputController(Plc.Extensions[0]);
-            Assert.True(cpuInputs.SupportDioFunctionalMode);
-            Assert.False(moduleInputs.SupportDioFunctionalMode);
-            Assert.False(moduleInputs.IsBehindBusCoupler);
-            Assert.Same(_hardware.ModuleDeviceViewModels[0], _hardware.PlcViewModel.CpuDeviceViewModel);
-            Assert.Equal("JM-C24TE", new DeviceController(_hardware.PlcViewModel, null, ConfigurationViewType.PlcStartupView).DeviceInformationsViewModel.HardwareDeviceViewModel.DeviceObject.Reference);
         }
 
         [Fact]

@@ -51,7 +51,7 @@ namespace Tests.Part002
         }
 
         [Fact]
-        public void Job1_CatalogDropInsertsModuleWhereDroppedAndCartridgeInItsSlot()
+        public void CatalogDropInsertsModuleWhereDroppedAndCartridgeInItsSlot()
         {
             Drop(new ModuleExtensionObject { Reference = "JM-X8DI" }, 2);
             _hardware.AddExtensionCommandExecute();

@@ -53,13 +53,19 @@ namespace JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.ModuleEditor
         #region Methods
 
         /// <summary>
-        /// The configuration page follows the editor's current type.
+        /// The configuration page follows the editor's current type. The presenter sets the type
+        /// first and the panel presenter after it: the page shown leaves at once, and the new one
+        /// comes once both are set.
         /// </summary>
         private void OnPresenterPropertyChanged(object sender, System.ComponentModel.PropertyChangedEventArgs e)
         {
             if (e.PropertyName == "CurrentConfigurationType")
             {
-                ShowConfigurationView();
+                ConfigurationViewContainer.Children.Clear();
+            }
+            if (e.PropertyName == "CurrentConfigurationType" || e.PropertyName == "PresenterConfiguration")
+            {
+                Dispatcher.BeginInvoke(new Action(ShowConfigurationView));
             }
         }
 
@@ -69,8 +75,12 @@ namespace JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.ModuleEditor
         /// </summary>
         private void ShowConfigurationView()
         {
-            ConfigurationViewContainer.Children.Clear();
             var view = ConfigurationViewSelector.Instance.GetView(_presenter.CurrentConfigurationType);
+            if (ConfigurationViewContainer.Children.Count == 1 && ConfigurationViewContainer.Children[0] == view)
+            {
+                return;
+            }
+            ConfigurationViewContainer.Children.Clear();
             if (view != null)
             {
                 ConfigurationViewContainer.Children.Add(view);

@@ -1,0 +1,219 @@
+using System;
+using System.Linq;
+using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleCatalog;
+using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleEditor;
+using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleEditor.ViewModels;
+using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleHardwareTree;
+using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramWorkspace;
+using JaldeMex.Automation.SoMachineBasic.Entities;
+using JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects;
+using JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.DeviceEntities;
+using JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.IOObjects.Enums;
+using JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.SerialLine;
+using JaldeMex.Automation.SoMachineBasic.Start;
+using JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.ModuleHardwareTree;
+using JaldeMex.Automation.SoMachineBasic.UI.Presenters.Common;
+using JaldeMex.Automation.SoMachineBasic.UI.Presenters.Events.HardwareTree;
+using Microsoft.Practices.Prism.Events;
+using Microsoft.Practices.ServiceLocation;
+using Xunit;
+
+namespace Tests.Part002
+{
+    /// <summary>
+    /// Hardware jobs 1-8 from what their views hand on: the tree through its presenter, the
+    /// editor's panels through the controllers ModuleEditorPresenter builds them on, fed as the
+    /// first commit's views feed them.
+    /// </summary>
+    public class HardwareJobTests : IDisposable
+    {
+        private readonly HardwareConfigurationController _hardware;
+
+        public HardwareJobTests()
+        {
+            StartServices.Register(() => new ProgramWorkspaceController());
+            StartProject.CreateNew("JM-C40TE2");
+            _hardware = new HardwareConfigurationController();
+        }
+
+        /// <summary>The start's project again for the tests that follow.</summary>
+        public void Dispose()
+        {
+            StartProject.CreateNew(StartProject.DefaultReference);
+        }
+
+        private static PlcEntity Plc
+        {
+            get { return ServiceLocator.Current.GetInstance<ISoMachineBasicContext>().CurrentProject.HardwareConfiguration.Plc; }
+        }
+
+        /// <summary>
+        /// A catalogue drop as HardwareConfiguration.DropExtension makes it: the zone's list index,
+        /// plus one for an insert zone (the zone after the controller has no module: -1).
+        /// </summary>
+        private void DropFromCatalogue(string reference, int zoneIndex)
+        {
+            _hardware.DraggedDevice = new ModuleExtensionObject { Reference = reference };
+            _hardware.DragOverPosition = zoneIndex;
+            _hardware.DragOverPosition += 1;
+            _hardware.AddExtensionCommandExecute();
+        }
+
+        [Fact]
+        public void Job1_DropsOnTheGapAfterTheControllerAndAModuleMovedRightwardReplaceWhereTheViewSays()
+        {
+            DropFromCatalogue("JM-X8DI", -1);
+            DropFromCatalogue("JM-X8DO", 1);
+            DropFromCatalogue("JM-X4AI", -1);
+            Assert.Equal(new[] { "JM-X4AI", "JM-X8DI", "JM-X8DO" }, Plc.Extensions.Select(e => e.Reference));
+
+            // JM-X4AI (index 1) dragged onto JM-X8DO (index 3): the view looks one left.
+            var moved = Plc.Extensions[0];
+            _hardware.SelectedIndex = 1;
+            _hardware.DraggedDevice = moved;
+            _hardware.DragOverPosition = 3;
+            _hardware.DragOverPosition -= 1;
+            _hardware.ReplaceExpansion(true, (ModuleExtensionObject)_hardware.ModuleDeviceViewModels[_hardware.DragOverPosition].DeviceObject);
+            Assert.Equal(new[] { "JM-X8DI", "JM-X4AI" }, Plc.Extensions.Select(e => e.Reference));
+            Assert.Equal("%IW2.0", moved.AnalogInputs[0].Address);
+        }
+
+        [Fact]
+        public void Job2_TreeSelectionIsPublishedForTheEditorAndARenameReachesTheDevice()
+        {
+            var tree = new ModuleHardwareTreePresenter();
+            DropFromCatalogue("JM-X8DI", -1);
+            var module = Plc.Extensions[0];
+            var node = tree.HardwareTreeViewModel.AllNodes.Single(n => n.Type == ModuleHardwareTreeItemType.Power && n.HardwareDeviceViewModel.DeviceObject == module);
+            CurrentConfigurationItemChangeEventArgs published = null;
+            Action<CurrentConfigurationItemChangeEventArgs> listener = args => published = args;
+            PresenterHelper.Suscribe<CurrentConfigurationItemChangeEvent, CurrentConfigurationItemChangeEventArgs>(listener, ThreadOption.PublisherThread);
+
+            // As ModuleHardwareTree.TreeViewSelectedItemChanged does.
+            tree.HardwareTreeViewModel.SelectedItem = node;
+            tree.PublishSelectionChange();
+            Assert.Same(module, published.Device);
+            Assert.Equal(ModuleHardwareTreeItemType.Power, published.Type);
+            Assert.True(published.DoRefreshModuleEditor);
+
+            tree.RenameDeviceCommand.Execute(null);
+            Assert.True(node.IsInEditMode);
+            tree.EndRename("Tank level");
+            Assert.Equal("Tank level", module.Name);
+
+            // The tree is built again on a configuration change: the selection follows the module.
+            DropFromCatalogue("JM-X8DO", 1);
+            Assert.Contains(tree.HardwareTreeViewModel.SelectedItem, tree.HardwareTreeViewModel.AllNodes);
+            Assert.Equal("Tank level", tree.HardwareTreeViewModel.SelectedItem.Name);
+            tree.Dispose();
+            GC.KeepAlive(listener);
+        }
+
+        [Fact]
+        public void Job3_CatalogueListsTheDevicesAndItsDragCarriesTheReferenceTheConfigurationAdds()
+        {
+            var catalogue = new ModuleCatalogController();
+            var item = catalogue.Items.Single(i => i.Reference == "JM-X2AO");
+            var dragged = catalogue.CreateDraggedObject(item);
+            DropFromCatalogue(dragged.Value, -1);
+            Assert.Equal("JM-X2AO", Plc.Extensions.Single().Reference);
+            Assert.Contains(catalogue.Items, i => i.Family == "Cpu");
+            catalogue.Dispose();
+        }
+
+        [Fact]
+        public void Job4_DeviceInformationAndTheInputGridsFieldsReachTheController()
+        {
+            var device = new DeviceController(_hardware.PlcViewModel, null, ConfigurationViewType.DeviceStartupView);
+            Assert.Equal("24 DI, 16 DO, 2 AI", device.IoSummary);
+
+            var inputs = new DiscretInputController(Plc.Cpu);
+            inputs.SelectedDataObjectVm = inputs.Items[2];
+            inputs.SelectedDataObjectVm.DIFiltering = InputFilterEnum.Filter12ms;
+            inputs.SelectedDataObjectVm.DILatch = true;
+            Assert.True(inputs.ApplyAllCommandCanExecute());
+            inputs.ApplyAllCommandExecute();
+            Assert.Equal(InputFilterEnum.Filter12ms, Plc.Cpu.DigitalInputs[2].Filter);
+            Assert.True(Plc.Cpu.DigitalInputs[2].Latch);
+        }
+
+        [Fact]
+        public void Job5_CounterAndPulseGeneratorApplyToTheController()
+        {
+            var hsc = new HighSpeedCounterController(Plc.Cpu);
+            hsc.Items[0].Type = HscViewModelTypeEnum.SINGLE;
+            hsc.ApplyAllCommandExecute();
+            Assert.Equal(HscViewModelTypeEnum.SINGLE, Plc.Cpu.HighSpeedCounters[0].Type);
+
+            var pto = new PulseTrainOutputController(Plc.Cpu);
+            pto.Items[0].Type = PtoTypeEnum.PWM;
+            pto.Items[0].Frequency = 1000;
+            pto.ApplyAllCommandExecute();
+            Assert.Equal(PtoTypeEnum.PWM, Plc.Cpu.PulseTrainOutputs[0].Type);
+        }
+
+        [Fact]
+        public void Job6_AScannedDeviceAddedFromThePageIsEditedAgainAndKeepsItsChannels()
+        {
+            var line = new SerialLineController(true, Plc, Plc.Cpu, Plc.SerialLineConfiguration, 1, Protocol.ModbusSerialLineIO);
+            var scanner = (SerialLineProtocolIoScannerViewModel)line.SerialLineConfiguration;
+            scanner.AddDeviceCommand.Execute(null);
+            line.ApplyCommandExecute();
+
+            // Opened again from the tree (protocol None: the line's own), then edited.
+            line = new SerialLineController(true, Plc, Plc.Cpu, Plc.SerialLineConfiguration, 1, Protocol.None);
+            var device = ((SerialLineProtocolIoScannerViewModel)line.SerialLineConfiguration).Devices.Single();
+            device.SlaveAddress = 7;
+            Assert.True(line.ApplyCommandCanExecute());
+            line.ApplyCommandExecute();
+            var channels = device.ChannelsAssistantViewModel;
+            channels.ViewModelBase = (IoScannerChannelsAssistantViewModel)channels.Clone();
+            channels.AddChannel("Speed").ChannelAdvancedAssistantViewModel.ReadLength = 2;
+            Assert.True(line.ApplyCommandCanExecute());
+            line.ApplyCommandExecute();
+
+            var stored = Plc.SerialLineConfiguration.Devices.Single();
+            Assert.Equal(7, stored.SlaveAddress);
+            Assert.Equal(2, new IoScannerDeviceViewModel(stored).ChannelsAssistantViewModel.Channels.Single().ChannelAdvancedAssistantViewModel.ReadLength);
+        }
+
+        [Fact]
+        public void Job7_ARemoteServersAddressEditedAgainEnablesApplyAndIsStored()
+        {
+            var modbus = new EthernetController(Plc.Cpu.EthernetConfiguration.ModbusTcpSlave);
+            var servers = (ModbusViewModel)modbus.ViewModel;
+            servers.AddRemoteServerCommand.Execute(null);
+            servers.RemoteServers[0].IpAddress = "10.0.0.20";
+            modbus.ApplyCommandExecute();
+
+            modbus = new EthernetController(Plc.Cpu.EthernetConfiguration.ModbusTcpSlave);
+            ((ModbusViewModel)modbus.ViewModel).RemoteServers[0].IpAddress = "10.0.0.21";
+            Assert.True(modbus.ApplyCommandCanExecute());
+            modbus.ApplyCommandExecute();
+            Assert.Equal("10.0.0.21", Plc.Cpu.EthernetConfiguration.ModbusTcpSlave.RemoteServers.Single().IpAddress);
+        }
+
+        [Fact]
+        public void Job8_ConsumptionPanelFollowsTheConfigurationAndErrorsAreShown()
+        {
+            var consumption = new ConsumptionController(_hardware.PlcViewModel.LocalIoBusConsumption);
+            var errors = new ErrorsController(_hardware.PlcViewModel);
+            Assert.False(errors.IsTitlePresent);
+            DropFromCatalogue("JM-XPS", -1);
+            DropFromCatalogue("JM-X2AO", 1);
+            Assert.Equal(10, consumption.IoBusConsumption.Power5VTotalConsumption);
+            Assert.Equal(45, consumption.IoBusConsumption.ExpanderPower5VTotalConsumption);
+            Assert.Equal(240, consumption.IoBusConsumption.ExpanderPower24VCapacities);
+
+            for (int i = 0; i < 4; i++)
+            {
+                DropFromCatalogue("JM-X2AO", 1);
+            }
+            Assert.True(consumption.IsOverloaded);
+            Assert.True(errors.IsTitlePresent);
+            Assert.Contains(errors.ErrorDisplay, e => e.Message.Contains("expander") && e.Message.Contains("24 V"));
+            consumption.UnsubscribeEvent();
+            errors.UnsubscribeEvent();
+        }
+    }
+}
