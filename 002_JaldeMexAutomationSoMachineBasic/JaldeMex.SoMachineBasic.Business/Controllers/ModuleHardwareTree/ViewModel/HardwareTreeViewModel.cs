@@ -94,8 +94,9 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleHardware
         }
 
         /// <summary>
-        /// Rebuilds the serial line nodes and their devices: port 1, then port 2, the controller's
-        /// second line or else the first cartridge line (the two ports the editor opens).
+        /// Rebuilds the serial line nodes with their protocol and devices: port 1, then port 2, the
+        /// controller's second line or else the first cartridge line (the two ports the editor
+        /// opens).
         /// </summary>
         public void ReloadSerialLineTreeView(bool keepSelection)
         {
@@ -118,6 +119,13 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleHardware
                     continue;
                 }
                 var node = new HardwareTreeItemViewModel("SL" + port, ModuleHardwareTreeItemType.SerialLine, Plc.Cpu, port, line);
+                if (line.Protocol == Protocol.ModbusSerialLineIO || line.Protocol == Protocol.Ascii || line.Protocol == Protocol.ModbusSerialLineSlave)
+                {
+                    // The line's protocol, whose node opens the protocol's settings.
+                    var protocolType = line.Protocol == Protocol.ModbusSerialLineIO ? ModuleHardwareTreeItemType.ModbusSerialIoManager
+                        : line.Protocol == Protocol.Ascii ? ModuleHardwareTreeItemType.AsciiManager : ModuleHardwareTreeItemType.ModbusSerialSlave;
+                    node.Children.Add(new HardwareTreeItemViewModel(line.Protocol.ToString(), protocolType, Plc.Cpu, port, line));
+                }
                 foreach (var device in line.Devices)
                 {
                     node.Children.Add(new HardwareTreeItemViewModel(device.Name, ModuleHardwareTreeItemType.SerialLineDeviceSlave, Plc.Cpu, port, line) { SelectedModbusIOScannerDevice = device });
