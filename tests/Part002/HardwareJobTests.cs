@@ -96,9 +96,14 @@ namespace Tests.Part002
             Assert.Equal(ModuleHardwareTreeItemType.Power, published.Type);
             Assert.True(published.DoRefreshModuleEditor);
 
+            // While the name is typed, the hardware view is told so (its Delete key waits).
+            var commands = new System.Collections.Generic.List<RequestedCommand>();
+            Action<HardwareTreeViewCommandEventArgs> commandListener = args => commands.Add(args.RequestedCommand);
+            PresenterHelper.Suscribe<HardwareTreeViewCommandEvent, HardwareTreeViewCommandEventArgs>(commandListener, ThreadOption.PublisherThread);
             tree.RenameDeviceCommand.Execute(null);
             Assert.True(node.IsInEditMode);
             tree.EndRename("Tank level");
+            Assert.Equal(new[] { RequestedCommand.RenameDevice, RequestedCommand.Cancel }, commands.ToArray());
             Assert.Equal("Tank level", module.Name);
 
             // The tree is built again on a configuration change: the selection follows the module.
@@ -107,6 +112,7 @@ namespace Tests.Part002
             Assert.Equal("Tank level", tree.HardwareTreeViewModel.SelectedItem.Name);
             tree.Dispose();
             GC.KeepAlive(listener);
+            GC.KeepAlive(commandListener);
         }
 
         [Fact]

@@ -38,23 +38,22 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleHardware
         public void RenameDeviceExecute()
         {
             HardwareTreeViewModel.SelectedItem.IsInEditMode = true;
+            HardwareTreeViewModel.RaiseRenamed(true);
         }
 
         /// <summary>
-        /// Ends the renaming of the selected device: an empty name cancels it.
+        /// Ends the renaming of the selected device: an empty name leaves the name as it was.
         /// </summary>
         public void EndRename(string newName)
         {
             var item = HardwareTreeViewModel.SelectedItem;
             item.IsInEditMode = false;
-            if (string.IsNullOrWhiteSpace(newName))
+            if (!string.IsNullOrWhiteSpace(newName))
             {
-                HardwareTreeViewModel.RaiseRenamed(false);
-                return;
+                item.Name = newName.Trim();
+                item.HardwareDeviceViewModel.DeviceObject.Name = item.Name;
             }
-            item.Name = newName.Trim();
-            item.HardwareDeviceViewModel.DeviceObject.Name = item.Name;
-            HardwareTreeViewModel.RaiseRenamed(true);
+            HardwareTreeViewModel.RaiseRenamed(false);
         }
 
         /// <summary>

@@ -48,7 +48,8 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleHardware
         }
 
         /// <summary>
-        /// Tells the listeners that a renaming ended: "IsRenamed" or "IsNotRenamed".
+        /// Tells the listeners that a node is being renamed ("IsRenamed") or no longer is
+        /// ("IsNotRenamed"), so that keys typed in the name are not taken as commands meanwhile.
         /// </summary>
         public void RaiseRenamed(bool renamed)
         {
