@@ -6,6 +6,7 @@ using System.Linq;
 using System.Text.RegularExpressions;
 using System.Threading;
 using JaldeMex.Automation.SoMachineBasic.Business.Controllers;
+using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramTree;
 using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramWorkspace;
 using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramWorkspace.Ladder;
 using JaldeMex.Automation.SoMachineBasic.Business.ProgramValidation;
@@ -19,6 +20,7 @@ using JaldeMex.Automation.SoMachineBasic.Common.CommonCore.ManagementLevel;
 using JaldeMex.Automation.SoMachineBasic.Common.CommonCore.UndoRedo;
 using JaldeMex.Automation.SoMachineBasic.Common.CommonCore.UserNotification;
 using JaldeMex.Automation.SoMachineBasic.Entities;
+using JaldeMex.Automation.SoMachineBasic.Entities.Program.Pou;
 using JaldeMex.Automation.SoMachineBasic.Start;
 using JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.Events.Properties;
 using JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.ModuleProperties;
@@ -87,6 +89,24 @@ namespace Tests.Part002
             WaitFor(() => workspace.SelectedPropertiesTreeItemType == PropertiesTreeItemType.ApplicationProtection);
             Assert.Same(workspace.ApplicationProtectionViewModel, workspace.CurrentPropertiesViewModel);
             GC.KeepAlive(tree);
+        }
+
+        [Fact]
+        public void Job36_LoadingAProjectClearsTheProgramTreesSelectionAndUndoHistory()
+        {
+            StartServices.Register(() => new ProgramWorkspaceController());
+            StartProject.CreateNew(StartProject.DefaultReference);
+            var workspace = ServiceLocator.Current.GetInstance<IProgramWorkspaceController>();
+            var tree = new ProgramTreeController();
+            workspace.AddNewMastPou(LanguageType.IlLadder, -1);
+            Assert.NotNull(workspace.SelectedPouController);
+            Assert.True(tree.TransactionManager.CanUndo);
+
+            SoMachineBasicContext.Instance.CurrentProject.Load(new ProjectDescriptor(), string.Empty);
+
+            Assert.Null(workspace.SelectedPouController);
+            Assert.False(tree.TransactionManager.CanUndo);
+            StartProject.CreateNew(StartProject.DefaultReference);
         }
 
         /// <summary>The names of the services that part 002's code resolves through the locator.</summary>

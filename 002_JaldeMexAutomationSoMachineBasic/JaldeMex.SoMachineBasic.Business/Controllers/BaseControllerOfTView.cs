@@ -7,7 +7,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers
     /// <summary>
     /// Base of the module controllers: the view they drive, the application context, change
     /// notification for the presenters bound to them and the loading of a project into the
-    /// current project.
+    /// current project (ProjectDescriptor.Load).
     /// </summary>
     public class BaseController<TView> : INotifyPropertyChanged where TView : class
     {
@@ -23,8 +23,8 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers
             {
                 return;
             }
-            CurrentProject.NewProjectLoading += (s, e) => OnCurrentProjectLoading(s, e);
-            CurrentProject.NewProjectLoaded += (s, e) => OnCurrentProjectLoaded(s, e);
+            CurrentProject.NewProjectLoading += OnCurrentProjectLoading;
+            CurrentProject.NewProjectLoaded += OnCurrentProjectLoaded;
         }
 
         public event PropertyChangedEventHandler PropertyChanged;
@@ -49,9 +49,19 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers
 
         protected virtual void OnCurrentProjectLoaded(object sender, ProjectLoadedEventArgs args)
         {
+            RaisePropertyChanged("CurrentProject");
         }
 
-        protected void RaisePropertyChanged(string propertyName)
+        /// <summary>
+        /// A project reloaded into the current project; args.GoCpuView sends the hardware view
+        /// back to the controller.
+        /// </summary>
+        protected virtual void OnCurrentProjectReloaded(object sender, ProjectLoadedEventArgs args)
+        {
+            RaisePropertyChanged("CurrentProject");
+        }
+
+        public void RaisePropertyChanged(string propertyName)
         {
             OnPropertyChanged(new PropertyChangedEventArgs(propertyName));
         }
@@ -63,6 +73,19 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers
             {
                 handler(this, e);
             }
+        }
+
+        /// <summary>
+        /// Stops following the project loading events.
+        /// </summary>
+        public virtual void Dispose()
+        {
+            if (CurrentProject == null)
+            {
+                return;
+            }
+            CurrentProject.NewProjectLoading -= OnCurrentProjectLoading;
+            CurrentProject.NewProjectLoaded -= OnCurrentProjectLoaded;
         }
     }
 }

@@ -22,7 +22,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleEditor
     /// (CatalogueReference); the selection is a bus position (0 controller, 1.. expansions), 100
     /// or 200 for the cartridge slots, -1 for the PLC and -2 for a bus coupler.
     /// </summary>
-    public class HardwareConfigurationController : BaseController
+    public class HardwareConfigurationController : BaseController<IModuleEditorView>
     {
         public const double MinimumZoom = 0.5;
         public const double MaximumZoom = 2.0;
@@ -47,8 +47,6 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleEditor
         {
             get { return ServiceLocator.Current.GetInstance<ICatalogueService>(); }
         }
-
-        public IModuleEditorView AttachedView { get; set; }
 
         public PlcEntity PlcEntity
         {
@@ -138,11 +136,6 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleEditor
                 _selectedDeviceEntityViewModel = value;
                 RaisePropertyChanged("SelectedDeviceEntityViewModel");
             }
-        }
-
-        public IApplicationContext ApplicationContext
-        {
-            get { return Context.ApplicationContext; }
         }
 
         /// <summary>

@@ -3,7 +3,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleEditor
     /// <summary>
     /// The configuration editor: the panel it shows and the view it asks the user through.
     /// </summary>
-    public class ModuleEditorController : BaseController
+    public class ModuleEditorController : BaseController<IModuleEditorView>
     {
         private ConfigurationViewType _currentConfigurationType;
 
@@ -19,7 +19,5 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleEditor
                 }
             }
         }
-
-        public IModuleEditorView AttachedView { get; set; }
     }
 }

@@ -1,4 +1,5 @@
 using System;
+using JaldeMex.Automation.SoMachineBasic.Business.Controllers.CommonView;
 using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleHardwareTree.ViewModel;
 using JaldeMex.Automation.SoMachineBasic.Business.Services;
 using JaldeMex.Automation.SoMachineBasic.Entities.Events;
@@ -10,7 +11,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleHardware
     /// The hardware tree of the open project, rebuilt when the configuration changes; renaming of
     /// devices.
     /// </summary>
-    public class ModuleHardwareTreeController : BaseController
+    public class ModuleHardwareTreeController : BaseController<ICommonView>
     {
         public ModuleHardwareTreeController()
         {

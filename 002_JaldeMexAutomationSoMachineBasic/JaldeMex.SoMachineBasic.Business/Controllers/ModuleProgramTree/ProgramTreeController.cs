@@ -39,6 +39,8 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramT
             Context = context;
             TransactionManager = transactionManager;
             ProgramController = programController;
+            CurrentProject.NewProjectLoading += OnCurrentProjectLoading;
+            CurrentProject.NewProjectLoaded += OnCurrentProjectLoaded;
         }
 
         public event PropertyChangedEventHandler PropertyChanged;
