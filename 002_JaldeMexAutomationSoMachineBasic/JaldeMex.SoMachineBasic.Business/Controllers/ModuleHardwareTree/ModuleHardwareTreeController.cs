@@ -38,6 +38,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleHardware
         public void RenameDeviceExecute()
         {
             HardwareTreeViewModel.SelectedItem.IsInEditMode = true;
+            HardwareTreeViewModel.RaiseRenamed(true);
         }
 
         /// <summary>
@@ -47,14 +48,13 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleHardware
         {
             var item = HardwareTreeViewModel.SelectedItem;
             item.IsInEditMode = false;
+            HardwareTreeViewModel.RaiseRenamed(false);
             if (string.IsNullOrWhiteSpace(newName))
             {
-                HardwareTreeViewModel.RaiseRenamed(false);
                 return;
             }
             item.Name = newName.Trim();
             item.HardwareDeviceViewModel.DeviceObject.Name = item.Name;
-            HardwareTreeViewModel.RaiseRenamed(true);
         }
 
         /// <summary>

@@ -48,7 +48,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleHardware
         }
 
         /// <summary>
-        /// Tells the listeners that a renaming ended: "IsRenamed" or "IsNotRenamed".
+        /// Tells the listeners that a renaming starts ("IsRenamed") or ends ("IsNotRenamed").
         /// </summary>
         public void RaiseRenamed(bool renamed)
         {

@@ -9,6 +9,15 @@ namespace JaldeMex.Automation.SoMachineBasic.UI.Presenters.Events.HardwareTree
     /// </summary>
     public class CurrentConfigurationItemChangeEventArgs
     {
+        /// <summary>
+        /// The editor shows the item's panel unless the publisher says otherwise: the hardware
+        /// view's selections and double-clicks open their page.
+        /// </summary>
+        public CurrentConfigurationItemChangeEventArgs()
+        {
+            DoRefreshModuleEditor = true;
+        }
+
         public object Sender { get; set; }
 
         public DeviceObject Device { get; set; }

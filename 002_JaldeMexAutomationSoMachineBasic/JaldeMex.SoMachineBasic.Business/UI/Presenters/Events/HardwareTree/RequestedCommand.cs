@@ -6,14 +6,9 @@ namespace JaldeMex.Automation.SoMachineBasic.UI.Presenters.Events.HardwareTree
     public enum RequestedCommand
     {
         Apply,
-        Cancel,
         Compile,
         CopyCommand,
         PasteCommand,
-        CopyConfiguration,
-        PasteConfiguration,
-        RemoveDevice,
-        RenameDevice,
         HardwareRenaming,
         HardwareRenamingCanceled,
         HardwareDeletion,
@@ -21,9 +16,16 @@ namespace JaldeMex.Automation.SoMachineBasic.UI.Presenters.Events.HardwareTree
         RefreshModbus,
         SelectElement,
         SelectRoot,
-        SelectRemoteServer,
-        DeselectRemoteServer,
-        SetSelectedDevice,
-        SetSelectedProtocol
+
+        // The names the tree and the panels publish, as their readers test them.
+        RemoveDevice = HardwareDeletion,
+        CopyConfiguration = CopyCommand,
+        PasteConfiguration = PasteCommand,
+        RenameDevice = HardwareRenaming,
+        Cancel = HardwareRenamingCanceled,
+        SetSelectedDevice = SelectElement,
+        SelectRemoteServer = SelectElement,
+        SetSelectedProtocol = SelectRoot,
+        DeselectRemoteServer = SelectRoot
     }
 }
