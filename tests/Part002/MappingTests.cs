@@ -45,7 +45,7 @@ namespace Tests.Part002
         {
             var software = _context.CurrentProject.SoftwareConfiguration;
             _controller.MemoryAllocation.Allocate(new[] { "%M4", "%TM1.Q", "%MW3" });
-            Show(ProgramTreeItemType.MemoryBit);
+            Show(ProgramTreeItemType.Bit);
 
             Assert.Equal(new[] { "%M0", "%M1", "%M2", "%M3", "%M4" }, _controller.AllDataObjectsVm.Select(r => r.BaseObject.Address));
             Assert.Equal(2, software.Timers.Count);
@@ -62,7 +62,7 @@ namespace Tests.Part002
         [Fact]
         public void AnIoObjectSymbolIsAppliedOnlyWhenItIsAValidUnusedIdentifier()
         {
-            Show(ProgramTreeItemType.IoScanningDigitalInputNode);
+            Show(ProgramTreeItemType.DigitalInput);
             var row = (PlcObjectViewModel)_controller.SelectedDataObjectVm;
             Assert.Equal("%I0.0", row.Address);
 
@@ -83,7 +83,7 @@ namespace Tests.Part002
             ethernet.EthernetIpEntity.Enabled = true;
             ethernet.EthernetIpEntity.OutputAssemblySize = 3;
             _context.CurrentProject.HardwareConfiguration.Plc.Cpu.EthernetConfiguration = ethernet;
-            Show(ProgramTreeItemType.InputWordE);
+            Show(ProgramTreeItemType.OutputAssemblySection);
             Assert.Equal(new[] { "%IWE0", "%IWE1", "%IWE2" }, _controller.AllDataObjectsVm.Select(r => r.BaseObject.Address));
 
             var row = (NetworkWordViewModel)_controller.AllDataObjectsVm[2];
@@ -93,11 +93,11 @@ namespace Tests.Part002
             Apply(true);
 
             ethernet.EthernetIpEntity.OutputAssemblySize = 1;
-            Show(ProgramTreeItemType.InputWordE);
+            Show(ProgramTreeItemType.OutputAssemblySection);
             Assert.Equal(new[] { "%IWE0", "%IWE2" }, _controller.AllDataObjectsVm.Select(r => r.BaseObject.Address));
             Assert.False(_controller.AllDataObjectsVm[1].BaseObject.IsAllocated);
 
-            Show(ProgramTreeItemType.OutputWordE);
+            Show(ProgramTreeItemType.InputAssemblySection);
             var sent = (NetworkWordViewModel)_controller.AllDataObjectsVm[0];
             Assert.False(sent.HasFallback);
             sent.FallbackValue = 1;
@@ -108,7 +108,7 @@ namespace Tests.Part002
         public void ATimersPresetAndBaseAreValidatedThenAppliedOrCancelled()
         {
             _controller.MemoryAllocation.Allocate(new[] { "%TM2" });
-            Show(ProgramTreeItemType.TimersConfiguration);
+            Show(ProgramTreeItemType.Timer);
             var timer = (TimerViewModel)_controller.AllDataObjectsVm[2];
 
             timer.Preset = 40000;
@@ -160,7 +160,7 @@ namespace Tests.Part002
             _context.CurrentProject.ManagementLevel = ManagementLevel.DigitalIOLevel;
             Assert.True(_controller.CanSendConfigurationModificationOnline());
 
-            Show(ProgramTreeItemType.DrumConfiguration);
+            Show(ProgramTreeItemType.Drum);
             var drum = (DrumViewModel)_controller.AllDataObjectsVm[1];
             drum.NumberOfSteps = 9;
             Assert.False(drum.IsValid);
@@ -177,7 +177,7 @@ namespace Tests.Part002
         public void AnEnabledScheduleBlockNeedsRealDatesADayAndAnOutputBit()
         {
             _controller.MemoryAllocation.Allocate(new[] { "%SCH0" });
-            Show(ProgramTreeItemType.Scheduler);
+            Show(ProgramTreeItemType.ScheduleBlock);
             var block = (ScheduleBlockViewModel)_controller.SelectedDataObjectVm;
             block.Enabled = true;
             block.StartMonth = 2;
@@ -209,7 +209,7 @@ namespace Tests.Part002
         public void ATimersConfigurationIsCopiedToTheSelectedTimersAsEdits()
         {
             _controller.MemoryAllocation.Allocate(new[] { "%TM3", "%C0" });
-            Show(ProgramTreeItemType.TimersConfiguration);
+            Show(ProgramTreeItemType.Timer);
             var rows = _controller.AllDataObjectsVm.Cast<TimerViewModel>().ToList();
             rows[1].Preset = 25;
             rows[1].Type = TimerType.TP;
@@ -242,7 +242,7 @@ namespace Tests.Part002
             blocks.Add(new ReadVarBasic(0));
             blocks.Add(new WriteVarBasic(0));
             blocks.Add(new ReadVarBasic(1));
-            Show(ProgramTreeItemType.ReadVarBasic);
+            Show(ProgramTreeItemType.ReadVarBasicConfiguration);
             Assert.Equal(new[] { "%READ_VAR0", "%READ_VAR1" }, _controller.AllDataObjectsVm.Select(r => r.BaseObject.Address));
 
             var row = (VarBasicViewModel)_controller.AllDataObjectsVm[0];

@@ -37,7 +37,7 @@ namespace Tests.Part002
             _context.CurrentProject.SoftwareConfiguration.Timers.Add(new TimerTM(0));
             _context.CurrentProject.SoftwareConfiguration.FunctionBlocks.Add(_block);
             _controller = new ProgramWorkspaceController(_context, new TransactionManager());
-            _controller.SelectedProgramTreeItemType = ProgramTreeItemType.DataLoggingBlock;
+            _controller.SelectedProgramTreeItemType = ProgramTreeItemType.DataLogging;
             _controller.UpdateSelectedMappingType();
             _controller.UpdateDataObjectsViewModel();
         }
@@ -93,7 +93,7 @@ namespace Tests.Part002
             var software = _context.CurrentProject.SoftwareConfiguration;
             software.ConstantWords.Add(new ConstantWord { Address = "%KW0", Value = "0" });
             software.ConstantDoubleWords.Add(new ConstantWord { Address = "%KD0", Value = "0" });
-            _controller.SelectedProgramTreeItemType = ProgramTreeItemType.ConstantWords;
+            _controller.SelectedProgramTreeItemType = ProgramTreeItemType.Constant;
             _controller.UpdateSelectedMappingType();
             _controller.UpdateDataObjectsViewModel();
             var row = (ConstantWordViewModel)_controller.SelectedDataObjectVm;

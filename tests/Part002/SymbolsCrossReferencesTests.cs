@@ -122,7 +122,7 @@ namespace Tests.Part002
             var found = Assert.Single(crossReferences.SearchResults);
             Assert.Equal("Main", found.PouName);
             Assert.Equal("%I0.0", found.BaseObjectAddress);
-            Assert.Equal(ProgramTreeItemType.IoScanningDigitalInputNode, found.TreeItemType);
+            Assert.Equal(ProgramTreeItemType.DigitalInput, found.TreeItemType);
 
             crossReferences.SearchInComments = true;
             crossReferences.SearchReferences("motor");

@@ -152,18 +152,16 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramW
             IEnumerable<IDataConfigurationViewModel> rows;
             switch (SelectedMappingType)
             {
-                case ProgramTreeItemType.MemoryBit:
-                case ProgramTreeItemType.MemoryBitObject:
+                case ProgramTreeItemType.Bit:
                     rows = software.MemoryBits.Select(o => Row(new PlcObjectViewModel(o)));
                     break;
-                case ProgramTreeItemType.GrafcetStep:
+                case ProgramTreeItemType.GrafcetStepsSection:
                     rows = software.GrafcetSteps.Select(o => Row(new PlcObjectViewModel(o)));
                     break;
                 case ProgramTreeItemType.SystemBit:
-                case ProgramTreeItemType.SystemBitObject:
                     rows = software.SystemBits.Select(o => Row(new PlcObjectViewModel(o)));
                     break;
-                case ProgramTreeItemType.ConstantWords:
+                case ProgramTreeItemType.Constant:
                     var constants = SelectedMemoryType == MemoryTypeEnum.ConstantDoubleWords ? software.ConstantDoubleWords
                         : SelectedMemoryType == MemoryTypeEnum.ConstantMemoryFloats ? software.ConstantMemoryFloats
                         : software.ConstantWords;
@@ -176,42 +174,41 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramW
                 case ProgramTreeItemType.Counter:
                     rows = software.Counters.Select(o => Row(new CounterViewModel(o)));
                     break;
-                case ProgramTreeItemType.IoScanningDigitalInputNode:
+                case ProgramTreeItemType.DigitalInput:
                     rows = Devices(cpu).SelectMany(d => d.DigitalInputs).Select(o => Row(new PlcObjectViewModel(o)));
                     break;
-                case ProgramTreeItemType.IoScanningDigitalOutputNode:
+                case ProgramTreeItemType.DigitalOutput:
                     rows = Devices(cpu).SelectMany(d => d.DigitalOutputs).Select(o => Row(new PlcObjectViewModel(o)));
                     break;
-                case ProgramTreeItemType.IoScanningAnalogInputNode:
+                case ProgramTreeItemType.AnalogInput:
                     rows = Devices(cpu).SelectMany(d => d.AnalogInputs).Select(o => Row(new PlcObjectViewModel(o)));
                     break;
-                case ProgramTreeItemType.IoScanningAnalogOutputNode:
+                case ProgramTreeItemType.AnalogOutput:
                     rows = Devices(cpu).SelectMany(d => d.AnalogOutputs).Select(o => Row(new PlcObjectViewModel(o)));
                     break;
                 case ProgramTreeItemType.Drum:
-                case ProgramTreeItemType.DrumConfiguration:
                     rows = software.Drums.Select(o => Row(new DrumViewModel(o)));
                     break;
                 case ProgramTreeItemType.Pid:
                     rows = software.Pids.Select(o => Row(new PidViewModel(o)));
                     break;
-                case ProgramTreeItemType.Scheduler:
+                case ProgramTreeItemType.ScheduleBlock:
                     rows = software.ScheduleBlocks.Select(o => Row(new ScheduleBlockViewModel(o)));
                     break;
                 case ProgramTreeItemType.InputWordM:
-                case ProgramTreeItemType.InputRegister:
+                case ProgramTreeItemType.InputRegisterSection:
                     rows = NetworkRows("%IWM");
                     break;
                 case ProgramTreeItemType.OutputWordM:
-                case ProgramTreeItemType.HoldingRegister:
+                case ProgramTreeItemType.OutputRegisterSection:
                     rows = NetworkRows("%QWM");
                     break;
                 case ProgramTreeItemType.InputWordE:
-                case ProgramTreeItemType.OutputAssemblyObject:
+                case ProgramTreeItemType.OutputAssemblySection:
                     rows = NetworkRows("%IWE");
                     break;
                 case ProgramTreeItemType.OutputWordE:
-                case ProgramTreeItemType.InputAssemblyObject:
+                case ProgramTreeItemType.InputAssemblySection:
                     rows = NetworkRows("%QWE");
                     break;
                 default:

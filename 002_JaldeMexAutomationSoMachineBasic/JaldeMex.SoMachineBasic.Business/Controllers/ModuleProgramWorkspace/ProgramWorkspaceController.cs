@@ -214,7 +214,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramW
         public void OpenPou(PouBase pou)
         {
             SelectedPouController = GetPouController(pou);
-            SelectedProgramTreeItemType = ProgramTreeItemType.Pou;
+            SelectedProgramTreeItemType = ProgramTreeItemType.IlLadderPouItem;
             SelectedProgramTreeItemName = pou.Name;
             DisplayView(WorkspaceViewType.ProgramEditor);
         }
@@ -290,7 +290,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramW
             var software = CurrentProject.SoftwareConfiguration;
             switch (SelectedProgramTreeItemType)
             {
-                case ProgramTreeItemType.MastTask:
+                case ProgramTreeItemType.MasterTask:
                     TasksView.Load(software.MastTask);
                     DisplayView(WorkspaceViewType.TaskMast);
                     break;
@@ -304,10 +304,11 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramW
                 case ProgramTreeItemType.WatchList:
                     DisplayView(WorkspaceViewType.WatchList);
                     break;
-                case ProgramTreeItemType.Pou:
+                case ProgramTreeItemType.IlLadderPouItem:
                 case ProgramTreeItemType.FreePou:
-                case ProgramTreeItemType.IlLadderPouTreeItem:
-                case ProgramTreeItemType.GrafcetPouTreeItem:
+                case ProgramTreeItemType.Grafcet:
+                case ProgramTreeItemType.UserFunctionPouItem:
+                case ProgramTreeItemType.UserFunctionBlockPouItem:
                     var pou = software.Pous.FirstOrDefault(p => p.Name == SelectedProgramTreeItemName);
                     if (pou != null)
                     {

@@ -6,16 +6,18 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramW
     /// </summary>
     public enum TabItemTypeEnum
     {
-        Ide,
-        Application,
         ApplicationTabItem,
-        Toolbox,
         ToolboxTabItem,
-        ProgramTree,
-        ProgramTreeView,
-        PouEditor,
-        DataConfiguration,
         DataDisplayed,
-        DisplayedInGrowl
+        DisplayedInGrowl,
+
+        // The names the tree presenter reads for the two tabs the tree view sets.
+        Ide = ApplicationTabItem,
+        Application = ApplicationTabItem,
+        ProgramTreeView = ApplicationTabItem,
+        PouEditor = ApplicationTabItem,
+        Toolbox = ToolboxTabItem,
+        ProgramTree = ToolboxTabItem,
+        DataConfiguration = ToolboxTabItem
     }
 }
