@@ -166,12 +166,17 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramW
             set { if (_columnCount != value) { _columnCount = value; RaisePropertyChanged("ColumnCount"); } }
         }
 
+        /// <summary>
+        /// The tool of this unit's editor; the one chosen last is the program editor's tool, the
+        /// one the ladder panel places.
+        /// </summary>
         public LadderProgramElement SelectedTool
         {
             get { return _selectedTool; }
             set
             {
                 _selectedTool = value ?? new LadderProgramElement(ProgramElementTypes.None);
+                ProgramEditorContext.SelectedTool = _selectedTool;
                 RaisePropertyChanged("SelectedTool");
                 var handler = SelectedToolChanged;
                 if (handler != null) handler(this, EventArgs.Empty);
