@@ -48,7 +48,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Helpers
             {
                 if (written && string.Equals(plcObject.Address, expression, StringComparison.OrdinalIgnoreCase))
                 {
-                    plcObject.RuntimeValue = value;
+                    plcObject.Value = value;
                 }
 
                 plcObject.ReportValueStatus(value, written);
@@ -91,7 +91,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Helpers
 
             if (plcObject != null && propertyName == "Value")
             {
-                return plcObject.RuntimeValue;
+                return plcObject.Value;
             }
 
             var property = baseObject == null ? null : baseObject.GetType().GetProperty(propertyName);

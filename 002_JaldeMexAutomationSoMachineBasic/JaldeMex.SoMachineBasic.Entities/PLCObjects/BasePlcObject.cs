@@ -15,7 +15,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects
         private bool _isAllocated;
         private string _symbol;
         private string _comment;
-        private string _runtimeValue = string.Empty;
+        private string _value = string.Empty;
 
         /// <summary>
         /// The program elements (rungs, blocks, counters) that use this object.
@@ -113,13 +113,13 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects
         /// <summary>
         /// The last value read from or written to the controller, as text; empty while none.
         /// </summary>
-        public string RuntimeValue
+        public virtual string Value
         {
-            get { return _runtimeValue; }
+            get { return _value; }
             set
             {
-                _runtimeValue = value ?? string.Empty;
-                OnPropertyChanged("RuntimeValue");
+                _value = value ?? string.Empty;
+                OnPropertyChanged("Value");
             }
         }
     }

@@ -34,7 +34,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.IOObjects
 
         public string GetRuntimeValue()
         {
-            return RuntimeValue;
+            return Value;
         }
     }
 }

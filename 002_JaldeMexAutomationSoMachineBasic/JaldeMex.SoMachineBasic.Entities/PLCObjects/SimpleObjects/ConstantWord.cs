@@ -7,7 +7,10 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.SimpleObjects
     {
         private string _value;
 
-        public string Value
+        /// <summary>
+        /// The constant's value, null while it has none.
+        /// </summary>
+        public override string Value
         {
             get { return _value; }
             set

@@ -7,8 +7,6 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.SimpleObjects
     /// </summary>
     public class MemoryBit : BasePlcObject, IWritableValue<bool>
     {
-        private bool _value;
-
         public MemoryBit(int index, bool isSystem = false)
         {
             Index = index;
@@ -26,17 +24,16 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.SimpleObjects
 
         public string GetRuntimeValue()
         {
-            return RuntimeValue;
+            return Value;
         }
 
-        public bool Value
+        /// <summary>
+        /// The object's value (<see cref="BasePlcObject.Value"/>) as a bool.
+        /// </summary>
+        bool IWritableValue<bool>.Value
         {
-            get { return _value; }
-            set
-            {
-                _value = value;
-                OnPropertyChanged("Value");
-            }
+            get { return Value == "1" || string.Equals(Value, bool.TrueString, System.StringComparison.OrdinalIgnoreCase); }
+            set { Value = value ? "1" : "0"; }
         }
     }
 }

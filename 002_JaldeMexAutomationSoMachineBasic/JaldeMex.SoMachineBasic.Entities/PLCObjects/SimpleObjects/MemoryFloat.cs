@@ -7,22 +7,25 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.SimpleObjects
     /// </summary>
     public class MemoryFloat : BasePlcObject, IWritableValue<float>
     {
-        private float _value;
-
         public MemoryFloat(int index)
         {
             Index = index;
             Address = "%MF" + index;
         }
 
-        public float Value
+        /// <summary>
+        /// The object's value (<see cref="BasePlcObject.Value"/>) as a float.
+        /// </summary>
+        float IWritableValue<float>.Value
         {
-            get { return _value; }
-            set
-            {
-                _value = value;
-                OnPropertyChanged("Value");
-            }
+            get { return ToNumber(Value); }
+            set { Value = value.ToString(System.Globalization.CultureInfo.InvariantCulture); }
+        }
+
+        private static float ToNumber(string text)
+        {
+            float number;
+            return float.TryParse(text, System.Globalization.NumberStyles.Any, System.Globalization.CultureInfo.InvariantCulture, out number) ? number : (float)0;
         }
 
         public bool CanWrite
@@ -32,7 +35,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.SimpleObjects
 
         public string GetRuntimeValue()
         {
-            return RuntimeValue;
+            return Value;
         }
     }
 }

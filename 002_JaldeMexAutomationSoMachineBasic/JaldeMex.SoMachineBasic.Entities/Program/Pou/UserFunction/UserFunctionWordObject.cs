@@ -9,18 +9,21 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.Program.Pou.UserFunction
     /// </summary>
     public class UserFunctionWordObject : BasePlcObject, IWritableValue<short>
     {
-        private short _value;
-
         public UserFunctionObjectType Type { get; set; }
 
-        public short Value
+        /// <summary>
+        /// The object's value (<see cref="BasePlcObject.Value"/>) as a short.
+        /// </summary>
+        short IWritableValue<short>.Value
         {
-            get { return _value; }
-            set
-            {
-                _value = value;
-                OnPropertyChanged("Value");
-            }
+            get { return ToNumber(Value); }
+            set { Value = value.ToString(System.Globalization.CultureInfo.InvariantCulture); }
+        }
+
+        private static short ToNumber(string text)
+        {
+            short number;
+            return short.TryParse(text, System.Globalization.NumberStyles.Any, System.Globalization.CultureInfo.InvariantCulture, out number) ? number : (short)0;
         }
 
         /// <summary>An input is written by the block's caller on every cycle, so it is not written online.</summary>
@@ -31,7 +34,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.Program.Pou.UserFunction
 
         public string GetRuntimeValue()
         {
-            return RuntimeValue;
+            return Value;
         }
     }
 }
