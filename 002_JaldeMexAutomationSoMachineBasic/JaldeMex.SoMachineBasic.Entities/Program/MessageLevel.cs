@@ -17,10 +17,12 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.Program
         Error,
         Locked,
         RuntimeError,
-        SourceCodeError,
         ERRORS,
         ERRORS_DIOCT,
         WARNINGS,
-        WARNINGS_DIOCT
+        WARNINGS_DIOCT,
+
+        // The name the program messages view filters the program's errors by.
+        SourceCodeError = ERRORS
     }
 }
