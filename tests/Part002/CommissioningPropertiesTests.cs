@@ -182,7 +182,7 @@ namespace Tests.Part002
 
             properties.ApplyCommandExecute();
 
-            Assert.Equal("Line 4", _context.CurrentProject.GlobalProperties.ProjectInformations.ProjectName);
+            Assert.Equal("Line 4", _context.CurrentProject.Name);
             Assert.Equal("Ann", _context.CurrentProject.GlobalProperties.ProjectInformations.Author);
             Assert.False(properties.ApplyCommandCanExecute());
         }

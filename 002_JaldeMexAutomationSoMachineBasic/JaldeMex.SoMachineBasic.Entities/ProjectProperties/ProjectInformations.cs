@@ -7,8 +7,6 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.ProjectProperties
     /// </summary>
     public class ProjectInformations
     {
-        public string ProjectName { get; set; }
-
         public string Author { get; set; }
 
         public string Company { get; set; }

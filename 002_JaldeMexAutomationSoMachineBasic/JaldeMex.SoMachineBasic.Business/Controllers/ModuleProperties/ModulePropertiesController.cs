@@ -129,6 +129,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProperti
         private void Load()
         {
             GlobalProperties properties = CurrentProject.GlobalProperties;
+            ProjectInformationsViewModel.Project = CurrentProject;
             foreach (PropertiesViewModel page in Pages)
             {
                 page.Load(properties);

@@ -1,4 +1,5 @@
 using System;
+using JaldeMex.Automation.SoMachineBasic.Entities;
 using JaldeMex.Automation.SoMachineBasic.Entities.ProjectProperties;
 
 namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProperties
@@ -39,6 +40,11 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProperti
             }
         }
 
+        /// <summary>
+        /// The project whose name the page shows and sets.
+        /// </summary>
+        public ProjectDescriptor Project { get; set; }
+
         public DateTime CreationDate { get; private set; }
 
         public DateTime LastModificationDate { get; private set; }
@@ -46,7 +52,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProperti
         public override void Load(GlobalProperties properties)
         {
             ProjectInformations informations = properties.ProjectInformations;
-            ProjectName = informations.ProjectName;
+            ProjectName = Project == null ? null : Project.Name;
             Description = informations.Description;
             Version = informations.Version;
             CreationDate = informations.CreationDate;
@@ -58,7 +64,10 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProperti
 
         public void Apply(GlobalProperties properties)
         {
-            properties.ProjectInformations.ProjectName = _projectName;
+            if (Project != null)
+            {
+                Project.Name = _projectName;
+            }
             properties.ProjectInformations.Description = _description;
             properties.ProjectInformations.Version = _version;
         }
