@@ -39,6 +39,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleHardware
         public void RenameDeviceExecute()
         {
             HardwareTreeViewModel.SelectedItem.IsInEditMode = true;
+            HardwareTreeViewModel.RaiseRenamed(true);
         }
 
         /// <summary>
@@ -48,14 +49,13 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleHardware
         {
             var item = HardwareTreeViewModel.SelectedItem;
             item.IsInEditMode = false;
+            HardwareTreeViewModel.RaiseRenamed(false);
             if (string.IsNullOrWhiteSpace(newName))
             {
-                HardwareTreeViewModel.RaiseRenamed(false);
                 return;
             }
             item.Name = newName.Trim();
             item.HardwareDeviceViewModel.DeviceObject.Name = item.Name;
-            HardwareTreeViewModel.RaiseRenamed(true);
         }
 
         /// <summary>
