@@ -55,6 +55,9 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleHardware
             OnPropertyChanged(renamed ? "IsRenamed" : "IsNotRenamed");
         }
 
+        /// <summary>
+        /// Builds the tree again; the selected node is the one that stands for the same item, if any.
+        /// </summary>
         public void Build(PlcEntity plc)
         {
             Updating = true;
@@ -86,11 +89,14 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleHardware
                 ReloadSerialLineTreeView(false);
                 UpdateEthernetModbusNode(false);
             }
+            Reselect(true);
             Updating = false;
         }
 
         /// <summary>
-        /// Rebuilds the serial line nodes (port 1, port 2, cartridge lines) and their devices.
+        /// Rebuilds the serial line nodes with their protocol and devices: port 1, then port 2, the
+        /// controller's second line or else the first cartridge line (the two ports the editor
+        /// opens).
         /// </summary>
         public void ReloadSerialLineTreeView(bool keepSelection)
         {
@@ -108,11 +114,18 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleHardware
                 Plc.Cartridge1 == null ? null : Plc.Cartridge1.AdditionalSerialLineConfiguration,
                 Plc.Cartridge2 == null ? null : Plc.Cartridge2.AdditionalSerialLineConfiguration })
             {
-                if (line == null)
+                if (line == null || port > 2)
                 {
                     continue;
                 }
                 var node = new HardwareTreeItemViewModel("SL" + port, ModuleHardwareTreeItemType.SerialLine, Plc.Cpu, port, line);
+                if (line.Protocol == Protocol.ModbusSerialLineIO || line.Protocol == Protocol.Ascii || line.Protocol == Protocol.ModbusSerialLineSlave)
+                {
+                    // The line's protocol, whose node opens the protocol's settings.
+                    var protocolType = line.Protocol == Protocol.ModbusSerialLineIO ? ModuleHardwareTreeItemType.ModbusSerialIoManager
+                        : line.Protocol == Protocol.Ascii ? ModuleHardwareTreeItemType.AsciiManager : ModuleHardwareTreeItemType.ModbusSerialSlave;
+                    node.Children.Add(new HardwareTreeItemViewModel(line.Protocol.ToString(), protocolType, Plc.Cpu, port, line));
+                }
                 foreach (var device in line.Devices)
                 {
                     node.Children.Add(new HardwareTreeItemViewModel(device.Name, ModuleHardwareTreeItemType.SerialLineDeviceSlave, Plc.Cpu, port, line) { SelectedModbusIOScannerDevice = device });
