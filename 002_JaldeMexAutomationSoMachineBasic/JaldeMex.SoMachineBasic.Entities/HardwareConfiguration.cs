@@ -10,6 +10,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities
         public HardwareConfiguration()
         {
             ControllerReference = string.Empty;
+            MinimumMastTaskPeriod = 2;
             MinimumFastTaskPeriod = 1;
             MaximumTaskPeriod = 255;
             Plc = new PlcEntity();
@@ -21,6 +22,11 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities
         public PlcEntity Plc { get; set; }
 
         public string ControllerReference { get; set; }
+
+        /// <summary>
+        /// Shortest period, in ms, of the master task on this controller when it is periodic.
+        /// </summary>
+        public int MinimumMastTaskPeriod { get; set; }
 
         /// <summary>
         /// Shortest period, in ms, of the fast task on this controller.

@@ -32,7 +32,6 @@ namespace Tests.Part002
             _controller = new IlLadderController(new IlLadderPou { Name = "Main" }, _transactions);
             _controller.AddNewRungCommandExecute();
             _rung = _controller.SelectedRung;
-            RungControllerChanges.TransactionManager = _transactions;
         }
 
         private LadderElementViewModel Place(ProgramElementTypes type, int row, int column, Connections connections)

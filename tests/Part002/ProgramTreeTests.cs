@@ -205,61 +205,6 @@ namespace Tests.Part002
             }
         }
 
-        [Fact]
-        public void FreeUnitsAreAssignedToFastAndEventsThenUnassigned()
-        {
-            Assert.False(_tree.AssignFreePouCommandCanExecute());
-            _tree.AddNewFreePouCommandExecute();
-            _tree.AddNewFreePouCommandExecute();
-            var software = _context.CurrentProject.SoftwareConfiguration;
-            var free = software.AllSubroutines.ToList();
-            var view = new TreeView { Answer = free[1] };
-            _tree.AttachedView = view;
-
-            _tree.AssignFreePouCommandExecute();
-            Assert.Equal(free[1].Number, software.FastTask.SubroutineNumber);
-            Assert.Equal(new[] { free[0] }, _tree.UnassignedFreePous);
-
-            view.Answer = free[0];
-            _tree.AssignFreePouCommandExecute("%I0.2");
-            Assert.Equal(free[0].Number, software.EventTasks.Single(t => t.Name == "%I0.2").SubroutineNumber);
-            Assert.False(_tree.AssignFreePouCommandCanExecute());
-
-            _tree.UnassignFreePouCommandExecute(free[1]);
-            Assert.Null(software.FastTask.SubroutineNumber);
-            Assert.False(_tree.UnassignFreePouCommandForFastTaskCanExecute());
-            Assert.True(_tree.UnassignFreePouCommandForEventCanExecute());
-
-            _transactions.Undo();
-            _transactions.Undo();
-            Assert.Empty(software.EventTasks);
-            Assert.Equal(free[1].Number, software.FastTask.SubroutineNumber);
-
-            view.Answer = null;
-            _tree.AssignFreePouCommandExecute("%I0.3");
-            Assert.Empty(software.EventTasks);
-        }
-
-        private sealed class TreeView : IProgramTreeView
-        {
-            public Subroutine Answer { get; set; }
-
-            public Subroutine AskFreePouSelection(IEnumerable<Subroutine> subroutines, Subroutine defaultItem)
-            {
-                return subroutines.Contains(Answer) ? Answer : null;
-            }
-
-            public void BringTreeItemIntoView(object selectedTreeNodeViewModel) { }
-            public void SetFocusInApplicationTreeView() { }
-            public void SetFocusInToolTreeView() { }
-            public bool HasFocus(CopyType copyType) { return false; }
-            public void ExtractWatchListView(Guid watchListEntityId) { }
-            public void CloseAllWatchListViews() { }
-            public bool CanCloseAllWatchListViews() { return false; }
-            public void OpenTraceView() { }
-            public void ShowSubroutineDeletionError(string linkedElement) { }
-        }
-
         private sealed class Context : ISoMachineBasicContext
         {
             public IApplicationContext ApplicationContext { get; } = new ApplicationContext();

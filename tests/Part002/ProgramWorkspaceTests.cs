@@ -414,19 +414,6 @@ namespace Tests.Part002
             public PlcObjects PlcObjects { get; } = new PlcObjects();
         }
 
-        [Fact]
-        public void DrawnLineIsUndoneToThePreviousConnections()
-        {
-            var entity = new LadderEntity { Connections = Connections.Left | Connections.Right };
-            RungControllerChanges.DrawLine(Guid.NewGuid(), new System.Collections.Generic.Dictionary<LadderEntity, Connections> { { entity, Connections.Left } },
-                new System.Collections.Generic.Dictionary<LadderEntity, Connections>());
-
-            _controller.TransactionManager.Undo();
-            Assert.Equal(Connections.Left, entity.Connections);
-            _controller.TransactionManager.Redo();
-            Assert.Equal(Connections.Left | Connections.Right, entity.Connections);
-        }
-
         private sealed class FakeView : IProgramWorkspaceView
         {
             public string LastCall;

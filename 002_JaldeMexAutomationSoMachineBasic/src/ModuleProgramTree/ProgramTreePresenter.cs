@@ -158,7 +158,11 @@ namespace JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.ModuleProgramTree
                             _selectedApplicationItem.Type == ProgramTreeItemType.FastTask ||
                             _selectedApplicationItem.Type == ProgramTreeItemType.EventTask ||
                             _selectedApplicationItem.Type == ProgramTreeItemType.Pou ||
-                            _selectedApplicationItem.Type == ProgramTreeItemType.StaticPou)
+                            _selectedApplicationItem.Type == ProgramTreeItemType.StaticPou ||
+                            _selectedApplicationItem.Type == ProgramTreeItemType.Grafcet ||
+                            _selectedApplicationItem.Type == ProgramTreeItemType.Step ||
+                            _selectedApplicationItem.Type == ProgramTreeItemType.UserFunctionPouItem ||
+                            _selectedApplicationItem.Type == ProgramTreeItemType.UserFunctionBlockPouItem)
                         {
                             var pouNode = _selectedApplicationItem as PouTreeItemViewModel;
                             // A node with a null Pou does not change the open unit.

@@ -36,5 +36,8 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramW
         InstructionLineViewModel GetInstructionLineViewModel(object source);
 
         void StartIlAnimation(IlAction action);
+
+        /// <summary>Tells the user that a rung label is not valid, or that another rung has it.</summary>
+        void NotifyInvalidLabel(string label, bool alreadyUsed = false);
     }
 }

@@ -13,6 +13,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramW
     public partial class ProgramWorkspaceController
     {
         private string _ladderInController;
+        private int _undoCountAtSend;
         private ConnectionPollingService _connection;
 
         /// <summary>The link to the controller (the application's one unless set).</summary>
@@ -32,7 +33,10 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramW
             }
         }
 
-        /// <summary>The ladder differs from the one the connected controller holds (taken when first asked while connected).</summary>
+        /// <summary>
+        /// The ladder differs from the one the connected controller holds (taken, with the undo
+        /// history's depth, when first asked while connected).
+        /// </summary>
         public bool HasLadderChanges
         {
             get
@@ -45,6 +49,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramW
                 if (_ladderInController == null)
                 {
                     _ladderInController = LadderSignature;
+                    _undoCountAtSend = TransactionManager.UndoCount;
                 }
                 return _ladderInController != LadderSignature;
             }
@@ -66,6 +71,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramW
             {
                 Connection.WriteApplication(CurrentProject.Name ?? string.Empty);
                 _ladderInController = LadderSignature;
+                _undoCountAtSend = TransactionManager.UndoCount;
                 foreach (var rung in IlLadderControllers.SelectMany(c => c.Rungs))
                     rung.MarkSynchronized();
             }
@@ -77,10 +83,10 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramW
 
         public bool UndoLadderChangesCanExecute()
         {
-            return HasLadderChanges && TransactionManager.CanUndo;
+            return HasLadderChanges && TransactionManager.UndoCount > _undoCountAtSend;
         }
 
-        /// <summary>Undoes the edits until the ladder is again the one the controller holds.</summary>
+        /// <summary>Undoes the changes made since the controller got the ladder.</summary>
         public void UndoLadderChangesExecute()
         {
             while (UndoLadderChangesCanExecute())

@@ -178,6 +178,8 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramW
             eventPou.EventAddress = eventAddress;
             eventPou.Number = FirstFreeSubroutineNumber();
             InsertPous(software.EventPous, new[] { eventPou }, -1, "Add event POU");
+            // The event's input or threshold names its subroutine: the tree finds it there.
+            Program.Pou.IlLadder.SubroutineHelper.UpdateSubroutineNameInLinkedObject(eventPou);
             return eventPou;
         }
 

@@ -40,7 +40,6 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramW
         {
             Context = context;
             TransactionManager = transactionManager;
-            Ladder.RungControllerChanges.TransactionManager = transactionManager;
             TasksView = new TasksViewModel();
             ConstantImportExportController = new ConstantImportExportController(this);
             IncludeWatchlistHeaders = true;
@@ -283,6 +282,24 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramW
         }
 
         /// <summary>
+        /// The tree node types of a POU: they show the POU's editor.
+        /// </summary>
+        private static readonly ProgramTreeItemType[] PouTreeItemTypes =
+        {
+            ProgramTreeItemType.Pou, ProgramTreeItemType.IlLadderPouItem, ProgramTreeItemType.IlLadderPouTreeItem,
+            ProgramTreeItemType.FreePou, ProgramTreeItemType.Grafcet, ProgramTreeItemType.GrafcetPouTreeItem,
+            ProgramTreeItemType.Step, ProgramTreeItemType.UserFunctionPouItem, ProgramTreeItemType.UserFunctionBlockPouItem
+        };
+
+        /// <summary>
+        /// The tree node types of a rung: they show the editor of the rung's POU.
+        /// </summary>
+        private static readonly ProgramTreeItemType[] RungTreeItemTypes =
+        {
+            ProgramTreeItemType.Rung, ProgramTreeItemType.IlLadderRung, ProgramTreeItemType.StaticRung, ProgramTreeItemType.GrafcetTransitionRung
+        };
+
+        /// <summary>
         /// Shows the view of the item selected in the program tree; a task opens its editor.
         /// </summary>
         public void UpdateDisplayedView(string sectionId)
@@ -304,18 +321,30 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramW
                 case ProgramTreeItemType.WatchList:
                     DisplayView(WorkspaceViewType.WatchList);
                     break;
-                case ProgramTreeItemType.Pou:
-                case ProgramTreeItemType.FreePou:
-                case ProgramTreeItemType.IlLadderPouTreeItem:
-                case ProgramTreeItemType.GrafcetPouTreeItem:
-                    var pou = software.Pous.FirstOrDefault(p => p.Name == SelectedProgramTreeItemName);
-                    if (pou != null)
-                    {
-                        OpenPou(pou);
-                    }
-                    break;
                 default:
-                    DisplayView(WorkspaceViewType.DataEditor);
+                    // The tree opens the editor of the POU or rung it selects before it publishes
+                    // the selection; POUs may share a name, so the name is searched only when that
+                    // editor is not the named one.
+                    var controller = SelectedPouController;
+                    if (PouTreeItemTypes.Contains(SelectedProgramTreeItemType)
+                        && (controller == null || controller.Pou == null || controller.Pou.Name != SelectedProgramTreeItemName))
+                    {
+                        controller = GetPouController(software.Pous.FirstOrDefault(p => p.Name == SelectedProgramTreeItemName));
+                    }
+                    else if (!RungTreeItemTypes.Contains(SelectedProgramTreeItemType))
+                    {
+                        controller = null;
+                    }
+
+                    if (controller != null)
+                    {
+                        SelectedPouController = controller;
+                        DisplayView(WorkspaceViewType.ProgramEditor);
+                    }
+                    else
+                    {
+                        DisplayView(WorkspaceViewType.DataEditor);
+                    }
                     break;
             }
         }
@@ -344,7 +373,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramW
         {
             var mast = CurrentProject.SoftwareConfiguration.MastTask;
             return ApplicationContext.CanEditConfiguration && IsTaskEdited(mast)
-                && IsTaskPeriodValid(TasksView.TaskEditorManager.Task, 2);
+                && IsTaskPeriodValid(TasksView.TaskEditorManager.Task, CurrentProject.HardwareConfiguration.MinimumMastTaskPeriod);
         }
 
         public void SaveMastTaskCommandExecute()

@@ -45,6 +45,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramW
                 || !entity.InstructionLines.Any(i => !string.IsNullOrEmpty(i.InstructionLine));
             RenumberLines();
             InitializeLayout();
+            RungControllerChanges.Register(this);
         }
 
         public event PropertyChangedEventHandler PropertyChanged;
@@ -117,6 +118,57 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramW
             set { if (_isRungSelected != value) { _isRungSelected = value; OnPropertyChanged("IsRungSelected"); } }
         }
         private bool _isRungSelected;
+
+        /// <summary>The rung's name, shown and edited in its header; a change is recorded for undo.</summary>
+        public string Name
+        {
+            get { return Entity.Name; }
+            set { ChangeHeader("Name", Entity.Name, value, v => Entity.Name = v); }
+        }
+
+        /// <summary>The rung's comment, shown and edited above it; a change is recorded for undo.</summary>
+        public string Comment
+        {
+            get { return Entity.Comment; }
+            set { ChangeHeader("Comment", Entity.Comment, value, v => Entity.Comment = v); }
+        }
+
+        /// <summary>
+        /// The rung's jump label (%Ln), shown and edited in its header: a label that is no %L
+        /// label or that another rung of the POU has is refused and told to the view; a change
+        /// is recorded for undo.
+        /// </summary>
+        public string Label
+        {
+            get { return Entity.Label; }
+            set
+            {
+                var label = string.IsNullOrWhiteSpace(value) ? null : value.Trim().ToUpperInvariant();
+                var used = label != null && PouController != null && PouController.Rungs.Any(r => r != this && r.Label == label);
+                if (label != null && (used || !System.Text.RegularExpressions.Regex.IsMatch(label, @"^%L\d+$")))
+                {
+                    if (AttachedView != null)
+                    {
+                        AttachedView.NotifyInvalidLabel(label, used);
+                    }
+                    OnPropertyChanged("Label");
+                    return;
+                }
+                ChangeHeader("Label", Entity.Label, label, v => Entity.Label = v);
+            }
+        }
+
+        private void ChangeHeader(string propertyName, string old, string value, Action<string> set)
+        {
+            if (old == value)
+            {
+                return;
+            }
+            Action redo = () => { set(value); OnPropertyChanged(propertyName); };
+            Action undo = () => { set(old); OnPropertyChanged(propertyName); };
+            redo();
+            Record("Edit rung " + propertyName.ToLowerInvariant(), undo, redo);
+        }
 
         /// <summary>True while the rung's comment is being typed.</summary>
         public bool IsCommentChanging
@@ -472,13 +524,10 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramW
             return line;
         }
 
-        /// <summary>Changes the text of a line, recorded for undo.</summary>
+        /// <summary>Changes the text of a line, recorded for undo by the line.</summary>
         public void ChangeText(InstructionLineViewModel line, string text)
         {
-            var old = line.InstText;
-            if (old == text) return;
             line.InstText = text;
-            Record("Edit IL line", () => line.InstText = old, () => line.InstText = text);
         }
 
         public void DeleteInstructions()
@@ -638,7 +687,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramW
 
         #endregion
 
-        private void Record(string description, Action undo, Action redo)
+        internal void Record(string description, Action undo, Action redo)
         {
             var manager = TransactionManager;
             if (manager != null)

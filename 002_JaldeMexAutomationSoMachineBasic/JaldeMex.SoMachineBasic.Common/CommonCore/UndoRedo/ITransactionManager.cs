@@ -17,6 +17,11 @@ namespace JaldeMex.Automation.SoMachineBasic.Common.CommonCore.UndoRedo
 
         bool CanRedo { get; }
 
+        /// <summary>
+        /// The number of changes that can be undone.
+        /// </summary>
+        int UndoCount { get; }
+
         event EventHandler StateChanged;
 
         void Record(IUndoRedoCommand command);

@@ -31,6 +31,11 @@ namespace JaldeMex.Automation.SoMachineBasic.Common.CommonCore.UndoRedo
             get { return _redoStack.Count > 0; }
         }
 
+        public int UndoCount
+        {
+            get { return _undoStack.Count; }
+        }
+
         public event EventHandler StateChanged;
 
         public void Record(IUndoRedoCommand command)

@@ -101,9 +101,9 @@ namespace JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.ModuleProgramTree
         {
             if (_rungController != null)
             {
-                // Pushes a tree rename into the entity, which then raises Name back through
-                // OnRungPropertyChanged.
-                _rungController.Entity.Name = newName;
+                // Pushes a tree rename through the rung (recorded for undo) into the entity, which
+                // then raises Name back through OnRungPropertyChanged.
+                _rungController.Name = newName;
             }
         }
 

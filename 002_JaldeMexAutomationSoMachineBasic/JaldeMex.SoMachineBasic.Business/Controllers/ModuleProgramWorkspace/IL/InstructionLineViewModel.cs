@@ -27,16 +27,32 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramW
 
         public IRungController ParentRung { get; private set; }
 
+        /// <summary>The instruction typed on the line; a change is recorded for undo by the rung.</summary>
         public string InstText
         {
             get { return Entity.InstructionLine; }
-            set { Entity.InstructionLine = value; }
+            set { SetRecorded("Edit IL line", Entity.InstructionLine, value, v => Entity.InstructionLine = v); }
         }
 
+        /// <summary>The comment typed on the line; a change is recorded for undo by the rung.</summary>
         public string Comment
         {
             get { return Entity.Comment; }
-            set { Entity.Comment = value; }
+            set { SetRecorded("Edit IL comment", Entity.Comment, value, v => Entity.Comment = v); }
+        }
+
+        private void SetRecorded(string description, string old, string value, System.Action<string> set)
+        {
+            if (old == value)
+            {
+                return;
+            }
+            set(value);
+            var rung = ParentRung as RungController;
+            if (rung != null)
+            {
+                rung.Record(description, () => set(old), () => set(value));
+            }
         }
 
         /// <summary>The text with the '!' token separators taken out.</summary>

@@ -11,8 +11,11 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramW
     /// Converts a rung between Ladder and IL. The ladder grid is read as a network: each element
     /// is wired from the point on its left to the point on its right, a cell whose connections
     /// hold Top joins its left point to the one above, and the left rail powers column 0. Each
-    /// coil stores the boolean expression that reaches it. IL is read with its accumulator:
-    /// LD/AND/OR with the N, R, F modifiers, AND( / OR( ... ), ST, STN, S, R.
+    /// coil, jump, return or operation block takes the boolean expression that reaches it; a
+    /// comparison block is a term of that expression, written [..] in IL, and a cell drawn with
+    /// the pen (a Contact with no operand) is a wire. IL is read with its accumulator:
+    /// LD/AND/OR with the N, R, F modifiers, AND( / OR( ... ), ST, STN, S, R, JMP, JMPC, RET,
+    /// RETC and [operation].
     /// Returns null when the rung holds something that has no IL/Ladder counterpart here.
     /// </summary>
     public static class LadderIlConverter
@@ -80,12 +83,14 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramW
             if (cells.Count == 0) return new List<string>();
             foreach (var cell in cells)
             {
-                bool known = ProgramElementTypeHelper.IsContact(cell.ElementType) || ProgramElementTypeHelper.IsConnector(cell.ElementType)
-                    || ProgramElementTypeHelper.GetCoilOperator(cell.ElementType) != null;
-                bool needsOperand = ProgramElementTypeHelper.IsContact(cell.ElementType) || ProgramElementTypeHelper.IsCoil(cell.ElementType);
+                var output = IsWire(cell) ? null : ProgramElementTypeHelper.GetOutputOperator(cell.ElementType);
+                bool known = IsWire(cell) || ProgramElementTypeHelper.IsContact(cell.ElementType) || ProgramElementTypeHelper.IsConnector(cell.ElementType)
+                    || ProgramElementTypeHelper.IsComparison(cell.ElementType) || output != null;
+                bool needsOperand = !IsWire(cell) && (ProgramElementTypeHelper.IsContact(cell.ElementType) || ProgramElementTypeHelper.IsComparison(cell.ElementType)
+                    || (output != null && !output.StartsWith("RET", StringComparison.Ordinal)));
                 if (!known || (needsOperand && string.IsNullOrWhiteSpace(cell.Descriptor))) return null;
             }
-            var coils = cells.Where(c => ProgramElementTypeHelper.IsCoil(c.ElementType)).ToList();
+            var coils = cells.Where(c => !IsWire(c) && ProgramElementTypeHelper.GetOutputOperator(c.ElementType) != null).ToList();
             if (coils.Count == 0) return null;
 
             // Points (row, column) joined by the Top connections of the cells.
@@ -105,7 +110,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramW
                 if (!a.Equals(b)) parent[a] = b;
             }
 
-            var edges = cells.Where(c => !ProgramElementTypeHelper.IsCoil(c.ElementType) && c.ElementType != ProgramElementTypes.LadderProgramVerticalLink).ToList();
+            var edges = cells.Where(c => !coils.Contains(c) && c.ElementType != ProgramElementTypes.LadderProgramVerticalLink).ToList();
             var memo = new Dictionary<Tuple<int, int>, Expr>();
             Func<int, int, Expr> exprAt = null;
             exprAt = (row, column) =>
@@ -121,8 +126,9 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramW
                 {
                     var before = exprAt(e.Row, e.Column);
                     if (before == null) return null;
-                    var label = ProgramElementTypeHelper.IsContact(e.ElementType)
-                        ? Expr.Lit(ProgramElementTypeHelper.GetContactModifier(e.ElementType), e.Descriptor.Trim())
+                    var label = IsWire(e) ? Expr.True
+                        : ProgramElementTypeHelper.IsContact(e.ElementType) ? Expr.Lit(ProgramElementTypeHelper.GetContactModifier(e.ElementType), e.Descriptor.Trim())
+                        : ProgramElementTypeHelper.IsComparison(e.ElementType) ? Expr.Lit(string.Empty, "[" + Unbracket(e.Descriptor) + "]")
                         : Expr.True;
                     return Expr.And(new[] { before, label });
                 }).Where(x => x != null).DefaultIfEmpty(Expr.True).ToList());
@@ -139,9 +145,29 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramW
                 if (input == null) return null;
                 if (input.Kind == Kind.True) lines.Add("LD " + TrueOperand);
                 else Emit(input, "LD", lines);
-                lines.AddRange(output.Select(c => ProgramElementTypeHelper.GetCoilOperator(c.ElementType) + " " + c.Descriptor.Trim()));
+                lines.AddRange(output.Select(OutputLine));
             }
             return lines;
+        }
+
+        /// <summary>A cell drawn with the pen: it only carries the power on.</summary>
+        private static bool IsWire(LadderEntity cell)
+        {
+            return cell.ElementType == ProgramElementTypes.Contact && string.IsNullOrWhiteSpace(cell.Descriptor);
+        }
+
+        /// <summary>The IL line of a coil, jump, return or operation block.</summary>
+        private static string OutputLine(LadderEntity output)
+        {
+            var op = ProgramElementTypeHelper.GetOutputOperator(output.ElementType);
+            if (op == "[") return "[" + Unbracket(output.Descriptor) + "]";
+            return op.StartsWith("RET", StringComparison.Ordinal) ? op : op + " " + output.Descriptor.Trim();
+        }
+
+        /// <summary>The expression of a block, without the brackets of its IL form.</summary>
+        private static string Unbracket(string text)
+        {
+            return (text ?? string.Empty).Trim().TrimStart('[').TrimEnd(']').Trim();
         }
 
         /// <summary>Writes an expression whose first term opens with the given operator
@@ -198,12 +224,14 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramW
                     continue;
                 }
                 var parts = line.Split(new[] { ' ', '\t' }, 2, StringSplitOptions.RemoveEmptyEntries);
-                var instruction = parts[0].ToUpper(CultureInfo.InvariantCulture);
-                var operand = parts.Length > 1 ? parts[1].Trim() : null;
-                if (string.IsNullOrEmpty(operand)) return null;
+                var instruction = line.StartsWith("[", StringComparison.Ordinal) ? "[" : parts[0].ToUpper(CultureInfo.InvariantCulture);
+                var operand = instruction == "[" ? Unbracket(line) : parts.Length > 1 ? parts[1].Trim() : null;
+                if (string.IsNullOrEmpty(operand) && instruction != "RET" && instruction != "RETC") return null;
 
-                if (instruction == "ST" || instruction == "STN" || instruction == "S" || instruction == "R")
+                if (new[] { "ST", "STN", "S", "R", "JMP", "JMPC", "RET", "RETC", "[" }.Contains(instruction))
                 {
+                    // An operation, a jump or a return may stand alone: it is run unconditionally.
+                    if (accumulator == null && (instruction == "[" || instruction == "JMP" || instruction == "RET")) accumulator = Expr.True;
                     if (accumulator == null || stack.Count > 0) return null;
                     if (stores == null)
                     {
@@ -220,6 +248,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramW
                 if (op == null) return null;
                 var modifier = name.Substring(op.Length);
                 if (modifier.Length > 1 || (modifier.Length == 1 && "NRF".IndexOf(modifier[0]) < 0)) return null;
+                if (operand.StartsWith("[", StringComparison.Ordinal) && modifier.Length > 0) return null;
                 var literal = operand.ToUpper(CultureInfo.InvariantCulture) == TrueOperand && modifier.Length == 0 ? Expr.True : Expr.Lit(modifier, operand);
 
                 if (op == "LD")
@@ -250,7 +279,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramW
             {
                 var grid = new Dictionary<Tuple<int, int>, LadderEntity>();
                 var size = Place(network.Item1, top, 0, grid);
-                int coilColumn = Math.Max(size.Item1 + 1, columnCount - 1);
+                int coilColumn = Math.Max(size.Item1 + 1, columnCount - network.Item2.Max(o => ProgramElementTypeHelper.GetWidth(ProgramElementTypeHelper.GetCoilType(o.Item1))));
                 Fill(grid, top, size.Item1, coilColumn);
                 for (int i = 0; i < network.Item2.Count; i++)
                 {
@@ -280,12 +309,16 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramW
                 case Kind.True:
                     return Tuple.Create(0, 1);
                 case Kind.Lit:
+                {
+                    bool comparison = e.Operand.StartsWith("[", StringComparison.Ordinal);
+                    var type = comparison ? ProgramElementTypes.Comparator : ProgramElementTypeHelper.GetContactType(e.Modifier);
                     grid[Tuple.Create(row, column)] = new LadderEntity
                     {
-                        ElementType = ProgramElementTypeHelper.GetContactType(e.Modifier), Row = row, Column = column,
-                        Descriptor = e.Operand, Connections = Connections.Left | Connections.Right
+                        ElementType = type, Row = row, Column = column,
+                        Descriptor = comparison ? Unbracket(e.Operand) : e.Operand, Connections = Connections.Left | Connections.Right
                     };
-                    return Tuple.Create(1, 1);
+                    return Tuple.Create(ProgramElementTypeHelper.GetWidth(type), 1);
+                }
                 case Kind.And:
                 {
                     int c = column, height = 1;

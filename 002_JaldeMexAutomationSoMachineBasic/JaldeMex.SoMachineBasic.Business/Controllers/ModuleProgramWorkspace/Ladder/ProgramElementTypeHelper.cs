@@ -58,6 +58,39 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramW
             }
         }
 
+        /// <summary>
+        /// IL instruction that ends a rung with this element: a coil's store operator, "JMP",
+        /// "JMPC", "RET", "RETC", or "[" for an operation block; null for any other element.
+        /// </summary>
+        public static string GetOutputOperator(ProgramElementTypes type)
+        {
+            switch (type)
+            {
+                case ProgramElementTypes.LadderProgramJump:
+                case ProgramElementTypes.Jump:
+                    return "JMP";
+                case ProgramElementTypes.LadderProgramJumpCondition:
+                case ProgramElementTypes.JumpCn:
+                    return "JMPC";
+                case ProgramElementTypes.LadderProgramReturn:
+                case ProgramElementTypes.Return:
+                    return "RET";
+                case ProgramElementTypes.LadderProgramReturnCondition:
+                    return "RETC";
+                case ProgramElementTypes.Operation:
+                case ProgramElementTypes.LadderProgramOperationBlock:
+                    return "[";
+                default:
+                    return GetCoilOperator(type);
+            }
+        }
+
+        /// <summary>A comparison block: it passes the power on when its comparison holds.</summary>
+        public static bool IsComparison(ProgramElementTypes type)
+        {
+            return type == ProgramElementTypes.Comparator || type == ProgramElementTypes.CompareOperation;
+        }
+
         public static ProgramElementTypes GetContactType(string modifier)
         {
             switch (modifier)
@@ -73,6 +106,11 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramW
         {
             switch (storeOperator)
             {
+                case "JMP": return ProgramElementTypes.LadderProgramJump;
+                case "JMPC": return ProgramElementTypes.LadderProgramJumpCondition;
+                case "RET": return ProgramElementTypes.LadderProgramReturn;
+                case "RETC": return ProgramElementTypes.LadderProgramReturnCondition;
+                case "[": return ProgramElementTypes.LadderProgramOperationBlock;
                 case "STN": return ProgramElementTypes.NegativeCoil;
                 case "S": return ProgramElementTypes.SetCoil;
                 case "R": return ProgramElementTypes.ResetCoil;

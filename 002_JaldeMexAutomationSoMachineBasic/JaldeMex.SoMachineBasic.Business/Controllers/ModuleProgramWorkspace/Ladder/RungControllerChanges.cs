@@ -2,8 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramWorkspace.Ladder.ViewModels;
-using JaldeMex.Automation.SoMachineBasic.Common.CommonCore.UndoRedo;
-using JaldeMex.Automation.SoMachineBasic.Common.CommonCore.UndoRedo.UndoRedoCommands;
 using JaldeMex.Automation.SoMachineBasic.Entities.Program;
 using JaldeMex.Automation.SoMachineBasic.Entities.Program.Pou.IlLadder;
 
@@ -19,8 +17,14 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramW
 
         private static PendingChange _pending;
 
-        /// <summary>Where the changes are recorded (the program workspace's).</summary>
-        public static ITransactionManager TransactionManager { get; set; }
+        /// <summary>The rung controllers by the id of their rung, each recording its changes in its own POU's history.</summary>
+        private static readonly Dictionary<Guid, WeakReference> Rungs = new Dictionary<Guid, WeakReference>();
+
+        /// <summary>Makes the rung the one that records the changes made to the rung of its id.</summary>
+        internal static void Register(RungController rung)
+        {
+            Rungs[rung.Entity.Id] = new WeakReference(rung);
+        }
 
         public static void BeginAddingLadderElements()
         {
@@ -57,7 +61,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramW
             _pending = PendingChange.None;
             if (before == null || after == null) return;
             var elements = moved.Where(e => e.ParentRung != null && e.ParentRung.Entity.Id == rungId).ToList();
-            Record("Move ladder elements", () => Place(elements, before), () => Place(elements, after));
+            Record(rungId, "Move ladder elements", () => Place(elements, before), () => Place(elements, after));
         }
 
         private static void Place(IEnumerable<LadderElementViewModel> elements, IList<LadderEntity> state)
@@ -79,13 +83,13 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramW
         /// </summary>
         public static void DrawLine(Guid rungId, Dictionary<LadderEntity, Connections> previousElements, Dictionary<LadderEntity, Connections> updatedElements)
         {
-            RecordConnections("Draw line", previousElements, updatedElements);
+            RecordConnections(rungId, "Draw line", previousElements, updatedElements);
         }
 
         /// <summary>Records a line erased in the rung, as <see cref="DrawLine"/> does.</summary>
         public static void EraseLine(Guid rungId, Dictionary<LadderEntity, Connections> previousElements, Dictionary<LadderEntity, Connections> updatedElements)
         {
-            RecordConnections("Erase line", previousElements, updatedElements);
+            RecordConnections(rungId, "Erase line", previousElements, updatedElements);
         }
 
         /// <summary>
@@ -101,13 +105,13 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramW
             }
         }
 
-        private static void RecordConnections(string description, Dictionary<LadderEntity, Connections> previous, Dictionary<LadderEntity, Connections> updated)
+        private static void RecordConnections(Guid rungId, string description, Dictionary<LadderEntity, Connections> previous, Dictionary<LadderEntity, Connections> updated)
         {
             var entities = previous.Keys.Union(updated.Keys).ToList();
             Func<Dictionary<LadderEntity, Connections>, LadderEntity, Connections> of = (d, e) => { Connections c; return d.TryGetValue(e, out c) ? c : e.Connections; };
             var before = entities.Select(e => new KeyValuePair<LadderEntity, Connections>(e, of(previous, e))).ToList();
             var after = entities.Select(e => new KeyValuePair<LadderEntity, Connections>(e, of(updated, e))).ToList();
-            Record(description, () => Connect(before), () => Connect(after));
+            Record(rungId, description, () => Connect(before), () => Connect(after));
         }
 
         private static void Connect(IEnumerable<KeyValuePair<LadderEntity, Connections>> state)
@@ -118,9 +122,11 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramW
             }
         }
 
-        private static void Record(string description, Action undo, Action redo)
+        private static void Record(Guid rungId, string description, Action undo, Action redo)
         {
-            if (TransactionManager != null) TransactionManager.Record(new UndoRedoCommand(description, undo, redo));
+            WeakReference reference;
+            var rung = Rungs.TryGetValue(rungId, out reference) ? reference.Target as RungController : null;
+            if (rung != null) rung.Record(description, undo, redo);
         }
     }
 }

@@ -28,6 +28,11 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.Program.Pou.IlLadder
 
         public string Comment { get; set; }
 
+        /// <summary>
+        /// The jump label of the rung (%Ln), or null.
+        /// </summary>
+        public string Label { get; set; }
+
         public int RungIndex { get; set; }
 
         /// <summary>

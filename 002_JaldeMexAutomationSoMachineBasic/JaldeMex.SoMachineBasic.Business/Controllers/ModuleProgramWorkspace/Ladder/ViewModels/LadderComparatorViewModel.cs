@@ -6,7 +6,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramW
     /// <summary>
     /// A comparison block of a rung: its descriptor holds the comparison, such as "%MW0 &gt;= 10".
     /// </summary>
-    public class LadderComparatorViewModel : LadderElementViewModel
+    public class LadderComparatorViewModel : LadderBinaryInstructionViewModel
     {
         private static readonly string[] Comparators = { "<=", ">=", "<>", "=", "<", ">" };
 

@@ -50,11 +50,6 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramW
                 case ProgramElementTypes.For:
                     return new LadderForViewModel(entity, parentRung);
             }
-            if (entity.ElementType == ProgramElementTypes.CompareOperation || entity.ElementType == ProgramElementTypes.Comparator
-                || entity.ElementType == ProgramElementTypes.Operation || entity.ElementType == ProgramElementTypes.LadderProgramOperationBlock)
-            {
-                return new LadderBinaryInstructionViewModel(entity, parentRung);
-            }
             return new LadderElementViewModel(entity, parentRung);
         }
 

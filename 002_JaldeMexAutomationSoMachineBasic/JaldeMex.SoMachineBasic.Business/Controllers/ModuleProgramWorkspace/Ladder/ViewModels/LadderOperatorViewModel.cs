@@ -6,7 +6,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramW
     /// An operation block of a rung: its descriptor holds an assignment, such as
     /// "%MW0 := %MW1 + 1".
     /// </summary>
-    public class LadderOperatorViewModel : LadderElementViewModel
+    public class LadderOperatorViewModel : LadderBinaryInstructionViewModel
     {
         public LadderOperatorViewModel(LadderEntity entity, IRungController parentRung)
             : base(entity, parentRung)

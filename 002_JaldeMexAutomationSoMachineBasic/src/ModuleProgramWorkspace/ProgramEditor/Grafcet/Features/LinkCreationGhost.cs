@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using JaldeMex.Automation.SoMachineBasic.Entities.Program.Pou.Grafcet;
 using JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.ModuleProgramWorkspace.ProgramEditor.Grafcet.Link;
 using JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.ModuleProgramWorkspace.ProgramEditor.Grafcet.Nodes;
 using JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.ModuleProgramWorkspace.ProgramEditor.Grafcet.Port;
@@ -28,10 +29,28 @@ namespace JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.ModuleProgramWork
         public Tuple<IEnumerable<GrafcetNodeViewModel>, IEnumerable<GrafcetLinkViewModel>> VirtualizeAddition(GrafcetNodeViewModel start, GrafcetNodeViewModel end)
         {
             ResetPreviousAddition();
+            var startStep = start.GrafcetElement as GrafcetNodeStep;
+            if (startStep != null && end.GrafcetElement is GrafcetNodeStep)
+            {
+                // A step-to-step link puts a new transition under the first step (AddLinkStep):
+                // the ghost shows it, linked to both steps.
+                var transition = new GrafcetTransitionNodeViewModel(_presenter, new GrafcetTransition { Row = startStep.Row, Column = startStep.Column }, _presenter) { IsGhostNode = true };
+                _ghostNodes.Add(transition);
+                AddGhostLink(start, transition);
+                AddGhostLink(transition, end);
+            }
+            else
+            {
+                AddGhostLink(start, end);
+            }
+            return Tuple.Create<IEnumerable<GrafcetNodeViewModel>, IEnumerable<GrafcetLinkViewModel>>(_ghostNodes.ToArray(), _ghostLinks.ToArray());
+        }
+
+        private void AddGhostLink(GrafcetNodeViewModel start, GrafcetNodeViewModel end)
+        {
             var from = new GrafcetPortViewModel(start, end.Column, end);
             var to = new GrafcetPortViewModel(end, start.Column, start);
             _ghostLinks.Add(new GrafcetLinkViewModel(from, to) { IsGhostLink = true });
-            return Tuple.Create<IEnumerable<GrafcetNodeViewModel>, IEnumerable<GrafcetLinkViewModel>>(_ghostNodes.ToArray(), _ghostLinks.ToArray());
         }
 
         /// <summary>
@@ -46,6 +65,7 @@ namespace JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.ModuleProgramWork
             }
             foreach (GrafcetNodeViewModel node in _ghostNodes)
             {
+                node.UnsubscribeEvent();
                 _presenter.Nodes.Remove(node);
             }
             _ghostLinks.Clear();

@@ -115,7 +115,11 @@ namespace JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.ModuleProgramWork
                 // The cast assumes the workspace returns a TransitionPouController for a
                 // transition POU id; any other controller type throws InvalidCastException here.
                 _pouController = (TransitionPouController)ServiceLocator.Current.GetInstance<IProgramWorkspaceController>().GetPouController(GrafcetElement.TransitionPou.Id);
-                _pouController.PropertyChanged += PouControllerOnPropertyChanged;
+                // The ghost transition of a link preview is in no chart yet and has no controller.
+                if (_pouController != null)
+                {
+                    _pouController.PropertyChanged += PouControllerOnPropertyChanged;
+                }
             }
 
             // Both ports start with no parent element; CreateLink and the neighbours'

@@ -476,11 +476,13 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramW
             var before = Snapshot();
             change();
             var after = Snapshot();
-            AfterChange();
+            // Recorded before the editors and the tree hear of it, so that the change stays
+            // undoable whatever they do.
             if (!_isVirtual)
             {
                 Transactions.Record(new UndoRedoCommand(description, () => Restore(before), () => Restore(after)));
             }
+            AfterChange();
         }
 
         private void AfterChange()
