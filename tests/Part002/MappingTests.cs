@@ -145,11 +145,11 @@ namespace Tests.Part002
             _controller.MemoryAllocation.Allocate(new[] { "%PID0", "%DR1" });
             Show(ProgramTreeItemType.Pid);
             var pid = (PidViewModel)_controller.SelectedDataObjectVm;
-            pid.OutputMin = 5000;
-            pid.OutputMax = 4000;
+            pid.MinLimit = 5000;
+            pid.MaxLimit = 4000;
             Apply(false);
-            pid.OutputMax = 9000;
-            pid.SetPoint = 2500;
+            pid.MaxLimit = 9000;
+            pid.Setpoint = 2500;
             Apply(true);
             Assert.Equal(9000, software.Pids[0].OutputMax);
             Assert.Same(pid, _controller.SelectedPidVm);
@@ -185,8 +185,8 @@ namespace Tests.Part002
             Apply(false);
             block.StartDay = 29;
             Apply(false);
-            block.SetDay(DayOfWeek.Monday, true);
-            block.Output = "%Q0.2";
+            block.Monday = true;
+            block.OutputBit = "%Q0.2";
             Apply(true);
             var entity = _context.CurrentProject.SoftwareConfiguration.ScheduleBlocks[0];
             Assert.Equal(2, entity.Days);

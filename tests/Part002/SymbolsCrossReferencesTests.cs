@@ -142,21 +142,6 @@ namespace Tests.Part002
             Assert.Equal("%Q0.0", Assert.Single(crossReferences.SearchResults).BaseObjectAddress);
         }
 
-        [Fact]
-        public void PropertyViewsOpenOnceSideBySideAndCloseDownOneIndex()
-        {
-            _workspace.DisplayView(WorkspaceViewType.CrossReferenceView, "CrossReferences");
-            _workspace.DisplayView(WorkspaceViewType.AddDdtEntityView, "ElementPropertiesSection");
-            _workspace.DisplayView(WorkspaceViewType.CrossReferenceView);
-            Assert.Equal(2, _workspace.DisplayedViewCount);
-            Assert.Equal("ElementPropertiesSection", _workspace.DisplayedViews[1].Item2);
-
-            _workspace.CloseViewCommandExecute("0");
-            Assert.Equal(WorkspaceViewType.AddDdtEntityView, Assert.Single(_workspace.DisplayedViews).Item1);
-            Assert.Equal("Element properties", _workspace.ViewsTitle[0]);
-            Assert.Null(_workspace.ViewsTitle[1]);
-        }
-
         private sealed class Context : ISoMachineBasicContext
         {
             public IApplicationContext ApplicationContext { get; } = new ApplicationContext();

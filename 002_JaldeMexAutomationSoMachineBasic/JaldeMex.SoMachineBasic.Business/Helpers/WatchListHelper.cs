@@ -21,11 +21,13 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Helpers
 
         private readonly Dictionary<WatchListController, HashSet<string>> _monitored = new Dictionary<WatchListController, HashSet<string>>();
         private readonly Dictionary<WatchListController, List<string>> _stored = new Dictionary<WatchListController, List<string>>();
+        private readonly System.Windows.Threading.DispatcherTimer _readTimer = new System.Windows.Threading.DispatcherTimer { Interval = TimeSpan.FromMilliseconds(500) };
         private ISoMachineBasicContext _context;
 
         private WatchListHelper()
         {
             InvalidAddress = new HashSet<string>(StringComparer.OrdinalIgnoreCase);
+            _readTimer.Tick += (s, e) => ReadAnimationTableObjects();
         }
 
         public WatchListHelper(ISoMachineBasicContext context)
@@ -153,6 +155,27 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Helpers
             }
         }
 
+        /// <summary>
+        /// Reads from the controller the value of each object of the animation table into the
+        /// object's online value; nothing is read while no controller is connected.
+        /// </summary>
+        public void ReadAnimationTableObjects()
+        {
+            var connection = Services.ConnectionPollingService.Instance;
+            if (!connection.IsConnected)
+            {
+                return;
+            }
+            foreach (var expression in AnimationTableObjects.Where(e => !InvalidAddress.Contains(e)))
+            {
+                var plcObject = Context.PlcObjects.GetPlcObject(expression, false, true);
+                if (plcObject != null && string.Equals(plcObject.Address, expression, StringComparison.OrdinalIgnoreCase))
+                {
+                    plcObject.RuntimeValue = connection.ReadValue(expression);
+                }
+            }
+        }
+
         private void Attach(ISoMachineBasicContext context)
         {
             _context = context;
@@ -174,6 +197,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Helpers
             {
                 return;
             }
+            _readTimer.IsEnabled = _context.ApplicationContext.IsSyncWithPlc;
             if (_context.ApplicationContext.IsSyncWithPlc)
             {
                 foreach (var stored in _stored.ToList())

@@ -182,6 +182,27 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Services
         }
 
         /// <summary>
+        /// Reads a value of the application online (%Mi, %MWi or another object's address, as
+        /// written last); null for an object the controller has given no value; refused when not
+        /// connected.
+        /// </summary>
+        public string ReadValue(string address)
+        {
+            SimulatedController controller = Require();
+            int index;
+            if (TryGetIndex(address, "%MW", controller.MemoryWords.Length, out index))
+            {
+                return controller.MemoryWords[index].ToString(System.Globalization.CultureInfo.InvariantCulture);
+            }
+            if (TryGetIndex(address, "%M", controller.MemoryBits.Length, out index))
+            {
+                return controller.MemoryBits[index] ? "1" : "0";
+            }
+            string value;
+            return controller.Values.TryGetValue(address, out value) ? value : null;
+        }
+
+        /// <summary>
         /// Forces an I/O bit to 0 or 1, releases it (NotForced), or releases every bit (OffAll);
         /// refused when not connected.
         /// </summary>
@@ -227,6 +248,20 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Services
             controller.ApplicationName = applicationName;
             controller.State = PlcStates.Stopped;
             OnStateChanged();
+        }
+
+        /// <summary>
+        /// Sends online changes to the application the controller holds; the controller keeps running.
+        /// </summary>
+        public void WriteOnlineChanges(string applicationName)
+        {
+            SimulatedController controller = Require();
+            if (controller.ApplicationName == null)
+            {
+                throw new InvalidOperationException("The controller holds no application.");
+            }
+
+            controller.ApplicationName = applicationName;
         }
 
         /// <summary>Saves the running application, with its online changes, into the controller's backup memory.</summary>

@@ -25,9 +25,12 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects
 
         public bool Retentive { get; set; }
 
+        /// <summary>The preset is read from the program at run time rather than fixed here.</summary>
+        public bool IsDynamicPreset { get; set; }
+
         public override bool IsObjectByDefault()
         {
-            return base.IsObjectByDefault() && Type == TimerType.TON && Base == TimerBase.OneMinute && Preset == 0 && !Retentive;
+            return base.IsObjectByDefault() && Type == TimerType.TON && Base == TimerBase.OneMinute && Preset == 0 && !Retentive && !IsDynamicPreset;
         }
     }
 }

@@ -117,7 +117,60 @@ namespace JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.ModuleProgramWork
             if (presenter != null)
             {
                 presenter.UpdateProgramDataPropertiesView(this);
+                presenter.PropertyChanged += OnPresenterPropertyChanged;
+                ShowDisplayedViews(presenter);
             }
+        }
+
+        /// <summary>
+        /// The property views opened, closed or refreshed: each pane shows the view open at its index.
+        /// </summary>
+        private void OnPresenterPropertyChanged(object sender, System.ComponentModel.PropertyChangedEventArgs e)
+        {
+            if (e.PropertyName == "Title" || e.PropertyName == "CloseView" || e.PropertyName == "DisplayedViews")
+            {
+                ShowDisplayedViews((ProgramWorkspacePresenter)sender);
+            }
+        }
+
+        /// <summary>
+        /// In each pane only the view of the property view open at that index is visible.
+        /// </summary>
+        private void ShowDisplayedViews(ProgramWorkspacePresenter presenter)
+        {
+            var panes = new[] { ContentControl1, ContentControl2, ContentControl3 };
+            for (int i = 0; i < panes.Length; i++)
+            {
+                var shown = i < presenter.DisplayedViews.Count ? presenter.DisplayedViews[i].Item1 : WorkspaceViewType.None;
+                foreach (FrameworkElement view in ((Grid)panes[i].Content).Children)
+                {
+                    view.Visibility = ViewTypeOf(view) == shown ? Visibility.Visible : Visibility.Collapsed;
+                }
+            }
+        }
+
+        /// <summary>
+        /// The property view a pane's view stands for.
+        /// </summary>
+        private static WorkspaceViewType ViewTypeOf(FrameworkElement view)
+        {
+            if (view is Debug.ProgramDebugView)
+            {
+                return WorkspaceViewType.ProgramDebug;
+            }
+            if (view is CrossReferences.CrossReferencesView)
+            {
+                return WorkspaceViewType.CrossReferenceView;
+            }
+            if (view is ElementProperties.ElementPropertiesView)
+            {
+                return WorkspaceViewType.AddDdtEntityView;
+            }
+            if (view is Symbols.SymbolListView)
+            {
+                return WorkspaceViewType.SymbolList;
+            }
+            return view is ProgramEditor.UserFunction.UserFunctionProperties ? WorkspaceViewType.UserFunction : WorkspaceViewType.UserFunctionBlock;
         }
         #endregion
 

@@ -179,6 +179,26 @@ namespace JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.ModuleProgramWork
         #region element property commands
 
         /// <summary>
+        /// The translated title of a property view's pane.
+        /// </summary>
+        protected override string ViewTitle(WorkspaceViewType viewType)
+        {
+            switch (viewType)
+            {
+                case WorkspaceViewType.CrossReferenceView:
+                    return Resources.LocalizationResources.dataTreeCrossReferencesHeader;
+                case WorkspaceViewType.AddDdtEntityView:
+                    return Resources.LocalizationResources.dataTreeElementPropertiesHeader;
+                case WorkspaceViewType.ProgramDebug:
+                    return Resources.LocalizationResources.dataTreeDebugHeader;
+                case WorkspaceViewType.SymbolList:
+                    return Resources.LocalizationResources.dataTreeSymbolListHeader;
+                default:
+                    return base.ViewTitle(viewType);
+            }
+        }
+
+        /// <summary>
         /// Switches the workspace to the element property view (AddDdtEntityView) using the same
         /// steps as ShowCrossRef: display the view, reset the mapping type, then publish. Only the
         /// view type and the reported item type (DDT) differ.

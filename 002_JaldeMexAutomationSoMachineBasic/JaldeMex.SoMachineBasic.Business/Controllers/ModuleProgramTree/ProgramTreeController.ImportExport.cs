@@ -1,4 +1,3 @@
-using System.IO;
 using System.Linq;
 using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramWorkspace;
 using JaldeMex.Automation.SoMachineBasic.Entities.Program;
@@ -32,13 +31,12 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramT
             return ProgramController.AttachedView != null && Software.WatchLists.Count > 0;
         }
 
+        /// <summary>
+        /// Opens the export popup, where the folder and headers are chosen for every watch list.
+        /// </summary>
         protected void ExportAllWatchListsCommandExecute()
         {
-            var directory = ProgramController.AttachedView.GetDirectoryPath();
-            if (directory != null)
-            {
-                ProgramController.ExportWatchLists(Software.WatchLists, directory);
-            }
+            ProgramController.AttachedView.ShowExportWatchlistsPopup();
         }
 
         protected bool ImportSelectedWatchListsCanExecute()
@@ -70,19 +68,11 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramT
         }
 
         /// <summary>
-        /// Adds every CSV file of the folder the user picks as a watch list.
+        /// Opens the import popup, where the file to add as a watch list is chosen.
         /// </summary>
         protected void ImportAllWatchListsExecute()
         {
-            var directory = ProgramController.AttachedView.GetDirectoryPath();
-            if (directory == null)
-            {
-                return;
-            }
-            foreach (var file in Directory.GetFiles(directory, "*.csv").OrderBy(f => f))
-            {
-                ProgramController.ImportWatchListFile(file);
-            }
+            ProgramController.AttachedView.ShowImportWatchlistsPopup();
         }
 
         #endregion

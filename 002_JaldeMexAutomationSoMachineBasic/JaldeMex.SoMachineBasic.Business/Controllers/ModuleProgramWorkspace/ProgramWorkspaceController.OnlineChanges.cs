@@ -22,13 +22,17 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramW
             set { _connection = value; }
         }
 
-        /// <summary>The operands of every rung of the project, POU by POU: what an online change alters.</summary>
+        /// <summary>
+        /// The operands of every rung of the project and the kind and place of each ladder element,
+        /// POU by POU: what an online change alters.
+        /// </summary>
         private string LadderSignature
         {
             get
             {
                 return string.Join("\n", CurrentProject.SoftwareConfiguration.Pous.OfType<IlLadderPou>()
-                    .Select(p => p.Name + ":" + string.Join("|", p.RungEntities.Select(r => string.Join(" ", GetRungOperands(r))))));
+                    .Select(p => p.Name + ":" + string.Join("|", p.RungEntities.Select(r => string.Join(" ", GetRungOperands(r))
+                        + " " + string.Join(" ", r.LadderElements.Select(e => e.ElementType + "@" + e.Row + "," + e.Column))))));
             }
         }
 
@@ -55,7 +59,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramW
             return !ApplicationContext.IsLocked && HasLadderChanges;
         }
 
-        /// <summary>Writes the application with the changes; a refusal of the controller is logged and the changes stay pending.</summary>
+        /// <summary>Sends the changes to the application the controller holds, while it runs or not; a refusal of the controller is logged and the changes stay pending.</summary>
         public void SendLadderChangesExecute()
         {
             if (!SendLadderChangesCanExecute())
@@ -64,7 +68,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramW
             }
             try
             {
-                Connection.WriteApplication(CurrentProject.Name ?? string.Empty);
+                Connection.WriteOnlineChanges(CurrentProject.Name ?? string.Empty);
                 _ladderInController = LadderSignature;
                 foreach (var rung in IlLadderControllers.SelectMany(c => c.Rungs))
                     rung.MarkSynchronized();

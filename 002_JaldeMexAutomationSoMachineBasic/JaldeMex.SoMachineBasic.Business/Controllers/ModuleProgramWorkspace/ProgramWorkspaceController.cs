@@ -174,7 +174,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramW
                 switch (pou.PouType)
                 {
                     case PouType.Grafcet:
-                        controller = new GrafcetController(Context, TransactionManager);
+                        controller = new GrafcetController(Context, TransactionManager) { DebugMessageService = DebugMessageService };
                         break;
                     case PouType.Step:
                         controller = new StepPouController((Entities.Program.Pou.IlLadder.IlLadderPou)pou, TransactionManager);
@@ -200,6 +200,11 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramW
             }
             return controller;
         }
+
+        /// <summary>
+        /// The program's message list, which the Grafcet charts' checks feed.
+        /// </summary>
+        public Services.Program.IDebugMessageService DebugMessageService { get; set; }
 
         public PouController GetPouController(Guid pouId)
         {
@@ -256,14 +261,22 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramW
                     RaisePropertyChanged("DisplayedViews");
                     return;
                 case WorkspaceViewType.CrossReferenceView:
-                    OpenPropertyView(viewType, "Cross references");
-                    break;
                 case WorkspaceViewType.AddDdtEntityView:
-                    OpenPropertyView(viewType, "Element properties");
+                case WorkspaceViewType.ProgramDebug:
+                case WorkspaceViewType.SymbolList:
+                    OpenPropertyView(viewType, ViewTitle(viewType));
                     break;
             }
             _currentView = viewType;
             RaisePropertyChanged("CurrentView");
+        }
+
+        /// <summary>
+        /// The title of a property view's pane; the presenter gives the translated one.
+        /// </summary>
+        protected virtual string ViewTitle(WorkspaceViewType viewType)
+        {
+            return viewType.ToString();
         }
 
         /// <summary>The help section of the view shown last.</summary>
@@ -303,6 +316,18 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramW
                     break;
                 case ProgramTreeItemType.WatchList:
                     DisplayView(WorkspaceViewType.WatchList);
+                    break;
+                case ProgramTreeItemType.CrossReferences:
+                    DisplayView(WorkspaceViewType.CrossReferenceView);
+                    break;
+                case ProgramTreeItemType.ElementProperties:
+                    DisplayView(WorkspaceViewType.AddDdtEntityView);
+                    break;
+                case ProgramTreeItemType.Debug:
+                    DisplayView(WorkspaceViewType.ProgramDebug);
+                    break;
+                case ProgramTreeItemType.SymbolEntities:
+                    DisplayView(WorkspaceViewType.SymbolList);
                     break;
                 case ProgramTreeItemType.Pou:
                 case ProgramTreeItemType.FreePou:

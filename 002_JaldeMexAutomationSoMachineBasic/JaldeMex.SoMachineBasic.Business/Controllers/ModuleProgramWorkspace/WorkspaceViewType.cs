@@ -21,6 +21,12 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramW
 
         /// <summary>The mapping and property panes below the editor.</summary>
         DataConfiguration,
+
+        /// <summary>The program messages pane.</summary>
+        ProgramDebug,
+
+        /// <summary>The symbol list pane.</summary>
+        SymbolList,
         DisplayPouEditor = ProgramEditor
     }
 }

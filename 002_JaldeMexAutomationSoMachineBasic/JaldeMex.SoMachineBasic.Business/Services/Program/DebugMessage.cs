@@ -26,5 +26,8 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Services.Program
 
         /// <summary>The ladder element the message is about, or null for the whole rung.</summary>
         public LadderEntity Element { get; set; }
+
+        /// <summary>The unit a message with no rung is about (a Grafcet chart).</summary>
+        public Entities.Program.Pou.PouBase Pou { get; set; }
     }
 }

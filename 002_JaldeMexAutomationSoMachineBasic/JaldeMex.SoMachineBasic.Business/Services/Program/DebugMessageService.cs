@@ -71,6 +71,18 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Services.Program
             Messages.Add(new DebugMessage(MessageLevel.ERRORS, text, rung.Entity) { Element = element.Entity });
         }
 
+        public void UpdateGrafcetMessages(Entities.Program.Pou.PouBase pou, System.Collections.Generic.IEnumerable<DebugMessageViewModelBase> messages)
+        {
+            foreach (var old in Messages.Where(m => m.Pou == pou).ToList())
+            {
+                Messages.Remove(old);
+            }
+            foreach (var message in messages)
+            {
+                Messages.Add(new DebugMessage(message.Level, message.Message, null) { Pou = pou });
+            }
+        }
+
         public void ActivateEverything()
         {
             Activate(DebugMessageType.All);

@@ -37,6 +37,11 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Services.Program
         /// Brings the messages about one ladder element of a rung up to date.
         /// </summary>
         void UpdateLadderMessage(IRungController rung, Controllers.ModuleProgramWorkspace.Ladder.ViewModels.LadderElementViewModel element);
+
+        /// <summary>
+        /// Replaces the messages of a Grafcet chart by those of its last check.
+        /// </summary>
+        void UpdateGrafcetMessages(Entities.Program.Pou.PouBase pou, System.Collections.Generic.IEnumerable<Controllers.ModuleProgramWorkspace.Debug.DebugMessageViewModelBase> messages);
     
         /// <summary>
         /// Shows every message, only warnings, only errors, or none of them.

@@ -77,7 +77,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramW
             var position = 0;
             foreach (var message in DebugMessageService.Messages.ToList())
             {
-                Messages.Add(new DebugMessageViewModel(message, FindPouName(message.Rung), position++));
+                Messages.Add(new DebugMessageViewModel(message, message.Pou != null ? message.Pou.Name : FindPouName(message.Rung), position++));
             }
         }
 

@@ -26,6 +26,7 @@ namespace JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.ModuleProgramWork
             Language = XmlLanguage.GetLanguage(SoMachineBasicContext.Instance.ApplicationContext.ApplicationCulture.IetfLanguageTag);
 
             Loaded += OnLoaded;
+            DataContextChanged += OnDataContextChanged;
         }
 
         #endregion
@@ -36,6 +37,16 @@ namespace JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.ModuleProgramWork
         {
             // Relative time is selected each time the view is loaded.
             this.radioButtonRelativeTime.IsChecked = true;
+        }
+
+        /// <summary>
+        /// The chart draws the series of the trace lines of its view model.
+        /// </summary>
+        private void OnDataContextChanged(object sender, DependencyPropertyChangedEventArgs e)
+        {
+            var viewModel = e.NewValue as TraceViewModel;
+            this.traceChart.RenderableSeries = viewModel == null ? null
+                : new System.Collections.ObjectModel.ObservableCollection<Abt.Controls.SciChart.Visuals.RenderableSeries.IRenderableSeries>(System.Linq.Enumerable.Select(viewModel.TraceLines, l => l.RenderSeries));
         }
 
         #endregion

@@ -10,6 +10,8 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramW
     {
         public const int OutputCount = 16;
 
+        private DrumAdvancedViewModel _drumAdvancedViewModel;
+
         public DrumViewModel(Drum drum)
             : base(drum)
         {
@@ -19,6 +21,14 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramW
         {
             get { return Get("NumberOfSteps", Object.NumberOfSteps); }
             set { Set("NumberOfSteps", value, Object.NumberOfSteps); }
+        }
+
+        /// <summary>
+        /// The steps and outputs, as the assistant and the online form edit them.
+        /// </summary>
+        public DrumAdvancedViewModel DrumAdvancedViewModel
+        {
+            get { return _drumAdvancedViewModel ?? (_drumAdvancedViewModel = new DrumAdvancedViewModel(this)); }
         }
 
         public ushort GetStepMask(int step)

@@ -4,7 +4,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramW
 {
     /// <summary>
     /// The settings of a PID controller, edited in the grid or its assistant: the set point and
-    /// limits lie on the 0-10000 scale with the minimum below the maximum, Kp is at least 1.
+    /// limits lie on the 0-10000 scale with the minimum below the maximum, ProportionalCoefficient is at least 1.
     /// </summary>
     public class PidViewModel : DataConfigurationViewModelBase<Pid>
     {
@@ -13,40 +13,40 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramW
         {
         }
 
-        public int SetPoint
+        public int Setpoint
         {
-            get { return Get("SetPoint", Object.SetPoint); }
-            set { Set("SetPoint", value, Object.SetPoint); }
+            get { return Get("Setpoint", Object.SetPoint); }
+            set { Set("Setpoint", value, Object.SetPoint); }
         }
 
-        public int Kp
+        public int ProportionalCoefficient
         {
-            get { return Get("Kp", Object.Kp); }
-            set { Set("Kp", value, Object.Kp); }
+            get { return Get("ProportionalCoefficient", Object.Kp); }
+            set { Set("ProportionalCoefficient", value, Object.Kp); }
         }
 
-        public int Ti
+        public int IntegralActionCoefficient
         {
-            get { return Get("Ti", Object.Ti); }
-            set { Set("Ti", value, Object.Ti); }
+            get { return Get("IntegralActionCoefficient", Object.Ti); }
+            set { Set("IntegralActionCoefficient", value, Object.Ti); }
         }
 
-        public int Td
+        public int DerivativeActionCoefficient
         {
-            get { return Get("Td", Object.Td); }
-            set { Set("Td", value, Object.Td); }
+            get { return Get("DerivativeActionCoefficient", Object.Td); }
+            set { Set("DerivativeActionCoefficient", value, Object.Td); }
         }
 
-        public int OutputMin
+        public int MinLimit
         {
-            get { return Get("OutputMin", Object.OutputMin); }
-            set { Set("OutputMin", value, Object.OutputMin); }
+            get { return Get("MinLimit", Object.OutputMin); }
+            set { Set("MinLimit", value, Object.OutputMin); }
         }
 
-        public int OutputMax
+        public int MaxLimit
         {
-            get { return Get("OutputMax", Object.OutputMax); }
-            set { Set("OutputMax", value, Object.OutputMax); }
+            get { return Get("MaxLimit", Object.OutputMax); }
+            set { Set("MaxLimit", value, Object.OutputMax); }
         }
 
         public override bool HasCopyableConfiguration
@@ -57,30 +57,30 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramW
         protected override void CopyConfiguration(DataConfigurationViewModelBase<Pid> source)
         {
             var pid = (PidViewModel)source;
-            SetPoint = pid.SetPoint;
-            Kp = pid.Kp;
-            Ti = pid.Ti;
-            Td = pid.Td;
-            OutputMin = pid.OutputMin;
-            OutputMax = pid.OutputMax;
+            Setpoint = pid.Setpoint;
+            ProportionalCoefficient = pid.ProportionalCoefficient;
+            IntegralActionCoefficient = pid.IntegralActionCoefficient;
+            DerivativeActionCoefficient = pid.DerivativeActionCoefficient;
+            MinLimit = pid.MinLimit;
+            MaxLimit = pid.MaxLimit;
         }
 
         protected override string Validate(string propertyName)
         {
             var all = propertyName == string.Empty;
-            if ((all || propertyName == "SetPoint") && (SetPoint < 0 || SetPoint > Pid.Scale))
+            if ((all || propertyName == "Setpoint") && (Setpoint < 0 || Setpoint > Pid.Scale))
             {
                 return string.Format("The set point must be between 0 and {0}.", Pid.Scale);
             }
-            if ((all || propertyName == "Kp") && (Kp < 1 || Kp > Pid.Scale))
+            if ((all || propertyName == "ProportionalCoefficient") && (ProportionalCoefficient < 1 || ProportionalCoefficient > Pid.Scale))
             {
-                return string.Format("Kp must be between 1 and {0}.", Pid.Scale);
+                return string.Format("ProportionalCoefficient must be between 1 and {0}.", Pid.Scale);
             }
-            if ((all || propertyName == "Ti" || propertyName == "Td") && (Ti < 0 || Ti > 2 * Pid.Scale || Td < 0 || Td > Pid.Scale))
+            if ((all || propertyName == "IntegralActionCoefficient" || propertyName == "DerivativeActionCoefficient") && (IntegralActionCoefficient < 0 || IntegralActionCoefficient > 2 * Pid.Scale || DerivativeActionCoefficient < 0 || DerivativeActionCoefficient > Pid.Scale))
             {
-                return string.Format("Ti must be between 0 and {0}, Td between 0 and {1}.", 2 * Pid.Scale, Pid.Scale);
+                return string.Format("IntegralActionCoefficient must be between 0 and {0}, DerivativeActionCoefficient between 0 and {1}.", 2 * Pid.Scale, Pid.Scale);
             }
-            if ((all || propertyName == "OutputMin" || propertyName == "OutputMax") && (OutputMin < 0 || OutputMax > Pid.Scale || OutputMin >= OutputMax))
+            if ((all || propertyName == "MinLimit" || propertyName == "MaxLimit") && (MinLimit < 0 || MaxLimit > Pid.Scale || MinLimit >= MaxLimit))
             {
                 return string.Format("The output limits must lie between 0 and {0}, the minimum below the maximum.", Pid.Scale);
             }
@@ -90,12 +90,12 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramW
         protected override void Store()
         {
             base.Store();
-            Object.SetPoint = SetPoint;
-            Object.Kp = Kp;
-            Object.Ti = Ti;
-            Object.Td = Td;
-            Object.OutputMin = OutputMin;
-            Object.OutputMax = OutputMax;
+            Object.SetPoint = Setpoint;
+            Object.Kp = ProportionalCoefficient;
+            Object.Ti = IntegralActionCoefficient;
+            Object.Td = DerivativeActionCoefficient;
+            Object.OutputMin = MinLimit;
+            Object.OutputMax = MaxLimit;
         }
     }
 }

@@ -47,16 +47,18 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramW
             set { Set("EndDay", value, Object.EndDay); }
         }
 
-        public TimeSpan StartTime
+        /// <summary>The time of day the schedule starts, under the name the online grid gives it.</summary>
+        public TimeSpan StartDate
         {
-            get { return Get("StartTime", Object.StartTime); }
-            set { Set("StartTime", value, Object.StartTime); }
+            get { return Get("StartDate", Object.StartTime); }
+            set { Set("StartDate", value, Object.StartTime); }
         }
 
-        public TimeSpan EndTime
+        /// <summary>The time of day the schedule ends, under the name the online grid gives it.</summary>
+        public TimeSpan EndDate
         {
-            get { return Get("EndTime", Object.EndTime); }
-            set { Set("EndTime", value, Object.EndTime); }
+            get { return Get("EndDate", Object.EndTime); }
+            set { Set("EndDate", value, Object.EndTime); }
         }
 
         public int Days
@@ -65,10 +67,53 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramW
             set { Set("Days", value, Object.Days); }
         }
 
-        public string Output
+        public string OutputBit
         {
-            get { return Get("Output", Object.Output); }
-            set { Set("Output", value, Object.Output); }
+            get { return Get("OutputBit", Object.Output); }
+            set { Set("OutputBit", value, Object.Output); }
+        }
+
+        /// <summary>The days of the week, one check box each in the online grid.</summary>
+        public bool Monday
+        {
+            get { return IsDaySet(DayOfWeek.Monday); }
+            set { SetDay(DayOfWeek.Monday, value); }
+        }
+
+        public bool Tuesday
+        {
+            get { return IsDaySet(DayOfWeek.Tuesday); }
+            set { SetDay(DayOfWeek.Tuesday, value); }
+        }
+
+        public bool Wednesday
+        {
+            get { return IsDaySet(DayOfWeek.Wednesday); }
+            set { SetDay(DayOfWeek.Wednesday, value); }
+        }
+
+        public bool Thursday
+        {
+            get { return IsDaySet(DayOfWeek.Thursday); }
+            set { SetDay(DayOfWeek.Thursday, value); }
+        }
+
+        public bool Friday
+        {
+            get { return IsDaySet(DayOfWeek.Friday); }
+            set { SetDay(DayOfWeek.Friday, value); }
+        }
+
+        public bool Saturday
+        {
+            get { return IsDaySet(DayOfWeek.Saturday); }
+            set { SetDay(DayOfWeek.Saturday, value); }
+        }
+
+        public bool Sunday
+        {
+            get { return IsDaySet(DayOfWeek.Sunday); }
+            set { SetDay(DayOfWeek.Sunday, value); }
         }
 
         public bool IsDaySet(DayOfWeek day)
@@ -79,6 +124,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramW
         public void SetDay(DayOfWeek day, bool on)
         {
             Days = on ? Days | (1 << (int)day) : Days & ~(1 << (int)day);
+            OnPropertyChanged(day.ToString());
         }
 
         public override bool HasCopyableConfiguration
@@ -94,10 +140,10 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramW
             StartDay = block.StartDay;
             EndMonth = block.EndMonth;
             EndDay = block.EndDay;
-            StartTime = block.StartTime;
-            EndTime = block.EndTime;
+            StartDate = block.StartDate;
+            EndDate = block.EndDate;
             Days = block.Days;
-            Output = block.Output;
+            OutputBit = block.OutputBit;
         }
 
         protected override string Validate(string propertyName)
@@ -108,15 +154,15 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramW
             {
                 return "The start and end dates must be days of the year.";
             }
-            if ((all || propertyName.EndsWith("Time")) && (!IsTime(StartTime) || !IsTime(EndTime)))
+            if ((all || propertyName.EndsWith("Date")) && (!IsTime(StartDate) || !IsTime(EndDate)))
             {
                 return "The start and end times must lie within a day.";
             }
-            if ((all || propertyName == "Output") && !string.IsNullOrEmpty(Output) && !OutputPattern.IsMatch(Output))
+            if ((all || propertyName == "OutputBit") && !string.IsNullOrEmpty(OutputBit) && !OutputPattern.IsMatch(OutputBit))
             {
-                return string.Format("{0} is not a memory or output bit.", Output);
+                return string.Format("{0} is not a memory or output bit.", OutputBit);
             }
-            if ((all || propertyName == "Enabled") && Enabled && (Days == 0 || string.IsNullOrEmpty(Output)))
+            if ((all || propertyName == "Enabled") && Enabled && (Days == 0 || string.IsNullOrEmpty(OutputBit)))
             {
                 return "An enabled schedule needs a day of the week and an output bit.";
             }
@@ -131,10 +177,10 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramW
             Object.StartDay = StartDay;
             Object.EndMonth = EndMonth;
             Object.EndDay = EndDay;
-            Object.StartTime = StartTime;
-            Object.EndTime = EndTime;
+            Object.StartTime = StartDate;
+            Object.EndTime = EndDate;
             Object.Days = Days;
-            Object.Output = Output;
+            Object.Output = OutputBit;
         }
 
         private static bool IsDate(int month, int day)

@@ -60,6 +60,23 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramW
         }
 
         /// <summary>
+        /// The preset is read from the program at run time.
+        /// </summary>
+        public bool IsDynamicPreset
+        {
+            get { return Get("IsDynamicPreset", Object.IsDynamicPreset); }
+            set { Set("IsDynamicPreset", value, Object.IsDynamicPreset); }
+        }
+
+        /// <summary>
+        /// Every timer's preset can be given by the program.
+        /// </summary>
+        public bool IsDynamicPresetAvailable
+        {
+            get { return true; }
+        }
+
+        /// <summary>
         /// Only an on-delay timer keeps its elapsed time.
         /// </summary>
         public bool IsRetentiveAvailable
@@ -84,6 +101,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramW
             Base = timer.Base;
             Preset = timer.Preset;
             Retentive = timer.Retentive;
+            IsDynamicPreset = timer.IsDynamicPreset;
         }
 
         protected override string Validate(string propertyName)
@@ -110,6 +128,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramW
             Object.Base = Base;
             Object.Preset = Preset;
             Object.Retentive = Retentive;
+            Object.IsDynamicPreset = IsDynamicPreset;
         }
     }
 }

@@ -58,6 +58,11 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramW
         }
 
         /// <summary>
+        /// The program's message list, which takes the messages of each check of the chart.
+        /// </summary>
+        public Services.Program.IDebugMessageService DebugMessageService { get; set; }
+
+        /// <summary>
         /// Raised by each check of the chart; handlers may add messages of their own.
         /// </summary>
         public event EventHandler<GrafcetValidationEventArgs> ValidateChart;
@@ -439,6 +444,10 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramW
             }
             Messages = args.DebugMessages;
             PouStatus = Worst(Messages.Select(m => m.Level));
+            if (DebugMessageService != null && !_isVirtual)
+            {
+                DebugMessageService.UpdateGrafcetMessages(Pou, Messages);
+            }
         }
 
         /// <summary>
