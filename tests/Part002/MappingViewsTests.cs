@@ -122,36 +122,6 @@ namespace Tests.Part002
             Assert.True(_controller.SelectedDataObjectVm.IsValid);
         }
 
-        [Fact]
-        public void AMotionTaskTableIsWrittenOnlyWhenEveryStepIsValidAndRemovingAStepRenumbersTheChain()
-        {
-            var table = new MotionTaskTable(0);
-            table.MotionSteps.Add(new MotionStep { Index = 0, Pto = "%PTO0", MoveType = MotionMoveType.MoveRelative, Position = 1000, Velocity = 1000, Acceleration = 10, Deceleration = 10, NextStep = 2 });
-            var assistant = new MotionTaskTablesAssistantViewModel(table, new[] { "%PTO0" });
-            // 1000 pulses at 1000 Hz with 100 ms ramps: 100 ms up, 900 ms held, 100 ms down.
-            Assert.Equal(new[] { 0d, 100, 1000, 1100 }, assistant.VelocityProfile.XValues);
-
-            assistant.AddStepCommand.Execute(null);
-            assistant.AddStepCommand.Execute(null);
-            assistant.Steps[2].Pto = "%PTO1";
-            assistant.ApplyCommand.Execute(null);
-            Assert.NotNull(assistant.Error);
-            Assert.Single(table.MotionSteps);
-
-            assistant.SelectedStep = assistant.Steps[1];
-            assistant.RemoveStepCommand.Execute(null);
-            Assert.Equal(new[] { 0, 1 }, assistant.Steps.Select(s => s.Index));
-            Assert.Equal(1, assistant.Steps[0].NextStep);
-            assistant.Steps[1].Pto = "%PTO0";
-            assistant.SelectedStep = assistant.Steps[1];
-            assistant.UpdateSelectedStepAvailability();
-            Assert.Equal(new[] { -1, 0 }, assistant.AvailableNextSteps);
-
-            assistant.ApplyCommand.Execute(null);
-            Assert.Null(assistant.Error);
-            Assert.Equal(2, table.MotionSteps.Count);
-        }
-
         private sealed class Context : ISoMachineBasicContext
         {
             public IApplicationContext ApplicationContext { get; } = new ApplicationContext();

@@ -64,22 +64,6 @@ namespace Tests.Part002
         }
 
         [Fact]
-        public void AnotherApplicationInTheControllerIsInStepOnlyAfterDownloadAndAListIsTracedOnce()
-        {
-            Connect("Other");
-            var context = _context.ApplicationContext;
-            Assert.False(context.ConnectedAndSync);
-            Assert.True(_connection.DownloadCommandExecute());
-            Assert.True(context.ConnectedAndSync);
-
-            var id = System.Guid.NewGuid();
-            context.AddWatchListTracing(id);
-            Assert.False(context.CanAddWatchListTracing(id));
-            context.RemoveWatchListTracing(id);
-            Assert.True(context.CanAddWatchListTracing(id));
-        }
-
-        [Fact]
         public void OperandsAreShownByTheKindOfTheirValue()
         {
             var bit = new MonitoredObjectViewModel("%M0", _context.PlcObjects);

@@ -56,42 +56,6 @@ namespace Tests.Part002
         }
 
         [Fact]
-        public void Job23_ForceBit_SentToTheControllerWhileConnected()
-        {
-            var input = new DigitalInput { Address = "%I0.1" };
-            _context.PlcObjects.Add(input);
-            Assert.True(_connection.ConnectCommandExecute());
-
-            input.Force = ForceIoEnum.ForcedOne;
-            Assert.Equal(ForceIoEnum.ForcedOne, _plc.ForcedBits["%I0.1"]);
-            input.Force = ForceIoEnum.NotForced;
-            Assert.Empty(_plc.ForcedBits);
-
-            _connection.DisconnectCommandExecute(false, null);
-            input.Force = ForceIoEnum.ForcedZero;
-            Assert.Empty(_plc.ForcedBits);
-        }
-
-        [Fact]
-        public void WriteIsRefusedWhenDisconnectedOrForAnUnknownAddress()
-        {
-            var bit = new MemoryBit(4);
-            bool? accepted = null;
-            bit.ValueStatusChanged += (s, e) => accepted = e.IsValid;
-            MonitorableValueHelper.SetMonitorableFieldValue(bit, "1");
-            Assert.False(accepted);
-            Assert.False(_plc.MemoryBits[4]);
-            Assert.Equal(string.Empty, bit.GetRuntimeValue());
-
-            Assert.True(_connection.ConnectCommandExecute());
-            MonitorableValueHelper.SetMonitorableFieldValue(bit, "PUMP", "1");
-            Assert.Contains("PUMP", WatchListHelper.Instance.InvalidAddress);
-            MonitorableValueHelper.SetMonitorableFieldValue(bit, "%MW2", "-7");
-            Assert.Equal(-7, _plc.MemoryWords[2]);
-            Assert.Equal(string.Empty, bit.GetRuntimeValue());
-        }
-
-        [Fact]
         public void OperandsOfABlockAreClassedForTheToolbar()
         {
             var objects = new PlcObjects { new MemoryBit(1), new BasePlcObject { Address = "%MW0", Symbol = "LEVEL" } };

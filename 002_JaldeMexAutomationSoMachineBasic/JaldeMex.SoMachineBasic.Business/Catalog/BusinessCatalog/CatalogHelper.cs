@@ -90,6 +90,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Catalog.BusinessCatalog
                 for (int i = 0; i < item.HighSpeedCounters; i++)
                 {
                     cpu.HighSpeedCounters.Add(new HighSpeedCounter { Address = "%HSC" + i, Channel = i });
+                    cpu.FastCounters.Add(new FastCounter(i));
                 }
                 for (int i = 0; i < item.PulseGenerators; i++)
                 {

@@ -8,6 +8,7 @@ using JaldeMex.Automation.SoMachineBasic.Business.Services.IndexedFunctionBlock;
 using JaldeMex.Automation.SoMachineBasic.Common.CommonCore.ManagementLevel;
 using JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects;
 using JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.DeviceEntities;
+using JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.FunctionBlocks;
 using JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.Network;
 
 namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramWorkspace
@@ -197,6 +198,27 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramW
                     break;
                 case ProgramTreeItemType.Scheduler:
                     rows = software.ScheduleBlocks.Select(o => Row(new ScheduleBlockViewModel(o)));
+                    break;
+                case ProgramTreeItemType.FastCounter:
+                    rows = Devices(cpu).OfType<CpuDeviceObject>().SelectMany(c => c.FastCounters).Select(o => Row(new FastCounterViewModel(o)));
+                    break;
+                case ProgramTreeItemType.Hsc:
+                    rows = Devices(cpu).OfType<CpuDeviceObject>().SelectMany(c => c.HighSpeedCounters).Select(o => Row(new PlcObjectViewModel(o)));
+                    break;
+                case ProgramTreeItemType.Pto:
+                    rows = Devices(cpu).SelectMany(d => d.PulseTrainOutputs).Select(o => Row(new PulseGeneratorViewModel(o, false)));
+                    break;
+                case ProgramTreeItemType.Msg:
+                    rows = software.MessageBlocks.Select(o => Row(new PlcObjectViewModel(o)));
+                    break;
+                case ProgramTreeItemType.Register:
+                    rows = software.Registers.OfType<Register>().Select(o => Row(new RegisterViewModel(o)));
+                    break;
+                case ProgramTreeItemType.ShiftRegister:
+                    rows = Context.PlcObjects.OfType<ShiftBitRegister>().Select(o => Row(new PlcObjectViewModel(o)));
+                    break;
+                case ProgramTreeItemType.StepCounter:
+                    rows = Context.PlcObjects.OfType<StepCounter>().Select(o => Row(new PlcObjectViewModel(o)));
                     break;
                 case ProgramTreeItemType.InputWordM:
                 case ProgramTreeItemType.InputRegister:

@@ -13,9 +13,15 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.DeviceEntities
         public CpuDeviceObject()
         {
             HighSpeedCounters = new ObservableCollection<HighSpeedCounter>();
+            FastCounters = new ObservableCollection<FastCounter>();
         }
 
         public ObservableCollection<HighSpeedCounter> HighSpeedCounters { get; private set; }
+
+        /// <summary>
+        /// The fast counters %FCi, one on the counting input of each high-speed counter.
+        /// </summary>
+        public ObservableCollection<FastCounter> FastCounters { get; private set; }
 
         /// <summary>
         /// How many cartridges the controller takes.

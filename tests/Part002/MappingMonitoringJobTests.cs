@@ -1,0 +1,258 @@
+using System;
+using System.IO;
+using System.Linq;
+using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleCommissioning.Connection;
+using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramTree;
+using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramWorkspace;
+using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramWorkspace.Mapping;
+using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramWorkspace.Mapping.ViewModels;
+using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramWorkspace.Program.Pou.Grafcet;
+using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramWorkspace.Program.Pou.IlLadder;
+using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramWorkspace.Symbols;
+using JaldeMex.Automation.SoMachineBasic.Business.Services;
+using JaldeMex.Automation.SoMachineBasic.Business.Services.Program;
+using JaldeMex.Automation.SoMachineBasic.Catalog.BusinessCatalog;
+using JaldeMex.Automation.SoMachineBasic.Common.CommonCore.UndoRedo;
+using JaldeMex.Automation.SoMachineBasic.Common.CommonCore.UserNotification;
+using JaldeMex.Automation.SoMachineBasic.Entities;
+using JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects;
+using JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.DeviceEntities;
+using JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.IOObjects.Enums;
+using JaldeMex.Automation.SoMachineBasic.Entities.Program;
+using JaldeMex.Automation.SoMachineBasic.Entities.Program.Pou;
+using JaldeMex.Automation.SoMachineBasic.Entities.Program.Pou.Grafcet;
+using JaldeMex.Automation.SoMachineBasic.Entities.Program.Pou.IlLadder;
+using JaldeMex.Automation.SoMachineBasic.Entities.Program.Pou.IlLadder.LadderProgram;
+using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramWorkspace.Ladder;
+using Xunit;
+
+namespace Tests.Part002
+{
+    /// <summary>
+    /// Part 002, jobs 15-24: each job from the tree item (or command) that the first commit's
+    /// presenters hand on, through ProgramWorkspaceController (the base of
+    /// ProgramWorkspacePresenter, whose views do not load here) to the project's objects.
+    /// </summary>
+    public class MappingMonitoringJobTests : IDisposable
+    {
+        private readonly TestContext _context = new TestContext();
+        private readonly TransactionManager _transactions = new TransactionManager();
+        private readonly View _view = new View();
+        private readonly ProgramWorkspaceController _workspace;
+        private readonly string _folder = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName());
+
+        public MappingMonitoringJobTests()
+        {
+            _context.CurrentProject.Name = "Pumps";
+            _context.CurrentProject.HardwareConfiguration.Plc.Cpu = (CpuDeviceObject)CatalogHelper.CreateDevice("JM-C24TE", 0);
+            _workspace = new ProgramWorkspaceController(_context, _transactions) { AttachedView = _view };
+            Directory.CreateDirectory(_folder);
+        }
+
+        public void Dispose()
+        {
+            Directory.Delete(_folder, true);
+        }
+
+        /// <summary>What ProgramWorkspacePresenter.UpdateViewModelAccordingToSelectedType does for a tree item.</summary>
+        private void SelectInTree(ProgramTreeItemType type)
+        {
+            _workspace.SelectedProgramTreeItemType = type;
+            _workspace.UpdateSelectedMappingType();
+            _workspace.UpdateDataObjectsViewModel();
+            _workspace.UpdateDisplayedView(null);
+        }
+
+        [Fact]
+        public void Job15_SystemBitsNodeShowsItsRowsInTheMappingGridAndARefusedApplyShowsWhy()
+        {
+            SelectInTree(ProgramTreeItemType.SystemBit);
+            Assert.Equal(WorkspaceViewType.DataEditor, _workspace.CurrentView);
+            Assert.Equal("%S0", _workspace.SelectedDataObjectVm.BaseObject.Address);
+
+            var row = (PlcObjectViewModel)_workspace.SelectedDataObjectVm;
+            row.Symbol = "1st";
+            _workspace.ApplyAllCommandExecute(ProgramTreeItemType.SystemBit);
+            Assert.NotNull(_workspace.MappingError);
+            row.Symbol = "COLD_START";
+            _workspace.ApplyAllCommandExecute(ProgramTreeItemType.SystemBit);
+            Assert.Null(_workspace.MappingError);
+            Assert.Equal("COLD_START", _context.CurrentProject.SoftwareConfiguration.SystemBits[0].Symbol);
+        }
+
+        [Fact]
+        public void Job16_ConstantsExportedInTheTypeTheRadioButtonsSet()
+        {
+            var constants = _workspace.ConstantImportExportController;
+            constants.ImportFilePath = Path.Combine(_folder, "in.csv");
+            File.WriteAllLines(constants.ImportFilePath, new[] { "%KW0" + constants.Separator + "16706" });
+            constants.ImportConstantCommandExecute();
+
+            constants.ExportType = ConstantExportType.AsciiWord;
+            constants.ExportDirectory = _folder;
+            constants.ExportFileName = "out";
+            constants.ExportConstantCommandExecute();
+
+            Assert.Contains("%KW0" + constants.Separator + "AB" + constants.Separator, File.ReadAllLines(constants.ExportFilePath));
+        }
+
+        [Fact]
+        public void Job17_FastCountersNodeShowsTheControllersCountersAndAppliesTheirSettings()
+        {
+            SelectInTree(ProgramTreeItemType.FastCounter);
+            Assert.Equal(new[] { "%FC0", "%FC1", "%FC2", "%FC3" }, _workspace.AllDataObjectsVm.Select(r => r.BaseObject.Address));
+
+            var counter = (FastCounterViewModel)_workspace.SelectedDataObjectVm;
+            counter.Configured = FastCounterConfigured.UpCounter;
+            counter.Preset = 500;
+            _workspace.ApplyAllCommandExecute(ProgramTreeItemType.FastCounter);
+            Assert.Equal(500, ((CpuDeviceObject)_context.CurrentProject.HardwareConfiguration.Plc.Cpu).FastCounters[0].Preset);
+        }
+
+        [Fact]
+        public void Job18_DrumAssistantSetsAStepOutputAndScheduleFieldsKeepTheFormsNames()
+        {
+            _workspace.MemoryAllocation.Allocate(new[] { "%DR0", "%SCH0" });
+            SelectInTree(ProgramTreeItemType.Drum);
+            var drum = (DrumViewModel)_workspace.SelectedDataObjectVm;
+            drum.DrumAdvancedViewModel.Steps[0][3].IsSet = true;
+            Assert.True(_workspace.ApplySelectedDrumCommandCanExecute());
+            _workspace.ApplySelectedDrumCommandExecute();
+            Assert.Equal(8, _context.CurrentProject.SoftwareConfiguration.Drums[0].StepMasks[0]);
+
+            SelectInTree(ProgramTreeItemType.ScheduleBlock);
+            var block = (ScheduleBlockViewModel)_workspace.SelectedDataObjectVm;
+            block.Enabled = true;
+            block.Sunday = true;
+            block.OutputBit = "%M1";
+            _workspace.ApplyAllCommandExecute(ProgramTreeItemType.ScheduleBlock);
+            Assert.Equal(1, _context.CurrentProject.SoftwareConfiguration.ScheduleBlocks[0].Days);
+            Assert.Equal("%M1", _context.CurrentProject.SoftwareConfiguration.ScheduleBlocks[0].Output);
+        }
+
+        [Fact]
+        public void Job19_CrossReferencesAndElementPropertiesNodesOpenTheirPanesOnce()
+        {
+            SelectInTree(ProgramTreeItemType.CrossReferences);
+            SelectInTree(ProgramTreeItemType.ElementProperties);
+            SelectInTree(ProgramTreeItemType.CrossReferences);
+
+            Assert.Equal<WorkspaceViewType>(new[] { WorkspaceViewType.CrossReferenceView, WorkspaceViewType.AddDdtEntityView }, _workspace.DisplayedViews.Select(v => v.Item1).ToArray());
+        }
+
+        [Fact]
+        public void Job20_SymbolListPaneShowsTheSymbolGivenInAMappingGrid()
+        {
+            SelectInTree(ProgramTreeItemType.SystemBit);
+            ((PlcObjectViewModel)_workspace.SelectedDataObjectVm).Symbol = "COLD_START";
+            _workspace.ApplyAllCommandExecute(ProgramTreeItemType.SystemBit);
+
+            SelectInTree(ProgramTreeItemType.SymbolEntities);
+            Assert.Equal(WorkspaceViewType.SymbolList, _workspace.DisplayedViews.Single().Item1);
+            var symbols = new SymbolListController(new ConnectionController(new ConnectionPollingService(), _context)) { ProgramWorkspaceController = _workspace };
+            symbols.UpdateSymbolsList();
+            Assert.Contains(symbols.SymbolListItemViewModels, s => s.BaseObject.Address == "%S0");
+        }
+
+        [Fact]
+        public void Job21_ExportAllWatchListsOpensThePopupWhoseCommandWritesTheLists()
+        {
+            var watchList = new WatchListEntity { Name = "Motors" };
+            watchList.Items.Add(new WatchListItemEntity { Address = "%M1" });
+            _context.CurrentProject.SoftwareConfiguration.WatchLists.Add(watchList);
+            var tree = new Tree(_context, _transactions, _workspace);
+
+            tree.ExportAll();
+            Assert.Equal("ShowExportWatchlistsPopup", _view.LastCall);
+            _workspace.WatchlistExportDirectory = _folder;
+            _workspace.ExportWatchlistCommandExecute();
+
+            Assert.Contains("%M1;", File.ReadAllLines(Path.Combine(_folder, "Motors.csv")));
+        }
+
+        [Fact]
+        public void Job23_AContactTurnedIntoAnotherKindOnTheSameOperandIsSentWhileTheControllerRuns()
+        {
+            var link = new ConnectionPollingService();
+            _workspace.Connection = link;
+            var pou = new IlLadderPou { Name = "Main" };
+            _context.CurrentProject.SoftwareConfiguration.Pous.Add(pou);
+            var ladder = (IlLadderController)_workspace.GetPouController(pou);
+            ladder.AddNewRungCommandExecute();
+            var rung = ladder.SelectedRung;
+            var contact = rung.AddNewElement(new LadderCell { Row = 0, Column = 0, LadderProgramElement = new LadderProgramElement(ProgramElementTypes.LadderProgramInput), Connection = Connections.LeftConnected }, false);
+            contact.Descriptor = "%I0.0";
+            var plc = new SimulatedController("PLC1", "CPU24") { ApplicationName = "Pumps", State = PlcStates.Running };
+            link.SimulateController(plc);
+            Assert.True(link.Connect(link.ScanDevices()[0]));
+            Assert.False(_workspace.HasLadderChanges);
+
+            rung.RemoveElement(contact);
+            rung.AddNewElement(new LadderCell { Row = 0, Column = 0, LadderProgramElement = new LadderProgramElement(ProgramElementTypes.LadderProgramInputClosed), Connection = Connections.LeftConnected }, false).Descriptor = "%I0.0";
+            Assert.True(_workspace.SendLadderChangesCanExecute());
+            _workspace.SendLadderChangesExecute();
+
+            Assert.False(_workspace.HasLadderChanges);
+            Assert.Equal(PlcStates.Running, plc.State);
+        }
+
+        [Fact]
+        public void Job24_GrafcetCheckMessagesReachTheProgramMessages()
+        {
+            var messages = new DebugMessageService();
+            _workspace.DebugMessageService = messages;
+            var pou = new GrafcetPou { Name = "Seq" };
+            _context.CurrentProject.SoftwareConfiguration.Pous.Add(pou);
+            var grafcet = (GrafcetController)_workspace.GetPouController(pou);
+
+            grafcet.AddStep(0, 0);
+            grafcet.ValidateGrafcetController();
+            var message = Assert.Single(messages.Messages, m => m.Pou == pou);
+            Assert.Equal(MessageLevel.Warning, message.Level);
+
+            grafcet.ValidateGrafcetController();
+            Assert.Single(messages.Messages, m => m.Pou == pou);
+        }
+
+        /// <summary>The tree's commands, as ProgramTreePresenter runs them.</summary>
+        private sealed class Tree : ProgramTreeController
+        {
+            public Tree(ISoMachineBasicContext context, ITransactionManager transactions, ProgramWorkspaceController workspace)
+                : base(context, transactions, workspace)
+            {
+            }
+
+            public void ExportAll()
+            {
+                Assert.True(ExportAllWatchListsCommandCanExecute());
+                ExportAllWatchListsCommandExecute();
+            }
+        }
+
+        private sealed class TestContext : ISoMachineBasicContext
+        {
+            public IApplicationContext ApplicationContext { get; } = new ApplicationContext();
+
+            public ProjectDescriptor CurrentProject { get; } = new ProjectDescriptor();
+
+            public PlcObjects PlcObjects { get; } = new PlcObjects();
+        }
+
+        private sealed class View : IProgramWorkspaceView
+        {
+            public string LastCall;
+
+            public void ExpandConfiguration() { }
+            public void AskApplyMappingChanges() { }
+            public void ShowExportConstantsPopup() { }
+            public void ShowImportConstantsPopup() { }
+            public void ShowExportWatchlistsPopup() { LastCall = "ShowExportWatchlistsPopup"; }
+            public void ShowImportWatchlistsPopup() { LastCall = "ShowImportWatchlistsPopup"; }
+            public string GetDirectoryPath() { return null; }
+            public string GetFilePath(bool multiple = false) { return null; }
+            public void CloseCsvView() { }
+            public void SetFocusToPouView() { }
+            public QuestionResponses Ask(string message, string title, InformationLevel level, QuestionResponses possibleResponses) { return QuestionResponses.No; }
+        }
+    }
+}
