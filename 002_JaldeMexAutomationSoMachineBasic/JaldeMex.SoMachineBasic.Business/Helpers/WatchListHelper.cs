@@ -171,7 +171,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Helpers
                 var plcObject = Context.PlcObjects.GetPlcObject(expression, false, true);
                 if (plcObject != null && string.Equals(plcObject.Address, expression, StringComparison.OrdinalIgnoreCase))
                 {
-                    plcObject.RuntimeValue = connection.ReadValue(expression);
+                    plcObject.Value = connection.ReadValue(expression);
                 }
             }
         }

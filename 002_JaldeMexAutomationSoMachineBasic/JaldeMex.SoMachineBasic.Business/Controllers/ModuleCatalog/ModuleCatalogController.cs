@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using System.Linq;
+using JaldeMex.Automation.SoMachineBasic.Business.Controllers.CommonView;
 using JaldeMex.Automation.SoMachineBasic.Catalog.EntitiesCatalog;
 using JaldeMex.Automation.SoMachineBasic.Catalog.ServicesCatalog;
 using JaldeMex.Automation.SoMachineBasic.Common.CommonCore.DragAndDrop;
@@ -12,7 +13,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleCatalog
     /// cartridges); a device leaves the pane as the dragged catalogue reference that the
     /// hardware configuration takes.
     /// </summary>
-    public class ModuleCatalogController : BaseController
+    public class ModuleCatalogController : BaseController<ICommonView>
     {
         /// <summary>
         /// The catalogue's devices, in catalogue order.
