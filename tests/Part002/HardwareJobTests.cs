@@ -11,6 +11,7 @@ using JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.DeviceEntities;
 using JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.IOObjects.Enums;
 using JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.SerialLine;
 using JaldeMex.Automation.SoMachineBasic.Start;
+using JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.ModuleEditor.ViewModels;
 using JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.ModuleHardwareTree;
 using JaldeMex.Automation.SoMachineBasic.UI.Presenters.Common;
 using JaldeMex.Automation.SoMachineBasic.UI.Presenters.Events.HardwareTree;
@@ -21,19 +22,19 @@ using Xunit;
 namespace Tests.Part002
 {
     /// <summary>
-    /// Hardware jobs 1-8 from what their views hand on: the tree through its presenter, the
-    /// editor's panels through the controllers ModuleEditorPresenter builds them on, fed as the
-    /// first commit's views feed them.
+    /// Hardware jobs 1-8 from what their views hand on: the tree and the hardware view through
+    /// their presenters, the editor's panels through the controllers ModuleEditorPresenter builds
+    /// them on, fed as the first commit's views feed them.
     /// </summary>
     public class HardwareJobTests : IDisposable
     {
-        private readonly HardwareConfigurationController _hardware;
+        private readonly HardwareConfigurationPresenter _hardware;
 
         public HardwareJobTests()
         {
             StartServices.Register(() => new ProgramWorkspaceController());
             StartProject.CreateNew("JM-C40TE2");
-            _hardware = new HardwareConfigurationController();
+            _hardware = new HardwareConfigurationPresenter();
         }
 
         /// <summary>The start's project again for the tests that follow.</summary>

@@ -354,6 +354,7 @@ namespace JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.ModuleEditor
                         PresenterConfiguration = new EthernetPresenter(CurrentProject.HardwareConfiguration.Plc.Cpu.EthernetConfiguration.EthernetIpEntity, args.SelectedDevice) {AttachedView = AttachedView};
                         break;
                     case ModuleHardwareTreeItemType.DeviceNetwork4:
+                    case ModuleHardwareTreeItemType.ModbusDeviceSlave:
                     case ModuleHardwareTreeItemType.AnalogIO:
                     case ModuleHardwareTreeItemType.AdditionalSerialLineConfiguration:
                     case ModuleHardwareTreeItemType.SMTP:

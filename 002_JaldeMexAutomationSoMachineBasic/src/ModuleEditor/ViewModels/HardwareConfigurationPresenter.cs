@@ -440,6 +440,7 @@ namespace JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.ModuleEditor.View
                   }
                   break;
                case ModuleHardwareTreeItemType.CartridgeAnalogIo:
+               case ModuleHardwareTreeItemType.Expansion21:
                   CurrentConfigurationType = ConfigurationViewType.ExtensionIoAnalog;
                   extension = args.Device as ModuleExtensionObject;
                   SelectedIndex = Extensions.IndexOf(extension);
@@ -470,6 +471,9 @@ namespace JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.ModuleEditor.View
                   }
                   break;
                case ModuleHardwareTreeItemType.SerialLineLinkAndMasterPort:
+               case ModuleHardwareTreeItemType.ModbusSerialIoManager:
+               case ModuleHardwareTreeItemType.AsciiManager:
+               case ModuleHardwareTreeItemType.ModbusSerialSlave:
                case ModuleHardwareTreeItemType.InternalModbusRtuSlave:
                case ModuleHardwareTreeItemType.InternalModbusRtuMaster:
                case ModuleHardwareTreeItemType.InternalAsciiRtuMaster:
@@ -520,6 +524,7 @@ namespace JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.ModuleEditor.View
 
                   break;
                case ModuleHardwareTreeItemType.EthernetPort:
+               case ModuleHardwareTreeItemType.EtherNetIP:
                   CurrentConfigurationType = ConfigurationViewType.EthernetConfigurationPort;
                   extension = args.Device as ModuleExtensionObject;
                   SelectedIndex = Extensions.IndexOf(extension);
@@ -530,6 +535,7 @@ namespace JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.ModuleEditor.View
                   SelectedIndex = Extensions.IndexOf(extension);
                   break;
                case ModuleHardwareTreeItemType.Plc:
+               case ModuleHardwareTreeItemType.Power0:
                   CurrentConfigurationType = ConfigurationViewType.HardwareProperty;
                   SelectedIndex = -1;
                   break;

@@ -48,8 +48,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleHardware
         }
 
         /// <summary>
-        /// Tells the listeners that a node is being renamed ("IsRenamed") or no longer is
-        /// ("IsNotRenamed"), so that keys typed in the name are not taken as commands meanwhile.
+        /// Tells the listeners that a renaming starts ("IsRenamed") or ends ("IsNotRenamed").
         /// </summary>
         public void RaiseRenamed(bool renamed)
         {
