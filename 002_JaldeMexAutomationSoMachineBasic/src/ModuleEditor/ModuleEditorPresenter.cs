@@ -250,6 +250,7 @@ namespace JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.ModuleEditor
                         PresenterConfiguration = new DevicePresenter(_hardwareConfigurationPresenter.PlcViewModel, args.Device, ConfigurationViewType.ModuleStartupView) {AttachedView = AttachedView};
                         break;
                     case ModuleHardwareTreeItemType.Controller000:
+                    case ModuleHardwareTreeItemType.InternalLogicController:
                         CurrentConfigurationType = ConfigurationViewType.PlcStartupView;
                         PresenterConfiguration = new DevicePresenter(_hardwareConfigurationPresenter.PlcViewModel, null, ConfigurationViewType.PlcStartupView) {AttachedView = AttachedView};
                         break;
@@ -278,6 +279,12 @@ namespace JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.ModuleEditor
                         CurrentConfigurationType = ConfigurationViewType.ExpAnalogInputs;
                         var inputItemViewModel = new IoPresenter(args.Device, CurrentConfigurationType) {AttachedView = AttachedView};
                         PresenterConfiguration = inputItemViewModel;
+                        break;
+                    case ModuleHardwareTreeItemType.CartridgeAnalogIo1Slot:
+                    case ModuleHardwareTreeItemType.CartridgeAnalogIo2Slots:
+                        // The hardware view names no device for an analog cartridge: the slot's.
+                        CurrentConfigurationType = ConfigurationViewType.ExpAnalogInputs;
+                        PresenterConfiguration = new IoPresenter(args.Type == ModuleHardwareTreeItemType.CartridgeAnalogIo1Slot ? CurrentProject.HardwareConfiguration.Plc.Cartridge1 : CurrentProject.HardwareConfiguration.Plc.Cartridge2, CurrentConfigurationType) {AttachedView = AttachedView};
                         break;
                     case ModuleHardwareTreeItemType.Expansion21:
                         InstanciatePresenter(args, ConfigurationViewType.ScannerDeviceStartupView, JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.SerialLine.Protocol.ModbusSerialLineMaster);
@@ -338,6 +345,8 @@ namespace JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.ModuleEditor
                         PresenterConfiguration = new PulseTrainOutputPresenter(CurrentProject.HardwareConfiguration.Plc.Cpu) {AttachedView = AttachedView};
                         break;
                     case ModuleHardwareTreeItemType.Power:
+                    case ModuleHardwareTreeItemType.Cartridge1:
+                    case ModuleHardwareTreeItemType.Cartridge2:
                         CurrentConfigurationType = ConfigurationViewType.DeviceStartupView;
                         PresenterConfiguration = new DevicePresenter(_hardwareConfigurationPresenter.PlcViewModel, args.Device, ConfigurationViewType.DeviceStartupView) {AttachedView = AttachedView} ;
                         break;
