@@ -239,9 +239,13 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleEditor
             get { return SelectedIndex >= 1 && SelectedIndex <= PlcEntity.Extensions.Count ? PlcEntity.Extensions[SelectedIndex - 1] : null; }
         }
 
+        /// <summary>
+        /// Selects the controller, or the PLC while the configuration has none (a project being
+        /// loaded), so that the selection always names an item.
+        /// </summary>
         public void SelectController()
         {
-            SelectedIndex = 0;
+            SelectedIndex = PlcEntity.Cpu == null ? -1 : 0;
         }
 
         /// <summary>
