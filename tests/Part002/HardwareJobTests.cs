@@ -117,6 +117,36 @@ namespace Tests.Part002
         }
 
         [Fact]
+        public void EveryNodeTheTreeBuildsIsSelectedInTheHardwareViewWithoutThrowing()
+        {
+            DropFromCatalogue("JM-X4AI", -1);
+            DropFromCatalogue("JM-X2AO", 1);
+            _hardware.DraggedDevice = new CartridgeObject("JM-K2AI");
+            _hardware.DragOverPosition = 100;
+            _hardware.PlaceCartridgeCommandExecute();
+            var line = new SerialLineController(true, Plc, Plc.Cpu, Plc.SerialLineConfiguration, 1, Protocol.ModbusSerialLineIO);
+            ((SerialLineProtocolIoScannerViewModel)line.SerialLineConfiguration).AddDeviceCommand.Execute(null);
+            line.ApplyCommandExecute();
+            var modbus = new EthernetController(Plc.Cpu.EthernetConfiguration.ModbusTcpSlave);
+            ((ModbusViewModel)modbus.ViewModel).AddRemoteServerCommand.Execute(null);
+            modbus.ApplyCommandExecute();
+
+            var tree = new ModuleHardwareTreePresenter();
+            var types = tree.HardwareTreeViewModel.AllNodes.Select(n => n.Type).Distinct().ToList();
+            Assert.Contains(ModuleHardwareTreeItemType.ModbusSerialIoManager, types);
+            Assert.Contains(ModuleHardwareTreeItemType.SerialLineDeviceSlave, types);
+            Assert.Contains(ModuleHardwareTreeItemType.ModbusDeviceSlave, types);
+            Assert.Contains(ModuleHardwareTreeItemType.Expansion21, types);
+            foreach (var node in tree.HardwareTreeViewModel.AllNodes.ToList())
+            {
+                tree.HardwareTreeViewModel.SelectedItem = node;
+                tree.PublishSelectionChange();
+            }
+            Assert.Equal(-1, _hardware.SelectedIndex);
+            tree.Dispose();
+        }
+
+        [Fact]
         public void Job3_CatalogueListsTheDevicesAndItsDragCarriesTheReferenceTheConfigurationAdds()
         {
             var catalogue = new ModuleCatalogController();
