@@ -133,7 +133,7 @@ namespace Tests.Part002
 
             var tree = new ModuleHardwareTreePresenter();
             var types = tree.HardwareTreeViewModel.AllNodes.Select(n => n.Type).Distinct().ToList();
-            Assert.Contains(ModuleHardwareTreeItemType.ModbusSerialIoManager, types);
+            Assert.Contains(ModuleHardwareTreeItemType.SerialIoScanner, types);
             Assert.Contains(ModuleHardwareTreeItemType.SerialLineDeviceSlave, types);
             Assert.Contains(ModuleHardwareTreeItemType.ModbusDeviceSlave, types);
             Assert.Contains(ModuleHardwareTreeItemType.Expansion21, types);
@@ -197,8 +197,8 @@ namespace Tests.Part002
             scanner.AddDeviceCommand.Execute(null);
             line.ApplyCommandExecute();
 
-            // Opened again from the tree (protocol None: the line's own), then edited.
-            line = new SerialLineController(true, Plc, Plc.Cpu, Plc.SerialLineConfiguration, 1, Protocol.None);
+            // Opened again from the device's node: the editor asks for the line's Modbus master.
+            line = new SerialLineController(true, Plc, Plc.Cpu, Plc.SerialLineConfiguration, 1, Protocol.ModbusSerialLineMaster);
             var device = ((SerialLineProtocolIoScannerViewModel)line.SerialLineConfiguration).Devices.Single();
             device.SlaveAddress = 7;
             Assert.True(line.ApplyCommandCanExecute());

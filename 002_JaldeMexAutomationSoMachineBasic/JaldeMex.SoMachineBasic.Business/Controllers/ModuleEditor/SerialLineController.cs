@@ -31,7 +31,8 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleEditor
             Source = source;
             PortNumber = portNumber;
             var effective = protocol == Protocol.None ? serialLine.Protocol : protocol;
-            SerialLineConfiguration = effective == Protocol.ModbusSerialLineIO
+            // The editor opens the I/O scanner's nodes as the Modbus master of the line.
+            SerialLineConfiguration = effective == Protocol.ModbusSerialLineIO || effective == Protocol.ModbusSerialLineMaster
                 ? new SerialLineProtocolIoScannerViewModel(serialLine)
                 : new SerialLineViewModel(serialLine, protocol);
         }

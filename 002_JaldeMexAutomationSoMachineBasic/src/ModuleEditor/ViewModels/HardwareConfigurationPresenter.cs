@@ -471,7 +471,7 @@ namespace JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.ModuleEditor.View
                   }
                   break;
                case ModuleHardwareTreeItemType.SerialLineLinkAndMasterPort:
-               case ModuleHardwareTreeItemType.ModbusSerialIoManager:
+               case ModuleHardwareTreeItemType.SerialIoScanner:
                case ModuleHardwareTreeItemType.AsciiManager:
                case ModuleHardwareTreeItemType.ModbusSerialSlave:
                case ModuleHardwareTreeItemType.InternalModbusRtuSlave:

@@ -119,11 +119,12 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleHardware
                     continue;
                 }
                 var node = new HardwareTreeItemViewModel("SL" + port, ModuleHardwareTreeItemType.SerialLine, Plc.Cpu, port, line);
-                if (line.Protocol == Protocol.ModbusSerialLineIO || line.Protocol == Protocol.Ascii || line.Protocol == Protocol.ModbusSerialLineSlave)
+                if (line.Protocol != Protocol.None)
                 {
-                    // The line's protocol, whose node opens the protocol's settings.
-                    var protocolType = line.Protocol == Protocol.ModbusSerialLineIO ? ModuleHardwareTreeItemType.ModbusSerialIoManager
-                        : line.Protocol == Protocol.Ascii ? ModuleHardwareTreeItemType.AsciiManager : ModuleHardwareTreeItemType.ModbusSerialSlave;
+                    // The line's protocol, whose node opens the protocol's settings (the I/O
+                    // scanner's with its devices for a Modbus master).
+                    var protocolType = line.Protocol == Protocol.Ascii ? ModuleHardwareTreeItemType.AsciiManager
+                        : line.Protocol == Protocol.ModbusSerialLineSlave ? ModuleHardwareTreeItemType.ModbusSerialSlave : ModuleHardwareTreeItemType.SerialIoScanner;
                     node.Children.Add(new HardwareTreeItemViewModel(line.Protocol.ToString(), protocolType, Plc.Cpu, port, line));
                 }
                 foreach (var device in line.Devices)
