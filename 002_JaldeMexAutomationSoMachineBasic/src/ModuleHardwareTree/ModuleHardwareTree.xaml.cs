@@ -49,6 +49,19 @@ namespace JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.ModuleHardwareTre
         }
 
         /// <summary>
+        /// The name opens ready to be typed over.
+        /// </summary>
+        private void RenameTextBoxIsVisibleChanged(object sender, DependencyPropertyChangedEventArgs e)
+        {
+            var textBox = (TextBox)sender;
+            if (textBox.IsVisible)
+            {
+                textBox.Focus();
+                textBox.SelectAll();
+            }
+        }
+
+        /// <summary>
         /// Enter ends the renaming with the typed name, Escape with none (cancelled).
         /// </summary>
         private void RenameTextBoxKeyDown(object sender, System.Windows.Input.KeyEventArgs e)
