@@ -81,8 +81,9 @@ namespace Tests.Part002
             Assert.False(controller.AddNewObjectToWatchListCommandCanExecute("pump"));
 
             var changes = 0;
-            line.PropertyChanged += (s, e) => changes++;
+            line.PropertyChanged += (s, e) => changes += e.PropertyName == "Value" ? 1 : 0;
             word.Value = "13";
+            Assert.Equal("13", line.Value);
             controller.RemoveObjectsFromWatchList(list.Items.ToList());
             word.Value = "14";
             Assert.Equal(1, changes);

@@ -68,7 +68,18 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramW
                 OnPropertyChanged("IsValid");
                 OnPropertyChanged("Type");
                 OnPropertyChanged("ValueBindingName");
+                OnPropertyChanged("Value");
             }
+        }
+
+        /// <summary>
+        /// The watched value as the monitoring reads it (the one the grid's value column shows):
+        /// the object's value, or the value of the member of the function block; empty without
+        /// an object.
+        /// </summary>
+        public string Value
+        {
+            get { return _baseObject == null ? string.Empty : MonitorableValueHelper.GetMonitorableValue(_baseObject, ValueBindingName.Substring("BaseObject.".Length)); }
         }
 
         public bool IsValid
@@ -171,6 +182,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramW
         private void OnBaseObjectPropertyChanged(object sender, PropertyChangedEventArgs e)
         {
             OnPropertyChanged("BaseObject." + e.PropertyName);
+            OnPropertyChanged("Value");
         }
 
         private void OnPropertyChanged(string propertyName)
