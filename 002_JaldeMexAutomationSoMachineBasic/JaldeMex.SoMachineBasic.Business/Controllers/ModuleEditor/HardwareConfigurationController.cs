@@ -22,7 +22,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleEditor
     /// (CatalogueReference); the selection is a bus position (0 controller, 1.. expansions), 100
     /// or 200 for the cartridge slots, -1 for the PLC and -2 for a bus coupler.
     /// </summary>
-    public class HardwareConfigurationController : BaseController
+    public class HardwareConfigurationController : BaseController<IModuleEditorView>
     {
         public const double MinimumZoom = 0.5;
         public const double MaximumZoom = 2.0;
@@ -47,8 +47,6 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleEditor
         {
             get { return ServiceLocator.Current.GetInstance<ICatalogueService>(); }
         }
-
-        public IModuleEditorView AttachedView { get; set; }
 
         public PlcEntity PlcEntity
         {
@@ -140,11 +138,6 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleEditor
             }
         }
 
-        public IApplicationContext ApplicationContext
-        {
-            get { return Context.ApplicationContext; }
-        }
-
         /// <summary>
         /// Error when the configuration check found a fault, None otherwise.
         /// </summary>
@@ -176,8 +169,9 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleEditor
             get { return _dragOverPosition; }
             set
             {
-                _dragOverPosition = value;
-                TargetIndex = value;
+                // 0 is the gap after the controller (no module before it): bus position 1.
+                _dragOverPosition = value == 0 ? 1 : value;
+                TargetIndex = _dragOverPosition;
             }
         }
 
@@ -210,7 +204,9 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleEditor
         /// <summary>
         /// Puts the dragged module in place of <paramref name="destination"/>: the module itself
         /// when it was moved on the bus, a new module of its reference when it comes from the
-        /// catalogue (the destination's settings are lost).
+        /// catalogue (the destination's settings are lost). For a move, the destination's place is
+        /// the one it has before the moved module is taken out, as the view counts it (a module
+        /// moved rightward replaces the one after the destination it names).
         /// </summary>
         public void ReplaceExpansion(bool moved, ModuleExtensionObject destination)
         {
@@ -223,7 +219,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleEditor
             {
                 var module = (ModuleExtensionObject)DraggedDevice;
                 PlcEntity.Extensions.Remove(module);
-                PlcEntity.Extensions[PlcEntity.Extensions.IndexOf(destination)] = module;
+                PlcEntity.Extensions[position] = module;
                 Readdress();
                 HardwareErrorManagementService.Refresh();
                 SelectedIndex = module.Index;
@@ -383,7 +379,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleEditor
         public void ReplaceExtensionCommandExecute()
         {
             var old = SelectedExtension;
-            if (AttachedView != null && !AttachedView.AskReplaceModuleLoosingConfigurationConfirmation(old.Reference, CatalogueReference))
+            if (AttachedView != null && !AttachedView.AskReplaceModuleLoosingSymbolOrCommentConfirmation(old.Reference, CatalogueReference))
             {
                 return;
             }

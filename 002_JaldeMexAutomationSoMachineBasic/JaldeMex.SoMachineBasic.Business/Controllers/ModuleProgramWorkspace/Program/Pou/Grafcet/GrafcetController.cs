@@ -58,6 +58,11 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramW
         }
 
         /// <summary>
+        /// The program's message list, which takes the messages of each check of the chart.
+        /// </summary>
+        public Services.Program.IDebugMessageService DebugMessageService { get; set; }
+
+        /// <summary>
         /// Raised by each check of the chart; handlers may add messages of their own.
         /// </summary>
         public event EventHandler<GrafcetValidationEventArgs> ValidateChart;
@@ -439,6 +444,10 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramW
             }
             Messages = args.DebugMessages;
             PouStatus = Worst(Messages.Select(m => m.Level));
+            if (DebugMessageService != null && !_isVirtual)
+            {
+                DebugMessageService.UpdateGrafcetMessages(Pou, Messages);
+            }
         }
 
         /// <summary>
@@ -476,11 +485,13 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramW
             var before = Snapshot();
             change();
             var after = Snapshot();
-            AfterChange();
+            // Recorded before the editors and the tree hear of it, so that the change stays
+            // undoable whatever they do.
             if (!_isVirtual)
             {
                 Transactions.Record(new UndoRedoCommand(description, () => Restore(before), () => Restore(after)));
             }
+            AfterChange();
         }
 
         private void AfterChange()
