@@ -135,20 +135,5 @@ namespace Tests.Part002
             Assert.False(FunctionIntelliSenseHelper.GetMatchingFunctions("inc").Single().UseParenthesis);
             Assert.Empty(FunctionIntelliSenseHelper.GetMatchingFunctions(string.Empty));
         }
-    
-        [Fact]
-        public void ComBlockShowsItsParametersAsPropertiesInTheLadderBlock()
-        {
-            var block = new ReadVarBasic(2);
-            var timeout = TypeDescriptor.GetProperties(block)["Timeout"];
-            Assert.Same(block.GetParameter("Timeout"), timeout.GetValue(block));
-            Assert.Equal(100, ((FunctionBlockParameter)timeout.GetValue(block)).Value);
-            Assert.Equal("READ_VAR", block.FbTypeId);
-            var parameter = (IFunctionBlockParameterElement)block.Parameters[0];
-            Assert.Equal(AccessRight.IN, parameter.OfflineAccessRight);
-            Assert.Equal("Link", parameter.RuntimeValuePropertyName);
-            Assert.IsAssignableFrom<IComFunctionBlock>(block);
-            Assert.Equal("%PUMP_CTRL", new TemplateFunctionBlock { Address = "%PUMP_CTRL12" }.RootAddress);
-        }
     }
 }

@@ -196,15 +196,6 @@ namespace Tests.Part002
         }
 
         [Fact]
-        public void Job10_Shortcut_AlternativeKeyMatchesOnlyWithItsModifiers()
-        {
-            var contact = DefaultShortcutSets.SysmacShortcutSet.Find(Key.C, ModifierKeys.Shift);
-            Assert.Equal(LadderAction.ContactNO, contact.Action);
-            Assert.Equal("Shift+C", contact.AlternativeShortcutKey);
-            Assert.Null(DefaultShortcutSets.SysmacShortcutSet.Find(Key.C, ModifierKeys.Control));
-        }
-
-        [Fact]
         public void Job10_ContactOperand_ResolvedToProjectObject()
         {
             var bit = new BasePlcObject { Address = "%M3", Symbol = "PUMP" };
@@ -332,7 +323,7 @@ namespace Tests.Part002
             Assert.Equal(parallel.Entity.Id, moved.Entity.Id);
         }
 
-        /// <summary>Types IL lines the way the IL editor does: Enter opens a new line after the edited one.</summary>
+        /// <summary>Types IL lines the way the IL editor does: Enter opens a new line after the edited one, the line box writes its text.</summary>
         private static class InstructionLineTyper
         {
             public static void Type(IlLadderController controller, RungController rung, string[] lines)
@@ -342,7 +333,7 @@ namespace Tests.Part002
                     var last = rung.InstructionLines.LastOrDefault();
                     controller.InsertNewLine(System.Tuple.Create(last, -1));
                     var line = rung.InstructionLines.Last();
-                    rung.ChangeText(line, text);
+                    line.InstText = text;
                 }
             }
         }

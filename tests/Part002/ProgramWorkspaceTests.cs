@@ -73,7 +73,7 @@ namespace Tests.Part002
         public void MastTaskSettingsAreSavedOrCancelledAndSavingIsUndoable()
         {
             var mast = _context.CurrentProject.SoftwareConfiguration.MastTask;
-            _controller.SelectedProgramTreeItemType = ProgramTreeItemType.MastTask;
+            _controller.SelectedProgramTreeItemType = ProgramTreeItemType.MasterTask;
             _controller.UpdateDisplayedView(null);
             Assert.Equal(WorkspaceViewType.TaskMast, _controller.CurrentView);
 
@@ -397,7 +397,7 @@ namespace Tests.Part002
             Assert.False(manager.CanRedo);
 
             _context.ApplicationContext.IsLocked = true;
-            _controller.SelectedProgramTreeItemType = ProgramTreeItemType.MastTask;
+            _controller.SelectedProgramTreeItemType = ProgramTreeItemType.MasterTask;
             _controller.UpdateDisplayedView(null);
             _controller.TasksView.TaskEditorManager.Task.Period = 50;
             _controller.TasksView.TaskEditorManager.Task.ScanMode = TaskScanMode.Periodic;

@@ -89,7 +89,11 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramW
         /// <summary>Undoes the changes made since the controller got the ladder.</summary>
         public void UndoLadderChangesExecute()
         {
-            while (UndoLadderChangesCanExecute())
+            if (!UndoLadderChangesCanExecute())
+            {
+                return;
+            }
+            while (TransactionManager.UndoCount > _undoCountAtSend)
             {
                 TransactionManager.Undo();
             }

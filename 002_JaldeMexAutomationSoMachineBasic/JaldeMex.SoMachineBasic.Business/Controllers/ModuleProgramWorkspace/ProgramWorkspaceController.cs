@@ -307,7 +307,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramW
             var software = CurrentProject.SoftwareConfiguration;
             switch (SelectedProgramTreeItemType)
             {
-                case ProgramTreeItemType.MastTask:
+                case ProgramTreeItemType.MasterTask:
                     TasksView.Load(software.MastTask);
                     DisplayView(WorkspaceViewType.TaskMast);
                     break;
@@ -326,10 +326,12 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramW
                     // the selection; POUs may share a name, so the name is searched only when that
                     // editor is not the named one.
                     var controller = SelectedPouController;
-                    if (PouTreeItemTypes.Contains(SelectedProgramTreeItemType)
-                        && (controller == null || controller.Pou == null || controller.Pou.Name != SelectedProgramTreeItemName))
+                    if (PouTreeItemTypes.Contains(SelectedProgramTreeItemType))
                     {
-                        controller = GetPouController(software.Pous.FirstOrDefault(p => p.Name == SelectedProgramTreeItemName));
+                        if (controller == null || controller.Pou == null || controller.Pou.Name != SelectedProgramTreeItemName)
+                        {
+                            controller = GetPouController(software.Pous.FirstOrDefault(p => p.Name == SelectedProgramTreeItemName));
+                        }
                     }
                     else if (!RungTreeItemTypes.Contains(SelectedProgramTreeItemType))
                     {

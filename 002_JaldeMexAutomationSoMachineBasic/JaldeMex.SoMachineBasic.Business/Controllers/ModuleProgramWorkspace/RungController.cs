@@ -514,7 +514,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramW
             {
                 var text = after.InstText;
                 moved = text.Substring(caretPosition).Trim();
-                ChangeText(after, text.Substring(0, caretPosition).TrimEnd());
+                after.InstText = text.Substring(0, caretPosition).TrimEnd();
             }
             int index = after == null ? 0 : InstructionLines.IndexOf(after) + 1;
             var line = new InstructionLineViewModel(new InstructionLineEntity { InstructionLine = moved }, this);
@@ -522,12 +522,6 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramW
             Record("Insert IL line", () => RemoveLine(line), () => InsertLine(index, line));
             OnInstructionsChanged();
             return line;
-        }
-
-        /// <summary>Changes the text of a line, recorded for undo by the line.</summary>
-        public void ChangeText(InstructionLineViewModel line, string text)
-        {
-            line.InstText = text;
         }
 
         public void DeleteInstructions()

@@ -1,0 +1,268 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramTree;
+using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramWorkspace;
+using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramWorkspace.Ladder;
+using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramWorkspace.Ladder.ViewModels;
+using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramWorkspace.Mapping;
+using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramWorkspace.Program.Pou.Grafcet;
+using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramWorkspace.Program.Pou.IlLadder;
+using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramWorkspace.Program.Pou.UserFunction;
+using JaldeMex.Automation.SoMachineBasic.Business.Services;
+using JaldeMex.Automation.SoMachineBasic.Common.CommonCore.CopyService;
+using JaldeMex.Automation.SoMachineBasic.Common.CommonCore.UndoRedo;
+using JaldeMex.Automation.SoMachineBasic.Entities;
+using JaldeMex.Automation.SoMachineBasic.Entities.Program;
+using JaldeMex.Automation.SoMachineBasic.Entities.Program.Pou;
+using JaldeMex.Automation.SoMachineBasic.Entities.Program.Pou.Grafcet;
+using JaldeMex.Automation.SoMachineBasic.Entities.Program.Pou.IlLadder;
+using JaldeMex.Automation.SoMachineBasic.Entities.Program.Pou.IlLadder.LadderProgram;
+using JaldeMex.Automation.SoMachineBasic.Start;
+using Microsoft.Practices.ServiceLocation;
+using Xunit;
+
+namespace Tests.Part002
+{
+    /// <summary>
+    /// Part 002, jobs 9 to 14 and undo: through the controllers that the program tree, the
+    /// workspace and the editors' presenters call (WPF does not run here), on the services and
+    /// the new project of the start, fed with what the first commit's views set.
+    /// </summary>
+    public class ProgramJobTests : IDisposable
+    {
+        private readonly ProgramWorkspaceController _workspace;
+        private readonly ProgramTreeController _tree;
+        private readonly ITransactionManager _transactions;
+
+        public ProgramJobTests()
+        {
+            StartServices.Register(() => new ProgramWorkspaceController());
+            StartProject.CreateNew(StartProject.DefaultReference);
+            _workspace = (ProgramWorkspaceController)ServiceLocator.Current.GetInstance<IProgramWorkspaceController>();
+            _tree = new ProgramTreeController();
+            _transactions = ServiceLocator.Current.GetInstance<ITransactionManager>();
+        }
+
+        public void Dispose()
+        {
+            StartProject.CreateNew(StartProject.DefaultReference);
+        }
+
+        private SoftwareConfiguration Software
+        {
+            get { return SoMachineBasicContext.Instance.CurrentProject.SoftwareConfiguration; }
+        }
+
+        /// <summary>What the tree presenter does when a POU node is selected, then the workspace on the published selection.</summary>
+        private void SelectInTree(PouBase pou, ProgramTreeItemType nodeType)
+        {
+            _workspace.SelectedPouController = _workspace.GetPouController(pou.Id);
+            _workspace.SelectedProgramTreeItemType = nodeType;
+            _workspace.SelectedProgramTreeItemName = pou.Name;
+            _workspace.UpdateDisplayedView(null);
+        }
+
+        private RungController FirstRung()
+        {
+            return ((IlLadderController)_workspace.GetPouController(Software.MastPous[0])).Rungs[0];
+        }
+
+        private static LadderElementViewModel Place(RungController rung, ProgramElementTypes type, int column, string descriptor)
+        {
+            var element = rung.AddNewElement(new LadderCell { Row = 0, Column = column, LadderProgramElement = new LadderProgramElement(type), Connection = Connections.LeftRight }, false);
+            element.Descriptor = descriptor;
+            return element;
+        }
+
+        [Fact]
+        public void Job9_SelectingAnUnnamedPouInTheTreeOpensThatPou()
+        {
+            _tree.AddNewPouCommandExecute();
+            var first = Software.MastPous[0];
+            var second = Software.MastPous[1];
+            Assert.Equal(first.Name, second.Name);
+
+            SelectInTree(first, ProgramTreeItemType.IlLadderPouItem);
+            SelectInTree(second, ProgramTreeItemType.IlLadderPouItem);
+
+            Assert.Same(second, _workspace.SelectedPouController.Pou);
+            Assert.Equal(WorkspaceViewType.ProgramEditor, _workspace.CurrentView);
+        }
+
+        [Fact]
+        public void Job9_FreePouAssignedToFastOrAnEventIsWhereTheTreeReadsIt()
+        {
+            _tree.AddNewFreePouCommandExecute();
+            _tree.AddNewFreePouCommandExecute();
+            var free = Software.FreePous.ToList();
+            var view = new TreeView { Answer = free[0] };
+            _tree.AttachedView = view;
+            var input = SoMachineBasicContext.Instance.CurrentProject.HardwareConfiguration.Plc.Cpu.DigitalInputs.First();
+
+            _tree.AssignFreePouCommandExecute();
+            view.Answer = free[1];
+            _tree.AssignFreePouCommandExecute(input.Address);
+
+            // The FAST node shows the first periodic POU; an event node the subroutine its input names.
+            Assert.Equal(free[0].Id, Software.PeriodicPous.Single().Id);
+            Assert.DoesNotContain(free[0], Software.FreePous);
+            Assert.Same(free[1], SubroutineHelper.FindSubroutineByName(input.SubroutineNumber, null));
+            Assert.Empty(_tree.UnassignedFreePous);
+
+            _transactions.Undo();
+            _transactions.Undo();
+            Assert.Empty(Software.PeriodicPous);
+            Assert.Equal(free, Software.FreePous);
+            Assert.Null(SubroutineHelper.FindSubroutineByName(input.SubroutineNumber, null));
+        }
+
+        [Fact]
+        public void Job10_ComparisonBlockGetsTheToolbarViewModelAndTheRungHeaderIsEditedWithUndo()
+        {
+            var rung = FirstRung();
+            var block = Place(rung, ProgramElementTypes.Comparator, 0, "%MW0 > %MW1");
+
+            var toolbarModel = Assert.IsAssignableFrom<LadderBinaryInstructionViewModel>(block);
+            Assert.Equal(new[] { "%MW0", "%MW1" }, toolbarModel.MonitoredObjects.Select(o => o.Expression));
+
+            rung.Name = "Start";
+            rung.Label = "%l3";
+            Assert.Equal("Start", rung.Entity.Name);
+            Assert.Equal("%L3", rung.Label);
+            rung.Label = "L3";
+            Assert.Equal("%L3", rung.Label);
+            _transactions.Undo();
+            _transactions.Undo();
+            Assert.Null(rung.Entity.Name);
+            Assert.Null(rung.Label);
+        }
+
+        [Fact]
+        public void Job11_TypedIlIsUndoableAndComparisonsJumpsAndDrawnWiresConvert()
+        {
+            var rung = FirstRung();
+            Place(rung, ProgramElementTypes.Comparator, 0, "[%MW0 > 10]");
+            Place(rung, ProgramElementTypes.Contact, 2, null);
+            Place(rung, ProgramElementTypes.LadderProgramJumpCondition, 3, "%L1");
+
+            rung.SelectedLanguage = RungController.Languages[1];
+            Assert.Equal(new[] { "LD [%MW0 > 10]", "JMPC %L1" }, rung.InstructionLines.Select(l => l.InstText));
+
+            rung.InstructionLines[1].InstText = "JMPC %L2";
+            rung.InstructionLines[1].Comment = "on overflow";
+            _transactions.Undo();
+            _transactions.Undo();
+            Assert.Equal("JMPC %L1", rung.InstructionLines[1].InstText);
+            Assert.Null(rung.InstructionLines[1].Comment);
+
+            rung.InstructionLines[1].InstText = "[%MW2 := %MW0 + 1]";
+            rung.SelectedLanguage = RungController.Languages[0];
+            Assert.Equal("%MW0 > 10", rung.LadderElements.Single(e => e.ElementType == ProgramElementTypes.Comparator).Descriptor);
+            Assert.Equal("%MW2 := %MW0 + 1", rung.LadderElements.Single(e => e.ElementType == ProgramElementTypes.LadderProgramOperationBlock).Descriptor);
+        }
+
+        [Fact]
+        public void Job12_ChartThatGainsATransitionIsRecordedEvenWhenAListenerThrows()
+        {
+            var chart = (GrafcetController)_workspace.GetPouController(_workspace.AddNewMastPou(LanguageType.Grafcet, -1));
+            chart.AddStep(0, 0);
+            chart.AddStep(2, 0);
+            var steps = chart.Pou.Elements.OfType<GrafcetNodeStep>().ToList();
+            chart.GrafcetElementControllers.CollectionChanged += (s, e) =>
+            {
+                if (e.Action == System.Collections.Specialized.NotifyCollectionChangedAction.Add)
+                {
+                    throw new InvalidOperationException("tree");
+                }
+            };
+
+            Assert.Throws<InvalidOperationException>(() => chart.AddLinkStep(steps[0], steps[1]));
+            Assert.Single(chart.Pou.Elements.OfType<GrafcetTransition>());
+
+            _transactions.Undo();
+            Assert.Empty(chart.Pou.Elements.OfType<GrafcetTransition>());
+        }
+
+        [Fact]
+        public void Job13_UserFunctionPropertiesAreAppliedAsOneUndoStep()
+        {
+            var pou = _workspace.AddNewUserFunctionPou(LanguageType.IlLadder, -1);
+            var controller = (UserFunctionPouController)_workspace.GetPouController(pou);
+            controller.Name = "Scale";
+            controller.AddNewUserFunctionObjectExecute();
+            controller.AddNewReturnValueExecute();
+
+            Assert.True(controller.ApplyUserFunctionPropertiesCanExecute());
+            controller.ApplyUserFunctionPropertiesExecute(true);
+            Assert.Equal("Scale", pou.Name);
+            Assert.False(controller.IsModified);
+
+            _transactions.Undo();
+            Assert.Equal(string.Empty, pou.Name);
+        }
+
+        [Fact]
+        public void Job14_MastNodeOpensItsEditorAndThePeriodKeepsTheControllerLimits()
+        {
+            var hardware = SoMachineBasicContext.Instance.CurrentProject.HardwareConfiguration;
+            _workspace.SelectedProgramTreeItemType = ProgramTreeItemType.MasterTask;
+            _workspace.UpdateDisplayedView(null);
+            Assert.Equal(WorkspaceViewType.TaskMast, _workspace.CurrentView);
+
+            var edited = _workspace.TasksView.TaskEditorManager.Task;
+            edited.ScanMode = TaskScanMode.Periodic;
+            edited.Period = hardware.MinimumMastTaskPeriod - 1;
+            Assert.False(_workspace.SaveMastTaskCommandCanExecute());
+            edited.Period = hardware.MaximumTaskPeriod;
+            _workspace.SaveMastTaskCommandExecute();
+            Assert.Equal(hardware.MaximumTaskPeriod, Software.MastTask.Period);
+
+            _transactions.Undo();
+            Assert.Equal(TaskScanMode.Cyclic, Software.MastTask.ScanMode);
+        }
+
+        [Fact]
+        public void Undo_OnlineChangesUndoneAreTheOnesMadeSinceTheControllerGotTheLadder()
+        {
+            var rung = FirstRung();
+            var link = new ConnectionPollingService();
+            link.SimulateController(new SimulatedController("PLC1", StartProject.DefaultReference));
+            _workspace.Connection = link;
+            rung.Name = "Before";
+            link.Connect(link.ScanDevices().Single());
+            Assert.False(_workspace.HasLadderChanges);
+
+            rung.Comment = "After";
+            var contact = Place(rung, ProgramElementTypes.ContactNo, 0, "%M1");
+            Assert.True(_workspace.UndoLadderChangesCanExecute());
+            _workspace.UndoLadderChangesExecute();
+
+            Assert.DoesNotContain(contact, rung.LadderElements);
+            Assert.Null(rung.Comment);
+            Assert.Equal("Before", rung.Name);
+            Assert.False(_workspace.UndoLadderChangesCanExecute());
+        }
+
+        /// <summary>The tree's view as the user answers its free POU choice.</summary>
+        private sealed class TreeView : IProgramTreeView
+        {
+            public Subroutine Answer { get; set; }
+
+            public Subroutine AskFreePouSelection(IEnumerable<Subroutine> subroutines, Subroutine defaultItem)
+            {
+                return subroutines.Contains(Answer) ? Answer : null;
+            }
+
+            public void BringTreeItemIntoView(object selectedTreeNodeViewModel) { }
+            public void SetFocusInApplicationTreeView() { }
+            public void SetFocusInToolTreeView() { }
+            public bool HasFocus(CopyType copyType) { return false; }
+            public void ExtractWatchListView(Guid watchListEntityId) { }
+            public void CloseAllWatchListViews() { }
+            public bool CanCloseAllWatchListViews() { return false; }
+            public void OpenTraceView() { }
+            public void ShowSubroutineDeletionError(string linkedElement) { }
+        }
+    }
+}
