@@ -46,6 +46,7 @@ namespace Tests.Part002
 
         public void Dispose()
         {
+            _workspace.Connection = null;
             StartProject.CreateNew(StartProject.DefaultReference);
         }
 
@@ -223,7 +224,7 @@ namespace Tests.Part002
         }
 
         [Fact]
-        public void Undo_OnlineChangesUndoneAreTheOnesMadeSinceTheControllerGotTheLadder()
+        public void Undo_OnlineChangesUndoneAreTheOnesMadeSinceTheControllerGotTheLadderAndALoadedProjectHasNoHistory()
         {
             var rung = FirstRung();
             var link = new ConnectionPollingService();
@@ -242,6 +243,9 @@ namespace Tests.Part002
             Assert.Null(rung.Comment);
             Assert.Equal("Before", rung.Name);
             Assert.False(_workspace.UndoLadderChangesCanExecute());
+
+            SoMachineBasicContext.Instance.CurrentProject.Load(new ProjectDescriptor(), string.Empty);
+            Assert.False(_transactions.CanUndo);
         }
 
         /// <summary>The tree's view as the user answers its free POU choice.</summary>

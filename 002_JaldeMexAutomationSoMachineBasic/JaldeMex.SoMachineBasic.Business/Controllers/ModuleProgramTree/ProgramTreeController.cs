@@ -39,6 +39,8 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramT
             Context = context;
             TransactionManager = transactionManager;
             ProgramController = programController;
+            CurrentProject.NewProjectLoading += (s, e) => OnCurrentProjectLoading(s, e);
+            CurrentProject.NewProjectLoaded += (s, e) => OnCurrentProjectLoaded(s, e);
         }
 
         public event PropertyChangedEventHandler PropertyChanged;
