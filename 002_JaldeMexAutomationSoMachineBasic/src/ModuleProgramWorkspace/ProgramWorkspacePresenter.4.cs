@@ -206,6 +206,19 @@ namespace JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.ModuleProgramWork
 				return;
 			}
 
+			// Ctrl+Z and Ctrl+Y undo and redo the last change of the workspace, except while a
+			// name, a comment or a value is being typed.
+			if (e.IsDown && (e.Key == Key.Z || e.Key == Key.Y) &&
+				Keyboard.Modifiers.HasFlag(ModifierKeys.Control) && !_isInEdition)
+			{
+				if (e.Key == Key.Z && UndoCommandCanExecute())
+					UndoCommandExecute();
+				else if (e.Key == Key.Y && RedoCommandCanExecute())
+					RedoCommandExecute();
+				e.Handled = true;
+				return;
+			}
+
 			// Every other key goes to the selected editor, and nothing happens when no editor is
 			// selected.
 			if (this.SelectedPouController != null)
