@@ -52,7 +52,7 @@ namespace Tests.Part002
             _context.CurrentProject.SoftwareConfiguration.Pous.Add(ladder);
             _context.CurrentProject.SoftwareConfiguration.Pous.Add(grafcet);
 
-            _controller.SelectedProgramTreeItemType = ProgramTreeItemType.Pou;
+            _controller.SelectedProgramTreeItemType = ProgramTreeItemType.IlLadderPouItem;
             _controller.SelectedProgramTreeItemName = "Seq";
             _controller.UpdateDisplayedView(null);
             _controller.OpenPou(ladder);

@@ -39,8 +39,8 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramT
             Context = context;
             TransactionManager = transactionManager;
             ProgramController = programController;
-            CurrentProject.NewProjectLoading += (s, e) => OnCurrentProjectLoading(s, e);
-            CurrentProject.NewProjectLoaded += (s, e) => OnCurrentProjectLoaded(s, e);
+            CurrentProject.NewProjectLoading += OnCurrentProjectLoading;
+            CurrentProject.NewProjectLoaded += OnCurrentProjectLoaded;
         }
 
         public event PropertyChangedEventHandler PropertyChanged;
