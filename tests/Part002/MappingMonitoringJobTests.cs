@@ -131,6 +131,23 @@ namespace Tests.Part002
         }
 
         [Fact]
+        public void MotionDriveAndMessageBlocksTheProgramUsesGetTheirInstanceAndFormRow()
+        {
+            _workspace.MemoryAllocation.Allocate(new[] { "%MC_MOVE_VELOCITY_PTO0", "%MC_JOG_ATV1", "%SEND_RECV_MSG2" });
+
+            SelectInTree(ProgramTreeItemType.MC_MoveVelocity_Pto);
+            var motion = Assert.IsType<JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramWorkspace.Mapping.ViewModels.Pto.FbPtoViewModel>(Assert.Single(_workspace.AllDataObjectsVm));
+            motion.Velocity = 2000;
+            _workspace.ApplyAllCommandExecute(ProgramTreeItemType.MC_MoveVelocity_Pto);
+            Assert.Equal(2000, ((JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.FunctionBlocks.FunctionBlockBase)motion.BaseObject).GetParameter("Velocity").Value);
+
+            SelectInTree(ProgramTreeItemType.MC_Jog_Atv);
+            Assert.Equal("%MC_JOG_ATV1", Assert.IsType<DriveViewModel>(Assert.Single(_workspace.AllDataObjectsVm)).BaseObject.Address);
+            SelectInTree(ProgramTreeItemType.SendRecvMsgBasic);
+            Assert.IsType<SendRecvMsgViewModel>(Assert.Single(_workspace.AllDataObjectsVm));
+        }
+
+        [Fact]
         public void Job19_CrossReferencesAndElementPropertiesNodesOpenTheirPanesOnce()
         {
             SelectInTree(ProgramTreeItemType.CrossReferences);

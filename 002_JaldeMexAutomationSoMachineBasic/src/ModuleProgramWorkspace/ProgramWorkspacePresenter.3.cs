@@ -195,7 +195,6 @@ namespace JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.ModuleProgramWork
 		public ProgramWorkspacePresenter()
 		{
 			_debugMessageService = ServiceLocator.Current.GetInstance<IDebugMessageService>();
-			DebugMessageService = _debugMessageService;
 			// Holds one presenter per step-chart controller. It is kept in step with
 			// _pouControllers by OnPouControllersCollectionChanged.
 			_grafcetPresenters = new Dictionary<GrafcetController, GrafcetPresenter>();

@@ -34,6 +34,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramW
         public ProgramWorkspaceController()
             : this(ServiceLocator.Current.GetInstance<ISoMachineBasicContext>(), ServiceLocator.Current.GetInstance<ITransactionManager>())
         {
+            DebugMessageService = ServiceLocator.Current.GetInstance<Services.Program.IDebugMessageService>();
         }
 
         public ProgramWorkspaceController(ISoMachineBasicContext context, ITransactionManager transactionManager)

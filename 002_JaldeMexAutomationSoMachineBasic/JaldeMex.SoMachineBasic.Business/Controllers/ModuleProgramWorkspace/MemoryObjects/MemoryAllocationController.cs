@@ -11,7 +11,8 @@ using JaldeMex.Automation.SoMachineBasic.Entities.Program;
 namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramWorkspace.MemoryObjects
 {
     /// <summary>
-    /// Reserves the memory bits, timers, counters, drums, PIDs and schedule blocks of the program: from the addresses the
+    /// Reserves the memory bits, timers, counters, drums, PIDs and schedule blocks of the program, and
+    /// the instances of the parameterised blocks it uses: from the addresses the
     /// program uses (automatic allocation) or up to a forced count (manual allocation). The lists
     /// of the software configuration grow to the reserved count; objects beyond it stay listed
     /// only while they hold a symbol, comment or setting of their own, and are not allocated.
@@ -63,6 +64,15 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramW
             Resize(_configuration.Drums, _configuration.DrumsMemoryAllocation.GetAllocatedCount(highest["DR"]), i => new Drum(i));
             Resize(_configuration.Pids, _configuration.PidsMemoryAllocation.GetAllocatedCount(highest["PID"]), i => new Pid(i));
             Resize(_configuration.ScheduleBlocks, _configuration.SchsMemoryAllocation.GetAllocatedCount(highest["SCH"]), i => new ScheduleBlock(i));
+            // A parameterised block the program uses gets its instance, whose settings the forms edit.
+            foreach (var address in (usedAddresses ?? Enumerable.Empty<string>()).Where(a => !_configuration.FunctionBlocks.OfType<BasePlcObject>().Any(f => string.Equals(f.Address, a, StringComparison.OrdinalIgnoreCase))))
+            {
+                var block = Entities.PLCObjects.FunctionBlocks.FunctionBlockFactoryManager.Instance.Create(address);
+                if (block != null)
+                {
+                    _configuration.FunctionBlocks.Add(block);
+                }
+            }
         }
 
         private MemoryAllocationEntity GetAllocation(string kind)

@@ -38,6 +38,27 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramW
             Set(parameterId, value, (T)Parameter(parameterId).Value);
         }
 
+        /// <summary>
+        /// The value of a parameter that not every kind of block sharing this view model has: the
+        /// type's default for a block without it.
+        /// </summary>
+        protected T GetValueOrDefault<T>(string parameterId)
+        {
+            return Parameters().Any(p => p.Id == parameterId) ? GetValue<T>(parameterId) : default(T);
+        }
+
+        /// <summary>
+        /// Sets a parameter that not every kind of block sharing this view model has; nothing is
+        /// set on a block without it.
+        /// </summary>
+        protected void SetValueIfAny<T>(string parameterId, T value)
+        {
+            if (Parameters().Any(p => p.Id == parameterId))
+            {
+                SetValue(parameterId, value);
+            }
+        }
+
         protected override string Validate(string propertyName)
         {
             return Parameters()

@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.FunctionBlocks;
 
 namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramWorkspace.Mapping.ViewModels
@@ -19,6 +20,24 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramW
             Register(ProgramTreeItemType.WriteVarBasic, fb => new VarBasicViewModel(fb));
             Register(ProgramTreeItemType.WriteReadVarBasic, fb => new WriteReadVarBasicViewModel(fb));
             Register(ProgramTreeItemType.DataLoggingBlock, fb => new DataLogging.DataLoggingViewModel(fb));
+            Register(ProgramTreeItemType.SendRecvMsgBasic, fb => new SendRecvMsgViewModel(fb));
+            Register(ProgramTreeItemType.SendRecvSMS, fb => new SendRecvMsgViewModel(fb));
+            Register(ProgramTreeItemType.Rtc, fb => new RtcViewModel(fb));
+            foreach (var type in Enum.GetValues(typeof(Entities.Program.ProgramElementTypes)).Cast<Entities.Program.ProgramElementTypes>())
+            {
+                ProgramTreeItemType treeItemType;
+                if (ProgramTreeItemTypeHelper.TryGetTreeItemType(type, out treeItemType) && type.ToString().StartsWith("Mc"))
+                {
+                    if (type.ToString().EndsWith("Pto"))
+                    {
+                        Register(treeItemType, fb => new Pto.FbPtoViewModel(fb));
+                    }
+                    else
+                    {
+                        Register(treeItemType, fb => new DriveViewModel(fb));
+                    }
+                }
+            }
         }
 
         public static FbConfigurationViewModelManager Instance

@@ -422,11 +422,11 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramW
                 int number = step.StepIlLadderPou.StepNumber;
                 if (number < 0 || number >= project.GrafcetSteps.Count)
                 {
-                    args.DebugMessages.Add(Message("Step number " + number + " is out of range.", step, MessageLevel.Error));
+                    args.DebugMessages.Add(Message(string.Format(JaldeMex.Automation.SoMachineBasic.Common.CommonResources.LocalizationResources.GrafcetStepOutOfRange, number, project.GrafcetSteps.Count), step, MessageLevel.Error));
                 }
                 else if (UsedStepPous().Count(p => p.StepNumber == number) > 1)
                 {
-                    args.DebugMessages.Add(Message("Step number " + number + " is used more than once.", step, MessageLevel.Error));
+                    args.DebugMessages.Add(Message(string.Format(JaldeMex.Automation.SoMachineBasic.Common.CommonResources.LocalizationResources.GrafcetStepAlreadyDefined, number), step, MessageLevel.Error));
                 }
                 if (step.To == null)
                 {
