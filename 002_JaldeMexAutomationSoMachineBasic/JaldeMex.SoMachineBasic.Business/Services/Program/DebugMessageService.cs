@@ -24,11 +24,6 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Services.Program
 
         public ObservableCollection<DebugMessage> Messages { get; private set; }
 
-        /// <summary>
-        /// The kind of messages the message list shows.
-        /// </summary>
-        public DebugMessageType ActiveMessageType { get; private set; } = DebugMessageType.All;
-
         public DebugMessage SelectedMessage { get; private set; }
 
         public bool IsValidForCompilation
@@ -130,7 +125,6 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Services.Program
 
         private void Activate(DebugMessageType type)
         {
-            ActiveMessageType = type;
             var handler = OnDebugMessageActivated;
             if (handler != null)
             {

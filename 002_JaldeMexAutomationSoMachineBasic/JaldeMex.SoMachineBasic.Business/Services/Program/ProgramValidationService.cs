@@ -51,19 +51,29 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Services.Program
                 return;
             }
             var rungs = _workspace.IlLadderControllers.SelectMany(c => c.Rungs).ToList();
-            // Messages about elements no longer in any rung go.
-            var elements = new HashSet<LadderEntity>(rungs.SelectMany(r => r.LadderElements).Select(e => e.Entity));
-            foreach (var stale in _messages.Messages.Where(m => m.Element != null && !elements.Contains(m.Element)).ToList())
+            // The message list is sorted once, after the whole run.
+            _messages.SetMessagesOrdering(this, false);
+            try
             {
-                _messages.Messages.Remove(stale);
-            }
-            foreach (var rung in rungs)
-            {
-                foreach (var element in rung.LadderElements.ToList())
+                // Messages about elements no longer in any rung go.
+                var elements = new HashSet<LadderEntity>(rungs.SelectMany(r => r.LadderElements).Select(e => e.Entity));
+                foreach (var stale in _messages.Messages.Where(m => m.Element != null && !elements.Contains(m.Element)).ToList())
                 {
-                    _messages.UpdateLadderMessage(rung, element);
+                    _messages.Messages.Remove(stale);
+                }
+                foreach (var rung in rungs)
+                {
+                    foreach (var element in rung.LadderElements.ToList())
+                    {
+                        _messages.UpdateLadderMessage(rung, element);
+                    }
                 }
             }
+            finally
+            {
+                _messages.SetMessagesOrdering(this, true);
+            }
+            _messages.ReorderMessages();
         }
     }
 }
