@@ -134,7 +134,7 @@ namespace JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.ModuleProgramWork
         }
 
         /// <summary>
-        /// In each pane only the view of the property view open at that index is visible.
+        /// In each pane only the property view open at that index is visible.
         /// </summary>
         private void ShowDisplayedViews(ProgramWorkspacePresenter presenter)
         {
@@ -144,15 +144,20 @@ namespace JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.ModuleProgramWork
                 var shown = i < presenter.DisplayedViews.Count ? presenter.DisplayedViews[i].Item1 : WorkspaceViewType.None;
                 foreach (FrameworkElement view in ((Grid)panes[i].Content).Children)
                 {
-                    view.Visibility = ViewTypeOf(view) == shown ? Visibility.Visible : Visibility.Collapsed;
+                    var viewType = ViewTypeOf(view);
+                    if (viewType != null)
+                    {
+                        view.Visibility = viewType == shown ? Visibility.Visible : Visibility.Collapsed;
+                    }
                 }
             }
         }
 
         /// <summary>
-        /// The property view a pane's view stands for.
+        /// The property view a pane's view stands for; null for the user function views, which
+        /// follow the unit edited.
         /// </summary>
-        private static WorkspaceViewType ViewTypeOf(FrameworkElement view)
+        private static WorkspaceViewType? ViewTypeOf(FrameworkElement view)
         {
             if (view is Debug.ProgramDebugView)
             {
@@ -170,7 +175,7 @@ namespace JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.ModuleProgramWork
             {
                 return WorkspaceViewType.SymbolList;
             }
-            return view is ProgramEditor.UserFunction.UserFunctionProperties ? WorkspaceViewType.UserFunction : WorkspaceViewType.UserFunctionBlock;
+            return null;
         }
         #endregion
 
