@@ -1,4 +1,5 @@
-// Stands in for DevExpress.XtraReports.UI's XtraReport and ReportUnit (plain stand-in: no report layout engine).
+// Stands in for DevExpress.XtraReports.UI's XtraReport, ReportUnit, the bands (Band, DetailBand) and the labels
+// (XRControl, XRLabel) they hold (plain stand-in: no report layout engine; the PDF shows the labels' texts one under the other).
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -18,6 +19,7 @@ namespace DevExpress.XtraReports.UI
     public class XtraReport : IDisposable
     {
         private readonly PrintingSystem _printingSystem = new PrintingSystem();
+        private readonly BandCollection _bands = new BandCollection();
 
         public XtraReport()
         {
@@ -27,6 +29,11 @@ namespace DevExpress.XtraReports.UI
         }
 
         public event EventHandler AfterPrint;
+
+        public BandCollection Bands
+        {
+            get { return _bands; }
+        }
 
         public string Bookmark { get; set; }
 
@@ -56,7 +63,16 @@ namespace DevExpress.XtraReports.UI
         public void ExportToPdf(string path)
         {
             StringBuilder content = new StringBuilder("BT /F1 12 Tf 14 TL 72 720 Td");
-            foreach (string line in GetPrintLines())
+            List<string> lines = new List<string> { Bookmark };
+            foreach (Band band in _bands)
+            {
+                foreach (XRControl control in band.Controls)
+                {
+                    lines.Add(control.Text);
+                }
+            }
+
+            foreach (string line in lines)
             {
                 string text = (line ?? string.Empty).Replace("\\", "\\\\").Replace("(", "\\(").Replace(")", "\\)");
                 content.Append(" (").Append(text).Append(") Tj T*");
@@ -87,15 +103,6 @@ namespace DevExpress.XtraReports.UI
             File.WriteAllText(path, pdf.ToString(), Encoding.ASCII);
         }
 
-        /// <summary>
-        /// The text lines the exported document shows, one under the other (the stand-in has no
-        /// layout engine); by default the report's bookmark.
-        /// </summary>
-        protected virtual IEnumerable<string> GetPrintLines()
-        {
-            return new[] { Bookmark };
-        }
-
         protected internal void OnAfterPrint(EventArgs e)
         {
             EventHandler handler = AfterPrint;
@@ -109,5 +116,36 @@ namespace DevExpress.XtraReports.UI
         {
             _printingSystem.Dispose();
         }
+    }
+
+    public class BandCollection : System.Collections.ObjectModel.Collection<Band>
+    {
+    }
+
+    public class XRControlCollection : System.Collections.ObjectModel.Collection<XRControl>
+    {
+    }
+
+    public abstract class Band
+    {
+        private readonly XRControlCollection _controls = new XRControlCollection();
+
+        public XRControlCollection Controls
+        {
+            get { return _controls; }
+        }
+    }
+
+    public class DetailBand : Band
+    {
+    }
+
+    public class XRControl
+    {
+        public virtual string Text { get; set; }
+    }
+
+    public class XRLabel : XRControl
+    {
     }
 }

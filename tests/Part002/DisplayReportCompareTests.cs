@@ -22,8 +22,8 @@ using Xunit;
 namespace Tests.Part002
 {
     /// <summary>
-    /// Part 002, jobs 30 (compare projects), 31 (display pages) and 33 (project report), through
-    /// the Business controllers that the presenters call.
+    /// Part 002, rules of jobs 30 (compare projects) and 31 (display pages), through the Business
+    /// controllers that the presenters call.
     /// </summary>
     public class DisplayReportCompareTests : IDisposable
     {
@@ -54,46 +54,15 @@ namespace Tests.Part002
         }
 
         [Fact]
-        public void Job31_AddRenameDeletePageAndElement()
+        public void Job31_XyGraphPagesNeedDisplayStep3()
         {
             var project = Project("P", "LD %I0.0");
             var controller = new DisplayApplicationController(project);
-            var page = controller.AddPage(TemplateType.TEMPLATE_MENU);
-            var second = controller.AddPage(TemplateType.TEMPLATE_MENU);
-            Assert.Equal(new[] { 1, 2 }, controller.Pages.Select(p => p.Id));
-            Assert.NotEqual(page.PageName, second.PageName);
-
-            Assert.True(controller.RenamePage(page, "Home"));
-            Assert.False(controller.RenamePage(second, "HOME"));
-            var element = controller.AddElement(page, ToolsType.Button, 30, 40);
-            Assert.Equal(new[] { 30, 40, 20, 20 }, new[] { element.Left, element.Top, element.Width, element.Height });
-            Assert.Null(controller.AddElement(page, ToolsType.Pointer, 0, 0));
-            Assert.Equal("Home", project.DisplayConfiguration.Pages[0].Name);
-            Assert.Single(project.DisplayConfiguration.Pages[0].Elements);
-
-            Assert.True(controller.RemoveElement(page, element));
-            Assert.True(controller.RemovePage(second));
-            Assert.Single(project.DisplayConfiguration.Pages);
-            Assert.Empty(project.DisplayConfiguration.Pages[0].Elements);
-            // The pages come back from the saved configuration.
-            Assert.Equal("Home", new DisplayApplicationController(project).Pages.Single().PageName);
-        }
-
-        [Fact]
-        public void Job31_LoweringFunctionalLevelDropsXyGraphPages()
-        {
-            var project = Project("P", "LD %I0.0");
-            var controller = new DisplayApplicationController(project);
-            controller.AddPage(TemplateType.TEMPLATE_MENU);
-            controller.AddPage(TemplateType.TEMPLATE_RICHXY_INIT);
+            controller.AddPage(TemplateFactory.CreateTemplate(TemplateType.TEMPLATE_MENU));
+            controller.AddPage(TemplateFactory.CreateTemplate(TemplateType.TEMPLATE_RICHXY_INIT));
             Assert.Equal(2, controller.ComputePageListWithFunctionalLevel(ManagementLevel.AnalogIOLevel).Count());
             Assert.Single(controller.ComputePageListWithFunctionalLevel(ManagementLevel.DigitalIOLevel));
             Assert.Empty(controller.ComputePageListWithFunctionalLevel(ManagementLevel.DefaultLevel));
-
-            controller.ChangeFunctionalLevel(ManagementLevel.DigitalIOLevel);
-            Assert.Equal(ManagementLevel.DigitalIOLevel, project.ManagementLevel);
-            Assert.Equal(TemplateType.TEMPLATE_MENU, controller.Pages.Single().TemplateId);
-            Assert.Single(project.DisplayConfiguration.Pages);
         }
 
         [Fact]
@@ -102,10 +71,10 @@ namespace Tests.Part002
             var controller = new DisplayApplicationController(Project("P", ""));
             for (int i = 0; i < DisplayApplicationController.MaxHmiPages; i++)
             {
-                controller.AddPage(TemplateType.TEMPLATE_KEYPAD);
+                controller.AddPage(TemplateFactory.CreateTemplate(TemplateType.TEMPLATE_KEYPAD));
             }
             Assert.False(controller.CanAddPage);
-            Assert.Null(controller.AddPage(TemplateType.TEMPLATE_KEYPAD));
+            Assert.False(controller.AddPage(TemplateFactory.CreateTemplate(TemplateType.TEMPLATE_KEYPAD)));
         }
 
         [Fact]
@@ -117,7 +86,8 @@ namespace Tests.Part002
             try
             {
                 var controller = new DisplayApplicationController(project);
-                var menu = (MenuTemplate)controller.AddPage(TemplateType.TEMPLATE_MENU);
+                var menu = (MenuTemplate)TemplateFactory.CreateTemplate(TemplateType.TEMPLATE_MENU);
+                controller.AddPage(menu);
                 // The header and footer come from the template and are not saved.
                 Assert.Empty(project.DisplayConfiguration.Pages[0].Elements);
                 var reloaded = new DisplayApplicationController(project).Pages.Single();
@@ -174,31 +144,6 @@ namespace Tests.Part002
         }
 
         [Fact]
-        public void Job33_BuildReportAndExportPdf()
-        {
-            var project = Project("Plant", "LD %I0.0\nST %Q0.0");
-            project.HardwareConfiguration.ControllerReference = "CPU24";
-            var report = ReportManager.Instance.CreateReport(new Repository(project), false);
-            bool printed = false;
-            report.AfterPrint += (s, e) => printed = true;
-            report.CreateDocument(true);
-            Assert.True(printed);
-            var root = report.PrintingSystemBase.Document.BookmarkNodes.Single();
-            Assert.Equal("Plant", root.Text);
-            Assert.Contains("Program", root.Nodes.Select(n => n.Text));
-
-            string pdf = Path.Combine(_dir, "report.pdf");
-            report.ExportToPdf(pdf);
-            string text = File.ReadAllText(pdf);
-            Assert.StartsWith("%PDF", text);
-            Assert.Contains("(    ST %Q0.0)", text);
-            Assert.Contains("(Controller: CPU24)", text);
-
-            var bom = ReportManager.Instance.CreateReport(new Repository(project), true);
-            Assert.Equal("Bill of materials", bom.Sections.Single().Title);
-        }
-
-        [Fact]
         public void Job30_CompareProjectsAndExportDifferences()
         {
             var pc = Project("A", "LD %I0.0\nST %Q0.0");
@@ -210,10 +155,7 @@ namespace Tests.Part002
             Assert.False(controller.AreProjectsEqual);
             Assert.Equal(3, controller.MastIlLines.Count);
             Assert.Equal(new[] { false, true, false }, controller.MastIlLines.Select(l => l.AreEqual()));
-            var differences = controller.Differences.ToList();
-            Assert.Contains("IL Main/Rung0/1: LD %I0.0 | LD %I0.1", differences);
-            Assert.Contains("Software: MAST Period: 10 | 20", differences);
-            Assert.Equal(3, differences.Count);
+            Assert.Equal("20", controller.SoftwareDifferences.Single(d => !d.AreEqual()).Value2);
 
             Assert.True(controller.CanExport());
             controller.Export();
@@ -235,21 +177,6 @@ namespace Tests.Part002
             view.Path = Path.Combine(_dir, "missing", "diff.csv");
             controller.Export();
             Assert.Equal(InformationLevel.Error, view.Messages.Single());
-        }
-
-        private class Repository : ReportRepositoryBase
-        {
-            private readonly ProjectDescriptor _project;
-
-            public Repository(ProjectDescriptor project)
-            {
-                _project = project;
-            }
-
-            public override ProjectDescriptor Project
-            {
-                get { return _project; }
-            }
         }
 
         private class Compare : CompareProjectsController

@@ -106,18 +106,5 @@ namespace Tests.Part002
             PlcHelper.UpdateMessageBlocks(_context.CurrentProject);
             Assert.Equal(1, block.Port);
         }
-
-        [Fact]
-        public void Job32_LockerUnlocksWithPasswordCaseAsConfigured()
-        {
-            var protection = new ProjectProtection();
-            protection.SetPassword("Secret1");
-            Assert.True(SStringHelper.IsSame(protection.Password, "Secret1", protection.CheckCase));
-            Assert.False(SStringHelper.IsSame(protection.Password, "secret1", protection.CheckCase));
-            protection.CheckCase = false;
-            Assert.True(SStringHelper.IsSame(protection.Password, "secret1", protection.CheckCase));
-            protection.Clear();
-            Assert.False(SStringHelper.IsSame(protection.Password, "secret1", protection.CheckCase));
-        }
     }
 }

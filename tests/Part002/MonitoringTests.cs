@@ -49,6 +49,7 @@ namespace Tests.Part002
             Assert.Empty(helper.AnimationTableObjects);
 
             Connect("Conveyor");
+            Assert.True(_connection.DownloadCommandExecute());
             Assert.True(_context.ApplicationContext.ConnectedAndSync);
             Assert.Equal(new[] { "%M0", "%MW99" }, helper.AnimationTableObjects.OrderBy(e => e));
             Assert.Equal(new[] { "%MW99" }, helper.InvalidAddress);

@@ -7,13 +7,24 @@ namespace JaldeMex.Automation.SoMachineBasic.ReportTool
 {
     /// <summary>
     /// The project report: a title page, then one chapter per section, each a bookmark of the
-    /// document.
+    /// document; the detail band holds a label per line (the section's title, then its lines).
     /// </summary>
     public class SombReport : XtraReport
     {
         public SombReport(IEnumerable<ReportSection> sections)
         {
             Sections = sections.ToList();
+            var detail = new DetailBand();
+            foreach (var section in Sections)
+            {
+                detail.Controls.Add(new XRLabel { Text = section.Title });
+                foreach (var line in section.Lines)
+                {
+                    detail.Controls.Add(new XRLabel { Text = line });
+                }
+            }
+
+            Bands.Add(detail);
         }
 
         public IList<ReportSection> Sections { get; private set; }
@@ -34,20 +45,6 @@ namespace JaldeMex.Automation.SoMachineBasic.ReportTool
                 }
             }
             OnAfterPrint(System.EventArgs.Empty);
-        }
-
-        protected override IEnumerable<string> GetPrintLines()
-        {
-            yield return Bookmark;
-            foreach (var section in Sections)
-            {
-                yield return string.Empty;
-                yield return section.Title;
-                foreach (var line in section.Lines)
-                {
-                    yield return line;
-                }
-            }
         }
     }
 }

@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleCommissioning.Connection.ViewModel;
+using JaldeMex.Automation.SoMachineBasic.Entities;
 using JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects;
 
 namespace JaldeMex.Automation.SoMachineBasic.Business.Services
@@ -122,6 +123,15 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Services
             return Require().ApplicationName;
         }
 
+        /// <summary>
+        /// The application downloaded into the connected controller, with its protection; null
+        /// when it holds none.
+        /// </summary>
+        public ProjectDescriptor ReadApplication()
+        {
+            return Require().Application;
+        }
+
         public IList<string> ReadDiagnostics()
         {
             return Require().Diagnostics.ToList();
@@ -217,13 +227,35 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Services
         {
             SimulatedController controller = RequireStopped();
             controller.ApplicationName = null;
+            controller.Application = null;
+            controller.Metadata = null;
             controller.State = PlcStates.Empty;
             OnStateChanged();
         }
 
+        /// <summary>
+        /// Writes a copy of the project's application (program, display, protection) into the
+        /// stopped controller.
+        /// </summary>
+        public void WriteApplication(ProjectDescriptor project)
+        {
+            ProjectDescriptor application = Project.ProjectDescriptorUtils.CopyApplication(project);
+            RequireStopped().Application = application;
+            WriteApplication(application.Name ?? string.Empty);
+        }
+
+        /// <summary>
+        /// Writes an application known only by its name (restored from an image): the controller
+        /// keeps the application it holds only when it has that name.
+        /// </summary>
         public void WriteApplication(string applicationName)
         {
             SimulatedController controller = RequireStopped();
+            if (controller.Application != null && (controller.Application.Name ?? string.Empty) != applicationName)
+            {
+                controller.Application = null;
+            }
+
             controller.ApplicationName = applicationName;
             controller.State = PlcStates.Stopped;
             OnStateChanged();
@@ -310,9 +342,9 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Services
 
         private static ConnectedCpuViewModel ToViewModel(SimulatedController controller)
         {
-            ConnectedCpuViewModel device = controller.IpAddress == null
-                ? new ConnectedCpuViewModel()
-                : new NetworkCpuViewModel { IpAddress = controller.IpAddress, SubnetMask = controller.SubnetMask, Gateway = controller.Gateway };
+            ConnectedCpuViewModel device = controller.IpAddress != null
+                ? new NetworkCpuViewModel { IpAddress = controller.IpAddress, SubnetMask = controller.SubnetMask, Gateway = controller.Gateway }
+                : controller.PhoneNumber != null ? new ModemCpuViewModel { PhoneNumber = controller.PhoneNumber } : new ConnectedCpuViewModel();
             device.Name = controller.Name;
             device.Reference = controller.Reference;
             device.FirmwareVersion = controller.FirmwareVersion;

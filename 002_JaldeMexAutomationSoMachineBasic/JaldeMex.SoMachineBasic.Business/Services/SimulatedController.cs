@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using JaldeMex.Automation.SoMachineBasic.Entities;
 using JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects;
 using JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.IOObjects.Enums;
 
@@ -36,6 +37,11 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Services
 
         public string SubnetMask { get; set; }
 
+        /// <summary>
+        /// Set for a controller reached through a modem on a serial line; null otherwise.
+        /// </summary>
+        public string PhoneNumber { get; set; }
+
         public string Gateway { get; set; }
 
         public Version FirmwareVersion { get; set; }
@@ -53,6 +59,12 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Services
         /// Name of the application stored in the controller; null when empty.
         /// </summary>
         public string ApplicationName { get; set; }
+
+        /// <summary>
+        /// The application downloaded into the controller, with its protection; null when it holds
+        /// none or only an application restored by name.
+        /// </summary>
+        public ProjectDescriptor Application { get; set; }
 
         /// <summary>The application kept in non-volatile memory (online changes included once backed up).</summary>
         public string BackupApplicationName { get; set; }

@@ -5,7 +5,7 @@ using System.Text;
 namespace JaldeMex.Automation.SoMachineBasic.Entities.ProjectProperties
 {
     /// <summary>
-    /// Passwords are kept only as salted SHA-256 hashes; a check hashes the candidate the same way.
+    /// The application passwords are kept only as salted SHA-256 hashes; a check hashes the candidate the same way.
     /// </summary>
     public static class PasswordHash
     {

@@ -7,11 +7,9 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.ProjectProperties
     {
         public bool Active { get; set; }
 
-        public string PasswordHash { get; set; }
-
         /// <summary>
-        /// The password as it was set; the locker of the project compares a typed password with
-        /// it, with or without case as CheckCase says.
+        /// The password as it was set; the locker of the project and the properties page compare a
+        /// typed password with it, with or without case as CheckCase says.
         /// </summary>
         public string Password { get; private set; }
 
@@ -19,24 +17,14 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.ProjectProperties
 
         public void SetPassword(string password)
         {
-            PasswordHash = ProjectProperties.PasswordHash.Create(password);
             Password = password;
             Active = true;
         }
 
         public void Clear()
         {
-            PasswordHash = null;
             Password = null;
             Active = false;
-        }
-
-        /// <summary>
-        /// True when the project is not protected or the password matches.
-        /// </summary>
-        public bool CheckPassword(string password)
-        {
-            return !Active || ProjectProperties.PasswordHash.Verify(PasswordHash, password);
         }
     }
 }

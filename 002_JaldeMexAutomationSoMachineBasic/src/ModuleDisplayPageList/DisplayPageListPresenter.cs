@@ -6,6 +6,8 @@ using System.Windows.Controls;
 using JaldeMex.Automation.SoMachineBasic.Business.Controllers.CommonView;
 using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleDisplayWorkspace;
 using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleDisplayWorkspace.Enum;
+using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleDisplayWorkspace.UserLabels;
+using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleDisplayWorkspace.UserLabels.Events;
 using JaldeMex.Automation.SoMachineBasic.Common.CommonCore;
 using JaldeMex.Automation.SoMachineBasic.Entities;
 using JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.Events.Display;
@@ -94,15 +96,20 @@ namespace JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.ModuleDisplayPage
                 return;
             }
             var menu = new ContextMenu();
-            menu.Items.Add(CommandItem("Add page", SharedCommandType.AddPage));
-            menu.Items.Add(CommandItem("Import page", SharedCommandType.ImportPage));
+            menu.Items.Add(CommandItem(Resources.LocalizationResources.treeMenuAddPage, SharedCommandType.AddPage));
+            menu.Items.Add(CommandItem(Resources.LocalizationResources.treeMenuImportPage, SharedCommandType.ImportPage));
             if (item.Page != null && !item.Page.IsReadOnly)
             {
-                menu.Items.Add(CommandItem("Remove page", SharedCommandType.RemovePage));
-                menu.Items.Add(CommandItem("Export page", SharedCommandType.ExportPage));
-                var rename = new MenuItem { Header = "Rename" };
+                menu.Items.Add(CommandItem(Resources.LocalizationResources.treeMenuRemovePage, SharedCommandType.RemovePage));
+                menu.Items.Add(CommandItem(Resources.LocalizationResources.treeMenuExportPage, SharedCommandType.ExportPage));
+                var rename = new MenuItem { Header = Resources.LocalizationResources.treeMenuRenamePage };
                 rename.Click += (s, e) => item.ChooseToEnableRenamingMode();
                 menu.Items.Add(rename);
+            }
+            if (item.Language != null)
+            {
+                menu.Items.Add(TranslationsItem("Export translations", false, item.Language));
+                menu.Items.Add(TranslationsItem("Import translations", true, item.Language));
             }
             view.ContextMenu = menu;
             menu.IsOpen = true;
@@ -112,6 +119,30 @@ namespace JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.ModuleDisplayPage
         {
             var menuItem = new MenuItem { Header = header };
             menuItem.Click += (s, e) => PresenterHelper.Publish<CommandEvent, CommandEventArgs>(new CommandEventArgs(this, command));
+            return menuItem;
+        }
+
+        /// <summary>
+        /// A menu item that asks for the translations file of the activated languages (and the
+        /// language of the node), then requests their export to it or import from it.
+        /// </summary>
+        private static MenuItem TranslationsItem(string header, bool isImport, UserLabelLanguageViewModel language)
+        {
+            var menuItem = new MenuItem { Header = header };
+            menuItem.Click += (s, e) =>
+            {
+                Microsoft.Win32.FileDialog dialog = isImport ? (Microsoft.Win32.FileDialog)new Microsoft.Win32.OpenFileDialog() : new Microsoft.Win32.SaveFileDialog();
+                dialog.Filter = "CSV (*.csv)|*.csv|Text (*.txt)|*.txt";
+                if (dialog.ShowDialog() != true)
+                {
+                    return;
+                }
+
+                UserLabelManagerViewModel.Instance.TranslationsFilePath = dialog.FileName;
+                var format = dialog.FileName.EndsWith(".csv", System.StringComparison.OrdinalIgnoreCase) ? TranslationFileFormat.Csv : TranslationFileFormat.Text;
+                var codes = UserLabelManagerViewModel.Instance.Languages.Values.Where(l => l.IsActivated || l == language).Select(l => l.Code).ToList();
+                PresenterHelper.Publish<TranslationsImportExportRequestedEvent, TranslationsImportExportRequestedEventArgs>(new TranslationsImportExportRequestedEventArgs(isImport, format, codes));
+            };
             return menuItem;
         }
 

@@ -88,6 +88,7 @@ namespace JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.ModuleDisplayWork
             PresenterHelper.Suscribe<UserLabelLanguageRenamingRequested, UserLabelLanguageRenamingRequestedEventArgs>(OnUserLabelLanguageNameChanged, ThreadOption.PublisherThread);
             PresenterHelper.Suscribe<TranslationsImportExportRequestedEvent, TranslationsImportExportRequestedEventArgs>(OnTranslationsImportExportRequested, ThreadOption.PublisherThread);
             PresenterHelper.Suscribe<MultilingualSupportEnabledChangedEvent, MultilingualSupportEnabledChangedEventArgs>(OnMultilingualSupportEnabledChanged, ThreadOption.PublisherThread);
+            PresenterHelper.Suscribe<PageRenamedEvent, PageRenamedEventArgs>(OnPageRenamed, ThreadOption.PublisherThread);
             _project = CurrentProject;
             if (_project != null)
             {
@@ -171,16 +172,6 @@ namespace JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.ModuleDisplayWork
         #endregion
 
         /// <summary>
-        /// Changes the project's functional level: the controller drops what the new level lacks,
-        /// then the pages are converted (see ConvertDisplayApplication).
-        /// </summary>
-        public void ChangeFunctionalLevel(ManagementLevel newLevel)
-        {
-            _controller.ChangeFunctionalLevel(newLevel);
-            ApplyFunctionalLevel();
-        }
-
-        /// <summary>
         /// Removes the selected element from its page through the controller, which saves the page.
         /// </summary>
         public void RemoveSelectedElement()
@@ -214,6 +205,7 @@ namespace JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.ModuleDisplayWork
             PresenterHelper.Unsuscribe<UserLabelLanguageRenamingRequested, UserLabelLanguageRenamingRequestedEventArgs>(OnUserLabelLanguageNameChanged);
             PresenterHelper.Unsuscribe<TranslationsImportExportRequestedEvent, TranslationsImportExportRequestedEventArgs>(OnTranslationsImportExportRequested);
             PresenterHelper.Unsuscribe<MultilingualSupportEnabledChangedEvent, MultilingualSupportEnabledChangedEventArgs>(OnMultilingualSupportEnabledChanged);
+            PresenterHelper.Unsuscribe<PageRenamedEvent, PageRenamedEventArgs>(OnPageRenamed);
             if (_project != null)
             {
                 _project.NewProjectLoading -= OnProjectOnNewProjectLoading;
@@ -413,20 +405,48 @@ namespace JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.ModuleDisplayWork
             SelectedPage = _selectedPage;
         }
 
+        /// <summary>
+        /// A page renamed in the page tree: the home page follows it when it was that page.
+        /// </summary>
+        private void OnPageRenamed(PageRenamedEventArgs e)
+        {
+            if (OperatingApplicationHomePage == e.OldName)
+            {
+                OperatingApplicationHomePage = e.NewName;
+            }
+        }
+
         private void ClearFunctionUi()
         {
             _functionVariableValue = string.Empty;
         }
 
         /// <summary>
-        /// Checks the application: every page has a name, no two pages share one, and the home
-        /// page is a page of the application; then the message list is rebuilt.
+        /// Checks the application again (IDisplayValidator).
+        /// </summary>
+        public void Validate()
+        {
+            Valid();
+        }
+
+        /// <summary>
+        /// Checks the application: every page has a name, no two pages share one, every value
+        /// element named by an address (an I/O element) shows an object of the project, and the
+        /// home page is a page of the application; then the message list is rebuilt.
         /// </summary>
         private void Valid()
         {
             _presenterMessages.Clear();
             foreach (var page in _pages)
             {
+                foreach (var element in page.Elements.Where(e => e.Type == ToolsType.Value && e.Name != null && e.Name.StartsWith("%", StringComparison.Ordinal)))
+                {
+                    if (SoMachineBasicContext.Instance.PlcObjects.GetPlcObject(element.Name, false, true) == null)
+                    {
+                        AddError(string.Format("The element \"{0}\" of the page \"{1}\" shows no object of the project", element.Name, page.PageName), page, page.ApplicationOwner);
+                    }
+                }
+
                 if (string.IsNullOrWhiteSpace(page.PageName))
                 {
                     AddError("A page has no name", page, page.ApplicationOwner);

@@ -66,6 +66,18 @@ namespace JaldeMex.Automation.SoMachineBasic.Catalog.BusinessCatalog
             return item != null && item.Family == CpuFamily && item.Line == "Local";
         }
 
+        /// <summary>
+        /// The firmware version this software ships for a controller reference; null when the
+        /// catalogue gives none.
+        /// </summary>
+        public static Version GetFirmwareVersion(string reference)
+        {
+            var item = reference == null ? null : CatalogueService.Default.GetCatalogueItem(reference);
+            string text;
+            Version version;
+            return item != null && item.Details != null && item.Details.TryGetValue(DetailFields.FirmwareVersion, out text) && Version.TryParse(text, out version) ? version : null;
+        }
+
         public static int GetSerialLineNumber(this CatalogueItem item)
         {
             return item == null ? 0 : item.SerialLines;
@@ -87,6 +99,8 @@ namespace JaldeMex.Automation.SoMachineBasic.Catalog.BusinessCatalog
             if (item.Family == CpuFamily)
             {
                 var cpu = new CpuDeviceObject { MaxCartridge = item.CartridgeSlots };
+                string rtc;
+                cpu.TechnicalConfiguration.InternalRtc = item.Details != null && item.Details.TryGetValue(DetailFields.InternalRtc, out rtc) && rtc == "true";
                 for (int i = 0; i < item.HighSpeedCounters; i++)
                 {
                     cpu.HighSpeedCounters.Add(new HighSpeedCounter { Address = "%HSC" + i, Channel = i });

@@ -13,5 +13,11 @@ namespace JaldeMex.Automation.SoMachineBasic.Catalog.EntitiesCatalog
 
         /// <summary>Number of embedded pulse generators usable as frequency generators.</summary>
         public const string FrequencyGeneratorEmbedded = "freqGen";
+
+        /// <summary>Firmware version this software ships for a controller.</summary>
+        public const string FirmwareVersion = "firmware";
+
+        /// <summary>"true" when the controller has its own real-time clock.</summary>
+        public const string InternalRtc = "rtc";
     }
 }

@@ -1,6 +1,7 @@
 using System;
 using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleCommissioning.Connection.ViewModel;
 using JaldeMex.Automation.SoMachineBasic.Business.Services;
+using JaldeMex.Automation.SoMachineBasic.Catalog.BusinessCatalog;
 using JaldeMex.CustomerSoftware.Pace.ShellToolkit.ViewModel;
 
 namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleCommissioning
@@ -18,13 +19,16 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleCommissi
         public VersioningController(ConnectionPollingService service)
         {
             _service = service;
-            ShippedFirmwareVersion = new Version(1, 0, 0, 0);
         }
 
         /// <summary>
-        /// Firmware version this software brings for the controllers.
+        /// Firmware version this software brings for the last connected controller, from its
+        /// catalogue entry; null when the catalogue gives none.
         /// </summary>
-        public Version ShippedFirmwareVersion { get; set; }
+        public Version ShippedFirmwareVersion
+        {
+            get { return _lastController == null ? null : CatalogHelper.GetFirmwareVersion(_lastController.Reference); }
+        }
 
         /// <summary>
         /// Catalog version of the application in the controller (the firmware level).
@@ -44,9 +48,12 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleCommissi
             }
         }
 
+        /// <summary>
+        /// True when the last connected controller runs older firmware than the one shipped for it.
+        /// </summary>
         public bool IsFirmwareOutdated
         {
-            get { return CatalogVersionPlcApplication != null && CatalogVersionPlcApplication < ShippedFirmwareVersion; }
+            get { return _lastController != null && _lastController.FirmwareVersion != null && ShippedFirmwareVersion != null && _lastController.FirmwareVersion < ShippedFirmwareVersion; }
         }
 
         /// <summary>
@@ -66,12 +73,13 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleCommissi
         }
 
         /// <summary>
-        /// Brings the last connected controller to the shipped firmware: reconnects to it, writes
-        /// the firmware and disconnects. False when that controller no longer answers.
+        /// Brings the last connected controller to the shipped firmware when it runs an older one:
+        /// reconnects to it, writes the firmware and disconnects. False when its firmware is not
+        /// older or that controller no longer answers.
         /// </summary>
         public bool AutomaticallyUpdateFirmware()
         {
-            if (_lastController == null || _service.IsConnected || !_service.Connect(_lastController))
+            if (!IsFirmwareOutdated || _service.IsConnected || !_service.Connect(_lastController))
             {
                 return false;
             }

@@ -66,21 +66,12 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleCompareP
             get { return HardwareDifferences.Concat(SoftwareDifferences).Concat(DisplayDifferences); }
         }
 
+        /// <summary>
+        /// True when every IL line and every setting is the same on both sides.
+        /// </summary>
         public bool AreProjectsEqual
         {
             get { return AllIlLines.All(l => l.AreEqual()) && AllSettings.All(d => d.AreEqual()); }
-        }
-
-        /// <summary>
-        /// Every difference as text: "section: name: value1 | value2".
-        /// </summary>
-        public IEnumerable<string> Differences
-        {
-            get
-            {
-                return AllIlLines.Where(l => !l.AreEqual()).Select(l => string.Format(CultureInfo.InvariantCulture, "IL {0}/{1}/{2}: {3} | {4}", l.PouName, l.RungName, l.LineNumber, l.Line1, l.Line2))
-                    .Concat(AllSettings.Where(d => !d.AreEqual()).Select(d => string.Format(CultureInfo.InvariantCulture, "{0}: {1}: {2} | {3}", d.Section, d.Name, d.Value1, d.Value2)));
-            }
         }
 
         protected bool ExportCommandCanExecute()

@@ -44,24 +44,6 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleDisplayW
         }
 
         /// <summary>
-        /// Adds a page made from a template, with the next id and a name not yet used; null when
-        /// the HMI page limit is reached.
-        /// </summary>
-        public DisplayPage AddPage(TemplateType template)
-        {
-            if (!CanAddPage)
-            {
-                return null;
-            }
-            var page = TemplateFactory.CreateTemplate(template);
-            page.Id = Pages.Count == 0 ? 1 : Pages.Max(p => p.Id) + 1;
-            page.PageName = UniqueName(page.PageName);
-            Pages.Add(page);
-            Save();
-            return page;
-        }
-
-        /// <summary>
         /// Adds a page made by the caller, with the next id and a name not yet used; false when it
         /// is an HMI page and the HMI page limit is reached.
         /// </summary>
@@ -74,20 +56,6 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleDisplayW
             page.Id = Pages.Count == 0 ? 1 : Pages.Max(p => p.Id) + 1;
             page.PageName = UniqueName(page.PageName);
             Pages.Add(page);
-            Save();
-            return true;
-        }
-
-        /// <summary>
-        /// Renames a page; a name that is empty, too long or used by another page is refused.
-        /// </summary>
-        public bool RenamePage(DisplayPage page, string newName)
-        {
-            if (!IsValidPageName(Pages, page, newName))
-            {
-                return false;
-            }
-            page.PageName = newName;
             Save();
             return true;
         }
@@ -112,31 +80,6 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleDisplayW
             return removed;
         }
 
-        /// <summary>
-        /// Places an element of the tool at (x, y) as a 20 by 20 square; nothing is placed on a
-        /// read-only page or with the pointer.
-        /// </summary>
-        public DisplayGraphicsBaseViewModel AddElement(DisplayPage page, ToolsType tool, int x, int y)
-        {
-            if (page == null || page.IsReadOnly)
-            {
-                return null;
-            }
-            var element = DisplayViewModelFactory.GetViewModel(tool);
-            if (element == null)
-            {
-                return null;
-            }
-            element.Left = x;
-            element.Top = y;
-            element.Width = 20;
-            element.Height = 20;
-            element.Name = UniqueElementName(page, tool.ToString());
-            page.AddElement(element);
-            Save();
-            return element;
-        }
-
         public bool RemoveElement(DisplayPage page, DisplayGraphicsBaseViewModel element)
         {
             bool removed = page.RemoveElement(element);
@@ -158,28 +101,6 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleDisplayW
                 return Enumerable.Empty<DisplayPage>();
             }
             return Pages.Where(p => level.SupportsDisplayStep3() || !IsStep3Only(p));
-        }
-
-        /// <summary>
-        /// Changes the project's functional level; going below display step 3 removes the XY
-        /// graph init and finish pages and the help text of report pages.
-        /// </summary>
-        public void ChangeFunctionalLevel(ManagementLevel newLevel)
-        {
-            ManagementLevel oldLevel = _project.ManagementLevel;
-            _project.ManagementLevel = newLevel;
-            if (oldLevel.SupportsDisplayStep3() && !newLevel.SupportsDisplayStep3())
-            {
-                foreach (var page in Pages.Where(IsStep3Only).ToList())
-                {
-                    Pages.Remove(page);
-                }
-                foreach (var page in Pages.Where(p => p.TemplateId == TemplateType.TEMPLATE_REPORT))
-                {
-                    page.HelpText = string.Empty;
-                }
-            }
-            Save();
         }
 
         /// <summary>
@@ -210,16 +131,6 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleDisplayW
                 name = string.Format(CultureInfo.InvariantCulture, "{0}_{1}", baseName, i);
             }
             return name;
-        }
-
-        private static string UniqueElementName(DisplayPage page, string baseName)
-        {
-            int i = 1;
-            while (page.Elements.Any(e => e.Name == baseName + i))
-            {
-                i++;
-            }
-            return baseName + i;
         }
     }
 }

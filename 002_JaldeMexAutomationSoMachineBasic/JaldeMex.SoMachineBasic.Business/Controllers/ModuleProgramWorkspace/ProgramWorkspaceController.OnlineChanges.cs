@@ -64,7 +64,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramW
             }
             try
             {
-                Connection.WriteApplication(CurrentProject.Name ?? string.Empty);
+                Connection.WriteApplication(CurrentProject);
                 _ladderInController = LadderSignature;
                 foreach (var rung in IlLadderControllers.SelectMany(c => c.Rungs))
                     rung.MarkSynchronized();

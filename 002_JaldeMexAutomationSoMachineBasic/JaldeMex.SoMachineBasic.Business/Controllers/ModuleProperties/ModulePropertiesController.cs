@@ -1,5 +1,6 @@
 using System;
 using System.Linq;
+using JaldeMex.Automation.SoMachineBasic.Common.CommonHelper;
 using JaldeMex.Automation.SoMachineBasic.Entities;
 using JaldeMex.Automation.SoMachineBasic.Entities.Program;
 using JaldeMex.Automation.SoMachineBasic.Entities.ProjectProperties;
@@ -72,7 +73,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProperti
             ApplicationProtectionViewModel application = ApplicationProtectionViewModel;
             bool applicationChanged = application.IsModified;
 
-            if (project.IsModified && !CanChange(PasswordType.Protection, properties.ProjectProtection.Active, project.Active, project.Password, project.ConfirmPassword, p => properties.ProjectProtection.CheckPassword(p)))
+            if (project.IsModified && !CanChange(PasswordType.Protection, properties.ProjectProtection.Active, project.Active, project.Password, project.ConfirmPassword, p => SStringHelper.IsSame(properties.ProjectProtection.Password, p, properties.ProjectProtection.CheckCase)))
             {
                 return;
             }

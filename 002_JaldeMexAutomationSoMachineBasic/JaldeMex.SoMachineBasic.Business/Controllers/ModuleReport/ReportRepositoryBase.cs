@@ -28,18 +28,29 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleReport
         }
 
         /// <summary>
-        /// The bill of materials: the controller of the project.
+        /// The bill of materials: the controller of the project, its cartridges and its expansion
+        /// modules, by reference.
         /// </summary>
         public virtual ReportSection GetBillOfMaterials()
         {
-            return new ReportSection("Bill of materials", new[] { "Controller: " + Project.HardwareConfiguration.ControllerReference });
+            var plc = Project.HardwareConfiguration.Plc;
+            var lines = new List<string> { "Controller: " + Project.HardwareConfiguration.ControllerReference };
+            lines.AddRange(new[] { plc.Cartridge1, plc.Cartridge2 }.Where(c => c != null).Select(c => "Cartridge: " + c.Reference));
+            lines.AddRange(plc.Extensions.Select(m => "Expansion module: " + m.Reference));
+            return new ReportSection("Bill of materials", lines);
         }
 
         public virtual IEnumerable<ReportSection> GetSections()
         {
             var project = Project;
             var software = project.SoftwareConfiguration;
-            yield return new ReportSection("Project", new[] { "Name: " + project.Name, "Functional level: " + project.ManagementLevel });
+            var informations = project.GlobalProperties.ProjectInformations;
+            yield return new ReportSection("Project", new[]
+            {
+                "Name: " + project.Name, "Functional level: " + project.ManagementLevel, "Author: " + informations.Author,
+                "Company: " + informations.Company, "Address: " + informations.CompanyAddress, "Description: " + informations.Description,
+                "Version: " + informations.Version
+            });
             yield return GetBillOfMaterials();
             yield return new ReportSection("Tasks", new[] { software.MastTask, software.FastTask }.Concat(software.EventTasks).Select(t =>
                 string.Format(CultureInfo.InvariantCulture, "{0}: {1}, period {2} ms, watchdog {3} ms", t.Name, t.ScanMode, t.Period, t.WatchdogPeriod)));

@@ -3,19 +3,13 @@ using System.Collections.Generic;
 namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.SystemSettings
 {
     /// <summary>
-    /// Whether the activation state of the software is checked at start-up.
+    /// The activation page of the settings: it holds no setting of its own.
     /// </summary>
     public class ActivationSettingsViewModel : SettingsViewModel
     {
         public ActivationSettingsViewModel()
-            : base(new Dictionary<string, string> { { "CheckActivationAtStartup", bool.TrueString } })
+            : base(new Dictionary<string, string>())
         {
-        }
-
-        public bool CheckActivationAtStartup
-        {
-            get { return GetBool("CheckActivationAtStartup"); }
-            set { Set("CheckActivationAtStartup", value); }
         }
     }
 }

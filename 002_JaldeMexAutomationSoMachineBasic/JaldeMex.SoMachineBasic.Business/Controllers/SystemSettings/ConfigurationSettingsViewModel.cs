@@ -3,19 +3,13 @@ using System.Collections.Generic;
 namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.SystemSettings
 {
     /// <summary>
-    /// Behaviour of the hardware configuration editor.
+    /// The configuration page of the settings: it holds no setting of its own.
     /// </summary>
     public class ConfigurationSettingsViewModel : SettingsViewModel
     {
         public ConfigurationSettingsViewModel()
-            : base(new Dictionary<string, string> { { "ConfirmModuleDeletion", bool.TrueString } })
+            : base(new Dictionary<string, string>())
         {
-        }
-
-        public bool ConfirmModuleDeletion
-        {
-            get { return GetBool("ConfirmModuleDeletion"); }
-            set { Set("ConfirmModuleDeletion", value); }
         }
     }
 }

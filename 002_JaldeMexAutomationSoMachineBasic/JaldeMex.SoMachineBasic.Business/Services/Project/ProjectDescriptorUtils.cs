@@ -1,7 +1,9 @@
 using System.Linq;
 using JaldeMex.Automation.SoMachineBasic.Entities;
+using JaldeMex.Automation.SoMachineBasic.Entities.Program;
 using JaldeMex.Automation.SoMachineBasic.Entities.Program.Pou;
 using JaldeMex.Automation.SoMachineBasic.Entities.Program.Pou.Grafcet;
+using JaldeMex.Automation.SoMachineBasic.Entities.ProjectProperties;
 
 namespace JaldeMex.Automation.SoMachineBasic.Business.Services.Project
 {
@@ -32,6 +34,44 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Services.Project
                 max = System.Math.Min(max, plc.Cpu.TechnicalConfiguration.GrafcetBitsMax);
             }
             return stepNumber >= 0 && stepNumber < max;
+        }
+    
+
+        /// <summary>
+        /// What a download writes into the controller, copied from the project: its name and
+        /// functional level, the controller reference and task limits, the tasks and POUs, the
+        /// display application and the protection of the application.
+        /// </summary>
+        public static ProjectDescriptor CopyApplication(ProjectDescriptor project)
+        {
+            var copy = new ProjectDescriptor { Name = project.Name, ManagementLevel = project.ManagementLevel };
+            copy.HardwareConfiguration.ControllerReference = project.HardwareConfiguration.ControllerReference;
+            copy.HardwareConfiguration.MinimumFastTaskPeriod = project.HardwareConfiguration.MinimumFastTaskPeriod;
+            copy.HardwareConfiguration.MaximumTaskPeriod = project.HardwareConfiguration.MaximumTaskPeriod;
+            SoftwareConfiguration software = project.SoftwareConfiguration;
+            copy.SoftwareConfiguration.MastTask.CopyFrom(software.MastTask);
+            copy.SoftwareConfiguration.FastTask.CopyFrom(software.FastTask);
+            copy.SoftwareConfiguration.FastTask.SubroutineNumber = software.FastTask.SubroutineNumber;
+            foreach (TaskEntity task in software.EventTasks)
+            {
+                copy.SoftwareConfiguration.EventTasks.Add(task.Clone());
+            }
+
+            foreach (PouBase pou in software.Pous)
+            {
+                copy.SoftwareConfiguration.Pous.Add(pou.ClonePou());
+            }
+
+            copy.DisplayConfiguration.Load(project.DisplayConfiguration);
+            ApplicationProtection protection = project.GlobalProperties.ApplicationProtection;
+            copy.GlobalProperties.ApplicationProtection = new ApplicationProtection
+            {
+                Active = protection.Active,
+                DownloadActive = protection.DownloadActive,
+                PasswordHash = protection.PasswordHash,
+                DownloadPasswordHash = protection.DownloadPasswordHash
+            };
+            return copy;
         }
     }
 }

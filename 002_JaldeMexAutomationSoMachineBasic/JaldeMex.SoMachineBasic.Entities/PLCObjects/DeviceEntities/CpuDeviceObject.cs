@@ -1,5 +1,4 @@
 using System.Collections.ObjectModel;
-using System.ComponentModel;
 using JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.IOObjects;
 using JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.Network;
 
@@ -8,7 +7,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.DeviceEntities
     /// <summary>
     /// The controller: its embedded I/O, high-speed counters and network ports.
     /// </summary>
-    public class CpuDeviceObject : DeviceObject, INotifyPropertyChanged
+    public class CpuDeviceObject : DeviceObject
     {
         public CpuDeviceObject()
         {
@@ -27,19 +26,13 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.DeviceEntities
         /// </summary>
         private EthernetEntity _ethernetConfiguration;
 
-        public event PropertyChangedEventHandler PropertyChanged;
-
         public EthernetEntity EthernetConfiguration
         {
             get { return _ethernetConfiguration; }
             set
             {
                 _ethernetConfiguration = value;
-                var handler = PropertyChanged;
-                if (handler != null)
-                {
-                    handler(this, new PropertyChangedEventArgs("EthernetConfiguration"));
-                }
+                OnPropertyChanged("EthernetConfiguration");
             }
         }
     }

@@ -12,7 +12,6 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.DeviceEntities
         {
             PtoIoMappingCollection = new PtoIoMappingCollection();
             GrafcetBitsMax = SoftwareConfiguration.DefaultGrafcetStepCount;
-            InternalRtc = true;
         }
 
         /// <summary>

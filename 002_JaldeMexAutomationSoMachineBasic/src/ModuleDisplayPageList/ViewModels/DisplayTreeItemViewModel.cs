@@ -172,7 +172,7 @@ namespace JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.ModuleDisplayPage
         /// </summary>
         internal static DisplayTreeItemViewModel CreateDisplayTreeViewModelForButton(ApplicationOwnerType buttonType, DisplayPage page)
         {
-            if (IsButtonType(buttonType) == false && !(page is EmptyTemplate)) throw new ArgumentException("The ApplicationOwnerType must correspond to a button", "buttonType");
+            if (IsButtonType(buttonType) == false) throw new ArgumentException("The ApplicationOwnerType must correspond to a button", "buttonType");
 
             FooterViewModel footerViewModel = page.Elements[1] as FooterViewModel;
 
@@ -198,10 +198,6 @@ namespace JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.ModuleDisplayPage
                 case ApplicationOwnerType.R4:
                     buttonProperty = footerViewModel.R4TextProperty as ButtonTextProperty;
                     contentBoxViewModel = (page as EmptyTemplate).Footer._r4ButtonViewModel;
-                    break;
-                default:
-                    buttonProperty = (page as EmptyTemplate).GetOwnerButton(buttonType);
-                    contentBoxViewModel = new ContentBoxViewModel(buttonProperty);
                     break;
             }
 

@@ -2,6 +2,7 @@ using System;
 using System.ComponentModel;
 using System.Linq;
 using JaldeMex.Automation.SoMachineBasic.Business.Controllers.Main;
+using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleCompareProjects;
 using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleCommissioning.Connection.ViewModel;
 using JaldeMex.Automation.SoMachineBasic.Business.Services;
 using JaldeMex.Automation.SoMachineBasic.Common.CommonCore.UserNotification;
@@ -101,21 +102,36 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleCommissi
                 handler(this, EventArgs.Empty);
             }
 
-            IsApplicationUnlocked = !CurrentProject.GlobalProperties.ApplicationProtection.Active;
-            IsDownloadUnlocked = !CurrentProject.GlobalProperties.ApplicationProtection.DownloadActive;
             if (!Service.Connect(ConnectionDevicesController.SelectedDevice))
             {
                 Notify("No controller answers on the selected link.", InformationLevel.Error);
                 return false;
             }
 
-            ApplicationContext.IsSyncWithPlc = Service.ReadApplicationName() == (CurrentProject.Name ?? string.Empty);
+            ProjectDescriptor application = Service.ReadApplication();
+            IsApplicationUnlocked = !ControllerProtection.Active;
+            IsDownloadUnlocked = !ControllerProtection.DownloadActive;
+            ApplicationContext.IsSyncWithPlc = application != null
+                && new CompareProjectsController(CurrentProject, "Pc", application, "Plc").AreProjectsEqual;
             ApplicationContext.IsConnected = true;
             ApplicationContext.IsRunning = Service.PlcState == PlcStates.Running;
             FollowForcing(true);
             VersioningController.Refresh();
             RaisePropertyChanged("IsConnected");
             return true;
+        }
+
+        /// <summary>
+        /// The protection of the application in the connected controller; none when it holds no
+        /// downloaded application.
+        /// </summary>
+        private ApplicationProtection ControllerProtection
+        {
+            get
+            {
+                ProjectDescriptor application = Service.IsConnected ? Service.ReadApplication() : null;
+                return application == null ? new ApplicationProtection() : application.GlobalProperties.ApplicationProtection;
+            }
         }
 
         public bool DisconnectCommandCanExecute()
@@ -176,8 +192,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleCommissi
         /// </summary>
         public bool TryToUnlockProtectedApplication(PasswordType type, string password)
         {
-            ApplicationProtection protection = CurrentProject.GlobalProperties.ApplicationProtection;
-            if (!protection.CheckPassword(type, password))
+            if (!ControllerProtection.CheckPassword(type, password))
             {
                 Notify("The password is not valid.", InformationLevel.Warning);
                 return false;
@@ -208,6 +223,22 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleCommissi
             }
         }
 
+        public bool EditSerialLineCommandCanExecute()
+        {
+            return !ApplicationContext.OperationInProgress && ConnectionDevicesController.SelectedDevice is ModemCpuViewModel;
+        }
+
+        /// <summary>
+        /// Opens the line settings of the modem the selected controller is reached through.
+        /// </summary>
+        public void EditSerialLineCommandExecute()
+        {
+            if (EditSerialLineCommandCanExecute() && AttachedView != null)
+            {
+                AttachedView.DisplaySerialLineConfiguration((ModemCpuViewModel)ConnectionDevicesController.SelectedDevice);
+            }
+        }
+
         public bool DownloadCommandCanExecute()
         {
             return ApplicationContext.IsConnected && !ApplicationContext.OperationInProgress && Service.PlcState != PlcStates.Running;
@@ -230,7 +261,12 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleCommissi
                 return false;
             }
 
-            Service.WriteApplication(CurrentProject.Name ?? string.Empty);
+            Service.WriteApplication(CurrentProject);
+            if (DownloadMetadata)
+            {
+                Service.WriteMetadata(CurrentProject.Name ?? string.Empty);
+            }
+
             ApplicationContext.IsSyncWithPlc = true;
             if (ResetMemoriesAfterDownload)
             {
@@ -289,7 +325,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleCommissi
 
         public bool ComparePcAnPlcProjectsCommandCanExecute()
         {
-            return ApplicationContext.IsConnected && !ApplicationContext.OperationInProgress;
+            return ApplicationContext.IsConnected && !ApplicationContext.OperationInProgress && IsApplicationUnlocked;
         }
 
         /// <summary>
@@ -299,7 +335,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleCommissi
         {
             if (ComparePcAnPlcProjectsCommandCanExecute() && AttachedView != null)
             {
-                var plcProject = new ProjectDescriptor { Name = Service.ReadApplicationName() };
+                var plcProject = Service.ReadApplication() ?? new ProjectDescriptor { Name = Service.ReadApplicationName() };
                 AttachedView.DisplayPcAndPlcDifferences(CurrentProject, plcProject);
             }
         }

@@ -1,6 +1,7 @@
 using System;
 using System.IO;
 using System.Linq;
+using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleCommissioning.Connection;
 using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleCommissioning.Connection.ViewModel;
 using JaldeMex.Automation.SoMachineBasic.Business.Services;
 using JaldeMex.Automation.SoMachineBasic.Common.CommonCore.UserNotification;
@@ -9,25 +10,27 @@ using JaldeMex.Automation.SoMachineBasic.Entities;
 namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleCommissioning.FirmwareUpdate
 {
     /// <summary>
-    /// Writes a firmware file into a controller found on the links while the application is not
-    /// connected. The file's first line holds the firmware version.
+    /// Writes a firmware file into the controller chosen in the connection's device list while the
+    /// application is not connected. The file's first line holds the firmware version.
     /// </summary>
     public class FirmwareUpdateController : BaseController<IFirmwareUpdateView>
     {
         public const string MessageTitle = "Firmware update";
 
         private readonly ConnectionPollingService _service;
+        private readonly ConnectionDevicesController _devices;
         private string _filePath;
 
         public FirmwareUpdateController()
-            : this(ConnectionPollingService.Instance, SoMachineBasicContext.Instance)
+            : this(ConnectionPollingService.Instance, SoMachineBasicContext.Instance, UI.Presenters.SharedPresenters.ConnectionPresenter.Instance.ConnectionDevicesController)
         {
         }
 
-        public FirmwareUpdateController(ConnectionPollingService service, ISoMachineBasicContext context)
+        public FirmwareUpdateController(ConnectionPollingService service, ISoMachineBasicContext context, ConnectionDevicesController devices)
             : base(context)
         {
             _service = service;
+            _devices = devices;
         }
 
         public string FilePath
@@ -44,11 +47,11 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleCommissi
 
         public bool UpdateCommandCanExecute()
         {
-            return !ApplicationContext.IsConnected && !ApplicationContext.OperationInProgress && File.Exists(_filePath);
+            return !ApplicationContext.IsConnected && !ApplicationContext.OperationInProgress && File.Exists(_filePath) && _devices.SelectedDevice != null;
         }
 
         /// <summary>
-        /// Updates the first controller found; refused with a message when none answers or the
+        /// Updates the chosen controller; refused with a message when it does not answer or the
         /// file holds no version.
         /// </summary>
         public void UpdateCommandExecute()
@@ -65,8 +68,8 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleCommissi
                 return;
             }
 
-            ConnectedCpuViewModel device = _service.ScanDevices().FirstOrDefault();
-            if (device == null || !_service.Connect(device))
+            ConnectedCpuViewModel device = _devices.SelectedDevice;
+            if (!_service.Connect(device))
             {
                 Notify("No controller found.", InformationLevel.Error);
                 return;

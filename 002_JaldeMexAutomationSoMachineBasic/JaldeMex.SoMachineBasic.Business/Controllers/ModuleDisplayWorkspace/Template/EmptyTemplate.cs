@@ -17,7 +17,6 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleDisplayW
     public class EmptyTemplate : DisplayPage
     {
         private readonly Dictionary<ButtonId, ButtonTextProperty> _buttons = new Dictionary<ButtonId, ButtonTextProperty>();
-        private readonly Dictionary<ApplicationOwnerType, ButtonTextProperty> _ownerButtons = new Dictionary<ApplicationOwnerType, ButtonTextProperty>();
 
         public EmptyTemplate(TemplateType templateId, ApplicationOwnerType owner = ApplicationOwnerType.HMI)
             : base(templateId, owner)
@@ -52,22 +51,6 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleDisplayW
         {
             ButtonTextProperty caption;
             return _buttons.TryGetValue(buttonId, out caption) ? caption : null;
-        }
-
-        /// <summary>
-        /// The caption of a built-in button or action of the page shown in the page tree (program,
-        /// password, go-to-page...): a label key named after it, made on first use.
-        /// </summary>
-        public ButtonTextProperty GetOwnerButton(ApplicationOwnerType owner)
-        {
-            ButtonTextProperty caption;
-            if (!_ownerButtons.TryGetValue(owner, out caption))
-            {
-                caption = new ButtonTextProperty(owner, string.Empty) { IsLabel = true };
-                caption.Value = owner.ToString();
-                _ownerButtons[owner] = caption;
-            }
-            return caption;
         }
 
         /// <summary>

@@ -74,19 +74,24 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleDisplayW
         }
 
         /// <summary>
-        /// Validates again: the message list is rebuilt from what the validators hold.
+        /// Validates again: each validator checks what it holds, then the message list is rebuilt.
         /// </summary>
         public void ValidateAll()
         {
+            foreach (IDisplayValidator validator in _validators.ToList())
+            {
+                validator.Validate();
+            }
+
             UpdateMessageList();
         }
 
         /// <summary>
-        /// Checks the I/O elements of the pages; true when a validator reports an error.
+        /// Checks the pages and their I/O elements; true when a validator reports an error.
         /// </summary>
         public bool ValidateIoElements()
         {
-            UpdateMessageList();
+            ValidateAll();
             return _validators.SelectMany(v => v.Messages).Any(m => m.Level == DeviceMessageLevel.Error);
         }
 

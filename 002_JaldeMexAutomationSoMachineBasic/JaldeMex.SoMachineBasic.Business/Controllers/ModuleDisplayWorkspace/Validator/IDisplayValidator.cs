@@ -18,5 +18,10 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleDisplayW
         void AddWarning(string message, bool usePage = true);
 
         void AddError(string message);
+
+        /// <summary>
+        /// Checks again what it holds, its messages renewed.
+        /// </summary>
+        void Validate();
     }
 }

@@ -12,7 +12,13 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.SystemSettings
         public SubReport()
         {
             Guid = Guid.NewGuid();
+            IsActivated = true;
         }
+
+        /// <summary>
+        /// True when the part is printed in the report.
+        /// </summary>
+        public bool IsActivated { get; set; }
 
         public Guid Guid { get; set; }
 

@@ -18,6 +18,7 @@ namespace JaldeMex.Automation.SoMachineBasic.UI.Presenters.SharedPresenters
         private ICommand _downloadCommand;
         private ICommand _downloadSettingsCommand;
         private ICommand _editIpAddressCommand;
+        private ICommand _editSerialLineCommand;
         private ICommand _refreshDevicesCommand;
         private ICommand _backupOnlineChangesCommand;
         private ICommand _downloadMetadataCommand;
@@ -55,6 +56,11 @@ namespace JaldeMex.Automation.SoMachineBasic.UI.Presenters.SharedPresenters
         public ICommand EditIpAddressCommand
         {
             get { return _editIpAddressCommand ?? (_editIpAddressCommand = new RelayCommand(EditIpAddressCommandExecute, EditIpAddressCommandCanExecute)); }
+        }
+
+        public ICommand EditSerialLineCommand
+        {
+            get { return _editSerialLineCommand ?? (_editSerialLineCommand = new RelayCommand(EditSerialLineCommandExecute, EditSerialLineCommandCanExecute)); }
         }
 
         public ICommand RefreshDevicesCommand

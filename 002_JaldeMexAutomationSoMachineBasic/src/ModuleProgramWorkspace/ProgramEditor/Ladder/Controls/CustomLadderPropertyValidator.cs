@@ -821,6 +821,8 @@ namespace JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.ModuleProgramWork
             // SmartCodingSuggestions is created once here and afterwards only cleared and
             // refilled, so bindings keep the same instance.
             this.SmartCodingSuggestions = new ObservableCollection<FunctionIntelliSenseDescriptor>();
+            this.AutomaticSmartCodingAutoCompletion = JaldeMex.Automation.SoMachineBasic.Business.Helpers.UserDataHelper.Retrieve(JaldeMex.Automation.SoMachineBasic.Business.Controllers.SystemSettings.SmartCodingSettingsViewModel.AutomaticSmartCodingAutoCompletionKey, true);
+            this.SmartCodingTooltipHelper = JaldeMex.Automation.SoMachineBasic.Business.Helpers.UserDataHelper.Retrieve(JaldeMex.Automation.SoMachineBasic.Business.Controllers.SystemSettings.SmartCodingSettingsViewModel.SmartCodingTooltipHelperKey, true);
         }
 
         /// <summary>
