@@ -20,7 +20,10 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleCommissi
     /// </summary>
     public class ConnectionController : BaseController<IModuleCommissioningView>
     {
-        public const string MessageTitle = "Connection";
+        public static string MessageTitle
+        {
+            get { return Resources.LocalizationResources.CommissioningTitleConnection; }
+        }
 
         public ConnectionController()
             : this(ConnectionPollingService.Instance, SoMachineBasicContext.Instance)
@@ -150,7 +153,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleCommissi
             }
 
             if (askConfirmation && AttachedView != null
-                && AttachedView.Ask("Disconnect from the controller?", MessageTitle, InformationLevel.Question, QuestionResponses.YesNo) != QuestionResponses.Yes)
+                && AttachedView.Ask(Resources.LocalizationResources.DisconnectionPopupMessage, MessageTitle, InformationLevel.Question, QuestionResponses.YesNo) != QuestionResponses.Yes)
             {
                 return;
             }
@@ -194,7 +197,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleCommissi
         {
             if (!ControllerProtection.CheckPassword(type, password))
             {
-                Notify("The password is not valid.", InformationLevel.Warning);
+                Notify(Resources.LocalizationResources.lblWrongPassword, InformationLevel.Warning);
                 return false;
             }
 

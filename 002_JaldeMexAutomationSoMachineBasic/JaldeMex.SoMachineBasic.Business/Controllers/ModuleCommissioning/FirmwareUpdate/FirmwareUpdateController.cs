@@ -15,7 +15,10 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleCommissi
     /// </summary>
     public class FirmwareUpdateController : BaseController<IFirmwareUpdateView>
     {
-        public const string MessageTitle = "Firmware update";
+        public static string MessageTitle
+        {
+            get { return Resources.LocalizationResources.FirmwareLabel; }
+        }
 
         private readonly ConnectionPollingService _service;
         private readonly ConnectionDevicesController _devices;
