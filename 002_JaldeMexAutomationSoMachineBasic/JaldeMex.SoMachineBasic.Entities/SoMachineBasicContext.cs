@@ -15,7 +15,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities
         {
             ApplicationContext = new ApplicationContext();
             CurrentProject = new ProjectDescriptor();
-            PlcObjects = new PlcObjects();
+            PlcObjects = new PlcObjects(this);
         }
 
         public static SoMachineBasicContext Instance

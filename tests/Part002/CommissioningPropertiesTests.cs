@@ -262,7 +262,7 @@ namespace Tests.Part002
 
             public ProjectDescriptor CurrentProject { get; } = new ProjectDescriptor();
 
-            public PlcObjects PlcObjects { get; } = new PlcObjects();
+            public PlcObjects PlcObjects { get { return new PlcObjects(this); } }
         }
 
         private sealed class View : IModuleCommissioningView, IMemoryManagementView, IFirmwareUpdateView, IModulePropertiesView

@@ -51,15 +51,5 @@ namespace Tests.Part002
             Assert.Null(StringEnum.Parse(typeof(FBComObjTypeParameterEnums), "XX"));
             Assert.False(StringEnum.IsStringDefined(typeof(FBComObjTypeParameterEnums), "XX"));
         }
-
-        [Fact]
-        public void AMemberExpressionFindsTheFunctionBlockThatHoldsIt()
-        {
-            var block = new UserDefineFunctionBlock { Address = "%UDFB0" };
-            var objects = new PlcObjects { new BasePlcObject { Address = "%M0" }, block };
-            Assert.Same(block, objects.GetPlcObject("%udfb0.Out1", false, true));
-            Assert.Null(objects.GetPlcObject("%UDFB0.Out1", false, false));
-            Assert.Null(objects.GetPlcObject("%m0", true, false));
-        }
     }
 }

@@ -115,13 +115,12 @@ namespace Tests.Part002
         private sealed class Context : ISoMachineBasicContext
         {
             private readonly ProjectDescriptor _project = new ProjectDescriptor();
-            private readonly PlcObjects _plcObjects = new PlcObjects();
 
             public IApplicationContext ApplicationContext { get { return null; } }
 
             public ProjectDescriptor CurrentProject { get { return _project; } }
 
-            public PlcObjects PlcObjects { get { return _plcObjects; } }
+            public PlcObjects PlcObjects { get { return new PlcObjects(this); } }
         }
     }
 }

@@ -12,6 +12,7 @@ using JaldeMex.Automation.SoMachineBasic.Entities;
 using JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects;
 using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramWorkspace;
 using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramWorkspace.Ladder;
+using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramWorkspace.MemoryObjects;
 using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramWorkspace.Program.Pou.IlLadder;
 using JaldeMex.Automation.SoMachineBasic.Common.CommonCore.UndoRedo;
 using JaldeMex.Automation.SoMachineBasic.Entities.Program;
@@ -207,10 +208,14 @@ namespace Tests.Part002
         [Fact]
         public void Job10_ContactOperand_ResolvedToProjectObject()
         {
-            var bit = new BasePlcObject { Address = "%M3", Symbol = "PUMP" };
-            SoMachineBasicContext.Instance.PlcObjects.Add(bit);
+            var context = SoMachineBasicContext.Instance;
+            var previous = context.CurrentProject;
+            context.CurrentProject = new ProjectDescriptor();
             try
             {
+                new MemoryAllocationController(context.CurrentProject.SoftwareConfiguration).Allocate(new[] { "%M3" });
+                var bit = context.CurrentProject.SoftwareConfiguration.MemoryBits[3];
+                bit.Symbol = "PUMP";
                 _controller.Context = SoMachineBasicContext.Instance;
                 _controller.AddNewRungCommandExecute();
                 Place(ProgramElementTypes.LadderProgramInput, 0, 0, "%m3");
@@ -226,7 +231,7 @@ namespace Tests.Part002
             }
             finally
             {
-                SoMachineBasicContext.Instance.PlcObjects.Remove(bit);
+                context.CurrentProject = previous;
             }
         }
 

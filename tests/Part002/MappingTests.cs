@@ -309,7 +309,7 @@ namespace Tests.Part002
 
             public ProjectDescriptor CurrentProject { get; } = new ProjectDescriptor();
 
-            public PlcObjects PlcObjects { get; } = new PlcObjects();
+            public PlcObjects PlcObjects { get { return new PlcObjects(this); } }
         }
     }
 }

@@ -4,6 +4,7 @@ using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramWorks
 using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramWorkspace.Mapping.ViewModels;
 using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramWorkspace.Mapping.ViewModels.DataLogging;
 using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramWorkspace.Mapping.ViewModels.Pto;
+using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramWorkspace.MemoryObjects;
 using JaldeMex.Automation.SoMachineBasic.Common.CommonCore.UndoRedo;
 using JaldeMex.Automation.SoMachineBasic.Entities;
 using JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects;
@@ -34,7 +35,7 @@ namespace Tests.Part002
             var cpu = new CpuDeviceObject();
             cpu.DigitalInputs.Add(new DigitalInput { Address = "%I0.0", Symbol = "Start" });
             _context.CurrentProject.HardwareConfiguration.Plc.Cpu = cpu;
-            _context.CurrentProject.SoftwareConfiguration.Timers.Add(new TimerTM(0));
+            new MemoryAllocationController(_context.CurrentProject.SoftwareConfiguration).Allocate(new[] { "%TM0" });
             _context.CurrentProject.SoftwareConfiguration.FunctionBlocks.Add(_block);
             _controller = new ProgramWorkspaceController(_context, new TransactionManager());
             _controller.SelectedProgramTreeItemType = ProgramTreeItemType.DataLoggingBlock;
@@ -91,8 +92,7 @@ namespace Tests.Part002
         public void AConstantIsEditedInAnyRepresentationWithinItsSizeAndTheShownKindFollowsTheMemoryType()
         {
             var software = _context.CurrentProject.SoftwareConfiguration;
-            software.ConstantWords.Add(new ConstantWord { Address = "%KW0", Value = "0" });
-            software.ConstantDoubleWords.Add(new ConstantWord { Address = "%KD0", Value = "0" });
+            new MemoryAllocationController(software).Allocate(new[] { "%KW0", "%KD0" });
             _controller.SelectedProgramTreeItemType = ProgramTreeItemType.ConstantWords;
             _controller.UpdateSelectedMappingType();
             _controller.UpdateDataObjectsViewModel();
@@ -158,7 +158,7 @@ namespace Tests.Part002
 
             public ProjectDescriptor CurrentProject { get; } = new ProjectDescriptor();
 
-            public PlcObjects PlcObjects { get; } = new PlcObjects();
+            public PlcObjects PlcObjects { get { return new PlcObjects(this); } }
         }
     }
 }

@@ -1,11 +1,14 @@
 using System.Linq;
 using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleCommissioning.Connection;
 using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramWorkspace;
+using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramWorkspace.MemoryObjects;
 using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramWorkspace.Monitoring;
+using JaldeMex.Automation.SoMachineBasic.Catalog.BusinessCatalog;
 using JaldeMex.Automation.SoMachineBasic.Business.Helpers;
 using JaldeMex.Automation.SoMachineBasic.Business.Services;
 using JaldeMex.Automation.SoMachineBasic.Entities;
 using JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects;
+using JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.DeviceEntities;
 using JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.IOObjects;
 using JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.IOObjects.Enums;
 using JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.SimpleObjects;
@@ -27,9 +30,8 @@ namespace Tests.Part002
         public MonitoringTests()
         {
             _context.CurrentProject.Name = "Conveyor";
-            _context.PlcObjects.Add(new MemoryBit(0));
-            _context.PlcObjects.Add(new TimerTM(1));
-            _context.PlcObjects.Add(new DigitalInput { Address = "%I0.0" });
+            _context.CurrentProject.HardwareConfiguration.Plc.Cpu = (CpuDeviceObject)CatalogHelper.CreateDevice("JM-C16R", 0);
+            new MemoryAllocationController(_context.CurrentProject.SoftwareConfiguration).Allocate(new[] { "%M0", "%TM1" });
             _connection = new ConnectionController(_link, _context);
         }
 
@@ -110,7 +112,7 @@ namespace Tests.Part002
 
             public ProjectDescriptor CurrentProject { get; } = new ProjectDescriptor();
 
-            public PlcObjects PlcObjects { get; } = new PlcObjects();
+            public PlcObjects PlcObjects { get { return new PlcObjects(this); } }
         }
     }
 }

@@ -1,10 +1,13 @@
 using System;
 using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleCommissioning.Connection;
+using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramWorkspace.MemoryObjects;
 using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramWorkspace.Monitoring;
+using JaldeMex.Automation.SoMachineBasic.Catalog.BusinessCatalog;
 using JaldeMex.Automation.SoMachineBasic.Business.Helpers;
 using JaldeMex.Automation.SoMachineBasic.Business.Services;
 using JaldeMex.Automation.SoMachineBasic.Entities;
 using JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects;
+using JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.DeviceEntities;
 using JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.IOObjects;
 using JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.IOObjects.Enums;
 using JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.SimpleObjects;
@@ -58,8 +61,8 @@ namespace Tests.Part002
         [Fact]
         public void Job23_ForceBit_SentToTheControllerWhileConnected()
         {
-            var input = new DigitalInput { Address = "%I0.1" };
-            _context.PlcObjects.Add(input);
+            _context.CurrentProject.HardwareConfiguration.Plc.Cpu = (CpuDeviceObject)CatalogHelper.CreateDevice("JM-C16R", 0);
+            var input = (DigitalInput)_context.PlcObjects.GetPlcObject("%I0.1", false, false);
             Assert.True(_connection.ConnectCommandExecute());
 
             input.Force = ForceIoEnum.ForcedOne;
@@ -94,7 +97,10 @@ namespace Tests.Part002
         [Fact]
         public void OperandsOfABlockAreClassedForTheToolbar()
         {
-            var objects = new PlcObjects { new MemoryBit(1), new BasePlcObject { Address = "%MW0", Symbol = "LEVEL" } };
+            var software = _context.CurrentProject.SoftwareConfiguration;
+            new MemoryAllocationController(software).Allocate(new[] { "%M1", "%MW0" });
+            software.MemoryWords[0].Symbol = "LEVEL";
+            var objects = _context.PlcObjects;
 
             var word = new MonitoredObjectViewModel("%MW0", objects);
             Assert.True(word.IsAnalog);
@@ -125,7 +131,7 @@ namespace Tests.Part002
 
             public ProjectDescriptor CurrentProject { get; } = new ProjectDescriptor();
 
-            public PlcObjects PlcObjects { get; } = new PlcObjects();
+            public PlcObjects PlcObjects { get { return new PlcObjects(this); } }
         }
     }
 }

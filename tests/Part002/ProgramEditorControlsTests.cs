@@ -11,7 +11,9 @@ using JaldeMex.Automation.SoMachineBasic.Business.Services.Program;
 using JaldeMex.Automation.SoMachineBasic.CodeGeneratorService;
 using JaldeMex.Automation.SoMachineBasic.Common.CommonCore.UndoRedo;
 using JaldeMex.Automation.SoMachineBasic.Entities;
+using JaldeMex.Automation.SoMachineBasic.Catalog.BusinessCatalog;
 using JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects;
+using JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.DeviceEntities;
 using JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.IOObjects;
 using JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.IOObjects.Enums;
 using JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.SimpleObjects;
@@ -124,7 +126,7 @@ namespace Tests.Part002
             ladder.AddNewRungCommandExecute();
             ladder.SelectedTool = new LadderProgramElement(ProgramElementTypes.LadderProgramInput);
             var contact = ladder.SelectedRung.AddNewElement(new LadderCell { Row = 0, Column = 0, LadderProgramElement = ladder.SelectedTool, Connection = Connections.LeftConnected }, false);
-            contact.Descriptor = "%M7";
+            contact.Descriptor = "%I0.7";
             var messages = new DebugMessageService();
             var validation = new ProgramValidationService(workspace, messages);
 
@@ -133,7 +135,7 @@ namespace Tests.Part002
             Assert.Equal(MessageLevel.ERRORS, message.Level);
             Assert.Same(ladder.SelectedRung.Entity, message.Rung);
 
-            _context.PlcObjects.Add(new MemoryBit(7));
+            _context.CurrentProject.HardwareConfiguration.Plc.Cpu = (CpuDeviceObject)CatalogHelper.CreateDevice("JM-C16R", 0);
             validation.DisableValidation = true;
             validation.ValidateConsistency(contact, ladder.SelectedRung);
             Assert.Single(messages.Messages);
@@ -169,7 +171,7 @@ namespace Tests.Part002
 
             public ProjectDescriptor CurrentProject { get; } = new ProjectDescriptor();
 
-            public PlcObjects PlcObjects { get; } = new PlcObjects();
+            public PlcObjects PlcObjects { get { return new PlcObjects(this); } }
         }
     }
 }

@@ -77,7 +77,7 @@ namespace Tests.Part002
 
             public ProjectDescriptor CurrentProject { get; } = new ProjectDescriptor();
 
-            public JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.PlcObjects PlcObjects { get; } = new JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.PlcObjects();
+            public JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.PlcObjects PlcObjects { get { return new JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.PlcObjects(this); } }
         }
 
         private sealed class View : IProgramWorkspaceView

@@ -117,9 +117,11 @@ namespace Tests.Part002
         [Fact]
         public void ConstantsAreExportedAndImportedAsCsvAndTheImportIsUndoable()
         {
-            _context.PlcObjects.Add(new ConstantWord { Address = "%KW1", Value = "16706", Symbol = "AB" });
-            _context.PlcObjects.Add(new ConstantWord { Address = "%KW0", Value = "7" });
             var constants = _controller.ConstantImportExportController;
+            var file = Path.Combine(_dir, "in.csv");
+            File.WriteAllLines(file, new[] { "%KW1;16706;AB", "%KW0;7" });
+            constants.ImportFilePath = file;
+            constants.ImportConstantCommandExecute();
 
             _controller.ConstantImportExportController.ExportConstantPopupCommandExecute();
             Assert.Equal("ShowExportConstantsPopup", _view.LastCall);
@@ -134,7 +136,6 @@ namespace Tests.Part002
             constants.ExportConstantCommandExecute();
             Assert.Equal("%KW1;AB;AB", File.ReadAllLines(constants.ExportFilePath)[2]);
 
-            var file = Path.Combine(_dir, "in.csv");
             File.WriteAllLines(file, new[] { "Address;Value", "%KW0;42", "%KW5;3;Five" });
             _view.File = file;
             constants.ChooseImportFilePathCommandExecute();
@@ -411,7 +412,7 @@ namespace Tests.Part002
 
             public ProjectDescriptor CurrentProject { get; } = new ProjectDescriptor();
 
-            public PlcObjects PlcObjects { get; } = new PlcObjects();
+            public PlcObjects PlcObjects { get { return new PlcObjects(this); } }
         }
 
         [Fact]

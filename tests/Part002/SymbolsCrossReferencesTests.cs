@@ -55,7 +55,7 @@ namespace Tests.Part002
 
         private BasePlcObject Io(string address)
         {
-            return _workspace.SymbolledObjects().First(o => o.Address == address);
+            return _context.PlcObjects.First(o => o.Address == address);
         }
 
         [Fact]
@@ -99,7 +99,7 @@ namespace Tests.Part002
             _symbols.DissociateSymbolCommandExecute();
             Assert.True(_symbols.ApplyAllCommandCanExecute());
             _symbols.ApplyAllCommandExecute();
-            Assert.Empty(_context.PlcObjects);
+            Assert.False(_context.PlcObjects.ContainsSymbol("Ready"));
             Assert.Equal(new[] { "%I0.0" }, _symbols.SymbolListItemViewModels.Select(r => r.Address));
         }
 
@@ -163,7 +163,7 @@ namespace Tests.Part002
 
             public ProjectDescriptor CurrentProject { get; } = new ProjectDescriptor();
 
-            public PlcObjects PlcObjects { get; } = new PlcObjects();
+            public PlcObjects PlcObjects { get { return new PlcObjects(this); } }
         }
     }
 }

@@ -2,6 +2,7 @@ using System.Linq;
 using JaldeMex.Automation.SoMachineBasic.Business;
 using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramWorkspace;
 using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramWorkspace.Debug;
+using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramWorkspace.MemoryObjects;
 using JaldeMex.Automation.SoMachineBasic.Business.Services.Program;
 using JaldeMex.Automation.SoMachineBasic.Entities;
 using JaldeMex.Automation.SoMachineBasic.Entities.Events;
@@ -58,9 +59,8 @@ namespace Tests.Part002
         [Fact]
         public void WatchListAddsInsertsAndRemovesLinesThatReadTheirPlcObjects()
         {
-            var word = new ConstantWord { Address = "%KW3", Value = "12" };
-            _context.PlcObjects.Add(word);
-            _context.PlcObjects.Add(new ConstantWord { Address = "%KW30" });
+            new MemoryAllocationController(_context.CurrentProject.SoftwareConfiguration).Allocate(new[] { "%KW3", "%KW30" });
+            var word = _context.CurrentProject.SoftwareConfiguration.ConstantWords[3];
             var list = new WatchListEntity { Name = "Pumps" };
             _context.CurrentProject.SoftwareConfiguration.WatchLists.Add(list);
             var workspace = new ProgramWorkspaceController(_context, new JaldeMex.Automation.SoMachineBasic.Common.CommonCore.UndoRedo.TransactionManager());
@@ -109,7 +109,6 @@ namespace Tests.Part002
         [Fact]
         public void ConstantStringAssistantWritesTwoCharactersAWordFromTheStartIndex()
         {
-            _context.PlcObjects.Add(new ConstantWord { Address = "%KW5", Value = "7" });
             var workspace = new ProgramWorkspaceController(_context, new JaldeMex.Automation.SoMachineBasic.Common.CommonCore.UndoRedo.TransactionManager());
             var assistant = workspace.ConstantStringAssistantViewModel;
             assistant.SetStartIndex(4);
@@ -140,7 +139,7 @@ namespace Tests.Part002
 
             public ProjectDescriptor CurrentProject { get; } = new ProjectDescriptor();
 
-            public PlcObjects PlcObjects { get; } = new PlcObjects();
+            public PlcObjects PlcObjects { get { return new PlcObjects(this); } }
         }
     }
 }

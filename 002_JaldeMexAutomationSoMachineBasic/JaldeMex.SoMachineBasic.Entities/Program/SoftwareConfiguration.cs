@@ -30,10 +30,16 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.Program
             EventTasks = new ObservableCollection<TaskEntity>();
             GrafcetSteps = new ObservableCollection<GrafcetStep>(Enumerable.Range(0, DefaultGrafcetStepCount).Select(i => new GrafcetStep(i)));
             SystemBits = new ObservableCollection<SystemBit>(Enumerable.Range(0, SystemBitCount).Select(i => new SystemBit(i)));
+            SystemWords = new ObservableCollection<SystemWord>(Enumerable.Range(0, SystemWordCount).Select(i => new SystemWord(i)));
             CpuBehavior = new CpuBehaviorConfiguration();
             FunctionBlocks = new FunctionBlockCollection();
             NetworkWords = new ObservableCollection<NetworkWord>();
             MemoryBits = new ObservableCollection<MemoryBit>();
+            MemoryWords = new ObservableCollection<MemoryWord>();
+            MemoryDoubleWords = new ObservableCollection<MemoryDoubleWord>();
+            MemoryFloats = new ObservableCollection<MemoryFloat>();
+            MemoryWordsMemoryAllocation = new MemoryAllocationEntity();
+            CustomSymbols = new ObservableCollection<CustomSymbol>();
             Timers = new ObservableCollection<TimerTM>();
             Counters = new ObservableCollection<Counter>();
             MessageBlocks = new ObservableCollection<MessageBlock>();
@@ -112,6 +118,11 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.Program
 
         public const int SystemBitCount = 128;
 
+        /// <summary>The system words %SW0 to %SW255 of the controller.</summary>
+        public ObservableCollection<SystemWord> SystemWords { get; private set; }
+
+        public const int SystemWordCount = 256;
+
         public CpuBehaviorConfiguration CpuBehavior { get; private set; }
 
         /// <summary>
@@ -121,6 +132,23 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.Program
         public ObservableCollection<MemoryBit> MemoryBits { get; private set; }
 
         public ObservableCollection<TimerTM> Timers { get; private set; }
+
+        /// <summary>
+        /// The memory words %MWi, double words %MDi and floats %MFi reserved by the program, in
+        /// index order; the three kinds share one allocation.
+        /// </summary>
+        public ObservableCollection<MemoryWord> MemoryWords { get; private set; }
+
+        public ObservableCollection<MemoryDoubleWord> MemoryDoubleWords { get; private set; }
+
+        public ObservableCollection<MemoryFloat> MemoryFloats { get; private set; }
+
+        public MemoryAllocationEntity MemoryWordsMemoryAllocation { get; private set; }
+
+        /// <summary>
+        /// The symbols declared for expressions that have no object of their own.
+        /// </summary>
+        public ObservableCollection<CustomSymbol> CustomSymbols { get; private set; }
 
         public FunctionBlockCollection FunctionBlocks { get; private set; }
 
@@ -169,6 +197,42 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.Program
         public MemoryAllocationEntity ConstantWordsMemoryAllocation { get; private set; }
 
         public ObservableCollection<MotionTaskTable> MotionTaskTables { get; private set; }
+
+        /// <summary>
+        /// The constants of the three kinds: %KW, then %KD, then %KF.
+        /// </summary>
+        public IEnumerable<ConstantWord> AllConstants
+        {
+            get { return ConstantWords.Concat(ConstantDoubleWords).Concat(ConstantMemoryFloats); }
+        }
+
+        /// <summary>
+        /// The list that holds the constants of that address's kind (%KW, %KD or %KF), or null.
+        /// </summary>
+        public ObservableCollection<ConstantWord> GetConstantList(string address)
+        {
+            var prefix = address == null || address.Length < 3 ? string.Empty : address.Substring(0, 3).ToUpperInvariant();
+            return prefix == "%KW" ? ConstantWords : prefix == "%KD" ? ConstantDoubleWords : prefix == "%KF" ? ConstantMemoryFloats : null;
+        }
+
+        /// <summary>
+        /// The constant of that address (%KWi, %KDi or %KFi); when the program lacks it, its list
+        /// grows up to it (not allocated). Null for another address.
+        /// </summary>
+        public ConstantWord GetOrAddConstant(string address)
+        {
+            var list = GetConstantList(address);
+            int index;
+            if (list == null || !int.TryParse(address.Substring(3), System.Globalization.NumberStyles.None, System.Globalization.CultureInfo.InvariantCulture, out index))
+            {
+                return null;
+            }
+            for (int i = list.Count; i <= index; i++)
+            {
+                list.Add(new ConstantWord(address.Substring(0, 3).ToUpperInvariant(), i));
+            }
+            return list[index];
+        }
 
         public bool IsProgramValid { get; set; }
 

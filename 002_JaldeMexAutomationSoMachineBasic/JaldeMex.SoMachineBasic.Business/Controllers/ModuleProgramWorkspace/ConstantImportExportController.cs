@@ -68,7 +68,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramW
 
         private IEnumerable<ConstantWord> Constants
         {
-            get { return _owner.Context.PlcObjects.OfType<ConstantWord>(); }
+            get { return _owner.CurrentProject.SoftwareConfiguration.AllConstants; }
         }
 
         #region Popups
@@ -147,13 +147,13 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramW
         /// </summary>
         public void ImportConstantCommandExecute()
         {
-            var plcObjects = _owner.Context.PlcObjects;
+            var software = _owner.CurrentProject.SoftwareConfiguration;
             var before = Constants.ToDictionary(c => c.Address, c => Tuple.Create(c.Value, c.Symbol), StringComparer.OrdinalIgnoreCase);
             var imported = new List<Tuple<string, string, string>>();
             foreach (var line in File.ReadAllLines(ImportFilePath))
             {
                 var cells = line.Split(new[] { Separator }, StringSplitOptions.None).Select(c => c.Trim()).ToArray();
-                if (cells.Length < 2 || !IsConstantAddress(cells[0]))
+                if (cells.Length < 2 || software.GetOrAddConstant(cells[0]) == null)
                 {
                     continue;
                 }
@@ -164,12 +164,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramW
             {
                 foreach (var item in imported)
                 {
-                    var constant = plcObjects.GetPlcObject(item.Item1, false, false) as ConstantWord;
-                    if (constant == null)
-                    {
-                        constant = new ConstantWord { Address = item.Item1 };
-                        plcObjects.Add(constant);
-                    }
+                    var constant = software.GetOrAddConstant(item.Item1);
                     constant.Value = item.Item2;
                     if (item.Item3 != null)
                     {
@@ -189,7 +184,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramW
                     }
                     else
                     {
-                        plcObjects.Remove(constant);
+                        software.GetConstantList(constant.Address).Remove(constant);
                     }
                 }
             };
@@ -199,13 +194,6 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramW
             {
                 _owner.AttachedView.CloseCsvView();
             }
-        }
-
-        private static bool IsConstantAddress(string address)
-        {
-            return address.StartsWith("%KW", StringComparison.OrdinalIgnoreCase)
-                || address.StartsWith("%KD", StringComparison.OrdinalIgnoreCase)
-                || address.StartsWith("%KF", StringComparison.OrdinalIgnoreCase);
         }
 
         #endregion

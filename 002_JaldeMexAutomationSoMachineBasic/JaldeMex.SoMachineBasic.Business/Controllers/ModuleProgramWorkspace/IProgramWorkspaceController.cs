@@ -38,6 +38,11 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramW
 
         System.Collections.Generic.IEnumerable<Program.Pou.IlLadder.IlLadderController> IlLadderControllers { get; }
 
+        /// <summary>
+        /// Reserves the objects that the program uses.
+        /// </summary>
+        void AllocateMemory();
+
         System.Collections.Generic.IEnumerable<Program.Pou.Grafcet.GrafcetController> GrafcetControllers { get; }
 
         void SelectPou(PouController pouController);

@@ -1,6 +1,5 @@
 using System.Linq;
 using JaldeMex.Automation.SoMachineBasic.Common.CommonCore.UndoRedo.UndoRedoCommands;
-using JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.SimpleObjects;
 
 namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramWorkspace
 {
@@ -12,7 +11,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramW
         public bool ResetConstantsCommandCanExecute()
         {
             return !ApplicationContext.IsRunning && ApplicationContext.CanEditConfiguration
-                && Context.PlcObjects.OfType<ConstantWord>().Any(c => !string.IsNullOrEmpty(c.Value) && c.Value != "0");
+                && CurrentProject.SoftwareConfiguration.AllConstants.Any(c => !string.IsNullOrEmpty(c.Value) && c.Value != "0");
         }
 
         /// <summary>Sets every constant's value back to 0, as one undo step.</summary>
@@ -22,7 +21,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramW
             {
                 return;
             }
-            var constants = Context.PlcObjects.OfType<ConstantWord>().ToList();
+            var constants = CurrentProject.SoftwareConfiguration.AllConstants.ToList();
             var values = constants.Select(c => c.Value).ToList();
             System.Action reset = () => constants.ForEach(c => c.Value = "0");
             reset();

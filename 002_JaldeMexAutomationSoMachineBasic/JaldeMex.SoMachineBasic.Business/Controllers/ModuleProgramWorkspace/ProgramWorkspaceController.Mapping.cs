@@ -20,7 +20,6 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramW
     {
         private ObservableCollection<IDataConfigurationViewModel> _allDataObjectsVm = new ObservableCollection<IDataConfigurationViewModel>();
         private IDataConfigurationViewModel _selectedDataObjectVm;
-        private MemoryAllocationController _memoryAllocation;
         private IIndexedFunctionBlockService _indexedFunctionBlockService;
         private IDataConfigurationViewModel _copiedConfiguration;
         private string _searchText;
@@ -90,9 +89,21 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramW
             get { return !ApplicationContext.IsLocked && !ApplicationContext.OperationInProgress; }
         }
 
+        /// <summary>
+        /// The memory allocation of the program of the project open now.
+        /// </summary>
         public MemoryAllocationController MemoryAllocation
         {
-            get { return _memoryAllocation ?? (_memoryAllocation = new MemoryAllocationController(CurrentProject.SoftwareConfiguration)); }
+            get { return new MemoryAllocationController(CurrentProject.SoftwareConfiguration); }
+        }
+
+        /// <summary>
+        /// Reserves the objects that the rungs of the program's IL/ladder units use.
+        /// </summary>
+        public void AllocateMemory()
+        {
+            MemoryAllocation.Allocate(CurrentProject.SoftwareConfiguration.Pous.OfType<Entities.Program.Pou.IlLadder.IlLadderPou>()
+                .SelectMany(p => p.RungEntities).SelectMany(GetRungOperands).ToList());
         }
 
         public IIndexedFunctionBlockService IndexedFunctionBlockService
@@ -156,8 +167,14 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramW
                 case ProgramTreeItemType.MemoryBitObject:
                     rows = software.MemoryBits.Select(o => Row(new PlcObjectViewModel(o)));
                     break;
+                case ProgramTreeItemType.MemoryWord:
+                    rows = software.MemoryWords.Select(o => Row(new PlcObjectViewModel(o)));
+                    break;
                 case ProgramTreeItemType.GrafcetStep:
                     rows = software.GrafcetSteps.Select(o => Row(new PlcObjectViewModel(o)));
+                    break;
+                case ProgramTreeItemType.SystemWord:
+                    rows = software.SystemWords.Select(o => Row(new PlcObjectViewModel(o)));
                     break;
                 case ProgramTreeItemType.SystemBit:
                 case ProgramTreeItemType.SystemBitObject:
@@ -398,21 +415,8 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramW
 
         private IDataConfigurationViewModel Row<T>(DataConfigurationViewModelBase<T> row) where T : BasePlcObject
         {
-            row.SymbolScope = SymbolledObjects();
+            row.SymbolScope = Context.PlcObjects;
             return row;
-        }
-
-        /// <summary>
-        /// Every object that can hold a symbol, read again at each check.
-        /// </summary>
-        public IEnumerable<BasePlcObject> SymbolledObjects()
-        {
-            var software = CurrentProject.SoftwareConfiguration;
-            return Context.PlcObjects
-                .Concat(software.MemoryBits).Concat(software.GrafcetSteps).Concat(software.SystemBits).Concat(software.Timers).Concat(software.Counters)
-                .Concat(software.Drums).Concat(software.Pids).Concat(software.ScheduleBlocks).Concat(software.NetworkWords).Concat(software.FunctionBlocks.OfType<BasePlcObject>())
-                .Concat(Devices(CurrentProject.HardwareConfiguration.Plc.Cpu).SelectMany(d =>
-                    d.DigitalInputs.Cast<BasePlcObject>().Concat(d.DigitalOutputs).Concat(d.AnalogInputs).Concat(d.AnalogOutputs)));
         }
 
         /// <summary>

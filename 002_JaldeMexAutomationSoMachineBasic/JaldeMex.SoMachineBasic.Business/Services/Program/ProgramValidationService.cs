@@ -7,8 +7,9 @@ using JaldeMex.Automation.SoMachineBasic.Entities.Program.Pou.IlLadder;
 namespace JaldeMex.Automation.SoMachineBasic.Business.Services.Program
 {
     /// <summary>
-    /// Checks the ladder elements of the program and keeps their messages in the message service;
-    /// does nothing while validation is disabled (preview changes of the editors).
+    /// Checks the ladder elements of the program and keeps their messages in the message service,
+    /// once the objects the program uses are reserved; does nothing while validation is disabled
+    /// (preview changes of the editors).
     /// </summary>
     public class ProgramValidationService : IProgramValidationService
     {
@@ -27,6 +28,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Services.Program
         {
             if (!DisableValidation)
             {
+                _workspace.AllocateMemory();
                 _messages.UpdateLadderMessage(rung, element);
             }
         }
@@ -49,6 +51,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Services.Program
             {
                 return;
             }
+            _workspace.AllocateMemory();
             var rungs = _workspace.IlLadderControllers.SelectMany(c => c.Rungs).ToList();
             // Messages about elements no longer in any rung go.
             var elements = new HashSet<LadderEntity>(rungs.SelectMany(r => r.LadderElements).Select(e => e.Entity));

@@ -7,6 +7,20 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.SimpleObjects
     {
         private string _value;
 
+        public ConstantWord()
+        {
+        }
+
+        /// <summary>
+        /// The constant of that kind ("%KW", "%KD" or "%KF") and index, of value 0.
+        /// </summary>
+        public ConstantWord(string prefix, int index)
+        {
+            Index = index;
+            Address = prefix + index;
+            Value = "0";
+        }
+
         public string Value
         {
             get { return _value; }
@@ -15,6 +29,14 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.SimpleObjects
                 _value = value;
                 OnPropertyChanged("Value");
             }
+        }
+
+        /// <summary>
+        /// A constant with a value other than 0 is kept like one with a symbol or comment.
+        /// </summary>
+        public override bool IsObjectByDefault()
+        {
+            return base.IsObjectByDefault() && (string.IsNullOrEmpty(Value) || Value == "0");
         }
     }
 }

@@ -110,7 +110,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramW
             var text = (SearchText ?? string.Empty).Trim();
             if (text.Length > 0)
             {
-                var objects = Workspace.SymbolledObjects().ToList();
+                var objects = Workspace.Context.PlcObjects.ToList();
                 var bySymbol = objects.FirstOrDefault(o => string.Equals(o.Symbol, text, StringComparison.OrdinalIgnoreCase));
                 _searchedAddress = (bySymbol != null ? bySymbol.Address : text).ToUpperInvariant();
                 var baseObject = objects.FirstOrDefault(o => string.Equals(o.Address, _searchedAddress, StringComparison.OrdinalIgnoreCase))
@@ -151,7 +151,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramW
         public void ReplaceCommandExecute()
         {
             var replacement = ReplaceText.Trim();
-            var symbolObject = Workspace.SymbolledObjects().FirstOrDefault(o => string.Equals(o.Symbol, replacement, StringComparison.OrdinalIgnoreCase));
+            var symbolObject = Workspace.Context.PlcObjects.FirstOrDefault(o => string.Equals(o.Symbol, replacement, StringComparison.OrdinalIgnoreCase));
             if (!Operand.IsMatch(replacement) && symbolObject == null)
             {
                 if (AttachedView != null)

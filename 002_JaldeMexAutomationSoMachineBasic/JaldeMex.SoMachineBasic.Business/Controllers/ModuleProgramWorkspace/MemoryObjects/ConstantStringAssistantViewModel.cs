@@ -65,7 +65,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramW
             {
                 var low = 2 * word < bytes.Length ? bytes[2 * word] : 0;
                 var high = 2 * word + 1 < bytes.Length ? bytes[2 * word + 1] : 0;
-                GetOrAddWord(StartIndex + word).Value = ((short)(low | (high << 8))).ToString(CultureInfo.InvariantCulture);
+                _context.CurrentProject.SoftwareConfiguration.GetOrAddConstant("%KW" + (StartIndex + word)).Value = ((short)(low | (high << 8))).ToString(CultureInfo.InvariantCulture);
             }
         }
 
@@ -74,7 +74,8 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramW
             var bytes = new System.Collections.Generic.List<byte>();
             for (var index = StartIndex; ; index++)
             {
-                var word = _context.PlcObjects.GetPlcObject("%KW" + index, false, false) as ConstantWord;
+                var words = _context.CurrentProject.SoftwareConfiguration.ConstantWords;
+                var word = index < words.Count ? words[index] : null;
                 short value;
                 if (word == null || !short.TryParse(word.Value, NumberStyles.Integer, CultureInfo.InvariantCulture, out value))
                 {
@@ -94,18 +95,6 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramW
                 bytes.Add(high);
             }
             Text = Encoding.GetEncoding(1252).GetString(bytes.ToArray());
-        }
-
-        private ConstantWord GetOrAddWord(int index)
-        {
-            var address = "%KW" + index;
-            var word = _context.PlcObjects.GetPlcObject(address, false, false) as ConstantWord;
-            if (word == null)
-            {
-                word = new ConstantWord { Address = address };
-                _context.PlcObjects.Add(word);
-            }
-            return word;
         }
 
         private void OnPropertyChanged(string propertyName)

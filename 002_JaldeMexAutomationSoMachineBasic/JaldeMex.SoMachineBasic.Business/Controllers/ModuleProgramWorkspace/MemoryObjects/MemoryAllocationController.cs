@@ -11,14 +11,14 @@ using JaldeMex.Automation.SoMachineBasic.Entities.Program;
 namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramWorkspace.MemoryObjects
 {
     /// <summary>
-    /// Reserves the memory bits, timers, counters, drums, PIDs and schedule blocks of the program: from the addresses the
+    /// Reserves the memory bits, memory words, constants, timers, counters, drums, PIDs and schedule blocks of the program: from the addresses the
     /// program uses (automatic allocation) or up to a forced count (manual allocation). The lists
     /// of the software configuration grow to the reserved count; objects beyond it stay listed
     /// only while they hold a symbol, comment or setting of their own, and are not allocated.
     /// </summary>
     public class MemoryAllocationController
     {
-        private static readonly Regex AddressPattern = new Regex(@"^%(M|TM|C|DR|PID|SCH)(\d+)", RegexOptions.IgnoreCase);
+        private static readonly Regex AddressPattern = new Regex(@"^%(M|MW|MD|MF|KW|KD|KF|TM|C|DR|PID|SCH)(\d+)", RegexOptions.IgnoreCase);
 
         private readonly SoftwareConfiguration _configuration;
 
@@ -28,7 +28,8 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramW
         }
 
         /// <summary>
-        /// Sets how one kind ("M", "TM", "C", "DR", "PID" or "SCH") is reserved; a manual count cannot be negative.
+        /// Sets how one kind ("M", "MW", "KW", "TM", "C", "DR", "PID" or "SCH") is reserved; a manual count cannot be negative.
+        /// %MD and %MF share the allocation of %MW, %KD and %KF that of %KW.
         /// </summary>
         public void SetAllocation(string kind, AllocationModeEnum mode, int forcedCount)
         {
@@ -46,7 +47,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramW
         /// </summary>
         public void Allocate(IEnumerable<string> usedAddresses)
         {
-            var highest = new Dictionary<string, int>(StringComparer.OrdinalIgnoreCase) { { "M", -1 }, { "TM", -1 }, { "C", -1 }, { "DR", -1 }, { "PID", -1 }, { "SCH", -1 } };
+            var highest = new Dictionary<string, int>(StringComparer.OrdinalIgnoreCase) { { "M", -1 }, { "MW", -1 }, { "MD", -1 }, { "MF", -1 }, { "KW", -1 }, { "KD", -1 }, { "KF", -1 }, { "TM", -1 }, { "C", -1 }, { "DR", -1 }, { "PID", -1 }, { "SCH", -1 } };
             foreach (var address in usedAddresses ?? Enumerable.Empty<string>())
             {
                 var match = AddressPattern.Match(address ?? string.Empty);
@@ -58,6 +59,12 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramW
                 }
             }
             Resize(_configuration.MemoryBits, _configuration.MemoryBitsMemoryAllocation.GetAllocatedCount(highest["M"]), i => new MemoryBit(i));
+            Resize(_configuration.MemoryWords, _configuration.MemoryWordsMemoryAllocation.GetAllocatedCount(highest["MW"]), i => new MemoryWord(i));
+            Resize(_configuration.MemoryDoubleWords, _configuration.MemoryWordsMemoryAllocation.GetAllocatedCount(highest["MD"]), i => new MemoryDoubleWord(i));
+            Resize(_configuration.MemoryFloats, _configuration.MemoryWordsMemoryAllocation.GetAllocatedCount(highest["MF"]), i => new MemoryFloat(i));
+            Resize(_configuration.ConstantWords, _configuration.ConstantWordsMemoryAllocation.GetAllocatedCount(highest["KW"]), i => new ConstantWord("%KW", i));
+            Resize(_configuration.ConstantDoubleWords, _configuration.ConstantWordsMemoryAllocation.GetAllocatedCount(highest["KD"]), i => new ConstantWord("%KD", i));
+            Resize(_configuration.ConstantMemoryFloats, _configuration.ConstantWordsMemoryAllocation.GetAllocatedCount(highest["KF"]), i => new ConstantWord("%KF", i));
             Resize(_configuration.Timers, _configuration.TimersMemoryAllocation.GetAllocatedCount(highest["TM"]), i => new TimerTM(i));
             Resize(_configuration.Counters, _configuration.CountersMemoryAllocation.GetAllocatedCount(highest["C"]), i => new Counter(i));
             Resize(_configuration.Drums, _configuration.DrumsMemoryAllocation.GetAllocatedCount(highest["DR"]), i => new Drum(i));
@@ -71,6 +78,10 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramW
             {
                 case "M":
                     return _configuration.MemoryBitsMemoryAllocation;
+                case "MW":
+                    return _configuration.MemoryWordsMemoryAllocation;
+                case "KW":
+                    return _configuration.ConstantWordsMemoryAllocation;
                 case "TM":
                     return _configuration.TimersMemoryAllocation;
                 case "C":

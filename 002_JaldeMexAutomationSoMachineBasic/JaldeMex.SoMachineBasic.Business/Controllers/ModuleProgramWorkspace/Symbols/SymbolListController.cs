@@ -154,7 +154,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramW
 
         private IEnumerable<BasePlcObject> AllObjects
         {
-            get { return ProgramWorkspaceController.SymbolledObjects(); }
+            get { return Context.PlcObjects; }
         }
 
         /// <summary>
@@ -215,7 +215,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramW
             edited.ForEach(r => r.Apply());
             foreach (var custom in edited.Select(r => r.BaseObject).OfType<CustomSymbol>().Where(c => string.IsNullOrEmpty(c.Symbol)))
             {
-                Context.PlcObjects.Remove(custom);
+                CurrentProject.SoftwareConfiguration.CustomSymbols.Remove(custom);
             }
             UpdateSymbolsList();
         }
@@ -261,7 +261,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramW
             {
                 return false;
             }
-            var target = Context.PlcObjects.GetPlcObject(expression, false, false) ?? AllObjects.FirstOrDefault(o => string.Equals(o.Address, expression, StringComparison.OrdinalIgnoreCase));
+            var target = Context.PlcObjects.GetPlcObject(expression, false, false);
             return (target == null || string.IsNullOrEmpty(target.Symbol))
                 && !AllObjects.Any(o => string.Equals(o.Symbol, symbol, StringComparison.OrdinalIgnoreCase));
         }
@@ -280,7 +280,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramW
             {
                 if (custom != null)
                 {
-                    Context.PlcObjects.Add(custom);
+                    CurrentProject.SoftwareConfiguration.CustomSymbols.Add(custom);
                 }
                 else
                 {
@@ -291,7 +291,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramW
             {
                 if (custom != null)
                 {
-                    Context.PlcObjects.Remove(custom);
+                    CurrentProject.SoftwareConfiguration.CustomSymbols.Remove(custom);
                 }
                 else
                 {

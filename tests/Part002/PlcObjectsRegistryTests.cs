@@ -1,0 +1,137 @@
+using System;
+using System.IO;
+using System.Linq;
+using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramWorkspace;
+using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramWorkspace.Ladder;
+using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramWorkspace.Ladder.ViewModels;
+using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramWorkspace.Mapping;
+using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramWorkspace.Mapping.ViewModels;
+using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramWorkspace.Program.Pou.IlLadder;
+using JaldeMex.Automation.SoMachineBasic.Business.Services.Program;
+using JaldeMex.Automation.SoMachineBasic.Catalog.BusinessCatalog;
+using JaldeMex.Automation.SoMachineBasic.Common.CommonCore.UndoRedo;
+using JaldeMex.Automation.SoMachineBasic.Entities;
+using JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects;
+using JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.DeviceEntities;
+using JaldeMex.Automation.SoMachineBasic.Entities.Program;
+using JaldeMex.Automation.SoMachineBasic.Entities.Program.Pou.IlLadder;
+using JaldeMex.Automation.SoMachineBasic.Entities.Program.Pou.IlLadder.LadderProgram;
+using Xunit;
+
+namespace Tests.Part002
+{
+    /// <summary>
+    /// Part 002, issue 11: the objects that the program allocates and the hardware holds are the
+    /// ones that Context.PlcObjects finds for the ladder, the watch lists and the element
+    /// properties (jobs 15, 19, 21, 23), and the constants have one store for import, grid and
+    /// export (jobs 15, 16).
+    /// </summary>
+    public class PlcObjectsRegistryTests : IDisposable
+    {
+        private readonly Context _context = new Context();
+        private readonly ProgramWorkspaceController _workspace;
+        private readonly string _folder = Path.Combine(Path.GetTempPath(), "registry-" + Guid.NewGuid().ToString("N"));
+
+        public PlcObjectsRegistryTests()
+        {
+            _workspace = new ProgramWorkspaceController(_context, new TransactionManager());
+            Directory.CreateDirectory(_folder);
+        }
+
+        public void Dispose()
+        {
+            Directory.Delete(_folder, true);
+        }
+
+        [Fact]
+        public void ObjectsAllocatedByTheProgramCheckAreFoundByTheLadderTheWatchListAndTheElementProperties()
+        {
+            var software = _context.CurrentProject.SoftwareConfiguration;
+            var pou = new IlLadderPou { Name = "Main" };
+            software.Pous.Add(pou);
+            var ladder = (IlLadderController)_workspace.GetPouController(pou);
+            _workspace.OpenPou(pou);
+            ladder.AddNewRungCommandExecute();
+            var contact = Place(ladder, ProgramElementTypes.LadderProgramInput, 0, "%M3");
+            var timer = Place(ladder, ProgramElementTypes.TimerFunctionBlock, 1, "%TM1");
+            var output = Place(ladder, ProgramElementTypes.Coil, 10, "%tm1.q");
+            Assert.Null(contact.BaseObject);
+
+            var messages = new DebugMessageService();
+            new ProgramValidationService(_workspace, messages).RunMainValidation();
+
+            Assert.Same(software.MemoryBits[3], contact.BaseObject);
+            Assert.Same(software.Timers[1], timer.BaseObject);
+            Assert.Same(software.Timers[1], output.BaseObject);
+            Assert.Empty(messages.Messages);
+
+            var list = new WatchListEntity { Name = "Pumps" };
+            software.WatchLists.Add(list);
+            var watchLists = _workspace.WatchListController;
+            _workspace.SelectWatchList(watchLists.GetWatchListViewModel(list.Id), false);
+            watchLists.AddNewObjectToWatchListCommandExecute("%M3", null);
+            var line = watchLists.SelectedWatchList.WatchListItemsViewModel.Single();
+            Assert.True(line.IsValid);
+            Assert.Same(software.MemoryBits[3], line.BaseObject);
+
+            contact.IsSelected = true;
+            _workspace.ElementPropertiesController.UpdateVisibility(true);
+            _workspace.ShowElementPropertiesFromLadderCommandExecute();
+            Assert.Same(software.MemoryBits[3], _workspace.ElementPropertiesController.Element);
+            Assert.Equal("%M3", _workspace.ElementPropertiesController.Results[0].BaseObjectAddress);
+
+            // A project loaded or a controller set is what the registry reads next.
+            _context.CurrentProject.Load(new ProjectDescriptor { Name = "Other" }, "other.smbp");
+            Assert.Null(contact.BaseObject);
+            _context.CurrentProject.HardwareConfiguration.Plc.Cpu = (CpuDeviceObject)CatalogHelper.CreateDevice("JM-C16R", 0);
+            Assert.Same(_context.CurrentProject.HardwareConfiguration.Plc.Cpu.DigitalInputs[8], _context.PlcObjects.GetPlcObject("%i0.8", false, false));
+        }
+
+        [Fact]
+        public void AnImportedConstantIsShownByTheGridAndTheGridEditIsWhatTheExportWrites()
+        {
+            var constants = _workspace.ConstantImportExportController;
+            var file = Path.Combine(_folder, "in.csv");
+            File.WriteAllLines(file, new[] { "%KW0;42" });
+            constants.ImportFilePath = file;
+            constants.ImportConstantCommandExecute();
+
+            _workspace.SelectedProgramTreeItemType = ProgramTreeItemType.ConstantWords;
+            _workspace.UpdateSelectedMappingType();
+            _workspace.UpdateDataObjectsViewModel();
+            var row = (ConstantWordViewModel)_workspace.AllDataObjectsVm.Single();
+            Assert.Equal("42", row.Value);
+            Assert.Same(row.BaseObject, _context.PlcObjects.GetPlcObject("%KW0", false, false));
+
+            row.DecimalValue = 99;
+            _workspace.ApplyMemoryEditionCommandExecute();
+            constants.ExportDirectory = _folder;
+            constants.ExportConstantCommandExecute();
+            Assert.Equal(new[] { "Address;Value;Symbol", "%KW0;99;" }, File.ReadAllLines(constants.ExportFilePath));
+
+            _workspace.ResetConstantsCommandExecute();
+            _workspace.UpdateDataObjectsViewModel();
+            Assert.Equal("0", ((ConstantWordViewModel)_workspace.AllDataObjectsVm.Single()).Value);
+        }
+
+        private static DeviceBasedLadderElementViewModel Place(IlLadderController ladder, ProgramElementTypes tool, int column, string operand)
+        {
+            ladder.SelectedTool = new LadderProgramElement(tool);
+            var element = ladder.SelectedRung.AddNewElement(new LadderCell
+            {
+                Row = 0, Column = column, LadderProgramElement = ladder.SelectedTool, Connection = Connections.LeftConnected
+            }, false);
+            element.Descriptor = operand;
+            return (DeviceBasedLadderElementViewModel)element;
+        }
+
+        private sealed class Context : ISoMachineBasicContext
+        {
+            public IApplicationContext ApplicationContext { get; } = new ApplicationContext();
+
+            public ProjectDescriptor CurrentProject { get; } = new ProjectDescriptor();
+
+            public PlcObjects PlcObjects { get { return new PlcObjects(this); } }
+        }
+    }
+}
