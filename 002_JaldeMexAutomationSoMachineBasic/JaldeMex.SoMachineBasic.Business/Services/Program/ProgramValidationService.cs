@@ -2,6 +2,7 @@ using System.Collections.Generic;
 using System.Linq;
 using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramWorkspace;
 using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramWorkspace.Ladder.ViewModels;
+using JaldeMex.Automation.SoMachineBasic.Business.ProgramValidation;
 using JaldeMex.Automation.SoMachineBasic.Entities.Program.Pou.IlLadder;
 
 namespace JaldeMex.Automation.SoMachineBasic.Business.Services.Program
@@ -11,7 +12,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Services.Program
     /// once the objects the program uses are reserved; does nothing while validation is disabled
     /// (preview changes of the editors).
     /// </summary>
-    public class ProgramValidationService : IProgramValidationService
+    public class ProgramValidationService : IProgramValidationService, IValidationService
     {
         private readonly IProgramWorkspaceController _workspace;
         private readonly IDebugMessageService _messages;
