@@ -55,7 +55,14 @@ namespace Tests.Part002
             var contact = Place(ladder, ProgramElementTypes.LadderProgramInput, 0, "%M3");
             var timer = Place(ladder, ProgramElementTypes.TimerFunctionBlock, 1, "%TM1");
             var output = Place(ladder, ProgramElementTypes.Coil, 10, "%tm1.q");
+            var list = new WatchListEntity { Name = "Pumps" };
+            software.WatchLists.Add(list);
+            var watchLists = _workspace.WatchListController;
+            _workspace.SelectWatchList(watchLists.GetWatchListViewModel(list.Id), false);
+            watchLists.AddNewObjectToWatchListCommandExecute("%M3", null);
+            var line = watchLists.SelectedWatchList.WatchListItemsViewModel.Single();
             Assert.Null(contact.BaseObject);
+            Assert.False(line.IsValid);
 
             var messages = new DebugMessageService();
             new ProgramValidationService(_workspace, messages).RunMainValidation();
@@ -64,13 +71,6 @@ namespace Tests.Part002
             Assert.Same(software.Timers[1], timer.BaseObject);
             Assert.Same(software.Timers[1], output.BaseObject);
             Assert.Empty(messages.Messages);
-
-            var list = new WatchListEntity { Name = "Pumps" };
-            software.WatchLists.Add(list);
-            var watchLists = _workspace.WatchListController;
-            _workspace.SelectWatchList(watchLists.GetWatchListViewModel(list.Id), false);
-            watchLists.AddNewObjectToWatchListCommandExecute("%M3", null);
-            var line = watchLists.SelectedWatchList.WatchListItemsViewModel.Single();
             Assert.True(line.IsValid);
             Assert.Same(software.MemoryBits[3], line.BaseObject);
 

@@ -98,12 +98,20 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramW
         }
 
         /// <summary>
-        /// Reserves the objects that the rungs of the program's IL/ladder units use.
+        /// Reserves the objects that the rungs of the program's IL/ladder units use; the lines of
+        /// the watch lists look their objects up again.
         /// </summary>
         public void AllocateMemory()
         {
             MemoryAllocation.Allocate(CurrentProject.SoftwareConfiguration.Pous.OfType<Entities.Program.Pou.IlLadder.IlLadderPou>()
                 .SelectMany(p => p.RungEntities).SelectMany(GetRungOperands).ToList());
+            if (_watchListController != null)
+            {
+                foreach (var line in _watchListController.WatchLists.SelectMany(l => l.WatchListItemsViewModel))
+                {
+                    line.ResolveBaseObject();
+                }
+            }
         }
 
         public IIndexedFunctionBlockService IndexedFunctionBlockService
@@ -168,7 +176,10 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramW
                     rows = software.MemoryBits.Select(o => Row(new PlcObjectViewModel(o)));
                     break;
                 case ProgramTreeItemType.MemoryWord:
-                    rows = software.MemoryWords.Select(o => Row(new PlcObjectViewModel(o)));
+                    IEnumerable<BasePlcObject> words = SelectedMemoryType == MemoryTypeEnum.ConstantDoubleWords ? software.MemoryDoubleWords
+                        : SelectedMemoryType == MemoryTypeEnum.ConstantMemoryFloats ? (IEnumerable<BasePlcObject>)software.MemoryFloats
+                        : software.MemoryWords;
+                    rows = words.Select(o => Row(new PlcObjectViewModel(o)));
                     break;
                 case ProgramTreeItemType.GrafcetStep:
                     rows = software.GrafcetSteps.Select(o => Row(new PlcObjectViewModel(o)));
