@@ -1,15 +1,19 @@
 using System;
 using System.IO;
 using System.Linq;
+using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleCommissioning.Connection;
 using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramWorkspace;
 using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramWorkspace.Ladder;
 using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramWorkspace.Ladder.ViewModels;
 using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramWorkspace.Mapping;
 using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramWorkspace.Mapping.ViewModels;
 using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramWorkspace.Program.Pou.IlLadder;
+using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramWorkspace.Symbols;
+using JaldeMex.Automation.SoMachineBasic.Business.Services;
 using JaldeMex.Automation.SoMachineBasic.Business.Services.Program;
 using JaldeMex.Automation.SoMachineBasic.Catalog.BusinessCatalog;
 using JaldeMex.Automation.SoMachineBasic.Common.CommonCore.UndoRedo;
+using JaldeMex.Automation.SoMachineBasic.Common.CommonCore.UserNotification;
 using JaldeMex.Automation.SoMachineBasic.Entities;
 using JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects;
 using JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.DeviceEntities;
@@ -112,6 +116,23 @@ namespace Tests.Part002
             _workspace.ResetConstantsCommandExecute();
             _workspace.UpdateDataObjectsViewModel();
             Assert.Equal("0", ((ConstantWordViewModel)_workspace.AllDataObjectsVm.Single()).Value);
+        }
+
+        [Fact]
+        public void SymbolsAreGivenToMemoryWordsConstantsAndSystemWords()
+        {
+            var symbols = new SymbolListController(new ConnectionController(new ConnectionPollingService(), _context)) { ProgramWorkspaceController = _workspace };
+            var file = Path.Combine(_folder, "symbols.csv");
+            File.WriteAllLines(file, new[] { "%MW0;Level;", "%KW0;Limit;", "%SW0;Cycle;", "%XY0;Ghost;" });
+            symbols.ImportFilePath = file;
+            symbols.ImportCommandExecute();
+
+            var software = _context.CurrentProject.SoftwareConfiguration;
+            Assert.Equal("Level", software.MemoryWords[0].Symbol);
+            Assert.Equal("Limit", software.ConstantWords[0].Symbol);
+            Assert.Equal("Cycle", software.SystemWords[0].Symbol);
+            Assert.Single(symbols.ReportMessages, m => m.Level == DeviceMessageLevel.Error);
+            Assert.Equal(new[] { "%KW0", "%MW0", "%SW0" }, symbols.SymbolListItemViewModels.Select(r => r.Address));
         }
 
         private static DeviceBasedLadderElementViewModel Place(IlLadderController ladder, ProgramElementTypes tool, int column, string operand)

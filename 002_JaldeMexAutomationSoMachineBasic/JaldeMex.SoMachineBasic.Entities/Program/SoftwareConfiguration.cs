@@ -216,20 +216,42 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.Program
         }
 
         /// <summary>
-        /// The constant of that address (%KWi, %KDi or %KFi); when the program lacks it, its list
-        /// grows up to it (not allocated). Null for another address.
+        /// The memory bit, word, double word, float or constant of that address (%Mi, %MWi, %MDi,
+        /// %MFi, %KWi, %KDi or %KFi); when the program lacks it, the list of its kind grows up to
+        /// it (not allocated). Null for another address.
         /// </summary>
-        public ConstantWord GetOrAddConstant(string address)
+        public BasePlcObject GetOrAddMemoryObject(string address)
         {
-            var list = GetConstantList(address);
-            int index;
-            if (list == null || !int.TryParse(address.Substring(3), System.Globalization.NumberStyles.None, System.Globalization.CultureInfo.InvariantCulture, out index))
+            var match = MemoryAddress.Match(address ?? string.Empty);
+            if (!match.Success)
             {
                 return null;
             }
+            var index = int.Parse(match.Groups[2].Value, System.Globalization.CultureInfo.InvariantCulture);
+            switch (match.Groups[1].Value.ToUpperInvariant())
+            {
+                case "M":
+                    return GetOrAdd(MemoryBits, index, i => new MemoryBit(i));
+                case "MW":
+                    return GetOrAdd(MemoryWords, index, i => new MemoryWord(i));
+                case "MD":
+                    return GetOrAdd(MemoryDoubleWords, index, i => new MemoryDoubleWord(i));
+                case "MF":
+                    return GetOrAdd(MemoryFloats, index, i => new MemoryFloat(i));
+                default:
+                    var prefix = "%" + match.Groups[1].Value.ToUpperInvariant();
+                    return GetOrAdd(GetConstantList(prefix), index, i => new ConstantWord(prefix, i));
+            }
+        }
+
+        private static readonly System.Text.RegularExpressions.Regex MemoryAddress =
+            new System.Text.RegularExpressions.Regex(@"^%(M|MW|MD|MF|KW|KD|KF)(\d{1,5})$", System.Text.RegularExpressions.RegexOptions.IgnoreCase);
+
+        private static T GetOrAdd<T>(ObservableCollection<T> list, int index, System.Func<int, T> create)
+        {
             for (int i = list.Count; i <= index; i++)
             {
-                list.Add(new ConstantWord(address.Substring(0, 3).ToUpperInvariant(), i));
+                list.Add(create(i));
             }
             return list[index];
         }

@@ -153,7 +153,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramW
             foreach (var line in File.ReadAllLines(ImportFilePath))
             {
                 var cells = line.Split(new[] { Separator }, StringSplitOptions.None).Select(c => c.Trim()).ToArray();
-                if (cells.Length < 2 || software.GetOrAddConstant(cells[0]) == null)
+                if (cells.Length < 2 || !(software.GetOrAddMemoryObject(cells[0]) is ConstantWord))
                 {
                     continue;
                 }
@@ -164,7 +164,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramW
             {
                 foreach (var item in imported)
                 {
-                    var constant = software.GetOrAddConstant(item.Item1);
+                    var constant = (ConstantWord)software.GetOrAddMemoryObject(item.Item1);
                     constant.Value = item.Item2;
                     if (item.Item3 != null)
                     {

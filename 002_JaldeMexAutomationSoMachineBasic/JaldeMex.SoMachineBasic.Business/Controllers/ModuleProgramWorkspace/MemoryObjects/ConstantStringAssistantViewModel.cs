@@ -65,7 +65,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramW
             {
                 var low = 2 * word < bytes.Length ? bytes[2 * word] : 0;
                 var high = 2 * word + 1 < bytes.Length ? bytes[2 * word + 1] : 0;
-                _context.CurrentProject.SoftwareConfiguration.GetOrAddConstant("%KW" + (StartIndex + word)).Value = ((short)(low | (high << 8))).ToString(CultureInfo.InvariantCulture);
+                ((ConstantWord)_context.CurrentProject.SoftwareConfiguration.GetOrAddMemoryObject("%KW" + (StartIndex + word))).Value = ((short)(low | (high << 8))).ToString(CultureInfo.InvariantCulture);
             }
         }
 

@@ -267,14 +267,15 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramW
         }
 
         /// <summary>
-        /// Gives the symbol to the object of that address, or declares it for the expression when no
-        /// object has it; undoable.
+        /// Gives the symbol to the object of that address (a memory object or constant the program
+        /// does not use yet is added), or declares it for the expression when no object has it; undoable.
         /// </summary>
         public void AddCustomSymbolCommandExecute()
         {
             var expression = CustomSymbolExpression.Trim();
             var symbol = CustomSymbolName.Trim();
-            var target = AllObjects.FirstOrDefault(o => string.Equals(o.Address, expression, StringComparison.OrdinalIgnoreCase));
+            var target = AllObjects.FirstOrDefault(o => string.Equals(o.Address, expression, StringComparison.OrdinalIgnoreCase))
+                ?? CurrentProject.SoftwareConfiguration.GetOrAddMemoryObject(expression);
             var custom = target == null ? new CustomSymbol(expression, symbol) : null;
             Action redo = () =>
             {
@@ -509,8 +510,8 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramW
         }
 
         /// <summary>
-        /// Gives each object of the file its symbol (and comment, when given). A line whose address
-        /// no object has, whose symbol is not an identifier, or whose symbol another object holds is
+        /// Gives each object of the file its symbol (and comment, when given); a memory object or
+        /// constant the program does not use yet is added. A line whose address no object has, whose symbol is not an identifier, or whose symbol another object holds is
         /// reported and skipped; lines not starting with an address (a header) are ignored. The
         /// import is one undoable change; its report is shown when a line was refused.
         /// </summary>
@@ -529,7 +530,8 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramW
                 }
                 var address = cells[0];
                 var symbol = cells[1];
-                var target = all.FirstOrDefault(o => string.Equals(o.Address, address, StringComparison.OrdinalIgnoreCase));
+                var target = all.FirstOrDefault(o => string.Equals(o.Address, address, StringComparison.OrdinalIgnoreCase))
+                    ?? CurrentProject.SoftwareConfiguration.GetOrAddMemoryObject(address);
                 string error = null;
                 if (target == null)
                 {
