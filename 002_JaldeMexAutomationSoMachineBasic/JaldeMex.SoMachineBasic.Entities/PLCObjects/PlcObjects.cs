@@ -110,6 +110,9 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects
             }
         }
 
+        /// <summary>
+        /// Every object of the project, untyped.
+        /// </summary>
         IEnumerator IEnumerable.GetEnumerator()
         {
             return GetEnumerator();

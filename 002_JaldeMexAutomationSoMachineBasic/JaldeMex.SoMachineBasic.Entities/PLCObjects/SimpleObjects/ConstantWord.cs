@@ -7,10 +7,6 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.SimpleObjects
     {
         private string _value;
 
-        public ConstantWord()
-        {
-        }
-
         /// <summary>
         /// The constant of that kind ("%KW", "%KD" or "%KF") and index, of value 0.
         /// </summary>
