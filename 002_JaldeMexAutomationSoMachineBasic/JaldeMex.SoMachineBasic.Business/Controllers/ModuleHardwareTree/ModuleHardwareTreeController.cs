@@ -1,4 +1,5 @@
 using System;
+using JaldeMex.Automation.SoMachineBasic.Business.Controllers.CommonView;
 using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleHardwareTree.ViewModel;
 using JaldeMex.Automation.SoMachineBasic.Business.Services;
 using JaldeMex.Automation.SoMachineBasic.Entities.Events;
@@ -10,7 +11,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleHardware
     /// The hardware tree of the open project, rebuilt when the configuration changes; renaming of
     /// devices.
     /// </summary>
-    public class ModuleHardwareTreeController : BaseController
+    public class ModuleHardwareTreeController : BaseController<ICommonView>
     {
         public ModuleHardwareTreeController()
         {
@@ -38,6 +39,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleHardware
         public void RenameDeviceExecute()
         {
             HardwareTreeViewModel.SelectedItem.IsInEditMode = true;
+            HardwareTreeViewModel.RaiseRenamed(true);
         }
 
         /// <summary>
@@ -47,14 +49,13 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleHardware
         {
             var item = HardwareTreeViewModel.SelectedItem;
             item.IsInEditMode = false;
+            HardwareTreeViewModel.RaiseRenamed(false);
             if (string.IsNullOrWhiteSpace(newName))
             {
-                HardwareTreeViewModel.RaiseRenamed(false);
                 return;
             }
             item.Name = newName.Trim();
             item.HardwareDeviceViewModel.DeviceObject.Name = item.Name;
-            HardwareTreeViewModel.RaiseRenamed(true);
         }
 
         /// <summary>

@@ -13,6 +13,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramW
     public partial class ProgramWorkspaceController
     {
         private string _ladderInController;
+        private int _undoCountAtSend;
         private ConnectionPollingService _connection;
 
         /// <summary>The link to the controller (the application's one unless set).</summary>
@@ -22,17 +23,24 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramW
             set { _connection = value; }
         }
 
-        /// <summary>The operands of every rung of the project, POU by POU: what an online change alters.</summary>
+        /// <summary>
+        /// The operands of every rung of the project and the kind and place of each ladder element,
+        /// POU by POU: what an online change alters.
+        /// </summary>
         private string LadderSignature
         {
             get
             {
                 return string.Join("\n", CurrentProject.SoftwareConfiguration.Pous.OfType<IlLadderPou>()
-                    .Select(p => p.Name + ":" + string.Join("|", p.RungEntities.Select(r => string.Join(" ", GetRungOperands(r))))));
+                    .Select(p => p.Name + ":" + string.Join("|", p.RungEntities.Select(r => string.Join(" ", GetRungOperands(r))
+                        + " " + string.Join(" ", r.LadderElements.Select(e => e.ElementType + "@" + e.Row + "," + e.Column))))));
             }
         }
 
-        /// <summary>The ladder differs from the one the connected controller holds (taken when first asked while connected).</summary>
+        /// <summary>
+        /// The ladder differs from the one the connected controller holds (taken, with the undo
+        /// history's depth, when first asked while connected).
+        /// </summary>
         public bool HasLadderChanges
         {
             get
@@ -45,6 +53,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramW
                 if (_ladderInController == null)
                 {
                     _ladderInController = LadderSignature;
+                    _undoCountAtSend = TransactionManager.UndoCount;
                 }
                 return _ladderInController != LadderSignature;
             }
@@ -55,7 +64,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramW
             return !ApplicationContext.IsLocked && HasLadderChanges;
         }
 
-        /// <summary>Writes the application with the changes; a refusal of the controller is logged and the changes stay pending.</summary>
+        /// <summary>Sends the changes to the application the controller holds, while it runs or not; a refusal of the controller is logged and the changes stay pending.</summary>
         public void SendLadderChangesExecute()
         {
             if (!SendLadderChangesCanExecute())
@@ -64,8 +73,9 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramW
             }
             try
             {
-                Connection.WriteApplication(CurrentProject.Name ?? string.Empty);
+                Connection.WriteOnlineChanges(CurrentProject.Name ?? string.Empty);
                 _ladderInController = LadderSignature;
+                _undoCountAtSend = TransactionManager.UndoCount;
                 foreach (var rung in IlLadderControllers.SelectMany(c => c.Rungs))
                     rung.MarkSynchronized();
             }
@@ -77,10 +87,10 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramW
 
         public bool UndoLadderChangesCanExecute()
         {
-            return HasLadderChanges && TransactionManager.CanUndo;
+            return HasLadderChanges && TransactionManager.UndoCount > _undoCountAtSend;
         }
 
-        /// <summary>Undoes the edits until the ladder is again the one the controller holds.</summary>
+        /// <summary>Undoes the changes made since the controller got the ladder.</summary>
         public void UndoLadderChangesExecute()
         {
             while (UndoLadderChangesCanExecute())

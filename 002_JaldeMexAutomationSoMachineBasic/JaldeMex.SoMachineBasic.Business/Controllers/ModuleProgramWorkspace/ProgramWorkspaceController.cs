@@ -40,7 +40,6 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramW
         {
             Context = context;
             TransactionManager = transactionManager;
-            Ladder.RungControllerChanges.TransactionManager = transactionManager;
             TasksView = new TasksViewModel();
             ConstantImportExportController = new ConstantImportExportController(this);
             IncludeWatchlistHeaders = true;
@@ -174,7 +173,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramW
                 switch (pou.PouType)
                 {
                     case PouType.Grafcet:
-                        controller = new GrafcetController(Context, TransactionManager);
+                        controller = new GrafcetController(Context, TransactionManager) { DebugMessageService = DebugMessageService };
                         break;
                     case PouType.Step:
                         controller = new StepPouController((Entities.Program.Pou.IlLadder.IlLadderPou)pou, TransactionManager);
@@ -201,6 +200,11 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramW
             return controller;
         }
 
+        /// <summary>
+        /// The program's message list, which the Grafcet charts' checks feed.
+        /// </summary>
+        public Services.Program.IDebugMessageService DebugMessageService { get; set; }
+
         public PouController GetPouController(Guid pouId)
         {
             return _pouControllers.FirstOrDefault(c => c.Pou != null && c.Pou.Id == pouId)
@@ -214,7 +218,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramW
         public void OpenPou(PouBase pou)
         {
             SelectedPouController = GetPouController(pou);
-            SelectedProgramTreeItemType = ProgramTreeItemType.Pou;
+            SelectedProgramTreeItemType = ProgramTreeItemType.IlLadderPouItem;
             SelectedProgramTreeItemName = pou.Name;
             DisplayView(WorkspaceViewType.ProgramEditor);
         }
@@ -256,14 +260,22 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramW
                     RaisePropertyChanged("DisplayedViews");
                     return;
                 case WorkspaceViewType.CrossReferenceView:
-                    OpenPropertyView(viewType, "Cross references");
-                    break;
                 case WorkspaceViewType.AddDdtEntityView:
-                    OpenPropertyView(viewType, "Element properties");
+                case WorkspaceViewType.ProgramDebug:
+                case WorkspaceViewType.SymbolList:
+                    OpenPropertyView(viewType, ViewTitle(viewType));
                     break;
             }
             _currentView = viewType;
             RaisePropertyChanged("CurrentView");
+        }
+
+        /// <summary>
+        /// The title of a property view's pane; the presenter gives the translated one.
+        /// </summary>
+        protected virtual string ViewTitle(WorkspaceViewType viewType)
+        {
+            return viewType.ToString();
         }
 
         /// <summary>The help section of the view shown last.</summary>
@@ -283,6 +295,24 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramW
         }
 
         /// <summary>
+        /// The tree node types of a POU: they show the POU's editor.
+        /// </summary>
+        private static readonly ProgramTreeItemType[] PouTreeItemTypes =
+        {
+            ProgramTreeItemType.Pou, ProgramTreeItemType.IlLadderPouItem, ProgramTreeItemType.IlLadderPouTreeItem,
+            ProgramTreeItemType.FreePou, ProgramTreeItemType.Grafcet, ProgramTreeItemType.GrafcetPouTreeItem,
+            ProgramTreeItemType.Step, ProgramTreeItemType.UserFunctionPouItem, ProgramTreeItemType.UserFunctionBlockPouItem
+        };
+
+        /// <summary>
+        /// The tree node types of a rung: they show the editor of the rung's POU.
+        /// </summary>
+        private static readonly ProgramTreeItemType[] RungTreeItemTypes =
+        {
+            ProgramTreeItemType.Rung, ProgramTreeItemType.IlLadderRung, ProgramTreeItemType.StaticRung, ProgramTreeItemType.GrafcetTransitionRung
+        };
+
+        /// <summary>
         /// Shows the view of the item selected in the program tree; a task opens its editor.
         /// </summary>
         public void UpdateDisplayedView(string sectionId)
@@ -290,7 +320,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramW
             var software = CurrentProject.SoftwareConfiguration;
             switch (SelectedProgramTreeItemType)
             {
-                case ProgramTreeItemType.MastTask:
+                case ProgramTreeItemType.MasterTask:
                     TasksView.Load(software.MastTask);
                     DisplayView(WorkspaceViewType.TaskMast);
                     break;
@@ -304,18 +334,42 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramW
                 case ProgramTreeItemType.WatchList:
                     DisplayView(WorkspaceViewType.WatchList);
                     break;
-                case ProgramTreeItemType.Pou:
-                case ProgramTreeItemType.FreePou:
-                case ProgramTreeItemType.IlLadderPouTreeItem:
-                case ProgramTreeItemType.GrafcetPouTreeItem:
-                    var pou = software.Pous.FirstOrDefault(p => p.Name == SelectedProgramTreeItemName);
-                    if (pou != null)
-                    {
-                        OpenPou(pou);
-                    }
+                case ProgramTreeItemType.CrossReferences:
+                    DisplayView(WorkspaceViewType.CrossReferenceView);
+                    break;
+                case ProgramTreeItemType.ElementProperties:
+                    DisplayView(WorkspaceViewType.AddDdtEntityView);
+                    break;
+                case ProgramTreeItemType.Debug:
+                    DisplayView(WorkspaceViewType.ProgramDebug);
+                    break;
+                case ProgramTreeItemType.SymbolEntities:
+                    DisplayView(WorkspaceViewType.SymbolList);
                     break;
                 default:
-                    DisplayView(WorkspaceViewType.DataEditor);
+                    // The tree opens the editor of the POU or rung it selects before it publishes
+                    // the selection; POUs may share a name, so the name is searched only when that
+                    // editor is not the named one.
+                    var controller = SelectedPouController;
+                    if (PouTreeItemTypes.Contains(SelectedProgramTreeItemType)
+                        && (controller == null || controller.Pou == null || controller.Pou.Name != SelectedProgramTreeItemName))
+                    {
+                        controller = GetPouController(software.Pous.FirstOrDefault(p => p.Name == SelectedProgramTreeItemName));
+                    }
+                    else if (!RungTreeItemTypes.Contains(SelectedProgramTreeItemType))
+                    {
+                        controller = null;
+                    }
+
+                    if (controller != null)
+                    {
+                        SelectedPouController = controller;
+                        DisplayView(WorkspaceViewType.ProgramEditor);
+                    }
+                    else
+                    {
+                        DisplayView(WorkspaceViewType.DataEditor);
+                    }
                     break;
             }
         }
@@ -344,7 +398,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramW
         {
             var mast = CurrentProject.SoftwareConfiguration.MastTask;
             return ApplicationContext.CanEditConfiguration && IsTaskEdited(mast)
-                && IsTaskPeriodValid(TasksView.TaskEditorManager.Task, 2);
+                && IsTaskPeriodValid(TasksView.TaskEditorManager.Task, CurrentProject.HardwareConfiguration.MinimumMastTaskPeriod);
         }
 
         public void SaveMastTaskCommandExecute()

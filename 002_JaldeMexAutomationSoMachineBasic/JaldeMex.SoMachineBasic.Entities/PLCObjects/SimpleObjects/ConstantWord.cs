@@ -17,7 +17,10 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.SimpleObjects
             Value = "0";
         }
 
-        public string Value
+        /// <summary>
+        /// The constant's value, null while it has none.
+        /// </summary>
+        public override string Value
         {
             get { return _value; }
             set

@@ -7,22 +7,23 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.SimpleObjects
     /// </summary>
     public class MemoryDoubleWord : BasePlcObject, IWritableValue<int>
     {
-        private int _value;
-
         public MemoryDoubleWord(int index)
         {
             Index = index;
             Address = "%MD" + index;
         }
 
-        public int Value
+        /// <summary>
+        /// The object's value (<see cref="BasePlcObject.Value"/>) as an int.
+        /// </summary>
+        int IWritableValue<int>.Value
         {
-            get { return _value; }
-            set
+            get
             {
-                _value = value;
-                OnPropertyChanged("Value");
+                int number;
+                return int.TryParse(Value, System.Globalization.NumberStyles.Integer, System.Globalization.CultureInfo.InvariantCulture, out number) ? number : (int)0;
             }
+            set { Value = value.ToString(System.Globalization.CultureInfo.InvariantCulture); }
         }
 
         public bool CanWrite
@@ -32,7 +33,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.SimpleObjects
 
         public string GetRuntimeValue()
         {
-            return RuntimeValue;
+            return Value;
         }
     }
 }

@@ -7,22 +7,23 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.SimpleObjects
     /// </summary>
     public class MemoryWord : BasePlcObject, IWritableValue<short>
     {
-        private short _value;
-
         public MemoryWord(int index)
         {
             Index = index;
             Address = "%MW" + index;
         }
 
-        public short Value
+        /// <summary>
+        /// The object's value (<see cref="BasePlcObject.Value"/>) as a short.
+        /// </summary>
+        short IWritableValue<short>.Value
         {
-            get { return _value; }
-            set
+            get
             {
-                _value = value;
-                OnPropertyChanged("Value");
+                short number;
+                return short.TryParse(Value, System.Globalization.NumberStyles.Integer, System.Globalization.CultureInfo.InvariantCulture, out number) ? number : (short)0;
             }
+            set { Value = value.ToString(System.Globalization.CultureInfo.InvariantCulture); }
         }
 
         public bool CanWrite
@@ -32,7 +33,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.SimpleObjects
 
         public string GetRuntimeValue()
         {
-            return RuntimeValue;
+            return Value;
         }
     }
 }
