@@ -9,6 +9,7 @@ using JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects;
 using JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.DeviceEntities;
 using JaldeMex.Automation.SoMachineBasic.Entities.ProjectProperties;
 using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramWorkspace;
+using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramWorkspace.MemoryObjects;
 using JaldeMex.Automation.SoMachineBasic.Start;
 using Microsoft.Practices.ServiceLocation;
 using Xunit;
@@ -97,8 +98,9 @@ namespace Tests.Part002
         [Fact]
         public void MessageBlocksLeaveASerialLineTheConfigurationNoLongerHas()
         {
-            var block = new MessageBlock(0) { Port = 2 };
-            _context.CurrentProject.SoftwareConfiguration.MessageBlocks.Add(block);
+            new MemoryAllocationController(_context.CurrentProject.SoftwareConfiguration).Allocate(new[] { "%MSG0" });
+            var block = _context.CurrentProject.SoftwareConfiguration.MessageBlocks[0];
+            block.Port = 2;
             PlcHelper.UpdateMessageBlocks(_context.CurrentProject);
             Assert.Equal(2, block.Port);
 

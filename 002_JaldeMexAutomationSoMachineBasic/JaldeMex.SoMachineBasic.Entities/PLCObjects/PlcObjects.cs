@@ -79,7 +79,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects
                     software.ConstantWords, software.ConstantDoubleWords, software.ConstantMemoryFloats,
                     software.SystemBits, software.SystemWords, software.GrafcetSteps,
                     software.Timers, software.Counters, software.Registers, software.Drums, software.Pids, software.ScheduleBlocks,
-                    software.MessageBlocks, software.MotionTaskTables, software.NetworkWords,
+                    software.MessageBlocks, software.ShiftBitRegisters, software.StepCounters, software.MotionTaskTables, software.NetworkWords,
                     software.FunctionBlocks.OfType<BasePlcObject>(), software.CustomSymbols
                 };
                 foreach (var item in lists.SelectMany(list => list))
@@ -103,7 +103,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects
             }
             if (plc.Cpu != null)
             {
-                foreach (var item in plc.Cpu.HighSpeedCounters)
+                foreach (var item in plc.Cpu.HighSpeedCounters.Cast<BasePlcObject>().Concat(plc.Cpu.FastCounters))
                 {
                     yield return item;
                 }

@@ -43,6 +43,11 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.Program
             Timers = new ObservableCollection<TimerTM>();
             Counters = new ObservableCollection<Counter>();
             MessageBlocks = new ObservableCollection<MessageBlock>();
+            MessageBlocksMemoryAllocation = new MemoryAllocationEntity();
+            ShiftBitRegisters = new ObservableCollection<ShiftBitRegister>();
+            ShiftBitRegistersMemoryAllocation = new MemoryAllocationEntity();
+            StepCounters = new ObservableCollection<StepCounter>();
+            StepCountersMemoryAllocation = new MemoryAllocationEntity();
             MemoryBitsMemoryAllocation = new MemoryAllocationEntity();
             TimersMemoryAllocation = new MemoryAllocationEntity();
             CountersMemoryAllocation = new MemoryAllocationEntity();
@@ -160,6 +165,17 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.Program
         public ObservableCollection<Counter> Counters { get; private set; }
 
         public ObservableCollection<MessageBlock> MessageBlocks { get; private set; }
+
+        public MemoryAllocationEntity MessageBlocksMemoryAllocation { get; private set; }
+
+        /// <summary>The shift bit registers %SBRi and step counters %SCi reserved by the program.</summary>
+        public ObservableCollection<ShiftBitRegister> ShiftBitRegisters { get; private set; }
+
+        public MemoryAllocationEntity ShiftBitRegistersMemoryAllocation { get; private set; }
+
+        public ObservableCollection<StepCounter> StepCounters { get; private set; }
+
+        public MemoryAllocationEntity StepCountersMemoryAllocation { get; private set; }
 
         public MemoryAllocationEntity MemoryBitsMemoryAllocation { get; private set; }
 

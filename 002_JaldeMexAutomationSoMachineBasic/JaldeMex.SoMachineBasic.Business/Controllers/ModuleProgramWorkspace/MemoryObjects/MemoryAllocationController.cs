@@ -5,20 +5,21 @@ using System.Linq;
 using System.Text.RegularExpressions;
 using JaldeMex.Automation.SoMachineBasic.Entities;
 using JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects;
+using JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.FunctionBlocks;
 using JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.SimpleObjects;
 using JaldeMex.Automation.SoMachineBasic.Entities.Program;
 
 namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramWorkspace.MemoryObjects
 {
     /// <summary>
-    /// Reserves the memory bits, memory words, constants, timers, counters, drums, PIDs and schedule blocks of the program: from the addresses the
+    /// Reserves the memory bits, memory words, constants, timers, counters, registers, message blocks, shift bit registers, step counters, drums, PIDs and schedule blocks of the program: from the addresses the
     /// program uses (automatic allocation) or up to a forced count (manual allocation). The lists
     /// of the software configuration grow to the reserved count; objects beyond it stay listed
     /// only while they hold a symbol, comment or setting of their own, and are not allocated.
     /// </summary>
     public class MemoryAllocationController
     {
-        private static readonly Regex AddressPattern = new Regex(@"^%(M|MW|MD|MF|KW|KD|KF|TM|C|DR|PID|SCH)(\d+)", RegexOptions.IgnoreCase);
+        private static readonly Regex AddressPattern = new Regex(@"^%(M|MW|MD|MF|KW|KD|KF|TM|C|R|MSG|SBR|SC|DR|PID|SCH)(\d+)", RegexOptions.IgnoreCase);
 
         private readonly SoftwareConfiguration _configuration;
 
@@ -28,7 +29,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramW
         }
 
         /// <summary>
-        /// Sets how one kind ("M", "MW", "KW", "TM", "C", "DR", "PID" or "SCH") is reserved; a manual count cannot be negative.
+        /// Sets how one kind ("M", "MW", "KW", "TM", "C", "R", "MSG", "SBR", "SC", "DR", "PID" or "SCH") is reserved; a manual count cannot be negative.
         /// %MD and %MF share the allocation of %MW, %KD and %KF that of %KW.
         /// </summary>
         public void SetAllocation(string kind, AllocationModeEnum mode, int forcedCount)
@@ -47,7 +48,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramW
         /// </summary>
         public void Allocate(IEnumerable<string> usedAddresses)
         {
-            var highest = new Dictionary<string, int>(StringComparer.OrdinalIgnoreCase) { { "M", -1 }, { "MW", -1 }, { "MD", -1 }, { "MF", -1 }, { "KW", -1 }, { "KD", -1 }, { "KF", -1 }, { "TM", -1 }, { "C", -1 }, { "DR", -1 }, { "PID", -1 }, { "SCH", -1 } };
+            var highest = new Dictionary<string, int>(StringComparer.OrdinalIgnoreCase) { { "M", -1 }, { "MW", -1 }, { "MD", -1 }, { "MF", -1 }, { "KW", -1 }, { "KD", -1 }, { "KF", -1 }, { "TM", -1 }, { "C", -1 }, { "R", -1 }, { "MSG", -1 }, { "SBR", -1 }, { "SC", -1 }, { "DR", -1 }, { "PID", -1 }, { "SCH", -1 } };
             foreach (var address in usedAddresses ?? Enumerable.Empty<string>())
             {
                 var match = AddressPattern.Match(address ?? string.Empty);
@@ -67,6 +68,10 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramW
             Resize(_configuration.ConstantMemoryFloats, _configuration.ConstantWordsMemoryAllocation.GetAllocatedCount(highest["KF"]), i => new ConstantWord("%KF", i));
             Resize(_configuration.Timers, _configuration.TimersMemoryAllocation.GetAllocatedCount(highest["TM"]), i => new TimerTM(i));
             Resize(_configuration.Counters, _configuration.CountersMemoryAllocation.GetAllocatedCount(highest["C"]), i => new Counter(i));
+            Resize(_configuration.Registers, _configuration.RegistersMemoryAllocation.GetAllocatedCount(highest["R"]), i => new Register(i));
+            Resize(_configuration.MessageBlocks, _configuration.MessageBlocksMemoryAllocation.GetAllocatedCount(highest["MSG"]), i => new MessageBlock(i));
+            Resize(_configuration.ShiftBitRegisters, _configuration.ShiftBitRegistersMemoryAllocation.GetAllocatedCount(highest["SBR"]), i => new ShiftBitRegister(i));
+            Resize(_configuration.StepCounters, _configuration.StepCountersMemoryAllocation.GetAllocatedCount(highest["SC"]), i => new StepCounter(i));
             Resize(_configuration.Drums, _configuration.DrumsMemoryAllocation.GetAllocatedCount(highest["DR"]), i => new Drum(i));
             Resize(_configuration.Pids, _configuration.PidsMemoryAllocation.GetAllocatedCount(highest["PID"]), i => new Pid(i));
             Resize(_configuration.ScheduleBlocks, _configuration.SchsMemoryAllocation.GetAllocatedCount(highest["SCH"]), i => new ScheduleBlock(i));
@@ -86,6 +91,14 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramW
                     return _configuration.TimersMemoryAllocation;
                 case "C":
                     return _configuration.CountersMemoryAllocation;
+                case "R":
+                    return _configuration.RegistersMemoryAllocation;
+                case "MSG":
+                    return _configuration.MessageBlocksMemoryAllocation;
+                case "SBR":
+                    return _configuration.ShiftBitRegistersMemoryAllocation;
+                case "SC":
+                    return _configuration.StepCountersMemoryAllocation;
                 case "DR":
                     return _configuration.DrumsMemoryAllocation;
                 case "PID":
