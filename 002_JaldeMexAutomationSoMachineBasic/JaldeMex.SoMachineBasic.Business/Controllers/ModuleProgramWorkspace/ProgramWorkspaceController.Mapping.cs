@@ -240,10 +240,10 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramW
                     rows = software.Registers.OfType<Register>().Select(o => Row(new RegisterViewModel(o)));
                     break;
                 case ProgramTreeItemType.ShiftRegister:
-                    rows = Context.PlcObjects.OfType<ShiftBitRegister>().Select(o => Row(new PlcObjectViewModel(o)));
+                    rows = software.ShiftBitRegisters.Select(o => Row(new PlcObjectViewModel(o)));
                     break;
                 case ProgramTreeItemType.StepCounter:
-                    rows = Context.PlcObjects.OfType<StepCounter>().Select(o => Row(new PlcObjectViewModel(o)));
+                    rows = software.StepCounters.Select(o => Row(new PlcObjectViewModel(o)));
                     break;
                 case ProgramTreeItemType.InputWordM:
                 case ProgramTreeItemType.InputRegisterSection:
