@@ -106,10 +106,10 @@ namespace JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.ModuleDisplayPage
                 rename.Click += (s, e) => item.ChooseToEnableRenamingMode();
                 menu.Items.Add(rename);
             }
-            if (item.Language != null)
+            if (item.Type == ApplicationOwnerType.Application)
             {
-                menu.Items.Add(TranslationsItem("Export translations", false, item.Language));
-                menu.Items.Add(TranslationsItem("Import translations", true, item.Language));
+                menu.Items.Add(TranslationsItem("Export translations", false));
+                menu.Items.Add(TranslationsItem("Import translations", true));
             }
             view.ContextMenu = menu;
             menu.IsOpen = true;
@@ -123,10 +123,10 @@ namespace JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.ModuleDisplayPage
         }
 
         /// <summary>
-        /// A menu item that asks for the translations file of the activated languages (and the
-        /// language of the node), then requests their export to it or import from it.
+        /// A menu item that asks for the translations file of the activated languages and the
+        /// current one, then requests their export to it or import from it.
         /// </summary>
-        private static MenuItem TranslationsItem(string header, bool isImport, UserLabelLanguageViewModel language)
+        private static MenuItem TranslationsItem(string header, bool isImport)
         {
             var menuItem = new MenuItem { Header = header };
             menuItem.Click += (s, e) =>
@@ -138,9 +138,10 @@ namespace JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.ModuleDisplayPage
                     return;
                 }
 
-                UserLabelManagerViewModel.Instance.TranslationsFilePath = dialog.FileName;
                 var format = dialog.FileName.EndsWith(".csv", System.StringComparison.OrdinalIgnoreCase) ? TranslationFileFormat.Csv : TranslationFileFormat.Text;
-                var codes = UserLabelManagerViewModel.Instance.Languages.Values.Where(l => l.IsActivated || l == language).Select(l => l.Code).ToList();
+                var manager = UserLabelManagerViewModel.Instance;
+                manager.TranslationsFilePath = dialog.FileName;
+                var codes = manager.Languages.Values.Where(l => l.IsActivated || l.Code == manager.CurrentLanguage).Select(l => l.Code).ToList();
                 PresenterHelper.Publish<TranslationsImportExportRequestedEvent, TranslationsImportExportRequestedEventArgs>(new TranslationsImportExportRequestedEventArgs(isImport, format, codes));
             };
             return menuItem;
