@@ -40,6 +40,7 @@ namespace Tests.Part002
         /// <summary>The start's project again for the tests that follow.</summary>
         public void Dispose()
         {
+            _hardware.Dispose();
             StartProject.CreateNew(StartProject.DefaultReference);
         }
 

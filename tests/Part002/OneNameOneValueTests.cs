@@ -80,7 +80,8 @@ namespace Tests.Part002
             WaitFor(() => outputs.IsSelected);
             Assert.True(outputs.IsSelected);
             Assert.True(new CurrentConfigurationItemChangeEventArgs().DoRefreshModuleEditor);
-            GC.KeepAlive(tree);
+            hardware.Dispose();
+            tree.Dispose();
         }
 
         [Fact]
@@ -103,7 +104,8 @@ namespace Tests.Part002
 
             WaitFor(() => Project.HardwareConfiguration.Plc.Extensions.Count == 0);
             Assert.Empty(Project.HardwareConfiguration.Plc.Extensions);
-            GC.KeepAlive(tree);
+            hardware.Dispose();
+            tree.Dispose();
         }
 
         [Fact]
