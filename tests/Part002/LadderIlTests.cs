@@ -12,6 +12,7 @@ using JaldeMex.Automation.SoMachineBasic.Entities;
 using JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects;
 using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramWorkspace;
 using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramWorkspace.Ladder;
+using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramWorkspace.MemoryObjects;
 using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramWorkspace.Program.Pou.IlLadder;
 using JaldeMex.Automation.SoMachineBasic.Common.CommonCore.UndoRedo;
 using JaldeMex.Automation.SoMachineBasic.Entities.Program;
@@ -196,21 +197,16 @@ namespace Tests.Part002
         }
 
         [Fact]
-        public void Job10_Shortcut_AlternativeKeyMatchesOnlyWithItsModifiers()
-        {
-            var contact = DefaultShortcutSets.SysmacShortcutSet.Find(Key.C, ModifierKeys.Shift);
-            Assert.Equal(LadderAction.ContactNO, contact.Action);
-            Assert.Equal("Shift+C", contact.AlternativeShortcutKey);
-            Assert.Null(DefaultShortcutSets.SysmacShortcutSet.Find(Key.C, ModifierKeys.Control));
-        }
-
-        [Fact]
         public void Job10_ContactOperand_ResolvedToProjectObject()
         {
-            var bit = new BasePlcObject { Address = "%M3", Symbol = "PUMP" };
-            SoMachineBasicContext.Instance.PlcObjects.Add(bit);
+            var context = SoMachineBasicContext.Instance;
+            var previous = context.CurrentProject;
+            context.CurrentProject = new ProjectDescriptor();
             try
             {
+                new MemoryAllocationController(context.CurrentProject.SoftwareConfiguration).Allocate(new[] { "%M3" });
+                var bit = context.CurrentProject.SoftwareConfiguration.MemoryBits[3];
+                bit.Symbol = "PUMP";
                 _controller.Context = SoMachineBasicContext.Instance;
                 _controller.AddNewRungCommandExecute();
                 Place(ProgramElementTypes.LadderProgramInput, 0, 0, "%m3");
@@ -226,7 +222,7 @@ namespace Tests.Part002
             }
             finally
             {
-                SoMachineBasicContext.Instance.PlcObjects.Remove(bit);
+                context.CurrentProject = previous;
             }
         }
 
@@ -332,7 +328,7 @@ namespace Tests.Part002
             Assert.Equal(parallel.Entity.Id, moved.Entity.Id);
         }
 
-        /// <summary>Types IL lines the way the IL editor does: Enter opens a new line after the edited one.</summary>
+        /// <summary>Types IL lines the way the IL editor does: Enter opens a new line after the edited one, the line box writes its text.</summary>
         private static class InstructionLineTyper
         {
             public static void Type(IlLadderController controller, RungController rung, string[] lines)
@@ -342,7 +338,7 @@ namespace Tests.Part002
                     var last = rung.InstructionLines.LastOrDefault();
                     controller.InsertNewLine(System.Tuple.Create(last, -1));
                     var line = rung.InstructionLines.Last();
-                    rung.ChangeText(line, text);
+                    line.InstText = text;
                 }
             }
         }

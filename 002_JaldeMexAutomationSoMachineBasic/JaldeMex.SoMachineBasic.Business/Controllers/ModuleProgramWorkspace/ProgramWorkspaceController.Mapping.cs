@@ -21,7 +21,6 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramW
     {
         private ObservableCollection<IDataConfigurationViewModel> _allDataObjectsVm = new ObservableCollection<IDataConfigurationViewModel>();
         private IDataConfigurationViewModel _selectedDataObjectVm;
-        private MemoryAllocationController _memoryAllocation;
         private IIndexedFunctionBlockService _indexedFunctionBlockService;
         private IDataConfigurationViewModel _copiedConfiguration;
         private string _searchText;
@@ -91,9 +90,29 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramW
             get { return !ApplicationContext.IsLocked && !ApplicationContext.OperationInProgress; }
         }
 
+        /// <summary>
+        /// The memory allocation of the program of the project open now.
+        /// </summary>
         public MemoryAllocationController MemoryAllocation
         {
-            get { return _memoryAllocation ?? (_memoryAllocation = new MemoryAllocationController(CurrentProject.SoftwareConfiguration)); }
+            get { return new MemoryAllocationController(CurrentProject.SoftwareConfiguration); }
+        }
+
+        /// <summary>
+        /// Reserves the objects that the rungs of the program's IL/ladder units use; the lines of
+        /// the watch lists look their objects up again.
+        /// </summary>
+        public void AllocateMemory()
+        {
+            MemoryAllocation.Allocate(CurrentProject.SoftwareConfiguration.Pous.OfType<Entities.Program.Pou.IlLadder.IlLadderPou>()
+                .SelectMany(p => p.RungEntities).SelectMany(GetRungOperands).ToList());
+            if (_watchListController != null)
+            {
+                foreach (var line in _watchListController.WatchLists.SelectMany(l => l.WatchListItemsViewModel))
+                {
+                    line.ResolveBaseObject();
+                }
+            }
         }
 
         public IIndexedFunctionBlockService IndexedFunctionBlockService
@@ -156,8 +175,17 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramW
                 case ProgramTreeItemType.Bit:
                     rows = software.MemoryBits.Select(o => Row(new PlcObjectViewModel(o)));
                     break;
+                case ProgramTreeItemType.MemoryWord:
+                    IEnumerable<BasePlcObject> words = SelectedMemoryType == MemoryTypeEnum.ConstantDoubleWords ? software.MemoryDoubleWords
+                        : SelectedMemoryType == MemoryTypeEnum.ConstantMemoryFloats ? (IEnumerable<BasePlcObject>)software.MemoryFloats
+                        : software.MemoryWords;
+                    rows = words.Select(o => Row(new PlcObjectViewModel(o)));
+                    break;
                 case ProgramTreeItemType.GrafcetStepsSection:
                     rows = software.GrafcetSteps.Select(o => Row(new PlcObjectViewModel(o)));
+                    break;
+                case ProgramTreeItemType.SystemWord:
+                    rows = software.SystemWords.Select(o => Row(new PlcObjectViewModel(o)));
                     break;
                 case ProgramTreeItemType.SystemBit:
                     rows = software.SystemBits.Select(o => Row(new PlcObjectViewModel(o)));
@@ -212,10 +240,10 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramW
                     rows = software.Registers.OfType<Register>().Select(o => Row(new RegisterViewModel(o)));
                     break;
                 case ProgramTreeItemType.ShiftRegister:
-                    rows = Context.PlcObjects.OfType<ShiftBitRegister>().Select(o => Row(new PlcObjectViewModel(o)));
+                    rows = software.ShiftBitRegisters.Select(o => Row(new PlcObjectViewModel(o)));
                     break;
                 case ProgramTreeItemType.StepCounter:
-                    rows = Context.PlcObjects.OfType<StepCounter>().Select(o => Row(new PlcObjectViewModel(o)));
+                    rows = software.StepCounters.Select(o => Row(new PlcObjectViewModel(o)));
                     break;
                 case ProgramTreeItemType.InputWordM:
                 case ProgramTreeItemType.InputRegisterSection:
@@ -417,21 +445,8 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramW
 
         private IDataConfigurationViewModel Row<T>(DataConfigurationViewModelBase<T> row) where T : BasePlcObject
         {
-            row.SymbolScope = SymbolledObjects();
+            row.SymbolScope = Context.PlcObjects;
             return row;
-        }
-
-        /// <summary>
-        /// Every object that can hold a symbol, read again at each check.
-        /// </summary>
-        public IEnumerable<BasePlcObject> SymbolledObjects()
-        {
-            var software = CurrentProject.SoftwareConfiguration;
-            return Context.PlcObjects
-                .Concat(software.MemoryBits).Concat(software.GrafcetSteps).Concat(software.SystemBits).Concat(software.Timers).Concat(software.Counters)
-                .Concat(software.Drums).Concat(software.Pids).Concat(software.ScheduleBlocks).Concat(software.NetworkWords).Concat(software.FunctionBlocks.OfType<BasePlcObject>())
-                .Concat(Devices(CurrentProject.HardwareConfiguration.Plc.Cpu).SelectMany(d =>
-                    d.DigitalInputs.Cast<BasePlcObject>().Concat(d.DigitalOutputs).Concat(d.AnalogInputs).Concat(d.AnalogOutputs)));
         }
 
         /// <summary>

@@ -73,7 +73,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramW
             }
             try
             {
-                Connection.WriteOnlineChanges(CurrentProject.Name ?? string.Empty);
+                Connection.WriteOnlineChanges(CurrentProject);
                 _ladderInController = LadderSignature;
                 _undoCountAtSend = TransactionManager.UndoCount;
                 foreach (var rung in IlLadderControllers.SelectMany(c => c.Rungs))
@@ -93,7 +93,11 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramW
         /// <summary>Undoes the changes made since the controller got the ladder.</summary>
         public void UndoLadderChangesExecute()
         {
-            while (UndoLadderChangesCanExecute())
+            if (!UndoLadderChangesCanExecute())
+            {
+                return;
+            }
+            while (TransactionManager.UndoCount > _undoCountAtSend)
             {
                 TransactionManager.Undo();
             }
