@@ -85,6 +85,7 @@ namespace JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.ModuleEditor
             PresenterHelper.Suscribe<HardwareTreeViewCommandEvent, HardwareTreeViewCommandEventArgs>(HardwareTreeViewCommandHandler, ThreadOption.UIThread);
             _hardwareConfigurationPresenter = new HardwareConfigurationPresenter();
             // Init presenter
+            CurrentConfigurationType = ConfigurationViewType.DeviceStartupView;
             PresenterConfiguration = new DevicePresenter(null, null, ConfigurationViewType.DeviceStartupView);
         }
 
