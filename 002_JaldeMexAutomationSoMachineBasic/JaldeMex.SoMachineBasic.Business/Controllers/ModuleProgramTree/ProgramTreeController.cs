@@ -154,7 +154,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramT
 
         public bool AddNewUserFunctionCommandCanExecute()
         {
-            return CanEdit;
+            return CanEdit && Common.CommonCore.ManagementLevel.Supports.SupportsUdfPous(CurrentProject.ManagementLevel);
         }
 
         public void AddNewUserFunctionCommandExecute()
@@ -164,7 +164,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramT
 
         public bool AddNewUserFunctionBlockCommandCanExecute()
         {
-            return CanEdit;
+            return CanEdit && Common.CommonCore.ManagementLevel.Supports.SupportsUdfbPous(CurrentProject.ManagementLevel);
         }
 
         public void AddNewUserFunctionBlockCommandExecute()
