@@ -14,8 +14,8 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramW
     /// coil, jump, return or operation block takes the boolean expression that reaches it; a
     /// comparison block is a term of that expression, written [..] in IL, and a cell drawn with
     /// the pen (a Contact with no operand) is a wire. IL is read with its accumulator:
-    /// LD/AND/OR with the N, R, F modifiers, AND( / OR( ... ), ST, STN, S, R, JMP, JMPC, RET,
-    /// RETC and [operation].
+    /// LD/AND/OR with the N, R, F modifiers, AND( / OR( ... ), ST, STN, S, R, JMP, JMPC, JMPCN,
+    /// RET, RETC and [operation].
     /// Returns null when the rung holds something that has no IL/Ladder counterpart here.
     /// </summary>
     public static class LadderIlConverter
@@ -228,7 +228,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramW
                 var operand = instruction == "[" ? Unbracket(line) : parts.Length > 1 ? parts[1].Trim() : null;
                 if (string.IsNullOrEmpty(operand) && instruction != "RET" && instruction != "RETC") return null;
 
-                if (new[] { "ST", "STN", "S", "R", "JMP", "JMPC", "RET", "RETC", "[" }.Contains(instruction))
+                if (new[] { "ST", "STN", "S", "R", "JMP", "JMPC", "JMPCN", "RET", "RETC", "[" }.Contains(instruction))
                 {
                     // An operation, a jump or a return may stand alone: it is run unconditionally.
                     if (accumulator == null && (instruction == "[" || instruction == "JMP" || instruction == "RET")) accumulator = Expr.True;

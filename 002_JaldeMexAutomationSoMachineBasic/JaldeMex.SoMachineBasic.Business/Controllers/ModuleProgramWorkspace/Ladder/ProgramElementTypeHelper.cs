@@ -60,7 +60,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramW
 
         /// <summary>
         /// IL instruction that ends a rung with this element: a coil's store operator, "JMP",
-        /// "JMPC", "RET", "RETC", or "[" for an operation block; null for any other element.
+        /// "JMPC", "JMPCN", "RET", "RETC", or "[" for an operation block; null for any other element.
         /// </summary>
         public static string GetOutputOperator(ProgramElementTypes type)
         {
@@ -70,8 +70,9 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramW
                 case ProgramElementTypes.Jump:
                     return "JMP";
                 case ProgramElementTypes.LadderProgramJumpCondition:
-                case ProgramElementTypes.JumpCn:
                     return "JMPC";
+                case ProgramElementTypes.JumpCn:
+                    return "JMPCN";
                 case ProgramElementTypes.LadderProgramReturn:
                 case ProgramElementTypes.Return:
                     return "RET";
@@ -108,6 +109,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramW
             {
                 case "JMP": return ProgramElementTypes.LadderProgramJump;
                 case "JMPC": return ProgramElementTypes.LadderProgramJumpCondition;
+                case "JMPCN": return ProgramElementTypes.JumpCn;
                 case "RET": return ProgramElementTypes.LadderProgramReturn;
                 case "RETC": return ProgramElementTypes.LadderProgramReturnCondition;
                 case "[": return ProgramElementTypes.LadderProgramOperationBlock;
