@@ -164,6 +164,22 @@ namespace Tests.Part002
         }
 
         [Fact]
+        public void Job11_TimerRungConvertsToItsIlBlockAndBack()
+        {
+            var rung = FirstRung();
+            Place(rung, ProgramElementTypes.ContactNo, 0, "%I0.0");
+            Place(rung, ProgramElementTypes.TimerFunctionBlock, 1, "%TM0");
+            Place(rung, ProgramElementTypes.Coil, 3, "%Q0.0");
+
+            rung.SelectedLanguage = RungController.Languages[1];
+            Assert.Equal(new[] { "BLK %TM0", "LD %I0.0", "IN", "OUT_BLK", "LD Q", "ST %Q0.0", "END_BLK" }, rung.InstructionLines.Select(l => l.InstText));
+
+            rung.SelectedLanguage = RungController.Languages[0];
+            Assert.Equal(1, rung.LadderElements.Single(e => e.ElementType == ProgramElementTypes.TimerFunctionBlock).Column);
+            Assert.Equal("%Q0.0", rung.LadderElements.Single(e => e.ElementType == ProgramElementTypes.Coil).Descriptor);
+        }
+
+        [Fact]
         public void Job12_ChartThatGainsATransitionIsRecordedEvenWhenAListenerThrows()
         {
             var chart = (GrafcetController)_workspace.GetPouController(_workspace.AddNewMastPou(LanguageType.Grafcet, -1));
