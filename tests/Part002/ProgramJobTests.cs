@@ -163,19 +163,21 @@ namespace Tests.Part002
             Assert.Equal("%MW2 := %MW0 + 1", rung.LadderElements.Single(e => e.ElementType == ProgramElementTypes.LadderProgramOperationBlock).Descriptor);
         }
 
-        [Fact]
-        public void Job11_TimerRungConvertsToItsIlBlockAndBack()
+        [Theory]
+        [InlineData(ProgramElementTypes.TimerFunctionBlock, "%TM0", "IN", "Q")]
+        [InlineData(ProgramElementTypes.CounterFunctionBlock, "%C0", "CU", "D")]
+        public void Job11_TimerAndCounterRungsConvertToTheirIlBlockAndBack(ProgramElementTypes type, string block, string input, string output)
         {
             var rung = FirstRung();
             Place(rung, ProgramElementTypes.ContactNo, 0, "%I0.0");
-            Place(rung, ProgramElementTypes.TimerFunctionBlock, 1, "%TM0");
+            Place(rung, type, 1, block);
             Place(rung, ProgramElementTypes.Coil, 3, "%Q0.0");
 
             rung.SelectedLanguage = RungController.Languages[1];
-            Assert.Equal(new[] { "BLK %TM0", "LD %I0.0", "IN", "OUT_BLK", "LD Q", "ST %Q0.0", "END_BLK" }, rung.InstructionLines.Select(l => l.InstText));
+            Assert.Equal(new[] { "BLK " + block, "LD %I0.0", input, "OUT_BLK", "LD " + output, "ST %Q0.0", "END_BLK" }, rung.InstructionLines.Select(l => l.InstText));
 
             rung.SelectedLanguage = RungController.Languages[0];
-            Assert.Equal(1, rung.LadderElements.Single(e => e.ElementType == ProgramElementTypes.TimerFunctionBlock).Column);
+            Assert.Equal(1, rung.LadderElements.Single(e => e.ElementType == type).Column);
             Assert.Equal("%Q0.0", rung.LadderElements.Single(e => e.ElementType == ProgramElementTypes.Coil).Descriptor);
         }
 

@@ -15,7 +15,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramW
     /// comparison block is a term of that expression, written [..] in IL, and a cell drawn with
     /// the pen (a Contact with no operand) is a wire. IL is read with its accumulator:
     /// LD/AND/OR with the N, R, F modifiers, AND( / OR( ... ), ST, STN, S, R, JMP, JMPC, JMPCN,
-    /// RET, RETC, [operation], and a timer block (BLK %TMi ... IN, OUT_BLK ... END_BLK).
+    /// RET, RETC, [operation], and timer and up counter blocks (BLK %TMi ... IN, OUT_BLK ... END_BLK).
     /// Returns null when the rung holds something that has no IL/Ladder counterpart here.
     /// </summary>
     public static class LadderIlConverter
@@ -85,14 +85,14 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramW
             {
                 var output = IsWire(cell) ? null : ProgramElementTypeHelper.GetOutputOperator(cell.ElementType);
                 bool known = IsWire(cell) || ProgramElementTypeHelper.IsContact(cell.ElementType) || ProgramElementTypeHelper.IsConnector(cell.ElementType)
-                    || ProgramElementTypeHelper.IsComparison(cell.ElementType) || IsTimer(cell) || output != null;
+                    || ProgramElementTypeHelper.IsComparison(cell.ElementType) || IsBlock(cell) || output != null;
                 bool needsOperand = !IsWire(cell) && (ProgramElementTypeHelper.IsContact(cell.ElementType) || ProgramElementTypeHelper.IsComparison(cell.ElementType)
-                    || IsTimer(cell) || (output != null && !output.StartsWith("RET", StringComparison.Ordinal)));
+                    || IsBlock(cell) || (output != null && !output.StartsWith("RET", StringComparison.Ordinal)));
                 if (!known || (needsOperand && string.IsNullOrWhiteSpace(cell.Descriptor))) return null;
             }
             var coils = cells.Where(c => !IsWire(c) && ProgramElementTypeHelper.GetOutputOperator(c.ElementType) != null).ToList();
-            var timers = cells.Where(IsTimer).ToList();
-            if (coils.Count == 0 || timers.Count > 1) return null;
+            var blocks = cells.Where(IsBlock).ToList();
+            if (coils.Count == 0 || blocks.Count > 1) return null;
 
             // Points (row, column) joined by the Top connections of the cells.
             var parent = new Dictionary<Tuple<int, int>, Tuple<int, int>>();
@@ -125,8 +125,8 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramW
                                                 && find(Tuple.Create(e.Row, column)).Equals(group)).ToList();
                 result = incoming.Count == 0 ? null : Expr.Or(incoming.Select(e =>
                 {
-                    // The output of a timer block is its Q bit, read inside the block.
-                    if (IsTimer(e)) return Expr.Lit(string.Empty, TimerOutput);
+                    // The output of a block is its output bit, read inside the block.
+                    if (IsBlock(e)) return Expr.Lit(string.Empty, BlockPins[e.ElementType].Item2);
                     var before = exprAt(e.Row, e.Column);
                     if (before == null) return null;
                     var label = IsWire(e) ? Expr.True
@@ -141,15 +141,15 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramW
             };
 
             var lines = new List<string>();
-            if (timers.Count == 1)
+            if (blocks.Count == 1)
             {
-                // BLK %TMi, the expression of its IN input, IN, then the outputs inside OUT_BLK.
-                var timerInput = exprAt(timers[0].Row, timers[0].Column);
-                if (timerInput == null) return null;
-                lines.Add("BLK " + timers[0].Descriptor.Trim());
-                if (timerInput.Kind == Kind.True) lines.Add("LD " + TrueOperand);
-                else Emit(timerInput, "LD", lines);
-                lines.Add(TimerInput);
+                // BLK, the expression of the block's input, its input, then the outputs inside OUT_BLK.
+                var blockInput = exprAt(blocks[0].Row, blocks[0].Column);
+                if (blockInput == null) return null;
+                lines.Add("BLK " + blocks[0].Descriptor.Trim());
+                if (blockInput.Kind == Kind.True) lines.Add("LD " + TrueOperand);
+                else Emit(blockInput, "LD", lines);
+                lines.Add(BlockPins[blocks[0].ElementType].Item1);
                 lines.Add("OUT_BLK");
             }
             foreach (var output in coils.OrderBy(c => c.Row).ThenBy(c => c.Column)
@@ -161,18 +161,25 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramW
                 else Emit(input, "LD", lines);
                 lines.AddRange(output.Select(OutputLine));
             }
-            if (timers.Count == 1) lines.Add("END_BLK");
+            if (blocks.Count == 1) lines.Add("END_BLK");
             return lines;
         }
 
-        private const string TimerInput = "IN";
-
-        private const string TimerOutput = "Q";
-
-        /// <summary>A timer block (%TMi): its IN input starts it, its Q output is read inside OUT_BLK.</summary>
-        private static bool IsTimer(LadderEntity cell)
+        /// <summary>
+        /// The blocks written in IL as BLK ... END_BLK, with the input their rung feeds and the
+        /// output read inside OUT_BLK: a timer (%TMi) is started by IN and gives Q, an up counter
+        /// (%Ci) counts on CU and gives D when it reaches its preset.
+        /// </summary>
+        private static readonly Dictionary<ProgramElementTypes, Tuple<string, string>> BlockPins = new Dictionary<ProgramElementTypes, Tuple<string, string>>
         {
-            return cell.ElementType == ProgramElementTypes.TimerFunctionBlock;
+            { ProgramElementTypes.TimerFunctionBlock, Tuple.Create("IN", "Q") },
+            { ProgramElementTypes.CounterFunctionBlock, Tuple.Create("CU", "D") }
+        };
+
+        /// <summary>A timer or up counter block.</summary>
+        private static bool IsBlock(LadderEntity cell)
+        {
+            return BlockPins.ContainsKey(cell.ElementType);
         }
 
         /// <summary>A cell drawn with the pen: it only carries the power on.</summary>
@@ -237,25 +244,25 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramW
             Expr accumulator = null;
             List<Tuple<string, string>> stores = null;
             var stack = new Stack<Tuple<string, Expr>>();
-            string timer = null;
-            Expr timerInput = null;
+            string block = null;
+            Expr blockInput = null;
             foreach (var raw in il)
             {
                 var line = (raw ?? string.Empty).Replace("!", " ").Trim();
                 if (line.Length == 0) continue;
-                // A timer block: BLK %TMi, its IN expression, IN, OUT_BLK, outputs reading Q, END_BLK.
+                // A block: BLK %TMi, its input's expression, IN, OUT_BLK, outputs reading Q, END_BLK.
                 if (line.StartsWith("BLK ", StringComparison.OrdinalIgnoreCase))
                 {
-                    timer = line.Substring(4).Trim();
-                    if (timerInput != null || networks.Count > 0 || accumulator != null || FunctionBlockKind(timer) != ProgramElementTypes.TimerFunctionBlock) return null;
+                    block = line.Substring(4).Trim();
+                    if (blockInput != null || networks.Count > 0 || accumulator != null || !BlockPins.ContainsKey(FunctionBlockKind(block))) return null;
                     continue;
                 }
-                if (timer != null && (line == TimerInput || line == "OUT_BLK" || line == "END_BLK"))
+                if (block != null && (line == BlockPins[FunctionBlockKind(block)].Item1 || line == "OUT_BLK" || line == "END_BLK"))
                 {
-                    if (line == TimerInput)
+                    if (line == BlockPins[FunctionBlockKind(block)].Item1)
                     {
-                        if (accumulator == null || stack.Count > 0 || timerInput != null) return null;
-                        timerInput = accumulator;
+                        if (accumulator == null || stack.Count > 0 || blockInput != null) return null;
+                        blockInput = accumulator;
                         accumulator = null;
                     }
                     continue;
@@ -316,14 +323,14 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramW
                 }
             }
             if (stack.Count > 0 || (accumulator != null && stores == null)) return null;
-            if (timer != null && (timerInput == null || networks.Count != 1)) return null;
+            if (block != null && (blockInput == null || networks.Count != 1)) return null;
 
             var result = new List<LadderEntity>();
             int top = 0;
             foreach (var network in networks)
             {
                 var grid = new Dictionary<Tuple<int, int>, LadderEntity>();
-                var size = timer == null ? Place(network.Item1, top, 0, grid) : PlaceTimer(timer, timerInput, network.Item1, grid);
+                var size = block == null ? Place(network.Item1, top, 0, grid) : PlaceBlock(block, blockInput, network.Item1, grid);
                 if (size == null) return null;
                 int coilColumn = Math.Max(size.Item1 + 1, columnCount - network.Item2.Max(o => ProgramElementTypeHelper.GetWidth(ProgramElementTypeHelper.GetCoilType(o.Item1))));
                 Fill(grid, top, size.Item1, coilColumn);
@@ -343,17 +350,17 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramW
         }
 
         /// <summary>
-        /// Places a timer block after the expression of its input, and the outputs' expression,
-        /// which starts with Q, after the block; returns the width and height taken, or null when
-        /// the outputs do not start from Q.
+        /// Places a block after the expression of its input, and the outputs' expression, which
+        /// starts with the block's output, after the block; returns the width and height taken, or
+        /// null when the outputs do not start from the block's output.
         /// </summary>
-        private static Tuple<int, int> PlaceTimer(string timer, Expr input, Expr output, Dictionary<Tuple<int, int>, LadderEntity> grid)
+        private static Tuple<int, int> PlaceBlock(string block, Expr input, Expr output, Dictionary<Tuple<int, int>, LadderEntity> grid)
         {
+            var type = FunctionBlockKind(block);
             var terms = output.Kind == Kind.And ? output.Children : new List<Expr> { output };
-            if (terms[0].Kind != Kind.Lit || terms[0].Operand != TimerOutput || terms[0].Modifier.Length > 0) return null;
+            if (terms[0].Kind != Kind.Lit || terms[0].Operand != BlockPins[type].Item2 || terms[0].Modifier.Length > 0) return null;
             var before = Place(input, 0, 0, grid);
-            var type = ProgramElementTypes.TimerFunctionBlock;
-            grid[Tuple.Create(0, before.Item1)] = new LadderEntity { ElementType = type, Row = 0, Column = before.Item1, Descriptor = timer, Connections = Connections.Left | Connections.Right };
+            grid[Tuple.Create(0, before.Item1)] = new LadderEntity { ElementType = type, Row = 0, Column = before.Item1, Descriptor = block, Connections = Connections.Left | Connections.Right };
             int column = before.Item1 + ProgramElementTypeHelper.GetWidth(type);
             var after = Place(Expr.And(terms.Skip(1)), 0, column, grid);
             return Tuple.Create(column + after.Item1, Math.Max(Math.Max(before.Item2, after.Item2), ProgramElementTypeHelper.GetHeight(type)));
