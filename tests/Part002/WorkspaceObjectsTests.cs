@@ -2,6 +2,7 @@ using System.Linq;
 using JaldeMex.Automation.SoMachineBasic.Business;
 using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramWorkspace;
 using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramWorkspace.Debug;
+using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramWorkspace.MemoryObjects;
 using JaldeMex.Automation.SoMachineBasic.Business.Services.Program;
 using JaldeMex.Automation.SoMachineBasic.Entities;
 using JaldeMex.Automation.SoMachineBasic.Entities.Events;
@@ -58,9 +59,8 @@ namespace Tests.Part002
         [Fact]
         public void WatchListAddsInsertsAndRemovesLinesThatReadTheirPlcObjects()
         {
-            var word = new ConstantWord { Address = "%KW3", Value = "12" };
-            _context.PlcObjects.Add(word);
-            _context.PlcObjects.Add(new ConstantWord { Address = "%KW30" });
+            new MemoryAllocationController(_context.CurrentProject.SoftwareConfiguration).Allocate(new[] { "%KW3", "%KW30" });
+            var word = _context.CurrentProject.SoftwareConfiguration.ConstantWords[3];
             var list = new WatchListEntity { Name = "Pumps" };
             _context.CurrentProject.SoftwareConfiguration.WatchLists.Add(list);
             var workspace = new ProgramWorkspaceController(_context, new JaldeMex.Automation.SoMachineBasic.Common.CommonCore.UndoRedo.TransactionManager());
@@ -81,8 +81,9 @@ namespace Tests.Part002
             Assert.False(controller.AddNewObjectToWatchListCommandCanExecute("pump"));
 
             var changes = 0;
-            line.PropertyChanged += (s, e) => changes++;
+            line.PropertyChanged += (s, e) => changes += e.PropertyName == "Value" ? 1 : 0;
             word.Value = "13";
+            Assert.Equal("13", line.Value);
             controller.RemoveObjectsFromWatchList(list.Items.ToList());
             word.Value = "14";
             Assert.Equal(1, changes);
@@ -109,7 +110,6 @@ namespace Tests.Part002
         [Fact]
         public void ConstantStringAssistantWritesTwoCharactersAWordFromTheStartIndex()
         {
-            _context.PlcObjects.Add(new ConstantWord { Address = "%KW5", Value = "7" });
             var workspace = new ProgramWorkspaceController(_context, new JaldeMex.Automation.SoMachineBasic.Common.CommonCore.UndoRedo.TransactionManager());
             var assistant = workspace.ConstantStringAssistantViewModel;
             assistant.SetStartIndex(4);
@@ -140,7 +140,7 @@ namespace Tests.Part002
 
             public ProjectDescriptor CurrentProject { get; } = new ProjectDescriptor();
 
-            public PlcObjects PlcObjects { get; } = new PlcObjects();
+            public PlcObjects PlcObjects { get { return new PlcObjects(this); } }
         }
     }
 }

@@ -30,5 +30,30 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Resources
         {
             get { return ResourceManager.GetString("OutputAlreadyUsedBy", Culture); }
         }
+
+        public static string CommissioningTitleConnection
+        {
+            get { return ResourceManager.GetString("CommissioningTitleConnection", Culture); }
+        }
+
+        public static string DisconnectionPopupMessage
+        {
+            get { return ResourceManager.GetString("DisconnectionPopupMessage", Culture); }
+        }
+
+        public static string lblWrongPassword
+        {
+            get { return ResourceManager.GetString("lblWrongPassword", Culture); }
+        }
+
+        public static string buttonMemoryManagementContent
+        {
+            get { return ResourceManager.GetString("buttonMemoryManagementContent", Culture); }
+        }
+
+        public static string FirmwareLabel
+        {
+            get { return ResourceManager.GetString("FirmwareLabel", Culture); }
+        }
     }
 }

@@ -73,7 +73,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramW
             }
             try
             {
-                Connection.WriteOnlineChanges(CurrentProject.Name ?? string.Empty);
+                Connection.WriteOnlineChanges(CurrentProject);
                 _ladderInController = LadderSignature;
                 _undoCountAtSend = TransactionManager.UndoCount;
                 foreach (var rung in IlLadderControllers.SelectMany(c => c.Rungs))

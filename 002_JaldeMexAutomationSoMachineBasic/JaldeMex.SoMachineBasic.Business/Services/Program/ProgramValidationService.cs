@@ -8,8 +8,9 @@ using JaldeMex.Automation.SoMachineBasic.Entities.Program.Pou.IlLadder;
 namespace JaldeMex.Automation.SoMachineBasic.Business.Services.Program
 {
     /// <summary>
-    /// Checks the ladder elements of the program and keeps their messages in the message service;
-    /// does nothing while validation is disabled (preview changes of the editors).
+    /// Checks the ladder elements of the program and keeps their messages in the message service,
+    /// once the objects the program uses are reserved; does nothing while validation is disabled
+    /// (preview changes of the editors).
     /// </summary>
     public class ProgramValidationService : IProgramValidationService, IValidationService
     {
@@ -28,6 +29,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Services.Program
         {
             if (!DisableValidation)
             {
+                _workspace.AllocateMemory();
                 _messages.UpdateLadderMessage(rung, element);
             }
         }
@@ -50,20 +52,31 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Services.Program
             {
                 return;
             }
+            _workspace.AllocateMemory();
             var rungs = _workspace.IlLadderControllers.SelectMany(c => c.Rungs).ToList();
-            // Messages about elements no longer in any rung go.
-            var elements = new HashSet<LadderEntity>(rungs.SelectMany(r => r.LadderElements).Select(e => e.Entity));
-            foreach (var stale in _messages.Messages.Where(m => m.Element != null && !elements.Contains(m.Element)).ToList())
+            // The message list is sorted once, after the whole run.
+            _messages.SetMessagesOrdering(this, false);
+            try
             {
-                _messages.Messages.Remove(stale);
-            }
-            foreach (var rung in rungs)
-            {
-                foreach (var element in rung.LadderElements.ToList())
+                // Messages about elements no longer in any rung go.
+                var elements = new HashSet<LadderEntity>(rungs.SelectMany(r => r.LadderElements).Select(e => e.Entity));
+                foreach (var stale in _messages.Messages.Where(m => m.Element != null && !elements.Contains(m.Element)).ToList())
                 {
-                    _messages.UpdateLadderMessage(rung, element);
+                    _messages.Messages.Remove(stale);
+                }
+                foreach (var rung in rungs)
+                {
+                    foreach (var element in rung.LadderElements.ToList())
+                    {
+                        _messages.UpdateLadderMessage(rung, element);
+                    }
                 }
             }
+            finally
+            {
+                _messages.SetMessagesOrdering(this, true);
+            }
+            _messages.ReorderMessages();
         }
     }
 }
