@@ -23,6 +23,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Services
             Diagnostics = new List<string>();
             Values = new Dictionary<string, string>(StringComparer.OrdinalIgnoreCase);
             ForcedBits = new Dictionary<string, ForceIoEnum>(StringComparer.OrdinalIgnoreCase);
+            OnlineConfiguredObjects = new List<string>();
         }
 
         public string Name { get; private set; }
@@ -76,6 +77,6 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Services
         public List<string> Diagnostics { get; private set; }
 
         /// <summary>The addresses of the objects whose configuration was changed online.</summary>
-        public List<string> OnlineConfiguredObjects { get; } = new List<string>();
+        public List<string> OnlineConfiguredObjects { get; private set; }
     }
 }

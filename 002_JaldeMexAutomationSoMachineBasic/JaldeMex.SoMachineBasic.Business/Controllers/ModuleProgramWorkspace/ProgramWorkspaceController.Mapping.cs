@@ -26,6 +26,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramW
         private IDataConfigurationViewModel _copiedConfiguration;
         private string _searchText;
         private string _symbolText;
+        private readonly ObservableCollection<IDataConfigurationViewModel> _selectedDataObjects = new ObservableCollection<IDataConfigurationViewModel>();
 
         public ObservableCollection<IDataConfigurationViewModel> AllDataObjectsVm
         {
@@ -105,7 +106,10 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramW
         /// <summary>
         /// The rows selected in the grid shown.
         /// </summary>
-        public ObservableCollection<IDataConfigurationViewModel> SelectedDataObjects { get; } = new ObservableCollection<IDataConfigurationViewModel>();
+        public ObservableCollection<IDataConfigurationViewModel> SelectedDataObjects
+        {
+            get { return _selectedDataObjects; }
+        }
 
         /// <summary>
         /// The address or symbol of the grid cell a command applies to (copy, search).

@@ -28,18 +28,32 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramW
         private PtoTypeEnum _selectedPulseGeneratorType;
         private ValueRepresentationTypeEnum _selectedIoRepresentation = ValueRepresentationTypeEnum.Decimal;
         private BasePlcObject _elementPropertiesObject;
+        private readonly bool[] _displayedViewInPopup = new bool[MaxDisplayedViews];
+        private readonly System.Collections.Generic.List<Tuple<WorkspaceViewType, string>> _displayedViews = new System.Collections.Generic.List<Tuple<WorkspaceViewType, string>>();
+        private readonly string[] _viewsTitle = new string[MaxDisplayedViews];
+        private readonly MemoryObjectRepresentation _memoryObjectRepresentation = new MemoryObjectRepresentation();
+        private int _lastViewClosed = -1;
 
         /// <summary>Which property views are shown in a popup rather than docked.</summary>
-        public bool[] DisplayedViewInPopup { get; } = new bool[MaxDisplayedViews];
+        public bool[] DisplayedViewInPopup
+        {
+            get { return _displayedViewInPopup; }
+        }
 
         /// <summary>The number of property views open.</summary>
         public int DisplayedViewCount { get; set; }
 
         /// <summary>The property views open, in order: the view and its help section.</summary>
-        public System.Collections.Generic.List<Tuple<WorkspaceViewType, string>> DisplayedViews { get; } = new System.Collections.Generic.List<Tuple<WorkspaceViewType, string>>();
+        public System.Collections.Generic.List<Tuple<WorkspaceViewType, string>> DisplayedViews
+        {
+            get { return _displayedViews; }
+        }
 
         /// <summary>The title of each open property view, by index.</summary>
-        public string[] ViewsTitle { get; } = new string[MaxDisplayedViews];
+        public string[] ViewsTitle
+        {
+            get { return _viewsTitle; }
+        }
 
         /// <summary>
         /// Opens a property view (cross references, element properties) after those open; a view
@@ -68,7 +82,11 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramW
         }
 
         /// <summary>Index of the property view closed last.</summary>
-        public int LastViewClosed { get; private set; } = -1;
+        public int LastViewClosed
+        {
+            get { return _lastViewClosed; }
+            private set { _lastViewClosed = value; }
+        }
 
         /// <summary>
         /// Selects the first data object whose address or symbol starts with the text.
@@ -117,7 +135,10 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramW
         }
 
         /// <summary>The memory type shown, which the word views follow.</summary>
-        public MemoryObjectRepresentation MemoryObjectRepresentation { get; } = new MemoryObjectRepresentation();
+        public MemoryObjectRepresentation MemoryObjectRepresentation
+        {
+            get { return _memoryObjectRepresentation; }
+        }
 
         public ValueRepresentationTypeEnum SelectedIoRepresentation
         {
