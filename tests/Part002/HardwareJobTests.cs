@@ -11,6 +11,7 @@ using JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.DeviceEntities;
 using JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.IOObjects.Enums;
 using JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.SerialLine;
 using JaldeMex.Automation.SoMachineBasic.Start;
+using JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.ModuleEditor.ViewModels;
 using JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.ModuleHardwareTree;
 using JaldeMex.Automation.SoMachineBasic.UI.Presenters.Common;
 using JaldeMex.Automation.SoMachineBasic.UI.Presenters.Events.HardwareTree;
@@ -21,19 +22,19 @@ using Xunit;
 namespace Tests.Part002
 {
     /// <summary>
-    /// Hardware jobs 1-8 from what their views hand on: the tree through its presenter, the
-    /// editor's panels through the controllers ModuleEditorPresenter builds them on, fed as the
-    /// first commit's views feed them.
+    /// Hardware jobs 1-8 from what their views hand on: the tree and the hardware view through
+    /// their presenters, the editor's panels through the controllers ModuleEditorPresenter builds
+    /// them on, fed as the first commit's views feed them.
     /// </summary>
     public class HardwareJobTests : IDisposable
     {
-        private readonly HardwareConfigurationController _hardware;
+        private readonly HardwareConfigurationPresenter _hardware;
 
         public HardwareJobTests()
         {
             StartServices.Register(() => new ProgramWorkspaceController());
             StartProject.CreateNew("JM-C40TE2");
-            _hardware = new HardwareConfigurationController();
+            _hardware = new HardwareConfigurationPresenter();
         }
 
         /// <summary>The start's project again for the tests that follow.</summary>
@@ -96,9 +97,14 @@ namespace Tests.Part002
             Assert.Equal(ModuleHardwareTreeItemType.Power, published.Type);
             Assert.True(published.DoRefreshModuleEditor);
 
+            // While the name is typed, the hardware view is told so (its Delete key waits).
+            var commands = new System.Collections.Generic.List<RequestedCommand>();
+            Action<HardwareTreeViewCommandEventArgs> commandListener = args => commands.Add(args.RequestedCommand);
+            PresenterHelper.Suscribe<HardwareTreeViewCommandEvent, HardwareTreeViewCommandEventArgs>(commandListener, ThreadOption.PublisherThread);
             tree.RenameDeviceCommand.Execute(null);
             Assert.True(node.IsInEditMode);
             tree.EndRename("Tank level");
+            Assert.Equal(new[] { RequestedCommand.RenameDevice, RequestedCommand.Cancel }, commands.ToArray());
             Assert.Equal("Tank level", module.Name);
 
             // The tree is built again on a configuration change: the selection follows the module.
@@ -107,6 +113,7 @@ namespace Tests.Part002
             Assert.Equal("Tank level", tree.HardwareTreeViewModel.SelectedItem.Name);
             tree.Dispose();
             GC.KeepAlive(listener);
+            GC.KeepAlive(commandListener);
         }
 
         [Fact]

@@ -30,13 +30,24 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.Program
             EventTasks = new ObservableCollection<TaskEntity>();
             GrafcetSteps = new ObservableCollection<GrafcetStep>(Enumerable.Range(0, DefaultGrafcetStepCount).Select(i => new GrafcetStep(i)));
             SystemBits = new ObservableCollection<SystemBit>(Enumerable.Range(0, SystemBitCount).Select(i => new SystemBit(i)));
+            SystemWords = new ObservableCollection<SystemWord>(Enumerable.Range(0, SystemWordCount).Select(i => new SystemWord(i)));
             CpuBehavior = new CpuBehaviorConfiguration();
             FunctionBlocks = new FunctionBlockCollection();
             NetworkWords = new ObservableCollection<NetworkWord>();
             MemoryBits = new ObservableCollection<MemoryBit>();
+            MemoryWords = new ObservableCollection<MemoryWord>();
+            MemoryDoubleWords = new ObservableCollection<MemoryDoubleWord>();
+            MemoryFloats = new ObservableCollection<MemoryFloat>();
+            MemoryWordsMemoryAllocation = new MemoryAllocationEntity();
+            CustomSymbols = new ObservableCollection<CustomSymbol>();
             Timers = new ObservableCollection<TimerTM>();
             Counters = new ObservableCollection<Counter>();
             MessageBlocks = new ObservableCollection<MessageBlock>();
+            MessageBlocksMemoryAllocation = new MemoryAllocationEntity();
+            ShiftBitRegisters = new ObservableCollection<ShiftBitRegister>();
+            ShiftBitRegistersMemoryAllocation = new MemoryAllocationEntity();
+            StepCounters = new ObservableCollection<StepCounter>();
+            StepCountersMemoryAllocation = new MemoryAllocationEntity();
             MemoryBitsMemoryAllocation = new MemoryAllocationEntity();
             TimersMemoryAllocation = new MemoryAllocationEntity();
             CountersMemoryAllocation = new MemoryAllocationEntity();
@@ -112,6 +123,11 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.Program
 
         public const int SystemBitCount = 128;
 
+        /// <summary>The system words %SW0 to %SW255 of the controller.</summary>
+        public ObservableCollection<SystemWord> SystemWords { get; private set; }
+
+        public const int SystemWordCount = 256;
+
         public CpuBehaviorConfiguration CpuBehavior { get; private set; }
 
         /// <summary>
@@ -121,6 +137,23 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.Program
         public ObservableCollection<MemoryBit> MemoryBits { get; private set; }
 
         public ObservableCollection<TimerTM> Timers { get; private set; }
+
+        /// <summary>
+        /// The memory words %MWi, double words %MDi and floats %MFi reserved by the program, in
+        /// index order; the three kinds share one allocation.
+        /// </summary>
+        public ObservableCollection<MemoryWord> MemoryWords { get; private set; }
+
+        public ObservableCollection<MemoryDoubleWord> MemoryDoubleWords { get; private set; }
+
+        public ObservableCollection<MemoryFloat> MemoryFloats { get; private set; }
+
+        public MemoryAllocationEntity MemoryWordsMemoryAllocation { get; private set; }
+
+        /// <summary>
+        /// The symbols declared for expressions that have no object of their own.
+        /// </summary>
+        public ObservableCollection<CustomSymbol> CustomSymbols { get; private set; }
 
         public FunctionBlockCollection FunctionBlocks { get; private set; }
 
@@ -132,6 +165,17 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.Program
         public ObservableCollection<Counter> Counters { get; private set; }
 
         public ObservableCollection<MessageBlock> MessageBlocks { get; private set; }
+
+        public MemoryAllocationEntity MessageBlocksMemoryAllocation { get; private set; }
+
+        /// <summary>The shift bit registers %SBRi and step counters %SCi reserved by the program.</summary>
+        public ObservableCollection<ShiftBitRegister> ShiftBitRegisters { get; private set; }
+
+        public MemoryAllocationEntity ShiftBitRegistersMemoryAllocation { get; private set; }
+
+        public ObservableCollection<StepCounter> StepCounters { get; private set; }
+
+        public MemoryAllocationEntity StepCountersMemoryAllocation { get; private set; }
 
         public MemoryAllocationEntity MemoryBitsMemoryAllocation { get; private set; }
 
@@ -169,6 +213,64 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.Program
         public MemoryAllocationEntity ConstantWordsMemoryAllocation { get; private set; }
 
         public ObservableCollection<MotionTaskTable> MotionTaskTables { get; private set; }
+
+        /// <summary>
+        /// The constants of the three kinds: %KW, then %KD, then %KF.
+        /// </summary>
+        public IEnumerable<ConstantWord> AllConstants
+        {
+            get { return ConstantWords.Concat(ConstantDoubleWords).Concat(ConstantMemoryFloats); }
+        }
+
+        /// <summary>
+        /// The list that holds the constants of that address's kind (%KW, %KD or %KF), or null.
+        /// </summary>
+        public ObservableCollection<ConstantWord> GetConstantList(string address)
+        {
+            var prefix = address == null || address.Length < 3 ? string.Empty : address.Substring(0, 3).ToUpperInvariant();
+            return prefix == "%KW" ? ConstantWords : prefix == "%KD" ? ConstantDoubleWords : prefix == "%KF" ? ConstantMemoryFloats : null;
+        }
+
+        /// <summary>
+        /// The memory bit, word, double word, float or constant of that address (%Mi, %MWi, %MDi,
+        /// %MFi, %KWi, %KDi or %KFi); when the program lacks it, the list of its kind grows up to
+        /// it (not allocated). Null for another address.
+        /// </summary>
+        public BasePlcObject GetOrAddMemoryObject(string address)
+        {
+            var match = MemoryAddress.Match(address ?? string.Empty);
+            if (!match.Success)
+            {
+                return null;
+            }
+            var index = int.Parse(match.Groups[2].Value, System.Globalization.CultureInfo.InvariantCulture);
+            switch (match.Groups[1].Value.ToUpperInvariant())
+            {
+                case "M":
+                    return GetOrAdd(MemoryBits, index, i => new MemoryBit(i));
+                case "MW":
+                    return GetOrAdd(MemoryWords, index, i => new MemoryWord(i));
+                case "MD":
+                    return GetOrAdd(MemoryDoubleWords, index, i => new MemoryDoubleWord(i));
+                case "MF":
+                    return GetOrAdd(MemoryFloats, index, i => new MemoryFloat(i));
+                default:
+                    var prefix = "%" + match.Groups[1].Value.ToUpperInvariant();
+                    return GetOrAdd(GetConstantList(prefix), index, i => new ConstantWord(prefix, i));
+            }
+        }
+
+        private static readonly System.Text.RegularExpressions.Regex MemoryAddress =
+            new System.Text.RegularExpressions.Regex(@"^%(M|MW|MD|MF|KW|KD|KF)(\d{1,5})$", System.Text.RegularExpressions.RegexOptions.IgnoreCase);
+
+        private static T GetOrAdd<T>(ObservableCollection<T> list, int index, System.Func<int, T> create)
+        {
+            for (int i = list.Count; i <= index; i++)
+            {
+                list.Add(create(i));
+            }
+            return list[index];
+        }
 
         public bool IsProgramValid { get; set; }
 

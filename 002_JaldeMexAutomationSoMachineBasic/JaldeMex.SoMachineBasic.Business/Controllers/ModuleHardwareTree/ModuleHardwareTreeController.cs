@@ -43,7 +43,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleHardware
         }
 
         /// <summary>
-        /// Ends the renaming of the selected device: an empty name cancels it.
+        /// Ends the renaming of the selected device: an empty name leaves the name as it was.
         /// </summary>
         public void EndRename(string newName)
         {

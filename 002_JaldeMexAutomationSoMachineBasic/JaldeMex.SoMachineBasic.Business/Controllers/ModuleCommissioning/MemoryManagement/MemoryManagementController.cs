@@ -18,7 +18,10 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleCommissi
     /// </summary>
     public class MemoryManagementController : BaseController<IMemoryManagementView>
     {
-        public const string MessageTitle = "Memory management";
+        public static string MessageTitle
+        {
+            get { return Resources.LocalizationResources.buttonMemoryManagementContent; }
+        }
         private const string MemoryFileName = "Memories.csv";
         private const string ImageFileName = "ControllerImage.img";
 
