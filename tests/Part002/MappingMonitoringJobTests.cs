@@ -188,6 +188,45 @@ namespace Tests.Part002
         }
 
         [Fact]
+        public void Job22_ATracedLineSamplesTheValueReadFromTheController()
+        {
+            var software = _context.CurrentProject.SoftwareConfiguration;
+            var pou = new IlLadderPou { Name = "Main" };
+            software.Pous.Add(pou);
+            var ladder = (IlLadderController)_workspace.GetPouController(pou);
+            ladder.AddNewRungCommandExecute();
+            ladder.SelectedRung.AddNewElement(new LadderCell { Row = 0, Column = 0, LadderProgramElement = new LadderProgramElement(ProgramElementTypes.LadderProgramInput), Connection = Connections.LeftConnected }, false).Descriptor = "%M3";
+            var list = new WatchListEntity { Name = "Pumps" };
+            software.WatchLists.Add(list);
+            var watchLists = _workspace.WatchListController;
+            _workspace.SelectWatchList(watchLists.GetWatchListViewModel(list.Id), false);
+            watchLists.AddNewObjectToWatchListCommandExecute("%M3", null);
+            _workspace.AllocateMemory();
+            var line = watchLists.SelectedWatchList.WatchListItemsViewModel.Single();
+            line.IsTraced = true;
+            Assert.True(line.IsTraced);
+
+            var plc = new SimulatedController("PLC1", "CPU24") { ApplicationName = "Pumps", State = PlcStates.Running };
+            plc.MemoryBits[3] = true;
+            ConnectionPollingService.Instance.SimulateController(plc);
+            try
+            {
+                Assert.True(ConnectionPollingService.Instance.Connect(ConnectionPollingService.Instance.ScanDevices()[0]));
+                var animationTable = new JaldeMex.Automation.SoMachineBasic.Business.Helpers.WatchListHelper(_context);
+                animationTable.DynamicallyAddAnimationTableObjects(watchLists, new[] { line.Expression });
+                animationTable.ReadAnimationTableObjects();
+            }
+            finally
+            {
+                ConnectionPollingService.Instance.ClearSimulatedControllers();
+            }
+
+            // The trace line samples the member its binding names on the line's object.
+            Assert.Equal("BaseObject.Value", line.ValueBindingName);
+            Assert.Equal("1", line.BaseObject.Value);
+        }
+
+        [Fact]
         public void Job23_AContactTurnedIntoAnotherKindOnTheSameOperandIsSentWhileTheControllerRuns()
         {
             var link = new ConnectionPollingService();
