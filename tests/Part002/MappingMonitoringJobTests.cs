@@ -214,7 +214,7 @@ namespace Tests.Part002
                 Assert.True(ConnectionPollingService.Instance.Connect(ConnectionPollingService.Instance.ScanDevices()[0]));
                 var animationTable = new JaldeMex.Automation.SoMachineBasic.Business.Helpers.WatchListHelper(_context);
                 animationTable.DynamicallyAddAnimationTableObjects(watchLists, new[] { line.Expression });
-                animationTable.ReadAnimationTableObjects();
+                animationTable.ReadAnimationTableObjects(_workspace);
             }
             finally
             {
@@ -227,9 +227,9 @@ namespace Tests.Part002
         }
 
         [Fact]
-        public void Job23_AContactTurnedIntoAnotherKindOnTheSameOperandIsSentWhileTheControllerRuns()
+        public void Job23_TheShownRungIsMonitoredAndAContactTurnedIntoAnotherKindIsSentWhileTheControllerRuns()
         {
-            var link = new ConnectionPollingService();
+            var link = ConnectionPollingService.Instance;
             _workspace.Connection = link;
             var pou = new IlLadderPou { Name = "Main" };
             _context.CurrentProject.SoftwareConfiguration.Pous.Add(pou);
@@ -239,17 +239,28 @@ namespace Tests.Part002
             var contact = rung.AddNewElement(new LadderCell { Row = 0, Column = 0, LadderProgramElement = new LadderProgramElement(ProgramElementTypes.LadderProgramInput), Connection = Connections.LeftConnected }, false);
             contact.Descriptor = "%I0.0";
             var plc = new SimulatedController("PLC1", "CPU24") { ApplicationName = "Pumps", State = PlcStates.Running };
+            plc.Values["%I0.0"] = "1";
             link.SimulateController(plc);
-            Assert.True(link.Connect(link.ScanDevices()[0]));
-            Assert.False(_workspace.HasLadderChanges);
+            try
+            {
+                Assert.True(link.Connect(link.ScanDevices()[0]));
+                Assert.False(_workspace.HasLadderChanges);
+                rung.UpdateMonitoredDescriptors(0, 1);
+                new JaldeMex.Automation.SoMachineBasic.Business.Helpers.WatchListHelper(_context).ReadAnimationTableObjects(_workspace);
+                Assert.Equal("1", _context.CurrentProject.HardwareConfiguration.Plc.Cpu.DigitalInputs[0].Value);
 
-            rung.RemoveElement(contact);
-            rung.AddNewElement(new LadderCell { Row = 0, Column = 0, LadderProgramElement = new LadderProgramElement(ProgramElementTypes.LadderProgramInputClosed), Connection = Connections.LeftConnected }, false).Descriptor = "%I0.0";
-            Assert.True(_workspace.SendLadderChangesCanExecute());
-            _workspace.SendLadderChangesExecute();
+                rung.RemoveElement(contact);
+                rung.AddNewElement(new LadderCell { Row = 0, Column = 0, LadderProgramElement = new LadderProgramElement(ProgramElementTypes.LadderProgramInputClosed), Connection = Connections.LeftConnected }, false).Descriptor = "%I0.0";
+                Assert.True(_workspace.SendLadderChangesCanExecute());
+                _workspace.SendLadderChangesExecute();
 
-            Assert.False(_workspace.HasLadderChanges);
-            Assert.Equal(PlcStates.Running, plc.State);
+                Assert.False(_workspace.HasLadderChanges);
+                Assert.Equal(PlcStates.Running, plc.State);
+            }
+            finally
+            {
+                link.ClearSimulatedControllers();
+            }
         }
 
         [Fact]

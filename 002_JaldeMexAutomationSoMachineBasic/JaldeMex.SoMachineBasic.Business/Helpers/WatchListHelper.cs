@@ -27,7 +27,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Helpers
         private WatchListHelper()
         {
             InvalidAddress = new HashSet<string>(StringComparer.OrdinalIgnoreCase);
-            _readTimer.Tick += (s, e) => ReadAnimationTableObjects();
+            _readTimer.Tick += (s, e) => ReadAnimationTableObjects(ServiceLocator.Current.GetInstance<IProgramWorkspaceController>());
         }
 
         public WatchListHelper(ISoMachineBasicContext context)
@@ -156,17 +156,19 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Helpers
         }
 
         /// <summary>
-        /// Reads from the controller the value of each object of the animation table into the
-        /// object's online value; nothing is read while no controller is connected.
+        /// Reads from the controller the value of each object of the animation table, and of each
+        /// operand the rungs of the workspace's IL/ladder units show, into the object's online
+        /// value; nothing is read while no controller is connected.
         /// </summary>
-        public void ReadAnimationTableObjects()
+        public void ReadAnimationTableObjects(IProgramWorkspaceController workspace)
         {
             var connection = Services.ConnectionPollingService.Instance;
             if (!connection.IsConnected)
             {
                 return;
             }
-            foreach (var expression in AnimationTableObjects.Where(e => !InvalidAddress.Contains(e)))
+            var rungOperands = workspace.IlLadderControllers.SelectMany(c => c.Rungs).SelectMany(r => r.MonitoredDescriptors);
+            foreach (var expression in AnimationTableObjects.Concat(rungOperands).Distinct(StringComparer.OrdinalIgnoreCase).Where(e => !InvalidAddress.Contains(e)).ToList())
             {
                 var plcObject = Context.PlcObjects.GetPlcObject(expression, false, true);
                 if (plcObject != null && string.Equals(plcObject.Address, expression, StringComparison.OrdinalIgnoreCase))
