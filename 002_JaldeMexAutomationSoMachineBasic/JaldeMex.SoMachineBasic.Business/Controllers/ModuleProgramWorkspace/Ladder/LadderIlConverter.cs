@@ -14,8 +14,8 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramW
     /// coil, jump, return or operation block takes the boolean expression that reaches it; a
     /// comparison block is a term of that expression, written [..] in IL, and a cell drawn with
     /// the pen (a Contact with no operand) is a wire. IL is read with its accumulator:
-    /// LD/AND/OR with the N, R, F modifiers, AND( / OR( ... ), ST, STN, S, R, JMP, JMPC, RET,
-    /// RETC and [operation].
+    /// LD/AND/OR with the N, R, F modifiers, AND( / OR( ... ), ST, STN, S, R, JMP, JMPC, JMPCN,
+    /// RET, RETC, [operation], and timer and up counter blocks (BLK %TMi ... IN, OUT_BLK ... END_BLK).
     /// Returns null when the rung holds something that has no IL/Ladder counterpart here.
     /// </summary>
     public static class LadderIlConverter
@@ -85,13 +85,14 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramW
             {
                 var output = IsWire(cell) ? null : ProgramElementTypeHelper.GetOutputOperator(cell.ElementType);
                 bool known = IsWire(cell) || ProgramElementTypeHelper.IsContact(cell.ElementType) || ProgramElementTypeHelper.IsConnector(cell.ElementType)
-                    || ProgramElementTypeHelper.IsComparison(cell.ElementType) || output != null;
+                    || ProgramElementTypeHelper.IsComparison(cell.ElementType) || IsBlock(cell) || output != null;
                 bool needsOperand = !IsWire(cell) && (ProgramElementTypeHelper.IsContact(cell.ElementType) || ProgramElementTypeHelper.IsComparison(cell.ElementType)
-                    || (output != null && !output.StartsWith("RET", StringComparison.Ordinal)));
+                    || IsBlock(cell) || (output != null && !output.StartsWith("RET", StringComparison.Ordinal)));
                 if (!known || (needsOperand && string.IsNullOrWhiteSpace(cell.Descriptor))) return null;
             }
             var coils = cells.Where(c => !IsWire(c) && ProgramElementTypeHelper.GetOutputOperator(c.ElementType) != null).ToList();
-            if (coils.Count == 0) return null;
+            var blocks = cells.Where(IsBlock).ToList();
+            if (coils.Count == 0 || blocks.Count > 1) return null;
 
             // Points (row, column) joined by the Top connections of the cells.
             var parent = new Dictionary<Tuple<int, int>, Tuple<int, int>>();
@@ -124,6 +125,8 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramW
                                                 && find(Tuple.Create(e.Row, column)).Equals(group)).ToList();
                 result = incoming.Count == 0 ? null : Expr.Or(incoming.Select(e =>
                 {
+                    // The output of a block is its output bit, read inside the block.
+                    if (IsBlock(e)) return Expr.Lit(string.Empty, BlockPins[e.ElementType].Item2);
                     var before = exprAt(e.Row, e.Column);
                     if (before == null) return null;
                     var label = IsWire(e) ? Expr.True
@@ -138,6 +141,17 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramW
             };
 
             var lines = new List<string>();
+            if (blocks.Count == 1)
+            {
+                // BLK, the expression of the block's input, its input, then the outputs inside OUT_BLK.
+                var blockInput = exprAt(blocks[0].Row, blocks[0].Column);
+                if (blockInput == null) return null;
+                lines.Add("BLK " + blocks[0].Descriptor.Trim());
+                if (blockInput.Kind == Kind.True) lines.Add("LD " + TrueOperand);
+                else Emit(blockInput, "LD", lines);
+                lines.Add(BlockPins[blocks[0].ElementType].Item1);
+                lines.Add("OUT_BLK");
+            }
             foreach (var output in coils.OrderBy(c => c.Row).ThenBy(c => c.Column)
                 .GroupBy(c => find(Tuple.Create(c.Row, c.Column))))
             {
@@ -147,7 +161,25 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramW
                 else Emit(input, "LD", lines);
                 lines.AddRange(output.Select(OutputLine));
             }
+            if (blocks.Count == 1) lines.Add("END_BLK");
             return lines;
+        }
+
+        /// <summary>
+        /// The blocks written in IL as BLK ... END_BLK, with the input their rung feeds and the
+        /// output read inside OUT_BLK: a timer (%TMi) is started by IN and gives Q, an up counter
+        /// (%Ci) counts on CU and gives D when it reaches its preset.
+        /// </summary>
+        private static readonly Dictionary<ProgramElementTypes, Tuple<string, string>> BlockPins = new Dictionary<ProgramElementTypes, Tuple<string, string>>
+        {
+            { ProgramElementTypes.TimerFunctionBlock, Tuple.Create("IN", "Q") },
+            { ProgramElementTypes.CounterFunctionBlock, Tuple.Create("CU", "D") }
+        };
+
+        /// <summary>A timer or up counter block.</summary>
+        private static bool IsBlock(LadderEntity cell)
+        {
+            return BlockPins.ContainsKey(cell.ElementType);
         }
 
         /// <summary>A cell drawn with the pen: it only carries the power on.</summary>
@@ -212,10 +244,29 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramW
             Expr accumulator = null;
             List<Tuple<string, string>> stores = null;
             var stack = new Stack<Tuple<string, Expr>>();
+            string block = null;
+            Expr blockInput = null;
             foreach (var raw in il)
             {
                 var line = (raw ?? string.Empty).Replace("!", " ").Trim();
                 if (line.Length == 0) continue;
+                // A block: BLK %TMi, its input's expression, IN, OUT_BLK, outputs reading Q, END_BLK.
+                if (line.StartsWith("BLK ", StringComparison.OrdinalIgnoreCase))
+                {
+                    block = line.Substring(4).Trim();
+                    if (blockInput != null || networks.Count > 0 || accumulator != null || !BlockPins.ContainsKey(FunctionBlockKind(block))) return null;
+                    continue;
+                }
+                if (block != null && (line == BlockPins[FunctionBlockKind(block)].Item1 || line == "OUT_BLK" || line == "END_BLK"))
+                {
+                    if (line == BlockPins[FunctionBlockKind(block)].Item1)
+                    {
+                        if (accumulator == null || stack.Count > 0 || blockInput != null) return null;
+                        blockInput = accumulator;
+                        accumulator = null;
+                    }
+                    continue;
+                }
                 if (line == ")")
                 {
                     if (stack.Count == 0 || accumulator == null) return null;
@@ -228,7 +279,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramW
                 var operand = instruction == "[" ? Unbracket(line) : parts.Length > 1 ? parts[1].Trim() : null;
                 if (string.IsNullOrEmpty(operand) && instruction != "RET" && instruction != "RETC") return null;
 
-                if (new[] { "ST", "STN", "S", "R", "JMP", "JMPC", "RET", "RETC", "[" }.Contains(instruction))
+                if (new[] { "ST", "STN", "S", "R", "JMP", "JMPC", "JMPCN", "RET", "RETC", "[" }.Contains(instruction))
                 {
                     // An operation, a jump or a return may stand alone: it is run unconditionally.
                     if (accumulator == null && (instruction == "[" || instruction == "JMP" || instruction == "RET")) accumulator = Expr.True;
@@ -272,13 +323,15 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramW
                 }
             }
             if (stack.Count > 0 || (accumulator != null && stores == null)) return null;
+            if (block != null && (blockInput == null || networks.Count != 1)) return null;
 
             var result = new List<LadderEntity>();
             int top = 0;
             foreach (var network in networks)
             {
                 var grid = new Dictionary<Tuple<int, int>, LadderEntity>();
-                var size = Place(network.Item1, top, 0, grid);
+                var size = block == null ? Place(network.Item1, top, 0, grid) : PlaceBlock(block, blockInput, network.Item1, grid);
+                if (size == null) return null;
                 int coilColumn = Math.Max(size.Item1 + 1, columnCount - network.Item2.Max(o => ProgramElementTypeHelper.GetWidth(ProgramElementTypeHelper.GetCoilType(o.Item1))));
                 Fill(grid, top, size.Item1, coilColumn);
                 for (int i = 0; i < network.Item2.Count; i++)
@@ -294,6 +347,29 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramW
                 top += Math.Max(size.Item2, network.Item2.Count);
             }
             return result;
+        }
+
+        /// <summary>
+        /// Places a block after the expression of its input, and the outputs' expression, which
+        /// starts with the block's output, after the block; returns the width and height taken, or
+        /// null when the outputs do not start from the block's output.
+        /// </summary>
+        private static Tuple<int, int> PlaceBlock(string block, Expr input, Expr output, Dictionary<Tuple<int, int>, LadderEntity> grid)
+        {
+            var type = FunctionBlockKind(block);
+            var terms = output.Kind == Kind.And ? output.Children : new List<Expr> { output };
+            if (terms[0].Kind != Kind.Lit || terms[0].Operand != BlockPins[type].Item2 || terms[0].Modifier.Length > 0) return null;
+            var before = Place(input, 0, 0, grid);
+            grid[Tuple.Create(0, before.Item1)] = new LadderEntity { ElementType = type, Row = 0, Column = before.Item1, Descriptor = block, Connections = Connections.Left | Connections.Right };
+            int column = before.Item1 + ProgramElementTypeHelper.GetWidth(type);
+            var after = Place(Expr.And(terms.Skip(1)), 0, column, grid);
+            return Tuple.Create(column + after.Item1, Math.Max(Math.Max(before.Item2, after.Item2), ProgramElementTypeHelper.GetHeight(type)));
+        }
+
+        /// <summary>The ladder block of a function block address.</summary>
+        private static ProgramElementTypes FunctionBlockKind(string descriptor)
+        {
+            return ProgramConversion.ILtoLadderConverter.GetFunctionBlockTypeFromDescriptor(descriptor);
         }
 
         private static Expr Combine(string op, Expr left, Expr right)
