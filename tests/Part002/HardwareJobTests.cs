@@ -61,6 +61,16 @@ namespace Tests.Part002
             _hardware.AddExtensionCommandExecute();
         }
 
+        /// <summary>The hardware view takes its selections on the UI thread: they may come later.</summary>
+        private static void WaitFor(Func<bool> condition)
+        {
+            var watch = System.Diagnostics.Stopwatch.StartNew();
+            while (!condition() && watch.Elapsed < TimeSpan.FromSeconds(10))
+            {
+                System.Threading.Thread.Sleep(10);
+            }
+        }
+
         [Fact]
         public void Job1_DropsOnTheGapAfterTheControllerAndAModuleMovedRightwardReplaceWhereTheViewSays()
         {
@@ -138,12 +148,16 @@ namespace Tests.Part002
             Assert.Contains(ModuleHardwareTreeItemType.SerialLineDeviceSlave, types);
             Assert.Contains(ModuleHardwareTreeItemType.ModbusDeviceSlave, types);
             Assert.Contains(ModuleHardwareTreeItemType.Expansion21, types);
+            // Each case of the hardware view sets its page type first; the default case throws.
+            const ConfigurationViewType none = (ConfigurationViewType)(-1);
             foreach (var node in tree.HardwareTreeViewModel.AllNodes.ToList())
             {
+                _hardware.CurrentConfigurationType = none;
                 tree.HardwareTreeViewModel.SelectedItem = node;
                 tree.PublishSelectionChange();
+                WaitFor(() => _hardware.CurrentConfigurationType != none);
+                Assert.NotEqual(none, _hardware.CurrentConfigurationType);
             }
-            Assert.Equal(-1, _hardware.SelectedIndex);
             tree.Dispose();
         }
 
