@@ -5,8 +5,6 @@ namespace JaldeMex.Automation.SoMachineBasic.UI.Presenters.Events.HardwareTree
     /// </summary>
     public enum RequestedCommand
     {
-        Apply,
-        Compile,
         CopyCommand,
         PasteCommand,
         HardwareRenaming,
@@ -17,7 +15,10 @@ namespace JaldeMex.Automation.SoMachineBasic.UI.Presenters.Events.HardwareTree
         SelectElement,
         SelectRoot,
 
-        // The names the tree and the panels publish, as their readers test them.
+        // The names the tree and the panels publish, as their readers test them: the serial line
+        // and Ethernet pages ask the tree to reload their nodes after an apply.
+        Apply = RefreshSerialLine,
+        Compile = RefreshModbus,
         RemoveDevice = HardwareDeletion,
         CopyConfiguration = CopyCommand,
         PasteConfiguration = PasteCommand,
