@@ -4,7 +4,6 @@ using System.Linq;
 using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleEditor;
 using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleEditor.ViewModels;
 using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleHardwareTree;
-using JaldeMex.Automation.SoMachineBasic.Business.Services;
 using JaldeMex.Automation.SoMachineBasic.Catalog.ServicesCatalog;
 using JaldeMex.Automation.SoMachineBasic.Common.CommonCore.UserNotification;
 using JaldeMex.Automation.SoMachineBasic.Entities;
@@ -139,8 +138,9 @@ namespace Tests.Part002
             var errors = new ErrorsController(_hardware.PlcViewModel);
             Assert.Contains(errors.ErrorDisplay, e => e.Message.Contains("24 V"));
 
-            Plc.Cpu.EthernetConfiguration.ModbusTcpSlave.RemoteServers.Add(new SerialLineIoScannerDeviceEntity { Name = "Twin", IpAddress = Plc.Cpu.EthernetConfiguration.IpAddress });
-            HardwareErrorManagementService.Instance.Refresh();
+            var modbus = new EthernetController(Plc.Cpu.EthernetConfiguration.ModbusTcpSlave);
+            ((ModbusViewModel)modbus.ViewModel).AddRemoteServer("Twin", Plc.Cpu.EthernetConfiguration.IpAddress);
+            modbus.ApplyCommandExecute();
             Assert.Contains(errors.ErrorDisplay, e => e.Message.Contains("Twin"));
         }
 

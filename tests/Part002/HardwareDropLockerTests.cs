@@ -18,7 +18,7 @@ namespace Tests.Part002
 {
     /// <summary>
     /// Job 1 as the hardware configuration view drives it (drops from the catalogue and moves on
-    /// the bus), and job 32's project locker.
+    /// the bus), and the message blocks a controller change leaves.
     /// </summary>
     public class HardwareDropLockerTests : IDisposable
     {
