@@ -55,5 +55,40 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Resources
         {
             get { return ResourceManager.GetString("FirmwareLabel", Culture); }
         }
+
+        public static string lblDigitalInputs
+        {
+            get { return ResourceManager.GetString("lblDigitalInputs", Culture); }
+        }
+
+        public static string lblDigitalOutputs
+        {
+            get { return ResourceManager.GetString("lblDigitalOutputs", Culture); }
+        }
+
+        public static string lblAnalogInputs
+        {
+            get { return ResourceManager.GetString("lblAnalogInputs", Culture); }
+        }
+
+        public static string lblAnalogOutputs
+        {
+            get { return ResourceManager.GetString("lblAnalogOutputs", Culture); }
+        }
+
+        public static string lblHighSpeedCounters
+        {
+            get { return ResourceManager.GetString("lblHighSpeedCounters", Culture); }
+        }
+
+        public static string lblPulseGenerators
+        {
+            get { return ResourceManager.GetString("lblPulseGenerators", Culture); }
+        }
+
+        public static string lblConsumptionHeader
+        {
+            get { return ResourceManager.GetString("lblConsumptionHeader", Culture); }
+        }
     }
 }

@@ -43,10 +43,5 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleEditor
         {
             get { return _ioBusConsumption.Power24VCapacities - _ioBusConsumption.Power24VTotalConsumption; }
         }
-
-        public bool IsOverloaded
-        {
-            get { return _ioBusConsumption.IsOverloaded; }
-        }
     }
 }

@@ -28,15 +28,6 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleEditor
 
         public int ExpanderPower24VTotalConsumption { get; set; }
 
-        public bool IsOverloaded
-        {
-            get
-            {
-                return Power5VTotalConsumption > Power5VCapacities || Power24VTotalConsumption > Power24VCapacities
-                    || ExpanderPower5VTotalConsumption > ExpanderPower5VCapacities || ExpanderPower24VTotalConsumption > ExpanderPower24VCapacities;
-            }
-        }
-
         /// <summary>
         /// The controller's bus supply against what its expansion modules draw.
         /// </summary>

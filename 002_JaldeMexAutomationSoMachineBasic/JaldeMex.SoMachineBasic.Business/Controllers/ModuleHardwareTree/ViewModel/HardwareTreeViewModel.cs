@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
 using System.Linq;
+using JaldeMex.Automation.SoMachineBasic.Business.Resources;
 using JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects;
 using JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.DeviceEntities;
 using JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.SerialLine;
@@ -70,11 +71,11 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleHardware
                 var cpu = DeviceNode(plc.Cpu, ModuleHardwareTreeItemType.CPU20);
                 if (plc.Cpu.HighSpeedCounters.Count > 0)
                 {
-                    cpu.Children.Add(new HardwareTreeItemViewModel("High speed counters", ModuleHardwareTreeItemType.Diagnostics, plc.Cpu));
+                    cpu.Children.Add(new HardwareTreeItemViewModel(LocalizationResources.lblHighSpeedCounters, ModuleHardwareTreeItemType.Diagnostics, plc.Cpu));
                 }
                 if (plc.Cpu.PulseTrainOutputs.Count > 0)
                 {
-                    cpu.Children.Add(new HardwareTreeItemViewModel("Pulse generators", ModuleHardwareTreeItemType.ConfigurationParameter, plc.Cpu));
+                    cpu.Children.Add(new HardwareTreeItemViewModel(LocalizationResources.lblPulseGenerators, ModuleHardwareTreeItemType.ConfigurationParameter, plc.Cpu));
                 }
                 root.Children.Add(cpu);
                 foreach (var cartridge in new[] { plc.Cartridge1, plc.Cartridge2 }.Where(c => c != null))
@@ -85,7 +86,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleHardware
                 {
                     root.Children.Add(DeviceNode(extension, ModuleHardwareTreeItemType.Expansion20));
                 }
-                root.Children.Add(new HardwareTreeItemViewModel("Power consumption", ModuleHardwareTreeItemType.Power0, plc.Cpu));
+                root.Children.Add(new HardwareTreeItemViewModel(LocalizationResources.lblConsumptionHeader, ModuleHardwareTreeItemType.Power0, plc.Cpu));
                 ReloadSerialLineTreeView(false);
                 UpdateEthernetModbusNode(false);
             }
@@ -266,19 +267,19 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleHardware
             var node = new HardwareTreeItemViewModel(device.Name, ModuleHardwareTreeItemType.Power, device);
             if (device.DigitalInputs.Count > 0)
             {
-                node.Children.Add(new HardwareTreeItemViewModel("Digital inputs", ModuleHardwareTreeItemType.CPU, device));
+                node.Children.Add(new HardwareTreeItemViewModel(LocalizationResources.lblDigitalInputs, ModuleHardwareTreeItemType.CPU, device));
             }
             if (device.DigitalOutputs.Count > 0)
             {
-                node.Children.Add(new HardwareTreeItemViewModel("Digital outputs", ModuleHardwareTreeItemType.CPU10, device));
+                node.Children.Add(new HardwareTreeItemViewModel(LocalizationResources.lblDigitalOutputs, ModuleHardwareTreeItemType.CPU10, device));
             }
             if (device.AnalogInputs.Count > 0)
             {
-                node.Children.Add(new HardwareTreeItemViewModel("Analog inputs", analogInputsType, device));
+                node.Children.Add(new HardwareTreeItemViewModel(LocalizationResources.lblAnalogInputs, analogInputsType, device));
             }
             if (device.AnalogOutputs.Count > 0)
             {
-                node.Children.Add(new HardwareTreeItemViewModel("Analog outputs", ModuleHardwareTreeItemType.Expansion21, device));
+                node.Children.Add(new HardwareTreeItemViewModel(LocalizationResources.lblAnalogOutputs, ModuleHardwareTreeItemType.Expansion21, device));
             }
             return node;
         }
