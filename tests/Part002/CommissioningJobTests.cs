@@ -10,6 +10,7 @@ using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleCommissionin
 using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleDisplayWorkspace;
 using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleDisplayWorkspace.Template;
 using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramWorkspace;
+using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramWorkspace.Program.Pou.IlLadder;
 using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProperties;
 using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleReport;
 using JaldeMex.Automation.SoMachineBasic.Business.Controllers.SystemSettings;
@@ -19,6 +20,7 @@ using JaldeMex.Automation.SoMachineBasic.Common.CommonCore.UserNotification;
 using JaldeMex.Automation.SoMachineBasic.Entities;
 using JaldeMex.Automation.SoMachineBasic.Entities.Display.NavigationStuffActionFile.Enum;
 using JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects;
+using JaldeMex.Automation.SoMachineBasic.Entities.Program.Pou;
 using JaldeMex.Automation.SoMachineBasic.Entities.ProjectProperties;
 using JaldeMex.Automation.SoMachineBasic.Start;
 using JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.Events.Commissioning;
@@ -31,6 +33,7 @@ using JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.ModuleReport;
 using JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.Popups;
 using JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.SystemSettings;
 using JaldeMex.Automation.SoMachineBasic.UI.Presenters.SharedPresenters;
+using Microsoft.Practices.ServiceLocation;
 using Xunit;
 
 namespace Tests.Part002
@@ -205,12 +208,20 @@ namespace Tests.Part002
         [Fact]
         public void Job30_PcAndPlcCompareAgainstTheDownloadedApplication()
         {
+            var workspace = (ProgramWorkspaceController)ServiceLocator.Current.GetInstance<IProgramWorkspaceController>();
+            foreach (var unit in new[] { workspace.AddNewPouToEventOrFast(null, true), workspace.AddNewPouToEventOrFast("%I0.2", false) })
+            {
+                ((IlLadderController)workspace.GetPouController(unit)).Rungs[0].InsertNewLine(null, 0).InstText = unit is PeriodicPou ? "LD %I0.0" : "LD %I0.1";
+            }
             var module = new ModuleCommissioningPresenter();
             var plc = new SimulatedController("PLC1", "JM-C24TE");
             var connection = Connect(module, plc);
             connection.DownloadCommandExecute();
             connection.ComparePcAnPlcProjectsCommandExecute();
-            Assert.True(new CompareProjectsPresenter(_view.Compared[0], "Pc", _view.Compared[1], "Plc").AreProjectsEqual);
+            var downloaded = new CompareProjectsPresenter(_view.Compared[0], "Pc", _view.Compared[1], "Plc");
+            Assert.True(downloaded.AreProjectsEqual);
+            Assert.Equal("LD %I0.0", downloaded.FastIlLines.Single().Line2);
+            Assert.Equal("LD %I0.1", downloaded.EventIlLines.Single().Line2);
 
             Project.SoftwareConfiguration.MastTask.Period = 20;
             connection.ComparePcAnPlcProjectsCommandExecute();

@@ -49,7 +49,7 @@ namespace Tests.Part002
                 rung.InstructionLines.Add(new InstructionLineEntity { InstructionLine = line });
             }
             pou.RungEntities.Add(rung);
-            project.SoftwareConfiguration.Pous.Add(pou);
+            project.SoftwareConfiguration.MastPous.Add(pou);
             return project;
         }
 

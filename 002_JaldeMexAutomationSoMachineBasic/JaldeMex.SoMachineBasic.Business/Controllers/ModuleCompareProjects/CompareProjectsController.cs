@@ -25,8 +25,8 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleCompareP
             var s2 = project2.SoftwareConfiguration;
             MastIlLines = ProjectComparer.CompareIl(ProjectComparer.MastPous(s1), ProjectComparer.MastPous(s2));
             FastIlLines = ProjectComparer.CompareIl(ProjectComparer.FastPous(s1), ProjectComparer.FastPous(s2));
-            EventIlLines = ProjectComparer.CompareIl(ProjectComparer.EventPous(s1), ProjectComparer.EventPous(s2));
-            FreeIlLines = ProjectComparer.CompareIl(ProjectComparer.FreePous(s1), ProjectComparer.FreePous(s2));
+            EventIlLines = ProjectComparer.CompareIl(ProjectComparer.EventPous(project1), ProjectComparer.EventPous(project2));
+            FreeIlLines = ProjectComparer.CompareIl(ProjectComparer.FreePous(project1), ProjectComparer.FreePous(project2));
             UserFunctionIlLines = ProjectComparer.CompareIl(ProjectComparer.PousOfType(s1, PouType.UserFunction), ProjectComparer.PousOfType(s2, PouType.UserFunction));
             UserFunctionBlockIlLines = ProjectComparer.CompareIl(ProjectComparer.PousOfType(s1, PouType.UserFunctionBlock), ProjectComparer.PousOfType(s2, PouType.UserFunctionBlock));
             HardwareDifferences = ProjectComparer.CompareHardware(project1.HardwareConfiguration, project2.HardwareConfiguration, "Hardware");

@@ -1,5 +1,9 @@
+using System;
+using System.Collections;
 using System.Linq;
 using JaldeMex.Automation.SoMachineBasic.Entities;
+using JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.DeviceEntities;
+using JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.IOObjects;
 using JaldeMex.Automation.SoMachineBasic.Entities.Program;
 using JaldeMex.Automation.SoMachineBasic.Entities.Program.Pou;
 using JaldeMex.Automation.SoMachineBasic.Entities.Program.Pou.Grafcet;
@@ -39,7 +43,8 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Services.Project
 
         /// <summary>
         /// What a download writes into the controller, copied from the project: its name and
-        /// functional level, the controller reference and task limits, the tasks and POUs, the
+        /// functional level, the controller reference and task limits, the tasks and POUs (each in
+        /// its task's list), the events of the controller's inputs and counter thresholds, the
         /// display application and the protection of the application.
         /// </summary>
         public static ProjectDescriptor CopyApplication(ProjectDescriptor project)
@@ -57,9 +62,34 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Services.Project
                 copy.SoftwareConfiguration.EventTasks.Add(task.Clone());
             }
 
+            IList[] lists = { software.MastPous, software.PeriodicPous, software.EventPous, software.FreePous, software.UserFunctionPous, software.UserFunctionBlockPous };
+            SoftwareConfiguration target = copy.SoftwareConfiguration;
+            IList[] copyLists = { target.MastPous, target.PeriodicPous, target.EventPous, target.FreePous, target.UserFunctionPous, target.UserFunctionBlockPous };
             foreach (PouBase pou in software.Pous)
             {
-                copy.SoftwareConfiguration.Pous.Add(pou.ClonePou());
+                int list = Array.FindIndex(lists, l => l.Contains(pou));
+                (list < 0 ? target.Pous : copyLists[list]).Add(pou.ClonePou());
+            }
+
+            CpuDeviceObject cpu = project.HardwareConfiguration.Plc.Cpu;
+            if (cpu != null)
+            {
+                // The events that run subroutines, as the program tree reads them on the controller's inputs and counter thresholds.
+                var events = new CpuDeviceObject();
+                foreach (DigitalInput input in cpu.DigitalInputs)
+                {
+                    events.DigitalInputs.Add(new DigitalInput { Address = input.Address, Deactivation = input.Deactivation, SubroutineNumber = input.SubroutineNumber });
+                }
+                foreach (HighSpeedCounter counter in cpu.HighSpeedCounters)
+                {
+                    var copied = new HighSpeedCounter { Address = counter.Address };
+                    foreach (Threshold threshold in counter.Thresholds)
+                    {
+                        copied.Thresholds.Add(new Threshold { Index = threshold.Index, ThresholdType = threshold.ThresholdType, SubroutineNumber = threshold.SubroutineNumber });
+                    }
+                    events.HighSpeedCounters.Add(copied);
+                }
+                copy.HardwareConfiguration.Plc.Cpu = events;
             }
 
             copy.DisplayConfiguration.Load(project.DisplayConfiguration);

@@ -49,26 +49,30 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Services.ProjectComparison
 
         public static List<IlLadderPou> MastPous(SoftwareConfiguration software)
         {
-            return software.Pous.OfType<IlLadderPou>().Where(p => !(p is FreePou) && p.PouType == PouType.IlLadder).ToList();
+            return software.MastPous.OfType<IlLadderPou>().Where(p => p.PouType == PouType.IlLadder).ToList();
         }
 
         public static List<IlLadderPou> FastPous(SoftwareConfiguration software)
         {
-            return SubroutinesOf(software, new[] { software.FastTask });
-        }
-
-        public static List<IlLadderPou> EventPous(SoftwareConfiguration software)
-        {
-            return SubroutinesOf(software, software.EventTasks);
+            return software.PeriodicPous.Cast<IlLadderPou>().ToList();
         }
 
         /// <summary>
-        /// The free POUs that no task runs.
+        /// The event units and the free POUs that an input or a counter threshold of the
+        /// controller runs on an event.
         /// </summary>
-        public static List<IlLadderPou> FreePous(SoftwareConfiguration software)
+        public static List<IlLadderPou> EventPous(ProjectDescriptor project)
         {
-            var used = new[] { software.FastTask }.Concat(software.EventTasks).Select(t => t.SubroutineNumber).ToList();
-            return software.AllSubroutines.Where(p => !used.Contains(p.SubroutineNumber)).Cast<IlLadderPou>().ToList();
+            var software = project.SoftwareConfiguration;
+            return software.EventPous.Cast<IlLadderPou>().Concat(software.FreePous.Where(p => IsRunByEvent(project, p))).ToList();
+        }
+
+        /// <summary>
+        /// The free POUs that no event runs.
+        /// </summary>
+        public static List<IlLadderPou> FreePous(ProjectDescriptor project)
+        {
+            return project.SoftwareConfiguration.FreePous.Where(p => !IsRunByEvent(project, p)).Cast<IlLadderPou>().ToList();
         }
 
         public static List<IlLadderPou> PousOfType(SoftwareConfiguration software, PouType type)
@@ -143,10 +147,19 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Services.ProjectComparison
             return new ReportConfigurationDiff(section, name, Convert.ToString(v1, CultureInfo.InvariantCulture), Convert.ToString(v2, CultureInfo.InvariantCulture));
         }
 
-        private static List<IlLadderPou> SubroutinesOf(SoftwareConfiguration software, IEnumerable<TaskEntity> tasks)
+        /// <summary>
+        /// True when an input or a counter threshold of the project's controller names the
+        /// subroutine (by number or name) as the one its event runs.
+        /// </summary>
+        private static bool IsRunByEvent(ProjectDescriptor project, Subroutine pou)
         {
-            var numbers = tasks.Where(t => t.SubroutineNumber.HasValue).Select(t => t.SubroutineNumber.Value).ToList();
-            return software.AllSubroutines.Where(p => numbers.Contains(p.SubroutineNumber)).Cast<IlLadderPou>().ToList();
+            var cpu = project.HardwareConfiguration.Plc.Cpu;
+            if (cpu == null)
+            {
+                return false;
+            }
+            var names = cpu.DigitalInputs.Select(i => i.SubroutineNumber).Concat(cpu.HighSpeedCounters.SelectMany(h => h.Thresholds).Select(t => t.SubroutineNumber));
+            return names.Any(n => !string.IsNullOrEmpty(n) && (n == pou.Number.ToString(CultureInfo.InvariantCulture) || n == pou.Name));
         }
 
         private static List<RungEntity> Rungs(IlLadderPou pou)
