@@ -55,5 +55,30 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Resources
         {
             get { return ResourceManager.GetString("FirmwareLabel", Culture); }
         }
+
+        public static string lblProvidePasswordDownload
+        {
+            get { return ResourceManager.GetString("lblProvidePasswordDownload", Culture); }
+        }
+
+        public static string lblProjectName
+        {
+            get { return ResourceManager.GetString("lblProjectName", Culture); }
+        }
+
+        public static string lblFunctionalLevel
+        {
+            get { return ResourceManager.GetString("lblFunctionalLevel", Culture); }
+        }
+
+        public static string labelCompanyName
+        {
+            get { return ResourceManager.GetString("labelCompanyName", Culture); }
+        }
+
+        public static string labelDescription
+        {
+            get { return ResourceManager.GetString("labelDescription", Culture); }
+        }
     }
 }

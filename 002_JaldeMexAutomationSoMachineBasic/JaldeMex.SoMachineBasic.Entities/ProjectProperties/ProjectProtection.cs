@@ -13,7 +13,13 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.ProjectProperties
         /// </summary>
         public string Password { get; private set; }
 
-        public bool CheckCase { get; set; } = true;
+        private bool _checkCase = true;
+
+        public bool CheckCase
+        {
+            get { return _checkCase; }
+            set { _checkCase = value; }
+        }
 
         public void SetPassword(string password)
         {

@@ -108,7 +108,13 @@ namespace JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.ModuleDisplayWork
         /// <summary>
         /// The parameters of the display application being edited.
         /// </summary>
-        public static DisplayGeneralParameterViewModel GeneralParameters { get; private set; } = new DisplayGeneralParameterViewModel();
+        private static DisplayGeneralParameterViewModel _generalParameters = new DisplayGeneralParameterViewModel();
+
+        public static DisplayGeneralParameterViewModel GeneralParameters
+        {
+            get { return _generalParameters; }
+            private set { _generalParameters = value; }
+        }
 
         public ObservableCollection<DisplayPage> Pages
         {

@@ -111,7 +111,11 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleDisplayW
         public void AddElement(DisplayGraphicsBaseViewModel element)
         {
             Elements.Add(element);
-            Changed?.Invoke(this, new PropertyChangedEventArgs("Elements"));
+            var handler = Changed;
+            if (handler != null)
+            {
+                handler(this, new PropertyChangedEventArgs("Elements"));
+            }
         }
 
         public bool RemoveElement(DisplayGraphicsBaseViewModel element)
@@ -119,7 +123,11 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleDisplayW
             bool removed = Elements.Remove(element);
             if (removed)
             {
-                Changed?.Invoke(this, new PropertyChangedEventArgs("Elements"));
+                var handler = Changed;
+                if (handler != null)
+                {
+                    handler(this, new PropertyChangedEventArgs("Elements"));
+                }
             }
             return removed;
         }
@@ -159,7 +167,11 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleDisplayW
         private new void Raise(string propertyName)
         {
             base.Raise(propertyName);
-            Changed?.Invoke(this, new PropertyChangedEventArgs(propertyName));
+            var handler = Changed;
+            if (handler != null)
+            {
+                handler(this, new PropertyChangedEventArgs(propertyName));
+            }
         }
     }
 }

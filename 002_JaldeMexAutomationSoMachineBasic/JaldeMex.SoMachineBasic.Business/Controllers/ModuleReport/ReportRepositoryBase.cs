@@ -47,8 +47,9 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleReport
             var informations = project.GlobalProperties.ProjectInformations;
             yield return new ReportSection("Project", new[]
             {
-                "Name: " + project.Name, "Functional level: " + project.ManagementLevel, "Author: " + informations.Author,
-                "Company: " + informations.Company, "Address: " + informations.CompanyAddress, "Description: " + informations.Description,
+                Resources.LocalizationResources.lblProjectName + ": " + project.Name, Resources.LocalizationResources.lblFunctionalLevel + ": " + project.ManagementLevel,
+                "Author: " + informations.Author, Resources.LocalizationResources.labelCompanyName + ": " + informations.Company,
+                "Address: " + informations.CompanyAddress, Resources.LocalizationResources.labelDescription + ": " + informations.Description,
                 "Version: " + informations.Version
             });
             yield return GetBillOfMaterials();

@@ -260,7 +260,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleCommissi
 
             if (!IsDownloadUnlocked)
             {
-                Notify("The application in the controller is protected: give its download password first.", InformationLevel.Warning);
+                Notify(Resources.LocalizationResources.lblProvidePasswordDownload, InformationLevel.Warning);
                 return false;
             }
 

@@ -8,9 +8,20 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleDisplayW
         public const string DefaultDateFormat = "DD/MM/YY";
         public const string DefaultTimeFormat = "HH:MM:SS";
 
-        public static string DateFormat { get; set; } = DefaultDateFormat;
+        private static string _dateFormat = DefaultDateFormat;
+        private static string _timeFormat = DefaultTimeFormat;
 
-        public static string TimeFormat { get; set; } = DefaultTimeFormat;
+        public static string DateFormat
+        {
+            get { return _dateFormat; }
+            set { _dateFormat = value; }
+        }
+
+        public static string TimeFormat
+        {
+            get { return _timeFormat; }
+            set { _timeFormat = value; }
+        }
 
         /// <summary>
         /// Back to the default formats (a project is unloaded).

@@ -99,12 +99,20 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleDisplayW
         {
             Raise(name);
             SaveToModel();
-            Changed?.Invoke(this, EventArgs.Empty);
+            var handler = Changed;
+            if (handler != null)
+            {
+                handler(this, EventArgs.Empty);
+            }
         }
 
         private void Raise(string name)
         {
-            PropertyChanged?.Invoke(this, new PropertyChangedEventArgs(name));
+            var handler = PropertyChanged;
+            if (handler != null)
+            {
+                handler(this, new PropertyChangedEventArgs(name));
+            }
         }
     }
 }

@@ -20,7 +20,13 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleDisplayW
             get { return _instance ?? (_instance = new DisplayValidatorManager()); }
         }
 
-        public List<DisplayMessage> MessageList { get; private set; } = new List<DisplayMessage>();
+        private List<DisplayMessage> _messageList = new List<DisplayMessage>();
+
+        public List<DisplayMessage> MessageList
+        {
+            get { return _messageList; }
+            private set { _messageList = value; }
+        }
 
         public bool IsUpdateEnabled
         {

@@ -46,7 +46,11 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.SystemSettings
                 if (_gridLinesStyle == value)
                     return;
                 _gridLinesStyle = value;
-                GridLinesStyleChanged?.Invoke(null, EventArgs.Empty);
+                var handler = GridLinesStyleChanged;
+                if (handler != null)
+                {
+                    handler(null, EventArgs.Empty);
+                }
             }
         }
 
@@ -58,7 +62,11 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.SystemSettings
                 if (_shortcutSet == value)
                     return;
                 _shortcutSet = value;
-                ShortcutSetChanged?.Invoke(null, EventArgs.Empty);
+                var handler = ShortcutSetChanged;
+                if (handler != null)
+                {
+                    handler(null, EventArgs.Empty);
+                }
             }
         }
 
