@@ -34,6 +34,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities
                 if (_programStatus != value)
                 {
                     _programStatus = value;
+                    OnPropertyChanged("ProgramStatus");
                     var handler = ProgramStatusChanged;
                     if (handler != null)
                     {

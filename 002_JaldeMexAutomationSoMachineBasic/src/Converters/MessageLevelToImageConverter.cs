@@ -4,6 +4,7 @@ using System.Windows;
 using System.Windows.Data;
 using System.Windows.Media;
 using System.Windows.Media.Imaging;
+using JaldeMex.Automation.SoMachineBasic.Common.CommonCore.UserNotification;
 using JaldeMex.Automation.SoMachineBasic.Entities.Program;
 using JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.Resources.HardwareIcons;
 
@@ -91,8 +92,8 @@ namespace JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.Converters
                 MessageLevel messageLevel;
                 // The value is already a MessageLevel, so this parse reproduces it.
                 Enum.TryParse(value.ToString(), out messageLevel);
-                // Error levels map to the nok icon and warning levels to the warning icon; any
-                // other level, or a non-MessageLevel value, returns null, which shows no icon.
+                // Error levels map to the nok icon and warning levels to the warning icon, as for a
+                // DeviceMessageLevel below; any other level or value returns null, which shows no icon.
                 switch (messageLevel)
                 {
                     case MessageLevel.ERRORS:
@@ -100,6 +101,17 @@ namespace JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.Converters
                         return _nokImageSource;
                     case MessageLevel.WARNINGS:
                     case MessageLevel.WARNINGS_DIOCT:
+                        return _warningImageSource;
+                }
+            }
+            if (value is DeviceMessageLevel)
+            {
+                switch ((DeviceMessageLevel)value)
+                {
+                    case DeviceMessageLevel.Error:
+                        return _nokImageSource;
+                    case DeviceMessageLevel.Warn:
+                    case DeviceMessageLevel.Warning:
                         return _warningImageSource;
                 }
             }
