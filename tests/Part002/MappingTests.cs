@@ -194,18 +194,6 @@ namespace Tests.Part002
         }
 
         [Fact]
-        public void ANewFunctionBlockInstanceTakesTheLowestFreeIndex()
-        {
-            _controller.MemoryAllocation.Allocate(new[] { "%C3" });
-            var counters = _context.CurrentProject.SoftwareConfiguration.Counters;
-            counters[0].Preset = 10;
-
-            Assert.Equal(1, _controller.GetNewInstanceIndex("%C", new string[0]));
-            Assert.Equal(2, _controller.GetNewInstanceIndex("%C", new[] { "%C1.D" }));
-            Assert.Equal(0, _controller.GetNewInstanceIndex("%TM", new[] { "%C0" }));
-        }
-
-        [Fact]
         public void ATimersConfigurationIsCopiedToTheSelectedTimersAsEdits()
         {
             _controller.MemoryAllocation.Allocate(new[] { "%TM3", "%C0" });
@@ -256,8 +244,6 @@ namespace Tests.Part002
             Apply(true);
             Assert.Equal(20, ((ReadVarBasic)blocks[0]).GetParameter("Quantity").Value);
             Assert.False(((ReadVarBasic)blocks[0]).IsObjectByDefault());
-            Assert.Equal(1, _controller.GetNewInstanceIndex("%READ_VAR", new string[0]));
-            Assert.Equal(2, _controller.GetNewInstanceIndex("%READ_VAR", new[] { "%READ_VAR1" }));
         }
 
         [Fact]

@@ -6,12 +6,10 @@ using JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects;
 namespace JaldeMex.Automation.SoMachineBasic.Business.Services.IndexedFunctionBlock
 {
     /// <summary>
-    /// Numbers the instances of function blocks (%TMi, %Ci, ...) placed in the program.
+    /// Tells the instances of template function blocks placed in the program of their template's changes.
     /// </summary>
     public interface IIndexedFunctionBlockService
     {
-        int GetFreeIndex(string prefix, IEnumerable<BasePlcObject> instances, IEnumerable<string> usedAddresses);
-
         /// <summary>Raised when the configuration of a template block changed.</summary>
         event EventHandler<TemplateFunctionBlockEventArgs> TemplateFunctionBlockUpdated;
 
