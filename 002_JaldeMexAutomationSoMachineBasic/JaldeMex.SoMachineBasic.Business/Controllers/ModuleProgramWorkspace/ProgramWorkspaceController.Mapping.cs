@@ -229,6 +229,9 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramW
                 case ProgramTreeItemType.Pto:
                     rows = Devices(cpu).SelectMany(d => d.PulseTrainOutputs).Select(o => Row(new PulseGeneratorViewModel(o, false)));
                     break;
+                case ProgramTreeItemType.MC_MotionTask_Tables:
+                    rows = software.MotionTaskTables.Select(o => Row(new PlcObjectViewModel(o)));
+                    break;
                 case ProgramTreeItemType.Msg:
                     rows = software.MessageBlocks.Select(o => Row(new PlcObjectViewModel(o)));
                     break;
