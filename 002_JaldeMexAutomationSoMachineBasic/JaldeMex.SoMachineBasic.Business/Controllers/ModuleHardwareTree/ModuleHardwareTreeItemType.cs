@@ -31,7 +31,6 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleHardware
         CartridgeDevice,
         CartridgeWithPowerSupply,
         ConfigurationChannel,
-        ConfigurationCommConfig,
         ConfigurationParameter,
         Controller,
         Controller000,
@@ -43,7 +42,6 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleHardware
         EtherNetIP,
         Ethernet,
         EthernetDefinition,
-        EthernetMaster,
         Expansion20,
         Expansion21,
         ExtensionWithSerialLine,
@@ -53,8 +51,6 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleHardware
         InternalLogicController,
         InternalModbusRtuMaster,
         InternalModbusRtuSlave,
-        IoScanner,
-        Master,
         ModbusDevice,
         ModbusDeviceSlave,
         ModbusSerialIoDevice,
@@ -100,6 +96,13 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleHardware
         InternalEthernetSlave = DeviceNetwork4,
         RemoteServer = ModbusDeviceSlave,
         SerialLineDeviceSlave = SerialIoScannerDevice,
-        DeviceWithSerialLine = SerialIoScannerDevice
+        DeviceWithSerialLine = SerialIoScannerDevice,
+
+        // The I/O scanner that serves a network object (%IN, %QN, %IWN, %QWN), as cross references
+        // and element properties name it: the Modbus master line's scanner node, or Modbus TCP.
+        ConfigurationCommConfig = SerialIoScanner,
+        Master = SerialIoScanner,
+        IoScanner = DeviceNetwork4,
+        EthernetMaster = DeviceNetwork4
     }
 }

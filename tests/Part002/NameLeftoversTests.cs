@@ -1,0 +1,91 @@
+using System;
+using System.Diagnostics;
+using System.Linq;
+using System.Threading;
+using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleEditor;
+using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleHardwareTree;
+using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramWorkspace;
+using JaldeMex.Automation.SoMachineBasic.Entities;
+using JaldeMex.Automation.SoMachineBasic.Entities.Helpers;
+using JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.SerialLine;
+using JaldeMex.Automation.SoMachineBasic.Start;
+using JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.ModuleEditor.ViewModels;
+using JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.ModuleHardwareTree;
+using JaldeMex.Automation.SoMachineBasic.UI.Presenters.Common;
+using JaldeMex.Automation.SoMachineBasic.UI.Presenters.Events.HardwareTree;
+using Xunit;
+
+namespace Tests.Part002
+{
+    /// <summary>
+    /// Issue 10's leftovers: names the first commit's views publish reach the code that reads
+    /// them under other names.
+    /// </summary>
+    public class NameLeftoversTests : IDisposable
+    {
+        public NameLeftoversTests()
+        {
+            StartServices.Register(() => new ProgramWorkspaceController());
+            StartProject.CreateNew("JM-C40TE2");
+        }
+
+        /// <summary>The start's project again for the tests that follow.</summary>
+        public void Dispose()
+        {
+            StartProject.CreateNew(StartProject.DefaultReference);
+        }
+
+        private static ProjectDescriptor Project
+        {
+            get { return SoMachineBasicContext.Instance.CurrentProject; }
+        }
+
+        [Fact]
+        public void ElementPropertiesAndCrossReferencesOpenTheScannerOfANetworkObject()
+        {
+            var plc = Project.HardwareConfiguration.Plc;
+            var tree = new ModuleHardwareTreePresenter();
+            var hardware = new HardwareConfigurationPresenter();
+
+            // No serial scanner: element properties names the Ethernet master, cross references
+            // the I/O scanner; both are the tree's Modbus TCP node.
+            Assert.NotEqual(300, IoScannerHelper.GetIoScannerDeviceIndex(Project));
+            PresenterHelper.Publish<CurrentConfigurationItemChangeEvent, CurrentConfigurationItemChangeEventArgs>(new CurrentConfigurationItemChangeEventArgs { Type = ModuleHardwareTreeItemType.EthernetMaster });
+            var modbus = tree.HardwareTreeViewModel.AllNodes.Single(n => n.Type == ModuleHardwareTreeItemType.DeviceNetwork4);
+            WaitFor(() => modbus.IsSelected);
+            Assert.True(modbus.IsSelected);
+            modbus.IsSelected = false;
+            PresenterHelper.Publish<CurrentConfigurationItemChangeEvent, CurrentConfigurationItemChangeEventArgs>(new CurrentConfigurationItemChangeEventArgs { Type = ModuleHardwareTreeItemType.IoScanner });
+            WaitFor(() => modbus.IsSelected);
+            Assert.True(modbus.IsSelected);
+
+            // The serial line scans the I/O: the Modbus master and the line's configuration are the
+            // line's scanner node, and the hardware view shows the serial line.
+            var line = new SerialLineController(true, plc, plc.Cpu, plc.SerialLineConfiguration, 1, Protocol.ModbusSerialLineIO);
+            line.ApplyCommandExecute();
+            Assert.Equal(300, IoScannerHelper.GetIoScannerDeviceIndex(Project));
+            WaitFor(() => tree.HardwareTreeViewModel.AllNodes.Any(n => n.Type == ModuleHardwareTreeItemType.SerialIoScanner));
+            var scanner = tree.HardwareTreeViewModel.AllNodes.Single(n => n.Type == ModuleHardwareTreeItemType.SerialIoScanner);
+            PresenterHelper.Publish<CurrentConfigurationItemChangeEvent, CurrentConfigurationItemChangeEventArgs>(new CurrentConfigurationItemChangeEventArgs { Type = ModuleHardwareTreeItemType.Master });
+            WaitFor(() => scanner.IsSelected);
+            Assert.True(scanner.IsSelected);
+            Assert.Contains(hardware.CurrentConfigurationType, new[] { ConfigurationViewType.SerialLineConfigurationPortZero, ConfigurationViewType.SerialLineConfigurationPortOne });
+            scanner.IsSelected = false;
+            PresenterHelper.Publish<CurrentConfigurationItemChangeEvent, CurrentConfigurationItemChangeEventArgs>(new CurrentConfigurationItemChangeEventArgs { Type = ModuleHardwareTreeItemType.ConfigurationCommConfig });
+            WaitFor(() => scanner.IsSelected);
+            Assert.True(scanner.IsSelected);
+            hardware.Dispose();
+            tree.Dispose();
+        }
+
+        /// <summary>Waits, at most ten seconds, for a delivery the aggregator may have posted.</summary>
+        private static void WaitFor(Func<bool> condition)
+        {
+            var watch = Stopwatch.StartNew();
+            while (!condition() && watch.Elapsed < TimeSpan.FromSeconds(10))
+            {
+                Thread.Sleep(10);
+            }
+        }
+    }
+}
