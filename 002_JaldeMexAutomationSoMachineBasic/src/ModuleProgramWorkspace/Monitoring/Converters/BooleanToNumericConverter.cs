@@ -8,10 +8,16 @@ namespace JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.ModuleProgramWork
     {
         public object Convert(object value, Type targetType, Object parameter, CultureInfo culture)
         {
+            // A bit's value is its object's Value, the text "1" or "0" the controller reads.
+            var text = value as string;
+            if (text == "1" || text == "0")
+            {
+                value = text == "1";
+            }
             if (value != null && value is bool)
             {
                 // With a true parameter the value is shown as "0"/"1", otherwise as
-                // "True"/"False"; a non-bool value gives an empty string.
+                // "True"/"False"; any other value gives an empty string.
                 if (parameter != null && parameter is bool && ((bool)parameter == true))
                 {
                     // String formattage of a digital value (ex 0 or 1), UI use the ascii -> bitchain (SPCE-59263)
