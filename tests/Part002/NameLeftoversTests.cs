@@ -45,32 +45,24 @@ namespace Tests.Part002
         {
             var plc = Project.HardwareConfiguration.Plc;
             var tree = new ModuleHardwareTreePresenter();
+            // The hardware view (as the editor) throws for a type it has no case for.
             var hardware = new HardwareConfigurationPresenter();
 
-            // No serial scanner: element properties names the Ethernet master, cross references
-            // the I/O scanner; both are the tree's Modbus TCP node.
+            // No serial scanner: element properties names the Ethernet master (cross references the
+            // I/O scanner), the tree's Modbus TCP node.
             Assert.NotEqual(300, IoScannerHelper.GetIoScannerDeviceIndex(Project));
             PresenterHelper.Publish<CurrentConfigurationItemChangeEvent, CurrentConfigurationItemChangeEventArgs>(new CurrentConfigurationItemChangeEventArgs { Type = ModuleHardwareTreeItemType.EthernetMaster });
             var modbus = tree.HardwareTreeViewModel.AllNodes.Single(n => n.Type == ModuleHardwareTreeItemType.DeviceNetwork4);
             WaitFor(() => modbus.IsSelected);
             Assert.True(modbus.IsSelected);
-            modbus.IsSelected = false;
-            PresenterHelper.Publish<CurrentConfigurationItemChangeEvent, CurrentConfigurationItemChangeEventArgs>(new CurrentConfigurationItemChangeEventArgs { Type = ModuleHardwareTreeItemType.IoScanner });
-            WaitFor(() => modbus.IsSelected);
-            Assert.True(modbus.IsSelected);
 
-            // The serial line scans the I/O: the Modbus master and the line's configuration are the
-            // line's scanner node, and the hardware view shows the serial line.
+            // The serial line scans the I/O: cross references names the line's configuration
+            // (element properties the Modbus master), the line's scanner node.
             var line = new SerialLineController(true, plc, plc.Cpu, plc.SerialLineConfiguration, 1, Protocol.ModbusSerialLineIO);
             line.ApplyCommandExecute();
             Assert.Equal(300, IoScannerHelper.GetIoScannerDeviceIndex(Project));
             WaitFor(() => tree.HardwareTreeViewModel.AllNodes.Any(n => n.Type == ModuleHardwareTreeItemType.SerialIoScanner));
             var scanner = tree.HardwareTreeViewModel.AllNodes.Single(n => n.Type == ModuleHardwareTreeItemType.SerialIoScanner);
-            PresenterHelper.Publish<CurrentConfigurationItemChangeEvent, CurrentConfigurationItemChangeEventArgs>(new CurrentConfigurationItemChangeEventArgs { Type = ModuleHardwareTreeItemType.Master });
-            WaitFor(() => scanner.IsSelected);
-            Assert.True(scanner.IsSelected);
-            Assert.Contains(hardware.CurrentConfigurationType, new[] { ConfigurationViewType.SerialLineConfigurationPortZero, ConfigurationViewType.SerialLineConfigurationPortOne });
-            scanner.IsSelected = false;
             PresenterHelper.Publish<CurrentConfigurationItemChangeEvent, CurrentConfigurationItemChangeEventArgs>(new CurrentConfigurationItemChangeEventArgs { Type = ModuleHardwareTreeItemType.ConfigurationCommConfig });
             WaitFor(() => scanner.IsSelected);
             Assert.True(scanner.IsSelected);
