@@ -47,11 +47,17 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Services.ProjectComparison
             return result;
         }
 
+        /// <summary>
+        /// The IL/Ladder units of the MAST task.
+        /// </summary>
         public static List<IlLadderPou> MastPous(SoftwareConfiguration software)
         {
             return software.MastPous.OfType<IlLadderPou>().Where(p => p.PouType == PouType.IlLadder).ToList();
         }
 
+        /// <summary>
+        /// The units of the FAST (periodic) task.
+        /// </summary>
         public static List<IlLadderPou> FastPous(SoftwareConfiguration software)
         {
             return software.PeriodicPous.Cast<IlLadderPou>().ToList();
