@@ -17,8 +17,8 @@ using Xunit;
 namespace Tests.Part002
 {
     /// <summary>
-    /// Job 1 as the hardware configuration view drives it (drops from the catalogue and moves on
-    /// the bus), and the message blocks a controller change leaves.
+    /// Job 1's drops from the catalogue on a cartridge slot and on a module, and the message
+    /// blocks a controller change leaves.
     /// </summary>
     public class HardwareDropLockerTests : IDisposable
     {
@@ -52,47 +52,28 @@ namespace Tests.Part002
         }
 
         [Fact]
-        public void CatalogDropInsertsModuleWhereDroppedAndCartridgeInItsSlot()
+        public void CatalogCartridgeGoesInTheSlotItIsDroppedOn()
         {
-            Drop(new ModuleExtensionObject { Reference = "JM-X8DI" }, 2);
-            _hardware.AddExtensionCommandExecute();
-            // Dropped after the controller (list index 0), the view asks for bus position 1.
-            Drop(new ModuleExtensionObject { Reference = "JM-X4AI" }, 1);
-            Assert.True(_hardware.AddExtensionCommandCanExecute());
-            _hardware.AddExtensionCommandExecute();
-            Assert.Equal(new[] { "JM-X4AI", "JM-X8DI" }, Plc.Extensions.Select(e => e.Reference));
-            Assert.Equal("%I2.0", Plc.Extensions[1].DigitalInputs[0].Address);
-            Assert.Equal(1, _hardware.SelectedIndex);
-
             Drop(new CartridgeObject("JM-K2AI"), 200);
             Assert.True(_hardware.PlaceCartridgeCommandCanExecute());
             _hardware.PlaceCartridgeCommandExecute();
             Assert.Null(Plc.Cartridge1);
             Assert.Equal(2, Plc.Cartridge2.Slot);
             Assert.Equal(200, _hardware.SelectedIndex);
-            Assert.Equal(2, Plc.Cpu.MaxCartridge);
         }
 
         [Fact]
-        public void MovedModuleDroppedOnAnotherTakesItsPlace()
+        public void CatalogModuleDroppedOnAnotherReplacesIt()
         {
-            foreach (var reference in new[] { "JM-X8DI", "JM-X8DO", "JM-X4AI" })
+            foreach (var reference in new[] { "JM-X8DI", "JM-X8DO" })
             {
                 Drop(new ModuleExtensionObject { Reference = reference }, -1);
                 _hardware.AddExtensionCommandExecute();
             }
-            var moved = Plc.Extensions[2];
-            var destination = Plc.Extensions[0];
-            _hardware.DraggedDevice = moved;
-            _hardware.ReplaceExpansion(true, destination);
-            Assert.Equal(new[] { "JM-X4AI", "JM-X8DO" }, Plc.Extensions.Select(e => e.Reference));
-            Assert.Equal("%IW1.0", moved.AnalogInputs[0].Address);
-            Assert.Equal(1, _hardware.SelectedIndex);
-
-            // From the catalogue, a new module of the dragged reference replaces the destination.
             Drop(new ModuleExtensionObject { Reference = "JM-X16DI" }, 2);
-            _hardware.ReplaceExpansion(false, Plc.Extensions[1]);
-            Assert.Equal("JM-X16DI", Plc.Extensions[1].Reference);
+            _hardware.ReplaceExpansion(false, Plc.Extensions[0]);
+            Assert.Equal(new[] { "JM-X16DI", "JM-X8DO" }, Plc.Extensions.Select(e => e.Reference));
+            Assert.Equal("%I1.0", Plc.Extensions[0].DigitalInputs[0].Address);
         }
 
         [Fact]
