@@ -33,6 +33,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramW
         private string _description;
         private bool _isModified;
         private bool _isLoading;
+        private bool _isSnapshot;
 
         public UserFunctionPouController()
         {
@@ -299,7 +300,11 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramW
 
         protected override void OnPouChanged()
         {
-            base.OnPouChanged();
+            // A snapshot only keeps the properties: it does not follow the POU's rungs.
+            if (!_isSnapshot)
+            {
+                base.OnPouChanged();
+            }
             Update();
         }
 
@@ -385,6 +390,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramW
         private object Snapshot(UserFunctionPou pou)
         {
             var copy = (UserFunctionPouController)Activator.CreateInstance(GetType());
+            copy._isSnapshot = true;
             copy.Pou = pou;
             return copy;
         }
