@@ -20,7 +20,31 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramW
         public ConnectionPollingService Connection
         {
             get { return _connection ?? ConnectionPollingService.Instance; }
-            set { _connection = value; }
+            set
+            {
+                Connection.StateChanged -= OnConnectionStateChanged;
+                _connection = value;
+                _ladderInController = null;
+                Connection.StateChanged += OnConnectionStateChanged;
+                OnConnectionStateChanged(this, EventArgs.Empty);
+            }
+        }
+
+        /// <summary>
+        /// On connection the controller holds the project's ladder: the online changes are counted
+        /// from there, with the undo history's depth; on disconnection there are none.
+        /// </summary>
+        private void OnConnectionStateChanged(object sender, EventArgs e)
+        {
+            if (!Connection.IsConnected)
+            {
+                _ladderInController = null;
+            }
+            else if (_ladderInController == null)
+            {
+                _ladderInController = LadderSignature;
+                _undoCountAtSend = TransactionManager.UndoCount;
+            }
         }
 
         /// <summary>
@@ -38,25 +62,11 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramW
         }
 
         /// <summary>
-        /// The ladder differs from the one the connected controller holds (taken, with the undo
-        /// history's depth, when first asked while connected).
+        /// The ladder differs from the one the connected controller holds.
         /// </summary>
         public bool HasLadderChanges
         {
-            get
-            {
-                if (!Connection.IsConnected)
-                {
-                    _ladderInController = null;
-                    return false;
-                }
-                if (_ladderInController == null)
-                {
-                    _ladderInController = LadderSignature;
-                    _undoCountAtSend = TransactionManager.UndoCount;
-                }
-                return _ladderInController != LadderSignature;
-            }
+            get { return Connection.IsConnected && _ladderInController != null && _ladderInController != LadderSignature; }
         }
 
         public bool SendLadderChangesCanExecute()

@@ -41,6 +41,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramW
         {
             Context = context;
             TransactionManager = transactionManager;
+            Connection = null;
             TasksView = new TasksViewModel();
             ConstantImportExportController = new ConstantImportExportController(this);
             IncludeWatchlistHeaders = true;
