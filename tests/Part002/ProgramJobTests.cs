@@ -182,6 +182,21 @@ namespace Tests.Part002
         }
 
         [Fact]
+        public void Job11_ARungWhoseContactFeedsABlocksOtherInputStaysLadder()
+        {
+            var rung = FirstRung();
+            Place(rung, ProgramElementTypes.ContactNo, 0, "%I0.0");
+            Place(rung, ProgramElementTypes.CounterFunctionBlock, 1, "%C0");
+            Place(rung, ProgramElementTypes.Coil, 3, "%Q0.0");
+            rung.AddNewElement(new LadderCell { Row = 1, Column = 0, LadderProgramElement = new LadderProgramElement(ProgramElementTypes.ContactNo), Connection = Connections.LeftRight }, false).Descriptor = "%I0.1";
+
+            rung.SelectedLanguage = RungController.Languages[1];
+
+            Assert.True(rung.IsLadderSelected);
+            Assert.Contains(rung.LadderElements, e => e.Descriptor == "%I0.1");
+        }
+
+        [Fact]
         public void Job12_ChartThatGainsATransitionIsRecordedEvenWhenAListenerThrows()
         {
             var chart = (GrafcetController)_workspace.GetPouController(_workspace.AddNewMastPou(LanguageType.Grafcet, -1));

@@ -113,6 +113,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramW
 
             var edges = cells.Where(c => !coils.Contains(c) && c.ElementType != ProgramElementTypes.LadderProgramVerticalLink).ToList();
             var memo = new Dictionary<Tuple<int, int>, Expr>();
+            var read = new HashSet<LadderEntity>();
             Func<int, int, Expr> exprAt = null;
             exprAt = (row, column) =>
             {
@@ -123,6 +124,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramW
                 memo[group] = null;
                 var incoming = edges.Where(e => e.Column + ProgramElementTypeHelper.GetWidth(e.ElementType) == column
                                                 && find(Tuple.Create(e.Row, column)).Equals(group)).ToList();
+                read.UnionWith(incoming);
                 result = incoming.Count == 0 ? null : Expr.Or(incoming.Select(e =>
                 {
                     // The output of a block is its output bit, read inside the block.
@@ -162,7 +164,8 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramW
                 lines.AddRange(output.Select(OutputLine));
             }
             if (blocks.Count == 1) lines.Add("END_BLK");
-            return lines;
+            // An element that feeds no output (such as a block's other inputs) has no IL here.
+            return edges.All(read.Contains) ? lines : null;
         }
 
         /// <summary>
