@@ -34,45 +34,6 @@ namespace Tests.Part002
         }
 
         [Fact]
-        public void UserFunctionGetsParametersAReturnValueAndANewNameAsOneUndoableChange()
-        {
-            var pou = new UserFunctionPou { Name = "Scale" };
-            _context.CurrentProject.SoftwareConfiguration.UserFunctionPous.Add(pou);
-            var selection = new List<string>();
-            _workspace.PropertyChanged += (s, e) => selection.Add(e.PropertyName);
-            var controller = Open<UserFunctionPouController>(pou);
-            Assert.True(selection.IndexOf("SelectedPouControllerChanging") < selection.IndexOf("SelectedPouController"));
-            Assert.Contains("SelectedPouControllerChanging", selection);
-            var changes = new List<string>();
-            controller.PropertyChanged += (s, e) => changes.Add(e.PropertyName);
-
-            controller.AddNewUserFunctionObjectExecute();
-            controller.AddNewUserFunctionObjectExecute();
-            controller.UserFunctionObjects[1].CompiledType = "REAL";
-            Assert.True(controller.AddNewReturnValueCanExecute());
-            controller.AddNewReturnValueExecute();
-            Assert.False(controller.AddNewReturnValueCanExecute());
-            controller.Name = "ScaleReal";
-            Assert.Equal(new[] { "%PARAM0", "%PARAM1" }, controller.UserFunctionObjects.Select(o => o.DisplayedAddress));
-            Assert.Empty(pou.Parameters);
-
-            Assert.True(controller.ApplyUserFunctionPropertiesCanExecute());
-            controller.ApplyUserFunctionPropertiesExecute(true);
-
-            Assert.Equal("ScaleReal", pou.Name);
-            Assert.Equal(new[] { "INT", "REAL" }, pou.Parameters.Select(p => p.CompiledType));
-            Assert.Equal("%RET", pou.ReturnValue.DisplayedAddress);
-            Assert.Contains("Properties", changes);
-            Assert.False(controller.IsModified);
-
-            _transactions.Undo();
-            Assert.Equal("Scale", pou.Name);
-            Assert.Empty(pou.Parameters);
-            Assert.Null(pou.ReturnValue);
-            Assert.Empty(controller.UserFunctionObjects);
-        }
-
-        [Fact]
         public void FunctionBlockInputsAndOutputsAreAddedDeletedAndApplied()
         {
             var pou = new UserFunctionBlockPou { Name = "Blink" };

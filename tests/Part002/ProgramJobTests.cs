@@ -226,6 +226,7 @@ namespace Tests.Part002
             controller.Name = "Scale";
             controller.AddNewUserFunctionObjectExecute();
             controller.AddNewReturnValueExecute();
+            Assert.False(controller.AddNewReturnValueCanExecute());
 
             Assert.True(controller.ApplyUserFunctionPropertiesCanExecute());
             controller.ApplyUserFunctionPropertiesExecute(true);
@@ -248,6 +249,10 @@ namespace Tests.Part002
             edited.ScanMode = TaskScanMode.Periodic;
             edited.Period = hardware.MinimumMastTaskPeriod - 1;
             Assert.False(_workspace.SaveMastTaskCommandCanExecute());
+            _workspace.CancelMastTaskCommandExecute();
+            Assert.Equal(Software.MastTask.Period, _workspace.TasksView.TaskEditorManager.Task.Period);
+            edited = _workspace.TasksView.TaskEditorManager.Task;
+            edited.ScanMode = TaskScanMode.Periodic;
             edited.Period = hardware.MaximumTaskPeriod;
             _workspace.SaveMastTaskCommandExecute();
             Assert.Equal(hardware.MaximumTaskPeriod, Software.MastTask.Period);
@@ -264,6 +269,7 @@ namespace Tests.Part002
             link.SimulateController(new SimulatedController("PLC1", StartProject.DefaultReference));
             _workspace.Connection = link;
             rung.Name = "Before";
+            Assert.False(_workspace.SendLadderChangesCanExecute());
             link.Connect(link.ScanDevices().Single());
             Assert.False(_workspace.HasLadderChanges);
 

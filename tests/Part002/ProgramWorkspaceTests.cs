@@ -45,76 +45,6 @@ namespace Tests.Part002
         }
 
         [Fact]
-        public void OpeningPousReusesOneEditorPerPouAndShowsTheProgramEditor()
-        {
-            var ladder = new IlLadderPou { Name = "Main" };
-            var grafcet = new GrafcetPou { Name = "Seq" };
-            _context.CurrentProject.SoftwareConfiguration.Pous.Add(ladder);
-            _context.CurrentProject.SoftwareConfiguration.Pous.Add(grafcet);
-
-            _controller.SelectedProgramTreeItemType = ProgramTreeItemType.IlLadderPouItem;
-            _controller.SelectedProgramTreeItemName = "Seq";
-            _controller.UpdateDisplayedView(null);
-            _controller.OpenPou(ladder);
-            _controller.OpenPou(grafcet);
-
-            Assert.IsType<GrafcetController>(_controller.SelectedPouController);
-            Assert.IsType<IlLadderController>(_controller.GetPouController(ladder));
-            Assert.Equal(2, _controller.PouControllers.Count);
-            Assert.Equal(WorkspaceViewType.ProgramEditor, _controller.CurrentView);
-
-            _context.CurrentProject.SoftwareConfiguration.Pous.Remove(grafcet);
-            _controller.ReleaseRemovedPous();
-            Assert.Null(_controller.SelectedPouController);
-            Assert.Single(_controller.PouControllers);
-        }
-
-        [Fact]
-        public void MastTaskSettingsAreSavedOrCancelledAndSavingIsUndoable()
-        {
-            var mast = _context.CurrentProject.SoftwareConfiguration.MastTask;
-            _controller.SelectedProgramTreeItemType = ProgramTreeItemType.MasterTask;
-            _controller.UpdateDisplayedView(null);
-            Assert.Equal(WorkspaceViewType.TaskMast, _controller.CurrentView);
-
-            var edited = _controller.TasksView.TaskEditorManager.Task;
-            edited.ScanMode = TaskScanMode.Periodic;
-            edited.Period = 20;
-            Assert.True(_controller.SaveMastTaskCommandCanExecute());
-            _controller.SaveMastTaskCommandExecute();
-            Assert.Equal(TaskScanMode.Periodic, mast.ScanMode);
-            Assert.Equal(20, mast.Period);
-            Assert.False(_controller.SaveMastTaskCommandCanExecute());
-
-            _controller.TasksView.TaskEditorManager.Task.Period = 30;
-            _controller.CancelMastTaskCommandExecute();
-            Assert.Equal(20, _controller.TasksView.TaskEditorManager.Task.Period);
-            Assert.Equal(20, mast.Period);
-
-            _controller.UndoCommandExecute();
-            Assert.Equal(TaskScanMode.Cyclic, mast.ScanMode);
-            Assert.Equal(10, _controller.TasksView.TaskEditorManager.Task.Period);
-            _controller.RedoCommandExecute();
-            Assert.Equal(20, mast.Period);
-        }
-
-        [Fact]
-        public void FastTaskPeriodMustStayWithinTheControllerRange()
-        {
-            _context.CurrentProject.HardwareConfiguration.MinimumFastTaskPeriod = 2;
-            _controller.SelectedProgramTreeItemType = ProgramTreeItemType.FastTask;
-            _controller.UpdateDisplayedView(null);
-            Assert.Equal(WorkspaceViewType.TaskFast, _controller.CurrentView);
-
-            _controller.TasksView.TaskEditorManager.Task.Period = 1;
-            Assert.False(_controller.SaveFastTaskCommandCanExecute());
-            _controller.TasksView.TaskEditorManager.Task.Period = 8;
-            Assert.True(_controller.SaveFastTaskCommandCanExecute());
-            _controller.SaveFastTaskCommandExecute();
-            Assert.Equal(8, _context.CurrentProject.SoftwareConfiguration.FastTask.Period);
-        }
-
-        [Fact]
         public void ConstantsAreExportedAndImportedAsCsvAndTheImportIsUndoable()
         {
             var constants = _controller.ConstantImportExportController;
@@ -217,29 +147,6 @@ namespace Tests.Part002
             Assert.Equal(new[] { 1 }, _controller.CrossReferences.Select(r => r.Value));
             Assert.Equal("Main", _controller.CrossReferences[0].Key);
             Assert.False(_controller.ShowCrossRefFromGridsCommandCanExecute("MW3"));
-        }
-
-        [Fact]
-        public void OnlineLadderChangesNeedAConnectedControllerAndAreUndoneBackToItsLadder()
-        {
-            var link = new JaldeMex.Automation.SoMachineBasic.Business.Services.ConnectionPollingService();
-            _controller.Connection = link;
-            var pou = new IlLadderPou { Name = "Main" };
-            _context.CurrentProject.SoftwareConfiguration.Pous.Add(pou);
-            var ladder = (IlLadderController)_controller.GetPouController(pou);
-            ladder.AddNewRungCommandExecute();
-            Assert.False(_controller.SendLadderChangesCanExecute());
-
-            link.SimulateController(new JaldeMex.Automation.SoMachineBasic.Business.Services.SimulatedController("PLC1", "CPU24") { State = PlcStates.Stopped });
-            Assert.True(link.Connect(link.ScanDevices()[0]));
-            Assert.False(_controller.HasLadderChanges);
-            ladder.AddNewRungCommandExecute();
-            ladder.AddNewRungCommandExecute();
-            Assert.True(_controller.SendLadderChangesCanExecute());
-
-            _controller.UndoLadderChangesExecute();
-            Assert.Single(pou.RungEntities);
-            Assert.False(_controller.HasLadderChanges);
         }
 
         [Fact]
