@@ -282,6 +282,9 @@ namespace Tests.Part002
             Assert.Null(rung.Comment);
             Assert.Equal("Before", rung.Name);
             Assert.False(_workspace.UndoLadderChangesCanExecute());
+            Place(rung, ProgramElementTypes.ContactNo, 0, "%M2");
+            link.WriteApplication(SoMachineBasicContext.Instance.CurrentProject);
+            Assert.False(_workspace.HasLadderChanges);
 
             SoMachineBasicContext.Instance.CurrentProject.Load(new ProjectDescriptor(), string.Empty);
             Assert.False(_transactions.CanUndo);

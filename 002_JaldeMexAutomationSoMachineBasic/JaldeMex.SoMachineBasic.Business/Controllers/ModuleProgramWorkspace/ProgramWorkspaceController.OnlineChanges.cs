@@ -1,6 +1,7 @@
 using System;
 using System.Linq;
 using JaldeMex.Automation.SoMachineBasic.Business.Services;
+using JaldeMex.Automation.SoMachineBasic.Entities;
 using JaldeMex.Automation.SoMachineBasic.Entities.Program.Pou.IlLadder;
 
 namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramWorkspace
@@ -13,6 +14,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramW
     public partial class ProgramWorkspaceController
     {
         private string _ladderInController;
+        private ProjectDescriptor _applicationInController;
         private int _undoCountAtSend;
         private ConnectionPollingService _connection;
 
@@ -31,8 +33,9 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramW
         }
 
         /// <summary>
-        /// On connection the controller holds the project's ladder: the online changes are counted
-        /// from there, with the undo history's depth; on disconnection there are none.
+        /// On connection, and when an application is downloaded, the controller holds the project's
+        /// ladder: the online changes are counted from there, with the undo history's depth; on
+        /// disconnection there are none.
         /// </summary>
         private void OnConnectionStateChanged(object sender, EventArgs e)
         {
@@ -40,10 +43,11 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramW
             {
                 _ladderInController = null;
             }
-            else if (_ladderInController == null)
+            else if (_ladderInController == null || Connection.ReadApplication() != _applicationInController)
             {
                 _ladderInController = LadderSignature;
                 _undoCountAtSend = TransactionManager.UndoCount;
+                _applicationInController = Connection.ReadApplication();
             }
         }
 
@@ -84,6 +88,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramW
             try
             {
                 Connection.WriteOnlineChanges(CurrentProject);
+                _applicationInController = Connection.ReadApplication();
                 _ladderInController = LadderSignature;
                 _undoCountAtSend = TransactionManager.UndoCount;
                 foreach (var rung in IlLadderControllers.SelectMany(c => c.Rungs))
