@@ -9,30 +9,40 @@ using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramWorks
 using JaldeMex.Automation.SoMachineBasic.Business.Helpers;
 using JaldeMex.Automation.SoMachineBasic.Common.CommonCore.UndoRedo;
 using JaldeMex.Automation.SoMachineBasic.Entities;
-using JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects;
-using JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.DeviceEntities;
-using JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.IOObjects;
 using JaldeMex.Automation.SoMachineBasic.Entities.Program.Pou;
 using JaldeMex.Automation.SoMachineBasic.Entities.Program.Pou.IlLadder;
+using JaldeMex.Automation.SoMachineBasic.Start;
+using Microsoft.Practices.ServiceLocation;
 using Xunit;
 
 namespace Tests.Part002
 {
     /// <summary>
     /// Part 002, job 9 (program tree): through ProgramTreeController, the base of
-    /// ProgramTreePresenter whose tree commands call these methods, since WPF does not run here.
+    /// ProgramTreePresenter whose tree commands call these methods, since WPF does not run here,
+    /// on the services and the new project of the start.
     /// </summary>
-    public class ProgramTreeTests
+    public class ProgramTreeTests : IDisposable
     {
-        private readonly Context _context = new Context();
-        private readonly TransactionManager _transactions = new TransactionManager();
+        private readonly ISoMachineBasicContext _context;
+        private readonly ITransactionManager _transactions;
         private readonly ProgramWorkspaceController _workspace;
         private readonly ProgramTreeController _tree;
 
         public ProgramTreeTests()
         {
-            _workspace = new ProgramWorkspaceController(_context, _transactions);
-            _tree = new ProgramTreeController(_context, _transactions, _workspace);
+            StartServices.Register(() => new ProgramWorkspaceController());
+            StartProject.CreateNew(StartProject.DefaultReference);
+            _context = ServiceLocator.Current.GetInstance<ISoMachineBasicContext>();
+            _transactions = ServiceLocator.Current.GetInstance<ITransactionManager>();
+            _workspace = (ProgramWorkspaceController)ServiceLocator.Current.GetInstance<IProgramWorkspaceController>();
+            _tree = new ProgramTreeController();
+        }
+
+        public void Dispose()
+        {
+            _context.ApplicationContext.IsLocked = false;
+            StartProject.CreateNew(StartProject.DefaultReference);
         }
 
         private System.Collections.ObjectModel.ObservableCollection<PouBase> Mast
@@ -43,7 +53,6 @@ namespace Tests.Part002
         [Fact]
         public void AddRenameMoveDeleteUnitsOfMastAndUndo()
         {
-            _tree.AddNewPouCommandExecute();
             _tree.AddNewPouCommandExecute();
             var first = (IlLadderPou)Mast[0];
             var second = (IlLadderPou)Mast[1];
@@ -79,7 +88,7 @@ namespace Tests.Part002
         public void CopyAndPasteRungsAboveTheSelectedRungThenUndo()
         {
             _tree.AddNewPouCommandExecute();
-            var pou = (IlLadderPou)Mast[0];
+            var pou = (IlLadderPou)Mast[1];
             var unit = (IlLadderController)_workspace.SelectedPouController;
             pou.RungEntities[0].Comment = "start";
             _tree.AddNewRungCommandExecute();
@@ -120,9 +129,9 @@ namespace Tests.Part002
             var freePous = _context.CurrentProject.SoftwareConfiguration.FreePous;
             Assert.Equal(new[] { 0, 1 }, freePous.Select(p => p.Number));
             Assert.Equal("Alarm_1", freePous[1].Name);
-            Assert.IsType<IlLadderPou>(Mast[0]);
-            Assert.Equal("Alarm_2", Mast[0].Name);
-            Assert.NotSame(free.RungEntities[0], ((IlLadderPou)Mast[0]).RungEntities[0]);
+            Assert.IsType<IlLadderPou>(Mast[1]);
+            Assert.Equal("Alarm_2", Mast[1].Name);
+            Assert.NotSame(free.RungEntities[0], ((IlLadderPou)Mast[1]).RungEntities[0]);
         }
 
         [Fact]
@@ -179,39 +188,22 @@ namespace Tests.Part002
         [Fact]
         public void EventSubroutineIsFoundByNumberOrNameAndItsInputKeepsTheLink()
         {
-            var project = SoMachineBasicContext.Instance.CurrentProject;
-            var plc = project.HardwareConfiguration.Plc;
-            var oldCpu = plc.Cpu;
-            var eventPou = new EventPou { Name = "Alarm", Number = 4, EventAddress = "%I0.2" };
-            var input = new DigitalInput { Address = "%I0.2", SubroutineNumber = "Alarm" };
-            plc.Cpu = new CpuDeviceObject();
-            plc.Cpu.DigitalInputs.Add(input);
-            project.SoftwareConfiguration.EventPous.Add(eventPou);
-            try
-            {
-                Assert.Same(eventPou, SubroutineHelper.FindSubroutineByName("4", null));
-                Assert.Same(eventPou, SubroutineHelper.FindSubroutineByName("Alarm", project.SoftwareConfiguration));
-                Assert.Null(SubroutineHelper.FindSubroutineByName("5", null));
+            var input = _context.CurrentProject.HardwareConfiguration.Plc.Cpu.DigitalInputs.First();
+            var eventPou = (EventPou)_workspace.AddNewPouToEventOrFast(input.Address, false);
+            var number = eventPou.Number.ToString(System.Globalization.CultureInfo.InvariantCulture);
+            Assert.Equal(number, input.SubroutineNumber);
+            _workspace.GetPouController(eventPou).PouViewModel.Name = "Alarm";
 
-                eventPou.Name = "Fault";
-                SubroutineHelper.UpdateSubroutineNameInLinkedObject(eventPou);
-                Assert.Equal("4", input.SubroutineNumber);
-                Assert.Same(eventPou, SubroutineHelper.FindSubroutineByName(input.SubroutineNumber, null));
-            }
-            finally
-            {
-                project.SoftwareConfiguration.EventPous.Remove(eventPou);
-                plc.Cpu = oldCpu;
-            }
-        }
+            Assert.Same(eventPou, SubroutineHelper.FindSubroutineByName(number, null));
+            Assert.Same(eventPou, SubroutineHelper.FindSubroutineByName("Alarm", _context.CurrentProject.SoftwareConfiguration));
+            Assert.Null(SubroutineHelper.FindSubroutineByName(number + "9", null));
 
-        private sealed class Context : ISoMachineBasicContext
-        {
-            public IApplicationContext ApplicationContext { get; } = new ApplicationContext();
-
-            public ProjectDescriptor CurrentProject { get; } = new ProjectDescriptor();
-
-            public PlcObjects PlcObjects { get { return new PlcObjects(this); } }
+            // The input names its subroutine; after a rename, the tree's item links it by number again.
+            input.SubroutineNumber = "Alarm";
+            _workspace.GetPouController(eventPou).PouViewModel.Name = "Fault";
+            SubroutineHelper.UpdateSubroutineNameInLinkedObject(eventPou);
+            Assert.Equal(number, input.SubroutineNumber);
+            Assert.Same(eventPou, SubroutineHelper.FindSubroutineByName(input.SubroutineNumber, null));
         }
     }
 }
