@@ -1,34 +1,46 @@
+using System;
 using System.Linq;
 using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramWorkspace;
 using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramWorkspace.Program.Pou.Grafcet;
 using JaldeMex.Automation.SoMachineBasic.Business.Services.Project;
 using JaldeMex.Automation.SoMachineBasic.Common.CommonCore.UndoRedo;
 using JaldeMex.Automation.SoMachineBasic.Entities;
-using JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects;
-using JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.DeviceEntities;
 using JaldeMex.Automation.SoMachineBasic.Entities.Program;
 using JaldeMex.Automation.SoMachineBasic.Entities.Program.Pou;
 using JaldeMex.Automation.SoMachineBasic.Entities.Program.Pou.Grafcet;
+using JaldeMex.Automation.SoMachineBasic.Start;
+using Microsoft.Practices.ServiceLocation;
 using Xunit;
 
 namespace Tests.Part002
 {
     /// <summary>
     /// Job 12 (Grafcet editor): through GrafcetController, which GrafcetPresenter's commands and
-    /// the diagram's linking tool call, opened by the program workspace as the program does.
+    /// the diagram's linking tool call, added and opened by the start's program workspace as the
+    /// program tree does.
     /// </summary>
-    public class GrafcetTests
+    public class GrafcetTests : IDisposable
     {
-        private readonly TestContext _context = new TestContext();
-        private readonly TransactionManager _transactions = new TransactionManager();
-        private readonly GrafcetPou _pou = new GrafcetPou { Name = "Seq" };
+        private readonly ISoMachineBasicContext _context;
+        private readonly ITransactionManager _transactions;
+        private readonly GrafcetPou _pou;
         private readonly GrafcetController _controller;
 
         public GrafcetTests()
         {
-            _context.CurrentProject.SoftwareConfiguration.Pous.Add(_pou);
-            var workspace = new ProgramWorkspaceController(_context, _transactions);
+            StartServices.Register(() => new ProgramWorkspaceController());
+            StartProject.CreateNew(StartProject.DefaultReference);
+            _context = ServiceLocator.Current.GetInstance<ISoMachineBasicContext>();
+            _transactions = ServiceLocator.Current.GetInstance<ITransactionManager>();
+            var workspace = ServiceLocator.Current.GetInstance<IProgramWorkspaceController>();
+            _pou = (GrafcetPou)workspace.AddNewMastPou(LanguageType.Grafcet, -1);
             _controller = (GrafcetController)workspace.GetPouController(_pou);
+        }
+
+        public void Dispose()
+        {
+            _context.ApplicationContext.IsLocked = false;
+            StartProject.CreateNew(StartProject.DefaultReference);
         }
 
         [Fact]
@@ -107,23 +119,13 @@ namespace Tests.Part002
             var first = _controller.AddStep(0, 0);
             var second = _controller.AddStep(2, 0);
             var project = _context.CurrentProject;
-            project.HardwareConfiguration.Plc = new PlcEntity { Cpu = new CpuDeviceObject() };
-            project.HardwareConfiguration.Plc.Cpu.TechnicalConfiguration.GrafcetBitsMax = 10;
+            var bits = project.HardwareConfiguration.Plc.Cpu.TechnicalConfiguration.GrafcetBitsMax;
 
             Assert.False(ProjectDescriptorUtils.IsExistingGrafcetStep(project, 0, first.StepIlLadderPou));
             Assert.True(ProjectDescriptorUtils.IsExistingGrafcetStep(project, 0, second.StepIlLadderPou));
-            Assert.True(ProjectDescriptorUtils.IsValidGrafcetStep(project, 9));
-            Assert.False(ProjectDescriptorUtils.IsValidGrafcetStep(project, 10));
+            Assert.True(ProjectDescriptorUtils.IsValidGrafcetStep(project, bits - 1));
+            Assert.False(ProjectDescriptorUtils.IsValidGrafcetStep(project, bits));
             Assert.False(ProjectDescriptorUtils.IsValidGrafcetStep(project, -1));
-        }
-
-        private sealed class TestContext : ISoMachineBasicContext
-        {
-            public IApplicationContext ApplicationContext { get; } = new ApplicationContext();
-
-            public ProjectDescriptor CurrentProject { get; } = new ProjectDescriptor();
-
-            public PlcObjects PlcObjects { get { return new PlcObjects(this); } }
         }
     }
 }
