@@ -171,8 +171,8 @@ namespace Tests.Part002
             _transactions.Undo();
             Assert.Equal(new[] { "WatchList0", "WatchList1" }, watchLists.Select(w => w.Name));
 
-            watchLists[1].Items.Add(new JaldeMex.Automation.SoMachineBasic.Entities.Program.WatchListItemEntity { Address = "%M0" });
             _workspace.WatchListController.SelectWatchList(_workspace.WatchListController.GetWatchListViewModel(watchLists[1].Id), false);
+            _workspace.WatchListController.AddNewObjectToWatchListCommandExecute("%M0", null);
             _tree.CutSelectedWatchListsCommandExecute();
             Assert.True(_tree.PasteWatchListCanExecute());
             _tree.PasteWatchListExecute();

@@ -1,6 +1,7 @@
 using System;
 using System.IO;
 using System.Linq;
+using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramTree;
 using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramWorkspace;
 using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramWorkspace.Mapping;
 using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramWorkspace.Program.Pou.Grafcet;
@@ -18,30 +19,52 @@ using JaldeMex.Automation.SoMachineBasic.Entities.Program.Pou.IlLadder;
 using JaldeMex.Automation.SoMachineBasic.Entities.Program.Pou.IlLadder.LadderProgram;
 using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramWorkspace.Ladder;
 using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramWorkspace.Ladder.ViewModels;
+using JaldeMex.Automation.SoMachineBasic.Start;
+using Microsoft.Practices.ServiceLocation;
 using Xunit;
 
 namespace Tests.Part002
 {
     /// <summary>
     /// Part 002, jobs 10/14/16/21 entry points: through ProgramWorkspaceController (the base of
-    /// ProgramWorkspacePresenter, whose commands call these methods), since WPF does not run here.
+    /// ProgramWorkspacePresenter, whose commands call these methods), since WPF does not run here,
+    /// on the services and the new project of the start.
     /// </summary>
     public class ProgramWorkspaceTests : IDisposable
     {
         private readonly string _dir = Path.Combine(Path.GetTempPath(), "pw" + Guid.NewGuid().ToString("N"));
-        private readonly TestContext _context = new TestContext();
+        private readonly ISoMachineBasicContext _context;
         private readonly FakeView _view = new FakeView();
         private readonly ProgramWorkspaceController _controller;
 
         public ProgramWorkspaceTests()
         {
             Directory.CreateDirectory(_dir);
-            _controller = new ProgramWorkspaceController(_context, new TransactionManager()) { AttachedView = _view };
+            StartServices.Register(() => new ProgramWorkspaceController());
+            StartProject.CreateNew(StartProject.DefaultReference);
+            _context = ServiceLocator.Current.GetInstance<ISoMachineBasicContext>();
+            _controller = (ProgramWorkspaceController)ServiceLocator.Current.GetInstance<IProgramWorkspaceController>();
+            _controller.AttachedView = _view;
         }
 
         public void Dispose()
         {
+            _controller.AttachedView = null;
+            _context.ApplicationContext.IsLocked = false;
+            StartProject.CreateNew(StartProject.DefaultReference);
             Directory.Delete(_dir, true);
+        }
+
+        private SoftwareConfiguration Software
+        {
+            get { return _context.CurrentProject.SoftwareConfiguration; }
+        }
+
+        /// <summary>The editor of the MAST POU that the start's project has, shown in the workspace.</summary>
+        private IlLadderController OpenMain()
+        {
+            _controller.OpenPou(Software.MastPous[0]);
+            return (IlLadderController)_controller.SelectedPouController;
         }
 
         [Fact]
@@ -81,10 +104,11 @@ namespace Tests.Part002
         [Fact]
         public void WatchListsAreExportedAndImportedAndTheImportIsUndoable()
         {
-            var watchLists = _context.CurrentProject.SoftwareConfiguration.WatchLists;
-            var list = new WatchListEntity { Name = "Table" };
-            list.Items.Add(new WatchListItemEntity { Address = "%MW3", Symbol = "Speed" });
-            watchLists.Add(list);
+            var watchLists = Software.WatchLists;
+            var source = Path.Combine(Directory.CreateDirectory(Path.Combine(_dir, "in")).FullName, "Table.csv");
+            File.WriteAllLines(source, new[] { "Address;Symbol", "%MW3;Speed" });
+            _controller.WatchlistImportFilePath = source;
+            _controller.ImportWatchlistCommandExecute();
 
             _view.Directory = _dir;
             _controller.WatchlistExportDirectory = _view.GetDirectoryPath();
@@ -109,16 +133,12 @@ namespace Tests.Part002
         [Fact]
         public void ObjectsOfTheSelectedRungAreAddedToTheWatchListOnce()
         {
-            var list = new WatchListEntity { Name = "Table" };
-            list.Items.Add(new WatchListItemEntity { Address = "%I0.0" });
-            _context.CurrentProject.SoftwareConfiguration.WatchLists.Add(list);
-            var pou = new IlLadderPou { Name = "Main" };
-            _context.CurrentProject.SoftwareConfiguration.Pous.Add(pou);
-            _controller.OpenPou(pou);
-            var ladder = (IlLadderController)_controller.SelectedPouController;
+            new ProgramTreeController().AddNewWatchListCommandExecute();
+            _controller.WatchListController.AddNewObjectToWatchListCommandExecute("%I0.0", null);
+            var list = Software.WatchLists.Single();
+            var ladder = OpenMain();
             Assert.False(_controller.AddRungObjectsToWatchListCanExecute());
 
-            ladder.AddNewRungCommandExecute();
             foreach (var element in new[] { Tuple.Create(ProgramElementTypes.LadderProgramInput, 0, "%i0.0"), Tuple.Create(ProgramElementTypes.LadderProgramInputClosed, 1, "%M4"), Tuple.Create(ProgramElementTypes.LadderProgramOutputCoil, 10, "%Q0.1") })
             {
                 ladder.SelectedTool = new LadderProgramElement(element.Item1);
@@ -134,14 +154,17 @@ namespace Tests.Part002
         [Fact]
         public void CrossReferencesFromAGridListTheRungsThatUseTheAddressOrOneOfItsBits()
         {
-            var pou = new IlLadderPou { Name = "Main" };
-            foreach (var line in new[] { "LD %M1", "LD %MW3:X2", "LD %MW30" })
+            var ladder = OpenMain();
+            ladder.PouViewModel.Name = "Main";
+            ladder.SelectedTool = new LadderProgramElement(ProgramElementTypes.LadderProgramInput);
+            foreach (var operand in new[] { "%M1", "%MW3:X2", "%MW30" })
             {
-                var rung = new RungEntity { IsLadderSelected = false };
-                rung.InstructionLines.Add(new InstructionLineEntity { InstructionLine = line });
-                pou.RungEntities.Add(rung);
+                if (ladder.SelectedRung.LadderElements.Count > 0)
+                {
+                    ladder.AddNewRungCommandExecute();
+                }
+                ladder.SelectedRung.AddNewElement(new LadderCell { Row = 0, Column = 0, LadderProgramElement = ladder.SelectedTool, Connection = Connections.LeftConnected }, false).Descriptor = operand;
             }
-            _context.CurrentProject.SoftwareConfiguration.Pous.Add(pou);
 
             _controller.ShowCrossRefFromGridsCommandExecute("%mw3");
             Assert.Equal(new[] { 1 }, _controller.CrossReferences.Select(r => r.Value));
@@ -152,12 +175,10 @@ namespace Tests.Part002
         [Fact]
         public void ConvertAllTurnsEveryLadderRungOfTheProjectToIlAsOneUndoStep()
         {
-            foreach (var name in new[] { "Main", "Sub" })
+            _controller.AddNewMastPou(LanguageType.IlLadder, -1);
+            foreach (var pou in Software.MastPous)
             {
-                var pou = new IlLadderPou { Name = name };
-                _context.CurrentProject.SoftwareConfiguration.Pous.Add(pou);
                 var ladder = (IlLadderController)_controller.GetPouController(pou);
-                ladder.AddNewRungCommandExecute();
                 ladder.SelectedTool = new LadderProgramElement(ProgramElementTypes.LadderProgramInput);
                 ladder.SelectedRung.AddNewElement(new LadderCell { Row = 0, Column = 0, LadderProgramElement = ladder.SelectedTool, Connection = Connections.LeftConnected }, false).Descriptor = "%I0.0";
                 ladder.SelectedTool = new LadderProgramElement(ProgramElementTypes.LadderProgramOutputCoil);
@@ -177,11 +198,7 @@ namespace Tests.Part002
         [Fact]
         public void LadderColumnsAndLinesAreInsertedAndDeletedAtTheSelectedCellButTheOutputsStay()
         {
-            var pou = new IlLadderPou { Name = "Main" };
-            _context.CurrentProject.SoftwareConfiguration.Pous.Add(pou);
-            _controller.OpenPou(pou);
-            var ladder = (IlLadderController)_controller.SelectedPouController;
-            ladder.AddNewRungCommandExecute();
+            var ladder = OpenMain();
             Func<ProgramElementTypes, int, int, LadderElementViewModel> place = (type, row, column) =>
             {
                 ladder.SelectedTool = new LadderProgramElement(type);
@@ -212,17 +229,13 @@ namespace Tests.Part002
         [Fact]
         public void CopiedRungsArePastedAboveTheSelectedRungAsOneUndoStep()
         {
-            var pou = new IlLadderPou { Name = "Main" };
-            _context.CurrentProject.SoftwareConfiguration.Pous.Add(pou);
-            _controller.OpenPou(pou);
-            var ladder = (IlLadderController)_controller.SelectedPouController;
+            var ladder = OpenMain();
+            ladder.SelectedRung.Name = "First";
             ladder.AddNewRungCommandExecute();
-            ladder.SelectedRung.Entity.Name = "First";
-            ladder.AddNewRungCommandExecute();
-            ClipboardHelper.SetData(new RungCopyPaste(new[] { ladder.Rungs[0].Entity }));
 
             ladder.SelectPreviousRung(1);
             Assert.Same(ladder.Rungs[0], ladder.SelectedRung);
+            ladder.Copy();
             ladder.SelectNextRung(0);
             Assert.True(ladder.PasteRungsCommandCanExecute());
             ladder.PasteRungsCommandExecute(_controller.GetSelectedRungController().Entity.RungIndex);
@@ -235,11 +248,7 @@ namespace Tests.Part002
         [Fact]
         public void CutLadderElementsArePastedFloatingFromTheTopLeftCell()
         {
-            var pou = new IlLadderPou { Name = "Main" };
-            _context.CurrentProject.SoftwareConfiguration.Pous.Add(pou);
-            _controller.OpenPou(pou);
-            var ladder = (IlLadderController)_controller.SelectedPouController;
-            ladder.AddNewRungCommandExecute();
+            var ladder = OpenMain();
             ladder.SelectedTool = new LadderProgramElement(ProgramElementTypes.LadderProgramInput);
             var a = ladder.SelectedRung.AddNewElement(new LadderCell { Row = 1, Column = 2, LadderProgramElement = ladder.SelectedTool }, false);
             var b = ladder.SelectedRung.AddNewElement(new LadderCell { Row = 2, Column = 3, LadderProgramElement = ladder.SelectedTool }, false);
@@ -260,7 +269,7 @@ namespace Tests.Part002
         [Fact]
         public void UnitsAddedFromTheEditorAreOpenedAndTheAdditionIsUndoable()
         {
-            var software = _context.CurrentProject.SoftwareConfiguration;
+            var software = Software;
             _controller.AddNewMastPouCommandExecute();
             var ladder = Assert.IsType<IlLadderController>(_controller.SelectedPouController);
             Assert.Single(ladder.Rungs);
@@ -311,15 +320,6 @@ namespace Tests.Part002
             _controller.TasksView.TaskEditorManager.Task.ScanMode = TaskScanMode.Periodic;
             Assert.False(_controller.SaveMastTaskCommandCanExecute());
             Assert.False(_controller.ConstantImportExportController.ImportConstantPopupCommandCanExecute());
-        }
-
-        private sealed class TestContext : ISoMachineBasicContext
-        {
-            public IApplicationContext ApplicationContext { get; } = new ApplicationContext();
-
-            public ProjectDescriptor CurrentProject { get; } = new ProjectDescriptor();
-
-            public PlcObjects PlcObjects { get { return new PlcObjects(this); } }
         }
 
         private sealed class FakeView : IProgramWorkspaceView
