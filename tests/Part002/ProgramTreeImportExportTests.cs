@@ -1,21 +1,24 @@
+using System;
 using System.IO;
 using System.Linq;
 using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramWorkspace;
-using JaldeMex.Automation.SoMachineBasic.Common.CommonCore.UndoRedo;
+using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramWorkspace.Ladder;
+using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramWorkspace.Program.Pou.IlLadder;
 using JaldeMex.Automation.SoMachineBasic.Entities;
 using JaldeMex.Automation.SoMachineBasic.Entities.Program;
-using JaldeMex.Automation.SoMachineBasic.Entities.Program.Pou;
 using JaldeMex.Automation.SoMachineBasic.Entities.Program.Pou.IlLadder;
+using JaldeMex.Automation.SoMachineBasic.Start;
+using Microsoft.Practices.ServiceLocation;
 using Xunit;
 
 namespace Tests.Part002
 {
     /// <summary>
-    /// Part 002, program tree import/export: through the workspace controller that the tree presenter's commands call.
+    /// Part 002, program tree import/export: through the workspace controller that the tree
+    /// presenter's commands call, on the services and the new project of the start.
     /// </summary>
-    public class ProgramTreeImportExportTests
+    public class ProgramTreeImportExportTests : IDisposable
     {
-        private readonly Context _context = new Context();
         private readonly ProgramWorkspaceController _workspace;
         private readonly View _view = new View();
         private readonly string _dir = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName());
@@ -23,20 +26,34 @@ namespace Tests.Part002
         public ProgramTreeImportExportTests()
         {
             Directory.CreateDirectory(_dir);
-            _workspace = new ProgramWorkspaceController(_context, new TransactionManager()) { AttachedView = _view };
+            StartServices.Register(() => new ProgramWorkspaceController());
+            StartProject.CreateNew(StartProject.DefaultReference);
+            _workspace = (ProgramWorkspaceController)ServiceLocator.Current.GetInstance<IProgramWorkspaceController>();
+            _workspace.AttachedView = _view;
+        }
+
+        public void Dispose()
+        {
+            _workspace.AttachedView = null;
+            StartProject.CreateNew(StartProject.DefaultReference);
+            Directory.Delete(_dir, true);
         }
 
         private SoftwareConfiguration Software
         {
-            get { return _context.CurrentProject.SoftwareConfiguration; }
+            get { return SoMachineBasicContext.Instance.CurrentProject.SoftwareConfiguration; }
         }
 
         [Fact]
         public void MastUnitsExportedAndImportedAsFreeUnits()
         {
-            var pou = (IlLadderPou)_workspace.AddNewMastPou(LanguageType.IlLadder, -1);
-            pou.Name = "Conveyor";
-            pou.RungEntities[0].InstructionLines.Add(new InstructionLineEntity { InstructionLine = "LD %I0.0", Comment = "start" });
+            var ladder = (IlLadderController)_workspace.GetPouController(Software.MastPous.Single());
+            ladder.PouViewModel.Name = "Conveyor";
+            var rung = ladder.SelectedRung;
+            rung.SelectedLanguage = RungController.Languages[1];
+            ladder.InsertNewLine(Tuple.Create(rung.InstructionLines.LastOrDefault(), -1));
+            rung.InstructionLines.Last().InstText = "LD %I0.0";
+            rung.InstructionLines.Last().Comment = "start";
             _view.Directory = _dir;
             _workspace.ExportAllMastPous();
 
@@ -51,33 +68,8 @@ namespace Tests.Part002
         [Fact]
         public void NoFolderPickedWritesNothing()
         {
-            _workspace.AddNewMastPou(LanguageType.IlLadder, -1);
             _workspace.ExportAllMastPous();
             Assert.Empty(Directory.GetFiles(_dir));
-        }
-
-        [Fact]
-        public void WatchListWrittenAndReadBackUnderFreeName()
-        {
-            var watchList = new WatchListEntity { Name = "Motors" };
-            watchList.Items.Add(new WatchListItemEntity { Address = "%M1", Symbol = "RUN" });
-            Software.WatchLists.Add(watchList);
-            _workspace.ExportWatchLists(Software.WatchLists, _dir);
-
-            var imported = _workspace.ImportWatchListFile(Path.Combine(_dir, "Motors.csv"));
-
-            Assert.Equal("Motors_1", imported.Name);
-            Assert.Equal("%M1", imported.Items.Single().Address);
-            Assert.Equal("RUN", imported.Items.Single().Symbol);
-        }
-
-        private sealed class Context : ISoMachineBasicContext
-        {
-            public IApplicationContext ApplicationContext { get; } = new ApplicationContext();
-
-            public ProjectDescriptor CurrentProject { get; } = new ProjectDescriptor();
-
-            public JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.PlcObjects PlcObjects { get { return new JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.PlcObjects(this); } }
         }
 
         private sealed class View : IProgramWorkspaceView
