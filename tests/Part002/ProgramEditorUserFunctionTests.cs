@@ -1,3 +1,4 @@
+using System;
 using System.Collections.Generic;
 using System.Linq;
 using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramWorkspace;
@@ -5,40 +6,55 @@ using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramWorks
 using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramWorkspace.Program.Pou.UserFunctionBlock;
 using JaldeMex.Automation.SoMachineBasic.Common.CommonCore.UndoRedo;
 using JaldeMex.Automation.SoMachineBasic.Entities;
-using JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects;
+using JaldeMex.Automation.SoMachineBasic.Entities.Program.Pou;
 using JaldeMex.Automation.SoMachineBasic.Entities.Program.Pou.UserFunction;
-using JaldeMex.Automation.SoMachineBasic.Entities.Program.Pou.UserFunctionBlock;
+using JaldeMex.Automation.SoMachineBasic.Start;
+using Microsoft.Practices.ServiceLocation;
 using Xunit;
 
 namespace Tests.Part002
 {
     /// <summary>
     /// Part 002, job 13 (editor side): the user function and function block properties, through
-    /// the POU controllers that UserFunctionPresenter / UserFunctionBlockPresenter command.
+    /// the POU controllers that UserFunctionPresenter / UserFunctionBlockPresenter command, on the
+    /// services and the new project of the start.
     /// </summary>
-    public class ProgramEditorUserFunctionTests
+    public class ProgramEditorUserFunctionTests : IDisposable
     {
-        private readonly Context _context = new Context();
-        private readonly TransactionManager _transactions = new TransactionManager();
+        private readonly ISoMachineBasicContext _context;
+        private readonly ITransactionManager _transactions;
         private readonly ProgramWorkspaceController _workspace;
 
         public ProgramEditorUserFunctionTests()
         {
-            _workspace = new ProgramWorkspaceController(_context, _transactions);
+            StartServices.Register(() => new ProgramWorkspaceController());
+            StartProject.CreateNew(StartProject.DefaultReference);
+            _context = ServiceLocator.Current.GetInstance<ISoMachineBasicContext>();
+            _transactions = ServiceLocator.Current.GetInstance<ITransactionManager>();
+            _workspace = (ProgramWorkspaceController)ServiceLocator.Current.GetInstance<IProgramWorkspaceController>();
         }
 
-        private T Open<T>(UserFunctionPou pou) where T : UserFunctionPouController
+        public void Dispose()
+        {
+            _context.ApplicationContext.IsLocked = false;
+            StartProject.CreateNew(StartProject.DefaultReference);
+        }
+
+        /// <summary>Opens the unit just added by the workspace in its editor, which names it.</summary>
+        private T Open<T>(UserFunctionPou pou, string name) where T : UserFunctionPouController
         {
             _workspace.OpenPou(pou);
-            return Assert.IsType<T>(_workspace.SelectedPouController);
+            var controller = Assert.IsType<T>(_workspace.SelectedPouController);
+            controller.Name = name;
+            controller.ApplyUserFunctionPropertiesExecute(false);
+            return controller;
         }
 
         [Fact]
         public void FunctionBlockInputsAndOutputsAreAddedDeletedAndApplied()
         {
-            var pou = new UserFunctionBlockPou { Name = "Blink" };
-            _context.CurrentProject.SoftwareConfiguration.UserFunctionBlockPous.Add(pou);
-            var controller = Open<UserFunctionBlockPouController>(pou);
+            var pou = _workspace.AddNewUserFunctionBlockPou(LanguageType.IlLadder, -1);
+            var controller = Open<UserFunctionBlockPouController>(pou, "Blink");
 
             controller.AddNewFunctionBlockInputExecute();
             controller.AddNewFunctionBlockInputExecute();
@@ -51,17 +67,15 @@ namespace Tests.Part002
             Assert.Equal(new[] { "IN1" }, pou.Inputs.Select(i => i.Name));
             Assert.Equal(new[] { "OUT0" }, pou.Outputs.Select(o => o.Name));
             Assert.Single(pou.Parameters);
-            Assert.False(_transactions.CanUndo);
+            _transactions.Undo();
+            Assert.DoesNotContain(pou, _context.CurrentProject.SoftwareConfiguration.UserFunctionBlockPous);
         }
 
         [Fact]
         public void NamesMustBeIdentifiersAndUniqueAmongUserFunctionsAndBlockPins()
         {
-            var software = _context.CurrentProject.SoftwareConfiguration;
-            software.UserFunctionPous.Add(new UserFunctionPou { Name = "Scale" });
-            var pou = new UserFunctionBlockPou { Name = "Blink" };
-            software.UserFunctionBlockPous.Add(pou);
-            var controller = Open<UserFunctionBlockPouController>(pou);
+            Open<UserFunctionPouController>(_workspace.AddNewUserFunctionPou(LanguageType.IlLadder, -1), "Scale");
+            var controller = Open<UserFunctionBlockPouController>(_workspace.AddNewUserFunctionBlockPou(LanguageType.IlLadder, -1), "Blink");
 
             controller.Name = "2fast";
             Assert.NotNull(controller.ValidationError);
@@ -85,9 +99,8 @@ namespace Tests.Part002
         [Fact]
         public void AParameterTurnedIntoAVariableTakesAVariableAddressAndOrderIsKept()
         {
-            var pou = new UserFunctionPou { Name = "Calc" };
-            _context.CurrentProject.SoftwareConfiguration.UserFunctionPous.Add(pou);
-            var controller = Open<UserFunctionPouController>(pou);
+            var pou = _workspace.AddNewUserFunctionPou(LanguageType.IlLadder, -1);
+            var controller = Open<UserFunctionPouController>(pou, "Calc");
             controller.AddNewUserFunctionObjectExecute();
             controller.AddNewUserFunctionObjectExecute();
             controller.AddNewUserFunctionObjectExecute();
@@ -106,24 +119,13 @@ namespace Tests.Part002
         [Fact]
         public void ALockedProjectCannotBeEdited()
         {
-            var pou = new UserFunctionPou { Name = "Calc" };
-            _context.CurrentProject.SoftwareConfiguration.UserFunctionPous.Add(pou);
-            var controller = Open<UserFunctionPouController>(pou);
+            var controller = Open<UserFunctionPouController>(_workspace.AddNewUserFunctionPou(LanguageType.IlLadder, -1), "Calc");
             _context.ApplicationContext.IsLocked = true;
 
             Assert.False(controller.AddNewUserFunctionObjectCanExecute());
             Assert.False(controller.AddNewReturnValueCanExecute());
             controller.Description = "changed";
             Assert.False(controller.ApplyUserFunctionPropertiesCanExecute());
-        }
-
-        private sealed class Context : ISoMachineBasicContext
-        {
-            public IApplicationContext ApplicationContext { get; } = new ApplicationContext();
-
-            public ProjectDescriptor CurrentProject { get; } = new ProjectDescriptor();
-
-            public PlcObjects PlcObjects { get { return new PlcObjects(this); } }
         }
     }
 }
