@@ -1,7 +1,9 @@
 using System;
 using System.Linq;
+using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramTree;
 using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramWorkspace;
 using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramWorkspace.Program.Pou.Grafcet;
+using JaldeMex.Automation.SoMachineBasic.Business.Services.Program;
 using JaldeMex.Automation.SoMachineBasic.Business.Services.Project;
 using JaldeMex.Automation.SoMachineBasic.Common.CommonCore.UndoRedo;
 using JaldeMex.Automation.SoMachineBasic.Entities;
@@ -70,6 +72,21 @@ namespace Tests.Part002
             _transactions.Redo();
             var restored = _pou.Elements.OfType<GrafcetNodeStep>().Single(s => s.Id == first.Id);
             Assert.Equal(second.Id, ((GrafcetTransition)restored.To).To.Id);
+        }
+
+        [Fact]
+        public void AChartTakenOutOfTheProjectTakesItsMessagesAlong()
+        {
+            _controller.AddStep(0, 0);
+            _controller.AddStep(2, 0);
+            _controller.ValidateGrafcetController();
+            var messages = ServiceLocator.Current.GetInstance<IDebugMessageService>().Messages;
+            Assert.Contains(messages, m => m.Pou == _pou);
+
+            new ProgramTreeController().DeleteSelectedPousCommandExecute();
+
+            Assert.DoesNotContain(_pou, _context.CurrentProject.SoftwareConfiguration.Pous);
+            Assert.DoesNotContain(messages, m => m.Pou == _pou);
         }
 
         [Fact]

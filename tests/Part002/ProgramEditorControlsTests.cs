@@ -1,6 +1,8 @@
+using System;
 using System.Collections.Generic;
 using System.ComponentModel;
 using System.Linq;
+using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleEditor;
 using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramWorkspace;
 using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramWorkspace.Mapping.ViewModels;
 using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramWorkspace.Program.Pou.Grafcet;
@@ -22,6 +24,8 @@ using JaldeMex.Automation.SoMachineBasic.Entities.Program.Pou;
 using JaldeMex.Automation.SoMachineBasic.Entities.Program.Pou.IlLadder;
 using JaldeMex.Automation.SoMachineBasic.Entities.Program.Pou.IlLadder.LadderProgram;
 using JaldeMex.Automation.SoMachineBasic.Entities.Program.Pou.UserFunctionBlock;
+using JaldeMex.Automation.SoMachineBasic.Start;
+using Microsoft.Practices.ServiceLocation;
 using Xunit;
 
 namespace Tests.Part002
@@ -29,20 +33,38 @@ namespace Tests.Part002
     /// <summary>
     /// Jobs 12, 13 and 18 as the program editor's views call them: the Grafcet popup follows the
     /// workspace's chart (ProgramEditor), and the function block configuration panel
-    /// (FunctionBlockConfigurationControl) edits, saves and sends block settings.
+    /// (FunctionBlockConfigurationControl) edits, saves and sends block settings; on the services
+    /// and the new project of the start.
     /// </summary>
-    public class ProgramEditorControlsTests
+    public class ProgramEditorControlsTests : IDisposable
     {
-        private readonly TestContext _context = new TestContext();
+        private readonly ISoMachineBasicContext _context;
+        private readonly ProgramWorkspaceController _workspace;
+
+        public ProgramEditorControlsTests()
+        {
+            StartServices.Register(() => new ProgramWorkspaceController());
+            StartProject.CreateNew(StartProject.DefaultReference);
+            _context = ServiceLocator.Current.GetInstance<ISoMachineBasicContext>();
+            _workspace = (ProgramWorkspaceController)ServiceLocator.Current.GetInstance<IProgramWorkspaceController>();
+        }
+
+        public void Dispose()
+        {
+            StartProject.CreateNew(StartProject.DefaultReference);
+        }
+
+        private SoftwareConfiguration Software
+        {
+            get { return _context.CurrentProject.SoftwareConfiguration; }
+        }
 
         [Fact]
         public void ChartOfTheSelectedStepOrTransitionIsTheGrafcetShownInThePopup()
         {
-            var chart = new GrafcetPou { Name = "Seq" };
-            var main = new IlLadderPou { Name = "Main" };
-            _context.CurrentProject.SoftwareConfiguration.Pous.Add(chart);
-            _context.CurrentProject.SoftwareConfiguration.Pous.Add(main);
-            var workspace = new ProgramWorkspaceController(_context, new TransactionManager());
+            var main = Software.MastPous[0];
+            var chart = _workspace.AddNewMastPou(LanguageType.Grafcet, -1);
+            var workspace = _workspace;
             var grafcet = (GrafcetController)workspace.GetPouController(chart);
             grafcet.AddLinkStep(grafcet.AddStep(0, 0), grafcet.AddStep(2, 0));
             var transition = grafcet.GrafcetElementControllers.OfType<TransitionPouController>().First();
@@ -64,12 +86,13 @@ namespace Tests.Part002
         {
             var link = new ConnectionPollingService();
             var service = new AsyncCodeGeneratorService(link);
-            var counter = new Counter(3);
+            _workspace.MemoryAllocation.Allocate(new[] { "%C3" });
+            var counter = Software.Counters.Single(c => c.Address == "%C3");
 
             var refused = service.EndSetConfigurationOnline(service.BeginSetOnlineConfiguration(_context.CurrentProject, new List<BasePlcObject> { counter }, null, null));
             Assert.False(refused.Success);
 
-            var plc = new SimulatedController("PLC1", "CPU24");
+            var plc = new SimulatedController("PLC1", StartProject.DefaultReference);
             link.SimulateController(plc);
             Assert.True(link.Connect(link.ScanDevices()[0]));
             int done = 0;
@@ -119,23 +142,21 @@ namespace Tests.Part002
         [Fact]
         public void MainValidationListsContactsNamingNoObjectOfTheProject()
         {
-            var workspace = new ProgramWorkspaceController(_context, new TransactionManager());
-            var pou = new IlLadderPou { Name = "Main" };
-            _context.CurrentProject.SoftwareConfiguration.Pous.Add(pou);
-            var ladder = (IlLadderController)workspace.GetPouController(pou);
-            ladder.AddNewRungCommandExecute();
+            // A controller without %I0.7 first, then the one the catalogue gives eight inputs and more.
+            StartProject.CreateNew("JX-C10");
+            var ladder = (IlLadderController)_workspace.GetPouController(Software.MastPous[0]);
             ladder.SelectedTool = new LadderProgramElement(ProgramElementTypes.LadderProgramInput);
             var contact = ladder.SelectedRung.AddNewElement(new LadderCell { Row = 0, Column = 0, LadderProgramElement = ladder.SelectedTool, Connection = Connections.LeftConnected }, false);
             contact.Descriptor = "%I0.7";
-            var messages = new DebugMessageService();
-            var validation = new ProgramValidationService(workspace, messages);
+            var messages = (DebugMessageService)ServiceLocator.Current.GetInstance<IDebugMessageService>();
+            var validation = (ProgramValidationService)ServiceLocator.Current.GetInstance<IProgramValidationService>();
 
             validation.RunMainValidation();
             var message = Assert.Single(messages.Messages);
             Assert.Equal(MessageLevel.ERRORS, message.Level);
             Assert.Same(ladder.SelectedRung.Entity, message.Rung);
 
-            _context.CurrentProject.HardwareConfiguration.Plc.Cpu = (CpuDeviceObject)CatalogHelper.CreateDevice("JM-C16R", 0);
+            new HardwareConfigurationController().SetController("JM-C16R");
             validation.DisableValidation = true;
             validation.ValidateConsistency(contact, ladder.SelectedRung);
             Assert.Single(messages.Messages);
@@ -147,11 +168,7 @@ namespace Tests.Part002
         [Fact]
         public void ChoosingTheOtherLanguageOfARungConvertsItOnlyWhileConversionIsAllowed()
         {
-            var workspace = new ProgramWorkspaceController(_context, new TransactionManager());
-            var pou = new IlLadderPou { Name = "Main" };
-            _context.CurrentProject.SoftwareConfiguration.Pous.Add(pou);
-            var ladder = (IlLadderController)workspace.GetPouController(pou);
-            ladder.AddNewRungCommandExecute();
+            var ladder = (IlLadderController)_workspace.GetPouController(Software.MastPous[0]);
             var rung = ladder.SelectedRung;
             Assert.Equal(RungController.Languages[0], rung.SelectedLanguage);
 
@@ -163,15 +180,6 @@ namespace Tests.Part002
             rung.SelectedLanguage = RungController.Languages[1];
             Assert.False(rung.IsLadderSelected);
             Assert.Equal(RungController.Languages[1], rung.SelectedLanguage);
-        }
-
-        private sealed class TestContext : ISoMachineBasicContext
-        {
-            public IApplicationContext ApplicationContext { get; } = new ApplicationContext();
-
-            public ProjectDescriptor CurrentProject { get; } = new ProjectDescriptor();
-
-            public PlcObjects PlcObjects { get { return new PlcObjects(this); } }
         }
     }
 }

@@ -226,7 +226,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramW
         }
 
         /// <summary>
-        /// Closes the editors of the POUs that are no longer in the project.
+        /// Closes the editors of the POUs that are no longer in the project; a chart's messages go with it.
         /// </summary>
         public void ReleaseRemovedPous()
         {
@@ -234,6 +234,10 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramW
             foreach (var controller in _pouControllers.Where(c => !pous.Contains(c.Pou)).ToList())
             {
                 _pouControllers.Remove(controller);
+                if (controller is GrafcetController && DebugMessageService != null)
+                {
+                    DebugMessageService.UpdateGrafcetMessages(controller.Pou, Enumerable.Empty<Debug.DebugMessageViewModelBase>());
+                }
                 if (controller == SelectedPouController)
                 {
                     SelectedPouController = null;
