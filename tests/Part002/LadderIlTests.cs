@@ -18,6 +18,8 @@ using JaldeMex.Automation.SoMachineBasic.Common.CommonCore.UndoRedo;
 using JaldeMex.Automation.SoMachineBasic.Entities.Program;
 using JaldeMex.Automation.SoMachineBasic.Entities.Program.Pou.IlLadder;
 using JaldeMex.Automation.SoMachineBasic.Entities.Program.Pou.IlLadder.LadderProgram;
+using JaldeMex.Automation.SoMachineBasic.Start;
+using Microsoft.Practices.ServiceLocation;
 using Xunit;
 
 namespace Tests.Part002
@@ -27,15 +29,25 @@ namespace Tests.Part002
     /// IlLadderController and RungController as the program workspace presenter and the
     /// ladder panel call them.
     /// </summary>
-    public class LadderIlTests
+    public class LadderIlTests : IDisposable
     {
-        private readonly TransactionManager _transactions = new TransactionManager();
-        private readonly IlLadderPou _pou = new IlLadderPou { Name = "Main" };
+        private readonly ITransactionManager _transactions;
+        private readonly IlLadderPou _pou;
         private readonly IlLadderController _controller;
 
+        /// <summary>The editor of the MAST POU of the start's new project, as the workspace opens it.</summary>
         public LadderIlTests()
         {
-            _controller = new IlLadderController(_pou, _transactions);
+            StartServices.Register(() => new ProgramWorkspaceController());
+            StartProject.CreateNew(StartProject.DefaultReference);
+            _transactions = ServiceLocator.Current.GetInstance<ITransactionManager>();
+            _pou = (IlLadderPou)SoMachineBasicContext.Instance.CurrentProject.SoftwareConfiguration.MastPous[0];
+            _controller = (IlLadderController)ServiceLocator.Current.GetInstance<IProgramWorkspaceController>().GetPouController(_pou);
+        }
+
+        public void Dispose()
+        {
+            StartProject.CreateNew(StartProject.DefaultReference);
         }
 
         private void Place(ProgramElementTypes tool, int row, int column, string operand)
@@ -56,7 +68,6 @@ namespace Tests.Part002
         [Fact]
         public void LadderRungWithContactAndCoilConvertsToIlAndBackAndUndoes()
         {
-            _controller.AddNewRungCommandExecute();
             var rung = _controller.SelectedRung;
             Place(ProgramElementTypes.LadderProgramInput, 0, 0, "%I0.0");
             Place(ProgramElementTypes.LadderProgramInputClosed, 0, 1, "%I0.1");
@@ -89,7 +100,6 @@ namespace Tests.Part002
         [Fact]
         public void IlWithBranchesAndParallelCoilsRoundTrips()
         {
-            _controller.AddNewRungCommandExecute();
             var rung = _controller.SelectedRung;
             rung.Convert(RungController.Languages[1]);
             string[] program = { "LD %I0.0", "OR %M1", "ANDN %I0.2", "AND( %I0.3", "ORF %I0.4", ")", "ST %Q0.0", "R %Q0.1", "LDR %I0.5", "S %Q0.2" };
@@ -109,7 +119,6 @@ namespace Tests.Part002
         [Fact]
         public void RungsThatCannotBeConvertedStayAsTheyAre()
         {
-            _controller.AddNewRungCommandExecute();
             var rung = _controller.SelectedRung;
             Place(ProgramElementTypes.LadderProgramInput, 0, 0, "%I0.0");
             Place(ProgramElementTypes.TimerFunctionBlock, 0, 1, "%TM0");
@@ -130,7 +139,6 @@ namespace Tests.Part002
         [Fact]
         public void DeletingRungsAndIlLinesIsUndoneAndTheGridKeepsItsElements()
         {
-            _controller.AddNewRungCommandExecute();
             var first = _controller.SelectedRung;
             Place(ProgramElementTypes.Coil, 0, 12, "%Q0.0");
             _controller.AddNewRungCommandExecute();
@@ -199,31 +207,20 @@ namespace Tests.Part002
         [Fact]
         public void Job10_ContactOperand_ResolvedToProjectObject()
         {
-            var context = SoMachineBasicContext.Instance;
-            var previous = context.CurrentProject;
-            context.CurrentProject = new ProjectDescriptor();
-            try
-            {
-                new MemoryAllocationController(context.CurrentProject.SoftwareConfiguration).Allocate(new[] { "%M3" });
-                var bit = context.CurrentProject.SoftwareConfiguration.MemoryBits[3];
-                bit.Symbol = "PUMP";
-                _controller.Context = SoMachineBasicContext.Instance;
-                _controller.AddNewRungCommandExecute();
-                Place(ProgramElementTypes.LadderProgramInput, 0, 0, "%m3");
-                var contact = Assert.IsType<LadderContactOrCoilViewModel>(_controller.SelectedRung.LadderElements.Single(e => e.IsContact));
-                Assert.Same(bit, contact.BaseObject);
-                Assert.Equal(DeviceBasedLadderElementValidationStates.Valid, contact.ValidationState);
-                Assert.True(SoMachineBasicContext.Instance.PlcObjects.ContainsSymbol("pump"));
+            var software = SoMachineBasicContext.Instance.CurrentProject.SoftwareConfiguration;
+            new MemoryAllocationController(software).Allocate(new[] { "%M3" });
+            var bit = software.MemoryBits[3];
+            bit.Symbol = "PUMP";
+            Place(ProgramElementTypes.LadderProgramInput, 0, 0, "%m3");
+            var contact = Assert.IsType<LadderContactOrCoilViewModel>(_controller.SelectedRung.LadderElements.Single(e => e.IsContact));
+            Assert.Same(bit, contact.BaseObject);
+            Assert.Equal(DeviceBasedLadderElementValidationStates.Valid, contact.ValidationState);
+            Assert.True(SoMachineBasicContext.Instance.PlcObjects.ContainsSymbol("pump"));
 
-                contact.Descriptor = "%M4";
-                Assert.Equal(DeviceBasedLadderElementValidationStates.UnknownObject, contact.ValidationState);
-                contact.Descriptor = " ";
-                Assert.Equal(DeviceBasedLadderElementValidationStates.EmptyDescriptor, contact.ValidationState);
-            }
-            finally
-            {
-                context.CurrentProject = previous;
-            }
+            contact.Descriptor = "%M4";
+            Assert.Equal(DeviceBasedLadderElementValidationStates.UnknownObject, contact.ValidationState);
+            contact.Descriptor = " ";
+            Assert.Equal(DeviceBasedLadderElementValidationStates.EmptyDescriptor, contact.ValidationState);
         }
 
         [Fact]
@@ -240,7 +237,6 @@ namespace Tests.Part002
         [Fact]
         public void Job10_RungHeight_FollowsRowsUsedAndSelection()
         {
-            _controller.AddNewRungCommandExecute();
             var rung = _controller.SelectedRung;
             int heightChanges = 0, rowsAdded = 0, columnsAdded = 0;
             rung.LadderPanelHeightChanged += (s, e) => heightChanges++;
@@ -268,7 +264,6 @@ namespace Tests.Part002
         [Fact]
         public void Job23_MonitoredOperands_AreThoseOfTheVisibleRowsOrLines()
         {
-            _controller.AddNewRungCommandExecute();
             var rung = _controller.SelectedRung;
             Place(ProgramElementTypes.LadderProgramInput, 0, 0, "%I0.0");
             Place(ProgramElementTypes.LadderProgramInput, 2, 0, "%I0.2");
@@ -293,7 +288,6 @@ namespace Tests.Part002
         [Fact]
         public void Job10_BranchMode_ClosingLinkShownThenKept_AndMovesStayInGrid()
         {
-            _controller.AddNewRungCommandExecute();
             var rung = _controller.SelectedRung;
             Place(ProgramElementTypes.LadderProgramInput, 0, 0, "%I0.0");
             _controller.SelectedTool = new LadderProgramElement(ProgramElementTypes.LadderProgramInput);
@@ -346,7 +340,6 @@ namespace Tests.Part002
         [Fact]
         public void CancelledDragPutsMovedElementBackAndDropsNewOne()
         {
-            _controller.AddNewRungCommandExecute();
             var rung = _controller.SelectedRung;
             Place(ProgramElementTypes.LadderProgramInput, 0, 0, "%I0.0");
             var placed = rung.LadderElements.GetItemFromCell(0, 0);
