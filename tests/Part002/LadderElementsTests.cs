@@ -1,7 +1,9 @@
+using System;
 using System.Collections.Generic;
 using System.ComponentModel;
 using System.Linq;
 using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleEditor.ViewModels;
+using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramWorkspace;
 using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramWorkspace.Ladder;
 using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramWorkspace.Ladder.ViewModels;
 using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramWorkspace.Program.Pou.IlLadder;
@@ -14,6 +16,8 @@ using JaldeMex.Automation.SoMachineBasic.Entities.Program;
 using JaldeMex.Automation.SoMachineBasic.Entities.Program.Pou.IlLadder;
 using JaldeMex.Automation.SoMachineBasic.Entities.Program.Pou.UserFunctionBlock;
 using JaldeMex.Automation.SoMachineBasic.Entities.Program.Pou.IlLadder.LadderProgram;
+using JaldeMex.Automation.SoMachineBasic.Start;
+using Microsoft.Practices.ServiceLocation;
 using Xunit;
 
 namespace Tests.Part002
@@ -22,9 +26,23 @@ namespace Tests.Part002
     /// Part 002, job 10: the elements of a ladder rung as the custom ladder controls read them
     /// (comparison and operation blocks, FOR assistant, synchronized rung, smart coding).
     /// </summary>
-    public class LadderElementsTests
+    public class LadderElementsTests : IDisposable
     {
-        private readonly IlLadderController _controller = new IlLadderController(new IlLadderPou { Name = "Main" }, new TransactionManager());
+        private readonly IlLadderController _controller;
+
+        /// <summary>The editor of the MAST POU of the start's new project, as the workspace opens it.</summary>
+        public LadderElementsTests()
+        {
+            StartServices.Register(() => new ProgramWorkspaceController());
+            StartProject.CreateNew(StartProject.DefaultReference);
+            var workspace = ServiceLocator.Current.GetInstance<IProgramWorkspaceController>();
+            _controller = (IlLadderController)workspace.GetPouController(SoMachineBasicContext.Instance.CurrentProject.SoftwareConfiguration.MastPous[0]);
+        }
+
+        public void Dispose()
+        {
+            StartProject.CreateNew(StartProject.DefaultReference);
+        }
 
         private LadderElementViewModel Place(ProgramElementTypes tool, int column, string operand)
         {
@@ -40,7 +58,6 @@ namespace Tests.Part002
         [Fact]
         public void Job10_ComparisonBlockOnRung_ValidityFollowsItsExpression()
         {
-            _controller.AddNewRungCommandExecute();
             var block = Assert.IsType<LadderComparatorViewModel>(Place(ProgramElementTypes.CompareOperation, 0, "%MW0 >= 10"));
             Assert.True(block.IsComparisonExpressionValid);
             var changed = new List<string>();
@@ -58,7 +75,6 @@ namespace Tests.Part002
         [Fact]
         public void OperationBlock_NeedsOneTargetAndBalancedExpression()
         {
-            _controller.AddNewRungCommandExecute();
             var block = Assert.IsType<LadderOperatorViewModel>(Place(ProgramElementTypes.LadderProgramOperationBlock, 0, "%MW0 := %MW1 + 1"));
             Assert.True(block.IsOperationExpressionValid);
             Assert.False(LadderOperatorViewModel.IsValidOperation("%MW0 := (%MW1 + 1"));
@@ -69,7 +85,6 @@ namespace Tests.Part002
         [Fact]
         public void ForAssistant_EditsTheLoopAndCancelPutsItBack()
         {
-            _controller.AddNewRungCommandExecute();
             var loop = Assert.IsType<LadderForViewModel>(Place(ProgramElementTypes.For, 0, "%MW0 = 0 TO 10"));
             var assistant = new ForAssistantViewModel(loop);
 
@@ -86,8 +101,6 @@ namespace Tests.Part002
         public void Rung_IsSynchronizedOnlyWhileConnectedAndUnchanged()
         {
             var context = SoMachineBasicContext.Instance;
-            _controller.Context = context;
-            _controller.AddNewRungCommandExecute();
             var rung = _controller.SelectedRung;
             Place(ProgramElementTypes.LadderProgramInput, 0, "%I0.0");
             Assert.False(rung.IsSynchronized);
@@ -114,7 +127,6 @@ namespace Tests.Part002
         [Fact]
         public void ElementUnderAFloatingElementIsStackedUntilItMovesAway()
         {
-            _controller.AddNewRungCommandExecute();
             var rung = _controller.SelectedRung;
             var contact = Place(ProgramElementTypes.LadderProgramInput, 1, "%I0.0");
             _controller.SelectedTool = new LadderProgramElement(ProgramElementTypes.CompareOperation);
