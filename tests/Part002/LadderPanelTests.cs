@@ -1,3 +1,4 @@
+using System;
 using System.Collections.Generic;
 using System.Linq;
 using JaldeMex.Automation.SoMachineBasic.Business.Controllers;
@@ -9,9 +10,12 @@ using JaldeMex.Automation.SoMachineBasic.Business.ProgramConversion;
 using JaldeMex.Automation.SoMachineBasic.Business.ProgramValidation;
 using JaldeMex.Automation.SoMachineBasic.Business.Services.DragAndDrop;
 using JaldeMex.Automation.SoMachineBasic.Common.CommonCore.UndoRedo;
+using JaldeMex.Automation.SoMachineBasic.Entities;
 using JaldeMex.Automation.SoMachineBasic.Entities.Program;
 using JaldeMex.Automation.SoMachineBasic.Entities.Program.Pou.IlLadder;
 using JaldeMex.Automation.SoMachineBasic.Entities.Program.Pou.IlLadder.LadderProgram;
+using JaldeMex.Automation.SoMachineBasic.Start;
+using Microsoft.Practices.ServiceLocation;
 using Xunit;
 
 namespace Tests.Part002
@@ -21,17 +25,26 @@ namespace Tests.Part002
     /// RungControllerChanges and the drag and drop service when lines are erased, elements
     /// removed and blocks dropped or moved (WPF does not run here).
     /// </summary>
-    public class LadderPanelTests
+    public class LadderPanelTests : IDisposable
     {
-        private readonly TransactionManager _transactions = new TransactionManager();
+        private readonly ITransactionManager _transactions;
         private readonly IlLadderController _controller;
         private readonly RungController _rung;
 
+        /// <summary>The rung of the MAST POU of the start's new project, in the editor the workspace opens.</summary>
         public LadderPanelTests()
         {
-            _controller = new IlLadderController(new IlLadderPou { Name = "Main" }, _transactions);
-            _controller.AddNewRungCommandExecute();
+            StartServices.Register(() => new ProgramWorkspaceController());
+            StartProject.CreateNew(StartProject.DefaultReference);
+            _transactions = ServiceLocator.Current.GetInstance<ITransactionManager>();
+            var workspace = ServiceLocator.Current.GetInstance<IProgramWorkspaceController>();
+            _controller = (IlLadderController)workspace.GetPouController(SoMachineBasicContext.Instance.CurrentProject.SoftwareConfiguration.MastPous[0]);
             _rung = _controller.SelectedRung;
+        }
+
+        public void Dispose()
+        {
+            StartProject.CreateNew(StartProject.DefaultReference);
         }
 
         private LadderElementViewModel Place(ProgramElementTypes type, int row, int column, Connections connections)
