@@ -1,10 +1,12 @@
 using System;
 using System.Collections.ObjectModel;
+using System.Collections.Specialized;
 using System.Linq;
 using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramWorkspace;
 using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramWorkspace.Debug;
 using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramWorkspace.Ladder.ViewModels;
 using JaldeMex.Automation.SoMachineBasic.Business.ProgramValidation.Enums;
+using JaldeMex.Automation.SoMachineBasic.Entities;
 using JaldeMex.Automation.SoMachineBasic.Entities.Program;
 
 namespace JaldeMex.Automation.SoMachineBasic.Business.Services.Program
@@ -14,6 +16,9 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Services.Program
         public DebugMessageService()
         {
             Messages = new ObservableCollection<DebugMessage>();
+            Messages.CollectionChanged += OnMessagesChanged;
+            // A newly loaded project replaces the message set: the old project's messages go.
+            SoMachineBasicContext.Instance.CurrentProject.NewProjectLoading += (sender, args) => Messages.Clear();
         }
 
         public event EventHandler<DebugMessageActivationEventArgs> OnDebugMessageActivated;
@@ -120,6 +125,20 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Services.Program
             if (handler != null)
             {
                 handler(this, new DebugMessageReorderingEventArgs());
+            }
+        }
+
+        /// <summary>
+        /// The program status that the Programming tab icon shows follows the messages: errors when
+        /// one is an error, else warnings when one is a warning, else no message.
+        /// </summary>
+        private void OnMessagesChanged(object sender, NotifyCollectionChangedEventArgs e)
+        {
+            var context = SoMachineBasicContext.Instance.ApplicationContext;
+            if (context != null)
+            {
+                context.ProgramStatus = !IsValidForCompilation || Messages.Any(m => m.Level == MessageLevel.Error || m.Level == MessageLevel.RuntimeError) ? MessageLevel.ERRORS
+                    : Messages.Any(m => m.Level == MessageLevel.WARNINGS || m.Level == MessageLevel.WARNINGS_DIOCT || m.Level == MessageLevel.Warning) ? MessageLevel.WARNINGS : MessageLevel.NoMessage;
             }
         }
 

@@ -1,0 +1,58 @@
+using System;
+using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramWorkspace;
+using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramWorkspace.Ladder;
+using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramWorkspace.Program.Pou.IlLadder;
+using JaldeMex.Automation.SoMachineBasic.Business.Services.Program;
+using JaldeMex.Automation.SoMachineBasic.Entities;
+using JaldeMex.Automation.SoMachineBasic.Entities.Program;
+using JaldeMex.Automation.SoMachineBasic.Entities.Program.Pou.IlLadder;
+using JaldeMex.Automation.SoMachineBasic.Entities.Program.Pou.IlLadder.LadderProgram;
+using JaldeMex.Automation.SoMachineBasic.Start;
+using JaldeMex.Automation.SoMachineBasic.UI.Presenters.Main;
+using Microsoft.Practices.ServiceLocation;
+using Xunit;
+
+namespace Tests.Part002
+{
+    /// <summary>
+    /// Part 002, job 36: the tab status icons of the main window read what the program's checks set,
+    /// through the main presenter they take as data context.
+    /// </summary>
+    public class TabStatusTests : IDisposable
+    {
+        public TabStatusTests()
+        {
+            StartServices.Register(() => new ProgramWorkspaceController());
+            StartProject.CreateNew(StartProject.DefaultReference);
+        }
+
+        public void Dispose()
+        {
+            StartProject.CreateNew(StartProject.DefaultReference);
+        }
+
+        [Fact]
+        public void Job36_ProgramIconShowsErrorsWhileTheProgramCheckFindsOneAndClearsWhenFixedOrReplaced()
+        {
+            var workspace = (ProgramWorkspaceController)ServiceLocator.Current.GetInstance<IProgramWorkspaceController>();
+            var validation = ServiceLocator.Current.GetInstance<IProgramValidationService>();
+            var main = new MainPresenter();
+            var rung = ((IlLadderController)workspace.GetPouController(SoMachineBasicContext.Instance.CurrentProject.SoftwareConfiguration.MastPous[0])).Rungs[0];
+            var contact = rung.AddNewElement(new LadderCell { Row = 0, Column = 0, LadderProgramElement = new LadderProgramElement(ProgramElementTypes.LadderProgramInput), Connection = Connections.LeftConnected }, false);
+            contact.Descriptor = "%I0.99";
+
+            validation.RunMainValidation();
+            Assert.Equal(MessageLevel.ERRORS, main.ApplicationContext.ProgramStatus);
+
+            contact.Descriptor = "%I0.0";
+            validation.RunMainValidation();
+            Assert.Equal(MessageLevel.NoMessage, main.ApplicationContext.ProgramStatus);
+
+            // A new project replaces the messages of the one before.
+            contact.Descriptor = "%I0.99";
+            validation.RunMainValidation();
+            StartProject.CreateNew(StartProject.DefaultReference);
+            Assert.Equal(MessageLevel.NoMessage, main.ApplicationContext.ProgramStatus);
+        }
+    }
+}
