@@ -1,13 +1,18 @@
 using System;
+using System.Collections.Generic;
 using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramWorkspace;
 using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramWorkspace.Ladder;
 using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramWorkspace.Program.Pou.IlLadder;
+using JaldeMex.Automation.SoMachineBasic.Business.Services;
 using JaldeMex.Automation.SoMachineBasic.Business.Services.Program;
+using JaldeMex.Automation.SoMachineBasic.Common.CommonCore.UserNotification;
 using JaldeMex.Automation.SoMachineBasic.Entities;
 using JaldeMex.Automation.SoMachineBasic.Entities.Program;
 using JaldeMex.Automation.SoMachineBasic.Entities.Program.Pou.IlLadder;
 using JaldeMex.Automation.SoMachineBasic.Entities.Program.Pou.IlLadder.LadderProgram;
+using JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.DeviceEntities;
 using JaldeMex.Automation.SoMachineBasic.Start;
+using JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.ModuleEditor.ViewModels;
 using JaldeMex.Automation.SoMachineBasic.UI.Presenters.Main;
 using Microsoft.Practices.ServiceLocation;
 using Xunit;
@@ -53,6 +58,32 @@ namespace Tests.Part002
             validation.RunMainValidation();
             StartProject.CreateNew(StartProject.DefaultReference);
             Assert.Equal(MessageLevel.NoMessage, main.ApplicationContext.ProgramStatus);
+        }
+
+        [Fact]
+        public void Job36_ConfigurationIconShowsErrorWhileTheConfigurationCheckFindsAFault()
+        {
+            StartProject.CreateNew("JM-C40TE2");
+            var hardware = new HardwareConfigurationPresenter();
+            var icon = HardwareErrorManagementService.Instance.PlcViewModel;
+            var changes = new List<string>();
+            icon.PropertyChanged += (sender, args) => changes.Add(args.PropertyName);
+            Assert.Equal(DeviceMessageLevel.None, icon.MaxErrorLevel);
+
+            // The expander and more analog outputs than its 24 V supply feeds, dropped as the hardware view drops them.
+            foreach (var reference in new[] { "JM-XPS", "JM-X2AO", "JM-X2AO", "JM-X2AO", "JM-X2AO", "JM-X2AO" })
+            {
+                hardware.DraggedDevice = new ModuleExtensionObject { Reference = reference };
+                hardware.DragOverPosition = hardware.PlcEntity.Extensions.Count + 1;
+                hardware.AddExtensionCommandExecute();
+            }
+            Assert.Equal(DeviceMessageLevel.Error, icon.MaxErrorLevel);
+            Assert.Equal(DeviceMessageLevel.Error, hardware.MaxErrorLevel);
+            Assert.Contains("MaxErrorLevel", changes);
+
+            StartProject.CreateNew(StartProject.DefaultReference);
+            Assert.Equal(DeviceMessageLevel.None, icon.MaxErrorLevel);
+            hardware.Dispose();
         }
     }
 }

@@ -143,7 +143,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleEditor
         /// </summary>
         public DeviceMessageLevel MaxErrorLevel
         {
-            get { return PlcViewModel.HasErrors ? DeviceMessageLevel.Error : DeviceMessageLevel.None; }
+            get { return PlcViewModel.MaxErrorLevel; }
         }
 
         /// <summary>

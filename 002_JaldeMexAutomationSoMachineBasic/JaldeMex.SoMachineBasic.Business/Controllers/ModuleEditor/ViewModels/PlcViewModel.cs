@@ -1,6 +1,7 @@
 using System.Collections.ObjectModel;
 using JaldeMex.Automation.SoMachineBasic.Catalog.BusinessCatalog;
 using JaldeMex.Automation.SoMachineBasic.Catalog.ServicesCatalog;
+using JaldeMex.Automation.SoMachineBasic.Common.CommonCore.UserNotification;
 using JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects;
 using JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.DeviceEntities;
 using JaldeMex.CustomerSoftware.Pace.ShellToolkit.ViewModel;
@@ -75,6 +76,15 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleEditor.V
         }
 
         /// <summary>
+        /// Error when the configuration check found a fault, None otherwise; the Configuration
+        /// tab's status icon shows it.
+        /// </summary>
+        public DeviceMessageLevel MaxErrorLevel
+        {
+            get { return HasErrors ? DeviceMessageLevel.Error : DeviceMessageLevel.None; }
+        }
+
+        /// <summary>
         /// Reads the PLC again: devices, cartridges, consumption; the errors are given by the caller.
         /// </summary>
         public void Refresh(PlcEntity plc, ICatalogueService catalogue, System.Collections.Generic.IEnumerable<string> errors)
@@ -100,6 +110,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleEditor.V
                 Errors.Add(error);
             }
             OnPropertyChanged("HasErrors");
+            OnPropertyChanged("MaxErrorLevel");
         }
 
         private static ModuleDeviceViewModel CartridgeViewModel(CartridgeObject cartridge, int index)
