@@ -182,6 +182,21 @@ namespace Tests.Part002
         }
 
         [Fact]
+        public void Job11_ARungWhoseContactFeedsABlocksOtherInputStaysLadder()
+        {
+            var rung = FirstRung();
+            Place(rung, ProgramElementTypes.ContactNo, 0, "%I0.0");
+            Place(rung, ProgramElementTypes.CounterFunctionBlock, 1, "%C0");
+            Place(rung, ProgramElementTypes.Coil, 3, "%Q0.0");
+            rung.AddNewElement(new LadderCell { Row = 1, Column = 0, LadderProgramElement = new LadderProgramElement(ProgramElementTypes.ContactNo), Connection = Connections.LeftRight }, false).Descriptor = "%I0.1";
+
+            rung.SelectedLanguage = RungController.Languages[1];
+
+            Assert.True(rung.IsLadderSelected);
+            Assert.Contains(rung.LadderElements, e => e.Descriptor == "%I0.1");
+        }
+
+        [Fact]
         public void Job12_ChartThatGainsATransitionIsRecordedEvenWhenAListenerThrows()
         {
             var chart = (GrafcetController)_workspace.GetPouController(_workspace.AddNewMastPou(LanguageType.Grafcet, -1));
@@ -211,6 +226,7 @@ namespace Tests.Part002
             controller.Name = "Scale";
             controller.AddNewUserFunctionObjectExecute();
             controller.AddNewReturnValueExecute();
+            Assert.False(controller.AddNewReturnValueCanExecute());
 
             Assert.True(controller.ApplyUserFunctionPropertiesCanExecute());
             controller.ApplyUserFunctionPropertiesExecute(true);
@@ -233,6 +249,10 @@ namespace Tests.Part002
             edited.ScanMode = TaskScanMode.Periodic;
             edited.Period = hardware.MinimumMastTaskPeriod - 1;
             Assert.False(_workspace.SaveMastTaskCommandCanExecute());
+            _workspace.CancelMastTaskCommandExecute();
+            Assert.Equal(Software.MastTask.Period, _workspace.TasksView.TaskEditorManager.Task.Period);
+            edited = _workspace.TasksView.TaskEditorManager.Task;
+            edited.ScanMode = TaskScanMode.Periodic;
             edited.Period = hardware.MaximumTaskPeriod;
             _workspace.SaveMastTaskCommandExecute();
             Assert.Equal(hardware.MaximumTaskPeriod, Software.MastTask.Period);
@@ -249,6 +269,7 @@ namespace Tests.Part002
             link.SimulateController(new SimulatedController("PLC1", StartProject.DefaultReference));
             _workspace.Connection = link;
             rung.Name = "Before";
+            Assert.False(_workspace.SendLadderChangesCanExecute());
             link.Connect(link.ScanDevices().Single());
             Assert.False(_workspace.HasLadderChanges);
 
@@ -261,6 +282,9 @@ namespace Tests.Part002
             Assert.Null(rung.Comment);
             Assert.Equal("Before", rung.Name);
             Assert.False(_workspace.UndoLadderChangesCanExecute());
+            Place(rung, ProgramElementTypes.ContactNo, 0, "%M2");
+            link.WriteApplication(SoMachineBasicContext.Instance.CurrentProject);
+            Assert.False(_workspace.HasLadderChanges);
 
             SoMachineBasicContext.Instance.CurrentProject.Load(new ProjectDescriptor(), string.Empty);
             Assert.False(_transactions.CanUndo);

@@ -1,6 +1,7 @@
 using System;
 using System.Linq;
 using JaldeMex.Automation.SoMachineBasic.Business.Services;
+using JaldeMex.Automation.SoMachineBasic.Entities;
 using JaldeMex.Automation.SoMachineBasic.Entities.Program.Pou.IlLadder;
 
 namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramWorkspace
@@ -13,6 +14,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramW
     public partial class ProgramWorkspaceController
     {
         private string _ladderInController;
+        private ProjectDescriptor _applicationInController;
         private int _undoCountAtSend;
         private ConnectionPollingService _connection;
 
@@ -20,7 +22,33 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramW
         public ConnectionPollingService Connection
         {
             get { return _connection ?? ConnectionPollingService.Instance; }
-            set { _connection = value; }
+            set
+            {
+                Connection.StateChanged -= OnConnectionStateChanged;
+                _connection = value;
+                _ladderInController = null;
+                Connection.StateChanged += OnConnectionStateChanged;
+                OnConnectionStateChanged(this, EventArgs.Empty);
+            }
+        }
+
+        /// <summary>
+        /// On connection, and when an application is downloaded, the controller holds the project's
+        /// ladder: the online changes are counted from there, with the undo history's depth; on
+        /// disconnection there are none.
+        /// </summary>
+        private void OnConnectionStateChanged(object sender, EventArgs e)
+        {
+            if (!Connection.IsConnected)
+            {
+                _ladderInController = null;
+            }
+            else if (_ladderInController == null || Connection.ReadApplication() != _applicationInController)
+            {
+                _ladderInController = LadderSignature;
+                _undoCountAtSend = TransactionManager.UndoCount;
+                _applicationInController = Connection.ReadApplication();
+            }
         }
 
         /// <summary>
@@ -38,25 +66,11 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramW
         }
 
         /// <summary>
-        /// The ladder differs from the one the connected controller holds (taken, with the undo
-        /// history's depth, when first asked while connected).
+        /// The ladder differs from the one the connected controller holds.
         /// </summary>
         public bool HasLadderChanges
         {
-            get
-            {
-                if (!Connection.IsConnected)
-                {
-                    _ladderInController = null;
-                    return false;
-                }
-                if (_ladderInController == null)
-                {
-                    _ladderInController = LadderSignature;
-                    _undoCountAtSend = TransactionManager.UndoCount;
-                }
-                return _ladderInController != LadderSignature;
-            }
+            get { return Connection.IsConnected && _ladderInController != null && _ladderInController != LadderSignature; }
         }
 
         public bool SendLadderChangesCanExecute()
@@ -74,6 +88,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramW
             try
             {
                 Connection.WriteOnlineChanges(CurrentProject);
+                _applicationInController = Connection.ReadApplication();
                 _ladderInController = LadderSignature;
                 _undoCountAtSend = TransactionManager.UndoCount;
                 foreach (var rung in IlLadderControllers.SelectMany(c => c.Rungs))
