@@ -134,12 +134,8 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Services.Program
         /// </summary>
         private void OnMessagesChanged(object sender, NotifyCollectionChangedEventArgs e)
         {
-            var context = SoMachineBasicContext.Instance.ApplicationContext;
-            if (context != null)
-            {
-                context.ProgramStatus = !IsValidForCompilation || Messages.Any(m => m.Level == MessageLevel.Error || m.Level == MessageLevel.RuntimeError) ? MessageLevel.ERRORS
-                    : Messages.Any(m => m.Level == MessageLevel.WARNINGS || m.Level == MessageLevel.WARNINGS_DIOCT || m.Level == MessageLevel.Warning) ? MessageLevel.WARNINGS : MessageLevel.NoMessage;
-            }
+            SoMachineBasicContext.Instance.ApplicationContext.ProgramStatus = !IsValidForCompilation || Messages.Any(m => m.Level == MessageLevel.Error || m.Level == MessageLevel.RuntimeError) ? MessageLevel.ERRORS
+                : Messages.Any(m => m.Level == MessageLevel.WARNINGS || m.Level == MessageLevel.WARNINGS_DIOCT || m.Level == MessageLevel.Warning) ? MessageLevel.WARNINGS : MessageLevel.NoMessage;
         }
 
         private void Activate(DebugMessageType type)
