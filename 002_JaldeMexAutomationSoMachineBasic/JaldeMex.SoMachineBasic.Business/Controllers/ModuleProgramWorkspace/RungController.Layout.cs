@@ -92,7 +92,11 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramW
             {
                 OnPropertyChanged("LadderRowsCount");
                 OnPropertyChanged("RungHeight");
-                LadderPanelHeightChanged?.Invoke(this, EventArgs.Empty);
+                var handler = LadderPanelHeightChanged;
+                if (handler != null)
+                {
+                    handler(this, EventArgs.Empty);
+                }
             }
         }
 
@@ -131,7 +135,13 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramW
                 element.PropertyChanged += OnElementPlacementChanged;
             UpdateStacking();
             if (e.NewItems != null && e.NewItems.OfType<Ladder.ViewModels.LadderElementViewModel>().Any(l => l.Row + Math.Max(1, l.Height) > _ladderRowsCount))
-                RowAdded?.Invoke(this, EventArgs.Empty);
+            {
+                var handler = RowAdded;
+                if (handler != null)
+                {
+                    handler(this, EventArgs.Empty);
+                }
+            }
         }
 
         private void OnElementPlacementChanged(object sender, PropertyChangedEventArgs e)
@@ -158,9 +168,21 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramW
             int old = _knownColumnCount;
             _knownColumnCount = columns;
             if (columns > old)
-                NewColumnAdded?.Invoke(this, EventArgs.Empty);
+            {
+                var handler = NewColumnAdded;
+                if (handler != null)
+                {
+                    handler(this, EventArgs.Empty);
+                }
+            }
             else if (columns < old)
-                ColumnRemoved?.Invoke(this, EventArgs.Empty);
+            {
+                var handler = ColumnRemoved;
+                if (handler != null)
+                {
+                    handler(this, EventArgs.Empty);
+                }
+            }
         }
     }
 }

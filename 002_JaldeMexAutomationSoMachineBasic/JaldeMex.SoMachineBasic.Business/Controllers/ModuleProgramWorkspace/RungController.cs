@@ -576,10 +576,16 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramW
 
         #region Conversion
 
+        private bool _canConvert = true;
+
         /// <summary>
         /// While true (the default), choosing the other language of the rung converts it.
         /// </summary>
-        public bool CanConvert { get; set; } = true;
+        public bool CanConvert
+        {
+            get { return _canConvert; }
+            set { _canConvert = value; }
+        }
 
         /// <summary>
         /// The language the rung is shown in; setting the other one converts the rung when

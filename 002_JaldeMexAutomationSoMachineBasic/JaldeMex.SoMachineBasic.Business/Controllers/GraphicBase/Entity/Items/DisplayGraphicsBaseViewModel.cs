@@ -91,7 +91,11 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.GraphicBase.En
 
         protected void Raise(string propertyName)
         {
-            PropertyChanged?.Invoke(this, new PropertyChangedEventArgs(propertyName));
+            var handler = PropertyChanged;
+            if (handler != null)
+            {
+                handler(this, new PropertyChangedEventArgs(propertyName));
+            }
         }
     }
 }

@@ -19,13 +19,17 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramW
     {
         private Entities.Program.Pou.PouBase _pou;
         private Entities.Program.MessageLevel _pouStatus;
+        private readonly ObservableCollection<RungController> _selectedRungs = new ObservableCollection<RungController>();
 
         public event PropertyChangedEventHandler PropertyChanged;
 
         /// <summary>
         /// The rungs selected in the unit's editor, in selection order (empty for units without rungs).
         /// </summary>
-        public ObservableCollection<RungController> SelectedRungs { get; } = new ObservableCollection<RungController>();
+        public ObservableCollection<RungController> SelectedRungs
+        {
+            get { return _selectedRungs; }
+        }
 
         /// <summary>
         /// The POU of the project this controller edits.
