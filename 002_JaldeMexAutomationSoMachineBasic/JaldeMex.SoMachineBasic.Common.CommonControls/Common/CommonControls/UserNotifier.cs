@@ -11,7 +11,9 @@ namespace JaldeMex.Automation.SoMachineBasic.Common.CommonControls
     {
         public QuestionResponses Ask(string message, QuestionResponses possibleResponses, QuestionIcons icon)
         {
-            return DialogBoxHelper.Ask(message, Application.Current?.MainWindow?.Title ?? string.Empty, possibleResponses, (FrameworkElement)null);
+            var mainWindow = Application.Current != null ? Application.Current.MainWindow : null;
+            string title = mainWindow != null ? mainWindow.Title : null;
+            return DialogBoxHelper.Ask(message, title ?? string.Empty, possibleResponses, (FrameworkElement)null);
         }
     }
 }
