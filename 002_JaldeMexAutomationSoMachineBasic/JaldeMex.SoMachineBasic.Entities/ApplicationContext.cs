@@ -202,7 +202,11 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities
                 }
                 _displayStatus = value;
                 OnPropertyChanged("DisplayStatus");
-                DisplayStatusChanged?.Invoke(this, new DisplayStatusEventArgs(value));
+                var handler = DisplayStatusChanged;
+                if (handler != null)
+                {
+                    handler(this, new DisplayStatusEventArgs(value));
+                }
             }
         }
 

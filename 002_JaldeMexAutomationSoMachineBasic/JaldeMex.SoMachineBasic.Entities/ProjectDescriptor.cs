@@ -18,6 +18,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities
             HardwareConfiguration = new HardwareConfiguration();
             DisplayConfiguration = new KP_Application();
             GlobalProperties = new GlobalProperties();
+            DisplayUserLabelsConfiguration = new UserLabelsConfiguration();
         }
 
         /// <summary>
@@ -77,7 +78,11 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities
             set
             {
                 _displayConfiguration = value;
-                PropertyChanged?.Invoke(this, new PropertyChangedEventArgs("DisplayConfiguration"));
+                var handler = PropertyChanged;
+                if (handler != null)
+                {
+                    handler(this, new PropertyChangedEventArgs("DisplayConfiguration"));
+                }
             }
         }
 
@@ -88,7 +93,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities
         /// <summary>
         /// The user labels of the display application, by language.
         /// </summary>
-        public UserLabelsConfiguration DisplayUserLabelsConfiguration { get; set; } = new UserLabelsConfiguration();
+        public UserLabelsConfiguration DisplayUserLabelsConfiguration { get; set; }
 
         /// <summary>
         /// The functional level of the project: which features of the controller it may use.
@@ -103,7 +108,11 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities
                     return;
                 }
                 _managementLevel = value;
-                PropertyChanged?.Invoke(this, new PropertyChangedEventArgs("ManagementLevel"));
+                var handler = PropertyChanged;
+                if (handler != null)
+                {
+                    handler(this, new PropertyChangedEventArgs("ManagementLevel"));
+                }
             }
         }
 
@@ -122,7 +131,11 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities
                     return;
                 }
                 _isPasswordLocked = value;
-                PropertyChanged?.Invoke(this, new PropertyChangedEventArgs("IsPasswordLocked"));
+                var handler = PropertyChanged;
+                if (handler != null)
+                {
+                    handler(this, new PropertyChangedEventArgs("IsPasswordLocked"));
+                }
             }
         }
 
@@ -147,7 +160,11 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities
                 if (_isDirty != value)
                 {
                     _isDirty = value;
-                    PropertyChanged?.Invoke(this, new PropertyChangedEventArgs("IsDirty"));
+                    var handler = PropertyChanged;
+                    if (handler != null)
+                    {
+                        handler(this, new PropertyChangedEventArgs("IsDirty"));
+                    }
                 }
             }
         }
@@ -163,7 +180,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities
         public void Load(ProjectDescriptor loaded, string filePath)
         {
             var args = new ProjectLoadedEventArgs(filePath);
-            NewProjectLoading?.Invoke(this, args);
+            RaiseNewProjectLoading(args);
             Name = loaded.Name;
             FullName = filePath;
             SoftwareConfiguration = loaded.SoftwareConfiguration;
@@ -175,7 +192,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities
             // A protected project stays locked until its password is given again.
             IsPasswordLocked = GlobalProperties != null && GlobalProperties.ProjectProtection != null && GlobalProperties.ProjectProtection.Active;
             IsDirty = false;
-            NewProjectLoaded?.Invoke(this, args);
+            RaiseNewProjectLoaded(args);
         }
     }
 }

@@ -19,6 +19,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.FunctionBlocks
             Address = addressPrefix + index;
             FbTypeId = addressPrefix.TrimStart('%');
             Parameters = parameters.Cast<IFunctionBlockElement>().ToList();
+            OutTopMargin = 10;
         }
 
         public ProgramElementTypes ProgramElementType { get; private set; }
@@ -34,7 +35,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.FunctionBlocks
 
         public int InTopMargin { get; set; }
 
-        public int OutTopMargin { get; set; } = 10;
+        public int OutTopMargin { get; set; }
 
         /// <summary>The elements read online: the parameters.</summary>
         public IEnumerable<IFunctionBlockElement> GetMonitorableElements()

@@ -18,6 +18,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.FunctionBlocks
             Minimum = minimum;
             Maximum = maximum;
             OnlineAccessRight = onlineAccessRight;
+            OfflineAccessRight = AccessRight.IN;
         }
 
         public FunctionBlockParameter(string id, Enum defaultValue, IEnumerable<Enum> allowedValues, AccessRight onlineAccessRight)
@@ -27,6 +28,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.FunctionBlocks
             Value = defaultValue;
             AllowedValues = allowedValues.Cast<object>().ToList();
             OnlineAccessRight = onlineAccessRight;
+            OfflineAccessRight = AccessRight.IN;
         }
 
         public string Id { get; private set; }
@@ -61,7 +63,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.FunctionBlocks
         public AccessRight OnlineAccessRight { get; private set; }
 
         /// <summary>Settings of a block are set by the program: IN unless told otherwise.</summary>
-        public AccessRight OfflineAccessRight { get; set; } = AccessRight.IN;
+        public AccessRight OfflineAccessRight { get; set; }
 
         public bool IsRuntime
         {
