@@ -39,6 +39,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Services.Program
         public void SelectMessageByRungController(RungController rungController)
         {
             SelectedMessage = rungController == null ? null : Messages.FirstOrDefault(m => m.Rung == rungController.Entity);
+            ReorderMessages();
         }
     
         /// <summary>

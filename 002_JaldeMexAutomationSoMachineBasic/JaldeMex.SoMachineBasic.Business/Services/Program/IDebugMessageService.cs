@@ -19,6 +19,11 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Services.Program
         ObservableCollection<DebugMessage> Messages { get; }
 
         /// <summary>
+        /// The message the last ShowMessages selected, or null.
+        /// </summary>
+        DebugMessage SelectedMessage { get; }
+
+        /// <summary>
         /// True when no message is an error.
         /// </summary>
         bool IsValidForCompilation { get; }

@@ -1,6 +1,8 @@
+using JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.Monitoring;
+
 namespace JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.IOObjects
 {
-    public class DigitalOutput : IoObject
+    public class DigitalOutput : IoObject, IWritableValue<bool>
     {
         public override bool CanForce
         {
@@ -16,5 +18,20 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.IOObjects
         /// The output reports the alarm state of the controller.
         /// </summary>
         public bool StatusAlarm { get; set; }
+
+        /// <summary>A bit of the I/O is forced, not written.</summary>
+        public bool CanWrite
+        {
+            get { return false; }
+        }
+
+        /// <summary>
+        /// The object's value (<see cref="BasePlcObject.Value"/>) as a bool.
+        /// </summary>
+        bool IWritableValue<bool>.Value
+        {
+            get { return Value == "1"; }
+            set { Value = value ? "1" : "0"; }
+        }
     }
 }

@@ -1,3 +1,4 @@
+using JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.Monitoring;
 using JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.IOObjects.Enums;
 
 namespace JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.IOObjects
@@ -5,7 +6,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.IOObjects
     /// <summary>
     /// A discrete input that can start an event subroutine on an edge.
     /// </summary>
-    public class DiscretInput : IoObject
+    public class DiscretInput : IoObject, IWritableValue<bool>
     {
         public override bool CanForce
         {
@@ -39,6 +40,21 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.IOObjects
                 _subroutineNumber = value;
                 OnPropertyChanged("SubroutineNumber");
             }
+        }
+
+        /// <summary>A bit of the I/O is forced, not written.</summary>
+        public bool CanWrite
+        {
+            get { return false; }
+        }
+
+        /// <summary>
+        /// The object's value (<see cref="BasePlcObject.Value"/>) as a bool.
+        /// </summary>
+        bool IWritableValue<bool>.Value
+        {
+            get { return Value == "1"; }
+            set { Value = value ? "1" : "0"; }
         }
     }
 }

@@ -210,6 +210,7 @@ namespace JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.ModuleProgramWork
 			// for the selected message.
 			this._messagesView.MoveCurrentTo(null);
 			this._messagesView.Refresh();
+			this._messagesView.MoveCurrentTo(this.Messages.FirstOrDefault(m => m.MessageBase == this.DebugMessageService.SelectedMessage));
 			// If Refresh throws, this locker stays in the list and blocks all later refreshes.
 			this.UnStackLocker(locker);
 		}
