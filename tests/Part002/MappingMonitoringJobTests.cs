@@ -174,32 +174,27 @@ namespace Tests.Part002
         [Fact]
         public void Job21_ExportAllWatchListsOpensThePopupWhoseCommandWritesTheLists()
         {
-            var watchList = new WatchListEntity { Name = "Motors" };
-            watchList.Items.Add(new WatchListItemEntity { Address = "%M1" });
-            _context.CurrentProject.SoftwareConfiguration.WatchLists.Add(watchList);
             var tree = new Tree(_context, _transactions, _workspace);
+            tree.AddNewWatchListCommandExecute();
+            _workspace.WatchListController.AddNewObjectToWatchListCommandExecute("%M1", null);
 
             tree.ExportAll();
             Assert.Equal("ShowExportWatchlistsPopup", _view.LastCall);
             _workspace.WatchlistExportDirectory = _folder;
             _workspace.ExportWatchlistCommandExecute();
 
-            Assert.Contains("%M1;", File.ReadAllLines(Path.Combine(_folder, "Motors.csv")));
+            Assert.Contains("%M1;", File.ReadAllLines(Path.Combine(_folder, "WatchList0.csv")));
         }
 
         [Fact]
         public void Job22_ATracedLineSamplesTheValueReadFromTheController()
         {
-            var software = _context.CurrentProject.SoftwareConfiguration;
-            var pou = new IlLadderPou { Name = "Main" };
-            software.Pous.Add(pou);
+            var pou = _workspace.AddNewMastPou(LanguageType.IlLadder, -1);
             var ladder = (IlLadderController)_workspace.GetPouController(pou);
             ladder.AddNewRungCommandExecute();
             ladder.SelectedRung.AddNewElement(new LadderCell { Row = 0, Column = 0, LadderProgramElement = new LadderProgramElement(ProgramElementTypes.LadderProgramInput), Connection = Connections.LeftConnected }, false).Descriptor = "%M3";
-            var list = new WatchListEntity { Name = "Pumps" };
-            software.WatchLists.Add(list);
+            new Tree(_context, _transactions, _workspace).AddNewWatchListCommandExecute();
             var watchLists = _workspace.WatchListController;
-            _workspace.SelectWatchList(watchLists.GetWatchListViewModel(list.Id), false);
             watchLists.AddNewObjectToWatchListCommandExecute("%M3", null);
             _workspace.AllocateMemory();
             var line = watchLists.SelectedWatchList.WatchListItemsViewModel.Single();
@@ -231,8 +226,7 @@ namespace Tests.Part002
         {
             var link = ConnectionPollingService.Instance;
             _workspace.Connection = link;
-            var pou = new IlLadderPou { Name = "Main" };
-            _context.CurrentProject.SoftwareConfiguration.Pous.Add(pou);
+            var pou = _workspace.AddNewMastPou(LanguageType.IlLadder, -1);
             var ladder = (IlLadderController)_workspace.GetPouController(pou);
             ladder.AddNewRungCommandExecute();
             var rung = ladder.SelectedRung;
@@ -268,8 +262,7 @@ namespace Tests.Part002
         {
             var messages = new DebugMessageService();
             _workspace.DebugMessageService = messages;
-            var pou = new GrafcetPou { Name = "Seq" };
-            _context.CurrentProject.SoftwareConfiguration.Pous.Add(pou);
+            var pou = _workspace.AddNewMastPou(LanguageType.Grafcet, -1);
             var grafcet = (GrafcetController)_workspace.GetPouController(pou);
 
             grafcet.AddStep(0, 0);

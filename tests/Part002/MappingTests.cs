@@ -1,5 +1,6 @@
 using System;
 using System.Linq;
+using JaldeMex.Automation.SoMachineBasic.Catalog.BusinessCatalog;
 using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramWorkspace;
 using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramWorkspace.Mapping;
 using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramWorkspace.Mapping.ViewModels;
@@ -32,10 +33,9 @@ namespace Tests.Part002
 
         public MappingTests()
         {
-            var cpu = new CpuDeviceObject();
+            var cpu = (CpuDeviceObject)CatalogHelper.CreateDevice("JM-C16R", 0);
             cpu.TechnicalConfiguration.NumberOf1MsTimerBase = 2;
-            cpu.DigitalInputs.Add(new DigitalInput { Address = "%I0.0" });
-            cpu.DigitalInputs.Add(new DigitalInput { Address = "%I0.1", Symbol = "StartButton" });
+            cpu.DigitalInputs[1].Symbol = "StartButton";
             _context.CurrentProject.HardwareConfiguration.Plc.Cpu = cpu;
             _controller = new ProgramWorkspaceController(_context, new TransactionManager());
         }
@@ -227,9 +227,7 @@ namespace Tests.Part002
         public void ACommunicationBlocksParametersAreCheckedAgainstTheirRangesAndApplied()
         {
             var blocks = _context.CurrentProject.SoftwareConfiguration.FunctionBlocks;
-            blocks.Add(new ReadVarBasic(0));
-            blocks.Add(new WriteVarBasic(0));
-            blocks.Add(new ReadVarBasic(1));
+            _controller.MemoryAllocation.Allocate(new[] { "%READ_VAR0", "%WRITE_VAR0", "%READ_VAR1" });
             Show(ProgramTreeItemType.ReadVarBasicConfiguration);
             Assert.Equal(new[] { "%READ_VAR0", "%READ_VAR1" }, _controller.AllDataObjectsVm.Select(r => r.BaseObject.Address));
 

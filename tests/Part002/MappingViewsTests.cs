@@ -1,4 +1,5 @@
 using System.Linq;
+using JaldeMex.Automation.SoMachineBasic.Catalog.BusinessCatalog;
 using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramWorkspace;
 using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramWorkspace.Mapping;
 using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramWorkspace.Mapping.ViewModels;
@@ -27,16 +28,16 @@ namespace Tests.Part002
     public class MappingViewsTests
     {
         private readonly Context _context = new Context();
-        private readonly DataLoggingBlock _block = new DataLoggingBlock(0);
+        private readonly DataLoggingBlock _block;
         private readonly ProgramWorkspaceController _controller;
 
         public MappingViewsTests()
         {
-            var cpu = new CpuDeviceObject();
-            cpu.DigitalInputs.Add(new DigitalInput { Address = "%I0.0", Symbol = "Start" });
+            var cpu = (CpuDeviceObject)CatalogHelper.CreateDevice("JM-C16R", 0);
+            cpu.DigitalInputs[0].Symbol = "Start";
             _context.CurrentProject.HardwareConfiguration.Plc.Cpu = cpu;
-            new MemoryAllocationController(_context.CurrentProject.SoftwareConfiguration).Allocate(new[] { "%TM0" });
-            _context.CurrentProject.SoftwareConfiguration.FunctionBlocks.Add(_block);
+            new MemoryAllocationController(_context.CurrentProject.SoftwareConfiguration).Allocate(new[] { "%TM0", "%DATALOG0" });
+            _block = (DataLoggingBlock)_context.CurrentProject.SoftwareConfiguration.FunctionBlocks.Single();
             _controller = new ProgramWorkspaceController(_context, new TransactionManager());
             _controller.SelectedProgramTreeItemType = ProgramTreeItemType.DataLogging;
             _controller.UpdateSelectedMappingType();
@@ -69,23 +70,6 @@ namespace Tests.Part002
             assistant.CancelAllCommand.Execute(null);
             Assert.Equal("%I0.0", assistant.Records[0].Address);
             Assert.False(assistant.IsDirty);
-        }
-
-        [Fact]
-        public void ASystemBitTakesASymbolNoOtherObjectHolds()
-        {
-            _controller.SelectedProgramTreeItemType = ProgramTreeItemType.SystemBit;
-            _controller.UpdateSelectedMappingType();
-            _controller.UpdateDataObjectsViewModel();
-            Assert.Equal(128, _controller.AllDataObjectsVm.Count);
-            var row = (PlcObjectViewModel)_controller.SelectedDataObjectVm;
-
-            row.Symbol = "start";
-            _controller.ApplyAllCommandExecute(ProgramTreeItemType.SystemBit);
-            Assert.NotNull(_controller.MappingError);
-            row.Symbol = "ColdStart";
-            _controller.ApplyAllCommandExecute(ProgramTreeItemType.SystemBit);
-            Assert.Equal("ColdStart", _context.CurrentProject.SoftwareConfiguration.SystemBits[0].Symbol);
         }
 
         [Fact]

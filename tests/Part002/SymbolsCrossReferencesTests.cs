@@ -1,6 +1,7 @@
 using System;
 using System.IO;
 using System.Linq;
+using JaldeMex.Automation.SoMachineBasic.Catalog.BusinessCatalog;
 using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleCommissioning.Connection;
 using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramWorkspace;
 using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramWorkspace.CrossReferences;
@@ -33,10 +34,8 @@ namespace Tests.Part002
 
         public SymbolsCrossReferencesTests()
         {
-            var cpu = new CpuDeviceObject();
-            cpu.DigitalInputs.Add(new DigitalInput { Address = "%I0.0", Symbol = "Start" });
-            cpu.DigitalInputs.Add(new DigitalInput { Address = "%I0.1" });
-            cpu.DigitalOutputs.Add(new DigitalOutput { Address = "%Q0.0" });
+            var cpu = (CpuDeviceObject)CatalogHelper.CreateDevice("JM-C16R", 0);
+            cpu.DigitalInputs[0].Symbol = "Start";
             _context.CurrentProject.HardwareConfiguration.Plc.Cpu = cpu;
             _rung.InstructionLines.Add(new InstructionLineEntity { InstructionLine = "LD %I0.0", Comment = "motor start" });
             _rung.InstructionLines.Add(new InstructionLineEntity { InstructionLine = "ST %Q0.0" });

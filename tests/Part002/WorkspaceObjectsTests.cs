@@ -2,14 +2,19 @@ using System.Linq;
 using JaldeMex.Automation.SoMachineBasic.Business;
 using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramWorkspace;
 using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramWorkspace.Debug;
+using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramTree;
+using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramWorkspace.Ladder;
 using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramWorkspace.MemoryObjects;
+using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramWorkspace.Program.Pou.IlLadder;
 using JaldeMex.Automation.SoMachineBasic.Business.Services.Program;
 using JaldeMex.Automation.SoMachineBasic.Entities;
 using JaldeMex.Automation.SoMachineBasic.Entities.Events;
 using JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects;
 using JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.SimpleObjects;
 using JaldeMex.Automation.SoMachineBasic.Entities.Program;
+using JaldeMex.Automation.SoMachineBasic.Entities.Program.Pou;
 using JaldeMex.Automation.SoMachineBasic.Entities.Program.Pou.IlLadder;
+using JaldeMex.Automation.SoMachineBasic.Entities.Program.Pou.IlLadder.LadderProgram;
 using Xunit;
 
 namespace Tests.Part002
@@ -25,32 +30,35 @@ namespace Tests.Part002
         [Fact]
         public void ProgramMessagesFollowTheServiceWithTheirPouAndRungAndWaitWhileAProjectLoads()
         {
-            var rung = new RungEntity { Name = "", RungIndex = 3 };
-            var pou = new IlLadderPou { Name = "Main" };
-            pou.RungEntities.Add(rung);
-            _context.CurrentProject.SoftwareConfiguration.Pous.Add(pou);
+            var workspace = new ProgramWorkspaceController(_context, new JaldeMex.Automation.SoMachineBasic.Common.CommonCore.UndoRedo.TransactionManager());
+            var pou = workspace.AddNewMastPou(LanguageType.IlLadder, -1);
+            pou.Name = "Main";
+            var rung = ((IlLadderController)workspace.GetPouController(pou)).SelectedRung;
+            var contact = rung.AddNewElement(new LadderCell { Row = 0, Column = 0, LadderProgramElement = new LadderProgramElement(ProgramElementTypes.LadderProgramInput), Connection = Connections.LeftConnected }, false);
             var service = new DebugMessageService();
             var controller = new ProgramDebugController(service, _context);
             DebugMessageType shown = DebugMessageType.All;
             service.OnDebugMessageActivated += (s, e) => shown = e.DebugMessageType;
 
-            service.Messages.Add(new DebugMessage(MessageLevel.Warning, "unused output", rung));
-            service.Messages.Add(new DebugMessage(MessageLevel.ERRORS, "bad operand", rung));
+            // What the function block form does after an edit, then the Grafcet check's messages.
+            service.UpdateLadderMessage(rung, contact);
+            var chart = workspace.AddNewMastPou(LanguageType.Grafcet, -1);
+            service.UpdateGrafcetMessages(chart, new[] { new DebugMessageViewModelBase("no transition", chart, MessageLevel.Warning, MessageSource.Grafcet) });
 
             Assert.Equal(2, controller.Messages.Count);
-            var error = controller.Messages[1];
+            var error = controller.Messages[0];
             Assert.Equal("Main", error.FirstGroupName);
-            Assert.Equal("Rung 3", error.SecondGroupName);
-            Assert.True(error.SectionRank > controller.Messages[0].SectionRank);
+            Assert.Equal("Rung 0", error.SecondGroupName);
+            Assert.True(error.SectionRank > controller.Messages[1].SectionRank);
             Assert.False(service.IsValidForCompilation);
 
             _context.CurrentProject.RaiseNewProjectLoading(new ProjectLoadedEventArgs(_context.CurrentProject));
-            service.Messages.Clear();
+            contact.Descriptor = "%M0";
+            service.UpdateLadderMessage(rung, contact);
             Assert.Equal(2, controller.Messages.Count);
             _context.CurrentProject.RaiseNewProjectLoaded(new ProjectLoadedEventArgs(_context.CurrentProject));
-            service.Messages.Add(new DebugMessage(MessageLevel.Warning, "w", null));
-            Assert.Single(controller.Messages);
-            Assert.Equal(string.Empty, controller.Messages[0].FirstGroupName);
+            service.UpdateGrafcetMessages(chart, new DebugMessageViewModelBase[0]);
+            Assert.Contains("%M0", Assert.Single(controller.Messages).Text);
 
             service.ActivateErrorMessage();
             Assert.Equal(DebugMessageType.Error, shown);
@@ -61,11 +69,11 @@ namespace Tests.Part002
         {
             new MemoryAllocationController(_context.CurrentProject.SoftwareConfiguration).Allocate(new[] { "%KW3", "%KW30" });
             var word = _context.CurrentProject.SoftwareConfiguration.ConstantWords[3];
-            var list = new WatchListEntity { Name = "Pumps" };
-            _context.CurrentProject.SoftwareConfiguration.WatchLists.Add(list);
-            var workspace = new ProgramWorkspaceController(_context, new JaldeMex.Automation.SoMachineBasic.Common.CommonCore.UndoRedo.TransactionManager());
+            var transactions = new JaldeMex.Automation.SoMachineBasic.Common.CommonCore.UndoRedo.TransactionManager();
+            var workspace = new ProgramWorkspaceController(_context, transactions);
+            new ProgramTreeController(_context, transactions, workspace).AddNewWatchListCommandExecute();
+            var list = _context.CurrentProject.SoftwareConfiguration.WatchLists.Single();
             var controller = workspace.WatchListController;
-            workspace.SelectWatchList(controller.GetWatchListViewModel(list.Id), false);
 
             controller.NewWatchedAddress = "%kw3";
             Assert.Equal(new[] { "%KW30" }, controller.Suggestions);
@@ -93,8 +101,9 @@ namespace Tests.Part002
         [Fact]
         public void AWatchListWindowClosesWhenItsListIsDeleted()
         {
-            var list = new WatchListEntity { Name = "A" };
-            _context.CurrentProject.SoftwareConfiguration.WatchLists.Add(list);
+            var transactions = new JaldeMex.Automation.SoMachineBasic.Common.CommonCore.UndoRedo.TransactionManager();
+            new ProgramTreeController(_context, transactions, new ProgramWorkspaceController(_context, transactions)).AddNewWatchListCommandExecute();
+            var list = _context.CurrentProject.SoftwareConfiguration.WatchLists.Single();
             var controller = new WatchListController(_context, true);
             var view = new View();
             controller.AttachedView = view;

@@ -16,7 +16,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramW
             FirstGroupName = pouName ?? string.Empty;
             SecondGroupName = message.Rung == null
                 ? string.Empty
-                : (string.IsNullOrEmpty(message.Rung.Name) ? "Rung " + message.Rung.RungIndex : message.Rung.Name);
+                : (string.IsNullOrEmpty(message.Rung.Name) ? Common.CommonResources.LocalizationResources.NormalRung + " " + message.Rung.RungIndex : message.Rung.Name);
             SectionRank = IsError(message.Level) ? 2 : IsWarning(message.Level) ? 1 : 0;
         }
 
