@@ -48,7 +48,8 @@ namespace Tests.Part002
             Assert.True(_connection.DownloadCommandExecute());
             Assert.True(_context.ApplicationContext.ConnectedAndSync);
 
-            var bit = new MemoryBit(3);
+            new MemoryAllocationController(_context.CurrentProject.SoftwareConfiguration).Allocate(new[] { "%M3" });
+            var bit = _context.CurrentProject.SoftwareConfiguration.MemoryBits[3];
             bool? accepted = null;
             bit.ValueStatusChanged += (s, e) => accepted = e.IsValid;
             MonitorableValueHelper.SetMonitorableFieldValue(bit, "1");

@@ -2,6 +2,7 @@ using System;
 using System.IO;
 using System.Linq;
 using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleCommissioning.Connection;
+using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramTree;
 using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramWorkspace;
 using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramWorkspace.Ladder;
 using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramWorkspace.Ladder.ViewModels;
@@ -18,6 +19,7 @@ using JaldeMex.Automation.SoMachineBasic.Entities;
 using JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects;
 using JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.DeviceEntities;
 using JaldeMex.Automation.SoMachineBasic.Entities.Program;
+using JaldeMex.Automation.SoMachineBasic.Entities.Program.Pou;
 using JaldeMex.Automation.SoMachineBasic.Entities.Program.Pou.IlLadder;
 using JaldeMex.Automation.SoMachineBasic.Entities.Program.Pou.IlLadder.LadderProgram;
 using Xunit;
@@ -51,18 +53,15 @@ namespace Tests.Part002
         public void ObjectsAllocatedByTheProgramCheckAreFoundByTheLadderTheWatchListAndTheElementProperties()
         {
             var software = _context.CurrentProject.SoftwareConfiguration;
-            var pou = new IlLadderPou { Name = "Main" };
-            software.Pous.Add(pou);
+            var pou = _workspace.AddNewMastPou(LanguageType.IlLadder, -1);
             var ladder = (IlLadderController)_workspace.GetPouController(pou);
             _workspace.OpenPou(pou);
             ladder.AddNewRungCommandExecute();
             var contact = Place(ladder, ProgramElementTypes.LadderProgramInput, 0, "%M3");
             var timer = Place(ladder, ProgramElementTypes.TimerFunctionBlock, 1, "%TM1");
             var output = Place(ladder, ProgramElementTypes.Coil, 10, "%tm1.q");
-            var list = new WatchListEntity { Name = "Pumps" };
-            software.WatchLists.Add(list);
+            new ProgramTreeController(_context, _workspace.TransactionManager, _workspace).AddNewWatchListCommandExecute();
             var watchLists = _workspace.WatchListController;
-            _workspace.SelectWatchList(watchLists.GetWatchListViewModel(list.Id), false);
             watchLists.AddNewObjectToWatchListCommandExecute("%M3", null);
             var line = watchLists.SelectedWatchList.WatchListItemsViewModel.Single();
             Assert.Null(contact.BaseObject);
