@@ -14,6 +14,7 @@ using JaldeMex.Automation.SoMachineBasic.Entities;
 using JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects;
 using JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.DeviceEntities;
 using JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.IOObjects;
+using JaldeMex.Automation.SoMachineBasic.Entities.Program.Pou;
 using JaldeMex.Automation.SoMachineBasic.Entities.Program.Pou.IlLadder;
 using Xunit;
 
@@ -29,7 +30,7 @@ namespace Tests.Part002
         private readonly TransactionManager _transactions = new TransactionManager();
         private readonly ProgramWorkspaceController _workspace;
         private readonly SymbolListController _symbols;
-        private readonly RungEntity _rung = new RungEntity { Name = "Rung0" };
+        private readonly RungEntity _rung;
         private readonly string _folder = Path.Combine(Path.GetTempPath(), "symbols" + Guid.NewGuid().ToString("N"));
 
         public SymbolsCrossReferencesTests()
@@ -37,12 +38,12 @@ namespace Tests.Part002
             var cpu = (CpuDeviceObject)CatalogHelper.CreateDevice("JM-C16R", 0);
             cpu.DigitalInputs[0].Symbol = "Start";
             _context.CurrentProject.HardwareConfiguration.Plc.Cpu = cpu;
+            _workspace = new ProgramWorkspaceController(_context, _transactions);
+            var pou = (IlLadderPou)_workspace.AddNewMastPou(LanguageType.IlLadder, -1);
+            pou.Name = "Main";
+            _rung = pou.RungEntities[0];
             _rung.InstructionLines.Add(new InstructionLineEntity { InstructionLine = "LD %I0.0", Comment = "motor start" });
             _rung.InstructionLines.Add(new InstructionLineEntity { InstructionLine = "ST %Q0.0" });
-            var pou = new IlLadderPou { Name = "Main" };
-            pou.RungEntities.Add(_rung);
-            _context.CurrentProject.SoftwareConfiguration.Pous.Add(pou);
-            _workspace = new ProgramWorkspaceController(_context, _transactions);
             _symbols = new SymbolListController(new ConnectionController(new ConnectionPollingService(), _context)) { ProgramWorkspaceController = _workspace };
             Directory.CreateDirectory(_folder);
         }
