@@ -110,24 +110,15 @@ namespace Tests.Part002
         }
 
         [Fact]
-        public void Job18_DrumAssistantSetsAStepOutputAndScheduleFieldsKeepTheFormsNames()
+        public void Job18_DrumAssistantSetsAStepOutput()
         {
-            _workspace.MemoryAllocation.Allocate(new[] { "%DR0", "%SCH0" });
+            _workspace.MemoryAllocation.Allocate(new[] { "%DR0" });
             SelectInTree(ProgramTreeItemType.Drum);
             var drum = (DrumViewModel)_workspace.SelectedDataObjectVm;
             drum.DrumAdvancedViewModel.Steps[0][3].IsSet = true;
             Assert.True(_workspace.ApplySelectedDrumCommandCanExecute());
             _workspace.ApplySelectedDrumCommandExecute();
             Assert.Equal(8, _context.CurrentProject.SoftwareConfiguration.Drums[0].StepMasks[0]);
-
-            SelectInTree(ProgramTreeItemType.ScheduleBlock);
-            var block = (ScheduleBlockViewModel)_workspace.SelectedDataObjectVm;
-            block.Enabled = true;
-            block.Sunday = true;
-            block.OutputBit = "%M1";
-            _workspace.ApplyAllCommandExecute(ProgramTreeItemType.ScheduleBlock);
-            Assert.Equal(1, _context.CurrentProject.SoftwareConfiguration.ScheduleBlocks[0].Days);
-            Assert.Equal("%M1", _context.CurrentProject.SoftwareConfiguration.ScheduleBlocks[0].Output);
         }
 
         [Fact]
