@@ -256,13 +256,19 @@ namespace Tests.Part002
             var pou = _workspace.AddNewMastPou(LanguageType.Grafcet, -1);
             var grafcet = (GrafcetController)_workspace.GetPouController(pou);
 
-            grafcet.AddStep(0, 0);
+            var step = grafcet.AddStep(0, 0);
             grafcet.ValidateGrafcetController();
             var message = Assert.Single(messages.Messages, m => m.Pou == pou);
             Assert.Equal(MessageLevel.Warning, message.Level);
 
             grafcet.ValidateGrafcetController();
             Assert.Single(messages.Messages, m => m.Pou == pou);
+
+            // A chart's error is listed under the errors the program messages filter keeps, and it stops the compile.
+            grafcet.SetOrUnsetInitSteps(new[] { step });
+            grafcet.ValidateGrafcetController();
+            Assert.Contains(messages.Messages, m => m.Level == MessageLevel.SourceCodeError);
+            Assert.False(messages.IsValidForCompilation);
         }
 
         /// <summary>The tree's commands, as ProgramTreePresenter runs them.</summary>

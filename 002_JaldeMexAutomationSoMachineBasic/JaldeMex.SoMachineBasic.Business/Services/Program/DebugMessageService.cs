@@ -75,7 +75,8 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Services.Program
             }
             foreach (var message in messages)
             {
-                Messages.Add(new DebugMessage(message.Level, message.Message, null) { Pou = pou });
+                // A chart's error is a program error: the list's error filter and the compile check read that level.
+                Messages.Add(new DebugMessage(message.Level == MessageLevel.Error ? MessageLevel.SourceCodeError : message.Level, message.Message, null) { Pou = pou });
             }
         }
 
