@@ -25,6 +25,8 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities
         /// The project information and protections.
         /// </summary>
         public GlobalProperties GlobalProperties { get; set; }
+
+        /// <summary>
         /// Raised when a project starts being loaded into this descriptor.
         /// </summary>
         public event EventHandler<ProjectLoadedEventArgs> NewProjectLoading;
