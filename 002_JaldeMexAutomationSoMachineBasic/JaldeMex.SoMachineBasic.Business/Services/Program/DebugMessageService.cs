@@ -1,10 +1,12 @@
 using System;
 using System.Collections.ObjectModel;
+using System.Collections.Specialized;
 using System.Linq;
 using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramWorkspace;
 using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramWorkspace.Debug;
 using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramWorkspace.Ladder.ViewModels;
 using JaldeMex.Automation.SoMachineBasic.Business.ProgramValidation.Enums;
+using JaldeMex.Automation.SoMachineBasic.Entities;
 using JaldeMex.Automation.SoMachineBasic.Entities.Program;
 
 namespace JaldeMex.Automation.SoMachineBasic.Business.Services.Program
@@ -14,6 +16,9 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Services.Program
         public DebugMessageService()
         {
             Messages = new ObservableCollection<DebugMessage>();
+            Messages.CollectionChanged += OnMessagesChanged;
+            // A newly loaded project replaces the message set: the old project's messages go.
+            SoMachineBasicContext.Instance.CurrentProject.NewProjectLoading += (sender, args) => Messages.Clear();
         }
 
         public event EventHandler<DebugMessageActivationEventArgs> OnDebugMessageActivated;
@@ -39,6 +44,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Services.Program
         public void SelectMessageByRungController(RungController rungController)
         {
             SelectedMessage = rungController == null ? null : Messages.FirstOrDefault(m => m.Rung == rungController.Entity);
+            ReorderMessages();
         }
     
         /// <summary>
@@ -74,7 +80,8 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Services.Program
             }
             foreach (var message in messages)
             {
-                Messages.Add(new DebugMessage(message.Level, message.Message, null) { Pou = pou });
+                // A chart's error is a program error: the list's error filter and the compile check read that level.
+                Messages.Add(new DebugMessage(message.Level == MessageLevel.Error ? MessageLevel.SourceCodeError : message.Level, message.Message, null) { Pou = pou });
             }
         }
 
@@ -121,6 +128,16 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Services.Program
             {
                 handler(this, new DebugMessageReorderingEventArgs());
             }
+        }
+
+        /// <summary>
+        /// The program status that the Programming tab icon shows follows the messages: errors when
+        /// one is an error, else warnings when one is a warning, else no message.
+        /// </summary>
+        private void OnMessagesChanged(object sender, NotifyCollectionChangedEventArgs e)
+        {
+            SoMachineBasicContext.Instance.ApplicationContext.ProgramStatus = !IsValidForCompilation || Messages.Any(m => m.Level == MessageLevel.Error || m.Level == MessageLevel.RuntimeError) ? MessageLevel.ERRORS
+                : Messages.Any(m => m.Level == MessageLevel.WARNINGS || m.Level == MessageLevel.WARNINGS_DIOCT || m.Level == MessageLevel.Warning) ? MessageLevel.WARNINGS : MessageLevel.NoMessage;
         }
 
         private void Activate(DebugMessageType type)
