@@ -305,7 +305,7 @@ namespace Tests.Part002
         [Fact]
         public void ANewChangeEmptiesTheRedoStackAndALockedProjectCannotBeChanged()
         {
-            var manager = new TransactionManager();
+            var manager = ServiceLocator.Current.GetInstance<ITransactionManager>();
             int value = 0;
             manager.Record(new JaldeMex.Automation.SoMachineBasic.Common.CommonCore.UndoRedo.UndoRedoCommands.UndoRedoCommand("a", () => value = 0, () => value = 1));
             manager.Undo();
