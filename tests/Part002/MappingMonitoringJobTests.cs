@@ -24,6 +24,8 @@ using JaldeMex.Automation.SoMachineBasic.Entities.Program.Pou.Grafcet;
 using JaldeMex.Automation.SoMachineBasic.Entities.Program.Pou.IlLadder;
 using JaldeMex.Automation.SoMachineBasic.Entities.Program.Pou.IlLadder.LadderProgram;
 using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramWorkspace.Ladder;
+using JaldeMex.Automation.SoMachineBasic.Start;
+using Microsoft.Practices.ServiceLocation;
 using Xunit;
 
 namespace Tests.Part002
@@ -31,26 +33,37 @@ namespace Tests.Part002
     /// <summary>
     /// Part 002, jobs 15-24: each job from the tree item (or command) that the first commit's
     /// presenters hand on, through ProgramWorkspaceController (the base of
-    /// ProgramWorkspacePresenter, whose views do not load here) to the project's objects.
+    /// ProgramWorkspacePresenter, whose views do not load here) to the project's objects, on the
+    /// services and the new project of the start.
     /// </summary>
     public class MappingMonitoringJobTests : IDisposable
     {
-        private readonly TestContext _context = new TestContext();
-        private readonly TransactionManager _transactions = new TransactionManager();
+        private readonly ISoMachineBasicContext _context;
         private readonly View _view = new View();
         private readonly ProgramWorkspaceController _workspace;
         private readonly string _folder = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName());
 
         public MappingMonitoringJobTests()
         {
+            StartServices.Register(() => new ProgramWorkspaceController());
+            StartProject.CreateNew(StartProject.DefaultReference);
+            _context = ServiceLocator.Current.GetInstance<ISoMachineBasicContext>();
             _context.CurrentProject.Name = "Pumps";
-            _context.CurrentProject.HardwareConfiguration.Plc.Cpu = (CpuDeviceObject)CatalogHelper.CreateDevice("JM-C24TE", 0);
-            _workspace = new ProgramWorkspaceController(_context, _transactions) { AttachedView = _view };
+            _workspace = (ProgramWorkspaceController)ServiceLocator.Current.GetInstance<IProgramWorkspaceController>();
+            _workspace.AttachedView = _view;
             Directory.CreateDirectory(_folder);
         }
 
         public void Dispose()
         {
+            ConnectionPollingService.Instance.ClearSimulatedControllers();
+            _workspace.Connection = null;
+            _workspace.AttachedView = null;
+            while (_workspace.DisplayedViewCount > 0)
+            {
+                _workspace.CloseViewCommandExecute("0");
+            }
+            StartProject.CreateNew(StartProject.DefaultReference);
             Directory.Delete(_folder, true);
         }
 
@@ -157,7 +170,7 @@ namespace Tests.Part002
 
             SelectInTree(ProgramTreeItemType.SymbolEntities);
             Assert.Equal(WorkspaceViewType.SymbolList, _workspace.DisplayedViews.Single().Item1);
-            var symbols = new SymbolListController(new ConnectionController(new ConnectionPollingService(), _context)) { ProgramWorkspaceController = _workspace };
+            var symbols = new SymbolListController(new ConnectionController()) { ProgramWorkspaceController = _workspace };
             symbols.UpdateSymbolsList();
             Assert.Contains(symbols.SymbolListItemViewModels, s => s.BaseObject.Address == "%S0");
         }
@@ -165,7 +178,7 @@ namespace Tests.Part002
         [Fact]
         public void Job21_ExportAllWatchListsOpensThePopupWhoseCommandWritesTheLists()
         {
-            var tree = new Tree(_context, _transactions, _workspace);
+            var tree = new Tree();
             tree.AddNewWatchListCommandExecute();
             _workspace.WatchListController.AddNewObjectToWatchListCommandExecute("%M1", null);
 
@@ -184,7 +197,7 @@ namespace Tests.Part002
             var ladder = (IlLadderController)_workspace.GetPouController(pou);
             ladder.AddNewRungCommandExecute();
             ladder.SelectedRung.AddNewElement(new LadderCell { Row = 0, Column = 0, LadderProgramElement = new LadderProgramElement(ProgramElementTypes.LadderProgramInput), Connection = Connections.LeftConnected }, false).Descriptor = "%M3";
-            new Tree(_context, _transactions, _workspace).AddNewWatchListCommandExecute();
+            new Tree().AddNewWatchListCommandExecute();
             var watchLists = _workspace.WatchListController;
             watchLists.AddNewObjectToWatchListCommandExecute("%M3", null);
             _workspace.AllocateMemory();
@@ -251,8 +264,7 @@ namespace Tests.Part002
         [Fact]
         public void Job24_GrafcetCheckMessagesReachTheProgramMessages()
         {
-            var messages = new DebugMessageService();
-            _workspace.DebugMessageService = messages;
+            var messages = (DebugMessageService)ServiceLocator.Current.GetInstance<IDebugMessageService>();
             var pou = _workspace.AddNewMastPou(LanguageType.Grafcet, -1);
             var grafcet = (GrafcetController)_workspace.GetPouController(pou);
 
@@ -274,25 +286,11 @@ namespace Tests.Part002
         /// <summary>The tree's commands, as ProgramTreePresenter runs them.</summary>
         private sealed class Tree : ProgramTreeController
         {
-            public Tree(ISoMachineBasicContext context, ITransactionManager transactions, ProgramWorkspaceController workspace)
-                : base(context, transactions, workspace)
-            {
-            }
-
             public void ExportAll()
             {
                 Assert.True(ExportAllWatchListsCommandCanExecute());
                 ExportAllWatchListsCommandExecute();
             }
-        }
-
-        private sealed class TestContext : ISoMachineBasicContext
-        {
-            public IApplicationContext ApplicationContext { get; } = new ApplicationContext();
-
-            public ProjectDescriptor CurrentProject { get; } = new ProjectDescriptor();
-
-            public PlcObjects PlcObjects { get { return new PlcObjects(this); } }
         }
 
         private sealed class View : IProgramWorkspaceView
