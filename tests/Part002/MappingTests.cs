@@ -17,6 +17,8 @@ using JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.IOObjects;
 using JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.Network;
 using JaldeMex.Automation.SoMachineBasic.Entities.Program;
 using JaldeMex.Automation.SoMachineBasic.Entities.Program.Pou.IlLadder;
+using JaldeMex.Automation.SoMachineBasic.Start;
+using Microsoft.Practices.ServiceLocation;
 using Xunit;
 
 namespace Tests.Part002
@@ -24,20 +26,30 @@ namespace Tests.Part002
     /// <summary>
     /// Part 002, jobs 15, 17 and 18: the mapping rows of ProgramWorkspaceController (the base of
     /// ProgramWorkspacePresenter, which the mapping grids bind to), memory allocation and instance
-    /// numbering.
+    /// numbering, on the services and the new project of the start.
     /// </summary>
-    public class MappingTests
+    public class MappingTests : IDisposable
     {
-        private readonly Context _context = new Context();
+        private readonly ISoMachineBasicContext _context;
         private readonly ProgramWorkspaceController _controller;
 
         public MappingTests()
         {
-            var cpu = (CpuDeviceObject)CatalogHelper.CreateDevice("JM-C16R", 0);
+            StartServices.Register(() => new ProgramWorkspaceController());
+            StartProject.CreateNew(StartProject.DefaultReference);
+            _context = ServiceLocator.Current.GetInstance<ISoMachineBasicContext>();
+            var cpu = _context.CurrentProject.HardwareConfiguration.Plc.Cpu;
             cpu.TechnicalConfiguration.NumberOf1MsTimerBase = 2;
             cpu.DigitalInputs[1].Symbol = "StartButton";
-            _context.CurrentProject.HardwareConfiguration.Plc.Cpu = cpu;
-            _controller = new ProgramWorkspaceController(_context, new TransactionManager());
+            _controller = (ProgramWorkspaceController)ServiceLocator.Current.GetInstance<IProgramWorkspaceController>();
+        }
+
+        public void Dispose()
+        {
+            _context.ApplicationContext.IsConnected = false;
+            _controller.SelectedDataObjects.Clear();
+            _controller.SearchText = null;
+            StartProject.CreateNew(StartProject.DefaultReference);
         }
 
         [Fact]
@@ -79,10 +91,9 @@ namespace Tests.Part002
         [Fact]
         public void NetworkWordsFollowTheEthernetServicesAndOnlyReceivedWordsTakeAFallback()
         {
-            var ethernet = new EthernetEntity();
+            var ethernet = _context.CurrentProject.HardwareConfiguration.Plc.Cpu.EthernetConfiguration;
             ethernet.EthernetIpEntity.Enabled = true;
             ethernet.EthernetIpEntity.OutputAssemblySize = 3;
-            _context.CurrentProject.HardwareConfiguration.Plc.Cpu.EthernetConfiguration = ethernet;
             Show(ProgramTreeItemType.OutputAssemblySection);
             Assert.Equal(new[] { "%IWE0", "%IWE1", "%IWE2" }, _controller.AllDataObjectsVm.Select(r => r.BaseObject.Address));
 
@@ -285,15 +296,6 @@ namespace Tests.Part002
         {
             _controller.ApplyAllCommandExecute(_controller.SelectedMappingType);
             Assert.Equal(accepted, _controller.MappingError == null);
-        }
-
-        private sealed class Context : ISoMachineBasicContext
-        {
-            public IApplicationContext ApplicationContext { get; } = new ApplicationContext();
-
-            public ProjectDescriptor CurrentProject { get; } = new ProjectDescriptor();
-
-            public PlcObjects PlcObjects { get { return new PlcObjects(this); } }
         }
     }
 }
