@@ -42,6 +42,10 @@ namespace Tests.Part002
         private readonly View _view = new View();
         private readonly ProgramWorkspaceController _workspace;
         private readonly string _folder = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName());
+        private readonly ConstantExportType _exportType;
+        private readonly string _exportDirectory;
+        private readonly string _importFilePath;
+        private readonly string _watchlistExportDirectory;
 
         public MappingMonitoringJobTests()
         {
@@ -51,6 +55,10 @@ namespace Tests.Part002
             _context.CurrentProject.Name = "Pumps";
             _workspace = (ProgramWorkspaceController)ServiceLocator.Current.GetInstance<IProgramWorkspaceController>();
             _workspace.AttachedView = _view;
+            _exportType = _workspace.ConstantImportExportController.ExportType;
+            _exportDirectory = _workspace.ConstantImportExportController.ExportDirectory;
+            _importFilePath = _workspace.ConstantImportExportController.ImportFilePath;
+            _watchlistExportDirectory = _workspace.WatchlistExportDirectory;
             Directory.CreateDirectory(_folder);
         }
 
@@ -59,6 +67,10 @@ namespace Tests.Part002
             ConnectionPollingService.Instance.ClearSimulatedControllers();
             _workspace.Connection = null;
             _workspace.AttachedView = null;
+            _workspace.ConstantImportExportController.ExportType = _exportType;
+            _workspace.ConstantImportExportController.ExportDirectory = _exportDirectory;
+            _workspace.ConstantImportExportController.ImportFilePath = _importFilePath;
+            _workspace.WatchlistExportDirectory = _watchlistExportDirectory;
             while (_workspace.DisplayedViewCount > 0)
             {
                 _workspace.CloseViewCommandExecute("0");
@@ -103,7 +115,6 @@ namespace Tests.Part002
 
             constants.ExportType = ConstantExportType.AsciiWord;
             constants.ExportDirectory = _folder;
-            constants.ExportFileName = "out";
             constants.ExportConstantCommandExecute();
 
             Assert.Contains("%KW0" + constants.Separator + "AB" + constants.Separator, File.ReadAllLines(constants.ExportFilePath));
