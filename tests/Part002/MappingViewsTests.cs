@@ -1,3 +1,5 @@
+using System;
+using System.ComponentModel;
 using System.Linq;
 using JaldeMex.Automation.SoMachineBasic.Catalog.BusinessCatalog;
 using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramWorkspace;
@@ -14,6 +16,8 @@ using JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.FunctionBlocks.Data
 using JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.FunctionBlocks.Pto;
 using JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.IOObjects;
 using JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.SimpleObjects;
+using JaldeMex.Automation.SoMachineBasic.Start;
+using Microsoft.Practices.ServiceLocation;
 using Xunit;
 
 namespace Tests.Part002
@@ -23,25 +27,34 @@ namespace Tests.Part002
     /// ApplyMemoryEditionCommand and follows MemoryObjectRepresentation), the data logging grid and its assistant (DataLoggingDataGrid opens
     /// DataLoggingAssistant on the row's DataLoggingAdvancedViewModel), through
     /// ProgramWorkspaceController, the base of the presenter the grids bind to; the motion task
-    /// tables assistant's rules.
+    /// tables assistant's rules; on the services and the new project of the start.
     /// </summary>
-    public class MappingViewsTests
+    public class MappingViewsTests : IDisposable
     {
-        private readonly Context _context = new Context();
+        private readonly ISoMachineBasicContext _context;
         private readonly DataLoggingBlock _block;
         private readonly ProgramWorkspaceController _controller;
+        private readonly MemoryTypeEnum _memoryType;
 
         public MappingViewsTests()
         {
-            var cpu = (CpuDeviceObject)CatalogHelper.CreateDevice("JM-C16R", 0);
-            cpu.DigitalInputs[0].Symbol = "Start";
-            _context.CurrentProject.HardwareConfiguration.Plc.Cpu = cpu;
-            new MemoryAllocationController(_context.CurrentProject.SoftwareConfiguration).Allocate(new[] { "%TM0", "%DATALOG0" });
+            StartServices.Register(() => new ProgramWorkspaceController());
+            StartProject.CreateNew(StartProject.DefaultReference);
+            _context = ServiceLocator.Current.GetInstance<ISoMachineBasicContext>();
+            _context.CurrentProject.HardwareConfiguration.Plc.Cpu.DigitalInputs[0].Symbol = "Start";
+            _controller = (ProgramWorkspaceController)ServiceLocator.Current.GetInstance<IProgramWorkspaceController>();
+            _memoryType = _controller.MemoryObjectRepresentation.MemoryType;
+            _controller.MemoryAllocation.Allocate(new[] { "%TM0", "%DATALOG0" });
             _block = (DataLoggingBlock)_context.CurrentProject.SoftwareConfiguration.FunctionBlocks.Single();
-            _controller = new ProgramWorkspaceController(_context, new TransactionManager());
             _controller.SelectedProgramTreeItemType = ProgramTreeItemType.DataLogging;
             _controller.UpdateSelectedMappingType();
             _controller.UpdateDataObjectsViewModel();
+        }
+
+        public void Dispose()
+        {
+            _controller.SelectMemoryTypeCommandExecute(_memoryType);
+            StartProject.CreateNew(StartProject.DefaultReference);
         }
 
         [Fact]
@@ -76,7 +89,7 @@ namespace Tests.Part002
         public void AConstantIsEditedInAnyRepresentationWithinItsSizeAndTheShownKindFollowsTheMemoryType()
         {
             var software = _context.CurrentProject.SoftwareConfiguration;
-            new MemoryAllocationController(software).Allocate(new[] { "%KW0", "%KD0" });
+            _controller.MemoryAllocation.Allocate(new[] { "%KW0", "%KD0" });
             _controller.SelectedProgramTreeItemType = ProgramTreeItemType.Constant;
             _controller.UpdateSelectedMappingType();
             _controller.UpdateDataObjectsViewModel();
@@ -98,21 +111,14 @@ namespace Tests.Part002
             Assert.False(_controller.ApplyMemoryEditionCommandCanExecute());
 
             string changed = null;
-            _controller.MemoryObjectRepresentation.PropertyChanged += (s, e) => changed = e.PropertyName;
+            PropertyChangedEventHandler handler = (s, e) => changed = e.PropertyName;
+            _controller.MemoryObjectRepresentation.PropertyChanged += handler;
             _controller.SelectMemoryTypeCommandExecute(MemoryTypeEnum.ConstantDoubleWords);
+            _controller.MemoryObjectRepresentation.PropertyChanged -= handler;
             Assert.Equal("MemoryType", changed);
             Assert.Equal("%KD0", _controller.SelectedDataObjectVm.BaseObject.Address);
             ((ConstantWordViewModel)_controller.SelectedDataObjectVm).DecimalValue = 40000;
             Assert.True(_controller.SelectedDataObjectVm.IsValid);
-        }
-
-        private sealed class Context : ISoMachineBasicContext
-        {
-            public IApplicationContext ApplicationContext { get; } = new ApplicationContext();
-
-            public ProjectDescriptor CurrentProject { get; } = new ProjectDescriptor();
-
-            public PlcObjects PlcObjects { get { return new PlcObjects(this); } }
         }
     }
 }
