@@ -1,3 +1,4 @@
+using System;
 using System.Linq;
 using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleCommissioning.Connection;
 using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramWorkspace;
@@ -12,6 +13,8 @@ using JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.DeviceEntities;
 using JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.IOObjects;
 using JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.IOObjects.Enums;
 using JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.SimpleObjects;
+using JaldeMex.Automation.SoMachineBasic.Start;
+using Microsoft.Practices.ServiceLocation;
 using Xunit;
 
 namespace Tests.Part002
@@ -19,25 +22,40 @@ namespace Tests.Part002
     /// <summary>
     /// Part 002, jobs 21 and 23: the watch-list grid's animation table (WatchListHelper), the
     /// sync state the connection sets, and the operands the monitoring controls show
-    /// (MonitoredObjectViewModel), through Business since WPF does not run here.
+    /// (MonitoredObjectViewModel), through Business since WPF does not run here; on the services
+    /// and the new project of the start.
     /// </summary>
-    public class MonitoringTests
+    public class MonitoringTests : IDisposable
     {
-        private readonly Context _context = new Context();
-        private readonly ConnectionPollingService _link = new ConnectionPollingService();
-        private readonly ConnectionController _connection;
+        private readonly ISoMachineBasicContext _context;
+        private readonly ProgramWorkspaceController _workspace;
+        private readonly ConnectionController _connection = new ConnectionController();
 
         public MonitoringTests()
         {
+            StartServices.Register(() => new ProgramWorkspaceController());
+            StartProject.CreateNew(StartProject.DefaultReference);
+            _context = ServiceLocator.Current.GetInstance<ISoMachineBasicContext>();
             _context.CurrentProject.Name = "Conveyor";
-            _context.CurrentProject.HardwareConfiguration.Plc.Cpu = (CpuDeviceObject)CatalogHelper.CreateDevice("JM-C16R", 0);
-            new MemoryAllocationController(_context.CurrentProject.SoftwareConfiguration).Allocate(new[] { "%M0", "%TM1" });
-            _connection = new ConnectionController(_link, _context);
+            _workspace = (ProgramWorkspaceController)ServiceLocator.Current.GetInstance<IProgramWorkspaceController>();
+            _workspace.MemoryAllocation.Allocate(new[] { "%M0", "%TM1" });
+        }
+
+        public void Dispose()
+        {
+            if (_context.ApplicationContext.IsConnected)
+            {
+                _connection.DisconnectCommandExecute(false, null);
+            }
+            ConnectionPollingService.Instance.ClearSimulatedControllers();
+            WatchListHelper.Instance.CleanWatchlistExpressions(_workspace.WatchListController);
+            WatchListHelper.Instance.InvalidAddress.Clear();
+            StartProject.CreateNew(StartProject.DefaultReference);
         }
 
         private void Connect(string applicationInPlc)
         {
-            _link.SimulateController(new SimulatedController("PLC1", "CPU24") { ApplicationName = applicationInPlc, State = PlcStates.Stopped });
+            ConnectionPollingService.Instance.SimulateController(new SimulatedController("PLC1", "CPU24") { ApplicationName = applicationInPlc, State = PlcStates.Stopped });
             _connection.ConnectionDevicesController.SetDefaultSelectedDevice();
             Assert.True(_connection.ConnectCommandExecute());
         }
@@ -45,8 +63,8 @@ namespace Tests.Part002
         [Fact]
         public void Job23_VisibleWatchedObjectsAreReadOnlyWhileTheControllerHoldsTheProject()
         {
-            var watchLists = new WatchListController(_context, true);
-            var helper = new WatchListHelper(_context);
+            var watchLists = _workspace.WatchListController;
+            var helper = WatchListHelper.Instance;
             helper.StoreWatchlistExpressions(watchLists, new[] { "%M0", "%MW99" });
             Assert.Empty(helper.AnimationTableObjects);
 
@@ -89,15 +107,6 @@ namespace Tests.Part002
             Assert.Equal(ForceIoEnum.NotForced, input.Force);
             ((DigitalInput)input.BaseObject).Force = ForceIoEnum.ForcedOne;
             Assert.Equal(ForceIoEnum.ForcedOne, input.Force);
-        }
-
-        private sealed class Context : ISoMachineBasicContext
-        {
-            public IApplicationContext ApplicationContext { get; } = new ApplicationContext();
-
-            public ProjectDescriptor CurrentProject { get; } = new ProjectDescriptor();
-
-            public PlcObjects PlcObjects { get { return new PlcObjects(this); } }
         }
     }
 }
