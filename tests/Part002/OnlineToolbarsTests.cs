@@ -11,6 +11,9 @@ using JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.DeviceEntities;
 using JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.IOObjects;
 using JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.IOObjects.Enums;
 using JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.SimpleObjects;
+using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramWorkspace;
+using JaldeMex.Automation.SoMachineBasic.Start;
+using Microsoft.Practices.ServiceLocation;
 using Xunit;
 
 namespace Tests.Part002
@@ -18,26 +21,36 @@ namespace Tests.Part002
     /// <summary>
     /// Part 002, job 23 as the write-bit and binary-instruction toolbars drive it: the toolbar is
     /// offered once connected to a controller that holds the project, and a value goes through
-    /// MonitorableValueHelper to the controller-link stand-in.
+    /// MonitorableValueHelper to the controller-link stand-in; on the services and the new
+    /// project of the start.
     /// </summary>
     public class OnlineToolbarsTests : IDisposable
     {
-        private readonly Context _context = new Context();
-        private readonly ConnectionController _connection;
+        private readonly ISoMachineBasicContext _context;
+        private readonly ProgramWorkspaceController _workspace;
+        private readonly ConnectionController _connection = new ConnectionController();
         private readonly SimulatedController _plc = new SimulatedController("PLC1", "CPU24") { State = PlcStates.Stopped };
 
         public OnlineToolbarsTests()
         {
+            StartServices.Register(() => new ProgramWorkspaceController());
+            StartProject.CreateNew(StartProject.DefaultReference);
+            _context = ServiceLocator.Current.GetInstance<ISoMachineBasicContext>();
             _context.CurrentProject.Name = "Pumps";
-            _connection = new ConnectionController(ConnectionPollingService.Instance, _context);
+            _workspace = (ProgramWorkspaceController)ServiceLocator.Current.GetInstance<IProgramWorkspaceController>();
             ConnectionPollingService.Instance.SimulateController(_plc);
             _connection.ConnectionDevicesController.SetDefaultSelectedDevice();
         }
 
         public void Dispose()
         {
+            if (_context.ApplicationContext.IsConnected)
+            {
+                _connection.DisconnectCommandExecute(false, null);
+            }
             ConnectionPollingService.Instance.ClearSimulatedControllers();
             WatchListHelper.Instance.InvalidAddress.Clear();
+            StartProject.CreateNew(StartProject.DefaultReference);
         }
 
         [Fact]
@@ -48,7 +61,7 @@ namespace Tests.Part002
             Assert.True(_connection.DownloadCommandExecute());
             Assert.True(_context.ApplicationContext.ConnectedAndSync);
 
-            new MemoryAllocationController(_context.CurrentProject.SoftwareConfiguration).Allocate(new[] { "%M3" });
+            _workspace.MemoryAllocation.Allocate(new[] { "%M3" });
             var bit = _context.CurrentProject.SoftwareConfiguration.MemoryBits[3];
             bool? accepted = null;
             bit.ValueStatusChanged += (s, e) => accepted = e.IsValid;
@@ -63,7 +76,7 @@ namespace Tests.Part002
         public void OperandsOfABlockAreClassedForTheToolbar()
         {
             var software = _context.CurrentProject.SoftwareConfiguration;
-            new MemoryAllocationController(software).Allocate(new[] { "%M1", "%MW0" });
+            _workspace.MemoryAllocation.Allocate(new[] { "%M1", "%MW0" });
             software.MemoryWords[0].Symbol = "LEVEL";
             var objects = _context.PlcObjects;
 
@@ -88,15 +101,6 @@ namespace Tests.Part002
             Assert.True(WatchListHelper.TypeConverterForUmas.GetIntegerForUmasUsage("3.14159274", "REAL", out result, false));
             Assert.Equal(1078530011, result);
             Assert.Equal(3.14159274f, MonitorableValueHelper.GetFloatFromByte(0x40, 0x49, 0x0F, 0xDB));
-        }
-
-        private sealed class Context : ISoMachineBasicContext
-        {
-            public IApplicationContext ApplicationContext { get; } = new ApplicationContext();
-
-            public ProjectDescriptor CurrentProject { get; } = new ProjectDescriptor();
-
-            public PlcObjects PlcObjects { get { return new PlcObjects(this); } }
         }
     }
 }
