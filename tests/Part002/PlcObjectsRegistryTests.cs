@@ -22,6 +22,9 @@ using JaldeMex.Automation.SoMachineBasic.Entities.Program;
 using JaldeMex.Automation.SoMachineBasic.Entities.Program.Pou;
 using JaldeMex.Automation.SoMachineBasic.Entities.Program.Pou.IlLadder;
 using JaldeMex.Automation.SoMachineBasic.Entities.Program.Pou.IlLadder.LadderProgram;
+using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleEditor;
+using JaldeMex.Automation.SoMachineBasic.Start;
+using Microsoft.Practices.ServiceLocation;
 using Xunit;
 
 namespace Tests.Part002
@@ -30,22 +33,36 @@ namespace Tests.Part002
     /// Part 002, issue 11: the objects that the program allocates and the hardware holds are the
     /// ones that Context.PlcObjects finds for the ladder, the watch lists and the element
     /// properties (jobs 15, 19, 21, 23), and the constants have one store for import, grid and
-    /// export (jobs 15, 16).
+    /// export (jobs 15, 16); on the services and the new project of the start.
     /// </summary>
     public class PlcObjectsRegistryTests : IDisposable
     {
-        private readonly Context _context = new Context();
+        private readonly ISoMachineBasicContext _context;
         private readonly ProgramWorkspaceController _workspace;
         private readonly string _folder = Path.Combine(Path.GetTempPath(), "registry-" + Guid.NewGuid().ToString("N"));
+        private readonly ConstantExportType _exportType;
+        private readonly string _exportDirectory;
+        private readonly string _importFilePath;
 
         public PlcObjectsRegistryTests()
         {
-            _workspace = new ProgramWorkspaceController(_context, new TransactionManager());
+            StartServices.Register(() => new ProgramWorkspaceController());
+            StartProject.CreateNew(StartProject.DefaultReference);
+            _context = ServiceLocator.Current.GetInstance<ISoMachineBasicContext>();
+            _workspace = (ProgramWorkspaceController)ServiceLocator.Current.GetInstance<IProgramWorkspaceController>();
+            _exportType = _workspace.ConstantImportExportController.ExportType;
+            _exportDirectory = _workspace.ConstantImportExportController.ExportDirectory;
+            _importFilePath = _workspace.ConstantImportExportController.ImportFilePath;
             Directory.CreateDirectory(_folder);
         }
 
         public void Dispose()
         {
+            _workspace.ElementPropertiesController.UpdateVisibility(false);
+            _workspace.ConstantImportExportController.ExportType = _exportType;
+            _workspace.ConstantImportExportController.ExportDirectory = _exportDirectory;
+            _workspace.ConstantImportExportController.ImportFilePath = _importFilePath;
+            StartProject.CreateNew(StartProject.DefaultReference);
             Directory.Delete(_folder, true);
         }
 
@@ -60,15 +77,15 @@ namespace Tests.Part002
             var contact = Place(ladder, ProgramElementTypes.LadderProgramInput, 0, "%M3");
             var timer = Place(ladder, ProgramElementTypes.TimerFunctionBlock, 1, "%TM1");
             var output = Place(ladder, ProgramElementTypes.Coil, 10, "%tm1.q");
-            new ProgramTreeController(_context, _workspace.TransactionManager, _workspace).AddNewWatchListCommandExecute();
+            new ProgramTreeController().AddNewWatchListCommandExecute();
             var watchLists = _workspace.WatchListController;
             watchLists.AddNewObjectToWatchListCommandExecute("%M3", null);
             var line = watchLists.SelectedWatchList.WatchListItemsViewModel.Single();
             Assert.Null(contact.BaseObject);
             Assert.False(line.IsValid);
 
-            var messages = new DebugMessageService();
-            new ProgramValidationService(_workspace, messages).RunMainValidation();
+            var messages = ServiceLocator.Current.GetInstance<IDebugMessageService>();
+            ServiceLocator.Current.GetInstance<IProgramValidationService>().RunMainValidation();
 
             Assert.Same(software.MemoryBits[3], contact.BaseObject);
             Assert.Same(software.Timers[1], timer.BaseObject);
@@ -86,7 +103,7 @@ namespace Tests.Part002
             // A project loaded or a controller set is what the registry reads next.
             _context.CurrentProject.Load(new ProjectDescriptor { Name = "Other" }, "other.smbp");
             Assert.Null(contact.BaseObject);
-            _context.CurrentProject.HardwareConfiguration.Plc.Cpu = (CpuDeviceObject)CatalogHelper.CreateDevice("JM-C16R", 0);
+            new HardwareConfigurationController().SetController("JM-C16R");
             Assert.Same(_context.CurrentProject.HardwareConfiguration.Plc.Cpu.DigitalInputs[8], _context.PlcObjects.GetPlcObject("%i0.8", false, false));
         }
 
@@ -109,6 +126,7 @@ namespace Tests.Part002
             row.DecimalValue = 99;
             _workspace.ApplyMemoryEditionCommandExecute();
             constants.ExportDirectory = _folder;
+            constants.ExportType = ConstantExportType.DecWord;
             constants.ExportConstantCommandExecute();
             Assert.Equal(new[] { "Address;Value;Symbol", "%KW0;99;" }, File.ReadAllLines(constants.ExportFilePath));
 
@@ -120,7 +138,7 @@ namespace Tests.Part002
         [Fact]
         public void SymbolsAreGivenToMemoryWordsConstantsAndSystemWords()
         {
-            var symbols = new SymbolListController(new ConnectionController(new ConnectionPollingService(), _context)) { ProgramWorkspaceController = _workspace };
+            var symbols = new SymbolListController(new ConnectionController()) { ProgramWorkspaceController = _workspace };
             var file = Path.Combine(_folder, "symbols.csv");
             File.WriteAllLines(file, new[] { "%MW0;Level;", "%KW0;Limit;", "%SW0;Cycle;", "%XY0;Ghost;" });
             symbols.ImportFilePath = file;
@@ -143,15 +161,6 @@ namespace Tests.Part002
             }, false);
             element.Descriptor = operand;
             return (DeviceBasedLadderElementViewModel)element;
-        }
-
-        private sealed class Context : ISoMachineBasicContext
-        {
-            public IApplicationContext ApplicationContext { get; } = new ApplicationContext();
-
-            public ProjectDescriptor CurrentProject { get; } = new ProjectDescriptor();
-
-            public PlcObjects PlcObjects { get { return new PlcObjects(this); } }
         }
     }
 }

@@ -50,6 +50,7 @@ namespace Tests.Part002
         public void Dispose()
         {
             _controller.AttachedView = null;
+            _controller.ConstantImportExportController.ExportType = ConstantExportType.DecWord;
             _context.ApplicationContext.IsLocked = false;
             StartProject.CreateNew(StartProject.DefaultReference);
             Directory.Delete(_dir, true);
