@@ -1,3 +1,4 @@
+using System;
 using System.Linq;
 using JaldeMex.Automation.SoMachineBasic.Business;
 using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramWorkspace;
@@ -15,34 +16,51 @@ using JaldeMex.Automation.SoMachineBasic.Entities.Program;
 using JaldeMex.Automation.SoMachineBasic.Entities.Program.Pou;
 using JaldeMex.Automation.SoMachineBasic.Entities.Program.Pou.IlLadder;
 using JaldeMex.Automation.SoMachineBasic.Entities.Program.Pou.IlLadder.LadderProgram;
+using JaldeMex.Automation.SoMachineBasic.Start;
+using Microsoft.Practices.ServiceLocation;
 using Xunit;
 
 namespace Tests.Part002
 {
     /// <summary>
     /// Part 002, jobs 15-24 (mapping, symbols, watch lists, trace, monitoring, program messages):
-    /// through the Business controllers that the presenters derive from or call.
+    /// through the Business controllers that the presenters derive from or call, on the services
+    /// and the new project of the start.
     /// </summary>
-    public class WorkspaceObjectsTests
+    public class WorkspaceObjectsTests : IDisposable
     {
-        private readonly Context _context = new Context();
+        private readonly ISoMachineBasicContext _context;
+        private readonly ProgramWorkspaceController _workspace;
+
+        public WorkspaceObjectsTests()
+        {
+            StartServices.Register(() => new ProgramWorkspaceController());
+            StartProject.CreateNew(StartProject.DefaultReference);
+            _context = ServiceLocator.Current.GetInstance<ISoMachineBasicContext>();
+            _workspace = (ProgramWorkspaceController)ServiceLocator.Current.GetInstance<IProgramWorkspaceController>();
+        }
+
+        public void Dispose()
+        {
+            StartProject.CreateNew(StartProject.DefaultReference);
+        }
 
         [Fact]
         public void ProgramMessagesFollowTheServiceWithTheirPouAndRungAndWaitWhileAProjectLoads()
         {
-            var workspace = new ProgramWorkspaceController(_context, new JaldeMex.Automation.SoMachineBasic.Common.CommonCore.UndoRedo.TransactionManager());
-            var pou = workspace.AddNewMastPou(LanguageType.IlLadder, -1);
+            var pou = _context.CurrentProject.SoftwareConfiguration.MastPous[0];
             pou.Name = "Main";
-            var rung = ((IlLadderController)workspace.GetPouController(pou)).SelectedRung;
+            var rung = ((IlLadderController)_workspace.GetPouController(pou)).SelectedRung;
             var contact = rung.AddNewElement(new LadderCell { Row = 0, Column = 0, LadderProgramElement = new LadderProgramElement(ProgramElementTypes.LadderProgramInput), Connection = Connections.LeftConnected }, false);
-            var service = new DebugMessageService();
-            var controller = new ProgramDebugController(service, _context);
+            var service = ServiceLocator.Current.GetInstance<IDebugMessageService>();
+            var controller = new ProgramDebugController();
             DebugMessageType shown = DebugMessageType.All;
-            service.OnDebugMessageActivated += (s, e) => shown = e.DebugMessageType;
+            EventHandler<DebugMessageActivationEventArgs> activated = (s, e) => shown = e.DebugMessageType;
+            service.OnDebugMessageActivated += activated;
 
             // What the function block form does after an edit, then the Grafcet check's messages.
             service.UpdateLadderMessage(rung, contact);
-            var chart = workspace.AddNewMastPou(LanguageType.Grafcet, -1);
+            var chart = _workspace.AddNewMastPou(LanguageType.Grafcet, -1);
             service.UpdateGrafcetMessages(chart, new[] { new DebugMessageViewModelBase("no transition", chart, MessageLevel.Warning, MessageSource.Grafcet) });
 
             Assert.Equal(2, controller.Messages.Count);
@@ -52,28 +70,29 @@ namespace Tests.Part002
             Assert.True(error.SectionRank > controller.Messages[1].SectionRank);
             Assert.False(service.IsValidForCompilation);
 
+            // The old project's messages go when a project loads; what comes while it loads waits.
             _context.CurrentProject.RaiseNewProjectLoading(new ProjectLoadedEventArgs(_context.CurrentProject));
+            Assert.Empty(controller.Messages);
             contact.Descriptor = "%M0";
             service.UpdateLadderMessage(rung, contact);
-            Assert.Equal(2, controller.Messages.Count);
+            Assert.Empty(controller.Messages);
             _context.CurrentProject.RaiseNewProjectLoaded(new ProjectLoadedEventArgs(_context.CurrentProject));
-            service.UpdateGrafcetMessages(chart, new DebugMessageViewModelBase[0]);
+            service.UpdateLadderMessage(rung, contact);
             Assert.Contains("%M0", Assert.Single(controller.Messages).Text);
 
             service.ActivateErrorMessage();
+            service.OnDebugMessageActivated -= activated;
             Assert.Equal(DebugMessageType.Error, shown);
         }
 
         [Fact]
         public void WatchListAddsInsertsAndRemovesLinesThatReadTheirPlcObjects()
         {
-            new MemoryAllocationController(_context.CurrentProject.SoftwareConfiguration).Allocate(new[] { "%KW3", "%KW30" });
+            _workspace.MemoryAllocation.Allocate(new[] { "%KW3", "%KW30" });
             var word = _context.CurrentProject.SoftwareConfiguration.ConstantWords[3];
-            var transactions = new JaldeMex.Automation.SoMachineBasic.Common.CommonCore.UndoRedo.TransactionManager();
-            var workspace = new ProgramWorkspaceController(_context, transactions);
-            new ProgramTreeController(_context, transactions, workspace).AddNewWatchListCommandExecute();
+            new ProgramTreeController().AddNewWatchListCommandExecute();
             var list = _context.CurrentProject.SoftwareConfiguration.WatchLists.Single();
-            var controller = workspace.WatchListController;
+            var controller = _workspace.WatchListController;
 
             controller.NewWatchedAddress = "%kw3";
             Assert.Equal(new[] { "%KW30" }, controller.Suggestions);
@@ -101,10 +120,9 @@ namespace Tests.Part002
         [Fact]
         public void AWatchListWindowClosesWhenItsListIsDeleted()
         {
-            var transactions = new JaldeMex.Automation.SoMachineBasic.Common.CommonCore.UndoRedo.TransactionManager();
-            new ProgramTreeController(_context, transactions, new ProgramWorkspaceController(_context, transactions)).AddNewWatchListCommandExecute();
+            new ProgramTreeController().AddNewWatchListCommandExecute();
             var list = _context.CurrentProject.SoftwareConfiguration.WatchLists.Single();
-            var controller = new WatchListController(_context, true);
+            var controller = new WatchListController(true);
             var view = new View();
             controller.AttachedView = view;
             controller.SelectedWatchList = controller.GetWatchListViewModel(list.Id);
@@ -119,8 +137,7 @@ namespace Tests.Part002
         [Fact]
         public void ConstantStringAssistantWritesTwoCharactersAWordFromTheStartIndex()
         {
-            var workspace = new ProgramWorkspaceController(_context, new JaldeMex.Automation.SoMachineBasic.Common.CommonCore.UndoRedo.TransactionManager());
-            var assistant = workspace.ConstantStringAssistantViewModel;
+            var assistant = _workspace.ConstantStringAssistantViewModel;
             assistant.SetStartIndex(4);
             Assert.Equal(string.Empty, assistant.Text);
 
@@ -141,15 +158,6 @@ namespace Tests.Part002
             public void Close() { Closed = true; }
 
             public void OpenTraceView() { }
-        }
-
-        private sealed class Context : ISoMachineBasicContext
-        {
-            public IApplicationContext ApplicationContext { get; } = new ApplicationContext();
-
-            public ProjectDescriptor CurrentProject { get; } = new ProjectDescriptor();
-
-            public PlcObjects PlcObjects { get { return new PlcObjects(this); } }
         }
     }
 }
