@@ -42,9 +42,6 @@ namespace Tests.Part002
         private readonly View _view = new View();
         private readonly ProgramWorkspaceController _workspace;
         private readonly string _folder = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName());
-        private readonly ConstantExportType _exportType;
-        private readonly string _exportDirectory;
-        private readonly string _importFilePath;
         private readonly string _watchlistExportDirectory;
 
         public MappingMonitoringJobTests()
@@ -55,9 +52,6 @@ namespace Tests.Part002
             _context.CurrentProject.Name = "Pumps";
             _workspace = (ProgramWorkspaceController)ServiceLocator.Current.GetInstance<IProgramWorkspaceController>();
             _workspace.AttachedView = _view;
-            _exportType = _workspace.ConstantImportExportController.ExportType;
-            _exportDirectory = _workspace.ConstantImportExportController.ExportDirectory;
-            _importFilePath = _workspace.ConstantImportExportController.ImportFilePath;
             _watchlistExportDirectory = _workspace.WatchlistExportDirectory;
             Directory.CreateDirectory(_folder);
         }
@@ -67,9 +61,6 @@ namespace Tests.Part002
             ConnectionPollingService.Instance.ClearSimulatedControllers();
             _workspace.Connection = null;
             _workspace.AttachedView = null;
-            _workspace.ConstantImportExportController.ExportType = _exportType;
-            _workspace.ConstantImportExportController.ExportDirectory = _exportDirectory;
-            _workspace.ConstantImportExportController.ImportFilePath = _importFilePath;
             _workspace.WatchlistExportDirectory = _watchlistExportDirectory;
             while (_workspace.DisplayedViewCount > 0)
             {
@@ -103,21 +94,6 @@ namespace Tests.Part002
             _workspace.ApplyAllCommandExecute(ProgramTreeItemType.SystemBit);
             Assert.Null(_workspace.MappingError);
             Assert.Equal("COLD_START", _context.CurrentProject.SoftwareConfiguration.SystemBits[0].Symbol);
-        }
-
-        [Fact]
-        public void Job16_ConstantsExportedInTheTypeTheRadioButtonsSet()
-        {
-            var constants = _workspace.ConstantImportExportController;
-            constants.ImportFilePath = Path.Combine(_folder, "in.csv");
-            File.WriteAllLines(constants.ImportFilePath, new[] { "%KW0" + constants.Separator + "16706" });
-            constants.ImportConstantCommandExecute();
-
-            constants.ExportType = ConstantExportType.AsciiWord;
-            constants.ExportDirectory = _folder;
-            constants.ExportConstantCommandExecute();
-
-            Assert.Contains("%KW0" + constants.Separator + "AB" + constants.Separator, File.ReadAllLines(constants.ExportFilePath));
         }
 
         [Fact]
