@@ -43,7 +43,6 @@ namespace Tests.Part002
     public class CommissioningJobTests : IDisposable
     {
         private readonly string _dir = Path.Combine(Path.GetTempPath(), "cj" + Guid.NewGuid().ToString("N"));
-        private readonly string _userData = UserDataHelper.FilePath;
         private readonly ConnectionPollingService _link = ConnectionPollingService.Instance;
         private readonly View _view = new View();
 
@@ -62,7 +61,6 @@ namespace Tests.Part002
             ConnectionPresenter.Instance.ConnectionDevicesController.RefreshDevices();
             ConnectionPresenter.Instance.OnViewLoaded(null);
             StartProject.CreateNew(StartProject.DefaultReference);
-            UserDataHelper.FilePath = _userData;
             Directory.Delete(_dir, true);
         }
 
@@ -280,14 +278,24 @@ namespace Tests.Part002
         [Fact]
         public void Job34_SettingsTreeShowsThePagesAndASmartCodingSettingIsSaved()
         {
-            UserDataHelper.FilePath = Path.Combine(_dir, "UserData.xml");
             var settings = new SystemSettingsPresenter { AttachedView = _view };
             Assert.Equal(5, settings.ItemsList.Single().Children.Count);
 
             settings.SelectedSystemSettingsTreeItemType = SystemSettingsTreeItemType.SmartCoding;
-            ((SmartCodingSettingsViewModel)settings.CurrentSystemSettingsViewModel).AutomaticSmartCodingAutoCompletion = false;
-            settings.ApplyCommandExecute();
-            Assert.False(UserDataHelper.Retrieve(SmartCodingSettingsViewModel.AutomaticSmartCodingAutoCompletionKey, true));
+            var smartCoding = (SmartCodingSettingsViewModel)settings.CurrentSystemSettingsViewModel;
+            bool saved = smartCoding.AutomaticSmartCodingAutoCompletion;
+            try
+            {
+                smartCoding.AutomaticSmartCodingAutoCompletion = false;
+                settings.ApplyCommandExecute();
+                Assert.False(UserDataHelper.Retrieve(SmartCodingSettingsViewModel.AutomaticSmartCodingAutoCompletionKey, true));
+            }
+            finally
+            {
+                // The user's own settings file: the test leaves it as it found it.
+                smartCoding.AutomaticSmartCodingAutoCompletion = saved;
+                settings.ApplyCommandExecute();
+            }
         }
 
         [Fact]

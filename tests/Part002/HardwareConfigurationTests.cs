@@ -134,7 +134,7 @@ namespace Tests.Part002
                 Add("JM-X2AO");
             }
             var consumption = new ConsumptionController(_hardware.PlcViewModel.LocalIoBusConsumption);
-            Assert.Equal(225, consumption.IoBusConsumption.Power5VTotalConsumption);
+            Assert.Equal(225, _hardware.PlcViewModel.LocalIoBusConsumption.Power5VTotalConsumption);
             Assert.Equal(-50, consumption.Remaining24V);
             var errors = new ErrorsController(_hardware.PlcViewModel);
             Assert.Contains(errors.ErrorDisplay, e => e.Message.Contains("24 V"));

@@ -253,9 +253,9 @@ namespace Tests.Part002
             Assert.False(errors.IsTitlePresent);
             DropFromCatalogue("JM-XPS", -1);
             DropFromCatalogue("JM-X2AO", 1);
-            Assert.Equal(10, consumption.IoBusConsumption.Power5VTotalConsumption);
-            Assert.Equal(45, consumption.IoBusConsumption.ExpanderPower5VTotalConsumption);
-            Assert.Equal(240, consumption.IoBusConsumption.ExpanderPower24VCapacities);
+            Assert.Equal(10, _hardware.PlcViewModel.LocalIoBusConsumption.Power5VTotalConsumption);
+            Assert.Equal(45, _hardware.PlcViewModel.LocalIoBusConsumption.ExpanderPower5VTotalConsumption);
+            Assert.Equal(240, _hardware.PlcViewModel.LocalIoBusConsumption.ExpanderPower24VCapacities);
 
             for (int i = 0; i < 4; i++)
             {

@@ -1,5 +1,4 @@
 using System;
-using System.IO;
 using System.Linq;
 using System.Windows.Input;
 using JaldeMex.Automation.SoMachineBasic.Business.Controllers.SystemSettings;
@@ -164,8 +163,9 @@ namespace Tests.Part002
         [Fact]
         public void Job10_LadderSettings_ShortcutSetAndGridFromSystemSettings()
         {
-            UserDataHelper.FilePath = Path.Combine(Path.GetTempPath(), "ld" + Guid.NewGuid().ToString("N"), "UserData.xml");
             var settings = new SystemSettingsController();
+            string savedSet = settings.LadderEditorSettingsViewModel.ShortcutSetName;
+            bool savedGrid = settings.LadderEditorSettingsViewModel.GridVisible;
             int gridChanges = 0;
             EventHandler onGrid = (s, e) => gridChanges++;
             LadderSettings.GridLinesStyleChanged += onGrid;
@@ -192,6 +192,10 @@ namespace Tests.Part002
             }
             finally
             {
+                // The user's own settings file: the test leaves it as it found it.
+                settings.LadderEditorSettingsViewModel.ShortcutSetName = savedSet;
+                settings.LadderEditorSettingsViewModel.GridVisible = savedGrid;
+                settings.ApplyCommandExecute();
                 LadderSettings.GridLinesStyleChanged -= onGrid;
             }
         }
@@ -246,19 +250,18 @@ namespace Tests.Part002
             rung.LadderPanelHeightChanged += (s, e) => heightChanges++;
             rung.RowAdded += (s, e) => rowsAdded++;
             rung.NewColumnAdded += (s, e) => columnsAdded++;
-            Assert.Equal(RungController.MinLadderRows, rung.LadderRowsCount);
+            Assert.Equal(RungSettings.RungSizeWithoutLadderOrIL + RungController.MinLadderRows * LadderSettings.CellHeight, rung.RungHeight);
 
             Place(ProgramElementTypes.LadderProgramInput, 3, 0, "%I0.0");
             Assert.Equal(1, rowsAdded);
             rung.UpdateRungHeight(false, true);
-            Assert.Equal(5, rung.LadderRowsCount);
             Assert.Equal(RungSettings.RungSizeWithoutLadderOrIL + 5 * LadderSettings.CellHeight, rung.RungHeight);
 
             // Leaving the rung keeps its rows until a decrease is allowed.
             rung.UpdateRungHeight(false, false);
-            Assert.Equal(5, rung.LadderRowsCount);
+            Assert.Equal(RungSettings.RungSizeWithoutLadderOrIL + 5 * LadderSettings.CellHeight, rung.RungHeight);
             rung.UpdateRungHeight(true, false);
-            Assert.Equal(4, rung.LadderRowsCount);
+            Assert.Equal(RungSettings.RungSizeWithoutLadderOrIL + 4 * LadderSettings.CellHeight, rung.RungHeight);
             Assert.Equal(2, heightChanges);
 
             _controller.IncreaseColumnCountExecute();
@@ -303,8 +306,8 @@ namespace Tests.Part002
             }, true);
 
             rung.UpdateBranch(parallel);
-            var link = rung.BranchItems.Single();
-            Assert.Equal(ProgramElementTypes.LadderProgramVerticalLink, link.ElementType);
+            var link = rung.LadderElements.Single(e => e.ElementType == ProgramElementTypes.LadderProgramVerticalLink);
+            Assert.True(link.IsFloating);
             Assert.Equal(1, link.Row);
             Assert.Equal(parallel.Width, link.Column);
 
@@ -315,7 +318,7 @@ namespace Tests.Part002
 
             rung.ValidateElement(parallel);
             rung.ValidateBranchingItem();
-            Assert.Empty(rung.BranchItems);
+            Assert.False(link.IsFloating);
             Assert.Contains(link, rung.LadderElements);
             _transactions.Undo();
             Assert.DoesNotContain(link, rung.LadderElements);

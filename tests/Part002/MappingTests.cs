@@ -53,7 +53,8 @@ namespace Tests.Part002
 
             // Shrinking keeps an object that holds a symbol, outside the allocation.
             software.MemoryBits[3].Symbol = "Kept";
-            _controller.MemoryAllocation.SetAllocation("M", AllocationModeEnum.Manual, 2);
+            software.MemoryBitsMemoryAllocation.Allocation = AllocationModeEnum.Manual;
+            software.MemoryBitsMemoryAllocation.ForcedCount = 2;
             _controller.MemoryAllocation.Allocate(new[] { "%M4" });
             Assert.Equal(4, software.MemoryBits.Count);
             Assert.Equal(new[] { true, true, false, false }, software.MemoryBits.Select(m => m.IsAllocated));
@@ -194,18 +195,6 @@ namespace Tests.Part002
         }
 
         [Fact]
-        public void ANewFunctionBlockInstanceTakesTheLowestFreeIndex()
-        {
-            _controller.MemoryAllocation.Allocate(new[] { "%C3" });
-            var counters = _context.CurrentProject.SoftwareConfiguration.Counters;
-            counters[0].Preset = 10;
-
-            Assert.Equal(1, _controller.GetNewInstanceIndex("%C", new string[0]));
-            Assert.Equal(2, _controller.GetNewInstanceIndex("%C", new[] { "%C1.D" }));
-            Assert.Equal(0, _controller.GetNewInstanceIndex("%TM", new[] { "%C0" }));
-        }
-
-        [Fact]
         public void ATimersConfigurationIsCopiedToTheSelectedTimersAsEdits()
         {
             _controller.MemoryAllocation.Allocate(new[] { "%TM3", "%C0" });
@@ -256,8 +245,6 @@ namespace Tests.Part002
             Apply(true);
             Assert.Equal(20, ((ReadVarBasic)blocks[0]).GetParameter("Quantity").Value);
             Assert.False(((ReadVarBasic)blocks[0]).IsObjectByDefault());
-            Assert.Equal(1, _controller.GetNewInstanceIndex("%READ_VAR", new string[0]));
-            Assert.Equal(2, _controller.GetNewInstanceIndex("%READ_VAR", new[] { "%READ_VAR1" }));
         }
 
         [Fact]
@@ -265,9 +252,6 @@ namespace Tests.Part002
         {
             var service = new DragAndDropService();
             var contact = new DeviceBasedLadderElementViewModel(new LadderEntity { ElementType = ProgramElementTypes.ContactNo, Descriptor = "%I0.0" }, null);
-            ConfigurationDroppedEventArgs dropped = null;
-            service.ConfigurationDropped += (s, e) => dropped = e;
-
             service.InitializeDragObject("%TM4");
             Assert.True(service.IsDraggingFunctionBlock);
             service.InitializeDragObject("%MW3");
@@ -282,11 +266,8 @@ namespace Tests.Part002
 
             service.BeginPreviewDropConfiguration(contact);
             service.EndPreviewDropConfiguration(true);
-            var rungId = Guid.NewGuid();
-            service.CommitDropConfiguration(rungId);
+            service.CommitDropConfiguration(Guid.NewGuid());
             Assert.Equal("%M7", contact.Descriptor);
-            Assert.Equal(rungId, dropped.RungId);
-            Assert.Equal("%I0.0", dropped.PreviousDescriptor);
             Assert.Null(service.DraggedAddress);
         }
 

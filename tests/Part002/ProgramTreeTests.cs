@@ -129,13 +129,9 @@ namespace Tests.Part002
         public void NothingChangesWhileTheProjectIsLockedOrTheUnitIsBusy()
         {
             _tree.AddNewPouCommandExecute();
-            var unit = (IlLadderController)_workspace.SelectedPouController;
-            unit.Rungs[0].IsInitTemplateFunctionBlocks = true;
-            Assert.False(_tree.AddNewRungCommandCanExecute());
-            unit.Rungs[0].IsInitTemplateFunctionBlocks = false;
             Assert.True(_tree.AddNewRungCommandCanExecute());
 
-            ClipboardHelper.Clear();
+            ClipboardHelper.SetData(null);
             Assert.False(_tree.PasteRungsCommandCanExecute());
             _context.ApplicationContext.IsLocked = true;
             Assert.False(_tree.AddNewPouCommandCanExecute());

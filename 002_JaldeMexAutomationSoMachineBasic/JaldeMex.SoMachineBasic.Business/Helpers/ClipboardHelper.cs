@@ -61,10 +61,5 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Helpers
         {
             return GetData<T>();
         }
-
-        public static void Clear()
-        {
-            SetData(null);
-        }
     }
 }

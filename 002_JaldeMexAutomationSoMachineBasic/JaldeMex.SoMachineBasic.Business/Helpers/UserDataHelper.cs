@@ -15,21 +15,8 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Helpers
         private const string LastFolderDialogPathKey = "LastFolderDialogPath";
         public const string InvertHelpShortcutKey = "InvertHelpShortcut";
 
-        private static string _filePath = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData), "JaldeMex", "SoMachineBasic", "UserData.xml");
+        private static readonly string _filePath = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData), "JaldeMex", "SoMachineBasic", "UserData.xml");
         private static Dictionary<string, string> _values;
-
-        /// <summary>
-        /// File of the settings; setting it drops what was read from the previous one.
-        /// </summary>
-        public static string FilePath
-        {
-            get { return _filePath; }
-            set
-            {
-                _filePath = value;
-                _values = null;
-            }
-        }
 
         public static string Retrieve(string key, string defaultValue)
         {

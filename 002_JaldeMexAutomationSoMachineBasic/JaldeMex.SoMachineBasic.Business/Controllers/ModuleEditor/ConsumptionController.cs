@@ -29,11 +29,6 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleEditor
             RaisePropertyChanged(null);
         }
 
-        public IoBusConsumption IoBusConsumption
-        {
-            get { return _ioBusConsumption; }
-        }
-
         public int Remaining5V
         {
             get { return _ioBusConsumption.Power5VCapacities - _ioBusConsumption.Power5VTotalConsumption; }

@@ -4,7 +4,6 @@ using System.Linq;
 using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramWorkspace.Mapping;
 using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramWorkspace.Mapping.ViewModels;
 using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramWorkspace.MemoryObjects;
-using JaldeMex.Automation.SoMachineBasic.Business.Services.IndexedFunctionBlock;
 using JaldeMex.Automation.SoMachineBasic.Common.CommonCore.ManagementLevel;
 using JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects;
 using JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.DeviceEntities;
@@ -21,7 +20,6 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramW
     {
         private ObservableCollection<IDataConfigurationViewModel> _allDataObjectsVm = new ObservableCollection<IDataConfigurationViewModel>();
         private IDataConfigurationViewModel _selectedDataObjectVm;
-        private IIndexedFunctionBlockService _indexedFunctionBlockService;
         private IDataConfigurationViewModel _copiedConfiguration;
         private string _searchText;
         private string _symbolText;
@@ -114,12 +112,6 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramW
                     line.ResolveBaseObject();
                 }
             }
-        }
-
-        public IIndexedFunctionBlockService IndexedFunctionBlockService
-        {
-            get { return _indexedFunctionBlockService ?? (_indexedFunctionBlockService = new IndexedFunctionBlockService()); }
-            set { _indexedFunctionBlockService = value; }
         }
 
         /// <summary>
@@ -431,20 +423,6 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramW
         public void CopyTextFromGridCommandExecute(string text)
         {
             System.Windows.Clipboard.SetText(text);
-        }
-
-        /// <summary>
-        /// The index a new function block instance with that address prefix ("%TM", "%C",
-        /// "%READ_VAR", ...) placed in the program takes.
-        /// </summary>
-        public int GetNewInstanceIndex(string prefix, IEnumerable<string> usedAddresses)
-        {
-            var software = CurrentProject.SoftwareConfiguration;
-            var pattern = new System.Text.RegularExpressions.Regex("^" + System.Text.RegularExpressions.Regex.Escape(prefix) + @"\d+$");
-            var instances = software.Timers.Cast<BasePlcObject>().Concat(software.Counters).Concat(software.Drums).Concat(software.Pids).Concat(software.ScheduleBlocks)
-                .Concat(software.FunctionBlocks.OfType<BasePlcObject>())
-                .Where(o => pattern.IsMatch(o.Address ?? string.Empty));
-            return IndexedFunctionBlockService.GetFreeIndex(prefix, instances, usedAddresses);
         }
 
         private IDataConfigurationViewModel Row<T>(DataConfigurationViewModelBase<T> row) where T : BasePlcObject

@@ -15,12 +15,6 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramW
     {
         private readonly List<LadderElementViewModel> _branchItems = new List<LadderElementViewModel>();
 
-        /// <summary>Gets the branch items shown but not yet kept.</summary>
-        public IEnumerable<LadderElementViewModel> BranchItems
-        {
-            get { return _branchItems; }
-        }
-
         /// <summary>
         /// Shows the closing link of the element's branch: when the element is joined upward below
         /// the first row, a vertical link joins its right point to the row above, if that cell is

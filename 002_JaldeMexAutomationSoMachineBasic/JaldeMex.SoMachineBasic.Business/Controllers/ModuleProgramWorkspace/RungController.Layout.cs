@@ -33,12 +33,6 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramW
         /// <summary>Occurs when the POU's grid has one column less.</summary>
         public event EventHandler ColumnRemoved;
 
-        /// <summary>Gets the number of ladder rows shown.</summary>
-        public int LadderRowsCount
-        {
-            get { return _ladderRowsCount; }
-        }
-
         public double LadderPanelHeight
         {
             get { return _ladderRowsCount * LadderSettings.CellHeight; }
@@ -90,7 +84,6 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramW
             _ladderRowsCount = needed;
             if (changed || forceNotify)
             {
-                OnPropertyChanged("LadderRowsCount");
                 OnPropertyChanged("RungHeight");
                 LadderPanelHeightChanged?.Invoke(this, EventArgs.Empty);
             }

@@ -91,7 +91,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramW
         /// True while the template function blocks of the rung are being set up; the unit
         /// cannot be changed meanwhile.
         /// </summary>
-        public bool IsInitTemplateFunctionBlocks { get; set; }
+        public bool IsInitTemplateFunctionBlocks { get; private set; }
 
         public LadderElementsCollection LadderElements { get; private set; }
 

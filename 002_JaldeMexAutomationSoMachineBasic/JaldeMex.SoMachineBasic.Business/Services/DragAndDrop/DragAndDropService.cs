@@ -20,9 +20,6 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Services.DragAndDrop
 
         private DeviceBasedLadderElementViewModel _previewElement;
         private string _previousDescriptor;
-        private bool _previewAccepted;
-
-        public event EventHandler<ConfigurationDroppedEventArgs> ConfigurationDropped;
 
         public string DraggedAddress { get; private set; }
 
@@ -65,7 +62,6 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Services.DragAndDrop
             }
             _previewElement = element;
             _previousDescriptor = element.Descriptor;
-            _previewAccepted = false;
             element.Descriptor = DraggedAddress;
             DragAndDropState = DragAndDropState.CanDrag;
         }
@@ -77,7 +73,6 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Services.DragAndDrop
                 _previewElement.Descriptor = _previousDescriptor;
                 _previewElement = null;
             }
-            _previewAccepted = accepted && _previewElement != null;
         }
 
         /// <summary>
@@ -85,16 +80,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Services.DragAndDrop
         /// </summary>
         public void CommitDropConfiguration(Guid rungId)
         {
-            if (_previewElement != null && _previewAccepted)
-            {
-                var handler = ConfigurationDropped;
-                if (handler != null)
-                {
-                    handler(this, new ConfigurationDroppedEventArgs(rungId, _previewElement, _previousDescriptor));
-                }
-            }
             _previewElement = null;
-            _previewAccepted = false;
             EndDrag();
         }
 

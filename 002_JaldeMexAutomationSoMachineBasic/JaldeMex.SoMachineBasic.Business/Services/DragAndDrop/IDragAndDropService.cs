@@ -23,11 +23,6 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Services.DragAndDrop
         void EndDrag();
 
         /// <summary>
-        /// Raised when a dragged address is dropped on a contact or coil: the rung id and element.
-        /// </summary>
-        event EventHandler<ConfigurationDroppedEventArgs> ConfigurationDropped;
-
-        /// <summary>
         /// Shows the dragged address on the contact or coil under the pointer, if it fits there.
         /// </summary>
         void BeginPreviewDropConfiguration(DeviceBasedLadderElementViewModel element);

@@ -1,17 +1,13 @@
 using System;
-using System.Collections.Generic;
 using JaldeMex.Automation.SoMachineBasic.Entities.Program.Pou.UserFunctionBlock;
-using JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects;
 
 namespace JaldeMex.Automation.SoMachineBasic.Business.Services.IndexedFunctionBlock
 {
     /// <summary>
-    /// Numbers the instances of function blocks (%TMi, %Ci, ...) placed in the program.
+    /// Tells the instances of template function blocks that their configuration changed.
     /// </summary>
     public interface IIndexedFunctionBlockService
     {
-        int GetFreeIndex(string prefix, IEnumerable<BasePlcObject> instances, IEnumerable<string> usedAddresses);
-
         /// <summary>Raised when the configuration of a template block changed.</summary>
         event EventHandler<TemplateFunctionBlockEventArgs> TemplateFunctionBlockUpdated;
 

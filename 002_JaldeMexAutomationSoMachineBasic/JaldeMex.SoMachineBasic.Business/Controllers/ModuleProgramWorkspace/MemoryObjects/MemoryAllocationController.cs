@@ -31,21 +31,6 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramW
         }
 
         /// <summary>
-        /// Sets how one kind ("M", "MW", "KW", "TM", "C", "R", "MSG", "SBR", "SC", "DR", "PID" or "SCH") is reserved; a manual count cannot be negative.
-        /// %MD and %MF share the allocation of %MW, %KD and %KF that of %KW.
-        /// </summary>
-        public void SetAllocation(string kind, AllocationModeEnum mode, int forcedCount)
-        {
-            if (forcedCount < 0)
-            {
-                throw new ArgumentOutOfRangeException("forcedCount");
-            }
-            var allocation = GetAllocation(kind);
-            allocation.Allocation = mode;
-            allocation.ForcedCount = forcedCount;
-        }
-
-        /// <summary>
         /// Reserves every kind from the addresses the program uses (such as "%M3", "%TM0.Q").
         /// </summary>
         public void Allocate(IEnumerable<string> usedAddresses)
@@ -85,39 +70,6 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramW
                 {
                     _configuration.FunctionBlocks.Add(block);
                 }
-            }
-        }
-
-        private MemoryAllocationEntity GetAllocation(string kind)
-        {
-            switch ((kind ?? string.Empty).ToUpperInvariant())
-            {
-                case "M":
-                    return _configuration.MemoryBitsMemoryAllocation;
-                case "MW":
-                    return _configuration.MemoryWordsMemoryAllocation;
-                case "KW":
-                    return _configuration.ConstantWordsMemoryAllocation;
-                case "TM":
-                    return _configuration.TimersMemoryAllocation;
-                case "C":
-                    return _configuration.CountersMemoryAllocation;
-                case "R":
-                    return _configuration.RegistersMemoryAllocation;
-                case "MSG":
-                    return _configuration.MessageBlocksMemoryAllocation;
-                case "SBR":
-                    return _configuration.ShiftBitRegistersMemoryAllocation;
-                case "SC":
-                    return _configuration.StepCountersMemoryAllocation;
-                case "DR":
-                    return _configuration.DrumsMemoryAllocation;
-                case "PID":
-                    return _configuration.PidsMemoryAllocation;
-                case "SCH":
-                    return _configuration.SchsMemoryAllocation;
-                default:
-                    throw new ArgumentException("Unknown kind of memory object: " + kind, "kind");
             }
         }
 
