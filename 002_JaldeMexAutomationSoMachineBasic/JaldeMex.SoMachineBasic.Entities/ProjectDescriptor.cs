@@ -40,24 +40,6 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities
         /// </summary>
         public string FullName { get; set; }
 
-        public void RaiseNewProjectLoading(ProjectLoadedEventArgs args)
-        {
-            var handler = NewProjectLoading;
-            if (handler != null)
-            {
-                handler(this, args);
-            }
-        }
-
-        public void RaiseNewProjectLoaded(ProjectLoadedEventArgs args)
-        {
-            var handler = NewProjectLoaded;
-            if (handler != null)
-            {
-                handler(this, args);
-            }
-        }
-
         /// <summary>
         /// The program of the project: its tasks, POUs and watch lists.
         /// </summary>
@@ -163,7 +145,11 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities
         public void Load(ProjectDescriptor loaded, string filePath)
         {
             var args = new ProjectLoadedEventArgs(filePath);
-            NewProjectLoading?.Invoke(this, args);
+            var loading = NewProjectLoading;
+            if (loading != null)
+            {
+                loading(this, args);
+            }
             Name = loaded.Name;
             FullName = filePath;
             SoftwareConfiguration = loaded.SoftwareConfiguration;
@@ -175,7 +161,11 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities
             // A protected project stays locked until its password is given again.
             IsPasswordLocked = GlobalProperties != null && GlobalProperties.ProjectProtection != null && GlobalProperties.ProjectProtection.Active;
             IsDirty = false;
-            NewProjectLoaded?.Invoke(this, args);
+            var handler = NewProjectLoaded;
+            if (handler != null)
+            {
+                handler(this, args);
+            }
         }
     }
 }

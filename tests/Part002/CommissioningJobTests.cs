@@ -247,7 +247,7 @@ namespace Tests.Part002
             _view.TypedPassword = "secret1";
             properties.ApplyCommandExecute();
             Assert.True(protection.Active);
-            protection.CheckCase = false;
+            _view.TypedPassword = "Secret1";
             properties.ApplyCommandExecute();
             Assert.False(protection.Active);
         }

@@ -1,6 +1,5 @@
 using System;
 using System.Linq;
-using System.Windows.Input;
 using JaldeMex.Automation.SoMachineBasic.Business.Controllers.SystemSettings;
 using JaldeMex.Automation.SoMachineBasic.Business.Controllers.SystemSettings.Ladder;
 using JaldeMex.Automation.SoMachineBasic.Business.Helpers;
@@ -176,9 +175,6 @@ namespace Tests.Part002
                 settings.ApplyCommandExecute();
 
                 Assert.Same(DefaultShortcutSets.MelsoftShortcutSet, LadderSettings.ShortcutSet);
-                Assert.Equal(LadderAction.ContactNO, LadderSettings.ShortcutSet.Find(Key.F5, ModifierKeys.None).Action);
-                Assert.Equal(LadderAction.ParallelContactNO, LadderSettings.ShortcutSet.Find(Key.F5, ModifierKeys.Shift).Action);
-                Assert.Null(LadderSettings.ShortcutSet.Find(Key.F2, ModifierKeys.None));
                 Assert.Equal(GridLinesStyle.None, LadderSettings.GridLinesStyle);
                 Assert.Equal(1, gridChanges);
 

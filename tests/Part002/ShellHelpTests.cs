@@ -16,16 +16,10 @@ namespace Tests.Part002
     /// </summary>
     public class ShellHelpTests : IDisposable
     {
-        private readonly string _dir = Path.Combine(Path.GetTempPath(), "help" + Guid.NewGuid().ToString("N"));
-
-        public ShellHelpTests()
-        {
-            ApplicationPathHelper.ApplicationFolder = _dir;
-        }
+        private readonly string _dir = ApplicationPathHelper.GetMainHelpFilePath(false);
 
         public void Dispose()
         {
-            ApplicationPathHelper.ApplicationFolder = null;
             if (Directory.Exists(_dir))
             {
                 Directory.Delete(_dir, true);

@@ -44,10 +44,17 @@ namespace Tests.Part002
             Assert.True(error.SectionRank > controller.Messages[0].SectionRank);
             Assert.False(service.IsValidForCompilation);
 
-            _context.CurrentProject.RaiseNewProjectLoading(new ProjectLoadedEventArgs(_context.CurrentProject));
-            service.Messages.Clear();
-            Assert.Equal(2, controller.Messages.Count);
-            _context.CurrentProject.RaiseNewProjectLoaded(new ProjectLoadedEventArgs(_context.CurrentProject));
+            // While a project loads, the messages cleared meanwhile stay shown.
+            int shownWhileLoading = -1;
+            System.EventHandler<ProjectLoadedEventArgs> clear = (s, e) =>
+            {
+                service.Messages.Clear();
+                shownWhileLoading = controller.Messages.Count;
+            };
+            _context.CurrentProject.NewProjectLoading += clear;
+            _context.CurrentProject.Load(new ProjectDescriptor(), string.Empty);
+            _context.CurrentProject.NewProjectLoading -= clear;
+            Assert.Equal(2, shownWhileLoading);
             service.Messages.Add(new DebugMessage(MessageLevel.Warning, "w", null));
             Assert.Single(controller.Messages);
             Assert.Equal(string.Empty, controller.Messages[0].FirstGroupName);

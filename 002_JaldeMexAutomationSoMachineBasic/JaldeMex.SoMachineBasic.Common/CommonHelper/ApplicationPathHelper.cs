@@ -11,15 +11,12 @@ namespace JaldeMex.Automation.SoMachineBasic.Common.CommonHelper
         public const string HelpFolderName = "Help";
         public const string LocalOfferHelpFolderName = "LocalOffer";
 
-        private static string _applicationFolder;
-
         /// <summary>
-        /// The installation folder: the executable's folder unless another one is set.
+        /// The installation folder: the executable's folder.
         /// </summary>
         public static string ApplicationFolder
         {
-            get { return _applicationFolder ?? AppDomain.CurrentDomain.BaseDirectory; }
-            set { _applicationFolder = value; }
+            get { return AppDomain.CurrentDomain.BaseDirectory; }
         }
 
         /// <summary>

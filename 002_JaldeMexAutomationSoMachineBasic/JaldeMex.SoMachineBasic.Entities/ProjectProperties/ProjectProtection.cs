@@ -5,6 +5,14 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.ProjectProperties
     /// </summary>
     public class ProjectProtection
     {
+        /// <summary>
+        /// A new protection compares passwords with their case.
+        /// </summary>
+        public ProjectProtection()
+        {
+            CheckCase = true;
+        }
+
         public bool Active { get; set; }
 
         /// <summary>
@@ -13,7 +21,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.ProjectProperties
         /// </summary>
         public string Password { get; private set; }
 
-        public bool CheckCase { get; set; } = true;
+        public bool CheckCase { get; private set; }
 
         public void SetPassword(string password)
         {

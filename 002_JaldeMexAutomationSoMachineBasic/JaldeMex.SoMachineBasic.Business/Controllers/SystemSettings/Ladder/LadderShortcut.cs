@@ -52,15 +52,6 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.SystemSettings
             return this;
         }
 
-        /// <summary>
-        /// Tells whether a pressed key with the given modifiers starts this shortcut.
-        /// </summary>
-        public bool Matches(Key key, ModifierKeys modifierKeys)
-        {
-            return (Key != Key.None && key == Key && modifierKeys == ModifierKeys)
-                || (HasAlternativeShortcut && key == AlternativeKey && modifierKeys == AlternativeModifierKeys);
-        }
-
         private static string ToText(Key key, ModifierKeys modifierKeys)
         {
             string text = string.Empty;

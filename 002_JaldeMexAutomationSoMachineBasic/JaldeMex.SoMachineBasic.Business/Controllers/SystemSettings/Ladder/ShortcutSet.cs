@@ -1,6 +1,4 @@
 using System.Collections.Generic;
-using System.Linq;
-using System.Windows.Input;
 
 namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.SystemSettings.Ladder
 {
@@ -18,14 +16,6 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.SystemSettings
         public string Name { get; private set; }
 
         public IList<LadderShortcut> Shortcuts { get; private set; }
-
-        /// <summary>
-        /// Gets the first shortcut of the set that the key with its modifiers starts, or null.
-        /// </summary>
-        public LadderShortcut Find(Key key, ModifierKeys modifierKeys)
-        {
-            return Shortcuts.FirstOrDefault(s => s.Matches(key, modifierKeys));
-        }
 
         public override string ToString()
         {
