@@ -5,14 +5,6 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.ProjectProperties
     /// </summary>
     public class ProjectProtection
     {
-        /// <summary>
-        /// A new protection compares passwords with their case.
-        /// </summary>
-        public ProjectProtection()
-        {
-            CheckCase = true;
-        }
-
         public bool Active { get; set; }
 
         /// <summary>
@@ -21,7 +13,12 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.ProjectProperties
         /// </summary>
         public string Password { get; private set; }
 
-        public bool CheckCase { get; private set; }
+        private readonly bool _checkCase = true;
+
+        public bool CheckCase
+        {
+            get { return _checkCase; }
+        }
 
         public void SetPassword(string password)
         {

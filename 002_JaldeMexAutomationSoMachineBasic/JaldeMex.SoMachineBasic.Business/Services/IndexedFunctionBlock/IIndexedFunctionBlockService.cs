@@ -1,10 +1,12 @@
 using System;
+using System.Collections.Generic;
 using JaldeMex.Automation.SoMachineBasic.Entities.Program.Pou.UserFunctionBlock;
+using JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects;
 
 namespace JaldeMex.Automation.SoMachineBasic.Business.Services.IndexedFunctionBlock
 {
     /// <summary>
-    /// Tells the instances of template function blocks that their configuration changed.
+    /// Tells the instances of template function blocks placed in the program of their template's changes.
     /// </summary>
     public interface IIndexedFunctionBlockService
     {

@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Linq;
 
 namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.SystemSettings.Ladder
 {
