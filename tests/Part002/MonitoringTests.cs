@@ -1,9 +1,9 @@
+using System;
 using System.Linq;
 using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleCommissioning.Connection;
 using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramWorkspace;
 using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramWorkspace.MemoryObjects;
 using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramWorkspace.Monitoring;
-using JaldeMex.Automation.SoMachineBasic.Catalog.BusinessCatalog;
 using JaldeMex.Automation.SoMachineBasic.Business.Helpers;
 using JaldeMex.Automation.SoMachineBasic.Business.Services;
 using JaldeMex.Automation.SoMachineBasic.Entities;
@@ -12,6 +12,7 @@ using JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.DeviceEntities;
 using JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.IOObjects;
 using JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.IOObjects.Enums;
 using JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.SimpleObjects;
+using JaldeMex.Automation.SoMachineBasic.Start;
 using Xunit;
 
 namespace Tests.Part002
@@ -21,18 +22,30 @@ namespace Tests.Part002
     /// sync state the connection sets, and the operands the monitoring controls show
     /// (MonitoredObjectViewModel), through Business since WPF does not run here.
     /// </summary>
-    public class MonitoringTests
+    public class MonitoringTests : IDisposable
     {
-        private readonly Context _context = new Context();
-        private readonly ConnectionPollingService _link = new ConnectionPollingService();
+        private readonly ConnectionPollingService _link = ConnectionPollingService.Instance;
         private readonly ConnectionController _connection;
 
         public MonitoringTests()
         {
-            _context.CurrentProject.Name = "Conveyor";
-            _context.CurrentProject.HardwareConfiguration.Plc.Cpu = (CpuDeviceObject)CatalogHelper.CreateDevice("JM-C16R", 0);
-            new MemoryAllocationController(_context.CurrentProject.SoftwareConfiguration).Allocate(new[] { "%M0", "%TM1" });
-            _connection = new ConnectionController(_link, _context);
+            StartServices.Register(() => new ProgramWorkspaceController());
+            StartProject.CreateNew("JM-C16R");
+            Context.CurrentProject.Name = "Conveyor";
+            new MemoryAllocationController(Context.CurrentProject.SoftwareConfiguration).Allocate(new[] { "%M0", "%TM1" });
+            _connection = new ConnectionController();
+        }
+
+        private static ISoMachineBasicContext Context
+        {
+            get { return SoMachineBasicContext.Instance; }
+        }
+
+        public void Dispose()
+        {
+            _connection.DisconnectCommandExecute(false, null);
+            _link.ClearSimulatedControllers();
+            StartProject.CreateNew(StartProject.DefaultReference);
         }
 
         private void Connect(string applicationInPlc)
@@ -45,59 +58,57 @@ namespace Tests.Part002
         [Fact]
         public void Job23_VisibleWatchedObjectsAreReadOnlyWhileTheControllerHoldsTheProject()
         {
-            var watchLists = new WatchListController(_context, true);
-            var helper = new WatchListHelper(_context);
+            var watchLists = new WatchListController(Context, true);
+            var helper = WatchListHelper.Instance;
             helper.StoreWatchlistExpressions(watchLists, new[] { "%M0", "%MW99" });
-            Assert.Empty(helper.AnimationTableObjects);
+            try
+            {
+                Assert.Empty(helper.GetMonitoredExpressionsInWatchList(watchLists));
 
-            Connect("Conveyor");
-            Assert.True(_connection.DownloadCommandExecute());
-            Assert.True(_context.ApplicationContext.ConnectedAndSync);
-            Assert.Equal(new[] { "%M0", "%MW99" }, helper.AnimationTableObjects.OrderBy(e => e));
-            Assert.Equal(new[] { "%MW99" }, helper.InvalidAddress);
+                Connect("Conveyor");
+                Assert.True(_connection.DownloadCommandExecute());
+                Assert.True(Context.ApplicationContext.ConnectedAndSync);
+                Assert.Equal(new[] { "%M0", "%MW99" }, helper.GetMonitoredExpressionsInWatchList(watchLists).OrderBy(e => e));
+                Assert.Equal(new[] { "%MW99" }, helper.InvalidAddress);
 
-            // The grid scrolled: only the difference is sent.
-            helper.DynamicallyRemoveAnimationTableObjects(watchLists, new[] { "%MW99" });
-            helper.DynamicallyAddAnimationTableObjects(watchLists, new[] { "%TM1.Preset" });
-            Assert.Equal(new[] { "%M0", "%TM1.Preset" }, helper.GetMonitoredExpressionsInWatchList(watchLists).OrderBy(e => e));
-            Assert.Empty(helper.InvalidAddress);
+                // The grid scrolled: only the difference is sent.
+                helper.DynamicallyRemoveAnimationTableObjects(watchLists, new[] { "%MW99" });
+                helper.DynamicallyAddAnimationTableObjects(watchLists, new[] { "%TM1.Preset" });
+                Assert.Equal(new[] { "%M0", "%TM1.Preset" }, helper.GetMonitoredExpressionsInWatchList(watchLists).OrderBy(e => e));
+                Assert.Empty(helper.InvalidAddress);
 
-            _connection.DisconnectCommandExecute(false, null);
-            Assert.Empty(helper.AnimationTableObjects);
+                _connection.DisconnectCommandExecute(false, null);
+                Assert.Empty(helper.GetMonitoredExpressionsInWatchList(watchLists));
+            }
+            finally
+            {
+                helper.CleanWatchlistExpressions(watchLists);
+            }
         }
 
         [Fact]
         public void OperandsAreShownByTheKindOfTheirValue()
         {
-            var bit = new MonitoredObjectViewModel("%M0", _context.PlcObjects);
+            var bit = new MonitoredObjectViewModel("%M0", Context.PlcObjects);
             Assert.True(bit.IsMonitored && bit.IsDigital);
             Assert.Equal("BaseObject.Value", bit.ValueBindingName);
 
-            var preset = new MonitoredObjectViewModel("%TM1.Preset", _context.PlcObjects);
+            var preset = new MonitoredObjectViewModel("%TM1.Preset", Context.PlcObjects);
             Assert.True(preset.IsAnalog && !preset.IsDigital);
             Assert.Equal("BaseObject.Preset", preset.ValueBindingName);
 
-            var bitString = new MonitoredObjectViewModel("%M0:8", _context.PlcObjects);
+            var bitString = new MonitoredObjectViewModel("%M0:8", Context.PlcObjects);
             Assert.True(OperandTypeHelpers.IsBitString(bitString.OperandVariable.RangeType));
             Assert.Same(bit.BaseObject, bitString.BaseObject);
 
-            var constant = new MonitoredObjectViewModel("16#FF", _context.PlcObjects);
+            var constant = new MonitoredObjectViewModel("16#FF", Context.PlcObjects);
             Assert.True(constant.IsConstant && !constant.IsMonitored);
             Assert.Equal("DisplayedExpression", constant.ValueBindingName);
 
-            var input = new MonitoredObjectViewModel("%I0.0", _context.PlcObjects);
+            var input = new MonitoredObjectViewModel("%I0.0", Context.PlcObjects);
             Assert.Equal(ForceIoEnum.NotForced, input.Force);
             ((DigitalInput)input.BaseObject).Force = ForceIoEnum.ForcedOne;
             Assert.Equal(ForceIoEnum.ForcedOne, input.Force);
-        }
-
-        private sealed class Context : ISoMachineBasicContext
-        {
-            public IApplicationContext ApplicationContext { get; } = new ApplicationContext();
-
-            public ProjectDescriptor CurrentProject { get; } = new ProjectDescriptor();
-
-            public PlcObjects PlcObjects { get { return new PlcObjects(this); } }
         }
     }
 }

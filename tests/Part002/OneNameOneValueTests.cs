@@ -155,7 +155,7 @@ namespace Tests.Part002
         {
             var plc = new SimulatedController("PLC1", "CPU24") { State = PlcStates.Stopped };
             ConnectionPollingService.Instance.SimulateController(plc);
-            var connection = new ConnectionController(ConnectionPollingService.Instance, SoMachineBasicContext.Instance);
+            var connection = new ConnectionController();
             connection.ConnectionDevicesController.SetDefaultSelectedDevice();
             Assert.True(connection.ConnectCommandExecute());
 

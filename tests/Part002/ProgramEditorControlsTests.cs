@@ -62,8 +62,8 @@ namespace Tests.Part002
         [Fact]
         public void BlockSettingsAreSentOnlineOnlyToAConnectedController()
         {
-            var link = new ConnectionPollingService();
-            var service = new AsyncCodeGeneratorService(link);
+            var link = ConnectionPollingService.Instance;
+            var service = new AsyncCodeGeneratorService();
             var counter = new Counter(3);
 
             var refused = service.EndSetConfigurationOnline(service.BeginSetOnlineConfiguration(_context.CurrentProject, new List<BasePlcObject> { counter }, null, null));
@@ -71,12 +71,19 @@ namespace Tests.Part002
 
             var plc = new SimulatedController("PLC1", "CPU24");
             link.SimulateController(plc);
-            Assert.True(link.Connect(link.ScanDevices()[0]));
-            int done = 0;
-            var sent = service.EndSetConfigurationOnline(service.BeginSetOnlineConfiguration(_context.CurrentProject, new List<BasePlcObject> { counter }, p => done = p, null));
-            Assert.True(sent.Success);
-            Assert.Equal(100, done);
-            Assert.Equal(new[] { "%C3" }, plc.OnlineConfiguredObjects);
+            try
+            {
+                Assert.True(link.Connect(link.ScanDevices()[0]));
+                int done = 0;
+                var sent = service.EndSetConfigurationOnline(service.BeginSetOnlineConfiguration(_context.CurrentProject, new List<BasePlcObject> { counter }, p => done = p, null));
+                Assert.True(sent.Success);
+                Assert.Equal(100, done);
+                Assert.Equal(new[] { "%C3" }, plc.OnlineConfiguredObjects);
+            }
+            finally
+            {
+                link.ClearSimulatedControllers();
+            }
         }
 
         [Fact]

@@ -15,17 +15,7 @@ namespace JaldeMex.Automation.SoMachineBasic.CodeGeneratorService
     /// </summary>
     public class AsyncCodeGeneratorService : IAsyncCodeGeneratorService
     {
-        private readonly ConnectionPollingService _link;
-
-        public AsyncCodeGeneratorService()
-            : this(ConnectionPollingService.Instance)
-        {
-        }
-
-        public AsyncCodeGeneratorService(ConnectionPollingService link)
-        {
-            _link = link;
-        }
+        private readonly ConnectionPollingService _link = ConnectionPollingService.Instance;
 
         public IAsyncResult BeginSetOnlineConfiguration(ProjectDescriptor project, List<BasePlcObject> objects, Action<int> progress, object state)
         {
