@@ -162,26 +162,28 @@ namespace Tests.Part002
         [Fact]
         public void Job10_LadderSettings_ShortcutSetAndGridFromSystemSettings()
         {
-            var settings = new SystemSettingsController();
-            string savedSet = settings.LadderEditorSettingsViewModel.ShortcutSetName;
-            bool savedGrid = settings.LadderEditorSettingsViewModel.GridVisible;
+            // The settings are the user's: the page reads them from the user data when it is made.
+            string savedSet = UserDataHelper.Retrieve("LadderShortcutSet", "SoMachine");
+            string savedGrid = UserDataHelper.Retrieve("LadderGridVisible", bool.TrueString);
+            UserDataHelper.Store("LadderGridVisible", bool.TrueString);
+            new SystemSettingsController();
             int gridChanges = 0;
             EventHandler onGrid = (s, e) => gridChanges++;
             LadderSettings.GridLinesStyleChanged += onGrid;
             try
             {
-                settings.LadderEditorSettingsViewModel.ShortcutSetName = "Melsoft";
-                settings.LadderEditorSettingsViewModel.GridVisible = false;
-                settings.ApplyCommandExecute();
+                UserDataHelper.Store("LadderShortcutSet", "Melsoft");
+                UserDataHelper.Store("LadderGridVisible", bool.FalseString);
+                new SystemSettingsController();
 
                 Assert.Same(DefaultShortcutSets.MelsoftShortcutSet, LadderSettings.ShortcutSet);
                 Assert.Equal(GridLinesStyle.None, LadderSettings.GridLinesStyle);
                 Assert.Equal(1, gridChanges);
 
                 // An unknown set name falls back to the default set; a shown grid gets its style back.
-                settings.LadderEditorSettingsViewModel.ShortcutSetName = "Unknown";
-                settings.LadderEditorSettingsViewModel.GridVisible = true;
-                settings.ApplyCommandExecute();
+                UserDataHelper.Store("LadderShortcutSet", "Unknown");
+                UserDataHelper.Store("LadderGridVisible", bool.TrueString);
+                new SystemSettingsController();
                 Assert.Same(DefaultShortcutSets.SoMachineShortcutSet, LadderSettings.ShortcutSet);
                 Assert.Equal(GridLinesStyle.Dot, LadderSettings.GridLinesStyle);
                 Assert.Equal(2, gridChanges);
@@ -189,9 +191,9 @@ namespace Tests.Part002
             finally
             {
                 // The user's own settings file: the test leaves it as it found it.
-                settings.LadderEditorSettingsViewModel.ShortcutSetName = savedSet;
-                settings.LadderEditorSettingsViewModel.GridVisible = savedGrid;
-                settings.ApplyCommandExecute();
+                UserDataHelper.Store("LadderShortcutSet", savedSet);
+                UserDataHelper.Store("LadderGridVisible", savedGrid);
+                new SystemSettingsController();
                 LadderSettings.GridLinesStyleChanged -= onGrid;
             }
         }

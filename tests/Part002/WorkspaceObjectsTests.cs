@@ -1,3 +1,4 @@
+using System;
 using System.Linq;
 using JaldeMex.Automation.SoMachineBasic.Business;
 using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramWorkspace;
@@ -10,6 +11,8 @@ using JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects;
 using JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.SimpleObjects;
 using JaldeMex.Automation.SoMachineBasic.Entities.Program;
 using JaldeMex.Automation.SoMachineBasic.Entities.Program.Pou.IlLadder;
+using JaldeMex.Automation.SoMachineBasic.Start;
+using Microsoft.Practices.ServiceLocation;
 using Xunit;
 
 namespace Tests.Part002
@@ -25,42 +28,55 @@ namespace Tests.Part002
         [Fact]
         public void ProgramMessagesFollowTheServiceWithTheirPouAndRungAndWaitWhileAProjectLoads()
         {
+            StartServices.Register(() => new ProgramWorkspaceController());
+            StartProject.CreateNew(StartProject.DefaultReference);
+            var project = SoMachineBasicContext.Instance.CurrentProject;
+            var service = ServiceLocator.Current.GetInstance<IDebugMessageService>();
+            service.Messages.Clear();
             var rung = new RungEntity { Name = "", RungIndex = 3 };
             var pou = new IlLadderPou { Name = "Main" };
             pou.RungEntities.Add(rung);
-            _context.CurrentProject.SoftwareConfiguration.Pous.Add(pou);
-            var service = new DebugMessageService();
-            var controller = new ProgramDebugController(service, _context);
+            project.SoftwareConfiguration.Pous.Add(pou);
+            var controller = new ProgramDebugController();
             DebugMessageType shown = DebugMessageType.All;
-            service.OnDebugMessageActivated += (s, e) => shown = e.DebugMessageType;
-
-            service.Messages.Add(new DebugMessage(MessageLevel.Warning, "unused output", rung));
-            service.Messages.Add(new DebugMessage(MessageLevel.ERRORS, "bad operand", rung));
-
-            Assert.Equal(2, controller.Messages.Count);
-            var error = controller.Messages[1];
-            Assert.Equal("Main", error.FirstGroupName);
-            Assert.Equal("Rung 3", error.SecondGroupName);
-            Assert.True(error.SectionRank > controller.Messages[0].SectionRank);
-            Assert.False(service.IsValidForCompilation);
-
-            // While a project loads, the messages cleared meanwhile stay shown.
-            int shownWhileLoading = -1;
-            System.EventHandler<ProjectLoadedEventArgs> clear = (s, e) =>
+            EventHandler<DebugMessageActivationEventArgs> onShown = (s, e) => shown = e.DebugMessageType;
+            service.OnDebugMessageActivated += onShown;
+            try
             {
-                service.Messages.Clear();
-                shownWhileLoading = controller.Messages.Count;
-            };
-            _context.CurrentProject.NewProjectLoading += clear;
-            _context.CurrentProject.Load(new ProjectDescriptor(), string.Empty);
-            _context.CurrentProject.NewProjectLoading -= clear;
-            Assert.Equal(2, shownWhileLoading);
-            service.Messages.Add(new DebugMessage(MessageLevel.Warning, "w", null));
-            Assert.Single(controller.Messages);
-            Assert.Equal(string.Empty, controller.Messages[0].FirstGroupName);
+                service.Messages.Add(new DebugMessage(MessageLevel.Warning, "unused output", rung));
+                service.Messages.Add(new DebugMessage(MessageLevel.ERRORS, "bad operand", rung));
 
-            service.ActivateErrorMessage();
-            Assert.Equal(DebugMessageType.Error, shown);
+                Assert.Equal(2, controller.Messages.Count);
+                var error = controller.Messages[1];
+                Assert.Equal("Main", error.FirstGroupName);
+                Assert.Equal("Rung 3", error.SecondGroupName);
+                Assert.True(error.SectionRank > controller.Messages[0].SectionRank);
+                Assert.False(service.IsValidForCompilation);
+
+                // While a project loads, the messages cleared meanwhile stay shown.
+                int shownWhileLoading = -1;
+                EventHandler<ProjectLoadedEventArgs> clear = (s, e) =>
+                {
+                    service.Messages.Clear();
+                    shownWhileLoading = controller.Messages.Count;
+                };
+                project.NewProjectLoading += clear;
+                project.Load(new ProjectDescriptor(), string.Empty);
+                project.NewProjectLoading -= clear;
+                Assert.Equal(2, shownWhileLoading);
+                service.Messages.Add(new DebugMessage(MessageLevel.Warning, "w", null));
+                Assert.Single(controller.Messages);
+                Assert.Equal(string.Empty, controller.Messages[0].FirstGroupName);
+
+                service.ActivateErrorMessage();
+                Assert.Equal(DebugMessageType.Error, shown);
+            }
+            finally
+            {
+                service.OnDebugMessageActivated -= onShown;
+                service.Messages.Clear();
+                StartProject.CreateNew(StartProject.DefaultReference);
+            }
         }
 
         [Fact]

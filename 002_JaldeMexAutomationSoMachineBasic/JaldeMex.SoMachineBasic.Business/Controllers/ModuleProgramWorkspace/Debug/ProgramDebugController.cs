@@ -18,14 +18,9 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramW
         protected bool _isProjectLoading;
 
         public ProgramDebugController()
-            : this(ServiceLocator.Current.GetInstance<IDebugMessageService>(), ServiceLocator.Current.GetInstance<ISoMachineBasicContext>())
         {
-        }
-
-        public ProgramDebugController(IDebugMessageService debugMessageService, ISoMachineBasicContext context)
-        {
-            DebugMessageService = debugMessageService;
-            Context = context;
+            DebugMessageService = ServiceLocator.Current.GetInstance<IDebugMessageService>();
+            Context = ServiceLocator.Current.GetInstance<ISoMachineBasicContext>();
             Messages = new ObservableCollection<DebugMessageViewModel>();
             CurrentProject.NewProjectLoading += OnCurrentProjectLoading;
             CurrentProject.NewProjectLoaded += OnCurrentProjectLoaded;
