@@ -1,5 +1,6 @@
 using System;
 using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleCommissioning.Connection;
+using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramWorkspace;
 using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramWorkspace.MemoryObjects;
 using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramWorkspace.Monitoring;
 using JaldeMex.Automation.SoMachineBasic.Catalog.BusinessCatalog;
@@ -11,6 +12,7 @@ using JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.DeviceEntities;
 using JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.IOObjects;
 using JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.IOObjects.Enums;
 using JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.SimpleObjects;
+using JaldeMex.Automation.SoMachineBasic.Start;
 using Xunit;
 
 namespace Tests.Part002
@@ -22,31 +24,39 @@ namespace Tests.Part002
     /// </summary>
     public class OnlineToolbarsTests : IDisposable
     {
-        private readonly Context _context = new Context();
         private readonly ConnectionController _connection;
         private readonly SimulatedController _plc = new SimulatedController("PLC1", "CPU24") { State = PlcStates.Stopped };
 
         public OnlineToolbarsTests()
         {
-            _context.CurrentProject.Name = "Pumps";
-            _connection = new ConnectionController(ConnectionPollingService.Instance, _context);
+            StartServices.Register(() => new ProgramWorkspaceController());
+            StartProject.CreateNew(StartProject.DefaultReference);
+            Context.CurrentProject.Name = "Pumps";
+            _connection = new ConnectionController();
             ConnectionPollingService.Instance.SimulateController(_plc);
             _connection.ConnectionDevicesController.SetDefaultSelectedDevice();
         }
 
+        private static ISoMachineBasicContext Context
+        {
+            get { return SoMachineBasicContext.Instance; }
+        }
+
         public void Dispose()
         {
+            _connection.DisconnectCommandExecute(false, null);
             ConnectionPollingService.Instance.ClearSimulatedControllers();
             WatchListHelper.Instance.InvalidAddress.Clear();
+            StartProject.CreateNew(StartProject.DefaultReference);
         }
 
         [Fact]
         public void Job23_WriteBit_OfferedOnceInSyncAndWrittenToTheController()
         {
             Assert.True(_connection.ConnectCommandExecute());
-            Assert.False(_context.ApplicationContext.ConnectedAndSync);
+            Assert.False(Context.ApplicationContext.ConnectedAndSync);
             Assert.True(_connection.DownloadCommandExecute());
-            Assert.True(_context.ApplicationContext.ConnectedAndSync);
+            Assert.True(Context.ApplicationContext.ConnectedAndSync);
 
             var bit = new MemoryBit(3);
             bool? accepted = null;
@@ -61,10 +71,10 @@ namespace Tests.Part002
         [Fact]
         public void OperandsOfABlockAreClassedForTheToolbar()
         {
-            var software = _context.CurrentProject.SoftwareConfiguration;
+            var software = Context.CurrentProject.SoftwareConfiguration;
             new MemoryAllocationController(software).Allocate(new[] { "%M1", "%MW0" });
             software.MemoryWords[0].Symbol = "LEVEL";
-            var objects = _context.PlcObjects;
+            var objects = Context.PlcObjects;
 
             var word = new MonitoredObjectViewModel("%MW0", objects);
             Assert.True(word.IsAnalog);
@@ -87,15 +97,6 @@ namespace Tests.Part002
             Assert.True(WatchListHelper.TypeConverterForUmas.GetIntegerForUmasUsage("3.14159274", "REAL", out result, false));
             Assert.Equal(1078530011, result);
             Assert.Equal(3.14159274f, MonitorableValueHelper.GetFloatFromByte(0x40, 0x49, 0x0F, 0xDB));
-        }
-
-        private sealed class Context : ISoMachineBasicContext
-        {
-            public IApplicationContext ApplicationContext { get; } = new ApplicationContext();
-
-            public ProjectDescriptor CurrentProject { get; } = new ProjectDescriptor();
-
-            public PlcObjects PlcObjects { get { return new PlcObjects(this); } }
         }
     }
 }
