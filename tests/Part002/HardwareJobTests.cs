@@ -261,7 +261,7 @@ namespace Tests.Part002
             {
                 DropFromCatalogue("JM-X2AO", 1);
             }
-            Assert.Equal(225, consumption.IoBusConsumption.ExpanderPower5VTotalConsumption);
+            Assert.Equal(225, _hardware.PlcViewModel.LocalIoBusConsumption.ExpanderPower5VTotalConsumption);
             Assert.True(errors.IsTitlePresent);
             Assert.Contains(errors.ErrorDisplay, e => e.Message.Contains("expander") && e.Message.Contains("24 V"));
             consumption.UnsubscribeEvent();

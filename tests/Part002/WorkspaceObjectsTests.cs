@@ -6,7 +6,6 @@ using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramWorks
 using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramWorkspace.MemoryObjects;
 using JaldeMex.Automation.SoMachineBasic.Business.Services.Program;
 using JaldeMex.Automation.SoMachineBasic.Entities;
-using JaldeMex.Automation.SoMachineBasic.Entities.Events;
 using JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects;
 using JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.SimpleObjects;
 using JaldeMex.Automation.SoMachineBasic.Entities.Program;
@@ -26,7 +25,7 @@ namespace Tests.Part002
         private readonly Context _context = new Context();
 
         [Fact]
-        public void ProgramMessagesFollowTheServiceWithTheirPouAndRungAndWaitWhileAProjectLoads()
+        public void ProgramMessagesFollowTheServiceWithTheirPouAndRungAndGoWhenAProjectLoads()
         {
             StartServices.Register(() => new ProgramWorkspaceController());
             StartProject.CreateNew(StartProject.DefaultReference);
@@ -53,17 +52,9 @@ namespace Tests.Part002
                 Assert.True(error.SectionRank > controller.Messages[0].SectionRank);
                 Assert.False(service.IsValidForCompilation);
 
-                // While a project loads, the messages cleared meanwhile stay shown.
-                int shownWhileLoading = -1;
-                EventHandler<ProjectLoadedEventArgs> clear = (s, e) =>
-                {
-                    service.Messages.Clear();
-                    shownWhileLoading = controller.Messages.Count;
-                };
-                project.NewProjectLoading += clear;
+                // A newly loaded project takes the old project's messages away.
                 project.Load(new ProjectDescriptor(), string.Empty);
-                project.NewProjectLoading -= clear;
-                Assert.Equal(2, shownWhileLoading);
+                Assert.Empty(controller.Messages);
                 service.Messages.Add(new DebugMessage(MessageLevel.Warning, "w", null));
                 Assert.Single(controller.Messages);
                 Assert.Equal(string.Empty, controller.Messages[0].FirstGroupName);
