@@ -58,7 +58,8 @@ namespace Tests.Part002
             Assert.True(_connection.DownloadCommandExecute());
             Assert.True(Context.ApplicationContext.ConnectedAndSync);
 
-            var bit = new MemoryBit(3);
+            new MemoryAllocationController(Context.CurrentProject.SoftwareConfiguration).Allocate(new[] { "%M3" });
+            var bit = Context.CurrentProject.SoftwareConfiguration.MemoryBits[3];
             bool? accepted = null;
             bit.ValueStatusChanged += (s, e) => accepted = e.IsValid;
             MonitorableValueHelper.SetMonitorableFieldValue(bit, "1");

@@ -3,13 +3,18 @@ using System.Linq;
 using JaldeMex.Automation.SoMachineBasic.Business;
 using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramWorkspace;
 using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramWorkspace.Debug;
+using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramTree;
+using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramWorkspace.Ladder;
 using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramWorkspace.MemoryObjects;
+using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramWorkspace.Program.Pou.IlLadder;
 using JaldeMex.Automation.SoMachineBasic.Business.Services.Program;
 using JaldeMex.Automation.SoMachineBasic.Entities;
 using JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects;
 using JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.SimpleObjects;
 using JaldeMex.Automation.SoMachineBasic.Entities.Program;
+using JaldeMex.Automation.SoMachineBasic.Entities.Program.Pou;
 using JaldeMex.Automation.SoMachineBasic.Entities.Program.Pou.IlLadder;
+using JaldeMex.Automation.SoMachineBasic.Entities.Program.Pou.IlLadder.LadderProgram;
 using JaldeMex.Automation.SoMachineBasic.Start;
 using Microsoft.Practices.ServiceLocation;
 using Xunit;
@@ -30,34 +35,39 @@ namespace Tests.Part002
             StartServices.Register(() => new ProgramWorkspaceController());
             StartProject.CreateNew(StartProject.DefaultReference);
             var project = SoMachineBasicContext.Instance.CurrentProject;
+            var workspace = (ProgramWorkspaceController)ServiceLocator.Current.GetInstance<IProgramWorkspaceController>();
             var service = ServiceLocator.Current.GetInstance<IDebugMessageService>();
             service.Messages.Clear();
-            var rung = new RungEntity { Name = "", RungIndex = 3 };
-            var pou = new IlLadderPou { Name = "Main" };
-            pou.RungEntities.Add(rung);
-            project.SoftwareConfiguration.Pous.Add(pou);
+            var pou = workspace.AddNewMastPou(LanguageType.IlLadder, -1);
+            pou.Name = "Main";
+            var rung = ((IlLadderController)workspace.GetPouController(pou)).SelectedRung;
+            var contact = rung.AddNewElement(new LadderCell { Row = 0, Column = 0, LadderProgramElement = new LadderProgramElement(ProgramElementTypes.LadderProgramInput), Connection = Connections.LeftConnected }, false);
             var controller = new ProgramDebugController();
             DebugMessageType shown = DebugMessageType.All;
             EventHandler<DebugMessageActivationEventArgs> onShown = (s, e) => shown = e.DebugMessageType;
             service.OnDebugMessageActivated += onShown;
             try
             {
-                service.Messages.Add(new DebugMessage(MessageLevel.Warning, "unused output", rung));
-                service.Messages.Add(new DebugMessage(MessageLevel.ERRORS, "bad operand", rung));
+                // What the function block form does after an edit, then the Grafcet check's messages.
+                service.UpdateLadderMessage(rung, contact);
+                var chart = workspace.AddNewMastPou(LanguageType.Grafcet, -1);
+                service.UpdateGrafcetMessages(chart, new[] { new DebugMessageViewModelBase("no transition", chart, MessageLevel.Warning, MessageSource.Grafcet) });
 
                 Assert.Equal(2, controller.Messages.Count);
-                var error = controller.Messages[1];
+                var error = controller.Messages[0];
                 Assert.Equal("Main", error.FirstGroupName);
-                Assert.Equal("Rung 3", error.SecondGroupName);
-                Assert.True(error.SectionRank > controller.Messages[0].SectionRank);
+                Assert.Equal("Rung 0", error.SecondGroupName);
+                Assert.True(error.SectionRank > controller.Messages[1].SectionRank);
                 Assert.False(service.IsValidForCompilation);
+
+                contact.Descriptor = "%M0";
+                service.UpdateLadderMessage(rung, contact);
+                service.UpdateGrafcetMessages(chart, new DebugMessageViewModelBase[0]);
+                Assert.Contains("%M0", Assert.Single(controller.Messages).Text);
 
                 // A newly loaded project takes the old project's messages away.
                 project.Load(new ProjectDescriptor(), string.Empty);
                 Assert.Empty(controller.Messages);
-                service.Messages.Add(new DebugMessage(MessageLevel.Warning, "w", null));
-                Assert.Single(controller.Messages);
-                Assert.Equal(string.Empty, controller.Messages[0].FirstGroupName);
 
                 service.ActivateErrorMessage();
                 Assert.Equal(DebugMessageType.Error, shown);
@@ -75,11 +85,11 @@ namespace Tests.Part002
         {
             new MemoryAllocationController(_context.CurrentProject.SoftwareConfiguration).Allocate(new[] { "%KW3", "%KW30" });
             var word = _context.CurrentProject.SoftwareConfiguration.ConstantWords[3];
-            var list = new WatchListEntity { Name = "Pumps" };
-            _context.CurrentProject.SoftwareConfiguration.WatchLists.Add(list);
-            var workspace = new ProgramWorkspaceController(_context, new JaldeMex.Automation.SoMachineBasic.Common.CommonCore.UndoRedo.TransactionManager());
+            var transactions = new JaldeMex.Automation.SoMachineBasic.Common.CommonCore.UndoRedo.TransactionManager();
+            var workspace = new ProgramWorkspaceController(_context, transactions);
+            new ProgramTreeController(_context, transactions, workspace).AddNewWatchListCommandExecute();
+            var list = _context.CurrentProject.SoftwareConfiguration.WatchLists.Single();
             var controller = workspace.WatchListController;
-            workspace.SelectWatchList(controller.GetWatchListViewModel(list.Id), false);
 
             controller.NewWatchedAddress = "%kw3";
             Assert.Equal(new[] { "%KW30" }, controller.Suggestions);
@@ -107,8 +117,9 @@ namespace Tests.Part002
         [Fact]
         public void AWatchListWindowClosesWhenItsListIsDeleted()
         {
-            var list = new WatchListEntity { Name = "A" };
-            _context.CurrentProject.SoftwareConfiguration.WatchLists.Add(list);
+            var transactions = new JaldeMex.Automation.SoMachineBasic.Common.CommonCore.UndoRedo.TransactionManager();
+            new ProgramTreeController(_context, transactions, new ProgramWorkspaceController(_context, transactions)).AddNewWatchListCommandExecute();
+            var list = _context.CurrentProject.SoftwareConfiguration.WatchLists.Single();
             var controller = new WatchListController(_context, true);
             var view = new View();
             controller.AttachedView = view;

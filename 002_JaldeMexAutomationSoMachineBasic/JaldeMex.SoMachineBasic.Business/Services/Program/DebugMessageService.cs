@@ -44,6 +44,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Services.Program
         public void SelectMessageByRungController(RungController rungController)
         {
             SelectedMessage = rungController == null ? null : Messages.FirstOrDefault(m => m.Rung == rungController.Entity);
+            ReorderMessages();
         }
     
         /// <summary>
@@ -79,7 +80,8 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Services.Program
             }
             foreach (var message in messages)
             {
-                Messages.Add(new DebugMessage(message.Level, message.Message, null) { Pou = pou });
+                // A chart's error is a program error: the list's error filter and the compile check read that level.
+                Messages.Add(new DebugMessage(message.Level == MessageLevel.Error ? MessageLevel.SourceCodeError : message.Level, message.Message, null) { Pou = pou });
             }
         }
 
