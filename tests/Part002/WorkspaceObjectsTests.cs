@@ -25,17 +25,34 @@ namespace Tests.Part002
     /// Part 002, jobs 15-24 (mapping, symbols, watch lists, trace, monitoring, program messages):
     /// through the Business controllers that the presenters derive from or call.
     /// </summary>
-    public class WorkspaceObjectsTests
+    public class WorkspaceObjectsTests : IDisposable
     {
-        private readonly Context _context = new Context();
+        public WorkspaceObjectsTests()
+        {
+            StartServices.Register(() => new ProgramWorkspaceController());
+            StartProject.CreateNew(StartProject.DefaultReference);
+        }
+
+        private static ISoMachineBasicContext Context
+        {
+            get { return SoMachineBasicContext.Instance; }
+        }
+
+        private static ProgramWorkspaceController Workspace
+        {
+            get { return (ProgramWorkspaceController)ServiceLocator.Current.GetInstance<IProgramWorkspaceController>(); }
+        }
+
+        public void Dispose()
+        {
+            StartProject.CreateNew(StartProject.DefaultReference);
+        }
 
         [Fact]
         public void ProgramMessagesFollowTheServiceWithTheirPouAndRungAndGoWhenAProjectLoads()
         {
-            StartServices.Register(() => new ProgramWorkspaceController());
-            StartProject.CreateNew(StartProject.DefaultReference);
-            var project = SoMachineBasicContext.Instance.CurrentProject;
-            var workspace = (ProgramWorkspaceController)ServiceLocator.Current.GetInstance<IProgramWorkspaceController>();
+            var project = Context.CurrentProject;
+            var workspace = Workspace;
             var service = ServiceLocator.Current.GetInstance<IDebugMessageService>();
             service.Messages.Clear();
             var pou = workspace.AddNewMastPou(LanguageType.IlLadder, -1);
@@ -76,19 +93,17 @@ namespace Tests.Part002
             {
                 service.OnDebugMessageActivated -= onShown;
                 service.Messages.Clear();
-                StartProject.CreateNew(StartProject.DefaultReference);
             }
         }
 
         [Fact]
         public void WatchListAddsInsertsAndRemovesLinesThatReadTheirPlcObjects()
         {
-            new MemoryAllocationController(_context.CurrentProject.SoftwareConfiguration).Allocate(new[] { "%KW3", "%KW30" });
-            var word = _context.CurrentProject.SoftwareConfiguration.ConstantWords[3];
-            var transactions = new JaldeMex.Automation.SoMachineBasic.Common.CommonCore.UndoRedo.TransactionManager();
-            var workspace = new ProgramWorkspaceController(_context, transactions);
-            new ProgramTreeController(_context, transactions, workspace).AddNewWatchListCommandExecute();
-            var list = _context.CurrentProject.SoftwareConfiguration.WatchLists.Single();
+            new MemoryAllocationController(Context.CurrentProject.SoftwareConfiguration).Allocate(new[] { "%KW3", "%KW30" });
+            var word = Context.CurrentProject.SoftwareConfiguration.ConstantWords[3];
+            var workspace = Workspace;
+            new ProgramTreeController().AddNewWatchListCommandExecute();
+            var list = Context.CurrentProject.SoftwareConfiguration.WatchLists.Single();
             var controller = workspace.WatchListController;
 
             controller.NewWatchedAddress = "%kw3";
@@ -117,15 +132,14 @@ namespace Tests.Part002
         [Fact]
         public void AWatchListWindowClosesWhenItsListIsDeleted()
         {
-            var transactions = new JaldeMex.Automation.SoMachineBasic.Common.CommonCore.UndoRedo.TransactionManager();
-            new ProgramTreeController(_context, transactions, new ProgramWorkspaceController(_context, transactions)).AddNewWatchListCommandExecute();
-            var list = _context.CurrentProject.SoftwareConfiguration.WatchLists.Single();
-            var controller = new WatchListController(_context, true);
+            new ProgramTreeController().AddNewWatchListCommandExecute();
+            var list = Context.CurrentProject.SoftwareConfiguration.WatchLists.Single();
+            var controller = new WatchListController(Context, true);
             var view = new View();
             controller.AttachedView = view;
             controller.SelectedWatchList = controller.GetWatchListViewModel(list.Id);
 
-            _context.CurrentProject.SoftwareConfiguration.WatchLists.Remove(list);
+            Context.CurrentProject.SoftwareConfiguration.WatchLists.Remove(list);
 
             Assert.True(view.Closed);
             Assert.Null(controller.SelectedWatchList);
@@ -135,16 +149,15 @@ namespace Tests.Part002
         [Fact]
         public void ConstantStringAssistantWritesTwoCharactersAWordFromTheStartIndex()
         {
-            var workspace = new ProgramWorkspaceController(_context, new JaldeMex.Automation.SoMachineBasic.Common.CommonCore.UndoRedo.TransactionManager());
-            var assistant = workspace.ConstantStringAssistantViewModel;
+            var assistant = Workspace.ConstantStringAssistantViewModel;
             assistant.SetStartIndex(4);
             Assert.Equal(string.Empty, assistant.Text);
 
             assistant.Text = "ABC";
             assistant.ApplyConstantStringCommand.Execute(null);
 
-            Assert.Equal("16961", ((ConstantWord)_context.PlcObjects.GetPlcObject("%KW4", false, false)).Value);
-            Assert.Equal("67", ((ConstantWord)_context.PlcObjects.GetPlcObject("%KW5", false, false)).Value);
+            Assert.Equal("16961", ((ConstantWord)Context.PlcObjects.GetPlcObject("%KW4", false, false)).Value);
+            Assert.Equal("67", ((ConstantWord)Context.PlcObjects.GetPlcObject("%KW5", false, false)).Value);
             assistant.Text = "changed";
             assistant.CancelConstantStringCommand.Execute(null);
             Assert.Equal("ABC", assistant.Text);
@@ -157,15 +170,6 @@ namespace Tests.Part002
             public void Close() { Closed = true; }
 
             public void OpenTraceView() { }
-        }
-
-        private sealed class Context : ISoMachineBasicContext
-        {
-            public IApplicationContext ApplicationContext { get; } = new ApplicationContext();
-
-            public ProjectDescriptor CurrentProject { get; } = new ProjectDescriptor();
-
-            public PlcObjects PlcObjects { get { return new PlcObjects(this); } }
         }
     }
 }
