@@ -1,3 +1,4 @@
+using System;
 using System.Linq;
 using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramWorkspace;
 using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramWorkspace.Program.Pou.Grafcet;
@@ -9,6 +10,8 @@ using JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.DeviceEntities;
 using JaldeMex.Automation.SoMachineBasic.Entities.Program;
 using JaldeMex.Automation.SoMachineBasic.Entities.Program.Pou;
 using JaldeMex.Automation.SoMachineBasic.Entities.Program.Pou.Grafcet;
+using JaldeMex.Automation.SoMachineBasic.Start;
+using Microsoft.Practices.ServiceLocation;
 using Xunit;
 
 namespace Tests.Part002
@@ -17,18 +20,28 @@ namespace Tests.Part002
     /// Job 12 (Grafcet editor): through GrafcetController, which GrafcetPresenter's commands and
     /// the diagram's linking tool call, opened by the program workspace as the program does.
     /// </summary>
-    public class GrafcetTests
+    public class GrafcetTests : IDisposable
     {
-        private readonly TestContext _context = new TestContext();
-        private readonly TransactionManager _transactions = new TransactionManager();
+        private readonly ISoMachineBasicContext _context;
+        private readonly ITransactionManager _transactions;
         private readonly GrafcetPou _pou = new GrafcetPou { Name = "Seq" };
         private readonly GrafcetController _controller;
 
         public GrafcetTests()
         {
+            StartServices.Register(() => new ProgramWorkspaceController());
+            StartProject.CreateNew(StartProject.DefaultReference);
+            _context = ServiceLocator.Current.GetInstance<ISoMachineBasicContext>();
+            _transactions = ServiceLocator.Current.GetInstance<ITransactionManager>();
             _context.CurrentProject.SoftwareConfiguration.Pous.Add(_pou);
-            var workspace = new ProgramWorkspaceController(_context, _transactions);
+            var workspace = (ProgramWorkspaceController)ServiceLocator.Current.GetInstance<IProgramWorkspaceController>();
             _controller = (GrafcetController)workspace.GetPouController(_pou);
+        }
+
+        public void Dispose()
+        {
+            _context.ApplicationContext.IsLocked = false;
+            StartProject.CreateNew(StartProject.DefaultReference);
         }
 
         [Fact]
@@ -115,15 +128,6 @@ namespace Tests.Part002
             Assert.True(ProjectDescriptorUtils.IsValidGrafcetStep(project, 9));
             Assert.False(ProjectDescriptorUtils.IsValidGrafcetStep(project, 10));
             Assert.False(ProjectDescriptorUtils.IsValidGrafcetStep(project, -1));
-        }
-
-        private sealed class TestContext : ISoMachineBasicContext
-        {
-            public IApplicationContext ApplicationContext { get; } = new ApplicationContext();
-
-            public ProjectDescriptor CurrentProject { get; } = new ProjectDescriptor();
-
-            public PlcObjects PlcObjects { get { return new PlcObjects(this); } }
         }
     }
 }
