@@ -1,3 +1,4 @@
+using System;
 using System.Collections.Generic;
 using System.ComponentModel;
 using System.Linq;
@@ -22,6 +23,8 @@ using JaldeMex.Automation.SoMachineBasic.Entities.Program.Pou;
 using JaldeMex.Automation.SoMachineBasic.Entities.Program.Pou.IlLadder;
 using JaldeMex.Automation.SoMachineBasic.Entities.Program.Pou.IlLadder.LadderProgram;
 using JaldeMex.Automation.SoMachineBasic.Entities.Program.Pou.UserFunctionBlock;
+using JaldeMex.Automation.SoMachineBasic.Start;
+using Microsoft.Practices.ServiceLocation;
 using Xunit;
 
 namespace Tests.Part002
@@ -31,9 +34,26 @@ namespace Tests.Part002
     /// workspace's chart (ProgramEditor), and the function block configuration panel
     /// (FunctionBlockConfigurationControl) edits, saves and sends block settings.
     /// </summary>
-    public class ProgramEditorControlsTests
+    public class ProgramEditorControlsTests : IDisposable
     {
-        private readonly TestContext _context = new TestContext();
+        private readonly ISoMachineBasicContext _context;
+
+        public ProgramEditorControlsTests()
+        {
+            StartServices.Register(() => new ProgramWorkspaceController());
+            StartProject.CreateNew(StartProject.DefaultReference);
+            _context = ServiceLocator.Current.GetInstance<ISoMachineBasicContext>();
+        }
+
+        private static ProgramWorkspaceController Workspace
+        {
+            get { return (ProgramWorkspaceController)ServiceLocator.Current.GetInstance<IProgramWorkspaceController>(); }
+        }
+
+        public void Dispose()
+        {
+            StartProject.CreateNew(StartProject.DefaultReference);
+        }
 
         [Fact]
         public void ChartOfTheSelectedStepOrTransitionIsTheGrafcetShownInThePopup()
@@ -42,7 +62,7 @@ namespace Tests.Part002
             var main = new IlLadderPou { Name = "Main" };
             _context.CurrentProject.SoftwareConfiguration.Pous.Add(chart);
             _context.CurrentProject.SoftwareConfiguration.Pous.Add(main);
-            var workspace = new ProgramWorkspaceController(_context, new TransactionManager());
+            var workspace = Workspace;
             var grafcet = (GrafcetController)workspace.GetPouController(chart);
             grafcet.AddLinkStep(grafcet.AddStep(0, 0), grafcet.AddStep(2, 0));
             var transition = grafcet.GrafcetElementControllers.OfType<TransitionPouController>().First();
@@ -126,14 +146,15 @@ namespace Tests.Part002
         [Fact]
         public void MainValidationListsContactsNamingNoObjectOfTheProject()
         {
-            var workspace = new ProgramWorkspaceController(_context, new TransactionManager());
+            StartProject.CreateNew("JM-C16R");
+            var workspace = Workspace;
             var pou = new IlLadderPou { Name = "Main" };
             _context.CurrentProject.SoftwareConfiguration.Pous.Add(pou);
             var ladder = (IlLadderController)workspace.GetPouController(pou);
             ladder.AddNewRungCommandExecute();
             ladder.SelectedTool = new LadderProgramElement(ProgramElementTypes.LadderProgramInput);
             var contact = ladder.SelectedRung.AddNewElement(new LadderCell { Row = 0, Column = 0, LadderProgramElement = ladder.SelectedTool, Connection = Connections.LeftConnected }, false);
-            contact.Descriptor = "%I0.7";
+            contact.Descriptor = "%I0.12";
             var messages = new DebugMessageService();
             var validation = new ProgramValidationService(workspace, messages);
 
@@ -142,7 +163,7 @@ namespace Tests.Part002
             Assert.Equal(MessageLevel.ERRORS, message.Level);
             Assert.Same(ladder.SelectedRung.Entity, message.Rung);
 
-            _context.CurrentProject.HardwareConfiguration.Plc.Cpu = (CpuDeviceObject)CatalogHelper.CreateDevice("JM-C16R", 0);
+            _context.CurrentProject.HardwareConfiguration.Plc.Cpu = (CpuDeviceObject)CatalogHelper.CreateDevice("JM-C24TE", 0);
             validation.DisableValidation = true;
             validation.ValidateConsistency(contact, ladder.SelectedRung);
             Assert.Single(messages.Messages);
@@ -154,7 +175,7 @@ namespace Tests.Part002
         [Fact]
         public void ChoosingTheOtherLanguageOfARungConvertsItOnlyWhileConversionIsAllowed()
         {
-            var workspace = new ProgramWorkspaceController(_context, new TransactionManager());
+            var workspace = Workspace;
             var pou = new IlLadderPou { Name = "Main" };
             _context.CurrentProject.SoftwareConfiguration.Pous.Add(pou);
             var ladder = (IlLadderController)workspace.GetPouController(pou);
@@ -170,15 +191,6 @@ namespace Tests.Part002
             rung.SelectedLanguage = RungController.Languages[1];
             Assert.False(rung.IsLadderSelected);
             Assert.Equal(RungController.Languages[1], rung.SelectedLanguage);
-        }
-
-        private sealed class TestContext : ISoMachineBasicContext
-        {
-            public IApplicationContext ApplicationContext { get; } = new ApplicationContext();
-
-            public ProjectDescriptor CurrentProject { get; } = new ProjectDescriptor();
-
-            public PlcObjects PlcObjects { get { return new PlcObjects(this); } }
         }
     }
 }
