@@ -18,6 +18,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities
             HardwareConfiguration = new HardwareConfiguration();
             DisplayConfiguration = new KP_Application();
             GlobalProperties = new GlobalProperties();
+            DisplayUserLabelsConfiguration = new UserLabelsConfiguration();
         }
 
         /// <summary>
@@ -40,6 +41,24 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities
         /// </summary>
         public string FullName { get; set; }
 
+        public void RaiseNewProjectLoading(ProjectLoadedEventArgs args)
+        {
+            var handler = NewProjectLoading;
+            if (handler != null)
+            {
+                handler(this, args);
+            }
+        }
+
+        public void RaiseNewProjectLoaded(ProjectLoadedEventArgs args)
+        {
+            var handler = NewProjectLoaded;
+            if (handler != null)
+            {
+                handler(this, args);
+            }
+        }
+
         /// <summary>
         /// The program of the project: its tasks, POUs and watch lists.
         /// </summary>
@@ -59,7 +78,11 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities
             set
             {
                 _displayConfiguration = value;
-                PropertyChanged?.Invoke(this, new PropertyChangedEventArgs("DisplayConfiguration"));
+                var handler = PropertyChanged;
+                if (handler != null)
+                {
+                    handler(this, new PropertyChangedEventArgs("DisplayConfiguration"));
+                }
             }
         }
 
@@ -70,7 +93,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities
         /// <summary>
         /// The user labels of the display application, by language.
         /// </summary>
-        public UserLabelsConfiguration DisplayUserLabelsConfiguration { get; set; } = new UserLabelsConfiguration();
+        public UserLabelsConfiguration DisplayUserLabelsConfiguration { get; set; }
 
         /// <summary>
         /// The functional level of the project: which features of the controller it may use.
@@ -85,7 +108,11 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities
                     return;
                 }
                 _managementLevel = value;
-                PropertyChanged?.Invoke(this, new PropertyChangedEventArgs("ManagementLevel"));
+                var handler = PropertyChanged;
+                if (handler != null)
+                {
+                    handler(this, new PropertyChangedEventArgs("ManagementLevel"));
+                }
             }
         }
 
@@ -104,7 +131,11 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities
                     return;
                 }
                 _isPasswordLocked = value;
-                PropertyChanged?.Invoke(this, new PropertyChangedEventArgs("IsPasswordLocked"));
+                var handler = PropertyChanged;
+                if (handler != null)
+                {
+                    handler(this, new PropertyChangedEventArgs("IsPasswordLocked"));
+                }
             }
         }
 
@@ -129,7 +160,11 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities
                 if (_isDirty != value)
                 {
                     _isDirty = value;
-                    PropertyChanged?.Invoke(this, new PropertyChangedEventArgs("IsDirty"));
+                    var handler = PropertyChanged;
+                    if (handler != null)
+                    {
+                        handler(this, new PropertyChangedEventArgs("IsDirty"));
+                    }
                 }
             }
         }
@@ -145,11 +180,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities
         public void Load(ProjectDescriptor loaded, string filePath)
         {
             var args = new ProjectLoadedEventArgs(filePath);
-            var loading = NewProjectLoading;
-            if (loading != null)
-            {
-                loading(this, args);
-            }
+            RaiseNewProjectLoading(args);
             Name = loaded.Name;
             FullName = filePath;
             SoftwareConfiguration = loaded.SoftwareConfiguration;
@@ -161,11 +192,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities
             // A protected project stays locked until its password is given again.
             IsPasswordLocked = GlobalProperties != null && GlobalProperties.ProjectProtection != null && GlobalProperties.ProjectProtection.Active;
             IsDirty = false;
-            var handler = NewProjectLoaded;
-            if (handler != null)
-            {
-                handler(this, args);
-            }
+            RaiseNewProjectLoaded(args);
         }
     }
 }
