@@ -1,3 +1,4 @@
+using System;
 using System.Collections.Generic;
 using System.Linq;
 using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramWorkspace;
@@ -8,6 +9,8 @@ using JaldeMex.Automation.SoMachineBasic.Entities;
 using JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects;
 using JaldeMex.Automation.SoMachineBasic.Entities.Program.Pou.UserFunction;
 using JaldeMex.Automation.SoMachineBasic.Entities.Program.Pou.UserFunctionBlock;
+using JaldeMex.Automation.SoMachineBasic.Start;
+using Microsoft.Practices.ServiceLocation;
 using Xunit;
 
 namespace Tests.Part002
@@ -16,15 +19,25 @@ namespace Tests.Part002
     /// Part 002, job 13 (editor side): the user function and function block properties, through
     /// the POU controllers that UserFunctionPresenter / UserFunctionBlockPresenter command.
     /// </summary>
-    public class ProgramEditorUserFunctionTests
+    public class ProgramEditorUserFunctionTests : IDisposable
     {
-        private readonly Context _context = new Context();
-        private readonly TransactionManager _transactions = new TransactionManager();
+        private readonly ISoMachineBasicContext _context;
+        private readonly ITransactionManager _transactions;
         private readonly ProgramWorkspaceController _workspace;
 
         public ProgramEditorUserFunctionTests()
         {
-            _workspace = new ProgramWorkspaceController(_context, _transactions);
+            StartServices.Register(() => new ProgramWorkspaceController());
+            StartProject.CreateNew(StartProject.DefaultReference);
+            _context = ServiceLocator.Current.GetInstance<ISoMachineBasicContext>();
+            _transactions = ServiceLocator.Current.GetInstance<ITransactionManager>();
+            _workspace = (ProgramWorkspaceController)ServiceLocator.Current.GetInstance<IProgramWorkspaceController>();
+        }
+
+        public void Dispose()
+        {
+            _context.ApplicationContext.IsLocked = false;
+            StartProject.CreateNew(StartProject.DefaultReference);
         }
 
         private T Open<T>(UserFunctionPou pou) where T : UserFunctionPouController
@@ -115,15 +128,6 @@ namespace Tests.Part002
             Assert.False(controller.AddNewReturnValueCanExecute());
             controller.Description = "changed";
             Assert.False(controller.ApplyUserFunctionPropertiesCanExecute());
-        }
-
-        private sealed class Context : ISoMachineBasicContext
-        {
-            public IApplicationContext ApplicationContext { get; } = new ApplicationContext();
-
-            public ProjectDescriptor CurrentProject { get; } = new ProjectDescriptor();
-
-            public PlcObjects PlcObjects { get { return new PlcObjects(this); } }
         }
     }
 }
