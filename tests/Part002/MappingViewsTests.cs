@@ -1,3 +1,4 @@
+using System;
 using System.Linq;
 using JaldeMex.Automation.SoMachineBasic.Catalog.BusinessCatalog;
 using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramWorkspace;
@@ -14,6 +15,8 @@ using JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.FunctionBlocks.Data
 using JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.FunctionBlocks.Pto;
 using JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.IOObjects;
 using JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.SimpleObjects;
+using JaldeMex.Automation.SoMachineBasic.Start;
+using Microsoft.Practices.ServiceLocation;
 using Xunit;
 
 namespace Tests.Part002
@@ -25,23 +28,29 @@ namespace Tests.Part002
     /// ProgramWorkspaceController, the base of the presenter the grids bind to; the motion task
     /// tables assistant's rules.
     /// </summary>
-    public class MappingViewsTests
+    public class MappingViewsTests : IDisposable
     {
-        private readonly Context _context = new Context();
+        private readonly ISoMachineBasicContext _context;
         private readonly DataLoggingBlock _block;
         private readonly ProgramWorkspaceController _controller;
 
         public MappingViewsTests()
         {
-            var cpu = (CpuDeviceObject)CatalogHelper.CreateDevice("JM-C16R", 0);
-            cpu.DigitalInputs[0].Symbol = "Start";
-            _context.CurrentProject.HardwareConfiguration.Plc.Cpu = cpu;
+            StartServices.Register(() => new ProgramWorkspaceController());
+            StartProject.CreateNew("JM-C16R");
+            _context = ServiceLocator.Current.GetInstance<ISoMachineBasicContext>();
+            _context.CurrentProject.HardwareConfiguration.Plc.Cpu.DigitalInputs[0].Symbol = "Start";
             new MemoryAllocationController(_context.CurrentProject.SoftwareConfiguration).Allocate(new[] { "%TM0", "%DATALOG0" });
             _block = (DataLoggingBlock)_context.CurrentProject.SoftwareConfiguration.FunctionBlocks.Single();
-            _controller = new ProgramWorkspaceController(_context, new TransactionManager());
+            _controller = (ProgramWorkspaceController)ServiceLocator.Current.GetInstance<IProgramWorkspaceController>();
             _controller.SelectedProgramTreeItemType = ProgramTreeItemType.DataLogging;
             _controller.UpdateSelectedMappingType();
             _controller.UpdateDataObjectsViewModel();
+        }
+
+        public void Dispose()
+        {
+            StartProject.CreateNew(StartProject.DefaultReference);
         }
 
         [Fact]
@@ -104,15 +113,6 @@ namespace Tests.Part002
             Assert.Equal("%KD0", _controller.SelectedDataObjectVm.BaseObject.Address);
             ((ConstantWordViewModel)_controller.SelectedDataObjectVm).DecimalValue = 40000;
             Assert.True(_controller.SelectedDataObjectVm.IsValid);
-        }
-
-        private sealed class Context : ISoMachineBasicContext
-        {
-            public IApplicationContext ApplicationContext { get; } = new ApplicationContext();
-
-            public ProjectDescriptor CurrentProject { get; } = new ProjectDescriptor();
-
-            public PlcObjects PlcObjects { get { return new PlcObjects(this); } }
         }
     }
 }
