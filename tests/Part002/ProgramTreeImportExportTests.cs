@@ -1,3 +1,4 @@
+using System;
 using System.IO;
 using System.Linq;
 using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramWorkspace;
@@ -6,6 +7,8 @@ using JaldeMex.Automation.SoMachineBasic.Entities;
 using JaldeMex.Automation.SoMachineBasic.Entities.Program;
 using JaldeMex.Automation.SoMachineBasic.Entities.Program.Pou;
 using JaldeMex.Automation.SoMachineBasic.Entities.Program.Pou.IlLadder;
+using JaldeMex.Automation.SoMachineBasic.Start;
+using Microsoft.Practices.ServiceLocation;
 using Xunit;
 
 namespace Tests.Part002
@@ -13,9 +16,8 @@ namespace Tests.Part002
     /// <summary>
     /// Part 002, program tree import/export: through the workspace controller that the tree presenter's commands call.
     /// </summary>
-    public class ProgramTreeImportExportTests
+    public class ProgramTreeImportExportTests : IDisposable
     {
-        private readonly Context _context = new Context();
         private readonly ProgramWorkspaceController _workspace;
         private readonly View _view = new View();
         private readonly string _dir = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName());
@@ -23,12 +25,22 @@ namespace Tests.Part002
         public ProgramTreeImportExportTests()
         {
             Directory.CreateDirectory(_dir);
-            _workspace = new ProgramWorkspaceController(_context, new TransactionManager()) { AttachedView = _view };
+            StartServices.Register(() => new ProgramWorkspaceController());
+            StartProject.CreateNew(StartProject.DefaultReference);
+            _workspace = (ProgramWorkspaceController)ServiceLocator.Current.GetInstance<IProgramWorkspaceController>();
+            _workspace.AttachedView = _view;
         }
 
-        private SoftwareConfiguration Software
+        private static SoftwareConfiguration Software
         {
-            get { return _context.CurrentProject.SoftwareConfiguration; }
+            get { return SoMachineBasicContext.Instance.CurrentProject.SoftwareConfiguration; }
+        }
+
+        public void Dispose()
+        {
+            _workspace.AttachedView = null;
+            StartProject.CreateNew(StartProject.DefaultReference);
+            Directory.Delete(_dir, true);
         }
 
         [Fact]
@@ -43,7 +55,7 @@ namespace Tests.Part002
             _view.File = Path.Combine(_dir, "MastPous.xml");
             _workspace.ImportAllFreePous();
 
-            var imported = (IlLadderPou)Software.FreePous.Single();
+            var imported = (IlLadderPou)Software.FreePous.Single(p => p.Name == "Conveyor");
             Assert.Equal("Conveyor", imported.Name);
             Assert.Equal(new[] { "LD %I0.0" }, imported.RungEntities.SelectMany(r => r.InstructionLines).Select(l => l.InstructionLine).Where(l => l != null));
         }
@@ -69,15 +81,6 @@ namespace Tests.Part002
             Assert.Equal("Motors_1", imported.Name);
             Assert.Equal("%M1", imported.Items.Single().Address);
             Assert.Equal("RUN", imported.Items.Single().Symbol);
-        }
-
-        private sealed class Context : ISoMachineBasicContext
-        {
-            public IApplicationContext ApplicationContext { get; } = new ApplicationContext();
-
-            public ProjectDescriptor CurrentProject { get; } = new ProjectDescriptor();
-
-            public JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.PlcObjects PlcObjects { get { return new JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.PlcObjects(this); } }
         }
 
         private sealed class View : IProgramWorkspaceView
