@@ -16,6 +16,8 @@ using JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.DeviceEntities;
 using JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.IOObjects;
 using JaldeMex.Automation.SoMachineBasic.Entities.Program.Pou;
 using JaldeMex.Automation.SoMachineBasic.Entities.Program.Pou.IlLadder;
+using JaldeMex.Automation.SoMachineBasic.Start;
+using Microsoft.Practices.ServiceLocation;
 using Xunit;
 
 namespace Tests.Part002
@@ -26,8 +28,8 @@ namespace Tests.Part002
     /// </summary>
     public class SymbolsCrossReferencesTests : IDisposable
     {
-        private readonly Context _context = new Context();
-        private readonly TransactionManager _transactions = new TransactionManager();
+        private readonly ISoMachineBasicContext _context;
+        private readonly ITransactionManager _transactions;
         private readonly ProgramWorkspaceController _workspace;
         private readonly SymbolListController _symbols;
         private readonly RungEntity _rung;
@@ -35,21 +37,24 @@ namespace Tests.Part002
 
         public SymbolsCrossReferencesTests()
         {
-            var cpu = (CpuDeviceObject)CatalogHelper.CreateDevice("JM-C16R", 0);
-            cpu.DigitalInputs[0].Symbol = "Start";
-            _context.CurrentProject.HardwareConfiguration.Plc.Cpu = cpu;
-            _workspace = new ProgramWorkspaceController(_context, _transactions);
+            StartServices.Register(() => new ProgramWorkspaceController());
+            StartProject.CreateNew("JM-C16R");
+            _context = ServiceLocator.Current.GetInstance<ISoMachineBasicContext>();
+            _transactions = ServiceLocator.Current.GetInstance<ITransactionManager>();
+            _context.CurrentProject.HardwareConfiguration.Plc.Cpu.DigitalInputs[0].Symbol = "Start";
+            _workspace = (ProgramWorkspaceController)ServiceLocator.Current.GetInstance<IProgramWorkspaceController>();
             var pou = (IlLadderPou)_workspace.AddNewMastPou(LanguageType.IlLadder, -1);
             pou.Name = "Main";
             _rung = pou.RungEntities[0];
             _rung.InstructionLines.Add(new InstructionLineEntity { InstructionLine = "LD %I0.0", Comment = "motor start" });
             _rung.InstructionLines.Add(new InstructionLineEntity { InstructionLine = "ST %Q0.0" });
-            _symbols = new SymbolListController(new ConnectionController(new ConnectionPollingService(), _context)) { ProgramWorkspaceController = _workspace };
+            _symbols = new SymbolListController(new ConnectionController());
             Directory.CreateDirectory(_folder);
         }
 
         public void Dispose()
         {
+            StartProject.CreateNew(StartProject.DefaultReference);
             Directory.Delete(_folder, true);
         }
 
@@ -140,15 +145,6 @@ namespace Tests.Part002
             // A search from a mapping grid shows in the cross references view too.
             _workspace.ShowCrossRefFromGridsCommandExecute("%Q0.0");
             Assert.Equal("%Q0.0", Assert.Single(crossReferences.SearchResults).BaseObjectAddress);
-        }
-
-        private sealed class Context : ISoMachineBasicContext
-        {
-            public IApplicationContext ApplicationContext { get; } = new ApplicationContext();
-
-            public ProjectDescriptor CurrentProject { get; } = new ProjectDescriptor();
-
-            public PlcObjects PlcObjects { get { return new PlcObjects(this); } }
         }
     }
 }
