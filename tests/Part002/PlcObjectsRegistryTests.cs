@@ -22,8 +22,6 @@ using JaldeMex.Automation.SoMachineBasic.Entities.Program;
 using JaldeMex.Automation.SoMachineBasic.Entities.Program.Pou;
 using JaldeMex.Automation.SoMachineBasic.Entities.Program.Pou.IlLadder;
 using JaldeMex.Automation.SoMachineBasic.Entities.Program.Pou.IlLadder.LadderProgram;
-using JaldeMex.Automation.SoMachineBasic.Start;
-using Microsoft.Practices.ServiceLocation;
 using Xunit;
 
 namespace Tests.Part002
@@ -36,22 +34,18 @@ namespace Tests.Part002
     /// </summary>
     public class PlcObjectsRegistryTests : IDisposable
     {
-        private readonly ISoMachineBasicContext _context;
+        private readonly Context _context = new Context();
         private readonly ProgramWorkspaceController _workspace;
         private readonly string _folder = Path.Combine(Path.GetTempPath(), "registry-" + Guid.NewGuid().ToString("N"));
 
         public PlcObjectsRegistryTests()
         {
-            StartServices.Register(() => new ProgramWorkspaceController());
-            StartProject.CreateNew(StartProject.DefaultReference);
-            _context = ServiceLocator.Current.GetInstance<ISoMachineBasicContext>();
-            _workspace = (ProgramWorkspaceController)ServiceLocator.Current.GetInstance<IProgramWorkspaceController>();
+            _workspace = new ProgramWorkspaceController(_context, new TransactionManager());
             Directory.CreateDirectory(_folder);
         }
 
         public void Dispose()
         {
-            StartProject.CreateNew(StartProject.DefaultReference);
             Directory.Delete(_folder, true);
         }
 
@@ -66,7 +60,7 @@ namespace Tests.Part002
             var contact = Place(ladder, ProgramElementTypes.LadderProgramInput, 0, "%M3");
             var timer = Place(ladder, ProgramElementTypes.TimerFunctionBlock, 1, "%TM1");
             var output = Place(ladder, ProgramElementTypes.Coil, 10, "%tm1.q");
-            new ProgramTreeController().AddNewWatchListCommandExecute();
+            new ProgramTreeController(_context, _workspace.TransactionManager, _workspace).AddNewWatchListCommandExecute();
             var watchLists = _workspace.WatchListController;
             watchLists.AddNewObjectToWatchListCommandExecute("%M3", null);
             var line = watchLists.SelectedWatchList.WatchListItemsViewModel.Single();
@@ -126,7 +120,7 @@ namespace Tests.Part002
         [Fact]
         public void SymbolsAreGivenToMemoryWordsConstantsAndSystemWords()
         {
-            var symbols = new SymbolListController(new ConnectionController());
+            var symbols = new SymbolListController(new ConnectionController(new ConnectionPollingService(), _context)) { ProgramWorkspaceController = _workspace };
             var file = Path.Combine(_folder, "symbols.csv");
             File.WriteAllLines(file, new[] { "%MW0;Level;", "%KW0;Limit;", "%SW0;Cycle;", "%XY0;Ghost;" });
             symbols.ImportFilePath = file;
@@ -149,6 +143,15 @@ namespace Tests.Part002
             }, false);
             element.Descriptor = operand;
             return (DeviceBasedLadderElementViewModel)element;
+        }
+
+        private sealed class Context : ISoMachineBasicContext
+        {
+            public IApplicationContext ApplicationContext { get; } = new ApplicationContext();
+
+            public ProjectDescriptor CurrentProject { get; } = new ProjectDescriptor();
+
+            public PlcObjects PlcObjects { get { return new PlcObjects(this); } }
         }
     }
 }
