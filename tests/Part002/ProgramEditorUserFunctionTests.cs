@@ -6,9 +6,8 @@ using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramWorks
 using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramWorkspace.Program.Pou.UserFunctionBlock;
 using JaldeMex.Automation.SoMachineBasic.Common.CommonCore.UndoRedo;
 using JaldeMex.Automation.SoMachineBasic.Entities;
-using JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects;
+using JaldeMex.Automation.SoMachineBasic.Entities.Program.Pou;
 using JaldeMex.Automation.SoMachineBasic.Entities.Program.Pou.UserFunction;
-using JaldeMex.Automation.SoMachineBasic.Entities.Program.Pou.UserFunctionBlock;
 using JaldeMex.Automation.SoMachineBasic.Start;
 using Microsoft.Practices.ServiceLocation;
 using Xunit;
@@ -17,7 +16,8 @@ namespace Tests.Part002
 {
     /// <summary>
     /// Part 002, job 13 (editor side): the user function and function block properties, through
-    /// the POU controllers that UserFunctionPresenter / UserFunctionBlockPresenter command.
+    /// the POU controllers that UserFunctionPresenter / UserFunctionBlockPresenter command, on the
+    /// services and the new project of the start.
     /// </summary>
     public class ProgramEditorUserFunctionTests : IDisposable
     {
@@ -40,18 +40,21 @@ namespace Tests.Part002
             StartProject.CreateNew(StartProject.DefaultReference);
         }
 
-        private T Open<T>(UserFunctionPou pou) where T : UserFunctionPouController
+        /// <summary>Opens the unit just added by the workspace in its editor, which names it.</summary>
+        private T Open<T>(UserFunctionPou pou, string name) where T : UserFunctionPouController
         {
             _workspace.OpenPou(pou);
-            return Assert.IsType<T>(_workspace.SelectedPouController);
+            var controller = Assert.IsType<T>(_workspace.SelectedPouController);
+            controller.Name = name;
+            controller.ApplyUserFunctionPropertiesExecute(false);
+            return controller;
         }
 
         [Fact]
         public void FunctionBlockInputsAndOutputsAreAddedDeletedAndApplied()
         {
-            var pou = new UserFunctionBlockPou { Name = "Blink" };
-            _context.CurrentProject.SoftwareConfiguration.UserFunctionBlockPous.Add(pou);
-            var controller = Open<UserFunctionBlockPouController>(pou);
+            var pou = _workspace.AddNewUserFunctionBlockPou(LanguageType.IlLadder, -1);
+            var controller = Open<UserFunctionBlockPouController>(pou, "Blink");
 
             controller.AddNewFunctionBlockInputExecute();
             controller.AddNewFunctionBlockInputExecute();
@@ -64,17 +67,15 @@ namespace Tests.Part002
             Assert.Equal(new[] { "IN1" }, pou.Inputs.Select(i => i.Name));
             Assert.Equal(new[] { "OUT0" }, pou.Outputs.Select(o => o.Name));
             Assert.Single(pou.Parameters);
-            Assert.False(_transactions.CanUndo);
+            _transactions.Undo();
+            Assert.DoesNotContain(pou, _context.CurrentProject.SoftwareConfiguration.UserFunctionBlockPous);
         }
 
         [Fact]
         public void NamesMustBeIdentifiersAndUniqueAmongUserFunctionsAndBlockPins()
         {
-            var software = _context.CurrentProject.SoftwareConfiguration;
-            software.UserFunctionPous.Add(new UserFunctionPou { Name = "Scale" });
-            var pou = new UserFunctionBlockPou { Name = "Blink" };
-            software.UserFunctionBlockPous.Add(pou);
-            var controller = Open<UserFunctionBlockPouController>(pou);
+            Open<UserFunctionPouController>(_workspace.AddNewUserFunctionPou(LanguageType.IlLadder, -1), "Scale");
+            var controller = Open<UserFunctionBlockPouController>(_workspace.AddNewUserFunctionBlockPou(LanguageType.IlLadder, -1), "Blink");
 
             controller.Name = "2fast";
             Assert.NotNull(controller.ValidationError);
@@ -98,9 +99,8 @@ namespace Tests.Part002
         [Fact]
         public void AParameterTurnedIntoAVariableTakesAVariableAddressAndOrderIsKept()
         {
-            var pou = new UserFunctionPou { Name = "Calc" };
-            _context.CurrentProject.SoftwareConfiguration.UserFunctionPous.Add(pou);
-            var controller = Open<UserFunctionPouController>(pou);
+            var pou = _workspace.AddNewUserFunctionPou(LanguageType.IlLadder, -1);
+            var controller = Open<UserFunctionPouController>(pou, "Calc");
             controller.AddNewUserFunctionObjectExecute();
             controller.AddNewUserFunctionObjectExecute();
             controller.AddNewUserFunctionObjectExecute();
@@ -119,9 +119,7 @@ namespace Tests.Part002
         [Fact]
         public void ALockedProjectCannotBeEdited()
         {
-            var pou = new UserFunctionPou { Name = "Calc" };
-            _context.CurrentProject.SoftwareConfiguration.UserFunctionPous.Add(pou);
-            var controller = Open<UserFunctionPouController>(pou);
+            var controller = Open<UserFunctionPouController>(_workspace.AddNewUserFunctionPou(LanguageType.IlLadder, -1), "Calc");
             _context.ApplicationContext.IsLocked = true;
 
             Assert.False(controller.AddNewUserFunctionObjectCanExecute());

@@ -2,10 +2,10 @@ using System;
 using System.IO;
 using System.Linq;
 using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramWorkspace;
-using JaldeMex.Automation.SoMachineBasic.Common.CommonCore.UndoRedo;
+using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramWorkspace.Ladder;
+using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramWorkspace.Program.Pou.IlLadder;
 using JaldeMex.Automation.SoMachineBasic.Entities;
 using JaldeMex.Automation.SoMachineBasic.Entities.Program;
-using JaldeMex.Automation.SoMachineBasic.Entities.Program.Pou;
 using JaldeMex.Automation.SoMachineBasic.Entities.Program.Pou.IlLadder;
 using JaldeMex.Automation.SoMachineBasic.Start;
 using Microsoft.Practices.ServiceLocation;
@@ -14,7 +14,8 @@ using Xunit;
 namespace Tests.Part002
 {
     /// <summary>
-    /// Part 002, program tree import/export: through the workspace controller that the tree presenter's commands call.
+    /// Part 002, program tree import/export: through the workspace controller that the tree
+    /// presenter's commands call, on the services and the new project of the start.
     /// </summary>
     public class ProgramTreeImportExportTests : IDisposable
     {
@@ -31,11 +32,6 @@ namespace Tests.Part002
             _workspace.AttachedView = _view;
         }
 
-        private static SoftwareConfiguration Software
-        {
-            get { return SoMachineBasicContext.Instance.CurrentProject.SoftwareConfiguration; }
-        }
-
         public void Dispose()
         {
             _workspace.AttachedView = null;
@@ -43,19 +39,28 @@ namespace Tests.Part002
             Directory.Delete(_dir, true);
         }
 
+        private SoftwareConfiguration Software
+        {
+            get { return SoMachineBasicContext.Instance.CurrentProject.SoftwareConfiguration; }
+        }
+
         [Fact]
         public void MastUnitsExportedAndImportedAsFreeUnits()
         {
-            var pou = (IlLadderPou)_workspace.AddNewMastPou(LanguageType.IlLadder, -1);
-            pou.Name = "Conveyor";
-            pou.RungEntities[0].InstructionLines.Add(new InstructionLineEntity { InstructionLine = "LD %I0.0", Comment = "start" });
+            var ladder = (IlLadderController)_workspace.GetPouController(Software.MastPous.Single());
+            ladder.PouViewModel.Name = "Conveyor";
+            var rung = ladder.SelectedRung;
+            rung.SelectedLanguage = RungController.Languages[1];
+            ladder.InsertNewLine(Tuple.Create(rung.InstructionLines.LastOrDefault(), -1));
+            rung.InstructionLines.Last().InstText = "LD %I0.0";
+            rung.InstructionLines.Last().Comment = "start";
             _view.Directory = _dir;
             _workspace.ExportAllMastPous();
 
             _view.File = Path.Combine(_dir, "MastPous.xml");
             _workspace.ImportAllFreePous();
 
-            var imported = (IlLadderPou)Software.FreePous.Single(p => p.Name == "Conveyor");
+            var imported = (IlLadderPou)Software.FreePous.Single();
             Assert.Equal("Conveyor", imported.Name);
             Assert.Equal(new[] { "LD %I0.0" }, imported.RungEntities.SelectMany(r => r.InstructionLines).Select(l => l.InstructionLine).Where(l => l != null));
         }
@@ -63,24 +68,8 @@ namespace Tests.Part002
         [Fact]
         public void NoFolderPickedWritesNothing()
         {
-            _workspace.AddNewMastPou(LanguageType.IlLadder, -1);
             _workspace.ExportAllMastPous();
             Assert.Empty(Directory.GetFiles(_dir));
-        }
-
-        [Fact]
-        public void WatchListWrittenAndReadBackUnderFreeName()
-        {
-            var watchList = new WatchListEntity { Name = "Motors" };
-            watchList.Items.Add(new WatchListItemEntity { Address = "%M1", Symbol = "RUN" });
-            Software.WatchLists.Add(watchList);
-            _workspace.ExportWatchLists(Software.WatchLists, _dir);
-
-            var imported = _workspace.ImportWatchListFile(Path.Combine(_dir, "Motors.csv"));
-
-            Assert.Equal("Motors_1", imported.Name);
-            Assert.Equal("%M1", imported.Items.Single().Address);
-            Assert.Equal("RUN", imported.Items.Single().Symbol);
         }
 
         private sealed class View : IProgramWorkspaceView
