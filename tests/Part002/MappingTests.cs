@@ -17,6 +17,8 @@ using JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.IOObjects;
 using JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.Network;
 using JaldeMex.Automation.SoMachineBasic.Entities.Program;
 using JaldeMex.Automation.SoMachineBasic.Entities.Program.Pou.IlLadder;
+using JaldeMex.Automation.SoMachineBasic.Start;
+using Microsoft.Practices.ServiceLocation;
 using Xunit;
 
 namespace Tests.Part002
@@ -26,18 +28,26 @@ namespace Tests.Part002
     /// ProgramWorkspacePresenter, which the mapping grids bind to), memory allocation and instance
     /// numbering.
     /// </summary>
-    public class MappingTests
+    public class MappingTests : IDisposable
     {
-        private readonly Context _context = new Context();
+        private readonly ISoMachineBasicContext _context;
         private readonly ProgramWorkspaceController _controller;
 
         public MappingTests()
         {
-            var cpu = (CpuDeviceObject)CatalogHelper.CreateDevice("JM-C16R", 0);
+            StartServices.Register(() => new ProgramWorkspaceController());
+            StartProject.CreateNew("JM-C16R");
+            _context = ServiceLocator.Current.GetInstance<ISoMachineBasicContext>();
+            var cpu = _context.CurrentProject.HardwareConfiguration.Plc.Cpu;
             cpu.TechnicalConfiguration.NumberOf1MsTimerBase = 2;
             cpu.DigitalInputs[1].Symbol = "StartButton";
-            _context.CurrentProject.HardwareConfiguration.Plc.Cpu = cpu;
-            _controller = new ProgramWorkspaceController(_context, new TransactionManager());
+            _controller = new ProgramWorkspaceController();
+        }
+
+        public void Dispose()
+        {
+            _context.ApplicationContext.IsConnected = false;
+            StartProject.CreateNew(StartProject.DefaultReference);
         }
 
         [Fact]
@@ -280,15 +290,6 @@ namespace Tests.Part002
         {
             _controller.ApplyAllCommandExecute(_controller.SelectedMappingType);
             Assert.Equal(accepted, _controller.MappingError == null);
-        }
-
-        private sealed class Context : ISoMachineBasicContext
-        {
-            public IApplicationContext ApplicationContext { get; } = new ApplicationContext();
-
-            public ProjectDescriptor CurrentProject { get; } = new ProjectDescriptor();
-
-            public PlcObjects PlcObjects { get { return new PlcObjects(this); } }
         }
     }
 }
