@@ -1,4 +1,5 @@
 using System.Windows;
+using JaldeMex.Automation.SoMachineBasic.Business.Services;
 using JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.ModuleProgramWorkspace;
 using JaldeMex.Automation.SoMachineBasic.UI.Presenters.Common;
 using JaldeMex.Automation.SoMachineBasic.UI.Presenters.Main;
@@ -15,13 +16,17 @@ namespace JaldeMex.Automation.SoMachineBasic.Start
         /// Sets everything going, in order: the services (the program workspace presenter needs the
         /// running application, and the event aggregator is first made here, on the UI thread), the
         /// new project with its controller (the first command-line argument, else the default one),
-        /// the main presenter, then the main window, whose views are made in its constructor.
+        /// the main presenter, then the main window, whose views are made in its constructor. The
+        /// controller link is a stand-in with no device driver: one controller of the project's
+        /// reference is simulated, so the commissioning scan finds a controller to connect to.
         /// </summary>
         protected override void OnStartup(StartupEventArgs e)
         {
             base.OnStartup(e);
             StartServices.Register(() => new ProgramWorkspacePresenter());
-            StartProject.CreateNew(e.Args.Length > 0 ? e.Args[0] : StartProject.DefaultReference);
+            var reference = e.Args.Length > 0 ? e.Args[0] : StartProject.DefaultReference;
+            StartProject.CreateNew(reference);
+            ConnectionPollingService.Instance.SimulateController(new SimulatedController("PLC1", reference));
             var presenter = new MainPresenter();
             PresenterHelper.Presenter = presenter;
             ConnectionPresenter.Instance.MainController = presenter;
