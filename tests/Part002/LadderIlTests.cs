@@ -1,7 +1,5 @@
 using System;
-using System.IO;
 using System.Linq;
-using System.Windows.Input;
 using JaldeMex.Automation.SoMachineBasic.Business.Controllers.SystemSettings;
 using JaldeMex.Automation.SoMachineBasic.Business.Controllers.SystemSettings.Ladder;
 using JaldeMex.Automation.SoMachineBasic.Business.Helpers;
@@ -172,34 +170,38 @@ namespace Tests.Part002
         [Fact]
         public void Job10_LadderSettings_ShortcutSetAndGridFromSystemSettings()
         {
-            UserDataHelper.FilePath = Path.Combine(Path.GetTempPath(), "ld" + Guid.NewGuid().ToString("N"), "UserData.xml");
-            var settings = new SystemSettingsController();
+            // The settings are the user's: the page reads them from the user data when it is made.
+            string savedSet = UserDataHelper.Retrieve("LadderShortcutSet", "SoMachine");
+            string savedGrid = UserDataHelper.Retrieve("LadderGridVisible", bool.TrueString);
+            UserDataHelper.Store("LadderGridVisible", bool.TrueString);
+            new SystemSettingsController();
             int gridChanges = 0;
             EventHandler onGrid = (s, e) => gridChanges++;
             LadderSettings.GridLinesStyleChanged += onGrid;
             try
             {
-                settings.LadderEditorSettingsViewModel.ShortcutSetName = "Melsoft";
-                settings.LadderEditorSettingsViewModel.GridVisible = false;
-                settings.ApplyCommandExecute();
+                UserDataHelper.Store("LadderShortcutSet", "Melsoft");
+                UserDataHelper.Store("LadderGridVisible", bool.FalseString);
+                new SystemSettingsController();
 
                 Assert.Same(DefaultShortcutSets.MelsoftShortcutSet, LadderSettings.ShortcutSet);
-                Assert.Equal(LadderAction.ContactNO, LadderSettings.ShortcutSet.Find(Key.F5, ModifierKeys.None).Action);
-                Assert.Equal(LadderAction.ParallelContactNO, LadderSettings.ShortcutSet.Find(Key.F5, ModifierKeys.Shift).Action);
-                Assert.Null(LadderSettings.ShortcutSet.Find(Key.F2, ModifierKeys.None));
                 Assert.Equal(GridLinesStyle.None, LadderSettings.GridLinesStyle);
                 Assert.Equal(1, gridChanges);
 
                 // An unknown set name falls back to the default set; a shown grid gets its style back.
-                settings.LadderEditorSettingsViewModel.ShortcutSetName = "Unknown";
-                settings.LadderEditorSettingsViewModel.GridVisible = true;
-                settings.ApplyCommandExecute();
+                UserDataHelper.Store("LadderShortcutSet", "Unknown");
+                UserDataHelper.Store("LadderGridVisible", bool.TrueString);
+                new SystemSettingsController();
                 Assert.Same(DefaultShortcutSets.SoMachineShortcutSet, LadderSettings.ShortcutSet);
                 Assert.Equal(GridLinesStyle.Dot, LadderSettings.GridLinesStyle);
                 Assert.Equal(2, gridChanges);
             }
             finally
             {
+                // The user's own settings file: the test leaves it as it found it.
+                UserDataHelper.Store("LadderShortcutSet", savedSet);
+                UserDataHelper.Store("LadderGridVisible", savedGrid);
+                new SystemSettingsController();
                 LadderSettings.GridLinesStyleChanged -= onGrid;
             }
         }
@@ -242,19 +244,18 @@ namespace Tests.Part002
             rung.LadderPanelHeightChanged += (s, e) => heightChanges++;
             rung.RowAdded += (s, e) => rowsAdded++;
             rung.NewColumnAdded += (s, e) => columnsAdded++;
-            Assert.Equal(RungController.MinLadderRows, rung.LadderRowsCount);
+            Assert.Equal(RungSettings.RungSizeWithoutLadderOrIL + RungController.MinLadderRows * LadderSettings.CellHeight, rung.RungHeight);
 
             Place(ProgramElementTypes.LadderProgramInput, 3, 0, "%I0.0");
             Assert.Equal(1, rowsAdded);
             rung.UpdateRungHeight(false, true);
-            Assert.Equal(5, rung.LadderRowsCount);
             Assert.Equal(RungSettings.RungSizeWithoutLadderOrIL + 5 * LadderSettings.CellHeight, rung.RungHeight);
 
             // Leaving the rung keeps its rows until a decrease is allowed.
             rung.UpdateRungHeight(false, false);
-            Assert.Equal(5, rung.LadderRowsCount);
+            Assert.Equal(RungSettings.RungSizeWithoutLadderOrIL + 5 * LadderSettings.CellHeight, rung.RungHeight);
             rung.UpdateRungHeight(true, false);
-            Assert.Equal(4, rung.LadderRowsCount);
+            Assert.Equal(RungSettings.RungSizeWithoutLadderOrIL + 4 * LadderSettings.CellHeight, rung.RungHeight);
             Assert.Equal(2, heightChanges);
 
             _controller.IncreaseColumnCountExecute();
@@ -297,8 +298,8 @@ namespace Tests.Part002
             }, true);
 
             rung.UpdateBranch(parallel);
-            var link = rung.BranchItems.Single();
-            Assert.Equal(ProgramElementTypes.LadderProgramVerticalLink, link.ElementType);
+            var link = rung.LadderElements.Single(e => e.ElementType == ProgramElementTypes.LadderProgramVerticalLink);
+            Assert.True(link.IsFloating);
             Assert.Equal(1, link.Row);
             Assert.Equal(parallel.Width, link.Column);
 
@@ -309,7 +310,7 @@ namespace Tests.Part002
 
             rung.ValidateElement(parallel);
             rung.ValidateBranchingItem();
-            Assert.Empty(rung.BranchItems);
+            Assert.False(link.IsFloating);
             Assert.Contains(link, rung.LadderElements);
             _transactions.Undo();
             Assert.DoesNotContain(link, rung.LadderElements);

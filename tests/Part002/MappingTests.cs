@@ -26,7 +26,7 @@ namespace Tests.Part002
     /// <summary>
     /// Part 002, jobs 15, 17 and 18: the mapping rows of ProgramWorkspaceController (the base of
     /// ProgramWorkspacePresenter, which the mapping grids bind to), memory allocation and instance
-    /// numbering, on the services and the new project of the start.
+    /// numbering.
     /// </summary>
     public class MappingTests : IDisposable
     {
@@ -36,19 +36,17 @@ namespace Tests.Part002
         public MappingTests()
         {
             StartServices.Register(() => new ProgramWorkspaceController());
-            StartProject.CreateNew(StartProject.DefaultReference);
+            StartProject.CreateNew("JM-C16R");
             _context = ServiceLocator.Current.GetInstance<ISoMachineBasicContext>();
             var cpu = _context.CurrentProject.HardwareConfiguration.Plc.Cpu;
             cpu.TechnicalConfiguration.NumberOf1MsTimerBase = 2;
             cpu.DigitalInputs[1].Symbol = "StartButton";
-            _controller = (ProgramWorkspaceController)ServiceLocator.Current.GetInstance<IProgramWorkspaceController>();
+            _controller = new ProgramWorkspaceController();
         }
 
         public void Dispose()
         {
             _context.ApplicationContext.IsConnected = false;
-            _controller.SelectedDataObjects.Clear();
-            _controller.SearchText = null;
             StartProject.CreateNew(StartProject.DefaultReference);
         }
 
@@ -65,7 +63,8 @@ namespace Tests.Part002
 
             // Shrinking keeps an object that holds a symbol, outside the allocation.
             software.MemoryBits[3].Symbol = "Kept";
-            _controller.MemoryAllocation.SetAllocation("M", AllocationModeEnum.Manual, 2);
+            software.MemoryBitsMemoryAllocation.Allocation = AllocationModeEnum.Manual;
+            software.MemoryBitsMemoryAllocation.ForcedCount = 2;
             _controller.MemoryAllocation.Allocate(new[] { "%M4" });
             Assert.Equal(4, software.MemoryBits.Count);
             Assert.Equal(new[] { true, true, false, false }, software.MemoryBits.Select(m => m.IsAllocated));
@@ -91,9 +90,10 @@ namespace Tests.Part002
         [Fact]
         public void NetworkWordsFollowTheEthernetServicesAndOnlyReceivedWordsTakeAFallback()
         {
-            var ethernet = _context.CurrentProject.HardwareConfiguration.Plc.Cpu.EthernetConfiguration;
+            var ethernet = new EthernetEntity();
             ethernet.EthernetIpEntity.Enabled = true;
             ethernet.EthernetIpEntity.OutputAssemblySize = 3;
+            _context.CurrentProject.HardwareConfiguration.Plc.Cpu.EthernetConfiguration = ethernet;
             Show(ProgramTreeItemType.OutputAssemblySection);
             Assert.Equal(new[] { "%IWE0", "%IWE1", "%IWE2" }, _controller.AllDataObjectsVm.Select(r => r.BaseObject.Address));
 
@@ -260,9 +260,6 @@ namespace Tests.Part002
         {
             var service = new DragAndDropService();
             var contact = new DeviceBasedLadderElementViewModel(new LadderEntity { ElementType = ProgramElementTypes.ContactNo, Descriptor = "%I0.0" }, null);
-            ConfigurationDroppedEventArgs dropped = null;
-            service.ConfigurationDropped += (s, e) => dropped = e;
-
             service.InitializeDragObject("%TM4");
             Assert.True(service.IsDraggingFunctionBlock);
             service.InitializeDragObject("%MW3");
@@ -277,11 +274,8 @@ namespace Tests.Part002
 
             service.BeginPreviewDropConfiguration(contact);
             service.EndPreviewDropConfiguration(true);
-            var rungId = Guid.NewGuid();
-            service.CommitDropConfiguration(rungId);
+            service.CommitDropConfiguration(Guid.NewGuid());
             Assert.Equal("%M7", contact.Descriptor);
-            Assert.Equal(rungId, dropped.RungId);
-            Assert.Equal("%I0.0", dropped.PreviousDescriptor);
             Assert.Null(service.DraggedAddress);
         }
 

@@ -1,5 +1,4 @@
 using System;
-using System.ComponentModel;
 using System.Linq;
 using JaldeMex.Automation.SoMachineBasic.Catalog.BusinessCatalog;
 using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramWorkspace;
@@ -27,25 +26,23 @@ namespace Tests.Part002
     /// ApplyMemoryEditionCommand and follows MemoryObjectRepresentation), the data logging grid and its assistant (DataLoggingDataGrid opens
     /// DataLoggingAssistant on the row's DataLoggingAdvancedViewModel), through
     /// ProgramWorkspaceController, the base of the presenter the grids bind to; the motion task
-    /// tables assistant's rules; on the services and the new project of the start.
+    /// tables assistant's rules.
     /// </summary>
     public class MappingViewsTests : IDisposable
     {
         private readonly ISoMachineBasicContext _context;
         private readonly DataLoggingBlock _block;
         private readonly ProgramWorkspaceController _controller;
-        private readonly MemoryTypeEnum _memoryType;
 
         public MappingViewsTests()
         {
             StartServices.Register(() => new ProgramWorkspaceController());
-            StartProject.CreateNew(StartProject.DefaultReference);
+            StartProject.CreateNew("JM-C16R");
             _context = ServiceLocator.Current.GetInstance<ISoMachineBasicContext>();
             _context.CurrentProject.HardwareConfiguration.Plc.Cpu.DigitalInputs[0].Symbol = "Start";
-            _controller = (ProgramWorkspaceController)ServiceLocator.Current.GetInstance<IProgramWorkspaceController>();
-            _memoryType = _controller.MemoryObjectRepresentation.MemoryType;
-            _controller.MemoryAllocation.Allocate(new[] { "%TM0", "%DATALOG0" });
+            new MemoryAllocationController(_context.CurrentProject.SoftwareConfiguration).Allocate(new[] { "%TM0", "%DATALOG0" });
             _block = (DataLoggingBlock)_context.CurrentProject.SoftwareConfiguration.FunctionBlocks.Single();
+            _controller = (ProgramWorkspaceController)ServiceLocator.Current.GetInstance<IProgramWorkspaceController>();
             _controller.SelectedProgramTreeItemType = ProgramTreeItemType.DataLogging;
             _controller.UpdateSelectedMappingType();
             _controller.UpdateDataObjectsViewModel();
@@ -53,7 +50,6 @@ namespace Tests.Part002
 
         public void Dispose()
         {
-            _controller.SelectMemoryTypeCommandExecute(_memoryType);
             StartProject.CreateNew(StartProject.DefaultReference);
         }
 
@@ -89,7 +85,7 @@ namespace Tests.Part002
         public void AConstantIsEditedInAnyRepresentationWithinItsSizeAndTheShownKindFollowsTheMemoryType()
         {
             var software = _context.CurrentProject.SoftwareConfiguration;
-            _controller.MemoryAllocation.Allocate(new[] { "%KW0", "%KD0" });
+            new MemoryAllocationController(software).Allocate(new[] { "%KW0", "%KD0" });
             _controller.SelectedProgramTreeItemType = ProgramTreeItemType.Constant;
             _controller.UpdateSelectedMappingType();
             _controller.UpdateDataObjectsViewModel();
@@ -111,10 +107,8 @@ namespace Tests.Part002
             Assert.False(_controller.ApplyMemoryEditionCommandCanExecute());
 
             string changed = null;
-            PropertyChangedEventHandler handler = (s, e) => changed = e.PropertyName;
-            _controller.MemoryObjectRepresentation.PropertyChanged += handler;
+            _controller.MemoryObjectRepresentation.PropertyChanged += (s, e) => changed = e.PropertyName;
             _controller.SelectMemoryTypeCommandExecute(MemoryTypeEnum.ConstantDoubleWords);
-            _controller.MemoryObjectRepresentation.PropertyChanged -= handler;
             Assert.Equal("MemoryType", changed);
             Assert.Equal("%KD0", _controller.SelectedDataObjectVm.BaseObject.Address);
             ((ConstantWordViewModel)_controller.SelectedDataObjectVm).DecimalValue = 40000;

@@ -1,5 +1,6 @@
 using System;
 using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleCommissioning.Connection;
+using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramWorkspace;
 using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramWorkspace.MemoryObjects;
 using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramWorkspace.Monitoring;
 using JaldeMex.Automation.SoMachineBasic.Catalog.BusinessCatalog;
@@ -11,9 +12,7 @@ using JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.DeviceEntities;
 using JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.IOObjects;
 using JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.IOObjects.Enums;
 using JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.SimpleObjects;
-using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramWorkspace;
 using JaldeMex.Automation.SoMachineBasic.Start;
-using Microsoft.Practices.ServiceLocation;
 using Xunit;
 
 namespace Tests.Part002
@@ -21,33 +20,31 @@ namespace Tests.Part002
     /// <summary>
     /// Part 002, job 23 as the write-bit and binary-instruction toolbars drive it: the toolbar is
     /// offered once connected to a controller that holds the project, and a value goes through
-    /// MonitorableValueHelper to the controller-link stand-in; on the services and the new
-    /// project of the start.
+    /// MonitorableValueHelper to the controller-link stand-in.
     /// </summary>
     public class OnlineToolbarsTests : IDisposable
     {
-        private readonly ISoMachineBasicContext _context;
-        private readonly ProgramWorkspaceController _workspace;
-        private readonly ConnectionController _connection = new ConnectionController();
+        private readonly ConnectionController _connection;
         private readonly SimulatedController _plc = new SimulatedController("PLC1", "CPU24") { State = PlcStates.Stopped };
 
         public OnlineToolbarsTests()
         {
             StartServices.Register(() => new ProgramWorkspaceController());
             StartProject.CreateNew(StartProject.DefaultReference);
-            _context = ServiceLocator.Current.GetInstance<ISoMachineBasicContext>();
-            _context.CurrentProject.Name = "Pumps";
-            _workspace = (ProgramWorkspaceController)ServiceLocator.Current.GetInstance<IProgramWorkspaceController>();
+            Context.CurrentProject.Name = "Pumps";
+            _connection = new ConnectionController();
             ConnectionPollingService.Instance.SimulateController(_plc);
             _connection.ConnectionDevicesController.SetDefaultSelectedDevice();
         }
 
+        private static ISoMachineBasicContext Context
+        {
+            get { return SoMachineBasicContext.Instance; }
+        }
+
         public void Dispose()
         {
-            if (_context.ApplicationContext.IsConnected)
-            {
-                _connection.DisconnectCommandExecute(false, null);
-            }
+            _connection.DisconnectCommandExecute(false, null);
             ConnectionPollingService.Instance.ClearSimulatedControllers();
             WatchListHelper.Instance.InvalidAddress.Clear();
             StartProject.CreateNew(StartProject.DefaultReference);
@@ -57,12 +54,12 @@ namespace Tests.Part002
         public void Job23_WriteBit_OfferedOnceInSyncAndWrittenToTheController()
         {
             Assert.True(_connection.ConnectCommandExecute());
-            Assert.False(_context.ApplicationContext.ConnectedAndSync);
+            Assert.False(Context.ApplicationContext.ConnectedAndSync);
             Assert.True(_connection.DownloadCommandExecute());
-            Assert.True(_context.ApplicationContext.ConnectedAndSync);
+            Assert.True(Context.ApplicationContext.ConnectedAndSync);
 
-            _workspace.MemoryAllocation.Allocate(new[] { "%M3" });
-            var bit = _context.CurrentProject.SoftwareConfiguration.MemoryBits[3];
+            new MemoryAllocationController(Context.CurrentProject.SoftwareConfiguration).Allocate(new[] { "%M3" });
+            var bit = Context.CurrentProject.SoftwareConfiguration.MemoryBits[3];
             bool? accepted = null;
             bit.ValueStatusChanged += (s, e) => accepted = e.IsValid;
             MonitorableValueHelper.SetMonitorableFieldValue(bit, "1");
@@ -75,10 +72,10 @@ namespace Tests.Part002
         [Fact]
         public void OperandsOfABlockAreClassedForTheToolbar()
         {
-            var software = _context.CurrentProject.SoftwareConfiguration;
-            _workspace.MemoryAllocation.Allocate(new[] { "%M1", "%MW0" });
+            var software = Context.CurrentProject.SoftwareConfiguration;
+            new MemoryAllocationController(software).Allocate(new[] { "%M1", "%MW0" });
             software.MemoryWords[0].Symbol = "LEVEL";
-            var objects = _context.PlcObjects;
+            var objects = Context.PlcObjects;
 
             var word = new MonitoredObjectViewModel("%MW0", objects);
             Assert.True(word.IsAnalog);

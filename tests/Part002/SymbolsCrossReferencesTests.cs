@@ -24,8 +24,7 @@ namespace Tests.Part002
 {
     /// <summary>
     /// Part 002, jobs 19 and 20: cross references, and the symbol list with
-    /// its CSV import/export, through the controllers the presenters derive from, on the
-    /// services and the new project of the start.
+    /// its CSV import/export, through the controllers the presenters derive from.
     /// </summary>
     public class SymbolsCrossReferencesTests : IDisposable
     {
@@ -39,17 +38,17 @@ namespace Tests.Part002
         public SymbolsCrossReferencesTests()
         {
             StartServices.Register(() => new ProgramWorkspaceController());
-            StartProject.CreateNew(StartProject.DefaultReference);
+            StartProject.CreateNew("JM-C16R");
             _context = ServiceLocator.Current.GetInstance<ISoMachineBasicContext>();
             _transactions = ServiceLocator.Current.GetInstance<ITransactionManager>();
-            _workspace = (ProgramWorkspaceController)ServiceLocator.Current.GetInstance<IProgramWorkspaceController>();
             _context.CurrentProject.HardwareConfiguration.Plc.Cpu.DigitalInputs[0].Symbol = "Start";
-            var pou = (IlLadderPou)_context.CurrentProject.SoftwareConfiguration.MastPous[0];
+            _workspace = (ProgramWorkspaceController)ServiceLocator.Current.GetInstance<IProgramWorkspaceController>();
+            var pou = (IlLadderPou)_workspace.AddNewMastPou(LanguageType.IlLadder, -1);
             pou.Name = "Main";
             _rung = pou.RungEntities[0];
             _rung.InstructionLines.Add(new InstructionLineEntity { InstructionLine = "LD %I0.0", Comment = "motor start" });
             _rung.InstructionLines.Add(new InstructionLineEntity { InstructionLine = "ST %Q0.0" });
-            _symbols = new SymbolListController(new ConnectionController()) { ProgramWorkspaceController = _workspace };
+            _symbols = new SymbolListController(new ConnectionController());
             Directory.CreateDirectory(_folder);
         }
 

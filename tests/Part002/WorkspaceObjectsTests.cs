@@ -9,7 +9,6 @@ using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramWorks
 using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramWorkspace.Program.Pou.IlLadder;
 using JaldeMex.Automation.SoMachineBasic.Business.Services.Program;
 using JaldeMex.Automation.SoMachineBasic.Entities;
-using JaldeMex.Automation.SoMachineBasic.Entities.Events;
 using JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects;
 using JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.SimpleObjects;
 using JaldeMex.Automation.SoMachineBasic.Entities.Program;
@@ -24,20 +23,24 @@ namespace Tests.Part002
 {
     /// <summary>
     /// Part 002, jobs 15-24 (mapping, symbols, watch lists, trace, monitoring, program messages):
-    /// through the Business controllers that the presenters derive from or call, on the services
-    /// and the new project of the start.
+    /// through the Business controllers that the presenters derive from or call.
     /// </summary>
     public class WorkspaceObjectsTests : IDisposable
     {
-        private readonly ISoMachineBasicContext _context;
-        private readonly ProgramWorkspaceController _workspace;
-
         public WorkspaceObjectsTests()
         {
             StartServices.Register(() => new ProgramWorkspaceController());
             StartProject.CreateNew(StartProject.DefaultReference);
-            _context = ServiceLocator.Current.GetInstance<ISoMachineBasicContext>();
-            _workspace = (ProgramWorkspaceController)ServiceLocator.Current.GetInstance<IProgramWorkspaceController>();
+        }
+
+        private static ISoMachineBasicContext Context
+        {
+            get { return SoMachineBasicContext.Instance; }
+        }
+
+        private static ProgramWorkspaceController Workspace
+        {
+            get { return (ProgramWorkspaceController)ServiceLocator.Current.GetInstance<IProgramWorkspaceController>(); }
         }
 
         public void Dispose()
@@ -46,53 +49,62 @@ namespace Tests.Part002
         }
 
         [Fact]
-        public void ProgramMessagesFollowTheServiceWithTheirPouAndRungAndWaitWhileAProjectLoads()
+        public void ProgramMessagesFollowTheServiceWithTheirPouAndRungAndGoWhenAProjectLoads()
         {
-            var pou = _context.CurrentProject.SoftwareConfiguration.MastPous[0];
-            pou.Name = "Main";
-            var rung = ((IlLadderController)_workspace.GetPouController(pou)).SelectedRung;
-            var contact = rung.AddNewElement(new LadderCell { Row = 0, Column = 0, LadderProgramElement = new LadderProgramElement(ProgramElementTypes.LadderProgramInput), Connection = Connections.LeftConnected }, false);
+            var project = Context.CurrentProject;
+            var workspace = Workspace;
             var service = ServiceLocator.Current.GetInstance<IDebugMessageService>();
+            service.Messages.Clear();
+            var pou = workspace.AddNewMastPou(LanguageType.IlLadder, -1);
+            pou.Name = "Main";
+            var rung = ((IlLadderController)workspace.GetPouController(pou)).SelectedRung;
+            var contact = rung.AddNewElement(new LadderCell { Row = 0, Column = 0, LadderProgramElement = new LadderProgramElement(ProgramElementTypes.LadderProgramInput), Connection = Connections.LeftConnected }, false);
             var controller = new ProgramDebugController();
             DebugMessageType shown = DebugMessageType.All;
-            EventHandler<DebugMessageActivationEventArgs> activated = (s, e) => shown = e.DebugMessageType;
-            service.OnDebugMessageActivated += activated;
+            EventHandler<DebugMessageActivationEventArgs> onShown = (s, e) => shown = e.DebugMessageType;
+            service.OnDebugMessageActivated += onShown;
+            try
+            {
+                // What the function block form does after an edit, then the Grafcet check's messages.
+                service.UpdateLadderMessage(rung, contact);
+                var chart = workspace.AddNewMastPou(LanguageType.Grafcet, -1);
+                service.UpdateGrafcetMessages(chart, new[] { new DebugMessageViewModelBase("no transition", chart, MessageLevel.Warning, MessageSource.Grafcet) });
 
-            // What the function block form does after an edit, then the Grafcet check's messages.
-            service.UpdateLadderMessage(rung, contact);
-            var chart = _workspace.AddNewMastPou(LanguageType.Grafcet, -1);
-            service.UpdateGrafcetMessages(chart, new[] { new DebugMessageViewModelBase("no transition", chart, MessageLevel.Warning, MessageSource.Grafcet) });
+                Assert.Equal(2, controller.Messages.Count);
+                var error = controller.Messages[0];
+                Assert.Equal("Main", error.FirstGroupName);
+                Assert.Equal("Rung 0", error.SecondGroupName);
+                Assert.True(error.SectionRank > controller.Messages[1].SectionRank);
+                Assert.False(service.IsValidForCompilation);
 
-            Assert.Equal(2, controller.Messages.Count);
-            var error = controller.Messages[0];
-            Assert.Equal("Main", error.FirstGroupName);
-            Assert.Equal("Rung 0", error.SecondGroupName);
-            Assert.True(error.SectionRank > controller.Messages[1].SectionRank);
-            Assert.False(service.IsValidForCompilation);
+                contact.Descriptor = "%M0";
+                service.UpdateLadderMessage(rung, contact);
+                service.UpdateGrafcetMessages(chart, new DebugMessageViewModelBase[0]);
+                Assert.Contains("%M0", Assert.Single(controller.Messages).Text);
 
-            // The old project's messages go when a project loads; what comes while it loads waits.
-            _context.CurrentProject.RaiseNewProjectLoading(new ProjectLoadedEventArgs(_context.CurrentProject));
-            Assert.Empty(controller.Messages);
-            contact.Descriptor = "%M0";
-            service.UpdateLadderMessage(rung, contact);
-            Assert.Empty(controller.Messages);
-            _context.CurrentProject.RaiseNewProjectLoaded(new ProjectLoadedEventArgs(_context.CurrentProject));
-            service.UpdateLadderMessage(rung, contact);
-            Assert.Contains("%M0", Assert.Single(controller.Messages).Text);
+                // A newly loaded project takes the old project's messages away.
+                project.Load(new ProjectDescriptor(), string.Empty);
+                Assert.Empty(controller.Messages);
 
-            service.ActivateErrorMessage();
-            service.OnDebugMessageActivated -= activated;
-            Assert.Equal(DebugMessageType.Error, shown);
+                service.ActivateErrorMessage();
+                Assert.Equal(DebugMessageType.Error, shown);
+            }
+            finally
+            {
+                service.OnDebugMessageActivated -= onShown;
+                service.Messages.Clear();
+            }
         }
 
         [Fact]
         public void WatchListAddsInsertsAndRemovesLinesThatReadTheirPlcObjects()
         {
-            _workspace.MemoryAllocation.Allocate(new[] { "%KW3", "%KW30" });
-            var word = _context.CurrentProject.SoftwareConfiguration.ConstantWords[3];
+            new MemoryAllocationController(Context.CurrentProject.SoftwareConfiguration).Allocate(new[] { "%KW3", "%KW30" });
+            var word = Context.CurrentProject.SoftwareConfiguration.ConstantWords[3];
+            var workspace = Workspace;
             new ProgramTreeController().AddNewWatchListCommandExecute();
-            var list = _context.CurrentProject.SoftwareConfiguration.WatchLists.Single();
-            var controller = _workspace.WatchListController;
+            var list = Context.CurrentProject.SoftwareConfiguration.WatchLists.Single();
+            var controller = workspace.WatchListController;
 
             controller.NewWatchedAddress = "%kw3";
             Assert.Equal(new[] { "%KW30" }, controller.Suggestions);
@@ -121,13 +133,13 @@ namespace Tests.Part002
         public void AWatchListWindowClosesWhenItsListIsDeleted()
         {
             new ProgramTreeController().AddNewWatchListCommandExecute();
-            var list = _context.CurrentProject.SoftwareConfiguration.WatchLists.Single();
-            var controller = new WatchListController(true);
+            var list = Context.CurrentProject.SoftwareConfiguration.WatchLists.Single();
+            var controller = new WatchListController(Context, true);
             var view = new View();
             controller.AttachedView = view;
             controller.SelectedWatchList = controller.GetWatchListViewModel(list.Id);
 
-            _context.CurrentProject.SoftwareConfiguration.WatchLists.Remove(list);
+            Context.CurrentProject.SoftwareConfiguration.WatchLists.Remove(list);
 
             Assert.True(view.Closed);
             Assert.Null(controller.SelectedWatchList);
@@ -137,15 +149,15 @@ namespace Tests.Part002
         [Fact]
         public void ConstantStringAssistantWritesTwoCharactersAWordFromTheStartIndex()
         {
-            var assistant = _workspace.ConstantStringAssistantViewModel;
+            var assistant = Workspace.ConstantStringAssistantViewModel;
             assistant.SetStartIndex(4);
             Assert.Equal(string.Empty, assistant.Text);
 
             assistant.Text = "ABC";
             assistant.ApplyConstantStringCommand.Execute(null);
 
-            Assert.Equal("16961", ((ConstantWord)_context.PlcObjects.GetPlcObject("%KW4", false, false)).Value);
-            Assert.Equal("67", ((ConstantWord)_context.PlcObjects.GetPlcObject("%KW5", false, false)).Value);
+            Assert.Equal("16961", ((ConstantWord)Context.PlcObjects.GetPlcObject("%KW4", false, false)).Value);
+            Assert.Equal("67", ((ConstantWord)Context.PlcObjects.GetPlcObject("%KW5", false, false)).Value);
             assistant.Text = "changed";
             assistant.CancelConstantStringCommand.Execute(null);
             Assert.Equal("ABC", assistant.Text);

@@ -13,12 +13,11 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.ProjectProperties
         /// </summary>
         public string Password { get; private set; }
 
-        private bool _checkCase = true;
+        private readonly bool _checkCase = true;
 
         public bool CheckCase
         {
             get { return _checkCase; }
-            set { _checkCase = value; }
         }
 
         public void SetPassword(string password)
