@@ -41,12 +41,14 @@ namespace Tests.Part002
             var cpu = _context.CurrentProject.HardwareConfiguration.Plc.Cpu;
             cpu.TechnicalConfiguration.NumberOf1MsTimerBase = 2;
             cpu.DigitalInputs[1].Symbol = "StartButton";
-            _controller = new ProgramWorkspaceController();
+            _controller = (ProgramWorkspaceController)ServiceLocator.Current.GetInstance<IProgramWorkspaceController>();
         }
 
         public void Dispose()
         {
             _context.ApplicationContext.IsConnected = false;
+            _controller.SelectedDataObjects.Clear();
+            _controller.SearchText = null;
             StartProject.CreateNew(StartProject.DefaultReference);
         }
 

@@ -1,4 +1,5 @@
 using System;
+using System.ComponentModel;
 using System.Linq;
 using JaldeMex.Automation.SoMachineBasic.Catalog.BusinessCatalog;
 using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramWorkspace;
@@ -33,6 +34,7 @@ namespace Tests.Part002
         private readonly ISoMachineBasicContext _context;
         private readonly DataLoggingBlock _block;
         private readonly ProgramWorkspaceController _controller;
+        private readonly MemoryTypeEnum _memoryType;
 
         public MappingViewsTests()
         {
@@ -43,6 +45,7 @@ namespace Tests.Part002
             new MemoryAllocationController(_context.CurrentProject.SoftwareConfiguration).Allocate(new[] { "%TM0", "%DATALOG0" });
             _block = (DataLoggingBlock)_context.CurrentProject.SoftwareConfiguration.FunctionBlocks.Single();
             _controller = (ProgramWorkspaceController)ServiceLocator.Current.GetInstance<IProgramWorkspaceController>();
+            _memoryType = _controller.MemoryObjectRepresentation.MemoryType;
             _controller.SelectedProgramTreeItemType = ProgramTreeItemType.DataLogging;
             _controller.UpdateSelectedMappingType();
             _controller.UpdateDataObjectsViewModel();
@@ -50,6 +53,7 @@ namespace Tests.Part002
 
         public void Dispose()
         {
+            _controller.SelectMemoryTypeCommandExecute(_memoryType);
             StartProject.CreateNew(StartProject.DefaultReference);
         }
 
@@ -107,8 +111,10 @@ namespace Tests.Part002
             Assert.False(_controller.ApplyMemoryEditionCommandCanExecute());
 
             string changed = null;
-            _controller.MemoryObjectRepresentation.PropertyChanged += (s, e) => changed = e.PropertyName;
+            PropertyChangedEventHandler handler = (s, e) => changed = e.PropertyName;
+            _controller.MemoryObjectRepresentation.PropertyChanged += handler;
             _controller.SelectMemoryTypeCommandExecute(MemoryTypeEnum.ConstantDoubleWords);
+            _controller.MemoryObjectRepresentation.PropertyChanged -= handler;
             Assert.Equal("MemoryType", changed);
             Assert.Equal("%KD0", _controller.SelectedDataObjectVm.BaseObject.Address);
             ((ConstantWordViewModel)_controller.SelectedDataObjectVm).DecimalValue = 40000;
