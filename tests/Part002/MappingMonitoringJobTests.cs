@@ -157,7 +157,7 @@ namespace Tests.Part002
 
             SelectInTree(ProgramTreeItemType.SymbolEntities);
             Assert.Equal(WorkspaceViewType.SymbolList, _workspace.DisplayedViews.Single().Item1);
-            var symbols = new SymbolListController(new ConnectionController()) { ProgramWorkspaceController = _workspace };
+            var symbols = new SymbolListController(new ConnectionController());
             symbols.UpdateSymbolsList();
             Assert.Contains(symbols.SymbolListItemViewModels, s => s.BaseObject.Address == "%S0");
         }
@@ -198,9 +198,10 @@ namespace Tests.Part002
             try
             {
                 Assert.True(ConnectionPollingService.Instance.Connect(ConnectionPollingService.Instance.ScanDevices()[0]));
-                var animationTable = new JaldeMex.Automation.SoMachineBasic.Business.Helpers.WatchListHelper(_context);
+                var animationTable = JaldeMex.Automation.SoMachineBasic.Business.Helpers.WatchListHelper.Instance;
                 animationTable.DynamicallyAddAnimationTableObjects(watchLists, new[] { line.Expression });
                 animationTable.ReadAnimationTableObjects(_workspace);
+                animationTable.DynamicallyRemoveAnimationTableObjects(watchLists, new[] { line.Expression });
             }
             finally
             {
@@ -231,7 +232,7 @@ namespace Tests.Part002
                 Assert.True(link.Connect(link.ScanDevices()[0]));
                 Assert.False(_workspace.HasLadderChanges);
                 rung.UpdateMonitoredDescriptors(0, 1);
-                new JaldeMex.Automation.SoMachineBasic.Business.Helpers.WatchListHelper(_context).ReadAnimationTableObjects(_workspace);
+                JaldeMex.Automation.SoMachineBasic.Business.Helpers.WatchListHelper.Instance.ReadAnimationTableObjects(_workspace);
                 Assert.Equal("1", _context.CurrentProject.HardwareConfiguration.Plc.Cpu.DigitalInputs[0].Value);
 
                 rung.RemoveElement(contact);

@@ -138,7 +138,7 @@ namespace Tests.Part002
         [Fact]
         public void SymbolsAreGivenToMemoryWordsConstantsAndSystemWords()
         {
-            var symbols = new SymbolListController(new ConnectionController()) { ProgramWorkspaceController = _workspace };
+            var symbols = new SymbolListController(new ConnectionController());
             var file = Path.Combine(_folder, "symbols.csv");
             File.WriteAllLines(file, new[] { "%MW0;Level;", "%KW0;Limit;", "%SW0;Cycle;", "%XY0;Ghost;" });
             symbols.ImportFilePath = file;

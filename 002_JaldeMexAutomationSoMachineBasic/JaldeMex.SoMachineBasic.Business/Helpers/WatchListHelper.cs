@@ -30,12 +30,6 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Helpers
             _readTimer.Tick += (s, e) => ReadAnimationTableObjects(ServiceLocator.Current.GetInstance<IProgramWorkspaceController>());
         }
 
-        public WatchListHelper(ISoMachineBasicContext context)
-            : this()
-        {
-            Attach(context);
-        }
-
         public static WatchListHelper Instance
         {
             get { return _instance; }

@@ -56,7 +56,6 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramW
         public ProgramWorkspaceController ProgramWorkspaceController
         {
             get { return _programWorkspaceController ?? (_programWorkspaceController = ServiceLocator.Current.GetInstance<IProgramWorkspaceController>() as ProgramWorkspaceController); }
-            set { _programWorkspaceController = value; }
         }
 
         public ObservableCollection<SymbolListItemViewModel> SymbolListItemViewModels
