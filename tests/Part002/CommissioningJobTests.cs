@@ -9,6 +9,7 @@ using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleCommissionin
 using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleCommissioning.MemoryManagement;
 using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleDisplayWorkspace;
 using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleDisplayWorkspace.Template;
+using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleEditor;
 using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramWorkspace;
 using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramWorkspace.Program.Pou.IlLadder;
 using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProperties;
@@ -191,16 +192,12 @@ namespace Tests.Part002
         }
 
         [Fact]
-        public void Job29_ClockTabLeftWhenTheCatalogueGivesTheControllerNoClock()
+        public void Job29_ClockTabLeftWhenTheControllerIsReplacedByOneWithoutClock()
         {
-            foreach (var reference in new[] { "JM-C24TE", "JX-C10" })
-            {
-                StartProject.CreateNew(reference);
-                var module = new ModuleCommissioningPresenter { SelectedCommissioningTreeItemType = CommissioningTreeItemType.RtcTime };
-                var cpu = Project.HardwareConfiguration.Plc.Cpu;
-                cpu.TechnicalConfiguration = cpu.TechnicalConfiguration;
-                Assert.Equal(reference == "JX-C10" ? CommissioningTreeItemType.Connection : CommissioningTreeItemType.RtcTime, module.SelectedCommissioningTreeItemType);
-            }
+            StartProject.CreateNew("JM-C24TE");
+            var module = new ModuleCommissioningPresenter { SelectedCommissioningTreeItemType = CommissioningTreeItemType.RtcTime };
+            new HardwareConfigurationController().SetController("JX-C10");
+            Assert.Equal(CommissioningTreeItemType.Connection, module.SelectedCommissioningTreeItemType);
         }
 
         [Fact]

@@ -405,7 +405,14 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleEditor
         {
             var cpu = (CpuDeviceObject)CatalogHelper.CreateDevice(CatalogueReference, 0);
             var item = Catalogue.GetCatalogueItem(CatalogueReference);
-            PlcEntity.Cpu = cpu;
+            if (PlcEntity.Cpu == null)
+            {
+                PlcEntity.Cpu = cpu;
+            }
+            else
+            {
+                PlcEntity.Cpu.TakeFrom(cpu);
+            }
             if (PlcEntity.SerialLineConfiguration == null)
             {
                 PlcEntity.SerialLineConfiguration = new SerialLineEntity();

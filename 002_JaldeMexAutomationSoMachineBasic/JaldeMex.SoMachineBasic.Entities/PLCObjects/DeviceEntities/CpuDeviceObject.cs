@@ -1,4 +1,6 @@
+using System.Collections.Generic;
 using System.Collections.ObjectModel;
+using System.Linq;
 using JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.IOObjects;
 using JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.Network;
 
@@ -39,6 +41,40 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.DeviceEntities
             {
                 _ethernetConfiguration = value;
                 OnPropertyChanged("EthernetConfiguration");
+            }
+        }
+
+        /// <summary>
+        /// Takes the state of another controller (a replacing one), keeping this object and its
+        /// lists, which the views and the registry hold; the changed properties are announced.
+        /// </summary>
+        public void TakeFrom(CpuDeviceObject cpu)
+        {
+            Name = cpu.Name;
+            Index = cpu.Index;
+            MaxCartridge = cpu.MaxCartridge;
+            AdditionalSerialLineConfiguration = cpu.AdditionalSerialLineConfiguration;
+            Refill(DigitalInputs, cpu.DigitalInputs);
+            Refill(DigitalOutputs, cpu.DigitalOutputs);
+            Refill(AnalogInputs, cpu.AnalogInputs);
+            Refill(AnalogOutputs, cpu.AnalogOutputs);
+            Refill(PulseTrainOutputs, cpu.PulseTrainOutputs);
+            Refill(HighSpeedCounters, cpu.HighSpeedCounters);
+            Refill(FastCounters, cpu.FastCounters);
+            TechnicalConfiguration = cpu.TechnicalConfiguration;
+            EthernetConfiguration = cpu.EthernetConfiguration;
+            Reference = cpu.Reference;
+        }
+
+        /// <summary>
+        /// Puts the items of another list in place of those of a list.
+        /// </summary>
+        private static void Refill<T>(ObservableCollection<T> target, IEnumerable<T> items)
+        {
+            target.Clear();
+            foreach (var item in items.ToList())
+            {
+                target.Add(item);
             }
         }
     }
