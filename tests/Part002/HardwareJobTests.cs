@@ -61,16 +61,6 @@ namespace Tests.Part002
             _hardware.AddExtensionCommandExecute();
         }
 
-        /// <summary>The hardware view takes its selections on the UI thread: they may come later.</summary>
-        private static void WaitFor(Func<bool> condition)
-        {
-            var watch = System.Diagnostics.Stopwatch.StartNew();
-            while (!condition() && watch.Elapsed < TimeSpan.FromSeconds(10))
-            {
-                System.Threading.Thread.Sleep(10);
-            }
-        }
-
         [Fact]
         public void Job1_DropsOnTheGapAfterTheControllerAndAModuleMovedRightwardReplaceWhereTheViewSays()
         {
@@ -155,7 +145,6 @@ namespace Tests.Part002
                 _hardware.CurrentConfigurationType = none;
                 tree.HardwareTreeViewModel.SelectedItem = node;
                 tree.PublishSelectionChange();
-                WaitFor(() => _hardware.CurrentConfigurationType != none);
                 Assert.NotEqual(none, _hardware.CurrentConfigurationType);
             }
             tree.Dispose();

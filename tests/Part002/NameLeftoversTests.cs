@@ -1,7 +1,5 @@
 using System;
-using System.Diagnostics;
 using System.Linq;
-using System.Threading;
 using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleEditor;
 using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleHardwareTree;
 using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramWorkspace;
@@ -53,7 +51,6 @@ namespace Tests.Part002
             Assert.NotEqual(300, IoScannerHelper.GetIoScannerDeviceIndex(Project));
             PresenterHelper.Publish<CurrentConfigurationItemChangeEvent, CurrentConfigurationItemChangeEventArgs>(new CurrentConfigurationItemChangeEventArgs { Type = ModuleHardwareTreeItemType.EthernetMaster });
             var modbus = tree.HardwareTreeViewModel.AllNodes.Single(n => n.Type == ModuleHardwareTreeItemType.DeviceNetwork4);
-            WaitFor(() => modbus.IsSelected);
             Assert.True(modbus.IsSelected);
 
             // The serial line scans the I/O: cross references names the line's configuration
@@ -61,23 +58,12 @@ namespace Tests.Part002
             var line = new SerialLineController(true, plc, plc.Cpu, plc.SerialLineConfiguration, 1, Protocol.ModbusSerialLineIO);
             line.ApplyCommandExecute();
             Assert.Equal(300, IoScannerHelper.GetIoScannerDeviceIndex(Project));
-            WaitFor(() => tree.HardwareTreeViewModel.AllNodes.Any(n => n.Type == ModuleHardwareTreeItemType.SerialIoScanner));
             var scanner = tree.HardwareTreeViewModel.AllNodes.Single(n => n.Type == ModuleHardwareTreeItemType.SerialIoScanner);
             PresenterHelper.Publish<CurrentConfigurationItemChangeEvent, CurrentConfigurationItemChangeEventArgs>(new CurrentConfigurationItemChangeEventArgs { Type = ModuleHardwareTreeItemType.ConfigurationCommConfig });
-            WaitFor(() => scanner.IsSelected);
             Assert.True(scanner.IsSelected);
             hardware.Dispose();
             tree.Dispose();
         }
 
-        /// <summary>Waits, at most ten seconds, for a delivery the aggregator may have posted.</summary>
-        private static void WaitFor(Func<bool> condition)
-        {
-            var watch = Stopwatch.StartNew();
-            while (!condition() && watch.Elapsed < TimeSpan.FromSeconds(10))
-            {
-                Thread.Sleep(10);
-            }
-        }
     }
 }

@@ -1,7 +1,5 @@
 using System;
-using System.Diagnostics;
 using System.Linq;
-using System.Threading;
 using JaldeMex.Automation.SoMachineBasic.Business.Controllers;
 using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleCommissioning.Connection;
 using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleEditor;
@@ -66,7 +64,6 @@ namespace Tests.Part002
             // controller's digital I/O.
             tree.HardwareTreeViewModel.Select(n => n.Type == ModuleHardwareTreeItemType.CPU && n.HardwareDeviceViewModel.DeviceObject == cpu);
             tree.PublishSelectionChange();
-            WaitFor(() => hardware.CurrentConfigurationType == ConfigurationViewType.DigitalInput);
             Assert.Equal(ConfigurationViewType.DigitalInput, hardware.CurrentConfigurationType);
             Assert.Equal(-1, hardware.SelectedIndex);
 
@@ -77,7 +74,6 @@ namespace Tests.Part002
             {
                 Type = ModuleHardwareTreeItemType.DigitalOutput, Device = cpu, Sender = hardware
             });
-            WaitFor(() => outputs.IsSelected);
             Assert.True(outputs.IsSelected);
             Assert.True(new CurrentConfigurationItemChangeEventArgs().DoRefreshModuleEditor);
             hardware.Dispose();
@@ -97,12 +93,10 @@ namespace Tests.Part002
             // The tree's module node selects the module in the hardware view (the controller is 0).
             tree.HardwareTreeViewModel.Select(n => n.Type == ModuleHardwareTreeItemType.Power && n.HardwareDeviceViewModel.DeviceObject == module);
             tree.PublishSelectionChange();
-            WaitFor(() => hardware.SelectedIndex == 1);
             Assert.Equal(1, hardware.SelectedIndex);
             Assert.True(tree.RemoveDeviceCommand.CanExecute(null));
             tree.RemoveDeviceCommand.Execute(null);
 
-            WaitFor(() => Project.HardwareConfiguration.Plc.Extensions.Count == 0);
             Assert.Empty(Project.HardwareConfiguration.Plc.Extensions);
             hardware.Dispose();
             tree.Dispose();
@@ -169,14 +163,5 @@ namespace Tests.Part002
             connection.DisconnectCommandExecute(false, null);
         }
 
-        /// <summary>Waits, at most ten seconds, for a delivery the aggregator may have posted.</summary>
-        private static void WaitFor(Func<bool> condition)
-        {
-            var watch = Stopwatch.StartNew();
-            while (!condition() && watch.Elapsed < TimeSpan.FromSeconds(10))
-            {
-                Thread.Sleep(10);
-            }
-        }
     }
 }

@@ -1,10 +1,8 @@
 using System;
 using System.Collections.Generic;
-using System.Diagnostics;
 using System.IO;
 using System.Linq;
 using System.Text.RegularExpressions;
-using System.Threading;
 using JaldeMex.Automation.SoMachineBasic.Business.Controllers;
 using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramTree;
 using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramWorkspace;
@@ -81,12 +79,12 @@ namespace Tests.Part002
             Assert.False(project.IsDirty);
 
             // The window makes the workspace before the tree; the tree's selection reaches it through
-            // the event aggregator, which may deliver later on the context it was made in.
+            // the event aggregator.
             var workspace = new ModulePropertiesPresenter();
             var tree = new PropertiesTreePresenter();
-            WaitFor(() => workspace.SelectedPropertiesTreeItemType == PropertiesTreeItemType.UserInformations);
+            Assert.Equal(PropertiesTreeItemType.UserInformations, workspace.SelectedPropertiesTreeItemType);
             tree.SelectedItem = tree.ItemsList[0].Children.Cast<PropertiesTreeItemViewModel>().Single(i => i.Type == PropertiesTreeItemType.ApplicationProtection);
-            WaitFor(() => workspace.SelectedPropertiesTreeItemType == PropertiesTreeItemType.ApplicationProtection);
+            Assert.Equal(PropertiesTreeItemType.ApplicationProtection, workspace.SelectedPropertiesTreeItemType);
             Assert.Same(workspace.ApplicationProtectionViewModel, workspace.CurrentPropertiesViewModel);
             GC.KeepAlive(tree);
         }
@@ -125,14 +123,5 @@ namespace Tests.Part002
                 .Distinct().OrderBy(n => n);
         }
 
-        /// <summary>Waits, at most ten seconds, for a delivery the aggregator may have posted.</summary>
-        private static void WaitFor(Func<bool> condition)
-        {
-            var watch = Stopwatch.StartNew();
-            while (!condition() && watch.Elapsed < TimeSpan.FromSeconds(10))
-            {
-                Thread.Sleep(10);
-            }
-        }
     }
 }
