@@ -136,8 +136,8 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Services.Program
         /// </summary>
         private void OnMessagesChanged(object sender, NotifyCollectionChangedEventArgs e)
         {
-            SoMachineBasicContext.Instance.ApplicationContext.ProgramStatus = !IsValidForCompilation || Messages.Any(m => m.Level == MessageLevel.Error || m.Level == MessageLevel.RuntimeError) ? MessageLevel.ERRORS
-                : Messages.Any(m => m.Level == MessageLevel.WARNINGS || m.Level == MessageLevel.WARNINGS_DIOCT || m.Level == MessageLevel.Warning) ? MessageLevel.WARNINGS : MessageLevel.NoMessage;
+            SoMachineBasicContext.Instance.ApplicationContext.ProgramStatus = Messages.Any(m => DebugMessageViewModel.IsError(m.Level)) ? MessageLevel.ERRORS
+                : Messages.Any(m => DebugMessageViewModel.IsWarning(m.Level)) ? MessageLevel.WARNINGS : MessageLevel.NoMessage;
         }
 
         private void Activate(DebugMessageType type)

@@ -38,13 +38,19 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramW
 
         public int Position { get; private set; }
 
-        private static bool IsError(MessageLevel level)
+        /// <summary>
+        /// Whether a message of that level is an error (the list's errors section, the program status).
+        /// </summary>
+        internal static bool IsError(MessageLevel level)
         {
             return level == MessageLevel.Error || level == MessageLevel.ERRORS || level == MessageLevel.ERRORS_DIOCT
                 || level == MessageLevel.RuntimeError || level == MessageLevel.SourceCodeError;
         }
 
-        private static bool IsWarning(MessageLevel level)
+        /// <summary>
+        /// Whether a message of that level is a warning (the list's warnings section, the program status).
+        /// </summary>
+        internal static bool IsWarning(MessageLevel level)
         {
             return level == MessageLevel.Warning || level == MessageLevel.WARNINGS || level == MessageLevel.WARNINGS_DIOCT;
         }
