@@ -345,6 +345,23 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Services
             return true;
         }
 
+        /// <summary>
+        /// Writes the line settings of a controller reached through a modem, found by the scan.
+        /// </summary>
+        public bool WriteModem(ModemCpuViewModel device)
+        {
+            SimulatedController controller = _simulated.FirstOrDefault(c => c.Name == device.Name && c.PhoneNumber != null);
+            if (controller == null)
+            {
+                return false;
+            }
+
+            controller.PhoneNumber = device.PhoneNumber;
+            controller.BaudRate = device.BaudRate;
+            controller.InitializationString = device.InitializationString;
+            return true;
+        }
+
         private SimulatedController Require()
         {
             if (_connected == null)
@@ -381,7 +398,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Services
         {
             ConnectedCpuViewModel device = controller.IpAddress != null
                 ? new NetworkCpuViewModel { IpAddress = controller.IpAddress, SubnetMask = controller.SubnetMask, Gateway = controller.Gateway }
-                : controller.PhoneNumber != null ? new ModemCpuViewModel { PhoneNumber = controller.PhoneNumber } : new ConnectedCpuViewModel();
+                : controller.PhoneNumber != null ? new ModemCpuViewModel { PhoneNumber = controller.PhoneNumber, BaudRate = controller.BaudRate, InitializationString = controller.InitializationString } : new ConnectedCpuViewModel();
             device.Name = controller.Name;
             device.Reference = controller.Reference;
             device.FirmwareVersion = controller.FirmwareVersion;

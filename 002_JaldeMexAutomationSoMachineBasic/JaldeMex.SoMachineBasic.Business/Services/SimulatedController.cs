@@ -19,6 +19,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Services
             FirmwareVersion = new Version(1, 0, 0, 0);
             State = PlcStates.Empty;
             HasRtc = true;
+            BaudRate = 19200;
             MemoryBits = new bool[512];
             MemoryWords = new int[2000];
             Diagnostics = new List<string>();
@@ -42,6 +43,12 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Services
         /// Set for a controller reached through a modem on a serial line; null otherwise.
         /// </summary>
         public string PhoneNumber { get; set; }
+
+        /// <summary>The baud rate of the modem line; with PhoneNumber.</summary>
+        public int BaudRate { get; set; }
+
+        /// <summary>The command that initialises the modem; with PhoneNumber.</summary>
+        public string InitializationString { get; set; }
 
         public string Gateway { get; set; }
 

@@ -4,7 +4,8 @@ using JaldeMex.CustomerSoftware.Pace.ShellToolkit.ViewModel;
 namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleCommissioning.Connection
 {
     /// <summary>
-    /// Edits a copy of a modem's line settings; Apply writes them to the modem, Cancel reverts.
+    /// Edits a copy of a modem's line settings; Apply writes them to the modem and its controller,
+    /// Cancel reverts.
     /// </summary>
     public class SerialLineConfigurationController : ViewModelBase
     {
@@ -64,6 +65,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleCommissi
             _modem.PhoneNumber = _phoneNumber;
             _modem.BaudRate = _baudRate;
             _modem.InitializationString = _initializationString;
+            Services.ConnectionPollingService.Instance.WriteModem(_modem);
         }
 
         public bool CancelAllCommandCanExcecute(object parameter)
