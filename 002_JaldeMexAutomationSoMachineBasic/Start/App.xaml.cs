@@ -1,5 +1,8 @@
 using System.Windows;
 using JaldeMex.Automation.SoMachineBasic.Business.Services;
+using JaldeMex.Automation.SoMachineBasic.Catalog.BusinessCatalog;
+using JaldeMex.Automation.SoMachineBasic.Entities;
+using JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.Network;
 using JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.ModuleProgramWorkspace;
 using JaldeMex.Automation.SoMachineBasic.UI.Presenters.Common;
 using JaldeMex.Automation.SoMachineBasic.UI.Presenters.Main;
@@ -18,7 +21,8 @@ namespace JaldeMex.Automation.SoMachineBasic.Start
         /// new project with its controller (the first command-line argument, else the default one),
         /// the main presenter, then the main window, whose views are made in its constructor. The
         /// controller link is a stand-in with no device driver: one controller of the project's
-        /// reference is simulated, so the commissioning scan finds a controller to connect to.
+        /// reference is simulated, with the catalogue's firmware, clock and Ethernet port, so the
+        /// commissioning scan finds a controller to connect to.
         /// </summary>
         protected override void OnStartup(StartupEventArgs e)
         {
@@ -26,7 +30,9 @@ namespace JaldeMex.Automation.SoMachineBasic.Start
             StartServices.Register(() => new ProgramWorkspacePresenter());
             var reference = e.Args.Length > 0 ? e.Args[0] : StartProject.DefaultReference;
             StartProject.CreateNew(reference);
-            ConnectionPollingService.Instance.SimulateController(new SimulatedController("PLC1", reference));
+            var cpu = SoMachineBasicContext.Instance.CurrentProject.HardwareConfiguration.Plc.Cpu;
+            var ethernet = cpu.EthernetConfiguration ?? new EthernetEntity { IpAddress = null };
+            ConnectionPollingService.Instance.SimulateController(new SimulatedController("PLC1", reference) { FirmwareVersion = CatalogHelper.GetFirmwareVersion(reference), HasRtc = cpu.TechnicalConfiguration.InternalRtc, IpAddress = ethernet.IpAddress, SubnetMask = ethernet.SubnetMask, Gateway = ethernet.Gateway });
             var presenter = new MainPresenter();
             PresenterHelper.Presenter = presenter;
             ConnectionPresenter.Instance.MainController = presenter;
