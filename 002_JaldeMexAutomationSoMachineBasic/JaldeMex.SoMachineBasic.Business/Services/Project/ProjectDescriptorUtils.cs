@@ -2,6 +2,7 @@ using System;
 using System.Collections;
 using System.Linq;
 using JaldeMex.Automation.SoMachineBasic.Entities;
+using JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects;
 using JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.DeviceEntities;
 using JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.IOObjects;
 using JaldeMex.Automation.SoMachineBasic.Entities.Program;
@@ -43,7 +44,8 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Services.Project
 
         /// <summary>
         /// What a download writes into the controller, copied from the project: its name and
-        /// functional level, the controller reference and task limits, the tasks and POUs (each in
+        /// functional level, the controller reference and task limits, the references of the cartridges
+        /// and expansion modules, the tasks and POUs (each in
         /// its task's list), the events of the controller's inputs and counter thresholds, the
         /// display application and the protection of the application.
         /// </summary>
@@ -71,7 +73,15 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Services.Project
                 (list < 0 ? target.Pous : copyLists[list]).Add(pou.ClonePou());
             }
 
-            CpuDeviceObject cpu = project.HardwareConfiguration.Plc.Cpu;
+            PlcEntity plc = project.HardwareConfiguration.Plc;
+            copy.HardwareConfiguration.Plc.Cartridge1 = plc.Cartridge1 == null ? null : new CartridgeObject(plc.Cartridge1.Reference);
+            copy.HardwareConfiguration.Plc.Cartridge2 = plc.Cartridge2 == null ? null : new CartridgeObject(plc.Cartridge2.Reference);
+            foreach (ModuleExtensionObject module in plc.Extensions)
+            {
+                copy.HardwareConfiguration.Plc.Extensions.Add(new ModuleExtensionObject { Reference = module.Reference });
+            }
+
+            CpuDeviceObject cpu = plc.Cpu;
             if (cpu != null)
             {
                 // The events that run subroutines, as the program tree reads them on the controller's inputs and counter thresholds.

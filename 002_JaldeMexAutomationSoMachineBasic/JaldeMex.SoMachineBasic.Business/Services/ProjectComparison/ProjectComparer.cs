@@ -2,7 +2,10 @@ using System;
 using System.Collections.Generic;
 using System.Globalization;
 using System.Linq;
+using JaldeMex.Automation.SoMachineBasic.Common.CommonResources;
 using JaldeMex.Automation.SoMachineBasic.Entities;
+using JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.DeviceEntities;
+using JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.IOObjects;
 using JaldeMex.Automation.SoMachineBasic.Entities.Display;
 using JaldeMex.Automation.SoMachineBasic.Entities.Program;
 using JaldeMex.Automation.SoMachineBasic.Entities.Program.Pou;
@@ -17,19 +20,23 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Services.ProjectComparison
     public static class ProjectComparer
     {
         /// <summary>
-        /// POUs are matched by name (first project's order, then those only in the second), rungs
-        /// by position and lines by position; every line of both sides gives one entry.
+        /// POUs are matched by what identifies them in their task (Identity; first project's
+        /// order, then those only in the second), rungs by position and lines by position; every
+        /// line of both sides gives one entry.
         /// </summary>
         public static List<ReportIlLineDiff> CompareIl(IEnumerable<IlLadderPou> pous1, IEnumerable<IlLadderPou> pous2)
         {
             var list1 = pous1.ToList();
             var list2 = pous2.ToList();
-            var names = list1.Select(p => p.Name).Concat(list2.Select(p => p.Name)).Distinct();
+            var keys = list1.Select(Identity).Concat(list2.Select(Identity)).Distinct();
             var result = new List<ReportIlLineDiff>();
-            foreach (var name in names)
+            foreach (var key in keys)
             {
-                var rungs1 = Rungs(list1.FirstOrDefault(p => p.Name == name));
-                var rungs2 = Rungs(list2.FirstOrDefault(p => p.Name == name));
+                var pou1 = list1.FirstOrDefault(p => Identity(p) == key);
+                var pou2 = list2.FirstOrDefault(p => Identity(p) == key);
+                string name = Label(pou1 ?? pou2);
+                var rungs1 = Rungs(pou1);
+                var rungs2 = Rungs(pou2);
                 for (int r = 0; r < Math.Max(rungs1.Count, rungs2.Count); r++)
                 {
                     var rung1 = r < rungs1.Count ? rungs1[r] : null;
@@ -86,14 +93,33 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Services.ProjectComparison
             return software.Pous.OfType<IlLadderPou>().Where(p => p.PouType == type).ToList();
         }
 
+        /// <summary>
+        /// What a download writes of the hardware (ProjectDescriptorUtils.CopyApplication): the
+        /// controller reference, task limits, cartridges and expansion modules, and the events of
+        /// the controller's inputs and counter thresholds.
+        /// </summary>
         public static List<ReportConfigurationDiff> CompareHardware(HardwareConfiguration h1, HardwareConfiguration h2, string section)
         {
-            return new List<ReportConfigurationDiff>
+            var result = new List<ReportConfigurationDiff>
             {
                 new ReportConfigurationDiff(section, "ControllerReference", h1.ControllerReference, h2.ControllerReference),
                 Setting(section, "MinimumFastTaskPeriod", h1.MinimumFastTaskPeriod, h2.MinimumFastTaskPeriod),
-                Setting(section, "MaximumTaskPeriod", h1.MaximumTaskPeriod, h2.MaximumTaskPeriod)
+                Setting(section, "MaximumTaskPeriod", h1.MaximumTaskPeriod, h2.MaximumTaskPeriod),
+                new ReportConfigurationDiff(section, "Cartridges", Modules(new DeviceObject[] { h1.Plc.Cartridge1, h1.Plc.Cartridge2 }), Modules(new DeviceObject[] { h2.Plc.Cartridge1, h2.Plc.Cartridge2 })),
+                new ReportConfigurationDiff(section, "Modules", Modules(h1.Plc.Extensions), Modules(h2.Plc.Extensions))
             };
+            var inputs2 = h2.Plc.Cpu == null ? new List<DigitalInput>() : h2.Plc.Cpu.DigitalInputs.ToList();
+            foreach (var input in h1.Plc.Cpu == null ? new List<DigitalInput>() : h1.Plc.Cpu.DigitalInputs.ToList())
+            {
+                var other = inputs2.FirstOrDefault(i => i.Address == input.Address) ?? new DigitalInput();
+                result.Add(new ReportConfigurationDiff(section, input.Address + " Event", input.SubroutineNumber + " " + input.Deactivation, other.SubroutineNumber + " " + other.Deactivation));
+            }
+            var thresholds2 = h2.Plc.Cpu == null ? new List<string>() : h2.Plc.Cpu.HighSpeedCounters.SelectMany(Thresholds).ToList();
+            foreach (var threshold in h1.Plc.Cpu == null ? new List<string>() : h1.Plc.Cpu.HighSpeedCounters.SelectMany(Thresholds).ToList())
+            {
+                result.Add(new ReportConfigurationDiff(section, "Threshold", threshold, thresholds2.Contains(threshold) ? threshold : null));
+            }
+            return result;
         }
 
         /// <summary>
@@ -105,15 +131,23 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Services.ProjectComparison
             result.Add(Setting(section, "FunctionalLevel", p1.ManagementLevel, p2.ManagementLevel));
             AddTask(result, section, p1.SoftwareConfiguration.MastTask, p2.SoftwareConfiguration.MastTask);
             AddTask(result, section, p1.SoftwareConfiguration.FastTask, p2.SoftwareConfiguration.FastTask);
-            var pous1 = p1.SoftwareConfiguration.Pous;
-            var pous2 = p2.SoftwareConfiguration.Pous;
-            foreach (var name in pous1.Select(p => p.Name).Union(pous2.Select(p => p.Name)))
+            for (int i = 0; i < Math.Max(p1.SoftwareConfiguration.EventTasks.Count, p2.SoftwareConfiguration.EventTasks.Count); i++)
             {
-                var pou1 = pous1.FirstOrDefault(p => p.Name == name);
-                var pou2 = pous2.FirstOrDefault(p => p.Name == name);
-                result.Add(new ReportConfigurationDiff(section, "POU " + name,
-                    pou1 == null ? null : pou1.PouType.ToString(), pou2 == null ? null : pou2.PouType.ToString()));
+                AddTask(result, section, i < p1.SoftwareConfiguration.EventTasks.Count ? p1.SoftwareConfiguration.EventTasks[i] : new TaskEntity(), i < p2.SoftwareConfiguration.EventTasks.Count ? p2.SoftwareConfiguration.EventTasks[i] : new TaskEntity());
             }
+            result.Add(Setting(section, "FAST SubroutineNumber", p1.SoftwareConfiguration.FastTask.SubroutineNumber, p2.SoftwareConfiguration.FastTask.SubroutineNumber));
+            var protection1 = p1.GlobalProperties.ApplicationProtection;
+            var protection2 = p2.GlobalProperties.ApplicationProtection;
+            result.Add(Setting(section, "ApplicationProtection", protection1.Active + " " + protection1.PasswordHash, protection2.Active + " " + protection2.PasswordHash));
+            result.Add(Setting(section, "DownloadProtection", protection1.DownloadActive + " " + protection1.DownloadPasswordHash, protection2.DownloadActive + " " + protection2.DownloadPasswordHash));
+            var s1 = p1.SoftwareConfiguration;
+            var s2 = p2.SoftwareConfiguration;
+            AddPous(result, section, "MAST", s1.MastPous, s2.MastPous);
+            AddPous(result, section, "FAST", s1.PeriodicPous, s2.PeriodicPous);
+            AddPous(result, section, "Event", s1.EventPous, s2.EventPous);
+            AddPous(result, section, "Free", s1.FreePous, s2.FreePous);
+            AddPous(result, section, "UserFunction", s1.UserFunctionPous, s2.UserFunctionPous);
+            AddPous(result, section, "UserFunctionBlock", s1.UserFunctionBlockPous, s2.UserFunctionBlockPous);
             return result;
         }
 
@@ -139,6 +173,56 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Services.ProjectComparison
             }
             return page.Template + ": " + string.Join(", ", page.Elements.Select(e => string.Format(CultureInfo.InvariantCulture,
                 "{0} {1} ({2},{3},{4},{5})", e.Type, e.Name, e.Left, e.Top, e.Width, e.Height)));
+        }
+
+        /// <summary>
+        /// The POUs of one task matched by what identifies them: their language and name.
+        /// </summary>
+        private static void AddPous(List<ReportConfigurationDiff> result, string section, string task, IEnumerable<PouBase> pous1, IEnumerable<PouBase> pous2)
+        {
+            var list1 = pous1.ToList();
+            var list2 = pous2.ToList();
+            foreach (var key in list1.Select(Identity).Union(list2.Select(Identity)))
+            {
+                var pou1 = list1.FirstOrDefault(p => Identity(p) == key);
+                var pou2 = list2.FirstOrDefault(p => Identity(p) == key);
+                result.Add(new ReportConfigurationDiff(section, task + " " + Label(pou1 ?? pou2),
+                    pou1 == null ? null : pou1.PouType + " " + pou1.Name, pou2 == null ? null : pou2.PouType + " " + pou2.Name));
+            }
+        }
+
+        /// <summary>
+        /// What identifies a POU in its task, as the program tree shows it: a subroutine's number,
+        /// else its index in its task (a new POU has no name).
+        /// </summary>
+        private static int Identity(PouBase pou)
+        {
+            var subroutine = pou as Subroutine;
+            return subroutine != null ? subroutine.Number : pou.PouIndex;
+        }
+
+        /// <summary>
+        /// The POU as the program tree names it: its name, else "POU" and its identity.
+        /// </summary>
+        private static string Label(PouBase pou)
+        {
+            return string.IsNullOrEmpty(pou.Name) ? string.Format(CultureInfo.CurrentCulture, LocalizationResources.PouIndexWithoutNameTemplate, Identity(pou)) : pou.Name;
+        }
+
+        /// <summary>
+        /// The references of the devices plugged, in order ("" for an empty place).
+        /// </summary>
+        private static string Modules(IEnumerable<DeviceObject> devices)
+        {
+            return string.Join(", ", devices.Select(d => d == null ? string.Empty : d.Reference));
+        }
+
+        /// <summary>
+        /// A counter's thresholds and the subroutine each runs.
+        /// </summary>
+        private static IEnumerable<string> Thresholds(HighSpeedCounter counter)
+        {
+            return counter.Thresholds.Select(t => string.Format(CultureInfo.InvariantCulture, "{0} {1} {2} {3}", counter.Address, t.Index, t.ThresholdType, t.SubroutineNumber));
         }
 
         private static void AddTask(List<ReportConfigurationDiff> result, string section, TaskEntity t1, TaskEntity t2)
