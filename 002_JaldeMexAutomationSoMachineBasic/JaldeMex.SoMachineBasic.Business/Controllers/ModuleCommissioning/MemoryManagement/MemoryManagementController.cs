@@ -156,6 +156,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleCommissi
             Run(EraseCommandCanExecute, string.Empty, () =>
             {
                 _connection.Service.EraseApplication();
+                ApplicationContext.IsSyncWithPlc = false;
                 ResultsReport.Add(new ReportMessage(DeviceMessageLevel.Info, "Application erased."));
             });
         }
@@ -205,6 +206,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleCommissi
                 }
 
                 _connection.Service.WriteApplication(application.Substring(4));
+                ApplicationContext.IsSyncWithPlc = ApplicationContext.IsSyncWithPlc && _connection.Service.ReadApplication() != null;
                 WriteMemoryLines(lines);
                 ResultsReport.Add(new ReportMessage(DeviceMessageLevel.Info, "Controller image written."));
             });
