@@ -43,6 +43,7 @@ namespace JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.ModuleCommissioni
             // Each load replaces the attached view, so the most recently loaded RTC view receives
             // callbacks.
             this.AttachedView = rtcTimeView;
+            this.ReadPlcTime();
         }
     }
 }
