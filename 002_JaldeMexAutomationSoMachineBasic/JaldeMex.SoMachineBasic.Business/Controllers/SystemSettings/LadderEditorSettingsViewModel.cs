@@ -15,11 +15,13 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.SystemSettings
         public string ShortcutSetName
         {
             get { return Get("LadderShortcutSet"); }
+            set { Set("LadderShortcutSet", value); }
         }
 
         public bool GridVisible
         {
             get { return GetBool("LadderGridVisible"); }
+            set { Set("LadderGridVisible", value); }
         }
     }
 }
