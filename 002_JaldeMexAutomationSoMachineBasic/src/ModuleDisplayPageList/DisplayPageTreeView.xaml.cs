@@ -262,13 +262,14 @@ namespace JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.ModuleDisplayPage
       /// <param name="e">The <see cref="System.Windows.Controls.TextChangedEventArgs"/> instance containing the event data.</param>
       private void TextBoxBase_OnTextChanged(object sender, TextChangedEventArgs e)
       {
-         // Fires for the rename text boxes inside the tree; any other sender is ignored.
-         if (!(sender is TextBox))
+         // Fires for the rename text boxes inside the tree (the tree handles their bubbling
+         // event); any other source is ignored.
+         if (!(e.OriginalSource is TextBox))
          {
             return;
          }
 
-         TextBox tbxSender = sender as TextBox;
+         TextBox tbxSender = e.OriginalSource as TextBox;
          string text = tbxSender.Text;
          // An empty name is left alone, so the user can clear the box before typing.
          if (string.IsNullOrEmpty(text))
