@@ -182,6 +182,19 @@ namespace JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.ModuleCommissioni
 			}
 		}
 
+		/// <summary>
+		/// A password box cannot be bound: what is typed goes to the presenter's passwords, which
+		/// the send-password commands send.
+		/// </summary>
+		private void PasswordBoxPasswordChanged(object sender, RoutedEventArgs e)
+		{
+			if (_presenter != null)
+			{
+				_presenter.Password = UserPasswordBox.Password;
+				_presenter.DownloadPassword = DownloadPasswordBox.Password;
+			}
+		}
+
 		public void Display(string message, string title, InformationLevel level)
 		{
 			DialogBoxHelper.Display(message, title, level);
