@@ -11,6 +11,7 @@ using JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.Events.Commissioning;
 using JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.Events.Program;
 using JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.Events.Properties;
 using JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.Helpers;
+using JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.ModuleReport.View;
 using JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.Resources;
 using JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.SystemSettings;
 using JaldeMex.Automation.SoMachineBasic.UI.Presenters.Common;
@@ -166,6 +167,29 @@ namespace JaldeMex.Automation.SoMachineBasic.Start
                 Title = LocalizationResources.headerSettingsSystem
             };
             popup.PopupContent = new SystemSettingsView(popup);
+            popup.SubscribeF1ToHelp();
+            popup.ShowDialog();
+        }
+
+        /// <summary>
+        /// Opens the preview of the project report in a popup over this window, as the system
+        /// settings are; the preview is disposed when the popup closes.
+        /// </summary>
+        private void OnReportClick(object sender, RoutedEventArgs e)
+        {
+            var preview = new ReportPreviewView();
+            var popup = new PopupWindows
+            {
+                Owner = this,
+                WindowStyle = WindowStyle.None,
+                ResizeMode = ResizeMode.NoResize,
+                WindowStartupLocation = WindowStartupLocation.CenterOwner,
+                Width = 1000,
+                Height = 750,
+                Title = string.Format(LocalizationResources.ReportHeader, string.Empty),
+                PopupContent = preview
+            };
+            popup.Closed += (s, args) => preview.Dispose();
             popup.SubscribeF1ToHelp();
             popup.ShowDialog();
         }

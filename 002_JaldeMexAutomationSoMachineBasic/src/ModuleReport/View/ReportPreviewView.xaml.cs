@@ -102,6 +102,20 @@ namespace JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.ModuleReport.View
         #region Event
 
         /// <summary>
+        /// A sub-report checked or unchecked (the report manager has taken it): the preview is
+        /// built again with the chosen sub-reports.
+        /// </summary>
+        private void OnSubReportClick(object sender, RoutedEventArgs e)
+        {
+            var presenter = DataContext as ReportPreviewPresenter;
+            if (presenter != null)
+            {
+                DataContext = new ReportPreviewPresenter(DocViewer, presenter.IsBom);
+                presenter.Dispose();
+            }
+        }
+
+        /// <summary>
         /// Uses the preview phase of the mouse event, so selection is found from the hit point and
         /// not from the tree's own selection.
         /// </summary>
