@@ -7,8 +7,7 @@ using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleCommissionin
 using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleCommissioning.Connection;
 using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleCommissioning.FirmwareUpdate;
 using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleCommissioning.MemoryManagement;
-using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleDisplayWorkspace;
-using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleDisplayWorkspace.Template;
+using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleCommissioning.RtcTime;
 using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleEditor;
 using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramWorkspace;
 using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramWorkspace.Program.Pou.IlLadder;
@@ -19,7 +18,6 @@ using JaldeMex.Automation.SoMachineBasic.Business.Helpers;
 using JaldeMex.Automation.SoMachineBasic.Business.Services;
 using JaldeMex.Automation.SoMachineBasic.Common.CommonCore.UserNotification;
 using JaldeMex.Automation.SoMachineBasic.Entities;
-using JaldeMex.Automation.SoMachineBasic.Entities.Display.NavigationStuffActionFile.Enum;
 using JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects;
 using JaldeMex.Automation.SoMachineBasic.Entities.Program.Pou;
 using JaldeMex.Automation.SoMachineBasic.Entities.ProjectProperties;
@@ -94,7 +92,7 @@ namespace Tests.Part002
         }
 
         [Fact]
-        public void Job25_ModemSettingsOpenFromTheConnectionAndTheDownloadWritesTheChosenMetadata()
+        public void Job25_ModemSettingsAppliedReachTheControllerAndTheDownloadWritesTheChosenMetadata()
         {
             var module = new ModuleCommissioningPresenter();
             var plc = new SimulatedController("PLC2", "JM-C16R") { PhoneNumber = "0123" };
@@ -102,7 +100,13 @@ namespace Tests.Part002
             Choose(plc);
 
             module.ConnectionPresenter.EditSerialLineCommandExecute();
-            Assert.Equal("0123", new SerialLineConfigurationPresenter(_view.Modem).PhoneNumber);
+            var modem = new SerialLineConfigurationPresenter(_view.Modem);
+            Assert.Equal("0123", modem.PhoneNumber);
+            modem.PhoneNumber = "0456";
+            modem.ApplyAllCommand.Execute(null);
+            Assert.Equal("0456", plc.PhoneNumber);
+            Choose(plc);
+            Assert.Equal("0456", ((ModemCpuViewModel)ConnectionPresenter.Instance.ConnectionDevicesController.SelectedDevice).PhoneNumber);
 
             var settings = new DownloadSettingsPresenter(true, true, true) { DownloadMetadata = true };
             settings.ApplyCommandExcecute();
@@ -164,7 +168,7 @@ namespace Tests.Part002
         }
 
         [Fact]
-        public void Job27_MemoryLimitsComeFromTheCatalogueAndABackupSavesTheWords()
+        public void Job27_MemoryLimitsComeFromTheCatalogueABackupSavesTheWordsAndAnEraseEndsTheSync()
         {
             var module = new ModuleCommissioningPresenter();
             var memory = module.MemoryManagementPresenter;
@@ -177,6 +181,10 @@ namespace Tests.Part002
             Assert.Equal(1999, memory.MemoryManagementVm.MemoryWordMax);
             memory.BackupCommandExecute();
             Assert.Contains("%MW3;120", File.ReadAllLines(Path.Combine(_dir, "Memories.csv")));
+
+            Assert.True(module.ConnectionPresenter.ApplicationContext.IsSyncWithPlc);
+            memory.EraseCommandExecute();
+            Assert.False(module.ConnectionPresenter.ApplicationContext.IsSyncWithPlc);
         }
 
         [Fact]
@@ -192,10 +200,19 @@ namespace Tests.Part002
         }
 
         [Fact]
-        public void Job29_ClockTabLeftWhenTheControllerIsReplacedByOneWithoutClock()
+        public void Job29_ClockPageShowsTheControllerTimeAndWritesTheTypedOne()
         {
-            StartProject.CreateNew("JM-C24TE");
             var module = new ModuleCommissioningPresenter { SelectedCommissioningTreeItemType = CommissioningTreeItemType.RtcTime };
+            var rtc = module.RtcTimePresenter;
+            Connect(module, new SimulatedController("PLC1", "JM-C24TE") { ClockOffset = TimeSpan.FromDays(-3) });
+            rtc.OnViewLoaded(_view);
+            Assert.True(rtc.PlcTime.Value < DateTime.Now.AddDays(-2));
+
+            rtc.IsManual = true;
+            rtc.ManualTime = new DateTime(2030, 5, 1, 12, 0, 0);
+            rtc.ApplyCommand.Execute(null);
+            Assert.Equal(new DateTime(2030, 5, 1), rtc.PlcTime.Value.Date);
+
             new HardwareConfigurationController().SetController("JX-C10");
             Assert.Equal(CommissioningTreeItemType.Connection, module.SelectedCommissioningTreeItemType);
         }
@@ -225,19 +242,6 @@ namespace Tests.Part002
             connection.DisconnectCommandExecute(false, null);
             Connect(module, plc);
             Assert.False(connection.ApplicationContext.IsSyncWithPlc);
-        }
-
-        [Fact]
-        public void Job31_PagesAddedAsTheEditorAddsThemAreSavedWithUniqueNames()
-        {
-            var controller = new DisplayApplicationController(Project);
-            Assert.True(controller.AddPage(TemplateFactory.CreateTemplate(TemplateType.TEMPLATE_MENU)));
-            Assert.True(controller.AddPage(TemplateFactory.CreateTemplate(TemplateType.TEMPLATE_MENU)));
-
-            var saved = new DisplayApplicationController(Project).Pages;
-            Assert.Equal(2, saved.Count);
-            Assert.NotEqual(saved[0].PageName, saved[1].PageName, StringComparer.OrdinalIgnoreCase);
-            Assert.False(DisplayApplicationController.IsValidPageName(saved, saved[0], saved[1].PageName.ToLowerInvariant()));
         }
 
         [Fact]
@@ -323,7 +327,7 @@ namespace Tests.Part002
             Assert.Equal("a.bak", backups.Backups.Single().Key.Name);
         }
 
-        private sealed class View : IModuleCommissioningView, IMemoryManagementView, IFirmwareUpdateView, IModulePropertiesView, ISystemSettingsView
+        private sealed class View : IModuleCommissioningView, IRtcTimeView, IMemoryManagementView, IFirmwareUpdateView, IModulePropertiesView, ISystemSettingsView
         {
             public ModemCpuViewModel Modem;
             public ProjectDescriptor[] Compared;

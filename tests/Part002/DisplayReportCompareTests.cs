@@ -1,4 +1,3 @@
-using JaldeMex.Automation.SoMachineBasic.Entities.Display.NavigationStuffActionFile.Enum;
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -7,16 +6,23 @@ using JaldeMex.Automation.SoMachineBasic.Business.Controllers.GraphicBase.Entity
 using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleCompareProjects;
 using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleDisplayWorkspace;
 using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleDisplayWorkspace.Template;
+using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleEditor;
+using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramWorkspace;
+using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramWorkspace.IL;
+using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramWorkspace.Program.Pou.IlLadder;
 using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleReport;
+using JaldeMex.Automation.SoMachineBasic.Business.Services.Project;
 using JaldeMex.Automation.SoMachineBasic.Common.CommonCore.UserNotification;
 using JaldeMex.Automation.SoMachineBasic.Entities;
-using JaldeMex.Automation.SoMachineBasic.Entities.Program.Pou.IlLadder;
+using JaldeMex.Automation.SoMachineBasic.Entities.Program.Pou;
 using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleDisplayWorkspace.Enum;
 using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleDisplayWorkspace.Property;
 using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleDisplayWorkspace.UserLabels;
 using JaldeMex.Automation.SoMachineBasic.Display.UserLabelsInterfaces;
 using JaldeMex.Automation.SoMachineBasic.Entities.Display;
 using JaldeMex.Automation.SoMachineBasic.Entities.Display.NavigationStuffActionFile.Enum;
+using JaldeMex.Automation.SoMachineBasic.Start;
+using Microsoft.Practices.ServiceLocation;
 using Xunit;
 
 namespace Tests.Part002
@@ -28,36 +34,41 @@ namespace Tests.Part002
     public class DisplayReportCompareTests : IDisposable
     {
         private readonly string _dir = Path.Combine(Path.GetTempPath(), "drc" + Guid.NewGuid().ToString("N"));
+        private readonly ProgramWorkspaceController _workspace;
 
+        /// <summary>The start's services and new project; the pages and POUs are added by the program's own code.</summary>
         public DisplayReportCompareTests()
         {
             Directory.CreateDirectory(_dir);
+            StartServices.Register(() => new ProgramWorkspaceController());
+            StartProject.CreateNew(StartProject.DefaultReference);
+            _workspace = (ProgramWorkspaceController)ServiceLocator.Current.GetInstance<IProgramWorkspaceController>();
         }
 
+        /// <summary>The start's project again for the tests that follow.</summary>
         public void Dispose()
         {
+            StartProject.CreateNew(StartProject.DefaultReference);
             Directory.Delete(_dir, true);
         }
 
-        private static ProjectDescriptor Project(string name, string il, ManagementLevel level = ManagementLevel.AnalogIOLevel)
+        private static ProjectDescriptor Project
         {
-            var project = new ProjectDescriptor { Name = name, ManagementLevel = level };
-            var pou = new IlLadderPou { Name = "Main" };
-            var rung = new RungEntity { Name = "Rung0" };
-            foreach (var line in il.Split(new[] { '\n' }, StringSplitOptions.RemoveEmptyEntries))
-            {
-                rung.InstructionLines.Add(new InstructionLineEntity { InstructionLine = line });
-            }
-            pou.RungEntities.Add(rung);
-            project.SoftwareConfiguration.MastPous.Add(pou);
-            return project;
+            get { return SoMachineBasicContext.Instance.CurrentProject; }
+        }
+
+        /// <summary>Writes a new first line in the POU's first rung, as the IL editor does.</summary>
+        private InstructionLineViewModel WriteLine(PouBase pou, string text)
+        {
+            var line = ((IlLadderController)_workspace.GetPouController(pou)).Rungs[0].InsertNewLine(null, 0);
+            line.InstText = text;
+            return line;
         }
 
         [Fact]
         public void Job31_XyGraphPagesNeedDisplayStep3()
         {
-            var project = Project("P", "LD %I0.0");
-            var controller = new DisplayApplicationController(project);
+            var controller = new DisplayApplicationController(Project);
             controller.AddPage(TemplateFactory.CreateTemplate(TemplateType.TEMPLATE_MENU));
             controller.AddPage(TemplateFactory.CreateTemplate(TemplateType.TEMPLATE_RICHXY_INIT));
             Assert.Equal(2, controller.ComputePageListWithFunctionalLevel(ManagementLevel.AnalogIOLevel).Count());
@@ -68,7 +79,7 @@ namespace Tests.Part002
         [Fact]
         public void Job31_HmiPageLimit()
         {
-            var controller = new DisplayApplicationController(Project("P", ""));
+            var controller = new DisplayApplicationController(Project);
             for (int i = 0; i < DisplayApplicationController.MaxHmiPages; i++)
             {
                 controller.AddPage(TemplateFactory.CreateTemplate(TemplateType.TEMPLATE_KEYPAD));
@@ -80,31 +91,23 @@ namespace Tests.Part002
         [Fact]
         public void Job31_TemplatePageKeepsFooterAndAlarmActionFollowsLevel()
         {
-            var project = Project("P", "");
-            var previous = SoMachineBasicContext.Instance.CurrentProject;
-            SoMachineBasicContext.Instance.CurrentProject = project;
-            try
-            {
-                var controller = new DisplayApplicationController(project);
-                var menu = (MenuTemplate)TemplateFactory.CreateTemplate(TemplateType.TEMPLATE_MENU);
-                controller.AddPage(menu);
-                // The header and footer come from the template and are not saved.
-                Assert.Empty(project.DisplayConfiguration.Pages[0].Elements);
-                var reloaded = new DisplayApplicationController(project).Pages.Single();
-                Assert.IsType<MenuTemplate>(reloaded);
-                Assert.IsType<FooterViewModel>(reloaded.Elements[1]);
+            var project = Project;
+            project.ManagementLevel = ManagementLevel.AnalogIOLevel;
+            var controller = new DisplayApplicationController(project);
+            var menu = (MenuTemplate)TemplateFactory.CreateTemplate(TemplateType.TEMPLATE_MENU);
+            controller.AddPage(menu);
+            // The header and footer come from the template and are not saved.
+            Assert.Empty(project.DisplayConfiguration.Pages[0].Elements);
+            var reloaded = new DisplayApplicationController(project).Pages.Single();
+            Assert.IsType<MenuTemplate>(reloaded);
+            Assert.IsType<FooterViewModel>(reloaded.Elements[1]);
 
-                menu.AddOrUpdateAlarmAction();
-                var alarm = menu.Events.Single(e => e.IsButtonEvent(ButtonId.AlarmVisu));
-                Assert.Equal(ActionType.ShowAlarms, alarm.ActionSelector.TypeAction);
-                project.ManagementLevel = ManagementLevel.DigitalIOLevel;
-                menu.AddOrUpdateAlarmAction();
-                Assert.Equal(ActionType.None, alarm.ActionSelector.TypeAction);
-            }
-            finally
-            {
-                SoMachineBasicContext.Instance.CurrentProject = previous;
-            }
+            menu.AddOrUpdateAlarmAction();
+            var alarm = menu.Events.Single(e => e.IsButtonEvent(ButtonId.AlarmVisu));
+            Assert.Equal(ActionType.ShowAlarms, alarm.ActionSelector.TypeAction);
+            project.ManagementLevel = ManagementLevel.DigitalIOLevel;
+            menu.AddOrUpdateAlarmAction();
+            Assert.Equal(ActionType.None, alarm.ActionSelector.TypeAction);
         }
 
         [Fact]
@@ -144,33 +147,36 @@ namespace Tests.Part002
         }
 
         [Fact]
-        public void Job30_CompareProjectsAndExportDifferences()
+        public void Job30_CompareSeesEveryPouOfTheTaskAndTheModulesAndExportsTheDifferences()
         {
-            var pc = Project("A", "LD %I0.0\nST %Q0.0");
-            var plc = Project("A", "LD %I0.1\nST %Q0.0\nEND");
-            plc.SoftwareConfiguration.MastTask.Period = 20;
+            WriteLine(Project.SoftwareConfiguration.MastPous[0], "LD %I0.0");
+            var line = WriteLine(_workspace.AddNewMastPou(LanguageType.IlLadder, -1), "LD %I0.1");
+            var plc = ProjectDescriptorUtils.CopyApplication(Project);
+            Assert.True(new Compare(Project, plc).AreProjectsEqual);
+
+            line.InstText = "LD %I0.2";
+            var hardware = new HardwareConfigurationController { CatalogueReference = "JM-X8DI" };
+            hardware.AddExtensionCommandExecute();
             var view = new View { Path = Path.Combine(_dir, "diff.csv") };
-            var controller = new Compare(pc, plc) { AttachedView = view };
+            var controller = new Compare(Project, plc) { AttachedView = view };
 
             Assert.False(controller.AreProjectsEqual);
-            Assert.Equal(3, controller.MastIlLines.Count);
-            Assert.Equal(new[] { false, true, false }, controller.MastIlLines.Select(l => l.AreEqual()));
-            Assert.Equal("20", controller.SoftwareDifferences.Single(d => !d.AreEqual()).Value2);
+            var changed = controller.MastIlLines.Single(l => !l.AreEqual());
+            Assert.Equal(new[] { "POU 2", "LD %I0.2", "LD %I0.1" }, new[] { changed.PouName, changed.Line1, changed.Line2 });
+            Assert.Equal("JM-X8DI", controller.HardwareDifferences.Single(d => !d.AreEqual()).Value1);
 
             Assert.True(controller.CanExport());
             controller.Export();
             var lines = File.ReadAllLines(view.Path);
             Assert.Equal("Section,Item,Line,Pc,Plc,Equal", lines[0]);
-            Assert.Contains("IL,Main/Rung0,3,,END,False", lines);
-
-            Assert.True(new Compare(pc, pc).AreProjectsEqual);
+            Assert.Contains(lines, l => l.StartsWith("IL,POU 2/", StringComparison.Ordinal) && l.EndsWith(",1,LD %I0.2,LD %I0.1,False", StringComparison.Ordinal));
         }
 
         [Fact]
         public void Job30_ExportCancelledOrFailingWritesNothing()
         {
             var view = new View();
-            var controller = new Compare(Project("A", "LD %I0.0"), Project("B", "LD %I0.0")) { AttachedView = view };
+            var controller = new Compare(Project, Project) { AttachedView = view };
             controller.Export();
             Assert.Empty(view.Messages);
 

@@ -1,8 +1,5 @@
 using System;
 using System.IO;
-using JaldeMex.Automation.SoMachineBasic.Catalog.EntitiesCatalog;
-using JaldeMex.Automation.SoMachineBasic.Catalog.ServicesCatalog;
-using JaldeMex.Automation.SoMachineBasic.Common.CommonCore.ManagementLevel;
 using JaldeMex.Automation.SoMachineBasic.Common.CommonHelper;
 using JaldeMex.Automation.SoMachineBasic.UI.Presenters.Common;
 using JaldeMex.Automation.SoMachineBasic.UI.Presenters.Main;
@@ -11,8 +8,7 @@ using Xunit;
 namespace Tests.Part002
 {
     /// <summary>
-    /// Part 002, job 36 (F1 help through the main presenter) and the catalogue limits the
-    /// commissioning presenter reads for memory management (job 27).
+    /// Part 002, job 36: F1 help through the main presenter.
     /// </summary>
     public class ShellHelpTests : IDisposable
     {
@@ -58,21 +54,6 @@ namespace Tests.Part002
 
             Assert.Null(presenter.GetHelpStartInfo("Timers.htm", true));
             presenter.HelpExecute("Timers.htm", true);
-        }
-
-        [Fact]
-        public void MemoryLimitsComeFromTheControllersCatalogueAtACompatibleVersion()
-        {
-            var levels = new ManagementLevelService();
-            var catalog = new CatalogCustomService();
-            var version = levels.GetCatalogCompatibleVersion(new Version(1, 5));
-
-            Assert.True(levels.CheckCatalogCompatibility(new Version(1, 5)));
-            Assert.False(levels.CheckCatalogCompatibility(new Version(2, 0)));
-            Assert.Equal(levels.GetCatalogVersionMax(), version);
-            Assert.Equal(511, TryParseHelper.TryParseInt(catalog.LoadValue(version, "JM-C24TE", DetailFields.DetailMemoryInternalBitEndRangeConfigure)));
-            // An unknown reference gives no value, which reads as 0.
-            Assert.Equal(0, TryParseHelper.TryParseInt(catalog.LoadValue(version, "unknown", DetailFields.DetailMemoryInternalWordEndRangeEntity)));
         }
     }
 }
