@@ -97,8 +97,13 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleCompareP
             {
                 ExcelFileHelper.WriteRows(filePath, rows);
             }
-            catch (Exception ex) when (ex is IOException || ex is UnauthorizedAccessException)
+            catch (Exception ex)
             {
+                if (!(ex is IOException || ex is UnauthorizedAccessException))
+                {
+                    throw;
+                }
+
                 AttachedView.Display(ex.Message, Prefix1 + " / " + Prefix2, InformationLevel.Error);
             }
         }

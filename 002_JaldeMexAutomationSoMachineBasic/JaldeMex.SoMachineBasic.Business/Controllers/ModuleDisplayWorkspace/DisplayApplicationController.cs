@@ -33,11 +33,6 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleDisplayW
 
         public ObservableCollection<DisplayPage> Pages { get; private set; }
 
-        public ManagementLevel FunctionalLevel
-        {
-            get { return _project.ManagementLevel; }
-        }
-
         public bool CanAddPage
         {
             get { return Pages.Count(p => p.ApplicationOwner == ApplicationOwnerType.HMI) < MaxHmiPages; }

@@ -5,8 +5,6 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.Display.NavigationStuffAct
     /// </summary>
     public class KP_Action
     {
-        public int PageId { get; set; }
-
         public string Button { get; set; }
 
         public string Action { get; set; }

@@ -31,11 +31,6 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleCommissi
 
         public ObservableCollection<ReportMessage> Messages { get; private set; }
 
-        public bool RefreshCommandCanExecute()
-        {
-            return _connection.Service.IsConnected;
-        }
-
         /// <summary>
         /// Reads the controller; without a connection the check says so and shows nothing else.
         /// </summary>

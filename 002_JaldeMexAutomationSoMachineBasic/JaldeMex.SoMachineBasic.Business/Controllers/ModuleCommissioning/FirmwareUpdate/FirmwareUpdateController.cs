@@ -46,8 +46,6 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleCommissi
             }
         }
 
-        public Version UpdatedVersion { get; private set; }
-
         public bool UpdateCommandCanExecute()
         {
             return !ApplicationContext.IsConnected && !ApplicationContext.OperationInProgress && File.Exists(_filePath) && _devices.SelectedDevice != null;
@@ -82,8 +80,6 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleCommissi
             try
             {
                 _service.UpdateFirmware(version);
-                UpdatedVersion = version;
-                RaisePropertyChanged("UpdatedVersion");
                 Notify("Firmware " + version + " written to " + device.Name + ".", InformationLevel.Information);
             }
             catch (InvalidOperationException e)

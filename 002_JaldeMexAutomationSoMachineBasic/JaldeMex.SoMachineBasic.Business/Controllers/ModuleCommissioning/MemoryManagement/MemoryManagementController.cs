@@ -293,8 +293,13 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleCommissi
                 {
                     action();
                 }
-                catch (Exception e) when (e is InvalidOperationException || e is IOException || e is FormatException)
+                catch (Exception e)
                 {
+                    if (!(e is InvalidOperationException || e is IOException || e is FormatException))
+                    {
+                        throw;
+                    }
+
                     ResultsReport.Add(new ReportMessage(DeviceMessageLevel.Error, e.Message));
                 }
                 finally

@@ -47,12 +47,6 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleDisplayW
             get { return ButtonId.AlarmVisu; }
         }
 
-        public ButtonTextProperty GetButtonCaption(ButtonId buttonId)
-        {
-            ButtonTextProperty caption;
-            return _buttons.TryGetValue(buttonId, out caption) ? caption : null;
-        }
-
         /// <summary>
         /// Sets a button's caption, as a label key or as a plain text; the button and its event
         /// are made when the page has none yet.

@@ -13,13 +13,5 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramW
             : base(baseObject)
         {
         }
-
-        /// <summary>
-        /// A symbol the user declared for an expression with no object of its own.
-        /// </summary>
-        public bool IsCustomSymbol
-        {
-            get { return Object is CustomSymbol; }
-        }
     }
 }

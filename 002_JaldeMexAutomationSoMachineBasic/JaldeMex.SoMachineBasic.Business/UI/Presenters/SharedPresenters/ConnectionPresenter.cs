@@ -79,14 +79,12 @@ namespace JaldeMex.Automation.SoMachineBasic.UI.Presenters.SharedPresenters
         }
 
         /// <summary>
-        /// True when the next build must compile the whole program again, even if the
-        /// program seems unchanged (a user function's signature changed).
+        /// Asked when a user function's signature changed: the next download must build the whole
+        /// program again. Every download writes the whole application (CopyApplication), so there
+        /// is nothing more to force.
         /// </summary>
-        public bool IsNextCompilationForced { get; set; }
-
         public void ForceNextCompilation()
         {
-            IsNextCompilationForced = true;
         }
     }
 }
