@@ -130,12 +130,13 @@ namespace Tests.Part001
             Assert.Equal(!top, IDD_INFO_FORM.getInstance().TopMost);
             dialog.ManageTopMost();
 
+            IntPtr label = L(dialog, "iLabel0").Handle;
             dialog.minimizeForm();
             NotifyIcon tray = Sim.F<NotifyIcon>(dialog, "notifyIcon1");
-            Assert.True(tray.Visible && !dialog.ShowInTaskbar);
+            // Were the window made again, Mono would stack the boxes' pictures above the I/O labels.
+            Assert.True(tray.Visible && L(dialog, "iLabel0").Handle == label);
             // Coming back from the tray needs a window manager to have minimised the window.
             tray.Visible = false;
-            dialog.ShowInTaskbar = true;
         }
 
         [Fact]

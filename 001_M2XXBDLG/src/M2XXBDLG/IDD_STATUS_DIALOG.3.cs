@@ -668,9 +668,8 @@ namespace M2XXBDLG
         public void minimizeForm()
         {
             this.WindowState = FormWindowState.Minimized;
-            // To the tray: notifyIcon1_MouseDoubleClick brings the window and its taskbar button back.
+            // To the tray: notifyIcon1_MouseDoubleClick brings the window back.
             notifyIcon1.Visible = true;
-            this.ShowInTaskbar = false;
         }
 
         /// <summary>
