@@ -7,9 +7,9 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.Program.Pou
     {
         IlLadder,
         Grafcet,
-        LD = IlLadder,
-        Il = IlLadder,
         ST,
-        FBD
+        FBD,
+        LD = IlLadder,
+        Il = IlLadder
     }
 }
