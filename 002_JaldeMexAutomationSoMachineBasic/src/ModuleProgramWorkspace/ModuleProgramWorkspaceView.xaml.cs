@@ -67,6 +67,12 @@ namespace JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.ModuleProgramWork
         private ICommand _popupHandlingCommand;
 
         /// <summary>
+        /// True until the first Loaded event: the tab control unloads the view when its tab is left
+        /// and loads it again when the tab is shown, and the selection and the grids stay as they were.
+        /// </summary>
+        private bool _firstLoad = true;
+
+        /// <summary>
         /// One slot per data properties view (indices 0, 1 and 2). A slot holds a window only while
         /// that view is detached, and the same index is used in the presenter's
         /// DisplayedViewInPopup, DisplayedViews and ViewsTitle.
@@ -104,8 +110,14 @@ namespace JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.ModuleProgramWork
 
             this.Loaded += (s, e) =>
                 {
-                    // Runs once the view is loaded. A Grafcet program starts with the
+                    // Runs once, when the view is first loaded. A Grafcet program starts with the
                     // configuration pane collapsed.
+                    if (!this._firstLoad)
+                    {
+                        return;
+                    }
+
+                    this._firstLoad = false;
                     this._presenter.UpdateViewModelAccordingToSelectedType(null, null);
                     if (this._presenter.SelectedPouController is GrafcetController)
                     {
