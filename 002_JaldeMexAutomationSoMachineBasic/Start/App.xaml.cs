@@ -15,7 +15,8 @@ namespace JaldeMex.Automation.SoMachineBasic.Start
         /// <summary>
         /// Sets everything going, in order: the services (the program workspace presenter needs the
         /// running application, and the event aggregator is first made here, on the UI thread), the
-        /// new project with its controller (the first command-line argument, else the default one),
+        /// new project with its controller (the first command-line argument when it names a controller
+        /// of the catalogue, else the default one),
         /// the main presenter, then the main window, whose views are made in its constructor. The
         /// controller link is a stand-in with no device driver: one controller of the project's
         /// reference is simulated, so the commissioning scan finds a controller to connect to.
@@ -24,7 +25,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Start
         {
             base.OnStartup(e);
             StartServices.Register(() => new ProgramWorkspacePresenter());
-            var reference = e.Args.Length > 0 ? e.Args[0] : StartProject.DefaultReference;
+            var reference = StartProject.ControllerReference(e.Args);
             StartProject.CreateNew(reference);
             ConnectionPollingService.Instance.SimulateController(new SimulatedController("PLC1", reference));
             var presenter = new MainPresenter();

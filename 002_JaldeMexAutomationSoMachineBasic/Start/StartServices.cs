@@ -72,7 +72,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Start
         /// <summary>
         /// The ladder panel's rising and falling edge handler: the panel keeps it and calls nothing on it.
         /// </summary>
-        private sealed class RisingFallingHandler : IRisingFallingHandler
+        public sealed class RisingFallingHandler : IRisingFallingHandler
         {
         }
 

@@ -53,7 +53,7 @@ namespace Tests.Part002
             { typeof(IProjectDirtyService), typeof(ProjectDirtyService) },
             { typeof(IIndexedFunctionBlockService), typeof(IndexedFunctionBlockService) },
             { typeof(IAsyncCodeGeneratorService), typeof(AsyncCodeGeneratorService) },
-            { typeof(IRisingFallingHandler), typeof(IRisingFallingHandler) }
+            { typeof(IRisingFallingHandler), typeof(StartServices.RisingFallingHandler) }
         };
 
         [Fact]
@@ -65,7 +65,7 @@ namespace Tests.Part002
             Assert.Equal(Implementations.Keys.Select(t => t.Name).OrderBy(n => n), ResolvedServiceNames());
             foreach (var service in Implementations)
             {
-                Assert.IsAssignableFrom(service.Value, ServiceLocator.Current.GetInstance(service.Key));
+                Assert.IsType(service.Value, ServiceLocator.Current.GetInstance(service.Key));
             }
             Assert.Same(SoMachineBasicContext.Instance, ServiceLocator.Current.GetInstance<ISoMachineBasicContext>());
             Assert.Same(CatalogueService.Default, ServiceLocator.Current.GetInstance<ICatalogueService>());
@@ -78,6 +78,12 @@ namespace Tests.Part002
             Assert.False(ServiceLocator.Current.GetInstance<ITransactionManager>().CanUndo);
             Assert.False(project.IsDirty);
 
+            // The MAST POU is open: the workspace view's first load shows the view of the selection.
+            var program = (ProgramWorkspaceController)ServiceLocator.Current.GetInstance<IProgramWorkspaceController>();
+            program.UpdateDisplayedView(null);
+            Assert.Same(project.SoftwareConfiguration.MastPous[0], program.SelectedPouController.Pou);
+            Assert.Equal(WorkspaceViewType.ProgramEditor, program.CurrentView);
+
             // The window makes the workspace before the tree; the tree's selection reaches it through
             // the event aggregator.
             var workspace = new ModulePropertiesPresenter();
@@ -87,6 +93,17 @@ namespace Tests.Part002
             Assert.Equal(PropertiesTreeItemType.ApplicationProtection, workspace.SelectedPropertiesTreeItemType);
             Assert.Same(workspace.ApplicationProtectionViewModel, workspace.CurrentPropertiesViewModel);
             GC.KeepAlive(tree);
+        }
+
+        [Fact]
+        public void Job36_AnArgumentThatNamesNoControllerOfTheCatalogueLeavesTheDefaultOne()
+        {
+            Assert.Equal("JM-C16R", StartProject.ControllerReference(new[] { "JM-C16R" }));
+            foreach (var argument in new[] { "JM-C99X", string.Empty, "JM-X8DI" })
+            {
+                Assert.Equal(StartProject.DefaultReference, StartProject.ControllerReference(new[] { argument }));
+            }
+            Assert.Equal(StartProject.DefaultReference, StartProject.ControllerReference(new string[0]));
         }
 
         [Fact]
