@@ -85,11 +85,21 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities
         public void AddWatchListTracing(Guid watchListId)
         {
             _tracedWatchLists.Add(watchListId);
+            OnPropertyChanged("IsTracing");
         }
 
         public void RemoveWatchListTracing(Guid watchListId)
         {
             _tracedWatchLists.Remove(watchListId);
+            OnPropertyChanged("IsTracing");
+        }
+
+        /// <summary>
+        /// True while a watch list is traced.
+        /// </summary>
+        public bool IsTracing
+        {
+            get { return _tracedWatchLists.Count > 0; }
         }
 
         /// <summary>

@@ -49,6 +49,11 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities
 
         void RemoveWatchListTracing(Guid watchListId);
 
+        /// <summary>
+        /// True while a watch list is traced; changes are announced by PropertyChanged.
+        /// </summary>
+        bool IsTracing { get; }
+
         bool OperationInProgress { get; set; }
 
         MessageLevel GlobalPropertiesStatus { get; set; }
