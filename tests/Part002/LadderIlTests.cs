@@ -10,7 +10,6 @@ using JaldeMex.Automation.SoMachineBasic.Entities;
 using JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects;
 using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramWorkspace;
 using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramWorkspace.Ladder;
-using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramWorkspace.MemoryObjects;
 using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramWorkspace.Program.Pou.IlLadder;
 using JaldeMex.Automation.SoMachineBasic.Common.CommonCore.UndoRedo;
 using JaldeMex.Automation.SoMachineBasic.Entities.Program;
@@ -210,17 +209,20 @@ namespace Tests.Part002
         public void Job10_ContactOperand_ResolvedToProjectObject()
         {
             var software = SoMachineBasicContext.Instance.CurrentProject.SoftwareConfiguration;
-            new MemoryAllocationController(software).Allocate(new[] { "%M3" });
-            var bit = software.MemoryBits[3];
-            bit.Symbol = "PUMP";
+            // The operand typed is one change of the rung: the program check it runs allocates %M3.
             Place(ProgramElementTypes.LadderProgramInput, 0, 0, "%m3");
             var contact = Assert.IsType<LadderContactOrCoilViewModel>(_controller.SelectedRung.LadderElements.Single(e => e.IsContact));
+            var bit = software.MemoryBits[3];
+            Assert.True(bit.IsAllocated);
             Assert.Same(bit, contact.BaseObject);
             Assert.Equal(DeviceBasedLadderElementValidationStates.Valid, contact.ValidationState);
+            bit.Symbol = "PUMP";
             Assert.True(SoMachineBasicContext.Instance.PlcObjects.ContainsSymbol("pump"));
 
-            contact.Descriptor = "%M4";
+            contact.Descriptor = "%I0.99";
             Assert.Equal(DeviceBasedLadderElementValidationStates.UnknownObject, contact.ValidationState);
+            _transactions.Undo();
+            Assert.Equal("%m3", contact.Descriptor);
             contact.Descriptor = " ";
             Assert.Equal(DeviceBasedLadderElementValidationStates.EmptyDescriptor, contact.ValidationState);
         }

@@ -12,6 +12,7 @@ using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramWorks
 using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramWorkspace.Symbols;
 using JaldeMex.Automation.SoMachineBasic.Business.Services;
 using JaldeMex.Automation.SoMachineBasic.Business.Services.Program;
+using JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.SimpleObjects;
 using JaldeMex.Automation.SoMachineBasic.Catalog.BusinessCatalog;
 using JaldeMex.Automation.SoMachineBasic.Common.CommonCore.UndoRedo;
 using JaldeMex.Automation.SoMachineBasic.Common.CommonCore.UserNotification;
@@ -81,11 +82,7 @@ namespace Tests.Part002
             var watchLists = _workspace.WatchListController;
             watchLists.AddNewObjectToWatchListCommandExecute("%M3", null);
             var line = watchLists.SelectedWatchList.WatchListItemsViewModel.Single();
-            Assert.Null(contact.BaseObject);
-            Assert.False(line.IsValid);
-
             var messages = ServiceLocator.Current.GetInstance<IDebugMessageService>();
-            ServiceLocator.Current.GetInstance<IProgramValidationService>().RunMainValidation();
 
             Assert.Same(software.MemoryBits[3], contact.BaseObject);
             Assert.Same(software.Timers[1], timer.BaseObject);
@@ -130,9 +127,11 @@ namespace Tests.Part002
             constants.ExportConstantCommandExecute();
             Assert.Equal(new[] { "Address;Value;Symbol", "%KW0;99;" }, File.ReadAllLines(constants.ExportFilePath));
 
+            var constant = (ConstantWord)row.BaseObject;
             _workspace.ResetConstantsCommandExecute();
-            _workspace.UpdateDataObjectsViewModel();
-            Assert.Equal("0", ((ConstantWordViewModel)_workspace.AllDataObjectsVm.Single()).Value);
+            // Reset, the constant the program doesn't use is left out by the check the reset runs.
+            Assert.True(constant.IsObjectByDefault());
+            Assert.DoesNotContain(constant, _context.CurrentProject.SoftwareConfiguration.ConstantWords);
         }
 
         [Fact]

@@ -86,7 +86,8 @@ namespace Tests.Part002
         {
             var link = ConnectionPollingService.Instance;
             var service = ServiceLocator.Current.GetInstance<IAsyncCodeGeneratorService>();
-            _workspace.MemoryAllocation.Allocate(new[] { "%C3" });
+            var ladder = (IlLadderController)_workspace.GetPouController(Software.MastPous[0]);
+            ladder.SelectedRung.AddNewElement(new LadderCell { Row = 0, Column = 1, LadderProgramElement = new LadderProgramElement(ProgramElementTypes.CounterFunctionBlock), Connection = Connections.LeftConnected }, false).Descriptor = "%C3";
             var counter = Software.Counters.Single(c => c.Address == "%C3");
 
             var refused = service.EndSetConfigurationOnline(service.BeginSetOnlineConfiguration(_context.CurrentProject, new List<BasePlcObject> { counter }, null, null));
@@ -154,21 +155,23 @@ namespace Tests.Part002
             var ladder = (IlLadderController)_workspace.GetPouController(Software.MastPous[0]);
             ladder.SelectedTool = new LadderProgramElement(ProgramElementTypes.LadderProgramInput);
             var contact = ladder.SelectedRung.AddNewElement(new LadderCell { Row = 0, Column = 0, LadderProgramElement = ladder.SelectedTool, Connection = Connections.LeftConnected }, false);
-            contact.Descriptor = "%I0.7";
             var messages = (DebugMessageService)ServiceLocator.Current.GetInstance<IDebugMessageService>();
             var validation = (ProgramValidationService)ServiceLocator.Current.GetInstance<IProgramValidationService>();
 
-            validation.RunMainValidation();
+            // The operand typed is a change of the rung: the program check runs on it.
+            contact.Descriptor = "%I0.7";
             var message = Assert.Single(messages.Messages);
             Assert.Equal(MessageLevel.ERRORS, message.Level);
             Assert.Same(ladder.SelectedRung.Entity, message.Rung);
 
-            new HardwareConfigurationController().SetController("JM-C16R");
+            // While an editor previews a change (the Grafcet linking tool), its edits run no check.
             validation.DisableValidation = true;
-            validation.ValidateConsistency(contact, ladder.SelectedRung);
-            Assert.Single(messages.Messages);
+            new HardwareConfigurationController().SetController("JM-C16R");
+            contact.Descriptor = "%I0.6";
             validation.DisableValidation = false;
-            validation.ValidateConsistency(contact, ladder.SelectedRung);
+            Assert.Same(message, Assert.Single(messages.Messages));
+            ServiceLocator.Current.GetInstance<ITransactionManager>().Undo();
+            Assert.Equal("%I0.7", contact.Descriptor);
             Assert.Empty(messages.Messages);
         }
 

@@ -77,10 +77,10 @@ namespace Tests.Part002
                 Assert.True(error.SectionRank > controller.Messages[1].SectionRank);
                 Assert.False(service.IsValidForCompilation);
 
-                contact.Descriptor = "%M0";
+                contact.Descriptor = "%I0.99";
                 service.UpdateLadderMessage(rung, contact);
                 service.UpdateGrafcetMessages(chart, new DebugMessageViewModelBase[0]);
-                Assert.Contains("%M0", Assert.Single(controller.Messages).Text);
+                Assert.Contains("%I0.99", Assert.Single(controller.Messages).Text);
 
                 // A newly loaded project takes the old project's messages away.
                 project.Load(new ProjectDescriptor(), string.Empty);
@@ -99,10 +99,10 @@ namespace Tests.Part002
         [Fact]
         public void WatchListAddsInsertsAndRemovesLinesThatReadTheirPlcObjects()
         {
-            new MemoryAllocationController(Context.CurrentProject.SoftwareConfiguration).Allocate(new[] { "%KW3", "%KW30" });
-            var word = Context.CurrentProject.SoftwareConfiguration.ConstantWords[3];
             var workspace = Workspace;
             new ProgramTreeController().AddNewWatchListCommandExecute();
+            new MemoryAllocationController(Context.CurrentProject.SoftwareConfiguration).Allocate(new[] { "%KW3", "%KW30" });
+            var word = Context.CurrentProject.SoftwareConfiguration.ConstantWords[3];
             var list = Context.CurrentProject.SoftwareConfiguration.WatchLists.Single();
             var controller = workspace.WatchListController;
 

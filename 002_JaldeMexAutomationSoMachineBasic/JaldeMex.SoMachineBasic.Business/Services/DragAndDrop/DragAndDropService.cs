@@ -62,7 +62,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Services.DragAndDrop
             }
             _previewElement = element;
             _previousDescriptor = element.Descriptor;
-            element.Descriptor = DraggedAddress;
+            element.Entity.Descriptor = DraggedAddress;
             DragAndDropState = DragAndDropState.CanDrag;
         }
 
@@ -70,7 +70,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Services.DragAndDrop
         {
             if (_previewElement != null && !accepted)
             {
-                _previewElement.Descriptor = _previousDescriptor;
+                _previewElement.Entity.Descriptor = _previousDescriptor;
                 _previewElement = null;
             }
         }
@@ -80,6 +80,13 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Services.DragAndDrop
         /// </summary>
         public void CommitDropConfiguration(Guid rungId)
         {
+            if (_previewElement != null)
+            {
+                // The preview was not recorded: the kept address becomes one undoable change.
+                var address = _previewElement.Entity.Descriptor;
+                _previewElement.Entity.Descriptor = _previousDescriptor;
+                _previewElement.Descriptor = address;
+            }
             _previewElement = null;
             EndDrag();
         }

@@ -3,14 +3,18 @@ using System.Linq;
 using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramWorkspace;
 using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramWorkspace.Ladder.ViewModels;
 using JaldeMex.Automation.SoMachineBasic.Business.ProgramValidation;
+using JaldeMex.Automation.SoMachineBasic.Common.CommonCore.UndoRedo;
 using JaldeMex.Automation.SoMachineBasic.Entities.Program.Pou.IlLadder;
+using Microsoft.Practices.ServiceLocation;
 
 namespace JaldeMex.Automation.SoMachineBasic.Business.Services.Program
 {
     /// <summary>
     /// Checks the ladder elements of the program and keeps their messages in the message service,
     /// once the objects the program uses are reserved; does nothing while validation is disabled
-    /// (preview changes of the editors).
+    /// (preview changes of the editors). Every change of the program passes through the undo
+    /// history, so each change recorded, undone or redone, and each load that empties the history,
+    /// checks the program again.
     /// </summary>
     public class ProgramValidationService : IProgramValidationService, IValidationService
     {
@@ -21,6 +25,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Services.Program
         {
             _workspace = workspace;
             _messages = messages;
+            ServiceLocator.Current.GetInstance<ITransactionManager>().StateChanged += (sender, args) => RunMainValidation();
         }
 
         public bool DisableValidation { get; set; }

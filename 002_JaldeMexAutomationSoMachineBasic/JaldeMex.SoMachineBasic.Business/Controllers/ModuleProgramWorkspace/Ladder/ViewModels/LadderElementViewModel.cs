@@ -85,11 +85,23 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramW
             set { Entity.Connections = value; }
         }
 
-        /// <summary>The operand (address or symbol) of a contact or coil.</summary>
+        /// <summary>
+        /// The operand (address or symbol) of a contact or coil; a change on a placed element is
+        /// recorded for undo by the rung.
+        /// </summary>
         public string Descriptor
         {
             get { return Entity.Descriptor; }
-            set { Entity.Descriptor = value; }
+            set
+            {
+                var old = Entity.Descriptor;
+                Entity.Descriptor = value;
+                var rung = ParentRung as RungController;
+                if (rung != null && old != value && IsValidated && !IsFloating)
+                {
+                    rung.Record("Edit operand", () => Entity.Descriptor = old, () => Entity.Descriptor = value);
+                }
+            }
         }
 
         /// <summary>Connections shown while a wire is being drawn, not yet applied.</summary>
