@@ -19,6 +19,8 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities
             DisplayConfiguration = new KP_Application();
             GlobalProperties = new GlobalProperties();
             DisplayUserLabelsConfiguration = new UserLabelsConfiguration();
+            // A new project may use every feature: the highest functional level.
+            _managementLevel = ManagementLevel.Extensions;
         }
 
         /// <summary>

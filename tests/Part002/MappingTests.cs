@@ -169,6 +169,7 @@ namespace Tests.Part002
 
             // Online, the settings are sent only from the digital I/O level on.
             _context.ApplicationContext.IsConnected = true;
+            _context.CurrentProject.ManagementLevel = ManagementLevel.GlobalLevel;
             Assert.False(_controller.CanSendConfigurationModificationOnline());
             _context.CurrentProject.ManagementLevel = ManagementLevel.DigitalIOLevel;
             Assert.True(_controller.CanSendConfigurationModificationOnline());

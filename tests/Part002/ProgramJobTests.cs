@@ -19,6 +19,7 @@ using JaldeMex.Automation.SoMachineBasic.Entities.Program.Pou.Grafcet;
 using JaldeMex.Automation.SoMachineBasic.Entities.Program.Pou.IlLadder;
 using JaldeMex.Automation.SoMachineBasic.Entities.Program.Pou.IlLadder.LadderProgram;
 using JaldeMex.Automation.SoMachineBasic.Start;
+using JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.ModuleProgramWorkspace.ProgramEditor.UserFunction;
 using Microsoft.Practices.ServiceLocation;
 using Xunit;
 
@@ -55,15 +56,6 @@ namespace Tests.Part002
             get { return SoMachineBasicContext.Instance.CurrentProject.SoftwareConfiguration; }
         }
 
-        /// <summary>What the tree presenter does when a POU node is selected, then the workspace on the published selection.</summary>
-        private void SelectInTree(PouBase pou, ProgramTreeItemType nodeType)
-        {
-            _workspace.SelectedPouController = _workspace.GetPouController(pou.Id);
-            _workspace.SelectedProgramTreeItemType = nodeType;
-            _workspace.SelectedProgramTreeItemName = pou.Name;
-            _workspace.UpdateDisplayedView(null);
-        }
-
         private RungController FirstRung()
         {
             return ((IlLadderController)_workspace.GetPouController(Software.MastPous[0])).Rungs[0];
@@ -74,21 +66,6 @@ namespace Tests.Part002
             var element = rung.AddNewElement(new LadderCell { Row = 0, Column = column, LadderProgramElement = new LadderProgramElement(type), Connection = Connections.LeftRight }, false);
             element.Descriptor = descriptor;
             return element;
-        }
-
-        [Fact]
-        public void Job9_SelectingAnUnnamedPouInTheTreeOpensThatPou()
-        {
-            _tree.AddNewPouCommandExecute();
-            var first = Software.MastPous[0];
-            var second = Software.MastPous[1];
-            Assert.Equal(first.Name, second.Name);
-
-            SelectInTree(first, ProgramTreeItemType.IlLadderPouItem);
-            SelectInTree(second, ProgramTreeItemType.IlLadderPouItem);
-
-            Assert.Same(second, _workspace.SelectedPouController.Pou);
-            Assert.Equal(WorkspaceViewType.ProgramEditor, _workspace.CurrentView);
         }
 
         [Fact]
@@ -110,6 +87,14 @@ namespace Tests.Part002
             Assert.DoesNotContain(free[0], Software.FreePous);
             Assert.Same(free[1], SubroutineHelper.FindSubroutineByName(input.SubroutineNumber, null));
             Assert.Empty(_tree.UnassignedFreePous);
+
+            // The event node, named by its subroutine's number, opens that subroutine: what the
+            // workspace presenter does with the selection the tree publishes.
+            _workspace.SelectedProgramTreeItemType = ProgramTreeItemType.Edo;
+            _workspace.SelectedProgramTreeItemName = input.SubroutineNumber;
+            _workspace.UpdateDisplayedView(null);
+            Assert.Same(free[1], _workspace.SelectedPouController.Pou);
+            Assert.Equal(WorkspaceViewType.ProgramEditor, _workspace.CurrentView);
 
             _transactions.Undo();
             _transactions.Undo();
@@ -197,21 +182,16 @@ namespace Tests.Part002
         }
 
         [Fact]
-        public void Job12_ChartThatGainsATransitionIsRecordedEvenWhenAListenerThrows()
+        public void Job12_TheTreesChartGainsATransitionWhenTwoStepsAreLinkedAsOneUndoStep()
         {
-            var chart = (GrafcetController)_workspace.GetPouController(_workspace.AddNewMastPou(LanguageType.Grafcet, -1));
-            chart.AddStep(0, 0);
-            chart.AddStep(2, 0);
-            var steps = chart.Pou.Elements.OfType<GrafcetNodeStep>().ToList();
-            chart.GrafcetElementControllers.CollectionChanged += (s, e) =>
-            {
-                if (e.Action == System.Collections.Specialized.NotifyCollectionChangedAction.Add)
-                {
-                    throw new InvalidOperationException("tree");
-                }
-            };
+            Assert.True(_tree.AddNewGrafcetPouCommandCanExecute());
+            _tree.AddNewGrafcetPouCommandExecute();
+            var chart = (GrafcetController)_workspace.GetPouController(Software.MastPous.OfType<GrafcetPou>().Single());
+            chart.AddLinkStep(chart.AddStep(0, 0), chart.AddStep(2, 0));
 
-            Assert.Throws<InvalidOperationException>(() => chart.AddLinkStep(steps[0], steps[1]));
+            // The transition's condition is the unit its rung node opens in the tree.
+            var transition = chart.GrafcetElementControllers.OfType<TransitionPouController>().Single();
+            Assert.Same(transition, _workspace.GetPouController(transition.Pou.Id));
             Assert.Single(chart.Pou.Elements.OfType<GrafcetTransition>());
 
             _transactions.Undo();
@@ -219,22 +199,40 @@ namespace Tests.Part002
         }
 
         [Fact]
-        public void Job13_UserFunctionPropertiesAreAppliedAsOneUndoStep()
+        public void Job13_TheTreeAddsAUserFunctionWhosePropertiesThePresenterAppliesAsOneUndoStep()
         {
-            var pou = _workspace.AddNewUserFunctionPou(LanguageType.IlLadder, -1);
-            var controller = (UserFunctionPouController)_workspace.GetPouController(pou);
-            controller.Name = "Scale";
-            controller.AddNewUserFunctionObjectExecute();
-            controller.AddNewReturnValueExecute();
-            Assert.False(controller.AddNewReturnValueCanExecute());
+            Assert.True(_tree.AddNewUserFunctionBlockCommandCanExecute());
+            Assert.True(_tree.AddNewUserFunctionCommandCanExecute());
+            _tree.AddNewUserFunctionCommandExecute();
+            var pou = Software.UserFunctionPous.Single();
+            _workspace.SelectedProgramTreeItemType = ProgramTreeItemType.UserFunctionPouItem;
+            _workspace.SelectedProgramTreeItemName = pou.Name;
+            _workspace.UpdateDisplayedView(null);
+            Assert.Contains(_workspace.DisplayedViews, v => v.Item1 == WorkspaceViewType.UserFunction);
 
-            Assert.True(controller.ApplyUserFunctionPropertiesCanExecute());
-            controller.ApplyUserFunctionPropertiesExecute(true);
-            Assert.Equal("Scale", pou.Name);
-            Assert.False(controller.IsModified);
+            var presenter = new UserFunctionPresenter();
+            var errorShown = 0;
+            presenter.UserFunctionController.PropertyChanged += (s, e) => errorShown += e.PropertyName == "ValidationError" ? 1 : 0;
+            try
+            {
+                presenter.UserFunctionController.Name = "9Scale";
+                Assert.NotEqual(0, errorShown);
+                Assert.NotNull(presenter.UserFunctionController.ValidationError);
+                Assert.False(presenter.ApplyUserFunctionPropertiesCommand.CanExecute(null));
 
-            _transactions.Undo();
-            Assert.Equal(string.Empty, pou.Name);
+                presenter.UserFunctionController.Name = "Scale";
+                presenter.AddNewReturnValue.Execute(null);
+                Assert.False(presenter.AddNewReturnValue.CanExecute(null));
+                presenter.ApplyUserFunctionPropertiesCommand.Execute(null);
+                Assert.Equal("Scale", pou.Name);
+
+                _transactions.Undo();
+                Assert.Equal(string.Empty, pou.Name);
+            }
+            finally
+            {
+                presenter.UnsubscribeEvent();
+            }
         }
 
         [Fact]

@@ -172,7 +172,8 @@ namespace JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.ModuleProgramTree
                             }
                         }
                         if (_selectedApplicationItem.Type == ProgramTreeItemType.Rung ||
-                            _selectedApplicationItem.Type == ProgramTreeItemType.StaticRung)
+                            _selectedApplicationItem.Type == ProgramTreeItemType.StaticRung ||
+                            _selectedApplicationItem.Type == ProgramTreeItemType.GrafcetTransitionRung)
                         {
                             var rungNode = _selectedApplicationItem as RungTreeItemViewModel;
                             if (rungNode != null && rungNode.IlLadderPou != null)

@@ -144,20 +144,16 @@ namespace JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.ModuleProgramWork
                 var shown = i < presenter.DisplayedViews.Count ? presenter.DisplayedViews[i].Item1 : WorkspaceViewType.None;
                 foreach (FrameworkElement view in ((Grid)panes[i].Content).Children)
                 {
-                    var viewType = ViewTypeOf(view);
-                    if (viewType != null)
-                    {
-                        view.Visibility = viewType == shown ? Visibility.Visible : Visibility.Collapsed;
-                    }
+                    view.Visibility = ViewTypeOf(view) == shown ? Visibility.Visible : Visibility.Collapsed;
                 }
             }
         }
 
         /// <summary>
-        /// The property view a pane's view stands for; null for the user function views, which
-        /// follow the unit edited.
+        /// The property view a pane's view stands for; the user function (block) views are opened
+        /// with their unit.
         /// </summary>
-        private static WorkspaceViewType? ViewTypeOf(FrameworkElement view)
+        private static WorkspaceViewType ViewTypeOf(FrameworkElement view)
         {
             if (view is Debug.ProgramDebugView)
             {
@@ -175,7 +171,7 @@ namespace JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.ModuleProgramWork
             {
                 return WorkspaceViewType.SymbolList;
             }
-            return null;
+            return view is ProgramEditor.UserFunction.UserFunctionProperties ? WorkspaceViewType.UserFunction : WorkspaceViewType.UserFunctionBlock;
         }
         #endregion
 

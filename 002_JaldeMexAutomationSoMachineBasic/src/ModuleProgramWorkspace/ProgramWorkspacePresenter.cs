@@ -193,6 +193,10 @@ namespace JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.ModuleProgramWork
                     return Resources.LocalizationResources.dataTreeDebugHeader;
                 case WorkspaceViewType.SymbolList:
                     return Resources.LocalizationResources.dataTreeSymbolListHeader;
+                case WorkspaceViewType.UserFunction:
+                    return Resources.LocalizationResources.UserFunctionDefinition;
+                case WorkspaceViewType.UserFunctionBlock:
+                    return Resources.LocalizationResources.UserFunctionBlockView;
                 default:
                     return base.ViewTitle(viewType);
             }

@@ -301,12 +301,13 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramW
         }
 
         /// <summary>
-        /// The tree node types of a POU: they show the POU's editor.
+        /// The tree node types of a POU: they show the POU's editor; an event node, named by its
+        /// subroutine's number or name, shows the subroutine's.
         /// </summary>
         private static readonly ProgramTreeItemType[] PouTreeItemTypes =
         {
             ProgramTreeItemType.Pou, ProgramTreeItemType.IlLadderPouItem, ProgramTreeItemType.IlLadderPouTreeItem,
-            ProgramTreeItemType.FreePou, ProgramTreeItemType.Grafcet, ProgramTreeItemType.GrafcetPouTreeItem,
+            ProgramTreeItemType.FreePou, ProgramTreeItemType.Grafcet, ProgramTreeItemType.GrafcetPouTreeItem, ProgramTreeItemType.Edo,
             ProgramTreeItemType.Step, ProgramTreeItemType.UserFunctionPouItem, ProgramTreeItemType.UserFunctionBlockPouItem
         };
 
@@ -361,7 +362,9 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramW
                     {
                         if (controller == null || controller.Pou == null || controller.Pou.Name != SelectedProgramTreeItemName)
                         {
-                            controller = GetPouController(software.Pous.FirstOrDefault(p => p.Name == SelectedProgramTreeItemName));
+                            controller = GetPouController(SelectedProgramTreeItemType == ProgramTreeItemType.Edo
+                                ? Program.Pou.IlLadder.SubroutineHelper.FindSubroutineByName(SelectedProgramTreeItemName, software)
+                                : software.Pous.FirstOrDefault(p => p.Name == SelectedProgramTreeItemName));
                         }
                     }
                     else if (!RungTreeItemTypes.Contains(SelectedProgramTreeItemType))
@@ -373,6 +376,12 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramW
                     {
                         SelectedPouController = controller;
                         DisplayView(WorkspaceViewType.ProgramEditor);
+                        // A user function (block) shows its properties in a pane of its own.
+                        if (controller is Program.Pou.UserFunction.UserFunctionPouController)
+                        {
+                            var properties = controller is Program.Pou.UserFunctionBlock.UserFunctionBlockPouController ? WorkspaceViewType.UserFunctionBlock : WorkspaceViewType.UserFunction;
+                            OpenPropertyView(properties, ViewTitle(properties));
+                        }
                     }
                     else
                     {

@@ -32,12 +32,12 @@ namespace JaldeMex.Automation.SoMachineBasic.Common.CommonCore.ManagementLevel
         }
 
         /// <summary>
-        /// The default level works with the newest catalogue; every other level keeps to the
-        /// oldest one, whose limits all catalogues honour.
+        /// The highest level (a new project's) works with the newest catalogue; every lower level
+        /// keeps to the oldest one, whose limits all catalogues honour.
         /// </summary>
         public Version GetCatalogVersionFromMntLevel(Entities.ManagementLevel level)
         {
-            return level == Entities.ManagementLevel.DefaultLevel ? CatalogVersionMax : CatalogVersionMin;
+            return level == Entities.ManagementLevel.Extensions ? CatalogVersionMax : CatalogVersionMin;
         }
     }
 }

@@ -353,8 +353,12 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramW
             MarkModified();
         }
 
+        /// <summary>
+        /// Every edit of the working copy (and its reload) may change what prevents applying it.
+        /// </summary>
         protected void MarkModified()
         {
+            RaisePropertyChanged("ValidationError");
             if (!_isLoading)
             {
                 IsModified = true;
