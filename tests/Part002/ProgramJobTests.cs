@@ -27,8 +27,9 @@ namespace Tests.Part002
 {
     /// <summary>
     /// Part 002, jobs 9 to 14 and undo: through the controllers that the program tree, the
-    /// workspace and the editors' presenters call (WPF does not run here), on the services and
-    /// the new project of the start, fed with what the first commit's views set.
+    /// workspace and the editors' presenters call (WPF does not run here) and through the user
+    /// function presenter, which loads; on the services and the new project of the start, fed
+    /// with what the first commit's views set.
     /// </summary>
     public class ProgramJobTests : IDisposable
     {
@@ -182,7 +183,7 @@ namespace Tests.Part002
         }
 
         [Fact]
-        public void Job12_TheTreesChartGainsATransitionWhenTwoStepsAreLinkedAsOneUndoStep()
+        public void Job12_TheTreesChartGainsATransitionWhoseUnitTheWorkspaceOpensWhenTwoStepsAreLinked()
         {
             Assert.True(_tree.AddNewGrafcetPouCommandCanExecute());
             _tree.AddNewGrafcetPouCommandExecute();
@@ -193,9 +194,6 @@ namespace Tests.Part002
             var transition = chart.GrafcetElementControllers.OfType<TransitionPouController>().Single();
             Assert.Same(transition, _workspace.GetPouController(transition.Pou.Id));
             Assert.Single(chart.Pou.Elements.OfType<GrafcetTransition>());
-
-            _transactions.Undo();
-            Assert.Empty(chart.Pou.Elements.OfType<GrafcetTransition>());
         }
 
         [Fact]

@@ -40,22 +40,18 @@ namespace Tests.Part002
         public void Job36_ProgramIconShowsErrorsWhileTheProgramCheckFindsOneAndClearsWhenFixedOrReplaced()
         {
             var workspace = (ProgramWorkspaceController)ServiceLocator.Current.GetInstance<IProgramWorkspaceController>();
-            var validation = ServiceLocator.Current.GetInstance<IProgramValidationService>();
             var main = new MainPresenter();
             var rung = ((IlLadderController)workspace.GetPouController(SoMachineBasicContext.Instance.CurrentProject.SoftwareConfiguration.MastPous[0])).Rungs[0];
             var contact = rung.AddNewElement(new LadderCell { Row = 0, Column = 0, LadderProgramElement = new LadderProgramElement(ProgramElementTypes.LadderProgramInput), Connection = Connections.LeftConnected }, false);
+            // Each operand typed runs the program check.
             contact.Descriptor = "%I0.99";
-
-            validation.RunMainValidation();
             Assert.Equal(MessageLevel.ERRORS, main.ApplicationContext.ProgramStatus);
 
             contact.Descriptor = "%I0.0";
-            validation.RunMainValidation();
             Assert.Equal(MessageLevel.NoMessage, main.ApplicationContext.ProgramStatus);
 
             // A new project replaces the messages of the one before.
             contact.Descriptor = "%I0.99";
-            validation.RunMainValidation();
             StartProject.CreateNew(StartProject.DefaultReference);
             Assert.Equal(MessageLevel.NoMessage, main.ApplicationContext.ProgramStatus);
         }
