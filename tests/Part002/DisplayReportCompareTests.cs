@@ -92,7 +92,6 @@ namespace Tests.Part002
         public void Job31_TemplatePageKeepsFooterAndAlarmActionFollowsLevel()
         {
             var project = Project;
-            project.ManagementLevel = ManagementLevel.AnalogIOLevel;
             var controller = new DisplayApplicationController(project);
             var menu = (MenuTemplate)TemplateFactory.CreateTemplate(TemplateType.TEMPLATE_MENU);
             controller.AddPage(menu);
