@@ -32,8 +32,10 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.SystemSettings
             foreach (string key in _defaults.Keys)
             {
                 _edited[key] = UserDataHelper.Retrieve(key, _defaults[key]);
-                OnPropertyChanged(key);
             }
+
+            // Every property of the page, whose names are not the keys of the user data.
+            OnPropertyChanged(string.Empty);
         }
 
         public void Save()
