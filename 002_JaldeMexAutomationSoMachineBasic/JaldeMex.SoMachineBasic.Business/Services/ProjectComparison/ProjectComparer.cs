@@ -123,25 +123,26 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Services.ProjectComparison
         }
 
         /// <summary>
-        /// The settings of the MAST and FAST tasks and the POUs each project holds.
+        /// The functional level, the settings of the MAST, FAST and event tasks, the protection of
+        /// the application and the POUs of each task.
         /// </summary>
         public static List<ReportConfigurationDiff> CompareSoftware(ProjectDescriptor p1, ProjectDescriptor p2, string section)
         {
             var result = new List<ReportConfigurationDiff>();
+            var s1 = p1.SoftwareConfiguration;
+            var s2 = p2.SoftwareConfiguration;
             result.Add(Setting(section, "FunctionalLevel", p1.ManagementLevel, p2.ManagementLevel));
-            AddTask(result, section, p1.SoftwareConfiguration.MastTask, p2.SoftwareConfiguration.MastTask);
-            AddTask(result, section, p1.SoftwareConfiguration.FastTask, p2.SoftwareConfiguration.FastTask);
-            for (int i = 0; i < Math.Max(p1.SoftwareConfiguration.EventTasks.Count, p2.SoftwareConfiguration.EventTasks.Count); i++)
+            AddTask(result, section, s1.MastTask, s2.MastTask);
+            AddTask(result, section, s1.FastTask, s2.FastTask);
+            for (int i = 0; i < Math.Max(s1.EventTasks.Count, s2.EventTasks.Count); i++)
             {
-                AddTask(result, section, i < p1.SoftwareConfiguration.EventTasks.Count ? p1.SoftwareConfiguration.EventTasks[i] : new TaskEntity(), i < p2.SoftwareConfiguration.EventTasks.Count ? p2.SoftwareConfiguration.EventTasks[i] : new TaskEntity());
+                AddTask(result, section, i < s1.EventTasks.Count ? s1.EventTasks[i] : new TaskEntity(), i < s2.EventTasks.Count ? s2.EventTasks[i] : new TaskEntity());
             }
-            result.Add(Setting(section, "FAST SubroutineNumber", p1.SoftwareConfiguration.FastTask.SubroutineNumber, p2.SoftwareConfiguration.FastTask.SubroutineNumber));
+            result.Add(Setting(section, "FAST SubroutineNumber", s1.FastTask.SubroutineNumber, s2.FastTask.SubroutineNumber));
             var protection1 = p1.GlobalProperties.ApplicationProtection;
             var protection2 = p2.GlobalProperties.ApplicationProtection;
             result.Add(Setting(section, "ApplicationProtection", protection1.Active + " " + protection1.PasswordHash, protection2.Active + " " + protection2.PasswordHash));
             result.Add(Setting(section, "DownloadProtection", protection1.DownloadActive + " " + protection1.DownloadPasswordHash, protection2.DownloadActive + " " + protection2.DownloadPasswordHash));
-            var s1 = p1.SoftwareConfiguration;
-            var s2 = p2.SoftwareConfiguration;
             AddPous(result, section, "MAST", s1.MastPous, s2.MastPous);
             AddPous(result, section, "FAST", s1.PeriodicPous, s2.PeriodicPous);
             AddPous(result, section, "Event", s1.EventPous, s2.EventPous);
