@@ -344,62 +344,6 @@ namespace JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.ModuleProgramTree
             }
         }
 
-        /// <summary>
-        /// The name box of a row opens focused, its text selected, when F2 or a rename command sets
-        /// the row's RenamingMode.
-        /// </summary>
-        private void RenameTextBoxIsVisibleChanged(object sender, DependencyPropertyChangedEventArgs e)
-        {
-            var textBox = (TextBox)sender;
-            if (textBox.IsVisible)
-            {
-                textBox.Focus();
-                textBox.SelectAll();
-            }
-        }
-
-        /// <summary>
-        /// Enter ends the renaming with the typed name, Escape with the name unchanged.
-        /// </summary>
-        private void RenameTextBoxKeyDown(object sender, KeyEventArgs e)
-        {
-            if (e.Key == Key.Enter || e.Key == Key.Escape)
-            {
-                EndRename((TextBox)sender, e.Key == Key.Enter);
-                e.Handled = true;
-            }
-        }
-
-        /// <summary>
-        /// Leaving the name box ends the renaming with the typed name.
-        /// </summary>
-        private void RenameTextBoxLostFocus(object sender, RoutedEventArgs e)
-        {
-            EndRename((TextBox)sender, true);
-        }
-
-        /// <summary>
-        /// Gives the row the typed name (the row renames its POU, rung or watch list) or shows its
-        /// name again, then leaves the renaming mode.
-        /// </summary>
-        private static void EndRename(TextBox textBox, bool accept)
-        {
-            var item = textBox.DataContext as ITreeNodeViewModel;
-            if (item != null && item.RenamingMode)
-            {
-                var nameBinding = textBox.GetBindingExpression(TextBox.TextProperty);
-                if (accept)
-                {
-                    nameBinding.UpdateSource();
-                }
-                else
-                {
-                    nameBinding.UpdateTarget();
-                }
-                item.RenamingMode = false;
-            }
-        }
-
         public void ShowSubroutineDeletionError(string linkedElement)
         {
             DialogBoxHelper.Display(
