@@ -48,6 +48,8 @@ namespace Northwoods.GoXam
             {
                 Node node = new Node { Data = data, Diagram = _diagram };
                 node.Content = node.DataContext = new PartBinding(data, node);
+                // The node stands where its data says, as a GoXam template binds go:Node.Location to Data.Location.
+                node.SetBinding(Node.LocationProperty, new System.Windows.Data.Binding("Data.Location") { Mode = System.Windows.Data.BindingMode.TwoWay });
                 DataTemplateDictionary templates = _diagram.NodeTemplateDictionary;
                 string category = model.GetCategoryForNodeData(data) ?? string.Empty;
                 if (templates != null)
