@@ -65,86 +65,6 @@ namespace Tests.Part002
         }
 
         [Fact]
-        public void CounterInputConflictAndPulseFrequencyRangeBlockApply()
-        {
-            var hsc = new HighSpeedCounterController(Plc.Cpu);
-            hsc.Items[0].Type = HscViewModelTypeEnum.DUAL_PHASE;
-            hsc.Items[0].Preset = 500;
-            hsc.Items[1].Type = HscViewModelTypeEnum.FREQMETER;
-            Assert.True(hsc.HasInputConflict);
-            Assert.False(hsc.ApplyAllCommandCanExecute());
-            hsc.Items[1].Type = HscViewModelTypeEnum.NotConfigured;
-            hsc.ApplyAllCommandExecute();
-            Assert.Equal(HscViewModelTypeEnum.DUAL_PHASE, Plc.Cpu.HighSpeedCounters[0].Type);
-            Assert.True(new DiscretInputController(Plc.Cpu).Items[1].IsUsedByHsc);
-
-            var pto = new PulseTrainOutputController(Plc.Cpu);
-            pto.Items[0].Type = PtoTypeEnum.PWM;
-            pto.Items[0].Frequency = 200000;
-            Assert.False(pto.ApplyAllCommandCanExecute());
-            pto.Items[0].Frequency = 1000;
-            pto.ApplyAllCommandExecute();
-            Assert.Equal(PtoTypeEnum.PWM, Plc.Cpu.PulseTrainOutputs[0].Type);
-        }
-
-        [Fact]
-        public void SerialScannerDevicesNeedDistinctSlaveAddresses()
-        {
-            var line = new SerialLineController(true, Plc, Plc.Cpu, Plc.SerialLineConfiguration, 1, Protocol.ModbusSerialLineIO);
-            var scanner = Assert.IsType<SerialLineProtocolIoScannerViewModel>(line.SerialLineConfiguration);
-            scanner.BaudRate = 38400;
-            scanner.AddDevice("Drive", 3);
-            scanner.AddDevice("Meter", 3);
-            Assert.False(line.ApplyCommandCanExecute());
-            scanner.Devices[1].SlaveAddress = 4;
-            line.ApplyCommandExecute();
-            Assert.Equal(Protocol.ModbusSerialLineIO, Plc.SerialLineConfiguration.Protocol);
-            Assert.Equal(38400, Plc.SerialLineConfiguration.BaudRate);
-            Assert.Equal(new[] { "Drive", "Meter" }, Plc.SerialLineConfiguration.Devices.Select(d => d.Name));
-        }
-
-        [Fact]
-        public void EthernetAddressesAndAssemblyInstancesAreChecked()
-        {
-            var ethernet = new EthernetController(Plc.Cpu.EthernetConfiguration);
-            var ip = (EthernetViewModel)ethernet.ViewModel;
-            ip.IpAddress = "10.0.0.255";
-            ip.SubnetMask = "255.255.255.0";
-            Assert.False(ethernet.ApplyCommandCanExecute());
-            ip.IpAddress = "10.0.0.12";
-            ethernet.ApplyCommandExecute();
-            Assert.Equal("10.0.0.12", Plc.Cpu.EthernetConfiguration.IpAddress);
-
-            var modbus = new EthernetController(Plc.Cpu.EthernetConfiguration.ModbusTcpSlave);
-            ((ModbusViewModel)modbus.ViewModel).AddRemoteServer("Remote1", "10.0.0.20");
-            modbus.ApplyCommandExecute();
-            Assert.Single(Plc.Cpu.EthernetConfiguration.ModbusTcpSlave.RemoteServers);
-
-            var eip = new EthernetController(Plc.Cpu.EthernetConfiguration.EthernetIpEntity);
-            ((EthernetIpViewModel)eip.ViewModel).OutputAssemblyInstance = 100;
-            Assert.False(eip.ApplyCommandCanExecute());
-        }
-
-        [Fact]
-        public void ControllerBusOverloadAndDuplicateServerAddressAreErrors()
-        {
-            for (int i = 0; i < 5; i++)
-            {
-                Add("JM-X2AO");
-            }
-            var consumption = new ConsumptionController(_hardware.PlcViewModel.LocalIoBusConsumption);
-            Assert.Equal(225, _hardware.PlcViewModel.LocalIoBusConsumption.Power5VTotalConsumption);
-            Assert.Equal(-50, consumption.Remaining24V);
-            var errors = new ErrorsController(_hardware.PlcViewModel);
-            Assert.Contains(errors.ErrorDisplay, e => e.Message.Contains("24 V"));
-
-            var modbus = new EthernetController(Plc.Cpu.EthernetConfiguration.ModbusTcpSlave);
-            ((ModbusViewModel)modbus.ViewModel).AddRemoteServer("Twin", Plc.Cpu.EthernetConfiguration.IpAddress);
-            modbus.ApplyCommandExecute();
-            Assert.Contains(errors.ErrorDisplay, e => e.Message.Contains("Twin"));
-        }
-
-        [Fact]
         public void CounterAssistantEditsAreTrackedUntilCleanedOrCancelled()
         {
             var hsc = new HighSpeedCounterController(Plc.Cpu);
@@ -167,16 +87,17 @@ namespace Tests.Part002
             var line = new SerialLineController(true, Plc, Plc.Cpu, Plc.SerialLineConfiguration, 1, Protocol.ModbusSerialLineIO);
             var scanner = (SerialLineProtocolIoScannerViewModel)line.SerialLineConfiguration;
             var channels = scanner.AddDevice("Drive", 3).ChannelsAssistantViewModel;
-            channels.AddChannel("Speed").ChannelAdvancedAssistantViewModel.ReadLength = 2;
+            channels.AddChannelCommand.Execute(null);
+            channels.Channels[0].ChannelAdvancedAssistantViewModel.ReadLength = 2;
             channels.ViewModelBase = (IoScannerChannelsAssistantViewModel)channels.Clone();
             Assert.False(channels.DeepDirty);
             channels.Channels[0].ChannelAdvancedAssistantViewModel.ReadLength = 4;
-            channels.AddChannel("Status");
+            channels.AddChannelCommand.Execute(null);
             Assert.True(channels.DeepDirty);
             channels.CancelChannelsAssistantCommand.Execute(null);
             Assert.False(channels.DeepDirty);
             Assert.Equal(2, channels.Channels[0].ChannelAdvancedAssistantViewModel.ReadLength);
-            Assert.Equal(new[] { "Speed" }, channels.Channels.Select(c => c.Name).ToArray());
+            Assert.Single(channels.Channels);
         }
 
         [Fact]

@@ -24,7 +24,9 @@ namespace Tests.Part002
     /// <summary>
     /// Hardware jobs 1-8 from what their views hand on: the tree and the hardware view through
     /// their presenters, the editor's panels through the controllers ModuleEditorPresenter builds
-    /// them on, fed as the first commit's views feed them.
+    /// them on, fed as the first commit's views feed them. ModuleEditorPresenter itself does not
+    /// load under Mono: its constructor builds a DevicePresenter, whose IPresenterConfiguration
+    /// members take PresentationFramework types.
     /// </summary>
     public class HardwareJobTests : IDisposable
     {
@@ -61,23 +63,37 @@ namespace Tests.Part002
             _hardware.AddExtensionCommandExecute();
         }
 
+        /// <summary>
+        /// A module of the bus dropped on another's replace zone, as HardwareConfiguration.DropExtension
+        /// does it: the module under the pointer is the destination.
+        /// </summary>
+        private void ReplaceByMovedModule(int sourceIndex, int targetIndex)
+        {
+            _hardware.SelectedIndex = sourceIndex;
+            _hardware.DraggedDevice = _hardware.ModuleDeviceViewModels[sourceIndex].DeviceObject;
+            _hardware.DragOverPosition = targetIndex;
+            var dest = (ModuleExtensionObject)_hardware.ModuleDeviceViewModels[_hardware.DragOverPosition].DeviceObject;
+            if (_hardware.DragOverPosition > _hardware.SelectedIndex)
+            {
+                _hardware.DragOverPosition -= 1;
+            }
+            _hardware.ReplaceExpansion(true, dest);
+        }
+
         [Fact]
-        public void Job1_DropsOnTheGapAfterTheControllerAndAModuleMovedRightwardReplaceWhereTheViewSays()
+        public void Job1_DropsOnTheGapAfterTheControllerAndAModuleMovedOntoItsRightHandNeighbourReplacesIt()
         {
             DropFromCatalogue("JM-X8DI", -1);
             DropFromCatalogue("JM-X8DO", 1);
             DropFromCatalogue("JM-X4AI", -1);
             Assert.Equal(new[] { "JM-X4AI", "JM-X8DI", "JM-X8DO" }, Plc.Extensions.Select(e => e.Reference));
 
-            // JM-X4AI (index 1) dragged onto JM-X8DO (index 3): the view looks one left.
             var moved = Plc.Extensions[0];
-            _hardware.SelectedIndex = 1;
-            _hardware.DraggedDevice = moved;
-            _hardware.DragOverPosition = 3;
-            _hardware.DragOverPosition -= 1;
-            _hardware.ReplaceExpansion(true, (ModuleExtensionObject)_hardware.ModuleDeviceViewModels[_hardware.DragOverPosition].DeviceObject);
-            Assert.Equal(new[] { "JM-X8DI", "JM-X4AI" }, Plc.Extensions.Select(e => e.Reference));
-            Assert.Equal("%IW2.0", moved.AnalogInputs[0].Address);
+            ReplaceByMovedModule(1, 2);
+            Assert.Equal(new[] { "JM-X4AI", "JM-X8DO" }, Plc.Extensions.Select(e => e.Reference));
+            ReplaceByMovedModule(1, 2);
+            Assert.Equal(new[] { "JM-X4AI" }, Plc.Extensions.Select(e => e.Reference));
+            Assert.Equal("%IW1.0", moved.AnalogInputs[0].Address);
         }
 
         [Fact]
@@ -104,14 +120,35 @@ namespace Tests.Part002
             PresenterHelper.Suscribe<HardwareTreeViewCommandEvent, HardwareTreeViewCommandEventArgs>(commandListener, ThreadOption.PublisherThread);
             tree.RenameDeviceCommand.Execute(null);
             Assert.True(node.IsInEditMode);
+            var changed = new System.Collections.Generic.List<string>();
+            module.PropertyChanged += (sender, e) => changed.Add(e.PropertyName);
             tree.EndRename("Tank level");
             Assert.Equal(new[] { RequestedCommand.RenameDevice, RequestedCommand.Cancel }, commands.ToArray());
             Assert.Equal("Tank level", module.Name);
+            Assert.Contains("Name", changed);
 
             // The tree is built again on a configuration change: the selection follows the module.
             DropFromCatalogue("JM-X8DO", 1);
             Assert.Contains(tree.HardwareTreeViewModel.SelectedItem, tree.HardwareTreeViewModel.AllNodes);
             Assert.Equal("Tank level", tree.HardwareTreeViewModel.SelectedItem.Name);
+
+            // A double click on the controller's inputs in the hardware view (its Select) marks
+            // the controller's inputs node only.
+            PresenterHelper.Publish<CurrentConfigurationItemChangeEvent, CurrentConfigurationItemChangeEventArgs>(new CurrentConfigurationItemChangeEventArgs
+            {
+                Type = ModuleHardwareTreeItemType.DigitalInput, Device = Plc.Cpu, Sender = _hardware
+            });
+            Assert.Same(Plc.Cpu, tree.HardwareTreeViewModel.AllNodes.Single(n => n.IsSelected).HardwareDeviceViewModel.DeviceObject);
+
+            // Delete in the tree on a cartridge removes it from the hardware view's slot.
+            _hardware.DraggedDevice = new CartridgeObject("JM-K2AI");
+            _hardware.DragOverPosition = 100;
+            _hardware.PlaceCartridgeCommandExecute();
+            tree.HardwareTreeViewModel.SelectedItem = tree.HardwareTreeViewModel.AllNodes.Single(n => n.HardwareDeviceViewModel.DeviceObject == Plc.Cartridge1 && n.Children.Count > 0);
+            tree.PublishSelectionChange();
+            Assert.True(tree.RemoveDeviceCommand.CanExecute(null));
+            tree.RemoveDeviceCommand.Execute(null);
+            Assert.Null(Plc.Cartridge1);
             tree.Dispose();
             GC.KeepAlive(listener);
             GC.KeepAlive(commandListener);
@@ -122,8 +159,11 @@ namespace Tests.Part002
         {
             DropFromCatalogue("JM-X4AI", -1);
             DropFromCatalogue("JM-X2AO", 1);
-            _hardware.DraggedDevice = new CartridgeObject("JM-K2AI");
+            _hardware.DraggedDevice = new CartridgeObject("JM-KSL");
             _hardware.DragOverPosition = 100;
+            _hardware.PlaceCartridgeCommandExecute();
+            _hardware.DraggedDevice = new CartridgeObject("JM-K2AI");
+            _hardware.DragOverPosition = 200;
             _hardware.PlaceCartridgeCommandExecute();
             var line = new SerialLineController(true, Plc, Plc.Cpu, Plc.SerialLineConfiguration, 1, Protocol.ModbusSerialLineIO);
             ((SerialLineProtocolIoScannerViewModel)line.SerialLineConfiguration).AddDeviceCommand.Execute(null);
@@ -137,15 +177,18 @@ namespace Tests.Part002
             Assert.Contains(ModuleHardwareTreeItemType.SerialIoScanner, types);
             Assert.Contains(ModuleHardwareTreeItemType.SerialLineDeviceSlave, types);
             Assert.Contains(ModuleHardwareTreeItemType.ModbusDeviceSlave, types);
-            Assert.Contains(ModuleHardwareTreeItemType.Expansion21, types);
+            Assert.Contains(ModuleHardwareTreeItemType.AnalogOutput, types);
             // Each case of the hardware view sets its page type first; the default case throws.
+            // Only a cartridge's own nodes select its slot.
             const ConfigurationViewType none = (ConfigurationViewType)(-1);
             foreach (var node in tree.HardwareTreeViewModel.AllNodes.ToList())
             {
                 _hardware.CurrentConfigurationType = none;
+                _hardware.SelectedIndex = 0;
                 tree.HardwareTreeViewModel.SelectedItem = node;
                 tree.PublishSelectionChange();
                 Assert.NotEqual(none, _hardware.CurrentConfigurationType);
+                Assert.Equal(node.HardwareDeviceViewModel.DeviceObject is CartridgeObject, _hardware.SelectedIndex >= 100);
             }
             tree.Dispose();
         }
@@ -181,41 +224,68 @@ namespace Tests.Part002
         [Fact]
         public void Job5_CounterAndPulseGeneratorApplyToTheController()
         {
+            // The page's Apply runs only while its command can: a counting mode needs a preset,
+            // and a counter may not take another's inputs.
             var hsc = new HighSpeedCounterController(Plc.Cpu);
-            hsc.Items[0].Type = HscViewModelTypeEnum.SINGLE;
+            hsc.Items[0].Type = HscViewModelTypeEnum.DUAL_PHASE;
+            Assert.False(hsc.ApplyAllCommandCanExecute());
+            hsc.Items[0].Preset = 500;
+            hsc.Items[1].Type = HscViewModelTypeEnum.FREQMETER;
+            Assert.False(hsc.ApplyAllCommandCanExecute());
+            hsc.Items[1].Type = HscViewModelTypeEnum.NotConfigured;
+            Assert.True(hsc.ApplyAllCommandCanExecute());
             hsc.ApplyAllCommandExecute();
-            Assert.Equal(HscViewModelTypeEnum.SINGLE, Plc.Cpu.HighSpeedCounters[0].Type);
+            Assert.Equal(HscViewModelTypeEnum.DUAL_PHASE, Plc.Cpu.HighSpeedCounters[0].Type);
+            Assert.True(new DiscretInputController(Plc.Cpu).Items[1].IsUsedByHsc);
 
             var pto = new PulseTrainOutputController(Plc.Cpu);
             pto.Items[0].Type = PtoTypeEnum.PWM;
+            pto.Items[0].Frequency = 200000;
+            Assert.False(pto.ApplyAllCommandCanExecute());
             pto.Items[0].Frequency = 1000;
+            Assert.True(pto.ApplyAllCommandCanExecute());
             pto.ApplyAllCommandExecute();
             Assert.Equal(PtoTypeEnum.PWM, Plc.Cpu.PulseTrainOutputs[0].Type);
         }
 
         [Fact]
-        public void Job6_AScannedDeviceAddedFromThePageIsEditedAgainAndKeepsItsChannels()
+        public void Job6_AModbusMasterLineOpenedFromItsScannerNodeKeepsItsProtocolAndTakesADeviceWithChannels()
         {
-            var line = new SerialLineController(true, Plc, Plc.Cpu, Plc.SerialLineConfiguration, 1, Protocol.ModbusSerialLineIO);
-            var scanner = (SerialLineProtocolIoScannerViewModel)line.SerialLineConfiguration;
-            scanner.AddDeviceCommand.Execute(null);
+            // The line's page sets the protocol.
+            var line = new SerialLineController(Plc.Cpu, Plc.SerialLineConfiguration, 1);
+            line.SerialLineConfiguration.Protocol = Protocol.ModbusSerialLineMaster;
             line.ApplyCommandExecute();
 
-            // Opened again from the device's node: the editor asks for the line's Modbus master.
+            // Opened from its I/O scanner node, the editor asks for the line's Modbus master: nothing to apply.
             line = new SerialLineController(true, Plc, Plc.Cpu, Plc.SerialLineConfiguration, 1, Protocol.ModbusSerialLineMaster);
-            var device = ((SerialLineProtocolIoScannerViewModel)line.SerialLineConfiguration).Devices.Single();
+            Assert.False(line.ApplyCommandCanExecute());
+            var scanner = (SerialLineProtocolIoScannerViewModel)line.SerialLineConfiguration;
+            scanner.AddDeviceCommand.Execute(null);
+            var device = scanner.Devices.Single();
+            device.SlaveAddress = 0;
+            Assert.False(line.ApplyCommandCanExecute());
             device.SlaveAddress = 7;
-            Assert.True(line.ApplyCommandCanExecute());
-            line.ApplyCommandExecute();
+
+            // The channels assistant as its view opens it: a copy, then "+" and the advanced fields.
             var channels = device.ChannelsAssistantViewModel;
             channels.ViewModelBase = (IoScannerChannelsAssistantViewModel)channels.Clone();
-            channels.AddChannel("Speed").ChannelAdvancedAssistantViewModel.ReadLength = 2;
+            channels.AddChannelCommand.Execute(null);
+            channels.Channels.Single().ChannelAdvancedAssistantViewModel.ReadLength = 2;
             Assert.True(line.ApplyCommandCanExecute());
             line.ApplyCommandExecute();
 
             var stored = Plc.SerialLineConfiguration.Devices.Single();
+            Assert.Equal(Protocol.ModbusSerialLineMaster, Plc.SerialLineConfiguration.Protocol);
             Assert.Equal(7, stored.SlaveAddress);
             Assert.Equal(2, new IoScannerDeviceViewModel(stored).ChannelsAssistantViewModel.Channels.Single().ChannelAdvancedAssistantViewModel.ReadLength);
+
+            // With no device selected, the scanner page (SerialLinePresenter.SelectDevice) points
+            // the tree at the scanner's node, the page that adds devices.
+            var tree = new ModuleHardwareTreePresenter();
+            PresenterHelper.Publish<HardwareTreeViewCommandEvent, HardwareTreeViewCommandEventArgs>(
+                new HardwareTreeViewCommandEventArgs(RequestedCommand.SetSelectedProtocol, Plc.SerialLineConfiguration));
+            Assert.Equal(ModuleHardwareTreeItemType.SerialIoScanner, tree.HardwareTreeViewModel.SelectedItem.Type);
+            tree.Dispose();
         }
 
         [Fact]
@@ -225,13 +295,25 @@ namespace Tests.Part002
             var servers = (ModbusViewModel)modbus.ViewModel;
             servers.AddRemoteServerCommand.Execute(null);
             servers.RemoteServers[0].IpAddress = "10.0.0.20";
+            servers.AddRemoteServerCommand.Execute(null);
+            servers.RemoteServers[1].IpAddress = "10.0.0.20";
+            Assert.False(modbus.ApplyCommandCanExecute());
+            servers.RemoteServers[1].IpAddress = "10.0.0.30";
             modbus.ApplyCommandExecute();
 
             modbus = new EthernetController(Plc.Cpu.EthernetConfiguration.ModbusTcpSlave);
             ((ModbusViewModel)modbus.ViewModel).RemoteServers[0].IpAddress = "10.0.0.21";
             Assert.True(modbus.ApplyCommandCanExecute());
             modbus.ApplyCommandExecute();
-            Assert.Equal("10.0.0.21", Plc.Cpu.EthernetConfiguration.ModbusTcpSlave.RemoteServers.Single().IpAddress);
+            Assert.Equal("10.0.0.21", Plc.Cpu.EthernetConfiguration.ModbusTcpSlave.RemoteServers[0].IpAddress);
+
+            // Cancel, with EthernetPresenter's handler that reads the changed property's name.
+            servers = (ModbusViewModel)modbus.ViewModel;
+            servers.PropertyChanged += (sender, e) => e.PropertyName.Equals("SelectedRemoteServer");
+            servers.RemoteServers[0].IpAddress = "10.0.0.22";
+            modbus.CancelCommandExecute();
+            Assert.Equal("10.0.0.21", servers.RemoteServers[0].IpAddress);
+            Assert.False(modbus.CancelCommandCanExecute());
         }
 
         [Fact]

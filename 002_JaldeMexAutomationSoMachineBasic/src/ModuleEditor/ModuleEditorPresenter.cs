@@ -250,6 +250,7 @@ namespace JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.ModuleEditor
                         CurrentConfigurationType = ConfigurationViewType.ModuleStartupView;
                         PresenterConfiguration = new DevicePresenter(_hardwareConfigurationPresenter.PlcViewModel, args.Device, ConfigurationViewType.ModuleStartupView) {AttachedView = AttachedView};
                         break;
+                    case ModuleHardwareTreeItemType.Plc:
                     case ModuleHardwareTreeItemType.Controller000:
                     case ModuleHardwareTreeItemType.InternalLogicController:
                         CurrentConfigurationType = ConfigurationViewType.PlcStartupView;

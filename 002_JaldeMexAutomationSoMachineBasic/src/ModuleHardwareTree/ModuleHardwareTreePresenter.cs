@@ -240,6 +240,10 @@ namespace JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.ModuleHardwareTre
                     case ModuleHardwareTreeItemType.AdditionalSerialLineDevice:
                     case ModuleHardwareTreeItemType.Cartridge1_SerialLineDevice:
                     case ModuleHardwareTreeItemType.Cartridge2_SerialLineDevice:
+                    case ModuleHardwareTreeItemType.DigitalInput:
+                    case ModuleHardwareTreeItemType.DigitalOutput:
+                    case ModuleHardwareTreeItemType.AnalogInput:
+                    case ModuleHardwareTreeItemType.AnalogOutput:
                         // Device-like nodes match on the DeviceObject itself, so two nodes with
                         // equal objects cannot both be told apart here; the first one reached
                         // wins.

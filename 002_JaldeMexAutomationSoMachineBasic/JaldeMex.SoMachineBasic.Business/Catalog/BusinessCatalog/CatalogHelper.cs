@@ -3,7 +3,6 @@ using JaldeMex.Automation.SoMachineBasic.Catalog.EntitiesCatalog;
 using JaldeMex.Automation.SoMachineBasic.Catalog.ServicesCatalog;
 using JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.DeviceEntities;
 using JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.IOObjects;
-using JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.IOObjects.Enums;
 using JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.Network;
 using JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.SerialLine;
 
@@ -109,16 +108,6 @@ namespace JaldeMex.Automation.SoMachineBasic.Catalog.BusinessCatalog
                 for (int i = 0; i < item.PulseGenerators; i++)
                 {
                     cpu.PulseTrainOutputs.Add(new PulseTrainOutput { Address = "%PTO" + i, Channel = i });
-                    // Pulse outputs go by pairs on %Q0.0-%Q0.3...: in CW/CCW mode the first of a
-                    // pair takes both outputs of the pair, so its partner cannot be configured.
-                    cpu.TechnicalConfiguration.PtoIoMappingCollection.PtoMappings.Add(new PtoMapping
-                    {
-                        Type = PtoTypeEnum.PtoForTransmitter,
-                        Index = i,
-                        SharedIndex = i ^ 1,
-                        CwCcwFirstOutputMapping = i % 2 == 0 ? "%Q0." + (2 * i) : null,
-                        CwCcwSecondOutputMapping = i % 2 == 0 ? "%Q0." + (2 * i + 1) : null
-                    });
                 }
                 if (item.HasEthernet)
                 {

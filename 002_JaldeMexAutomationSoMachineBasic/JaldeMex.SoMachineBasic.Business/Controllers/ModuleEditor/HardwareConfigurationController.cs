@@ -204,9 +204,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleEditor
         /// <summary>
         /// Puts the dragged module in place of <paramref name="destination"/>: the module itself
         /// when it was moved on the bus, a new module of its reference when it comes from the
-        /// catalogue (the destination's settings are lost). For a move, the destination's place is
-        /// the one it has before the moved module is taken out, as the view counts it (a module
-        /// moved rightward replaces the one after the destination it names).
+        /// catalogue (the destination's settings are lost).
         /// </summary>
         public void ReplaceExpansion(bool moved, ModuleExtensionObject destination)
         {
@@ -219,7 +217,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleEditor
             {
                 var module = (ModuleExtensionObject)DraggedDevice;
                 PlcEntity.Extensions.Remove(module);
-                PlcEntity.Extensions[position] = module;
+                PlcEntity.Extensions[PlcEntity.Extensions.IndexOf(destination)] = module;
                 Readdress();
                 HardwareErrorManagementService.Refresh();
                 SelectedIndex = module.Index;

@@ -27,7 +27,8 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleHardware
             get
             {
                 var item = HardwareTreeViewModel.SelectedItem;
-                return item == null || item.Type != ModuleHardwareTreeItemType.Power ? null : item.HardwareDeviceViewModel.DeviceObject;
+                return item == null || (item.Type != ModuleHardwareTreeItemType.Power && item.Type != ModuleHardwareTreeItemType.Cartridge1
+                    && item.Type != ModuleHardwareTreeItemType.Cartridge2) ? null : item.HardwareDeviceViewModel.DeviceObject;
             }
         }
 

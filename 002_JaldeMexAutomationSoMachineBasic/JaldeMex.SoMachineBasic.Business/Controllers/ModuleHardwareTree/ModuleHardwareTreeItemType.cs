@@ -2,8 +2,8 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleHardware
 {
     /// <summary>
     /// The kinds of node of the hardware tree; the tree builds TreeView (configuration errors),
-    /// Power (device information), CPU (discrete inputs), CPU10 (discrete outputs), CPU20 and
-    /// Expansion20 (analog inputs), Expansion21 (analog outputs), Diagnostics (high-speed
+    /// Power (device information), CPU (discrete inputs), CPU10 (discrete outputs), CPU20 (analog
+    /// inputs), Expansion21 (analog outputs), Diagnostics (high-speed
     /// counters), ConfigurationParameter (pulse generators), Power0 (power consumption),
     /// SerialLine, Ethernet, DeviceNetwork4 (Modbus TCP) and EtherNetIP nodes.
     /// </summary>
@@ -72,9 +72,11 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleHardware
         StandAloneCpu,
         TreeView,
 
+        // The controller as the hardware view selects it, which opens the controller's page.
+        Plc,
+
         // Names the hardware view, the editor, the hardware configuration presenter and the tree
         // use for the same node.
-        Plc = TreeView,
         Cpu = Controller000,
         Extension = Power,
         Device = Power,

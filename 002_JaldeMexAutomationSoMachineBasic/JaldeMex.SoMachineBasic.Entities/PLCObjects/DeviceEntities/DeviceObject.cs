@@ -12,6 +12,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.DeviceEntities
     public class DeviceObject : INotifyPropertyChanged
     {
         private string _reference;
+        private string _name;
         private TechnicalConfiguration _technicalConfiguration = new TechnicalConfiguration();
 
         public DeviceObject()
@@ -57,7 +58,18 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.DeviceEntities
             }
         }
 
-        public string Name { get; set; }
+        /// <summary>
+        /// The name the user gives the device; the hardware view shows it.
+        /// </summary>
+        public string Name
+        {
+            get { return _name; }
+            set
+            {
+                _name = value;
+                OnPropertyChanged("Name");
+            }
+        }
 
         /// <summary>
         /// Position of the device on the I/O bus: 0 for the controller, 1.. for the expansions.

@@ -20,5 +20,10 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.IOObjects
         /// Filter time constant, in multiples of 100 ms.
         /// </summary>
         public int Filter { get; set; }
+
+        /// <summary>
+        /// Sampling period of the input, in ms.
+        /// </summary>
+        public int Sampling { get; set; }
     }
 }

@@ -658,20 +658,20 @@ namespace JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.ModuleEditor.Hard
                 {
                     if (isReplaced)
                     {
-                        // Replace by a moved module: a target after the source shifts down by one
-                        // once the source is removed. Example: source 1 dropped on module 3
-                        // replaces what is then index 2.
-                        if (!draggedFromCatalog && _hardwareConfigurationPresenter.DragOverPosition > _hardwareConfigurationPresenter.SelectedIndex)
-                        {
-                            _hardwareConfigurationPresenter.DragOverPosition -= 1;
-                        }
-
                         ModuleExtensionObject source = _hardwareConfigurationPresenter.DraggedDevice as ModuleExtensionObject;
                         ModuleExtensionObject dest = null;
                         if (_hardwareConfigurationPresenter.DragOverPosition >= 0
                             && _hardwareConfigurationPresenter.DragOverPosition < _hardwareConfigurationPresenter.ModuleDeviceViewModels.Count)
                         {
                             dest = _hardwareConfigurationPresenter.ModuleDeviceViewModels[_hardwareConfigurationPresenter.DragOverPosition].DeviceObject as ModuleExtensionObject;
+                        }
+
+                        // The module under the pointer is replaced; a moved module's target after
+                        // the source then shifts down by one once the source is removed. Example:
+                        // source 1 dropped on module 3 replaces it, then at index 2.
+                        if (!draggedFromCatalog && _hardwareConfigurationPresenter.DragOverPosition > _hardwareConfigurationPresenter.SelectedIndex)
+                        {
+                            _hardwareConfigurationPresenter.DragOverPosition -= 1;
                         }
 
                         if (source != null && dest != null)

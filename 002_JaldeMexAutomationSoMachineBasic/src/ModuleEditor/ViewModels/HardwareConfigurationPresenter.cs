@@ -477,7 +477,6 @@ namespace JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.ModuleEditor.View
                case ModuleHardwareTreeItemType.InternalModbusRtuSlave:
                case ModuleHardwareTreeItemType.InternalModbusRtuMaster:
                case ModuleHardwareTreeItemType.InternalAsciiRtuMaster:
-               case ModuleHardwareTreeItemType.InternalEthernetSlave:
                case ModuleHardwareTreeItemType.InternalEthernetMaster:
                case ModuleHardwareTreeItemType.InternalLogicController:
                case ModuleHardwareTreeItemType.DeviceWithSerialLine:
@@ -524,6 +523,7 @@ namespace JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.ModuleEditor.View
 
                   break;
                case ModuleHardwareTreeItemType.EthernetPort:
+               case ModuleHardwareTreeItemType.InternalEthernetSlave:
                case ModuleHardwareTreeItemType.EtherNetIP:
                   CurrentConfigurationType = ConfigurationViewType.EthernetConfigurationPort;
                   extension = args.Device as ModuleExtensionObject;
@@ -535,6 +535,7 @@ namespace JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.ModuleEditor.View
                   SelectedIndex = Extensions.IndexOf(extension);
                   break;
                case ModuleHardwareTreeItemType.Plc:
+               case ModuleHardwareTreeItemType.TreeView:
                case ModuleHardwareTreeItemType.Power0:
                   CurrentConfigurationType = ConfigurationViewType.HardwareProperty;
                   SelectedIndex = -1;

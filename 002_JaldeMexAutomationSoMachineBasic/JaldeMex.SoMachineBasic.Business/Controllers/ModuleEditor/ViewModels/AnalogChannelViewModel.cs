@@ -12,6 +12,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleEditor.V
         private int _minimum;
         private int _maximum;
         private int _filter;
+        private int _sampling;
         private int _fallbackValue;
 
         public AnalogChannelViewModel(IoObject channel) : base(channel)
@@ -49,8 +50,22 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleEditor.V
         }
 
         /// <summary>
-        /// A used channel needs a minimum below its maximum; the filter goes from 0 to 100 (x 100 ms).
+        /// The unit of the filter (inputs), as its column shows it.
         /// </summary>
+        public string FilterUnit
+        {
+            get { return "x 100 ms"; }
+        }
+
+        /// <summary>
+        /// The sampling period of an input, in ms.
+        /// </summary>
+        public int Sampling
+        {
+            get { return _sampling; }
+            set { Set(ref _sampling, value, "Sampling"); }
+        }
+
         /// <summary>
         /// The value an output takes when the controller stops.
         /// </summary>
@@ -60,6 +75,9 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleEditor.V
             set { Set(ref _fallbackValue, value, "FallbackValue"); }
         }
 
+        /// <summary>
+        /// A used channel needs a minimum below its maximum; the filter goes from 0 to 100 (x 100 ms).
+        /// </summary>
         public override bool IsValid
         {
             get { return (Type == AnalogTypeEnum.NotUsed || Minimum < Maximum) && Filter >= 0 && Filter <= 100; }
@@ -74,6 +92,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleEditor.V
             if (IsInput && channel.IsInput)
             {
                 Filter = channel.Filter;
+                Sampling = channel.Sampling;
             }
             else if (!IsInput && !channel.IsInput)
             {
@@ -90,6 +109,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleEditor.V
                 _minimum = input.Minimum;
                 _maximum = input.Maximum;
                 _filter = input.Filter;
+                _sampling = input.Sampling;
                 return;
             }
             var output = (AnalogOutput)BaseObject;
@@ -108,6 +128,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleEditor.V
                 input.Minimum = Minimum;
                 input.Maximum = Maximum;
                 input.Filter = Filter;
+                input.Sampling = Sampling;
                 return;
             }
             var output = (AnalogOutput)BaseObject;

@@ -39,7 +39,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleEditor.V
         {
             Load();
             IsModified = false;
-            OnPropertyChanged(null);
+            OnPropertyChanged(string.Empty);
         }
 
         public virtual void UnsubscribeEvent()
@@ -53,7 +53,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleEditor.V
 
         private void OnOwnPropertyChanged(object sender, PropertyChangedEventArgs e)
         {
-            if (e.PropertyName != null && e.PropertyName != "SelectedDevice" && e.PropertyName != "SelectedRemoteServer")
+            if (!string.IsNullOrEmpty(e.PropertyName) && e.PropertyName != "SelectedDevice" && e.PropertyName != "SelectedRemoteServer")
             {
                 IsModified = true;
             }

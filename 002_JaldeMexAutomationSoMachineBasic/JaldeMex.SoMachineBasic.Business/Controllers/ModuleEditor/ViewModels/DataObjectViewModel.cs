@@ -94,7 +94,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleEditor.V
             _symbol = BaseObject.Symbol;
             Load();
             IsModified = false;
-            OnPropertyChanged(null);
+            OnPropertyChanged(string.Empty);
         }
 
         /// <summary>

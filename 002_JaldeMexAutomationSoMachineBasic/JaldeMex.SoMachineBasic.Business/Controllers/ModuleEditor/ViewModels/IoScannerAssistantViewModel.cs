@@ -27,7 +27,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleEditor.V
             if (ViewModelBase != null)
             {
                 CopyFrom(ViewModelBase);
-                OnPropertyChanged(null);
+                OnPropertyChanged(string.Empty);
             }
         }
     }

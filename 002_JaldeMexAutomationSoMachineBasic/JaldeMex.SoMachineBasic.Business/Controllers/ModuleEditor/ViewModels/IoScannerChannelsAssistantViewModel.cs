@@ -12,6 +12,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleEditor.V
     public class IoScannerChannelsAssistantViewModel : IoScannerAssistantViewModel<IoScannerChannelsAssistantViewModel>
     {
         private ICommand _cancelCommand;
+        private ICommand _addChannelCommand;
 
         public IoScannerChannelsAssistantViewModel()
         {
@@ -23,6 +24,14 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleEditor.V
         public ICommand CancelChannelsAssistantCommand
         {
             get { return _cancelCommand ?? (_cancelCommand = new RelayCommand(CancelEdits)); }
+        }
+
+        /// <summary>
+        /// Adds a channel named after its position, as the assistant's "+" does.
+        /// </summary>
+        public ICommand AddChannelCommand
+        {
+            get { return _addChannelCommand ?? (_addChannelCommand = new RelayCommand(() => AddChannel("Channel" + Channels.Count))); }
         }
 
         /// <summary>

@@ -7,7 +7,8 @@ using JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.SerialLine;
 namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleEditor.ViewModels
 {
     /// <summary>
-    /// A serial line running the Modbus I/O scanner, with the devices it polls.
+    /// A serial line running the Modbus I/O scanner, with the devices it polls; a Modbus master
+    /// line keeps its protocol when it is opened.
     /// </summary>
     public class SerialLineProtocolIoScannerViewModel : SerialLineViewModel
     {
@@ -15,7 +16,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleEditor.V
         private ICommand _addDeviceCommand;
 
         public SerialLineProtocolIoScannerViewModel(SerialLineEntity serialLineEntity)
-            : base(serialLineEntity, Protocol.ModbusSerialLineIO)
+            : base(serialLineEntity, serialLineEntity.Protocol == Protocol.ModbusSerialLineMaster ? Protocol.None : Protocol.ModbusSerialLineIO)
         {
             Devices = new ObservableCollection<IoScannerDeviceViewModel>(serialLineEntity.Devices.Select(d => Track(new IoScannerDeviceViewModel(d))));
         }

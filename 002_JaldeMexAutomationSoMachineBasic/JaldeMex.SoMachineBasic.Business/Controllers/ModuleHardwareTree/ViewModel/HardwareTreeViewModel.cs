@@ -68,7 +68,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleHardware
             Items.Add(root);
             if (plc.Cpu != null)
             {
-                var cpu = DeviceNode(plc.Cpu, ModuleHardwareTreeItemType.CPU20);
+                var cpu = DeviceNode(plc.Cpu, ModuleHardwareTreeItemType.Device);
                 if (plc.Cpu.HighSpeedCounters.Count > 0)
                 {
                     cpu.Children.Add(new HardwareTreeItemViewModel(LocalizationResources.lblHighSpeedCounters, ModuleHardwareTreeItemType.Diagnostics, plc.Cpu));
@@ -78,13 +78,18 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleHardware
                     cpu.Children.Add(new HardwareTreeItemViewModel(LocalizationResources.lblPulseGenerators, ModuleHardwareTreeItemType.ConfigurationParameter, plc.Cpu));
                 }
                 root.Children.Add(cpu);
-                foreach (var cartridge in new[] { plc.Cartridge1, plc.Cartridge2 }.Where(c => c != null))
+                // A cartridge's node names its slot, which the hardware view selects and removes.
+                if (plc.Cartridge1 != null)
                 {
-                    root.Children.Add(DeviceNode(cartridge, ModuleHardwareTreeItemType.Expansion20));
+                    root.Children.Add(DeviceNode(plc.Cartridge1, ModuleHardwareTreeItemType.Cartridge1));
+                }
+                if (plc.Cartridge2 != null)
+                {
+                    root.Children.Add(DeviceNode(plc.Cartridge2, ModuleHardwareTreeItemType.Cartridge2));
                 }
                 foreach (var extension in plc.Extensions)
                 {
-                    root.Children.Add(DeviceNode(extension, ModuleHardwareTreeItemType.Expansion20));
+                    root.Children.Add(DeviceNode(extension, ModuleHardwareTreeItemType.Device));
                 }
                 root.Children.Add(new HardwareTreeItemViewModel(LocalizationResources.lblConsumptionHeader, ModuleHardwareTreeItemType.Power0, plc.Cpu));
                 ReloadSerialLineTreeView(false);
@@ -241,9 +246,13 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleHardware
             Select(n => n.Entity == entity && n.SelectedModbusIOScannerDevice != null && element != null && n.SelectedModbusIOScannerDevice.DeviceId == element.DeviceId);
         }
 
+        /// <summary>
+        /// Selects the node of a line's protocol (the I/O scanner's, whose page adds devices) or the
+        /// Modbus TCP node, not the serial line node that holds the protocol.
+        /// </summary>
         private void SelectPort(object entity)
         {
-            Select(n => n.Entity == entity && n.SelectedModbusIOScannerDevice == null);
+            Select(n => n.Entity == entity && n.SelectedModbusIOScannerDevice == null && n.Type != ModuleHardwareTreeItemType.SerialLine);
         }
 
         private void Reselect(bool keepSelection)
@@ -259,27 +268,27 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleHardware
         }
 
         /// <summary>
-        /// A device node (device information) with its discrete inputs (CPU), discrete outputs
-        /// (CPU10), analog inputs and analog outputs (Expansion21) nodes.
+        /// A device node (device information, of the given type) with its discrete inputs, discrete outputs, analog
+        /// inputs and analog outputs nodes, of the types the hardware view selects them by.
         /// </summary>
-        private static HardwareTreeItemViewModel DeviceNode(DeviceObject device, ModuleHardwareTreeItemType analogInputsType)
+        private static HardwareTreeItemViewModel DeviceNode(DeviceObject device, ModuleHardwareTreeItemType type)
         {
-            var node = new HardwareTreeItemViewModel(device.Name, ModuleHardwareTreeItemType.Power, device);
+            var node = new HardwareTreeItemViewModel(device.Name, type, device);
             if (device.DigitalInputs.Count > 0)
             {
-                node.Children.Add(new HardwareTreeItemViewModel(LocalizationResources.lblDigitalInputs, ModuleHardwareTreeItemType.CPU, device));
+                node.Children.Add(new HardwareTreeItemViewModel(LocalizationResources.lblDigitalInputs, ModuleHardwareTreeItemType.DigitalInput, device));
             }
             if (device.DigitalOutputs.Count > 0)
             {
-                node.Children.Add(new HardwareTreeItemViewModel(LocalizationResources.lblDigitalOutputs, ModuleHardwareTreeItemType.CPU10, device));
+                node.Children.Add(new HardwareTreeItemViewModel(LocalizationResources.lblDigitalOutputs, ModuleHardwareTreeItemType.DigitalOutput, device));
             }
             if (device.AnalogInputs.Count > 0)
             {
-                node.Children.Add(new HardwareTreeItemViewModel(LocalizationResources.lblAnalogInputs, analogInputsType, device));
+                node.Children.Add(new HardwareTreeItemViewModel(LocalizationResources.lblAnalogInputs, ModuleHardwareTreeItemType.AnalogInput, device));
             }
             if (device.AnalogOutputs.Count > 0)
             {
-                node.Children.Add(new HardwareTreeItemViewModel(LocalizationResources.lblAnalogOutputs, ModuleHardwareTreeItemType.Expansion21, device));
+                node.Children.Add(new HardwareTreeItemViewModel(LocalizationResources.lblAnalogOutputs, ModuleHardwareTreeItemType.AnalogOutput, device));
             }
             return node;
         }
