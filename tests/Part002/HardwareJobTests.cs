@@ -140,6 +140,14 @@ namespace Tests.Part002
             });
             Assert.Same(Plc.Cpu, tree.HardwareTreeViewModel.AllNodes.Single(n => n.IsSelected).HardwareDeviceViewModel.DeviceObject);
 
+            // A click on the controller in the hardware view marks the controller's node, not the
+            // configuration's (errors) node.
+            _hardware.SelectedIndex = -1;
+            _hardware.PublishSelectionChange();
+            var root = tree.HardwareTreeViewModel.Items[0];
+            Assert.False(root.IsSelected);
+            Assert.True(root.Children[0].IsSelected);
+
             // Delete in the tree on a cartridge removes it from the hardware view's slot.
             _hardware.DraggedDevice = new CartridgeObject("JM-K2AI");
             _hardware.DragOverPosition = 100;

@@ -27,8 +27,8 @@ namespace JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.ModuleCatalog
         private Point _dragStart;
 
         /// <summary>
-        /// The panel declares only an empty named grid, so its content has to be added to
-        /// ContainerGrid from elsewhere.
+        /// The panel declares only an empty named grid: the catalogue's list is added to
+        /// ContainerGrid here.
         /// </summary>
         public ModuleCatalog()
         {

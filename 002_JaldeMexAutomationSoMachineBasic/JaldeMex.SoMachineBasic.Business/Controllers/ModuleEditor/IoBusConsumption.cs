@@ -7,8 +7,8 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleEditor
 {
     /// <summary>
     /// Currents (mA) on the 5 V and 24 V lines of an I/O bus: what the head supplies and what the
-    /// modules draw. The expander figures are those of a bus expander; the configurations here
-    /// have none, so they stay at zero.
+    /// modules draw. The expander figures are those of a bus expander (they stay at zero while
+    /// the bus has none).
     /// </summary>
     public class IoBusConsumption
     {

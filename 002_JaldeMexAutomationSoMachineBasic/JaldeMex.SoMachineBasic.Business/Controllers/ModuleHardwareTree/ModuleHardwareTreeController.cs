@@ -27,8 +27,8 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleHardware
             get
             {
                 var item = HardwareTreeViewModel.SelectedItem;
-                return item == null || (item.Type != ModuleHardwareTreeItemType.Power && item.Type != ModuleHardwareTreeItemType.Cartridge1
-                    && item.Type != ModuleHardwareTreeItemType.Cartridge2) ? null : item.HardwareDeviceViewModel.DeviceObject;
+                return item == null || (item.Type != ModuleHardwareTreeItemType.Power && item.Type != ModuleHardwareTreeItemType.Plc
+                    && item.Type != ModuleHardwareTreeItemType.Cartridge1 && item.Type != ModuleHardwareTreeItemType.Cartridge2) ? null : item.HardwareDeviceViewModel.DeviceObject;
             }
         }
 
@@ -78,12 +78,14 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleHardware
             return IsIoNode();
         }
 
+        /// <summary>
+        /// The nodes whose pages copy and paste their settings: analog channels and serial lines.
+        /// </summary>
         private bool IsIoNode()
         {
             var item = HardwareTreeViewModel.SelectedItem;
-            return item != null && (item.Type == ModuleHardwareTreeItemType.CPU || item.Type == ModuleHardwareTreeItemType.CPU10
-                || item.Type == ModuleHardwareTreeItemType.CPU20 || item.Type == ModuleHardwareTreeItemType.Expansion20
-                || item.Type == ModuleHardwareTreeItemType.Expansion21 || item.Type == ModuleHardwareTreeItemType.SerialLine);
+            return item != null && (item.Type == ModuleHardwareTreeItemType.AnalogInput || item.Type == ModuleHardwareTreeItemType.AnalogOutput
+                || item.Type == ModuleHardwareTreeItemType.SerialLine);
         }
 
         protected override void OnCurrentProjectLoaded(object sender, ProjectLoadedEventArgs args)

@@ -2,10 +2,10 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleHardware
 {
     /// <summary>
     /// The kinds of node of the hardware tree; the tree builds TreeView (configuration errors),
-    /// Power (device information), CPU (discrete inputs), CPU10 (discrete outputs), CPU20 (analog
-    /// inputs), Expansion21 (analog outputs), Diagnostics (high-speed
-    /// counters), ConfigurationParameter (pulse generators), Power0 (power consumption),
-    /// SerialLine, Ethernet, DeviceNetwork4 (Modbus TCP) and EtherNetIP nodes.
+    /// Plc (the controller), Power (an expansion module), Cartridge1 and Cartridge2, CPU (discrete
+    /// inputs), CPU10 (discrete outputs), CPU20 (analog inputs), Expansion21 (analog outputs),
+    /// Diagnostics (high-speed counters), ConfigurationParameter (pulse generators), Power0 (power
+    /// consumption), SerialLine, Ethernet, DeviceNetwork4 (Modbus TCP) and EtherNetIP nodes.
     /// </summary>
     public enum ModuleHardwareTreeItemType
     {
@@ -72,7 +72,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleHardware
         StandAloneCpu,
         TreeView,
 
-        // The controller as the hardware view selects it, which opens the controller's page.
+        // The controller's node, as the hardware view selects it: it opens the controller's page.
         Plc,
 
         // Names the hardware view, the editor, the hardware configuration presenter and the tree

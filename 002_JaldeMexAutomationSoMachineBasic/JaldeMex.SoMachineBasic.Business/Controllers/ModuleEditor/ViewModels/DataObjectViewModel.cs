@@ -50,9 +50,6 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleEditor.V
         }
 
         /// <summary>
-        /// The edited values are acceptable.
-        /// </summary>
-        /// <summary>
         /// The object's own settings were edited since the last apply, cancel or clean.
         /// </summary>
         public bool Dirty
@@ -77,6 +74,9 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleEditor.V
             IsModified = false;
         }
 
+        /// <summary>
+        /// The edited values are acceptable.
+        /// </summary>
         public virtual bool IsValid
         {
             get { return true; }

@@ -68,7 +68,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleHardware
             Items.Add(root);
             if (plc.Cpu != null)
             {
-                var cpu = DeviceNode(plc.Cpu, ModuleHardwareTreeItemType.Device);
+                var cpu = DeviceNode(plc.Cpu, ModuleHardwareTreeItemType.Plc);
                 if (plc.Cpu.HighSpeedCounters.Count > 0)
                 {
                     cpu.Children.Add(new HardwareTreeItemViewModel(LocalizationResources.lblHighSpeedCounters, ModuleHardwareTreeItemType.Diagnostics, plc.Cpu));
