@@ -268,8 +268,9 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleHardware
         }
 
         /// <summary>
-        /// A device node (device information, of the given type) with its discrete inputs, discrete outputs, analog
-        /// inputs and analog outputs nodes, of the types the hardware view selects them by.
+        /// A device node of the given type (device information) with its discrete inputs, discrete
+        /// outputs, analog inputs and analog outputs nodes, of the types the hardware view selects
+        /// them by.
         /// </summary>
         private static HardwareTreeItemViewModel DeviceNode(DeviceObject device, ModuleHardwareTreeItemType type)
         {
