@@ -43,6 +43,10 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Helpers
             {
                 // Not connected: nothing was written.
             }
+            catch (FormatException)
+            {
+                // The controller refused the value for that object: nothing was written.
+            }
 
             if (plcObject != null)
             {
@@ -83,7 +87,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Helpers
             structureName = plcObject == null ? string.Empty : plcObject.Address;
 
             var block = baseObject as IFunctionBlock;
-            var parameter = block == null ? null : block.Parameters.OfType<IFunctionBlockParameterElement>().FirstOrDefault(p => p.RuntimeValuePropertyName == propertyName);
+            var parameter = block == null ? null : block.Parameters.OfType<IFunctionBlockParameterElement>().FirstOrDefault(p => string.Equals(p.RuntimeValuePropertyName, propertyName, StringComparison.OrdinalIgnoreCase));
             if (parameter != null)
             {
                 return Convert.ToString(parameter.RuntimeValue ?? parameter.Value, CultureInfo.InvariantCulture);

@@ -4,7 +4,11 @@ using System.ComponentModel;
 using System.Linq;
 using Microsoft.Practices.ServiceLocation;
 using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramWorkspace;
+using System.Reflection;
 using JaldeMex.Automation.SoMachineBasic.Entities;
+using JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects;
+using JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.FunctionBlocks;
+using JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.SimpleObjects;
 
 namespace JaldeMex.Automation.SoMachineBasic.Business.Helpers
 {
@@ -100,9 +104,14 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Helpers
         /// </summary>
         public void StoreWatchlistExpressions(WatchListController controller, IEnumerable<string> expressions)
         {
-            // Reading Context attaches the shared instance to the sync state before anything is stored.
+            // Reading Context attaches the shared instance to the sync state before anything is stored;
+            // already in step (the list opened after the download), the expressions enter the table now.
             var context = Context;
             _stored[controller] = expressions.ToList();
+            if (context.ApplicationContext.IsSyncWithPlc)
+            {
+                FollowSyncState();
+            }
         }
 
         public void CleanWatchlistExpressions(WatchListController controller)
@@ -152,7 +161,9 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Helpers
         /// <summary>
         /// Reads from the controller the value of each object of the animation table, and of each
         /// operand the rungs of the workspace's IL/ladder units show, into the object's online
-        /// value; nothing is read while no controller is connected.
+        /// value or, for a member of a block (%TM1.Preset), into that member; a constant keeps its
+        /// configured value, which the program cannot change; nothing is read while no controller
+        /// is connected.
         /// </summary>
         public void ReadAnimationTableObjects(IProgramWorkspaceController workspace)
         {
@@ -165,10 +176,45 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Helpers
             foreach (var expression in AnimationTableObjects.Concat(rungOperands).Distinct(StringComparer.OrdinalIgnoreCase).Where(e => !InvalidAddress.Contains(e)).ToList())
             {
                 var plcObject = Context.PlcObjects.GetPlcObject(expression, false, true);
-                if (plcObject != null && string.Equals(plcObject.Address, expression, StringComparison.OrdinalIgnoreCase))
+                if (plcObject == null || plcObject is ConstantWord)
+                {
+                    continue;
+                }
+                if (string.Equals(plcObject.Address, expression, StringComparison.OrdinalIgnoreCase))
                 {
                     plcObject.Value = connection.ReadValue(expression);
                 }
+                else if (expression.StartsWith(plcObject.Address + ".", StringComparison.OrdinalIgnoreCase))
+                {
+                    SetMember(plcObject, expression.Substring(plcObject.Address.Length + 1), connection.ReadValue(expression));
+                }
+            }
+        }
+
+        /// <summary>
+        /// Gives a member of a block the value read: the online value of the block's parameter of
+        /// that name, else the object's property of that name (what the trace line samples).
+        /// </summary>
+        private static void SetMember(BasePlcObject plcObject, string member, string value)
+        {
+            if (value == null)
+            {
+                return;
+            }
+            var block = plcObject as IFunctionBlock;
+            var parameter = block == null ? null : block.Parameters.OfType<FbParameterElementBase>()
+                .FirstOrDefault(p => string.Equals(p.RuntimeValuePropertyName, member, StringComparison.OrdinalIgnoreCase));
+            if (parameter != null)
+            {
+                parameter.SetRuntimeValue(value);
+                parameter.OnPropertyChanged(parameter.RuntimeValuePropertyName);
+                return;
+            }
+            var property = plcObject.GetType().GetProperty(member, BindingFlags.Public | BindingFlags.Instance | BindingFlags.IgnoreCase);
+            var converter = property == null || !property.CanWrite ? null : TypeDescriptor.GetConverter(property.PropertyType);
+            if (converter != null && converter.IsValid(value))
+            {
+                property.SetValue(plcObject, converter.ConvertFromInvariantString(value), null);
             }
         }
 
@@ -184,15 +230,22 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Helpers
         }
 
         /// <summary>
-        /// In step with the controller the stored expressions enter the table; out of step the
-        /// table is emptied and its expressions are stored again.
+        /// The table follows each change of the sync state.
         /// </summary>
         private void OnApplicationContextPropertyChanged(object sender, PropertyChangedEventArgs e)
         {
-            if (e.PropertyName != "IsSyncWithPlc")
+            if (e.PropertyName == "IsSyncWithPlc")
             {
-                return;
+                FollowSyncState();
             }
+        }
+
+        /// <summary>
+        /// In step with the controller the stored expressions enter the table and the read timer
+        /// runs; out of step the table is emptied and its expressions are stored again.
+        /// </summary>
+        private void FollowSyncState()
+        {
             _readTimer.IsEnabled = _context.ApplicationContext.IsSyncWithPlc;
             if (_context.ApplicationContext.IsSyncWithPlc)
             {

@@ -166,7 +166,8 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Services
 
         /// <summary>
         /// Writes a value of the application online (%Mi, %MWi or another object's address);
-        /// refused when not connected, or with an ArgumentException for a text that is no address.
+        /// refused when not connected, with an ArgumentException for a text that is no address, or
+        /// with a FormatException for a %MWi value that is no integer.
         /// </summary>
         public void WriteValue(string address, string value)
         {
@@ -179,7 +180,12 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Services
             int index;
             if (TryGetIndex(address, "%MW", controller.MemoryWords.Length, out index))
             {
-                controller.MemoryWords[index] = int.Parse(value, System.Globalization.CultureInfo.InvariantCulture);
+                int word;
+                if (!int.TryParse(value, System.Globalization.NumberStyles.Integer, System.Globalization.CultureInfo.InvariantCulture, out word))
+                {
+                    throw new FormatException("The controller takes no value " + value + " for " + address + ".");
+                }
+                controller.MemoryWords[index] = word;
             }
             else if (TryGetIndex(address, "%M", controller.MemoryBits.Length, out index))
             {
@@ -192,9 +198,9 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Services
         }
 
         /// <summary>
-        /// Reads a value of the application online (%Mi, %MWi or another object's address, as
-        /// written last); null for an object the controller has given no value; refused when not
-        /// connected.
+        /// Reads a value of the application online (%Mi, %MWi, a forced bit as forced, or another
+        /// object's address, as written last); null for an object the controller has given no
+        /// value; refused when not connected.
         /// </summary>
         public string ReadValue(string address)
         {
@@ -207,6 +213,11 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Services
             if (TryGetIndex(address, "%M", controller.MemoryBits.Length, out index))
             {
                 return controller.MemoryBits[index] ? "1" : "0";
+            }
+            Entities.PLCObjects.IOObjects.Enums.ForceIoEnum force;
+            if (controller.ForcedBits.TryGetValue(address, out force))
+            {
+                return force == Entities.PLCObjects.IOObjects.Enums.ForceIoEnum.ForcedOne ? "1" : "0";
             }
             string value;
             return controller.Values.TryGetValue(address, out value) ? value : null;

@@ -228,16 +228,12 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramW
             RaisePropertyChanged("CloseView");
         }
 
-        /// <summary>Shows the properties of the object of the ladder element selected.</summary>
+        /// <summary>Shows the properties of the object of the ladder element selected; none for an operand that names no object.</summary>
         public void ShowElementPropertiesFromLadderCommandExecute()
         {
             var address = SelectedLadderAddress;
-            var plcObject = address == null ? null : Context.PlcObjects.GetPlcObject(address, false, true);
-            if (plcObject != null)
-            {
-                _elementPropertiesObject = plcObject;
-                RaisePropertyChanged("ElementPropertiesObject");
-            }
+            _elementPropertiesObject = address == null ? null : Context.PlcObjects.GetPlcObject(address, false, true);
+            RaisePropertyChanged("ElementPropertiesObject");
         }
     }
 }

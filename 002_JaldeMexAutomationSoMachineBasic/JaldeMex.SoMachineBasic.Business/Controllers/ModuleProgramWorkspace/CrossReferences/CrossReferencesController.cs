@@ -124,11 +124,11 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramW
                         if (SearchInProgram)
                         {
                             results.AddRange(ProgramWorkspaceController.GetRungOperands(rung).Where(IsSearched)
-                                .Select(o => new SearchResultViewModel(pou.Name, i, o, baseObject, treeItemType)));
+                                .Select(o => new SearchResultViewModel(pou.Name, i, o, baseObject, treeItemType, rung)));
                         }
                         if (SearchInComments && RungComments(rung).Any(c => c.IndexOf(text, StringComparison.OrdinalIgnoreCase) >= 0))
                         {
-                            results.Add(new SearchResultViewModel(pou.Name, i, text, null, ProgramTreeItemType.NotMappableToIO));
+                            results.Add(new SearchResultViewModel(pou.Name, i, text, null, ProgramTreeItemType.NotMappableToIO, rung));
                         }
                     }
                 }
@@ -162,7 +162,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramW
             }
             var newAddress = symbolObject != null ? symbolObject.Address : replacement.ToUpperInvariant();
             var pattern = new Regex("(?<![A-Za-z0-9_%])" + Regex.Escape(_searchedAddress) + "(?![A-Za-z0-9_\\[])", RegexOptions.IgnoreCase);
-            var rungs = ReplaceTargets.Select(r => FindRung(r.PouName, r.RungIndex)).Where(r => r != null).Distinct().ToList();
+            var rungs = ReplaceTargets.Select(r => r.Rung).Where(r => r != null).Distinct().ToList();
             var ladder = rungs.SelectMany(r => r.LadderElements).Where(e => e.Descriptor != null && pattern.IsMatch(e.Descriptor))
                 .Select(e => Tuple.Create(e, e.Descriptor, pattern.Replace(e.Descriptor, newAddress))).ToList();
             var lines = rungs.SelectMany(r => r.InstructionLines).Where(l => l.InstructionLine != null && pattern.IsMatch(l.InstructionLine))
@@ -195,12 +195,6 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramW
         {
             return operand == _searchedAddress || operand.StartsWith(_searchedAddress + ":X", StringComparison.Ordinal)
                 || operand.StartsWith(_searchedAddress + ".", StringComparison.Ordinal);
-        }
-
-        private RungEntity FindRung(string pouName, int index)
-        {
-            var pou = Workspace.CurrentProject.SoftwareConfiguration.Pous.OfType<IlLadderPou>().FirstOrDefault(p => p.Name == pouName);
-            return pou != null && index >= 0 && index < pou.RungEntities.Count ? pou.RungEntities[index] : null;
         }
 
         private static IEnumerable<string> RungComments(RungEntity rung)

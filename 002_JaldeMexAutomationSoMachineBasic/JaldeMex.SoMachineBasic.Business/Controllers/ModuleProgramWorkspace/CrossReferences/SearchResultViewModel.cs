@@ -1,6 +1,7 @@
 using System;
 using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramWorkspace.Mapping;
 using JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects;
+using JaldeMex.Automation.SoMachineBasic.Entities.Program.Pou.IlLadder;
 
 namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramWorkspace.CrossReferences
 {
@@ -10,8 +11,10 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramW
     /// </summary>
     public class SearchResultViewModel
     {
-        public SearchResultViewModel(string pouName, int rungIndex, string expression, BasePlcObject baseObject, ProgramTreeItemType treeItemType)
+        /// <summary>A use found in that rung, which identifies where it is (a POU may have no name).</summary>
+        public SearchResultViewModel(string pouName, int rungIndex, string expression, BasePlcObject baseObject, ProgramTreeItemType treeItemType, RungEntity rung)
         {
+            Rung = rung;
             PouName = pouName;
             RungIndex = rungIndex;
             Expression = expression;
@@ -20,6 +23,9 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramW
         }
 
         public string PouName { get; private set; }
+
+        /// <summary>The rung of the use; null for the object itself.</summary>
+        public RungEntity Rung { get; private set; }
 
         /// <summary>The rung index, from 0; -1 for the object itself.</summary>
         public int RungIndex { get; private set; }

@@ -1,10 +1,12 @@
 using System.Collections.ObjectModel;
 using System.Collections.Specialized;
+using System.Globalization;
 using System.Linq;
 using Microsoft.Practices.ServiceLocation;
 using JaldeMex.Automation.SoMachineBasic.Business.Services.Program;
 using JaldeMex.Automation.SoMachineBasic.Entities;
 using JaldeMex.Automation.SoMachineBasic.Entities.Events;
+using JaldeMex.Automation.SoMachineBasic.Entities.Program.Pou;
 using JaldeMex.Automation.SoMachineBasic.Entities.Program.Pou.IlLadder;
 
 namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramWorkspace.Debug
@@ -72,18 +74,25 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramW
             var position = 0;
             foreach (var message in DebugMessageService.Messages.ToList())
             {
-                Messages.Add(new DebugMessageViewModel(message, message.Pou != null ? message.Pou.Name : FindPouName(message.Rung), position++));
+                Messages.Add(new DebugMessageViewModel(message, PouName(message.Pou ?? FindPou(message.Rung)), position++));
             }
         }
 
-        private string FindPouName(RungEntity rung)
+        private PouBase FindPou(RungEntity rung)
         {
-            if (rung == null)
+            return rung == null ? null : CurrentProject.SoftwareConfiguration.Pous.OfType<IlLadderPou>().FirstOrDefault(p => p.RungEntities.Contains(rung));
+        }
+
+        /// <summary>The POU's name, or as the program tree names a POU without one ("POU 2").</summary>
+        private static string PouName(PouBase pou)
+        {
+            if (pou == null)
             {
                 return null;
             }
-            var pou = CurrentProject.SoftwareConfiguration.Pous.OfType<IlLadderPou>().FirstOrDefault(p => p.RungEntities.Contains(rung));
-            return pou == null ? null : pou.Name;
+            return string.IsNullOrEmpty(pou.Name)
+                ? string.Format(CultureInfo.CurrentUICulture, Common.CommonResources.LocalizationResources.PouIndexWithoutNameTemplate, pou.PouIndex)
+                : pou.Name;
         }
     }
 }

@@ -64,10 +64,10 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramW
             if (element != null)
             {
                 var type = SearchResultViewModel.GetTreeItemType(element.Address, IoScannerHelper.GetIoScannerDeviceIndex(_workspace.CurrentProject) == IoScannerHelper.SerialLineIndex);
-                rows.Add(new SearchResultViewModel(null, -1, element.Address, element, type));
+                rows.Add(new SearchResultViewModel(null, -1, element.Address, element, type, null));
                 foreach (var use in _workspace.GetCrossReferences(element.Address))
                 {
-                    rows.Add(new SearchResultViewModel(use.Key, use.Value, element.Address, element, type));
+                    rows.Add(new SearchResultViewModel(use.Key, use.Value, element.Address, element, type, null));
                 }
             }
             Results = rows;

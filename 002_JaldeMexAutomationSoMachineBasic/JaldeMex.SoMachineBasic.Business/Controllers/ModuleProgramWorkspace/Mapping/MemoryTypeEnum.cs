@@ -1,15 +1,16 @@
 namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramWorkspace.Mapping
 {
     /// <summary>
-    /// How the memory or constant words are shown: as words, input-like values, floats, or as the
-    /// double words / floats of the constants.
+    /// Which memory or constant objects are shown: words (Real), double words (Input) or floats.
+    /// The constants view picks its columns by the first names, the online grid behaviour reads
+    /// the same kinds under the last two.
     /// </summary>
     public enum MemoryTypeEnum
     {
         Real,
         Input,
         Float,
-        ConstantDoubleWords,
-        ConstantMemoryFloats
+        ConstantDoubleWords = Input,
+        ConstantMemoryFloats = Float
     }
 }

@@ -1,5 +1,6 @@
 using System;
 using System.ComponentModel;
+using System.Reflection;
 using JaldeMex.Automation.SoMachineBasic.Business.Helpers;
 using JaldeMex.Automation.SoMachineBasic.Entities;
 using JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects;
@@ -94,7 +95,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramW
 
         /// <summary>
         /// The binding path of the watched value from this line: "BaseObject.Value" for an object,
-        /// "BaseObject.Member" for a member of a function block.
+        /// "BaseObject.Member" for a member of a function block, with the member's own name.
         /// </summary>
         public string ValueBindingName
         {
@@ -104,7 +105,10 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramW
                     && Expression.Length > _baseObject.Address.Length + 1
                     && Expression.StartsWith(_baseObject.Address + ".", StringComparison.OrdinalIgnoreCase))
                 {
-                    return "BaseObject." + Expression.Substring(_baseObject.Address.Length + 1);
+                    // The list keeps its expressions upper case (%TM1.PRESET): the member is named as the object names it.
+                    var member = Expression.Substring(_baseObject.Address.Length + 1);
+                    var property = _baseObject.GetType().GetProperty(member, BindingFlags.Public | BindingFlags.Instance | BindingFlags.IgnoreCase);
+                    return "BaseObject." + (property == null ? member : property.Name);
                 }
                 return "BaseObject.Value";
             }

@@ -10,6 +10,8 @@ using System.Windows.Media;
 using System.Windows.Threading;
 using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramWorkspace.Monitoring;
 using JaldeMex.Automation.SoMachineBasic.Business.Helpers;
+using JaldeMex.Automation.SoMachineBasic.UI.Controls;
+using JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.Resources;
 using JaldeMex.CustomerSoftware.Pace.ShellToolkit.ViewModel;
 using Microsoft.Win32;
 
@@ -27,6 +29,10 @@ namespace JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.ModuleProgramWork
         private readonly DispatcherTimer _timer;
         private bool _areAllDataExported = true;
         private ICommand _showExportDataCommand;
+        private ICommand _chooseExportFileCommand;
+        private ICommand _exportDataCommand;
+        private string _exportFileName;
+        private PopupWindows _exportWindow;
 
         public TraceViewModel(Window window, IEnumerable<WatchListItemViewModel> tracedItems, int timeBase)
         {
@@ -81,11 +87,49 @@ namespace JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.ModuleProgramWork
         /// </summary>
         public bool AllowCancelClose { get; set; }
 
+        /// <summary>
+        /// Opens the export window (ExportTraceDataView) on this trace, while it has samples.
+        /// </summary>
         public ICommand ShowExportDataCommand
         {
             get
             {
-                return _showExportDataCommand ?? (_showExportDataCommand = new RelayCommand(ExportData, () => TraceLines.Any(l => l.DataSeriesToExport.Count > 0)));
+                return _showExportDataCommand ?? (_showExportDataCommand = new RelayCommand(ShowExportData, HasSamples));
+            }
+        }
+
+        /// <summary>
+        /// The CSV file the samples are exported to.
+        /// </summary>
+        public string ExportFileName
+        {
+            get { return _exportFileName; }
+            set
+            {
+                _exportFileName = value;
+                OnPropertyChanged("ExportFileName");
+            }
+        }
+
+        /// <summary>
+        /// Chooses the export file in a save dialog.
+        /// </summary>
+        public ICommand ChooseExportFileCommand
+        {
+            get
+            {
+                return _chooseExportFileCommand ?? (_chooseExportFileCommand = new RelayCommand(ChooseExportFile));
+            }
+        }
+
+        /// <summary>
+        /// Writes the samples to the export file and closes the export window.
+        /// </summary>
+        public ICommand ExportDataCommand
+        {
+            get
+            {
+                return _exportDataCommand ?? (_exportDataCommand = new RelayCommand(ExportData, () => HasSamples() && !string.IsNullOrWhiteSpace(ExportFileName)));
             }
         }
 
@@ -134,17 +178,41 @@ namespace JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.ModuleProgramWork
             }
         }
 
+        private bool HasSamples()
+        {
+            return TraceLines.Any(l => l.DataSeriesToExport.Count > 0);
+        }
+
+        private void ShowExportData()
+        {
+            _exportWindow = new PopupWindows
+            {
+                Owner = _window,
+                SizeToContent = SizeToContent.WidthAndHeight,
+                ResizeMode = ResizeMode.NoResize,
+                WindowStartupLocation = WindowStartupLocation.CenterOwner,
+                Title = LocalizationResources.TraceExportDatasTitle,
+                PopupContent = new ExportTraceDataView { DataContext = this }
+            };
+            _exportWindow.ShowDialog();
+            _exportWindow = null;
+        }
+
+        private void ChooseExportFile()
+        {
+            var dialog = new SaveFileDialog { Filter = "CSV (*.csv)|*.csv", DefaultExt = ".csv", FileName = ExportFileName };
+            if (dialog.ShowDialog(_exportWindow ?? _window) == true)
+            {
+                ExportFileName = dialog.FileName;
+            }
+        }
+
         /// <summary>
         /// Writes one row per sampling time: the time, then the value of each line (empty when
         /// the line has no sample then).
         /// </summary>
         private void ExportData()
         {
-            var dialog = new SaveFileDialog { Filter = "CSV (*.csv)|*.csv", DefaultExt = ".csv" };
-            if (dialog.ShowDialog(_window) != true)
-            {
-                return;
-            }
             var times = TraceLines.SelectMany(l => l.DataSeriesToExport.XValues).Distinct().OrderBy(t => t).ToList();
             var rows = new List<string> { string.Join(";", new[] { "Time" }.Concat(TraceLines.Select(l => l.WatchListItemViewModel.Expression))) };
             foreach (var time in times)
@@ -156,8 +224,12 @@ namespace JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.ModuleProgramWork
                 });
                 rows.Add(string.Join(";", new[] { time.ToString() }.Concat(values)));
             }
-            File.WriteAllLines(dialog.FileName, rows);
+            File.WriteAllLines(ExportFileName, rows);
             AreAllDataExported = true;
+            if (_exportWindow != null)
+            {
+                _exportWindow.Close();
+            }
         }
     }
 }

@@ -27,7 +27,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramW
         }
 
         /// <summary>
-        /// Gets the PLC object the operand names (by address, or a member of one), or null when
+        /// Gets the PLC object the operand names (by address, a member or a bit of one), or null when
         /// the rung has no project or the project has no such object.
         /// </summary>
         public BasePlcObject BaseObject
@@ -38,7 +38,8 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramW
                 var context = rung == null || rung.PouController == null ? null : rung.PouController.Context;
                 if (context == null || context.PlcObjects == null)
                     return null;
-                return context.PlcObjects.GetPlcObject(Descriptor, false, true);
+                // A bit of a word (%MW5:X2) is the bit of its word, as the monitoring reads it.
+                return new MonitoredObjectViewModel(Descriptor, context.PlcObjects).BaseObject;
             }
         }
 

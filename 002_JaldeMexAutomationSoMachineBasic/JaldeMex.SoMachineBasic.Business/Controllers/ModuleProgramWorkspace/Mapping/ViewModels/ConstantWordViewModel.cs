@@ -12,7 +12,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramW
     /// </summary>
     public class ConstantWordViewModel : DataConfigurationViewModelBase<ConstantWord>
     {
-        private static readonly string[] Representations = { "Value", "DecimalValue", "HexaValue", "BinaryValue", "AsciiValue", "FloatValue" };
+        private static readonly string[] Representations = { "Value", "DecimalValue", "HexaValue", "BinaryValue", "AsciiValue", "FloatValue", "StringValue" };
 
         public ConstantWordViewModel(ConstantWord constant)
             : base(constant)
@@ -71,6 +71,20 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramW
                 }
                 long raw = text.Aggregate(0L, (acc, c) => (acc << 8) | c) << (8 * (Bits / 8 - text.Length));
                 Value = Signed(raw).ToString(CultureInfo.InvariantCulture);
+            }
+        }
+
+        /// <summary>
+        /// The characters of the value in the order the string assistant writes them, low byte
+        /// first ("AB" is 16#4241); a shorter text is padded with zero bytes.
+        /// </summary>
+        public string StringValue
+        {
+            get { var ascii = AsciiValue; return ascii == null ? null : new string(ascii.Reverse().ToArray()); }
+            set
+            {
+                var text = value ?? string.Empty;
+                AsciiValue = text.Length > Bits / 8 ? text : new string(text.PadRight(Bits / 8, '\0').Reverse().ToArray());
             }
         }
 
