@@ -18,6 +18,7 @@ using JaldeMex.Automation.SoMachineBasic.Entities;
 using JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects;
 using JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.DeviceEntities;
 using JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.IOObjects.Enums;
+using JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.SerialLine;
 using JaldeMex.Automation.SoMachineBasic.Entities.Program;
 using JaldeMex.Automation.SoMachineBasic.Entities.Program.Pou;
 using JaldeMex.Automation.SoMachineBasic.Entities.Program.Pou.Grafcet;
@@ -110,6 +111,23 @@ namespace Tests.Part002
         }
 
         [Fact]
+        public void StatusAndIoScannerNodesShowTheWordsOfTheAnalogInputsAndOfTheScannedDevices()
+        {
+            SelectInTree(ProgramTreeItemType.InputStatus);
+            Assert.Equal(new[] { "%IWS0.0", "%IWS0.1" }, _workspace.AllDataObjectsVm.Select(r => r.BaseObject.Address));
+
+            var serialLine = _context.CurrentProject.HardwareConfiguration.Plc.SerialLineConfiguration;
+            serialLine.Protocol = Protocol.ModbusSerialLineIO;
+            var device = new SerialLineIoScannerDeviceEntity { Name = "Drive" };
+            device.Channels.Add(new IoScannerChannelEntity { ReadLength = 2, WriteLength = 1 });
+            serialLine.Devices.Add(device);
+            SelectInTree(ProgramTreeItemType.RegisterInputIoScannerSection);
+            Assert.Equal(new[] { "%IWN0.0.0", "%IWN0.0.1" }, _workspace.AllDataObjectsVm.Select(r => r.BaseObject.Address));
+            SelectInTree(ProgramTreeItemType.IoScannerStatus);
+            Assert.Same(_context.PlcObjects.GetPlcObject("%IWNS0", false, false), Assert.Single(_workspace.AllDataObjectsVm).BaseObject);
+        }
+
+        [Fact]
         public void Job18_DrumAssistantSetsAStepOutput()
         {
             _workspace.MemoryAllocation.Allocate(new[] { "%DR0" });
@@ -178,22 +196,18 @@ namespace Tests.Part002
         }
 
         [Fact]
-        public void Job22_ATracedLineSamplesTheValueReadFromTheController()
+        public void Job22_ATracedBlockMemberSamplesTheValueReadFromTheController()
         {
-            var pou = _workspace.AddNewMastPou(LanguageType.IlLadder, -1);
-            var ladder = (IlLadderController)_workspace.GetPouController(pou);
-            ladder.AddNewRungCommandExecute();
-            ladder.SelectedRung.AddNewElement(new LadderCell { Row = 0, Column = 0, LadderProgramElement = new LadderProgramElement(ProgramElementTypes.LadderProgramInput), Connection = Connections.LeftConnected }, false).Descriptor = "%M3";
+            _workspace.MemoryAllocation.Allocate(new[] { "%TM1" });
             new Tree().AddNewWatchListCommandExecute();
             var watchLists = _workspace.WatchListController;
-            watchLists.AddNewObjectToWatchListCommandExecute("%M3", null);
-            _workspace.AllocateMemory();
+            watchLists.AddNewObjectToWatchListCommandExecute("%TM1.Preset", null);
             var line = watchLists.SelectedWatchList.WatchListItemsViewModel.Single();
             line.IsTraced = true;
             Assert.True(line.IsTraced);
 
             var plc = new SimulatedController("PLC1", "CPU24") { ApplicationName = "Pumps", State = PlcStates.Running };
-            plc.MemoryBits[3] = true;
+            plc.Values["%TM1.PRESET"] = "40";
             ConnectionPollingService.Instance.SimulateController(plc);
             try
             {
@@ -209,8 +223,8 @@ namespace Tests.Part002
             }
 
             // The trace line samples the member its binding names on the line's object.
-            Assert.Equal("BaseObject.Value", line.ValueBindingName);
-            Assert.Equal("1", line.BaseObject.Value);
+            Assert.Equal("BaseObject.Preset", line.ValueBindingName);
+            Assert.Equal(40, _context.CurrentProject.SoftwareConfiguration.Timers[1].Preset);
         }
 
         [Fact]

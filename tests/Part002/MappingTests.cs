@@ -152,10 +152,10 @@ namespace Tests.Part002
         }
 
         [Fact]
-        public void APidsLimitsAndADrumsStepsAreCheckedThenApplied()
+        public void APidsLimitsAreCheckedThenAppliedAndSentOnlineFromTheDigitalIoLevel()
         {
             var software = _context.CurrentProject.SoftwareConfiguration;
-            _controller.MemoryAllocation.Allocate(new[] { "%PID0", "%DR1" });
+            _controller.MemoryAllocation.Allocate(new[] { "%PID0" });
             Show(ProgramTreeItemType.Pid);
             var pid = (PidViewModel)_controller.SelectedDataObjectVm;
             pid.MinLimit = 5000;
@@ -172,18 +172,6 @@ namespace Tests.Part002
             Assert.False(_controller.CanSendConfigurationModificationOnline());
             _context.CurrentProject.ManagementLevel = ManagementLevel.DigitalIOLevel;
             Assert.True(_controller.CanSendConfigurationModificationOnline());
-
-            Show(ProgramTreeItemType.Drum);
-            var drum = (DrumViewModel)_controller.AllDataObjectsVm[1];
-            drum.NumberOfSteps = 9;
-            Assert.False(drum.IsValid);
-            drum.NumberOfSteps = 2;
-            drum.SetStepOutput(1, 15, true);
-            drum.SetStepOutput(1, 0, true);
-            drum.SetStepOutput(1, 0, false);
-            Apply(true);
-            Assert.Equal(0x8000, software.Drums[1].StepMasks[1]);
-            Assert.Equal(2, software.Drums[1].NumberOfSteps);
         }
 
         [Fact]

@@ -108,6 +108,7 @@ namespace Tests.Part002
             row.HexaValue = "4142";
             _controller.ApplyMemoryEditionCommandExecute();
             Assert.Equal("16706", software.ConstantWords[0].Value);
+            Assert.Equal("BA", row.StringValue);
             Assert.False(_controller.ApplyMemoryEditionCommandCanExecute());
 
             string changed = null;

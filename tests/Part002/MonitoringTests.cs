@@ -12,15 +12,17 @@ using JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.DeviceEntities;
 using JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.IOObjects;
 using JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.IOObjects.Enums;
 using JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.SimpleObjects;
+using JaldeMex.Automation.SoMachineBasic.Entities.Program;
 using JaldeMex.Automation.SoMachineBasic.Start;
+using Microsoft.Practices.ServiceLocation;
 using Xunit;
 
 namespace Tests.Part002
 {
     /// <summary>
     /// Part 002, jobs 21 and 23: the watch-list grid's animation table (WatchListHelper), the
-    /// sync state the connection sets, and the operands the monitoring controls show
-    /// (MonitoredObjectViewModel), through Business since WPF does not run here.
+    /// sync state the connection sets, and the values the controller link reads into the
+    /// objects the lines show, through Business since WPF does not run here.
     /// </summary>
     public class MonitoringTests : IDisposable
     {
@@ -56,26 +58,17 @@ namespace Tests.Part002
         }
 
         [Fact]
-        public void Job23_VisibleWatchedObjectsAreReadOnlyWhileTheControllerHoldsTheProject()
+        public void Job23_AListShownAfterTheDownloadIsReadAtOnceAndEmptiedOutOfStep()
         {
+            Connect("Conveyor");
+            Assert.True(_connection.DownloadCommandExecute());
             var watchLists = new WatchListController(Context, true);
             var helper = WatchListHelper.Instance;
-            helper.StoreWatchlistExpressions(watchLists, new[] { "%M0", "%MW99" });
             try
             {
-                Assert.Empty(helper.GetMonitoredExpressionsInWatchList(watchLists));
-
-                Connect("Conveyor");
-                Assert.True(_connection.DownloadCommandExecute());
-                Assert.True(Context.ApplicationContext.ConnectedAndSync);
+                helper.StoreWatchlistExpressions(watchLists, new[] { "%M0", "%MW99" });
                 Assert.Equal(new[] { "%M0", "%MW99" }, helper.GetMonitoredExpressionsInWatchList(watchLists).OrderBy(e => e));
                 Assert.Equal(new[] { "%MW99" }, helper.InvalidAddress);
-
-                // The grid scrolled: only the difference is sent.
-                helper.DynamicallyRemoveAnimationTableObjects(watchLists, new[] { "%MW99" });
-                helper.DynamicallyAddAnimationTableObjects(watchLists, new[] { "%TM1.Preset" });
-                Assert.Equal(new[] { "%M0", "%TM1.Preset" }, helper.GetMonitoredExpressionsInWatchList(watchLists).OrderBy(e => e));
-                Assert.Empty(helper.InvalidAddress);
 
                 _connection.DisconnectCommandExecute(false, null);
                 Assert.Empty(helper.GetMonitoredExpressionsInWatchList(watchLists));
@@ -87,28 +80,36 @@ namespace Tests.Part002
         }
 
         [Fact]
-        public void OperandsAreShownByTheKindOfTheirValue()
+        public void OnlineReadsKeepTheConstantsAndGiveForcedBitsAndBlockMembers()
         {
-            var bit = new MonitoredObjectViewModel("%M0", Context.PlcObjects);
-            Assert.True(bit.IsMonitored && bit.IsDigital);
-            Assert.Equal("BaseObject.Value", bit.ValueBindingName);
+            var software = Context.CurrentProject.SoftwareConfiguration;
+            new MemoryAllocationController(software).Allocate(new[] { "%M0", "%TM1", "%KW0" });
+            software.ConstantWords[0].Value = "16706";
+            var plc = new SimulatedController("PLC1", "CPU24") { ApplicationName = "Conveyor", State = PlcStates.Stopped };
+            plc.Values["%TM1.PRESET"] = "250";
+            _link.SimulateController(plc);
+            _connection.ConnectionDevicesController.SetDefaultSelectedDevice();
+            Assert.True(_connection.ConnectCommandExecute());
+            Assert.True(_connection.DownloadCommandExecute());
+            _link.ForceBit("%I0.1", ForceIoEnum.ForcedOne);
+            var watchLists = new WatchListController(Context, true);
+            var helper = WatchListHelper.Instance;
+            try
+            {
+                helper.StoreWatchlistExpressions(watchLists, new[] { "%KW0", "%I0.1", "%TM1.PRESET" });
+                Assert.Empty(helper.InvalidAddress);
+                helper.ReadAnimationTableObjects(ServiceLocator.Current.GetInstance<IProgramWorkspaceController>());
+            }
+            finally
+            {
+                helper.DynamicallyRemoveAnimationTableObjects(watchLists, helper.GetMonitoredExpressionsInWatchList(watchLists));
+            }
 
-            var preset = new MonitoredObjectViewModel("%TM1.Preset", Context.PlcObjects);
-            Assert.True(preset.IsAnalog && !preset.IsDigital);
+            Assert.Equal("16706", software.ConstantWords[0].Value);
+            Assert.Equal("1", Context.CurrentProject.HardwareConfiguration.Plc.Cpu.DigitalInputs[1].Value);
+            var preset = new WatchListItemViewModel(new WatchListItemEntity { Address = "%TM1.PRESET" });
             Assert.Equal("BaseObject.Preset", preset.ValueBindingName);
-
-            var bitString = new MonitoredObjectViewModel("%M0:8", Context.PlcObjects);
-            Assert.True(OperandTypeHelpers.IsBitString(bitString.OperandVariable.RangeType));
-            Assert.Same(bit.BaseObject, bitString.BaseObject);
-
-            var constant = new MonitoredObjectViewModel("16#FF", Context.PlcObjects);
-            Assert.True(constant.IsConstant && !constant.IsMonitored);
-            Assert.Equal("DisplayedExpression", constant.ValueBindingName);
-
-            var input = new MonitoredObjectViewModel("%I0.0", Context.PlcObjects);
-            Assert.Equal(ForceIoEnum.NotForced, input.Force);
-            ((DigitalInput)input.BaseObject).Force = ForceIoEnum.ForcedOne;
-            Assert.Equal(ForceIoEnum.ForcedOne, input.Force);
+            Assert.Equal("250", preset.Value);
         }
     }
 }

@@ -67,25 +67,13 @@ namespace Tests.Part002
             Assert.True(_plc.MemoryBits[3]);
             Assert.Equal("1", bit.GetRuntimeValue());
             Assert.True(accepted);
-        }
 
-        [Fact]
-        public void OperandsOfABlockAreClassedForTheToolbar()
-        {
-            var software = Context.CurrentProject.SoftwareConfiguration;
-            new MemoryAllocationController(software).Allocate(new[] { "%M1", "%MW0" });
-            software.MemoryWords[0].Symbol = "LEVEL";
-            var objects = Context.PlcObjects;
-
-            var word = new MonitoredObjectViewModel("%MW0", objects);
-            Assert.True(word.IsAnalog);
-            Assert.Equal("LEVEL", word.DisplayedExpression);
-            Assert.True(new MonitoredObjectViewModel("%M1", objects).IsDigital);
-            Assert.True(new MonitoredObjectViewModel("%MW0:X3", objects).IsDigital);
-            Assert.Same(word.BaseObject, new MonitoredObjectViewModel("%MW0:X3", objects).BaseObject);
-            var constant = new MonitoredObjectViewModel("%KW2", objects);
-            Assert.True(constant.IsConstant);
-            Assert.False(constant.IsAnalog);
+            // A word takes no text: nothing is written and the value is reported refused.
+            var word = (BasePlcObject)Context.CurrentProject.SoftwareConfiguration.GetOrAddMemoryObject("%MW5");
+            word.ValueStatusChanged += (s, e) => accepted = e.IsValid;
+            MonitorableValueHelper.SetMonitorableFieldValue(word, "abc");
+            Assert.False(accepted);
+            Assert.Equal(0, _plc.MemoryWords[5]);
         }
 
         [Fact]

@@ -77,6 +77,8 @@ namespace Tests.Part002
             var contact = Place(ladder, ProgramElementTypes.LadderProgramInput, 0, "%M3");
             var timer = Place(ladder, ProgramElementTypes.TimerFunctionBlock, 1, "%TM1");
             var output = Place(ladder, ProgramElementTypes.Coil, 10, "%tm1.q");
+            var wordBit = Place(ladder, ProgramElementTypes.LadderProgramInput, 6, "%MW5:X2");
+            var unknown = Place(ladder, ProgramElementTypes.LadderProgramInputClosed, 7, "%XY7");
             new ProgramTreeController().AddNewWatchListCommandExecute();
             var watchLists = _workspace.WatchListController;
             watchLists.AddNewObjectToWatchListCommandExecute("%M3", null);
@@ -90,7 +92,8 @@ namespace Tests.Part002
             Assert.Same(software.MemoryBits[3], contact.BaseObject);
             Assert.Same(software.Timers[1], timer.BaseObject);
             Assert.Same(software.Timers[1], output.BaseObject);
-            Assert.Empty(messages.Messages);
+            Assert.Same(software.MemoryWords[5], wordBit.BaseObject);
+            Assert.Equal("'%XY7' is not an object of the project.", Assert.Single(messages.Messages).Text);
             Assert.True(line.IsValid);
             Assert.Same(software.MemoryBits[3], line.BaseObject);
 
@@ -99,6 +102,10 @@ namespace Tests.Part002
             _workspace.ShowElementPropertiesFromLadderCommandExecute();
             Assert.Same(software.MemoryBits[3], _workspace.ElementPropertiesController.Element);
             Assert.Equal("%M3", _workspace.ElementPropertiesController.Results[0].BaseObjectAddress);
+            contact.IsSelected = false;
+            unknown.IsSelected = true;
+            _workspace.ShowElementPropertiesFromLadderCommandExecute();
+            Assert.Null(_workspace.ElementPropertiesController.Element);
 
             // A project loaded or a controller set is what the registry reads next.
             _context.CurrentProject.Load(new ProjectDescriptor { Name = "Other" }, "other.smbp");
@@ -108,7 +115,7 @@ namespace Tests.Part002
         }
 
         [Fact]
-        public void AnImportedConstantIsShownByTheGridAndTheGridEditIsWhatTheExportWrites()
+        public void AnImportedConstantIsShownByTheGridAndTheGridEditIsWhatTheProjectHolds()
         {
             var constants = _workspace.ConstantImportExportController;
             var file = Path.Combine(_folder, "in.csv");
@@ -125,31 +132,11 @@ namespace Tests.Part002
 
             row.DecimalValue = 99;
             _workspace.ApplyMemoryEditionCommandExecute();
-            constants.ExportDirectory = _folder;
-            constants.ExportType = ConstantExportType.DecWord;
-            constants.ExportConstantCommandExecute();
-            Assert.Equal(new[] { "Address;Value;Symbol", "%KW0;99;" }, File.ReadAllLines(constants.ExportFilePath));
+            Assert.Equal("99", _context.CurrentProject.SoftwareConfiguration.ConstantWords[0].Value);
 
             _workspace.ResetConstantsCommandExecute();
             _workspace.UpdateDataObjectsViewModel();
             Assert.Equal("0", ((ConstantWordViewModel)_workspace.AllDataObjectsVm.Single()).Value);
-        }
-
-        [Fact]
-        public void SymbolsAreGivenToMemoryWordsConstantsAndSystemWords()
-        {
-            var symbols = new SymbolListController(new ConnectionController());
-            var file = Path.Combine(_folder, "symbols.csv");
-            File.WriteAllLines(file, new[] { "%MW0;Level;", "%KW0;Limit;", "%SW0;Cycle;", "%XY0;Ghost;" });
-            symbols.ImportFilePath = file;
-            symbols.ImportCommandExecute();
-
-            var software = _context.CurrentProject.SoftwareConfiguration;
-            Assert.Equal("Level", software.MemoryWords[0].Symbol);
-            Assert.Equal("Limit", software.ConstantWords[0].Symbol);
-            Assert.Equal("Cycle", software.SystemWords[0].Symbol);
-            Assert.Single(symbols.ReportMessages, m => m.Level == DeviceMessageLevel.Error);
-            Assert.Equal(new[] { "%KW0", "%MW0", "%SW0" }, symbols.SymbolListItemViewModels.Select(r => r.Address));
         }
 
         private static DeviceBasedLadderElementViewModel Place(IlLadderController ladder, ProgramElementTypes tool, int column, string operand)

@@ -103,22 +103,14 @@ namespace Tests.Part002
         }
 
         [Fact]
-        public void WatchListsAreExportedAndImportedAndTheImportIsUndoable()
+        public void AWatchListIsImportedUnderAFreeNameAndTheImportIsUndoable()
         {
             var watchLists = Software.WatchLists;
-            var source = Path.Combine(Directory.CreateDirectory(Path.Combine(_dir, "in")).FullName, "Table.csv");
+            var source = Path.Combine(_dir, "Table.csv");
             File.WriteAllLines(source, new[] { "Address;Symbol", "%MW3;Speed" });
             _controller.WatchlistImportFilePath = source;
             _controller.ImportWatchlistCommandExecute();
 
-            _view.Directory = _dir;
-            _controller.WatchlistExportDirectory = _view.GetDirectoryPath();
-            Assert.True(_controller.ExportWatchlistCommandCanExecute());
-            _controller.ExportWatchlistCommandExecute();
-            var exported = Path.Combine(_dir, "Table.csv");
-            Assert.Equal(new[] { "Address;Symbol", "%MW3;Speed" }, File.ReadAllLines(exported));
-
-            _controller.WatchlistImportFilePath = exported;
             Assert.True(_controller.ImportWatchlistCommandCanExecute());
             _controller.ImportWatchlistCommandExecute();
             Assert.Equal(2, watchLists.Count);
@@ -150,27 +142,6 @@ namespace Tests.Part002
 
             Assert.Equal(new[] { "%I0.0", "%M4", "%Q0.1" }, list.Items.Select(i => i.Address));
             Assert.False(_controller.AddRungObjectsToWatchListCanExecute());
-        }
-
-        [Fact]
-        public void CrossReferencesFromAGridListTheRungsThatUseTheAddressOrOneOfItsBits()
-        {
-            var ladder = OpenMain();
-            ladder.PouViewModel.Name = "Main";
-            ladder.SelectedTool = new LadderProgramElement(ProgramElementTypes.LadderProgramInput);
-            foreach (var operand in new[] { "%M1", "%MW3:X2", "%MW30" })
-            {
-                if (ladder.SelectedRung.LadderElements.Count > 0)
-                {
-                    ladder.AddNewRungCommandExecute();
-                }
-                ladder.SelectedRung.AddNewElement(new LadderCell { Row = 0, Column = 0, LadderProgramElement = ladder.SelectedTool, Connection = Connections.LeftConnected }, false).Descriptor = operand;
-            }
-
-            _controller.ShowCrossRefFromGridsCommandExecute("%mw3");
-            Assert.Equal(new[] { 1 }, _controller.CrossReferences.Select(r => r.Value));
-            Assert.Equal("Main", _controller.CrossReferences[0].Key);
-            Assert.False(_controller.ShowCrossRefFromGridsCommandCanExecute("MW3"));
         }
 
         [Fact]

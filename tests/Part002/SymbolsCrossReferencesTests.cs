@@ -120,11 +120,16 @@ namespace Tests.Part002
         }
 
         [Fact]
-        public void ReferencesOfASymbolAreFoundAndReplacedWithUndo()
+        public void ReferencesOfASymbolAreFoundAndReplacedInEachUnitWithUndo()
         {
+            // A second unit without a name, as the editor adds it (the start's unit has none either).
+            var second = (IlLadderPou)_workspace.AddNewMastPou(LanguageType.IlLadder, -1);
+            var secondLine = new InstructionLineEntity { InstructionLine = "LDN %I0.0" };
+            second.RungEntities[0].InstructionLines.Add(secondLine);
             var crossReferences = new CrossReferencesController(_workspace);
             crossReferences.SearchReferences("start");
-            var found = Assert.Single(crossReferences.SearchResults);
+            Assert.Equal(2, crossReferences.SearchResults.Count);
+            var found = crossReferences.SearchResults[0];
             Assert.Equal("Main", found.PouName);
             Assert.Equal("%I0.0", found.BaseObjectAddress);
             Assert.Equal(ProgramTreeItemType.DigitalInput, found.TreeItemType);
@@ -138,9 +143,11 @@ namespace Tests.Part002
             crossReferences.ReplaceText = "%I0.1";
             crossReferences.ReplaceCommandExecute();
             Assert.Equal("LD %I0.1", _rung.InstructionLines[0].InstructionLine);
-            Assert.Equal("%I0.1", Assert.Single(crossReferences.SearchResults).Expression);
+            Assert.Equal("LDN %I0.1", secondLine.InstructionLine);
+            Assert.All(crossReferences.SearchResults, r => Assert.Equal("%I0.1", r.Expression));
             _transactions.Undo();
             Assert.Equal("LD %I0.0", _rung.InstructionLines[0].InstructionLine);
+            Assert.Equal("LDN %I0.0", secondLine.InstructionLine);
 
             // A search from a mapping grid shows in the cross references view too.
             _workspace.ShowCrossRefFromGridsCommandExecute("%Q0.0");

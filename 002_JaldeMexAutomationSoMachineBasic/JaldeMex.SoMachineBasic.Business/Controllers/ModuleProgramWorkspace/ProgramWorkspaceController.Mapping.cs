@@ -260,6 +260,21 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramW
                 case ProgramTreeItemType.InputAssemblySection:
                     rows = NetworkRows("%QWE");
                     break;
+                case ProgramTreeItemType.InputStatus:
+                    rows = WordRows(Devices(cpu).SelectMany(d => d.AnalogInputs).Select(i => "%IWS" + i.Address.Substring("%IW".Length)));
+                    break;
+                case ProgramTreeItemType.OutputStatus:
+                    rows = WordRows(Devices(cpu).SelectMany(d => d.AnalogOutputs).Select(o => "%QWS" + o.Address.Substring("%QW".Length)));
+                    break;
+                case ProgramTreeItemType.IoScannerStatus:
+                    rows = WordRows(ScannedDevices().Select((d, i) => "%IWNS" + i));
+                    break;
+                case ProgramTreeItemType.RegisterInputIoScannerSection:
+                    rows = WordRows(ScannedDevices().SelectMany((d, i) => d.Channels.SelectMany((c, j) => Enumerable.Range(0, c.ReadLength).Select(k => string.Format("%IWN{0}.{1}.{2}", i, j, k)))));
+                    break;
+                case ProgramTreeItemType.RegisterOutputIoScannerSection:
+                    rows = WordRows(ScannedDevices().SelectMany((d, i) => d.Channels.SelectMany((c, j) => Enumerable.Range(0, c.WriteLength).Select(k => string.Format("%QWN{0}.{1}.{2}", i, j, k)))));
+                    break;
                 default:
                     Entities.Program.ProgramElementTypes elementType;
                     var factory = ProgramTreeItemTypeHelper.TryGetProgramElementType(SelectedMappingType, out elementType)
@@ -477,6 +492,49 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramW
                 .Where(w => w.Address.StartsWith(prefix) && char.IsDigit(w.Address[prefix.Length]))
                 .OrderBy(w => w.Index)
                 .Select(w => Row(new NetworkWordViewModel(w)));
+        }
+
+        /// <summary>
+        /// The rows of the status words of the analog I/O (%IWSx.y, %QWSx.y) and of the I/O
+        /// scanner's devices (%IWNSx), or of the words its channels read and write (%IWNx.y.z,
+        /// %QWNx.y.z): each address is one network word of the project, made when first shown.
+        /// </summary>
+        private IEnumerable<IDataConfigurationViewModel> WordRows(IEnumerable<string> addresses)
+        {
+            var words = CurrentProject.SoftwareConfiguration.NetworkWords;
+            var shown = new List<NetworkWord>();
+            foreach (var address in addresses)
+            {
+                var word = words.FirstOrDefault(w => w.Address == address);
+                if (word == null)
+                {
+                    var prefixLength = address.Length - address.Reverse().TakeWhile(char.IsDigit).Count();
+                    word = new NetworkWord(address.Substring(0, prefixLength), int.Parse(address.Substring(prefixLength), System.Globalization.CultureInfo.InvariantCulture));
+                    words.Add(word);
+                }
+                shown.Add(word);
+            }
+            return shown.Select(w => Row(new NetworkWordViewModel(w)));
+        }
+
+        /// <summary>
+        /// The devices the I/O scanner reads and writes: those of the serial line that runs it,
+        /// else the Modbus TCP remote servers.
+        /// </summary>
+        private IEnumerable<Entities.PLCObjects.SerialLine.SerialLineIoScannerDeviceEntity> ScannedDevices()
+        {
+            var plc = CurrentProject.HardwareConfiguration.Plc;
+            var cpu = plc.Cpu;
+            if (Entities.Helpers.IoScannerHelper.GetIoScannerDeviceIndex(CurrentProject) == Entities.Helpers.IoScannerHelper.SerialLineIndex)
+            {
+                return new[] { plc.SerialLineConfiguration, cpu == null ? null : cpu.AdditionalSerialLineConfiguration }
+                    .Where(l => l != null && l.Protocol == Entities.PLCObjects.SerialLine.Protocol.ModbusSerialLineIO)
+                    .SelectMany(l => l.Devices);
+            }
+            var ethernet = cpu == null ? null : cpu.EthernetConfiguration;
+            return ethernet == null || ethernet.ModbusTcpSlave == null
+                ? Enumerable.Empty<Entities.PLCObjects.SerialLine.SerialLineIoScannerDeviceEntity>()
+                : ethernet.ModbusTcpSlave.RemoteServers;
         }
 
         private IEnumerable<DeviceObject> Devices(CpuDeviceObject cpu)

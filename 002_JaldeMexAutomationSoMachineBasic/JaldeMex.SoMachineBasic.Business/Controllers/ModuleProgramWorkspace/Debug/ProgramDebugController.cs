@@ -78,6 +78,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramW
             }
         }
 
+        /// <summary>The IL/ladder POU that holds the rung, or null.</summary>
         private PouBase FindPou(RungEntity rung)
         {
             return rung == null ? null : CurrentProject.SoftwareConfiguration.Pous.OfType<IlLadderPou>().FirstOrDefault(p => p.RungEntities.Contains(rung));

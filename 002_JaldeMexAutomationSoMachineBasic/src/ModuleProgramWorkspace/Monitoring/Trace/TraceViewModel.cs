@@ -178,11 +178,13 @@ namespace JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.ModuleProgramWork
             }
         }
 
+        /// <summary>Some line has samples to export.</summary>
         private bool HasSamples()
         {
             return TraceLines.Any(l => l.DataSeriesToExport.Count > 0);
         }
 
+        /// <summary>Shows the export window over the trace until it is closed.</summary>
         private void ShowExportData()
         {
             _exportWindow = new PopupWindows
@@ -198,6 +200,7 @@ namespace JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.ModuleProgramWork
             _exportWindow = null;
         }
 
+        /// <summary>Takes the file chosen in the save dialog as the export file.</summary>
         private void ChooseExportFile()
         {
             var dialog = new SaveFileDialog { Filter = "CSV (*.csv)|*.csv", DefaultExt = ".csv", FileName = ExportFileName };
