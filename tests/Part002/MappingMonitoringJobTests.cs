@@ -80,6 +80,20 @@ namespace Tests.Part002
             _workspace.UpdateDisplayedView(null);
         }
 
+        /// <summary>
+        /// Places the operands as contacts of a new MAST unit, as the editor does; the program
+        /// check that change runs reserves their objects.
+        /// </summary>
+        private void Use(params string[] operands)
+        {
+            var ladder = (IlLadderController)_workspace.GetPouController(_workspace.AddNewMastPou(LanguageType.IlLadder, -1));
+            ladder.AddNewRungCommandExecute();
+            for (int i = 0; i < operands.Length; i++)
+            {
+                ladder.SelectedRung.AddNewElement(new LadderCell { Row = 0, Column = i, LadderProgramElement = new LadderProgramElement(ProgramElementTypes.LadderProgramInput), Connection = Connections.LeftConnected }, false).Descriptor = operands[i];
+            }
+        }
+
         [Fact]
         public void Job15_SystemBitsNodeShowsItsRowsInTheMappingGridAndARefusedApplyShowsWhy()
         {
@@ -130,7 +144,7 @@ namespace Tests.Part002
         [Fact]
         public void Job18_DrumAssistantSetsAStepOutput()
         {
-            _workspace.MemoryAllocation.Allocate(new[] { "%DR0" });
+            Use("%DR0");
             SelectInTree(ProgramTreeItemType.Drum);
             var drum = (DrumViewModel)_workspace.SelectedDataObjectVm;
             drum.DrumAdvancedViewModel.Steps[0][3].IsSet = true;
@@ -142,7 +156,7 @@ namespace Tests.Part002
         [Fact]
         public void MotionDriveAndMessageBlocksTheProgramUsesGetTheirInstanceAndFormRow()
         {
-            _workspace.MemoryAllocation.Allocate(new[] { "%MC_MOVE_VELOCITY_PTO0", "%MC_JOG_ATV1", "%SEND_RECV_MSG2" });
+            Use("%MC_MOVE_VELOCITY_PTO0", "%MC_JOG_ATV1", "%SEND_RECV_MSG2");
 
             SelectInTree(ProgramTreeItemType.MC_MoveVelocity_Pto);
             var motion = Assert.IsType<JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramWorkspace.Mapping.ViewModels.Pto.FbPtoViewModel>(Assert.Single(_workspace.AllDataObjectsVm));
@@ -198,7 +212,7 @@ namespace Tests.Part002
         [Fact]
         public void Job22_ATracedBlockMemberSamplesTheValueReadFromTheController()
         {
-            _workspace.MemoryAllocation.Allocate(new[] { "%TM1" });
+            Use("%TM1");
             new Tree().AddNewWatchListCommandExecute();
             var watchLists = _workspace.WatchListController;
             watchLists.AddNewObjectToWatchListCommandExecute("%TM1.Preset", null);

@@ -19,6 +19,10 @@ using JaldeMex.Automation.SoMachineBasic.Entities.Program;
 using JaldeMex.Automation.SoMachineBasic.Entities.Program.Pou.IlLadder;
 using JaldeMex.Automation.SoMachineBasic.Start;
 using Microsoft.Practices.ServiceLocation;
+using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramWorkspace.Program.Pou.IlLadder;
+using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramWorkspace.Ladder;
+using JaldeMex.Automation.SoMachineBasic.Entities.Program.Pou;
+using JaldeMex.Automation.SoMachineBasic.Entities.Program.Pou.IlLadder.LadderProgram;
 using Xunit;
 
 namespace Tests.Part002
@@ -50,6 +54,20 @@ namespace Tests.Part002
             _controller.SelectedDataObjects.Clear();
             _controller.SearchText = null;
             StartProject.CreateNew(StartProject.DefaultReference);
+        }
+
+        /// <summary>
+        /// Places the operands as contacts of a new MAST unit, as the editor does; the program
+        /// check that change runs reserves their objects.
+        /// </summary>
+        private void Use(params string[] operands)
+        {
+            var ladder = (IlLadderController)_controller.GetPouController(_controller.AddNewMastPou(LanguageType.IlLadder, -1));
+            ladder.AddNewRungCommandExecute();
+            for (int i = 0; i < operands.Length; i++)
+            {
+                ladder.SelectedRung.AddNewElement(new LadderCell { Row = 0, Column = i, LadderProgramElement = new LadderProgramElement(ProgramElementTypes.LadderProgramInput), Connection = Connections.LeftConnected }, false).Descriptor = operands[i];
+            }
         }
 
         [Fact]
@@ -120,7 +138,7 @@ namespace Tests.Part002
         [Fact]
         public void ATimersPresetAndBaseAreValidatedThenAppliedOrCancelled()
         {
-            _controller.MemoryAllocation.Allocate(new[] { "%TM2" });
+            Use("%TM2");
             Show(ProgramTreeItemType.Timer);
             var timer = (TimerViewModel)_controller.AllDataObjectsVm[2];
 
@@ -155,7 +173,7 @@ namespace Tests.Part002
         public void APidsLimitsAreCheckedThenAppliedAndSentOnlineFromTheDigitalIoLevel()
         {
             var software = _context.CurrentProject.SoftwareConfiguration;
-            _controller.MemoryAllocation.Allocate(new[] { "%PID0" });
+            Use("%PID0");
             Show(ProgramTreeItemType.Pid);
             var pid = (PidViewModel)_controller.SelectedDataObjectVm;
             pid.MinLimit = 5000;
@@ -178,7 +196,7 @@ namespace Tests.Part002
         [Fact]
         public void AnEnabledScheduleBlockNeedsRealDatesADayAndAnOutputBit()
         {
-            _controller.MemoryAllocation.Allocate(new[] { "%SCH0" });
+            Use("%SCH0");
             Show(ProgramTreeItemType.ScheduleBlock);
             var block = (ScheduleBlockViewModel)_controller.SelectedDataObjectVm;
             block.Enabled = true;
@@ -198,7 +216,7 @@ namespace Tests.Part002
         [Fact]
         public void ATimersConfigurationIsCopiedToTheSelectedTimersAsEdits()
         {
-            _controller.MemoryAllocation.Allocate(new[] { "%TM3", "%C0" });
+            Use("%TM3", "%C0");
             Show(ProgramTreeItemType.Timer);
             var rows = _controller.AllDataObjectsVm.Cast<TimerViewModel>().ToList();
             rows[1].Preset = 25;
@@ -229,7 +247,7 @@ namespace Tests.Part002
         public void ACommunicationBlocksParametersAreCheckedAgainstTheirRangesAndApplied()
         {
             var blocks = _context.CurrentProject.SoftwareConfiguration.FunctionBlocks;
-            _controller.MemoryAllocation.Allocate(new[] { "%READ_VAR0", "%WRITE_VAR0", "%READ_VAR1" });
+            Use("%READ_VAR0", "%WRITE_VAR0", "%READ_VAR1");
             Show(ProgramTreeItemType.ReadVarBasicConfiguration);
             Assert.Equal(new[] { "%READ_VAR0", "%READ_VAR1" }, _controller.AllDataObjectsVm.Select(r => r.BaseObject.Address));
 

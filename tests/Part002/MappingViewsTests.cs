@@ -18,6 +18,11 @@ using JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.IOObjects;
 using JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.SimpleObjects;
 using JaldeMex.Automation.SoMachineBasic.Start;
 using Microsoft.Practices.ServiceLocation;
+using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramWorkspace.Program.Pou.IlLadder;
+using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramWorkspace.Ladder;
+using JaldeMex.Automation.SoMachineBasic.Entities.Program;
+using JaldeMex.Automation.SoMachineBasic.Entities.Program.Pou;
+using JaldeMex.Automation.SoMachineBasic.Entities.Program.Pou.IlLadder.LadderProgram;
 using Xunit;
 
 namespace Tests.Part002
@@ -42,9 +47,9 @@ namespace Tests.Part002
             StartProject.CreateNew("JM-C16R");
             _context = ServiceLocator.Current.GetInstance<ISoMachineBasicContext>();
             _context.CurrentProject.HardwareConfiguration.Plc.Cpu.DigitalInputs[0].Symbol = "Start";
-            new MemoryAllocationController(_context.CurrentProject.SoftwareConfiguration).Allocate(new[] { "%TM0", "%DATALOG0" });
-            _block = (DataLoggingBlock)_context.CurrentProject.SoftwareConfiguration.FunctionBlocks.Single();
             _controller = (ProgramWorkspaceController)ServiceLocator.Current.GetInstance<IProgramWorkspaceController>();
+            Use("%TM0", "%DATALOG0");
+            _block = (DataLoggingBlock)_context.CurrentProject.SoftwareConfiguration.FunctionBlocks.Single();
             _memoryType = _controller.MemoryObjectRepresentation.MemoryType;
             _controller.SelectedProgramTreeItemType = ProgramTreeItemType.DataLogging;
             _controller.UpdateSelectedMappingType();
@@ -55,6 +60,20 @@ namespace Tests.Part002
         {
             _controller.SelectMemoryTypeCommandExecute(_memoryType);
             StartProject.CreateNew(StartProject.DefaultReference);
+        }
+
+        /// <summary>
+        /// Places the operands as contacts of a new MAST unit, as the editor does; the program
+        /// check that change runs reserves their objects.
+        /// </summary>
+        private void Use(params string[] operands)
+        {
+            var ladder = (IlLadderController)_controller.GetPouController(_controller.AddNewMastPou(LanguageType.IlLadder, -1));
+            ladder.AddNewRungCommandExecute();
+            for (int i = 0; i < operands.Length; i++)
+            {
+                ladder.SelectedRung.AddNewElement(new LadderCell { Row = 0, Column = i, LadderProgramElement = new LadderProgramElement(ProgramElementTypes.LadderProgramInput), Connection = Connections.LeftConnected }, false).Descriptor = operands[i];
+            }
         }
 
         [Fact]
@@ -89,7 +108,7 @@ namespace Tests.Part002
         public void AConstantIsEditedInAnyRepresentationWithinItsSizeAndTheShownKindFollowsTheMemoryType()
         {
             var software = _context.CurrentProject.SoftwareConfiguration;
-            new MemoryAllocationController(software).Allocate(new[] { "%KW0", "%KD0" });
+            Use("%KW0", "%KD0");
             _controller.SelectedProgramTreeItemType = ProgramTreeItemType.Constant;
             _controller.UpdateSelectedMappingType();
             _controller.UpdateDataObjectsViewModel();

@@ -15,6 +15,10 @@ using JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.SimpleObjects;
 using JaldeMex.Automation.SoMachineBasic.Entities.Program;
 using JaldeMex.Automation.SoMachineBasic.Start;
 using Microsoft.Practices.ServiceLocation;
+using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramWorkspace.Program.Pou.IlLadder;
+using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramWorkspace.Ladder;
+using JaldeMex.Automation.SoMachineBasic.Entities.Program.Pou;
+using JaldeMex.Automation.SoMachineBasic.Entities.Program.Pou.IlLadder.LadderProgram;
 using Xunit;
 
 namespace Tests.Part002
@@ -34,8 +38,13 @@ namespace Tests.Part002
             StartServices.Register(() => new ProgramWorkspaceController());
             StartProject.CreateNew("JM-C16R");
             Context.CurrentProject.Name = "Conveyor";
-            new MemoryAllocationController(Context.CurrentProject.SoftwareConfiguration).Allocate(new[] { "%M0", "%TM1" });
+            Use("%M0", "%TM1");
             _connection = new ConnectionController();
+        }
+
+        private static ProgramWorkspaceController Workspace
+        {
+            get { return (ProgramWorkspaceController)ServiceLocator.Current.GetInstance<IProgramWorkspaceController>(); }
         }
 
         private static ISoMachineBasicContext Context
@@ -55,6 +64,20 @@ namespace Tests.Part002
             _link.SimulateController(new SimulatedController("PLC1", "CPU24") { ApplicationName = applicationInPlc, State = PlcStates.Stopped });
             _connection.ConnectionDevicesController.SetDefaultSelectedDevice();
             Assert.True(_connection.ConnectCommandExecute());
+        }
+
+        /// <summary>
+        /// Places the operands as contacts of a new MAST unit, as the editor does; the program
+        /// check that change runs reserves their objects.
+        /// </summary>
+        private void Use(params string[] operands)
+        {
+            var ladder = (IlLadderController)Workspace.GetPouController(Workspace.AddNewMastPou(LanguageType.IlLadder, -1));
+            ladder.AddNewRungCommandExecute();
+            for (int i = 0; i < operands.Length; i++)
+            {
+                ladder.SelectedRung.AddNewElement(new LadderCell { Row = 0, Column = i, LadderProgramElement = new LadderProgramElement(ProgramElementTypes.LadderProgramInput), Connection = Connections.LeftConnected }, false).Descriptor = operands[i];
+            }
         }
 
         [Fact]
@@ -83,7 +106,7 @@ namespace Tests.Part002
         public void OnlineReadsKeepTheConstantsAndGiveForcedBitsAndBlockMembers()
         {
             var software = Context.CurrentProject.SoftwareConfiguration;
-            new MemoryAllocationController(software).Allocate(new[] { "%M0", "%TM1", "%KW0" });
+            Use("%KW0");
             software.ConstantWords[0].Value = "16706";
             var plc = new SimulatedController("PLC1", "CPU24") { ApplicationName = "Conveyor", State = PlcStates.Stopped };
             plc.Values["%TM1.PRESET"] = "250";
@@ -98,7 +121,7 @@ namespace Tests.Part002
             {
                 helper.StoreWatchlistExpressions(watchLists, new[] { "%KW0", "%I0.1", "%TM1.PRESET" });
                 Assert.Empty(helper.InvalidAddress);
-                helper.ReadAnimationTableObjects(ServiceLocator.Current.GetInstance<IProgramWorkspaceController>());
+                helper.ReadAnimationTableObjects(Workspace);
             }
             finally
             {

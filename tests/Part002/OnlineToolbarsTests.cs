@@ -13,6 +13,12 @@ using JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.IOObjects;
 using JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.IOObjects.Enums;
 using JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.SimpleObjects;
 using JaldeMex.Automation.SoMachineBasic.Start;
+using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramWorkspace.Program.Pou.IlLadder;
+using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramWorkspace.Ladder;
+using JaldeMex.Automation.SoMachineBasic.Entities.Program;
+using JaldeMex.Automation.SoMachineBasic.Entities.Program.Pou;
+using JaldeMex.Automation.SoMachineBasic.Entities.Program.Pou.IlLadder.LadderProgram;
+using Microsoft.Practices.ServiceLocation;
 using Xunit;
 
 namespace Tests.Part002
@@ -37,6 +43,11 @@ namespace Tests.Part002
             _connection.ConnectionDevicesController.SetDefaultSelectedDevice();
         }
 
+        private static ProgramWorkspaceController Workspace
+        {
+            get { return (ProgramWorkspaceController)ServiceLocator.Current.GetInstance<IProgramWorkspaceController>(); }
+        }
+
         private static ISoMachineBasicContext Context
         {
             get { return SoMachineBasicContext.Instance; }
@@ -50,6 +61,20 @@ namespace Tests.Part002
             StartProject.CreateNew(StartProject.DefaultReference);
         }
 
+        /// <summary>
+        /// Places the operands as contacts of a new MAST unit, as the editor does; the program
+        /// check that change runs reserves their objects.
+        /// </summary>
+        private void Use(params string[] operands)
+        {
+            var ladder = (IlLadderController)Workspace.GetPouController(Workspace.AddNewMastPou(LanguageType.IlLadder, -1));
+            ladder.AddNewRungCommandExecute();
+            for (int i = 0; i < operands.Length; i++)
+            {
+                ladder.SelectedRung.AddNewElement(new LadderCell { Row = 0, Column = i, LadderProgramElement = new LadderProgramElement(ProgramElementTypes.LadderProgramInput), Connection = Connections.LeftConnected }, false).Descriptor = operands[i];
+            }
+        }
+
         [Fact]
         public void Job23_WriteBit_OfferedOnceInSyncAndWrittenToTheController()
         {
@@ -58,7 +83,7 @@ namespace Tests.Part002
             Assert.True(_connection.DownloadCommandExecute());
             Assert.True(Context.ApplicationContext.ConnectedAndSync);
 
-            new MemoryAllocationController(Context.CurrentProject.SoftwareConfiguration).Allocate(new[] { "%M3" });
+            Use("%M3");
             var bit = Context.CurrentProject.SoftwareConfiguration.MemoryBits[3];
             bool? accepted = null;
             bit.ValueStatusChanged += (s, e) => accepted = e.IsValid;

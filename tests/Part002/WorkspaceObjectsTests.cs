@@ -96,12 +96,26 @@ namespace Tests.Part002
             }
         }
 
+        /// <summary>
+        /// Places the operands as contacts of a new MAST unit, as the editor does; the program
+        /// check that change runs reserves their objects.
+        /// </summary>
+        private void Use(params string[] operands)
+        {
+            var ladder = (IlLadderController)Workspace.GetPouController(Workspace.AddNewMastPou(LanguageType.IlLadder, -1));
+            ladder.AddNewRungCommandExecute();
+            for (int i = 0; i < operands.Length; i++)
+            {
+                ladder.SelectedRung.AddNewElement(new LadderCell { Row = 0, Column = i, LadderProgramElement = new LadderProgramElement(ProgramElementTypes.LadderProgramInput), Connection = Connections.LeftConnected }, false).Descriptor = operands[i];
+            }
+        }
+
         [Fact]
         public void WatchListAddsInsertsAndRemovesLinesThatReadTheirPlcObjects()
         {
             var workspace = Workspace;
             new ProgramTreeController().AddNewWatchListCommandExecute();
-            new MemoryAllocationController(Context.CurrentProject.SoftwareConfiguration).Allocate(new[] { "%KW3", "%KW30" });
+            Use("%KW3", "%KW30");
             var word = Context.CurrentProject.SoftwareConfiguration.ConstantWords[3];
             var list = Context.CurrentProject.SoftwareConfiguration.WatchLists.Single();
             var controller = workspace.WatchListController;

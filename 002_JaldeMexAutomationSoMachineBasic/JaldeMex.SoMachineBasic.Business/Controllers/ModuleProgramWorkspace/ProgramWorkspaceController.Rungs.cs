@@ -12,7 +12,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramW
     /// </summary>
     public partial class ProgramWorkspaceController
     {
-        private static readonly Regex RungOperand = new Regex(@"%[A-Z]+\d+(\[\d+\])?(\.\w+)?(:X\d+)?", RegexOptions.IgnoreCase | RegexOptions.CultureInvariant);
+        private static readonly Regex RungOperand = new Regex(@"%[A-Z_]+\d+(\[\d+\])?(\.\w+)?(:X\d+)?", RegexOptions.IgnoreCase | RegexOptions.CultureInvariant);
 
         /// <summary>The project is not locked by its protection.</summary>
         public bool IsNotProtected
