@@ -74,6 +74,8 @@ namespace Tests.Part002
                 var error = controller.Messages[0];
                 Assert.Equal("Main", error.FirstGroupName);
                 Assert.Equal("Rung 0", error.SecondGroupName);
+                // A unit without a name is grouped as the program tree names it.
+                Assert.Equal("POU " + chart.PouIndex, controller.Messages[1].FirstGroupName);
                 Assert.True(error.SectionRank > controller.Messages[1].SectionRank);
                 Assert.False(service.IsValidForCompilation);
 
