@@ -119,7 +119,10 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramW
                     return null;
                 }
 
-                return Expression.Substring(BaseObject.Address.Length + 1);
+                // The member as the object names it (%TM1.PRESET is the timer's Preset).
+                var member = Expression.Substring(BaseObject.Address.Length + 1);
+                var property = BaseObject.GetType().GetProperty(member, System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.IgnoreCase);
+                return property == null ? member : property.Name;
             }
         }
 
