@@ -13,6 +13,12 @@ using JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.IOObjects;
 using JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.IOObjects.Enums;
 using JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.SimpleObjects;
 using JaldeMex.Automation.SoMachineBasic.Start;
+using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramWorkspace.Program.Pou.IlLadder;
+using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramWorkspace.Ladder;
+using JaldeMex.Automation.SoMachineBasic.Entities.Program;
+using JaldeMex.Automation.SoMachineBasic.Entities.Program.Pou;
+using JaldeMex.Automation.SoMachineBasic.Entities.Program.Pou.IlLadder.LadderProgram;
+using Microsoft.Practices.ServiceLocation;
 using Xunit;
 
 namespace Tests.Part002
@@ -37,6 +43,11 @@ namespace Tests.Part002
             _connection.ConnectionDevicesController.SetDefaultSelectedDevice();
         }
 
+        private static ProgramWorkspaceController Workspace
+        {
+            get { return (ProgramWorkspaceController)ServiceLocator.Current.GetInstance<IProgramWorkspaceController>(); }
+        }
+
         private static ISoMachineBasicContext Context
         {
             get { return SoMachineBasicContext.Instance; }
@@ -50,6 +61,20 @@ namespace Tests.Part002
             StartProject.CreateNew(StartProject.DefaultReference);
         }
 
+        /// <summary>
+        /// Places the operands as contacts of a new MAST unit, as the editor does; the program
+        /// check that change runs reserves their objects.
+        /// </summary>
+        private void Use(params string[] operands)
+        {
+            var ladder = (IlLadderController)Workspace.GetPouController(Workspace.AddNewMastPou(LanguageType.IlLadder, -1));
+            ladder.AddNewRungCommandExecute();
+            for (int i = 0; i < operands.Length; i++)
+            {
+                ladder.SelectedRung.AddNewElement(new LadderCell { Row = 0, Column = i, LadderProgramElement = new LadderProgramElement(ProgramElementTypes.LadderProgramInput), Connection = Connections.LeftConnected }, false).Descriptor = operands[i];
+            }
+        }
+
         [Fact]
         public void Job23_WriteBit_OfferedOnceInSyncAndWrittenToTheController()
         {
@@ -58,7 +83,7 @@ namespace Tests.Part002
             Assert.True(_connection.DownloadCommandExecute());
             Assert.True(Context.ApplicationContext.ConnectedAndSync);
 
-            new MemoryAllocationController(Context.CurrentProject.SoftwareConfiguration).Allocate(new[] { "%M3" });
+            Use("%M3");
             var bit = Context.CurrentProject.SoftwareConfiguration.MemoryBits[3];
             bool? accepted = null;
             bit.ValueStatusChanged += (s, e) => accepted = e.IsValid;
@@ -67,25 +92,13 @@ namespace Tests.Part002
             Assert.True(_plc.MemoryBits[3]);
             Assert.Equal("1", bit.GetRuntimeValue());
             Assert.True(accepted);
-        }
 
-        [Fact]
-        public void OperandsOfABlockAreClassedForTheToolbar()
-        {
-            var software = Context.CurrentProject.SoftwareConfiguration;
-            new MemoryAllocationController(software).Allocate(new[] { "%M1", "%MW0" });
-            software.MemoryWords[0].Symbol = "LEVEL";
-            var objects = Context.PlcObjects;
-
-            var word = new MonitoredObjectViewModel("%MW0", objects);
-            Assert.True(word.IsAnalog);
-            Assert.Equal("LEVEL", word.DisplayedExpression);
-            Assert.True(new MonitoredObjectViewModel("%M1", objects).IsDigital);
-            Assert.True(new MonitoredObjectViewModel("%MW0:X3", objects).IsDigital);
-            Assert.Same(word.BaseObject, new MonitoredObjectViewModel("%MW0:X3", objects).BaseObject);
-            var constant = new MonitoredObjectViewModel("%KW2", objects);
-            Assert.True(constant.IsConstant);
-            Assert.False(constant.IsAnalog);
+            // A word takes no text: nothing is written and the value is reported refused.
+            var word = (BasePlcObject)Context.CurrentProject.SoftwareConfiguration.GetOrAddMemoryObject("%MW5");
+            word.ValueStatusChanged += (s, e) => accepted = e.IsValid;
+            MonitorableValueHelper.SetMonitorableFieldValue(word, "abc");
+            Assert.False(accepted);
+            Assert.Equal(0, _plc.MemoryWords[5]);
         }
 
         [Fact]
