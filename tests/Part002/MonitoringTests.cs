@@ -103,6 +103,20 @@ namespace Tests.Part002
         }
 
         [Fact]
+        public void Job23_TheRungOnScreenIsReadAfterTheDownloadWithoutAWatchList()
+        {
+            Connect("Conveyor");
+            Assert.True(_connection.DownloadCommandExecute());
+
+            // The rung view asks for the operands it shows; no watch list is ever shown.
+            Workspace.IlLadderControllers.Last().Rungs.Last().UpdateMonitoredDescriptors(0, 1);
+
+            var readTimer = (System.Windows.Threading.DispatcherTimer)typeof(WatchListHelper)
+                .GetField("_readTimer", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(WatchListHelper.Instance);
+            Assert.True(readTimer.IsEnabled);
+        }
+
+        [Fact]
         public void OnlineReadsKeepTheConstantsAndGiveForcedBitsAndBlockMembers()
         {
             var software = Context.CurrentProject.SoftwareConfiguration;

@@ -114,6 +114,15 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Helpers
             }
         }
 
+        /// <summary>
+        /// Lets the read timer follow the sync state for the operands of the rungs on screen,
+        /// which are read with or without a watch list.
+        /// </summary>
+        public void FollowRungOperands()
+        {
+            _readTimer.IsEnabled = Context.ApplicationContext.IsSyncWithPlc;
+        }
+
         public void CleanWatchlistExpressions(WatchListController controller)
         {
             _stored.Remove(controller);

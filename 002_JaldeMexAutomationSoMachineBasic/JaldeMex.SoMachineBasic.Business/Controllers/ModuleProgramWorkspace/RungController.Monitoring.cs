@@ -61,7 +61,8 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramW
         /// <summary>
         /// Monitors the operands of what is visible: in Ladder the elements that cross the rows
         /// from start on, in IL the lines whose serial number is from start on (count of them).
-        /// Immediate values are not monitored.
+        /// Immediate values are not monitored. The online read of the shown operands follows the
+        /// sync state from then on.
         /// </summary>
         public void UpdateMonitoredDescriptors(int start, int count)
         {
@@ -76,6 +77,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramW
                 _monitoredDescriptors.Remove(gone);
             foreach (var added in wanted.Except(_monitoredDescriptors).ToList())
                 _monitoredDescriptors.Add(added);
+            Helpers.WatchListHelper.Instance.FollowRungOperands();
         }
 
         /// <summary>Lets the rung view show a clipboard action on the IL lines.</summary>
