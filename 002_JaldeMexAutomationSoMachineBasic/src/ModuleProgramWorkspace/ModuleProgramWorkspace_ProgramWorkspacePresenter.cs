@@ -465,7 +465,8 @@ namespace JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.ModuleProgramWork
 				else
 				{
 					// A non-boolean value gives a state only when the address resolves to a single
-					// bit. With a null or empty address, result stays null.
+					// bit of a word, or names a bit whose value is the text "1" or "0". With a null or
+					// empty address, result stays null.
 					if (!(string.IsNullOrEmpty(address)))
 					{
                         //语言字符串有可能是：I20.0.12
@@ -513,6 +514,11 @@ namespace JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.ModuleProgramWork
 							{
 								result = new bool?(bitValue.Equals("1"));
 							}
+						}
+						else if (addressParts.Length == 1 && ("1".Equals(value) || "0".Equals(value)))
+						{
+							// A bit's value is its object's Value, the text "1" or "0" the controller reads.
+							result = new bool?("1".Equals(value));
 						}
 					}
 				}
