@@ -134,7 +134,7 @@ namespace JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.ModuleProgramTree
                                           if (e.Key == Key.F2)
                                           {
                                               alreadyHandled = true;
-                                              Presenter.SelectedToolboxItem.RenamingMode = true;
+                                              Presenter.SelectedToolboxItem.RenamingMode = Presenter.SelectedToolboxItem.IsEditable;
                                           }
                                           else if (e.Key == Key.Delete && !Presenter.SelectedToolboxItem.RenamingMode)
                                           {
@@ -164,7 +164,7 @@ namespace JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.ModuleProgramTree
                                           if (e.Key == Key.F2)
                                           {
                                               alreadyHandled = true;
-                                              Presenter.SelectedApplicationItem.RenamingMode = true;
+                                              Presenter.SelectedApplicationItem.RenamingMode = Presenter.SelectedApplicationItem.IsEditable;
                                           }
                                           else if (e.Key == Key.Delete && !Presenter.SelectedApplicationItem.RenamingMode)
                                           {
