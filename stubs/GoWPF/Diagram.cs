@@ -205,7 +205,7 @@ namespace Northwoods.GoXam
         {
             base.OnMouseLeftButtonDown(e);
             Focus();
-            LastMousePointInModel = Panel.TransformViewToModel(e.GetPosition(Panel));
+            LastMousePointInModel = Panel.TransformViewToModel(e.GetPosition(this));
             Part part = FindPart(e.OriginalSource as DependencyObject);
             if (part == null)
             {
@@ -242,7 +242,7 @@ namespace Northwoods.GoXam
 
         protected override void OnMouseMove(MouseEventArgs e)
         {
-            LastMousePointInModel = Panel.TransformViewToModel(e.GetPosition(Panel));
+            LastMousePointInModel = Panel.TransformViewToModel(e.GetPosition(this));
             base.OnMouseMove(e);
             if (_currentTool != null)
             {

@@ -29,6 +29,8 @@ namespace Northwoods.GoXam
             ZoomPoint = new Point(double.NaN, double.NaN);
             FixedBounds = Rect.Empty;
             ClipToBounds = true;
+            // An empty cell takes the mouse too, so a click or right click there reaches the diagram and its tools.
+            Background = Brushes.Transparent;
         }
 
         public double Scale
