@@ -221,11 +221,13 @@ namespace Tests.Part002
             var rows = _controller.AllDataObjectsVm.Cast<TimerViewModel>().ToList();
             rows[1].Preset = 25;
             rows[1].Type = TimerType.TP;
+            rows[1].Symbol = "PUMP_DELAY";
             Apply(true);
 
             _controller.SelectedDataObjects.Add(rows[1]);
             Assert.True(_controller.CopyFunctionBlockConfigurationCanExecute());
-            _controller.SearchText = "%TM1";
+            // The grid's menu opened on the symbol cell searches the symbol.
+            _controller.SearchText = "PUMP_DELAY";
             _controller.CopyFunctionBlockConfigurationExecute();
             _controller.SelectedDataObjects.Clear();
             Assert.False(_controller.PasteFunctionBlockConfigurationCanExecute());

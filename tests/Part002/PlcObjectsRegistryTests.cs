@@ -60,6 +60,10 @@ namespace Tests.Part002
         public void Dispose()
         {
             _workspace.ElementPropertiesController.UpdateVisibility(false);
+            while (_workspace.DisplayedViewCount > 0)
+            {
+                _workspace.CloseViewCommandExecute("0");
+            }
             _workspace.ConstantImportExportController.ExportType = _exportType;
             _workspace.ConstantImportExportController.ExportDirectory = _exportDirectory;
             _workspace.ConstantImportExportController.ImportFilePath = _importFilePath;
@@ -97,6 +101,7 @@ namespace Tests.Part002
             contact.IsSelected = true;
             _workspace.ElementPropertiesController.UpdateVisibility(true);
             _workspace.ShowElementPropertiesFromLadderCommandExecute();
+            Assert.Contains(_workspace.DisplayedViews, v => v.Item1 == WorkspaceViewType.AddDdtEntityView);
             Assert.Same(software.MemoryBits[3], _workspace.ElementPropertiesController.Element);
             Assert.Equal("%M3", _workspace.ElementPropertiesController.Results[0].BaseObjectAddress);
             contact.IsSelected = false;

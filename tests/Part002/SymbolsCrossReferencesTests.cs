@@ -54,6 +54,10 @@ namespace Tests.Part002
 
         public void Dispose()
         {
+            while (_workspace.DisplayedViewCount > 0)
+            {
+                _workspace.CloseViewCommandExecute("0");
+            }
             StartProject.CreateNew(StartProject.DefaultReference);
             Directory.Delete(_folder, true);
         }
@@ -149,8 +153,9 @@ namespace Tests.Part002
             Assert.Equal("LD %I0.0", _rung.InstructionLines[0].InstructionLine);
             Assert.Equal("LDN %I0.0", secondLine.InstructionLine);
 
-            // A search from a mapping grid shows in the cross references view too.
+            // A search from a mapping grid opens the cross references pane and shows there too.
             _workspace.ShowCrossRefFromGridsCommandExecute("%Q0.0");
+            Assert.Contains(_workspace.DisplayedViews, v => v.Item1 == WorkspaceViewType.CrossReferenceView);
             Assert.Equal("%Q0.0", Assert.Single(crossReferences.SearchResults).BaseObjectAddress);
         }
     }

@@ -2,6 +2,7 @@ using System;
 using System.Windows;
 using System.Windows.Media;
 using Xceed.Wpf.DataGrid;
+using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramWorkspace.Mapping.ViewModels;
 
 namespace JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.Helpers
 {
@@ -61,8 +62,9 @@ namespace JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.Helpers
                 if (null != dataRow
                     && null != dataRow.Cells)
                 {
-                    // Reads the cell bound to "BaseObject.Address" in the same row.
-                    AddressValue = dataRow.Cells["BaseObject.Address"].Content.ToString();
+                    // The grids make their columns from the row's properties, so no cell is bound to
+                    // "BaseObject.Address": the address is read from the row's object.
+                    AddressValue = ((IDataConfigurationViewModel)dataRow.DataContext).BaseObject.Address;
                 }
             }
         }

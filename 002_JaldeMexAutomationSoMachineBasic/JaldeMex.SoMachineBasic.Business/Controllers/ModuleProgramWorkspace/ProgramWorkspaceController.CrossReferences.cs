@@ -38,11 +38,12 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramW
             return !string.IsNullOrWhiteSpace(address) && address.Trim().StartsWith("%", StringComparison.Ordinal);
         }
 
-        /// <summary>Searches the references of the address chosen in a mapping grid.</summary>
+        /// <summary>Searches the references of the address chosen in a mapping grid, in the cross references pane it opens.</summary>
         public void ShowCrossRefFromGridsCommandExecute(string address)
         {
             if (ShowCrossRefFromGridsCommandCanExecute(address))
             {
+                OpenPropertyView(WorkspaceViewType.CrossReferenceView, ViewTitle(WorkspaceViewType.CrossReferenceView));
                 CrossReferencesAddress = address.Trim();
                 CrossReferences = GetCrossReferences(address);
             }
@@ -65,12 +66,13 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramW
             return SelectedLadderAddress != null;
         }
 
-        /// <summary>Searches the references of the address of the ladder element selected.</summary>
+        /// <summary>Searches the references of the address of the ladder element selected, in the cross references pane it opens.</summary>
         public void ShowCrossRefFromLadderCommandExecute()
         {
             var address = SelectedLadderAddress;
             if (address != null)
             {
+                OpenPropertyView(WorkspaceViewType.CrossReferenceView, ViewTitle(WorkspaceViewType.CrossReferenceView));
                 CrossReferencesAddress = address;
                 CrossReferences = GetCrossReferences(address);
             }

@@ -403,11 +403,12 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramW
         }
 
         /// <summary>
-        /// Remembers the row whose address is the search text as the configuration to paste.
+        /// Remembers the row whose address or symbol is the search text (the grid's menu gives the
+        /// symbol of a symbol cell) as the configuration to paste.
         /// </summary>
         public void CopyFunctionBlockConfigurationExecute()
         {
-            _copiedConfiguration = AllDataObjectsVm.FirstOrDefault(vm => vm.BaseObject.Address == SearchText && vm.HasCopyableConfiguration)
+            _copiedConfiguration = AllDataObjectsVm.FirstOrDefault(vm => !string.IsNullOrEmpty(SearchText) && (vm.BaseObject.Address == SearchText || vm.BaseObject.Symbol == SearchText) && vm.HasCopyableConfiguration)
                 ?? _copiedConfiguration;
             RaisePropertyChanged("PasteFunctionBlockConfigurationCanExecute");
         }

@@ -228,9 +228,10 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramW
             RaisePropertyChanged("CloseView");
         }
 
-        /// <summary>Shows the properties of the object of the ladder element selected; none for an operand that names no object.</summary>
+        /// <summary>Shows the properties of the object of the ladder element selected, in the element properties pane it opens; none for an operand that names no object.</summary>
         public void ShowElementPropertiesFromLadderCommandExecute()
         {
+            OpenPropertyView(WorkspaceViewType.AddDdtEntityView, ViewTitle(WorkspaceViewType.AddDdtEntityView));
             var address = SelectedLadderAddress;
             _elementPropertiesObject = address == null ? null : Context.PlcObjects.GetPlcObject(address, false, true);
             RaisePropertyChanged("ElementPropertiesObject");
