@@ -148,5 +148,22 @@ namespace Tests.Part002
             Assert.Equal("BaseObject.Preset", preset.ValueBindingName);
             Assert.Equal("250", preset.Value);
         }
+
+        [Fact]
+        public void AValueTypedInAWatchListLineIsWrittenToTheControllerButNotToAConstant()
+        {
+            var software = Context.CurrentProject.SoftwareConfiguration;
+            Use("%KW0", "%M0");
+            software.ConstantWords[0].Value = "16706";
+            Connect("Conveyor");
+            Assert.True(_connection.DownloadCommandExecute());
+
+            new WatchListItemViewModel(new WatchListItemEntity { Address = "%M0" }).Value = "1";
+            Assert.Equal("1", _link.ReadValue("%M0"));
+            Assert.Equal("1", software.MemoryBits[0].Value);
+
+            new WatchListItemViewModel(new WatchListItemEntity { Address = "%KW0" }).Value = "5";
+            Assert.Equal("16706", software.ConstantWords[0].Value);
+        }
     }
 }

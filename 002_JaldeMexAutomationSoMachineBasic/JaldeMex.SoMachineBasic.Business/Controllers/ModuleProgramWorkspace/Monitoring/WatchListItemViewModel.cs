@@ -76,11 +76,20 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramW
         /// <summary>
         /// The watched value as the monitoring reads it (the one the grid's value column shows):
         /// the object's value, or the value of the member of the function block; empty without
-        /// an object.
+        /// an object. A value typed in the grid is written to the controller where the line may be
+        /// written (not a constant); the value shown is the one read again.
         /// </summary>
         public string Value
         {
             get { return _baseObject == null ? string.Empty : MonitorableValueHelper.GetMonitorableValue(_baseObject, ValueBindingName.Substring("BaseObject.".Length)); }
+            set
+            {
+                if (CanEdit && WatchListHelper.IsValueEditableInWatchList(Expression))
+                {
+                    MonitorableValueHelper.SetMonitorableFieldValue(_baseObject, Expression, value);
+                }
+                OnPropertyChanged("Value");
+            }
         }
 
         public bool IsValid
