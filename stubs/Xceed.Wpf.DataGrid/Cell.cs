@@ -164,6 +164,20 @@ namespace Xceed.Wpf.DataGrid
             }
         }
 
+        /// <summary>
+        /// A press in the cell, also on a button of its template (which handles the press itself),
+        /// selects the row first, as the grid does: the views read the selection when such a
+        /// button opens the row's assistant.
+        /// </summary>
+        protected override void OnPreviewMouseLeftButtonDown(MouseButtonEventArgs e)
+        {
+            base.OnPreviewMouseLeftButtonDown(e);
+            if (ParentRow != null && ParentRow.ParentGrid != null && !ParentRow.IsSelected && (Keyboard.Modifiers & ModifierKeys.Control) == 0)
+            {
+                ParentRow.ParentGrid.SetCurrentValue(DataGridControl.SelectedItemProperty, ParentRow.DataContext);
+            }
+        }
+
         private void LeaveEdit()
         {
             SetValue(IsBeingEditedPropertyKey, false);
