@@ -571,7 +571,7 @@ namespace JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.Helpers
 
         private static List<FrameworkElement> _allRegisteredFrameworkElement;
 
-        private static Dictionary<Type, EventHandler<HelpSectionEventArgs>> _sectionsEventDictionary;
+        private static Dictionary<Type, EventHandler<HelpSectionEventArgs>> _sectionsEventDictionary = new Dictionary<Type, EventHandler<HelpSectionEventArgs>>();
 
         /// <summary>
         /// Dictionary associating the section to the help chapter for the M221
@@ -982,9 +982,8 @@ namespace JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.Helpers
                 helpSectionId = HelpProperty.GetSectionForControl(current);
 
                 EventHandler<HelpSectionEventArgs> handler;
-                // A section set directly on the control takes precedence over a type handler;
-                // _sectionsEventDictionary must have been created by RegisterType before this
-                // runs, as it is used without a null check.
+                // A section set directly on the control takes precedence over a type handler
+                // registered by RegisterType.
                 if (string.IsNullOrEmpty(helpSectionId) && _sectionsEventDictionary.TryGetValue(current.GetType(), out handler))
                 {
                     answer = new HelpSectionEventArgs();
