@@ -163,6 +163,8 @@ namespace Tests.Part002
             var message = Assert.Single(messages.Messages);
             Assert.Equal(MessageLevel.ERRORS, message.Level);
             Assert.Same(ladder.SelectedRung.Entity, message.Rung);
+            // The rung's status icon (RungControl's statusIcon) shows its error.
+            Assert.Equal(MessageLevel.ERRORS, ladder.SelectedRung.RungStatus);
 
             // While an editor previews a change (the Grafcet linking tool), its edits run no check.
             validation.DisableValidation = true;
@@ -173,6 +175,7 @@ namespace Tests.Part002
             ServiceLocator.Current.GetInstance<ITransactionManager>().Undo();
             Assert.Equal("%I0.7", contact.Descriptor);
             Assert.Empty(messages.Messages);
+            Assert.Equal(MessageLevel.NoMessage, ladder.SelectedRung.RungStatus);
         }
 
         [Fact]

@@ -1,9 +1,11 @@
 using System.Collections.Generic;
 using System.Linq;
 using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramWorkspace;
+using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramWorkspace.Debug;
 using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramWorkspace.Ladder.ViewModels;
 using JaldeMex.Automation.SoMachineBasic.Business.ProgramValidation;
 using JaldeMex.Automation.SoMachineBasic.Common.CommonCore.UndoRedo;
+using JaldeMex.Automation.SoMachineBasic.Entities.Program;
 using JaldeMex.Automation.SoMachineBasic.Entities.Program.Pou.IlLadder;
 using Microsoft.Practices.ServiceLocation;
 
@@ -36,6 +38,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Services.Program
             {
                 _workspace.AllocateMemory();
                 _messages.UpdateLadderMessage(rung, element);
+                UpdateRungStatus(rung as RungController);
             }
         }
 
@@ -75,6 +78,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Services.Program
                     {
                         _messages.UpdateLadderMessage(rung, element);
                     }
+                    UpdateRungStatus(rung);
                 }
             }
             finally
@@ -82,6 +86,19 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Services.Program
                 _messages.SetMessagesOrdering(this, true);
             }
             _messages.ReorderMessages();
+        }
+
+        /// <summary>
+        /// The rung's status icon shows the worst of its messages: errors, else warnings, else none.
+        /// </summary>
+        private void UpdateRungStatus(RungController rung)
+        {
+            if (rung != null)
+            {
+                var levels = _messages.Messages.Where(m => m.Rung == rung.Entity).Select(m => m.Level).ToList();
+                rung.RungStatus = levels.Any(DebugMessageViewModel.IsError) ? MessageLevel.ERRORS
+                    : levels.Any(DebugMessageViewModel.IsWarning) ? MessageLevel.WARNINGS : MessageLevel.NoMessage;
+            }
         }
     }
 }
