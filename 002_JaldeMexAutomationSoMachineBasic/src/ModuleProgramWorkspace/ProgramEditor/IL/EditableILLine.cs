@@ -1,6 +1,7 @@
 using System.Windows.Controls;
 using System.Windows.Data;
 using System.Windows.Input;
+using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramWorkspace;
 using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramWorkspace.IL;
 
 namespace JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.ModuleProgramWorkspace.ProgramEditor.IL
@@ -26,10 +27,22 @@ namespace JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.ModuleProgramWork
             get { return DataContext as InstructionLineViewModel; }
         }
 
+        /// <summary>
+        /// The box handles the click itself, so the grid of rungs does not select the rung: the
+        /// line typed in makes its rung the selected one, whose lines the IL keys act on.
+        /// </summary>
         protected override void OnGotKeyboardFocus(KeyboardFocusChangedEventArgs e)
         {
             base.OnGotKeyboardFocus(e);
-            if (Line != null) SetEditing(Line, true);
+            if (Line != null)
+            {
+                var rung = Line.ParentRung as RungController;
+                if (rung != null && rung.PouController != null && rung.PouController.SelectedRung != rung)
+                {
+                    rung.PouController.SelectedRung = rung;
+                }
+                SetEditing(Line, true);
+            }
         }
 
         protected override void OnLostKeyboardFocus(KeyboardFocusChangedEventArgs e)
