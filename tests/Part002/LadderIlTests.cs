@@ -325,7 +325,11 @@ namespace Tests.Part002
             Assert.Equal(parallel.Entity.Id, moved.Entity.Id);
         }
 
-        /// <summary>Types IL lines the way the IL editor does: Enter opens a new line after the edited one, the line box writes its text.</summary>
+        /// <summary>
+        /// Types IL lines the way the IL editor does: a rung with no line gets one from the editor's
+        /// menu (its InsertNewLineCommand), Enter opens a new line after the edited one, the line box
+        /// writes its text.
+        /// </summary>
         private static class InstructionLineTyper
         {
             public static void Type(IlLadderController controller, RungController rung, string[] lines)
@@ -333,7 +337,14 @@ namespace Tests.Part002
                 foreach (var text in lines)
                 {
                     var last = rung.InstructionLines.LastOrDefault();
-                    controller.InsertNewLine(System.Tuple.Create(last, -1));
+                    if (last == null)
+                    {
+                        rung.InsertNewLineCommand.Execute(null);
+                    }
+                    else
+                    {
+                        controller.InsertNewLine(System.Tuple.Create(last, -1));
+                    }
                     var line = rung.InstructionLines.Last();
                     line.InstText = text;
                 }
