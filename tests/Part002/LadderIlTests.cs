@@ -326,7 +326,7 @@ namespace Tests.Part002
         }
 
         /// <summary>
-        /// Types IL lines the way the IL editor does: a rung with no line gets one from the editor's
+        /// Types IL lines the way the IL editor does: a rung with no line gets one from its IL
         /// menu (its InsertNewLineCommand), Enter opens a new line after the edited one, the line box
         /// writes its text.
         /// </summary>
