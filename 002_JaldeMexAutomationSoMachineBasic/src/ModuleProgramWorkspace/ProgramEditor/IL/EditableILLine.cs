@@ -29,7 +29,8 @@ namespace JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.ModuleProgramWork
 
         /// <summary>
         /// The box handles the click itself, so the grid of rungs does not select the rung: the
-        /// line typed in makes its rung the selected one, whose lines the IL keys act on.
+        /// line typed in makes its rung the selected one, whose lines the IL keys act on, and is
+        /// its only line in edition (Enter opens the new line after the line in edition).
         /// </summary>
         protected override void OnGotKeyboardFocus(KeyboardFocusChangedEventArgs e)
         {
@@ -40,6 +41,13 @@ namespace JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.ModuleProgramWork
                 if (rung != null && rung.PouController != null && rung.PouController.SelectedRung != rung)
                 {
                     rung.PouController.SelectedRung = rung;
+                }
+                if (rung != null)
+                {
+                    foreach (var other in rung.InstructionLines)
+                    {
+                        other.IsEditing = false;
+                    }
                 }
                 SetEditing(Line, true);
             }
