@@ -2,6 +2,7 @@ using System;
 using System.Linq;
 using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramTree;
 using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramWorkspace;
+using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramWorkspace.Ladder;
 using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramWorkspace.Program.Pou.Grafcet;
 using JaldeMex.Automation.SoMachineBasic.Business.Services.Program;
 using JaldeMex.Automation.SoMachineBasic.Business.Services.Project;
@@ -10,6 +11,7 @@ using JaldeMex.Automation.SoMachineBasic.Entities;
 using JaldeMex.Automation.SoMachineBasic.Entities.Program;
 using JaldeMex.Automation.SoMachineBasic.Entities.Program.Pou;
 using JaldeMex.Automation.SoMachineBasic.Entities.Program.Pou.Grafcet;
+using JaldeMex.Automation.SoMachineBasic.Entities.Program.Pou.IlLadder.LadderProgram;
 using JaldeMex.Automation.SoMachineBasic.Start;
 using Microsoft.Practices.ServiceLocation;
 using Xunit;
@@ -72,6 +74,23 @@ namespace Tests.Part002
             _transactions.Redo();
             var restored = _pou.Elements.OfType<GrafcetNodeStep>().Single(s => s.Id == first.Id);
             Assert.Equal(second.Id, ((GrafcetTransition)restored.To).To.Id);
+        }
+
+        [Fact]
+        public void ATransitionsConditionIsCheckedWithTheProgramAndGivesItsUnitsStatus()
+        {
+            _controller.AddLinkStep(_controller.AddStep(0, 0), _controller.AddStep(2, 0));
+            var transition = _controller.GrafcetElementControllers.OfType<TransitionPouController>().Single();
+            // The default condition (LD 0 / ENDT) is valid: the diagram's default-transition check compares Success.
+            Assert.Equal(MessageLevel.Success, transition.PouStatus);
+
+            // A condition contact naming no object of the project makes the transition, and the chart, faulty.
+            transition.SelectedTool = new LadderProgramElement(ProgramElementTypes.LadderProgramInput);
+            var contact = transition.Rungs[0].AddNewElement(new LadderCell { Row = 0, Column = 0, LadderProgramElement = transition.SelectedTool, Connection = Connections.LeftConnected }, false);
+            contact.Descriptor = "%I9.9";
+            Assert.Equal(MessageLevel.Error, transition.PouStatus);
+            _controller.ValidateAllGrafcetController();
+            Assert.Equal(MessageLevel.Error, _controller.PouStatus);
         }
 
         [Fact]

@@ -3,6 +3,7 @@ using System.Linq;
 using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramWorkspace;
 using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramWorkspace.Debug;
 using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramWorkspace.Ladder.ViewModels;
+using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramWorkspace.Program.Pou.IlLadder;
 using JaldeMex.Automation.SoMachineBasic.Business.ProgramValidation;
 using JaldeMex.Automation.SoMachineBasic.Common.CommonCore.UndoRedo;
 using JaldeMex.Automation.SoMachineBasic.Entities.Program;
@@ -52,7 +53,8 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Services.Program
         }
 
         /// <summary>
-        /// Checks again every element of the rungs of the IL/ladder units open in the workspace.
+        /// Checks again every element of the rungs of the IL/ladder units open in the workspace,
+        /// the Grafcet charts' step and transition units among them.
         /// </summary>
         public void RunMainValidation()
         {
@@ -61,7 +63,9 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Services.Program
                 return;
             }
             _workspace.AllocateMemory();
-            var rungs = _workspace.IlLadderControllers.SelectMany(c => c.Rungs).ToList();
+            // The step and transition units of the Grafcet charts are IL/ladder units too.
+            var rungs = _workspace.IlLadderControllers.Concat(_workspace.GrafcetControllers.SelectMany(g => g.GrafcetElementControllers).OfType<IlLadderController>())
+                .SelectMany(c => c.Rungs).ToList();
             // The message list is sorted once, after the whole run.
             _messages.SetMessagesOrdering(this, false);
             try
@@ -89,7 +93,8 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Services.Program
         }
 
         /// <summary>
-        /// The rung's status icon shows the worst of its messages: errors, else warnings, else none.
+        /// The rung's status icon shows the worst of its messages: errors, else warnings, else none;
+        /// its unit's status the worst of its rungs, in the terms its readers compare (Error, Warning, Success).
         /// </summary>
         private void UpdateRungStatus(RungController rung)
         {
@@ -98,6 +103,12 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Services.Program
                 var levels = _messages.Messages.Where(m => m.Rung == rung.Entity).Select(m => m.Level).ToList();
                 rung.RungStatus = levels.Any(DebugMessageViewModel.IsError) ? MessageLevel.ERRORS
                     : levels.Any(DebugMessageViewModel.IsWarning) ? MessageLevel.WARNINGS : MessageLevel.NoMessage;
+                // The unit's status (its tree row, the Grafcet chart's status and default-transition check) is the worst of its rungs.
+                if (rung.PouController != null)
+                {
+                    rung.PouController.PouStatus = rung.PouController.Rungs.Any(r => r.RungStatus == MessageLevel.ERRORS) ? MessageLevel.Error
+                        : rung.PouController.Rungs.Any(r => r.RungStatus == MessageLevel.WARNINGS) ? MessageLevel.Warning : MessageLevel.Success;
+                }
             }
         }
     }

@@ -485,13 +485,13 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramW
             var before = Snapshot();
             change();
             var after = Snapshot();
-            // Recorded before the editors and the tree hear of it, so that the change stays
-            // undoable whatever they do.
+            // Recorded once the units of its steps and transitions are made, so that the program
+            // check the record runs covers them (their status, the default-transition check).
+            AfterChange();
             if (!_isVirtual)
             {
                 Transactions.Record(new UndoRedoCommand(description, () => Restore(before), () => Restore(after)));
             }
-            AfterChange();
         }
 
         private void AfterChange()
