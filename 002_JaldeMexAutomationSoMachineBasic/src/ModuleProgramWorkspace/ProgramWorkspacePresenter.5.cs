@@ -612,6 +612,14 @@ namespace JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.ModuleProgramWork
                                     break;
                                 }
 
+                                // The line box saves its text when it loses the focus: what was typed
+                                // in it is saved first, so the split takes the text the user sees.
+                                var lineBox = e.OriginalSource as System.Windows.Controls.TextBox;
+                                if (lineBox != null && lineBox.GetBindingExpression(System.Windows.Controls.TextBox.TextProperty) != null)
+                                {
+                                    lineBox.GetBindingExpression(System.Windows.Controls.TextBox.TextProperty).UpdateSource();
+                                }
+
                                 // Insert the new line after the editing line.
                                 ilLadderController.InsertNewLine(new Tuple<InstructionLineViewModel, int>(instructionLine, carretPosition));
                             }
