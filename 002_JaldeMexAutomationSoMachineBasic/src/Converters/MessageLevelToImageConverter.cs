@@ -96,9 +96,11 @@ namespace JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.Converters
                 // DeviceMessageLevel below; any other level or value returns null, which shows no icon.
                 switch (messageLevel)
                 {
+                    case MessageLevel.Error:
                     case MessageLevel.ERRORS:
                     case MessageLevel.ERRORS_DIOCT:
                         return _nokImageSource;
+                    case MessageLevel.Warning:
                     case MessageLevel.WARNINGS:
                     case MessageLevel.WARNINGS_DIOCT:
                         return _warningImageSource;
