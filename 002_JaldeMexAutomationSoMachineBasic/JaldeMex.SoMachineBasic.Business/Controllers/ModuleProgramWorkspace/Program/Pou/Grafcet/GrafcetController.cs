@@ -28,6 +28,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramW
         private static List<RungEntity> _rungClipboard;
         private readonly bool _isVirtual;
         private GrafcetPou _subscribedPou;
+        private ObservableCollection<IGrafcetElement> _subscribedElements;
         private PouController _selectedPouController;
         private bool _popupMode;
         private MessageLevel _pouStatus = MessageLevel.Success;
@@ -172,6 +173,30 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramW
             {
                 _subscribedPou.PropertyChanged += OnPouPropertyChanged;
             }
+            SubscribeElements();
+            SyncElementControllers();
+        }
+
+        /// <summary>
+        /// A step or transition added to the chart has its unit's controller before the diagram
+        /// makes its node (which takes the controller then) and before the change is recorded (whose
+        /// program check gives the unit its status).
+        /// </summary>
+        private void SubscribeElements()
+        {
+            if (_subscribedElements != null)
+            {
+                _subscribedElements.CollectionChanged -= OnElementsCollectionChanged;
+            }
+            _subscribedElements = _subscribedPou != null ? _subscribedPou.Elements : null;
+            if (_subscribedElements != null)
+            {
+                _subscribedElements.CollectionChanged += OnElementsCollectionChanged;
+            }
+        }
+
+        private void OnElementsCollectionChanged(object sender, System.Collections.Specialized.NotifyCollectionChangedEventArgs e)
+        {
             SyncElementControllers();
         }
 
@@ -179,6 +204,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramW
         {
             if (e.PropertyName == "Elements")
             {
+                SubscribeElements();
                 SyncElementControllers();
             }
         }
@@ -190,6 +216,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramW
                 _subscribedPou.PropertyChanged -= OnPouPropertyChanged;
                 _subscribedPou = null;
             }
+            SubscribeElements();
         }
 
         #region Steps and transitions
@@ -485,13 +512,13 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramW
             var before = Snapshot();
             change();
             var after = Snapshot();
-            // Recorded once the units of its steps and transitions are made, so that the program
-            // check the record runs covers them (their status, the default-transition check).
-            AfterChange();
+            // Recorded before the editors and the tree hear of it, so that the change stays
+            // undoable whatever they do.
             if (!_isVirtual)
             {
                 Transactions.Record(new UndoRedoCommand(description, () => Restore(before), () => Restore(after)));
             }
+            AfterChange();
         }
 
         private void AfterChange()
