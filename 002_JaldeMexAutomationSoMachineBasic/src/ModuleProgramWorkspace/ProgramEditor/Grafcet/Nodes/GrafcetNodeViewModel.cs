@@ -53,11 +53,25 @@ namespace JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.ModuleProgramWork
         }
 
         /// <summary>
-        /// The template of the node in the diagram: the kind of element.
+        /// The template of the node in the diagram: the kind of element, by its first name
+        /// (ToString of a value that has aliases may give the alias, GrafcetTransition for Transition).
         /// </summary>
         public string Category
         {
-            get { return GrafcetElementType.ToString(); }
+            get
+            {
+                switch (GrafcetElementType)
+                {
+                    case GrafcetElementType.Step:
+                        return "Step";
+                    case GrafcetElementType.Transition:
+                        return "Transition";
+                    case GrafcetElementType.OrFork:
+                        return "OrFork";
+                    default:
+                        return GrafcetElementType.ToString();
+                }
+            }
         }
 
         public Point Location
