@@ -114,6 +114,7 @@ namespace Tests.Part002
         {
             var page = TemplateFactory.CreateTemplate(TemplateType.TEMPLATE_MENU);
             var pages = new[] { page, TemplateFactory.CreateTemplate(TemplateType.TEMPLATE_MONITOR) };
+            Assert.Equal("TEMPLATE_MONITOR", pages[1].PageName);
             Assert.False(DisplayApplicationController.IsValidPageName(pages, page, pages[1].PageName.ToLowerInvariant()));
             Assert.False(DisplayApplicationController.IsValidPageName(pages, page, " "));
             Assert.True(DisplayApplicationController.IsValidPageName(pages, page, page.PageName));

@@ -1,5 +1,6 @@
 using System;
 using System.Globalization;
+using System.Linq;
 using System.Text;
 using System.Windows.Data;
 using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleEditor;
@@ -72,10 +73,10 @@ namespace JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.ModuleEditor.Conv
                     }
                     else
                     {
-                        // The enum name completes the key, so SerialLineMaster gives
-                        // hardwareConfigurationHeaderSerialLineMaster; a missing resource returns
-                        // null.
-                        header = LocalizationResources.ResourceManager.GetString(string.Format(HeaderNameTemplate, value));
+                        // The first name of the value completes the key, so SerialLineMaster gives
+                        // hardwareConfigurationHeaderSerialLineMaster (ToString may give an alias:
+                        // SerialLine1View for SerialLine); a missing resource returns null.
+                        header = LocalizationResources.ResourceManager.GetString(string.Format(HeaderNameTemplate, typeof(ConfigurationViewType).GetFields().First(f => f.IsLiteral && value.Equals(f.GetValue(null))).Name));
                     }
                     break;
             }

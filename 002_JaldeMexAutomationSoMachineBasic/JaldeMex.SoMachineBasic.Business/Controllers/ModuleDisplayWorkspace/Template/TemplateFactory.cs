@@ -1,3 +1,4 @@
+using System.Linq;
 using JaldeMex.Automation.SoMachineBasic.Entities.Display.NavigationStuffActionFile.Enum;
 
 namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleDisplayWorkspace.Template
@@ -20,7 +21,8 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleDisplayW
                 case TemplateType.TEMPLATE_CONTROL_TABLE: page = new CtrlTableTemplate(); break;
                 default: page = new EmptyTemplate(templateType); break;
             }
-            page.PageName = templateType.ToString();
+            // The template's first name: ToString may give an alias (Monitor for TEMPLATE_MONITOR).
+            page.PageName = typeof(TemplateType).GetFields().First(f => f.IsLiteral && templateType.Equals(f.GetValue(null))).Name;
             return page;
         }
     }
