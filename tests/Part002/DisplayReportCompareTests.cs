@@ -169,6 +169,7 @@ namespace Tests.Part002
             controller.Export();
             var lines = File.ReadAllLines(view.Path);
             Assert.Equal("Section,Item,Line,Pc,Plc,Equal", lines[0]);
+            Assert.Contains("Software,MAST POU 2,,IlLadder ,IlLadder ,True", lines);
             Assert.Contains(lines, l => l.StartsWith("IL,POU 2/", StringComparison.Ordinal) && l.EndsWith(",1,LD %I0.2,LD %I0.1,False", StringComparison.Ordinal));
         }
 

@@ -8,6 +8,7 @@ using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleDisplayWorks
 using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleDisplayWorkspace.UserAction;
 using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleDisplayWorkspace.Enum;
 using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleDisplayWorkspace.Template;
+using JaldeMex.Automation.SoMachineBasic.Common.CommonCore;
 using JaldeMex.Automation.SoMachineBasic.Entities.Display;
 
 namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleDisplayWorkspace
@@ -43,7 +44,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleDisplayW
         public ExportPage ExportPage()
         {
             SaveToModel();
-            return new ExportPage { Name = PageName, Template = TemplateId.ToString(), Elements = Model.Elements.Select(e => e.Clone()).ToList() };
+            return new ExportPage { Name = PageName, Template = StringEnum.FirstName(TemplateId), Elements = Model.Elements.Select(e => e.Clone()).ToList() };
         }
 
         /// <summary>
@@ -134,7 +135,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleDisplayW
 
         public void SaveToModel()
         {
-            var model = new KP_Page { Id = Id, Name = PageName, Template = TemplateId.ToString() };
+            var model = new KP_Page { Id = Id, Name = PageName, Template = StringEnum.FirstName(TemplateId) };
             // The header, footer and their boxes come from the template and are not saved.
             foreach (var element in Elements.Where(e => e.Type != ToolsType.Header && e.Type != ToolsType.Footer && e.Type != ToolsType.ContentBox))
             {

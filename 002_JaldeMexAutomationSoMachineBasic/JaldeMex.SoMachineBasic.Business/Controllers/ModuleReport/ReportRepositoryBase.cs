@@ -3,6 +3,7 @@ using System.Globalization;
 using System.Linq;
 using System.Windows;
 using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramWorkspace.Program.Pou;
+using JaldeMex.Automation.SoMachineBasic.Common.CommonCore;
 using JaldeMex.Automation.SoMachineBasic.Entities;
 using JaldeMex.Automation.SoMachineBasic.Entities.Program.Pou;
 using JaldeMex.Automation.SoMachineBasic.Entities.Report;
@@ -58,7 +59,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleReport
             var program = new List<string>();
             foreach (var pou in software.Pous)
             {
-                program.Add(string.Format(CultureInfo.InvariantCulture, "{0} ({1})", pou.Name, pou.PouType));
+                program.Add(string.Format(CultureInfo.InvariantCulture, "{0} ({1})", pou.Name, StringEnum.FirstName(pou.PouType)));
                 var rungs = pou is IlLadderPou ? ((IlLadderPou)pou).RungEntities.OrderBy(r => r.RungIndex) : Enumerable.Empty<RungEntity>();
                 foreach (var rung in rungs)
                 {

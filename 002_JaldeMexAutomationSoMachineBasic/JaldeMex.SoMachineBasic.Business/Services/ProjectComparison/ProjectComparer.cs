@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Globalization;
 using System.Linq;
+using JaldeMex.Automation.SoMachineBasic.Common.CommonCore;
 using JaldeMex.Automation.SoMachineBasic.Common.CommonResources;
 using JaldeMex.Automation.SoMachineBasic.Entities;
 using JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.DeviceEntities;
@@ -188,7 +189,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Services.ProjectComparison
                 var pou1 = list1.FirstOrDefault(p => Identity(p) == key);
                 var pou2 = list2.FirstOrDefault(p => Identity(p) == key);
                 result.Add(new ReportConfigurationDiff(section, task + " " + Label(pou1 ?? pou2),
-                    pou1 == null ? null : pou1.PouType + " " + pou1.Name, pou2 == null ? null : pou2.PouType + " " + pou2.Name));
+                    pou1 == null ? null : StringEnum.FirstName(pou1.PouType) + " " + pou1.Name, pou2 == null ? null : StringEnum.FirstName(pou2.PouType) + " " + pou2.Name));
             }
         }
 

@@ -23,6 +23,15 @@ namespace JaldeMex.Automation.SoMachineBasic.Common.CommonCore
             return attribute != null ? attribute.Value : null;
         }
 
+        /// <summary>
+        /// Gives the member's first declared name; ToString of a value that has aliases may give
+        /// an alias (SerialLine1View for SerialLine).
+        /// </summary>
+        public static string FirstName(Enum value)
+        {
+            return value.GetType().GetFields().First(f => f.IsLiteral && value.Equals(f.GetValue(null))).Name;
+        }
+
         public static bool IsStringDefined(Type enumType, string stringValue)
         {
             return Parse(enumType, stringValue) != null;

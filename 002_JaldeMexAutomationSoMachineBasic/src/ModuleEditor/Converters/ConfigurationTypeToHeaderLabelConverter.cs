@@ -1,9 +1,9 @@
 using System;
 using System.Globalization;
-using System.Linq;
 using System.Text;
 using System.Windows.Data;
 using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleEditor;
+using JaldeMex.Automation.SoMachineBasic.Common.CommonCore;
 using JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.Resources;
 using System.Diagnostics.CodeAnalysis;
 
@@ -76,7 +76,7 @@ namespace JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.ModuleEditor.Conv
                         // The first name of the value completes the key, so SerialLineMaster gives
                         // hardwareConfigurationHeaderSerialLineMaster (ToString may give an alias:
                         // SerialLine1View for SerialLine); a missing resource returns null.
-                        header = LocalizationResources.ResourceManager.GetString(string.Format(HeaderNameTemplate, typeof(ConfigurationViewType).GetFields().First(f => f.IsLiteral && value.Equals(f.GetValue(null))).Name));
+                        header = LocalizationResources.ResourceManager.GetString(string.Format(HeaderNameTemplate, StringEnum.FirstName(configType)));
                     }
                     break;
             }

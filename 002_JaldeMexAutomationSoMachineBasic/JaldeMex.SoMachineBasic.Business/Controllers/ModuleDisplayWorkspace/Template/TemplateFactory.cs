@@ -1,4 +1,4 @@
-using System.Linq;
+using JaldeMex.Automation.SoMachineBasic.Common.CommonCore;
 using JaldeMex.Automation.SoMachineBasic.Entities.Display.NavigationStuffActionFile.Enum;
 
 namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleDisplayWorkspace.Template
@@ -22,7 +22,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleDisplayW
                 default: page = new EmptyTemplate(templateType); break;
             }
             // The template's first name: ToString may give an alias (Monitor for TEMPLATE_MONITOR).
-            page.PageName = typeof(TemplateType).GetFields().First(f => f.IsLiteral && templateType.Equals(f.GetValue(null))).Name;
+            page.PageName = StringEnum.FirstName(templateType);
             return page;
         }
     }

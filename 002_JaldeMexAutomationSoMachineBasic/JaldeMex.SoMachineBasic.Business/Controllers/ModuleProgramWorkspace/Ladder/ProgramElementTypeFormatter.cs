@@ -1,4 +1,5 @@
 using System.Text;
+using JaldeMex.Automation.SoMachineBasic.Common.CommonCore;
 using JaldeMex.Automation.SoMachineBasic.Entities.Program;
 
 namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramWorkspace.Ladder
@@ -10,7 +11,8 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramW
     {
         public static string ToString(ProgramElementTypes type)
         {
-            string name = type.ToString();
+            // The type's first name: ToString may give an alias (OnDelayTimer for TimerFunctionBlock).
+            string name = StringEnum.FirstName(type);
             var text = new StringBuilder(name.Length + 8);
             for (int i = 0; i < name.Length; i++)
             {
