@@ -7,8 +7,8 @@ using JaldeMex.Automation.SoMachineBasic.Common.CommonCore;
 namespace JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.Converters
 {
     /// <summary>
-    /// Shows an enum value (or an array of them) as its string value, its name when it has none;
-    /// converts back with the enum type given as parameter.
+    /// Shows an enum value (or an array of them) as its string value, its first name when it has
+    /// none (ToString may give an alias); converts back with the enum type given as parameter.
     /// </summary>
     public class EnumToStringValueConverter : IValueConverter
     {
@@ -36,7 +36,7 @@ namespace JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.Converters
 
         private static string ToText(Enum value)
         {
-            return StringEnum.GetStringValue(value) ?? value.ToString();
+            return StringEnum.GetStringValue(value) ?? StringEnum.FirstName(value);
         }
     }
 }
