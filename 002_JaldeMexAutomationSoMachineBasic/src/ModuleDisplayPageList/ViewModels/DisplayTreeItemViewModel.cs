@@ -131,9 +131,10 @@ namespace JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.ModuleDisplayPage
             else
                 defaultPageIconType = _page.TemplateId;
 
-            // Only template pages get an icon; the resource lookup returns null when no
-            // "DisplayIcon_" entry exists for the type.
-            DisplayIcon = _page.IsTemplate ? (Bitmap)WpfResources.ResourceManager.GetObject("DisplayIcon_" + defaultPageIconType) : null;
+            // Only template pages get an icon, named by the type's first name (ToString may give an
+            // alias: Monitor for TEMPLATE_MONITOR); the lookup returns null when no "DisplayIcon_"
+            // entry exists for the type.
+            DisplayIcon = _page.IsTemplate ? (Bitmap)WpfResources.ResourceManager.GetObject("DisplayIcon_" + StringEnum.FirstName(defaultPageIconType)) : null;
 
             // Only editable for ordinary pages that are not read-only, regardless of the type
             // passed to the constructor.
