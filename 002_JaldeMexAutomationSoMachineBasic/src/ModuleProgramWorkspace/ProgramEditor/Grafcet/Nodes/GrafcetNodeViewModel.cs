@@ -1,5 +1,6 @@
 using System.ComponentModel;
 using System.Windows;
+using JaldeMex.Automation.SoMachineBasic.Common.CommonCore;
 using JaldeMex.Automation.SoMachineBasic.Entities.Program.Pou.Grafcet;
 using JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.ModuleProgramWorkspace.ProgramEditor.Grafcet.Port;
 
@@ -58,20 +59,7 @@ namespace JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.ModuleProgramWork
         /// </summary>
         public string Category
         {
-            get
-            {
-                switch (GrafcetElementType)
-                {
-                    case GrafcetElementType.Step:
-                        return "Step";
-                    case GrafcetElementType.Transition:
-                        return "Transition";
-                    case GrafcetElementType.OrFork:
-                        return "OrFork";
-                    default:
-                        return GrafcetElementType.ToString();
-                }
-            }
+            get { return StringEnum.FirstName(GrafcetElementType); }
         }
 
         public Point Location
