@@ -156,18 +156,8 @@ namespace JaldeMex.Automation.SoMachineBasic.Start
         /// </summary>
         private void OnSystemSettingsClick(object sender, RoutedEventArgs e)
         {
-            var popup = new PopupWindows
-            {
-                Owner = this,
-                WindowStyle = WindowStyle.None,
-                ResizeMode = ResizeMode.NoResize,
-                WindowStartupLocation = WindowStartupLocation.CenterOwner,
-                Width = 900,
-                Height = 650,
-                Title = LocalizationResources.headerSettingsSystem
-            };
+            var popup = CreatePopup(900, 650, LocalizationResources.headerSettingsSystem);
             popup.PopupContent = new SystemSettingsView(popup);
-            popup.SubscribeF1ToHelp();
             popup.ShowDialog();
         }
 
@@ -178,20 +168,29 @@ namespace JaldeMex.Automation.SoMachineBasic.Start
         private void OnReportClick(object sender, RoutedEventArgs e)
         {
             var preview = new ReportPreviewView();
+            var popup = CreatePopup(1000, 750, string.Format(LocalizationResources.ReportHeader, string.Empty));
+            popup.PopupContent = preview;
+            popup.Closed += (s, args) => preview.Dispose();
+            popup.ShowDialog();
+        }
+
+        /// <summary>
+        /// A borderless popup of the given size and title, centred over this window, with F1 help.
+        /// </summary>
+        private PopupWindows CreatePopup(double width, double height, string title)
+        {
             var popup = new PopupWindows
             {
                 Owner = this,
                 WindowStyle = WindowStyle.None,
                 ResizeMode = ResizeMode.NoResize,
                 WindowStartupLocation = WindowStartupLocation.CenterOwner,
-                Width = 1000,
-                Height = 750,
-                Title = string.Format(LocalizationResources.ReportHeader, string.Empty),
-                PopupContent = preview
+                Width = width,
+                Height = height,
+                Title = title
             };
-            popup.Closed += (s, args) => preview.Dispose();
             popup.SubscribeF1ToHelp();
-            popup.ShowDialog();
+            return popup;
         }
     }
 }
