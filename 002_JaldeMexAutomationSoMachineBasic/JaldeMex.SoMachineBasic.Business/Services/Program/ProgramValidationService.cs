@@ -39,7 +39,12 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Services.Program
             {
                 _workspace.AllocateMemory();
                 _messages.UpdateLadderMessage(rung, element);
-                UpdateRungStatus(rung as RungController);
+                var rungController = rung as RungController;
+                if (rungController != null)
+                {
+                    UpdateRungStatus(rungController);
+                    UpdatePouStatus(rungController.PouController);
+                }
             }
         }
 
@@ -64,8 +69,8 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Services.Program
             }
             _workspace.AllocateMemory();
             // The step and transition units of the Grafcet charts are IL/ladder units too.
-            var rungs = _workspace.IlLadderControllers.Concat(_workspace.GrafcetControllers.SelectMany(g => g.GrafcetElementControllers).OfType<IlLadderController>())
-                .SelectMany(c => c.Rungs).ToList();
+            var units = _workspace.IlLadderControllers.Concat(_workspace.GrafcetControllers.SelectMany(g => g.GrafcetElementControllers).OfType<IlLadderController>()).ToList();
+            var rungs = units.SelectMany(c => c.Rungs).ToList();
             // The message list is sorted once, after the whole run.
             _messages.SetMessagesOrdering(this, false);
             try
@@ -84,6 +89,11 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Services.Program
                     }
                     UpdateRungStatus(rung);
                 }
+                // Each unit's status once all its rungs have theirs (a unit with no rung keeps its own).
+                foreach (var unit in units.Where(u => u.Rungs.Any()))
+                {
+                    UpdatePouStatus(unit);
+                }
             }
             finally
             {
@@ -93,22 +103,25 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Services.Program
         }
 
         /// <summary>
-        /// The rung's status icon shows the worst of its messages: errors, else warnings, else none;
-        /// its unit's status the worst of its rungs, in the terms its readers compare (Error, Warning, Success).
+        /// The rung's status icon shows the worst of its messages: errors, else warnings, else none.
         /// </summary>
         private void UpdateRungStatus(RungController rung)
         {
-            if (rung != null)
+            var levels = _messages.Messages.Where(m => m.Rung == rung.Entity).Select(m => m.Level).ToList();
+            rung.RungStatus = levels.Any(DebugMessageViewModel.IsError) ? MessageLevel.ERRORS
+                : levels.Any(DebugMessageViewModel.IsWarning) ? MessageLevel.WARNINGS : MessageLevel.NoMessage;
+        }
+
+        /// <summary>
+        /// The unit's status (its tree row, the Grafcet chart's status and default-transition check)
+        /// is the worst of its rungs, in the terms its readers compare (Error, Warning, Success).
+        /// </summary>
+        private static void UpdatePouStatus(IlLadderController unit)
+        {
+            if (unit != null)
             {
-                var levels = _messages.Messages.Where(m => m.Rung == rung.Entity).Select(m => m.Level).ToList();
-                rung.RungStatus = levels.Any(DebugMessageViewModel.IsError) ? MessageLevel.ERRORS
-                    : levels.Any(DebugMessageViewModel.IsWarning) ? MessageLevel.WARNINGS : MessageLevel.NoMessage;
-                // The unit's status (its tree row, the Grafcet chart's status and default-transition check) is the worst of its rungs.
-                if (rung.PouController != null)
-                {
-                    rung.PouController.PouStatus = rung.PouController.Rungs.Any(r => r.RungStatus == MessageLevel.ERRORS) ? MessageLevel.Error
-                        : rung.PouController.Rungs.Any(r => r.RungStatus == MessageLevel.WARNINGS) ? MessageLevel.Warning : MessageLevel.Success;
-                }
+                unit.PouStatus = unit.Rungs.Any(r => r.RungStatus == MessageLevel.ERRORS) ? MessageLevel.Error
+                    : unit.Rungs.Any(r => r.RungStatus == MessageLevel.WARNINGS) ? MessageLevel.Warning : MessageLevel.Success;
             }
         }
     }
