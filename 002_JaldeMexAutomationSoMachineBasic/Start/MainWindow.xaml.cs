@@ -142,11 +142,13 @@ namespace JaldeMex.Automation.SoMachineBasic.Start
         }
 
         /// <summary>
-        /// The Configuration tab; the caller then selects the serial line item.
+        /// The Configuration tab with the page of the serial line SL1; a caller that wants another
+        /// item of the configuration publishes it next.
         /// </summary>
         public void NavigateToConfigSerialLineWindow()
         {
             ConfigurationTab.IsSelected = true;
+            PresenterHelper.Publish<CurrentConfigurationItemChangeEvent, CurrentConfigurationItemChangeEventArgs>(new CurrentConfigurationItemChangeEventArgs { Type = ModuleHardwareTreeItemType.SerialLine, SerialLinePortNumber = 1, Sender = _presenter });
         }
 
         #endregion

@@ -1,8 +1,10 @@
 using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleEditor;
 using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramWorkspace;
+using JaldeMex.Automation.SoMachineBasic.Business.Services;
 using JaldeMex.Automation.SoMachineBasic.Catalog.BusinessCatalog;
 using JaldeMex.Automation.SoMachineBasic.Common.CommonCore.UndoRedo;
 using JaldeMex.Automation.SoMachineBasic.Entities;
+using JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.Network;
 using Microsoft.Practices.ServiceLocation;
 
 namespace JaldeMex.Automation.SoMachineBasic.Start
@@ -42,6 +44,21 @@ namespace JaldeMex.Automation.SoMachineBasic.Start
             workspace.AddNewMastPouCommandExecute();
             ServiceLocator.Current.GetInstance<ITransactionManager>().Clear();
             project.IsDirty = false;
+        }
+
+        /// <summary>
+        /// Simulates, on the stand-in of the controller link, the controllers that the commissioning
+        /// scan finds, both of the project's controller with the catalogue's firmware and clock: one
+        /// on Ethernet with the project's IP address (on USB when the controller has no Ethernet),
+        /// and one reached through a modem on a serial line, whose line settings the connection
+        /// page edits.
+        /// </summary>
+        public static void SimulateControllers()
+        {
+            var cpu = SoMachineBasicContext.Instance.CurrentProject.HardwareConfiguration.Plc.Cpu;
+            var ethernet = cpu.EthernetConfiguration ?? new EthernetEntity { IpAddress = null };
+            ConnectionPollingService.Instance.SimulateController(new SimulatedController("PLC1", cpu.Reference) { FirmwareVersion = CatalogHelper.GetFirmwareVersion(cpu.Reference), HasRtc = cpu.TechnicalConfiguration.InternalRtc, IpAddress = ethernet.IpAddress, SubnetMask = ethernet.SubnetMask, Gateway = ethernet.Gateway });
+            ConnectionPollingService.Instance.SimulateController(new SimulatedController("PLC2", cpu.Reference) { FirmwareVersion = CatalogHelper.GetFirmwareVersion(cpu.Reference), HasRtc = cpu.TechnicalConfiguration.InternalRtc, PhoneNumber = "0123456789" });
         }
     }
 }

@@ -3,6 +3,8 @@ using System.Collections.Generic;
 using JaldeMex.Automation.SoMachineBasic.Business.Controllers;
 using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramWorkspace;
 using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramWorkspace.Ladder;
+using JaldeMex.Automation.SoMachineBasic.Business.Controllers.SystemSettings;
+using JaldeMex.Automation.SoMachineBasic.Business.Controllers.SystemSettings.Ladder;
 using JaldeMex.Automation.SoMachineBasic.Business.ProgramValidation;
 using JaldeMex.Automation.SoMachineBasic.Business.Services.DragAndDrop;
 using JaldeMex.Automation.SoMachineBasic.Business.Services.IndexedFunctionBlock;
@@ -67,6 +69,15 @@ namespace JaldeMex.Automation.SoMachineBasic.Start
                 services.Add(typeof(IValidationService), validation);
                 _locator = locator;
             }
+        }
+
+        /// <summary>
+        /// Puts the user's saved ladder editor settings (shortcut set, grid) in force, as the system
+        /// settings do when they are opened: the editor reads them before the settings are opened.
+        /// </summary>
+        public static void ApplySavedSettings()
+        {
+            LadderSettings.Apply(new LadderEditorSettingsViewModel());
         }
 
         /// <summary>

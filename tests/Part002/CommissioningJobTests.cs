@@ -19,6 +19,8 @@ using JaldeMex.Automation.SoMachineBasic.Business.Services;
 using JaldeMex.Automation.SoMachineBasic.Common.CommonCore.UserNotification;
 using JaldeMex.Automation.SoMachineBasic.Entities;
 using JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects;
+using JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.IOObjects;
+using JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.IOObjects.Enums;
 using JaldeMex.Automation.SoMachineBasic.Entities.Program.Pou;
 using JaldeMex.Automation.SoMachineBasic.Entities.ProjectProperties;
 using JaldeMex.Automation.SoMachineBasic.Start;
@@ -225,6 +227,8 @@ namespace Tests.Part002
             {
                 ((IlLadderController)workspace.GetPouController(unit)).Rungs[0].InsertNewLine(null, 0).InstText = unit is PeriodicPou ? "LD %I0.0" : "LD %I0.1";
             }
+            var thresholds = Project.HardwareConfiguration.Plc.Cpu.HighSpeedCounters[0].Thresholds;
+            thresholds.Add(new Threshold { Index = 0, ThresholdType = TriggerEventTypeEnum.RisingEdge });
             var module = new ModuleCommissioningPresenter();
             var plc = new SimulatedController("PLC1", "JM-C24TE");
             var connection = Connect(module, plc);
@@ -235,13 +239,20 @@ namespace Tests.Part002
             Assert.Equal("LD %I0.0", downloaded.FastIlLines.Single().Line2);
             Assert.Equal("LD %I0.1", downloaded.EventIlLines.Single().Line2);
 
-            Project.SoftwareConfiguration.MastTask.Period = 20;
+            // A threshold left only on the controller is a difference, and the reconnect sees it.
+            thresholds.Clear();
             connection.ComparePcAnPlcProjectsCommandExecute();
             var compare = new CompareProjectsPresenter(_view.Compared[0], "Pc", _view.Compared[1], "Plc");
-            Assert.Equal("10", compare.SoftwareDifferences.Single(d => !d.AreEqual()).Value2);
+            var threshold = compare.HardwareDifferences.Single(d => !d.AreEqual());
+            Assert.Equal(new[] { null, "%HSC0 0 RisingEdge " }, new[] { threshold.Value1, threshold.Value2 });
             connection.DisconnectCommandExecute(false, null);
             Connect(module, plc);
             Assert.False(connection.ApplicationContext.IsSyncWithPlc);
+
+            Project.SoftwareConfiguration.MastTask.Period = 20;
+            connection.ComparePcAnPlcProjectsCommandExecute();
+            compare = new CompareProjectsPresenter(_view.Compared[0], "Pc", _view.Compared[1], "Plc");
+            Assert.Equal("10", compare.SoftwareDifferences.Single(d => !d.AreEqual()).Value2);
         }
 
         [Fact]

@@ -4,10 +4,14 @@ using System.IO;
 using System.Linq;
 using System.Text.RegularExpressions;
 using JaldeMex.Automation.SoMachineBasic.Business.Controllers;
+using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleCommissioning.Connection.ViewModel;
 using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramTree;
 using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramWorkspace;
 using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramWorkspace.Ladder;
+using JaldeMex.Automation.SoMachineBasic.Business.Controllers.SystemSettings.Ladder;
+using JaldeMex.Automation.SoMachineBasic.Business.Helpers;
 using JaldeMex.Automation.SoMachineBasic.Business.ProgramValidation;
+using JaldeMex.Automation.SoMachineBasic.Business.Services;
 using JaldeMex.Automation.SoMachineBasic.Business.Services.DragAndDrop;
 using JaldeMex.Automation.SoMachineBasic.Business.Services.IndexedFunctionBlock;
 using JaldeMex.Automation.SoMachineBasic.Business.Services.Program;
@@ -24,6 +28,7 @@ using JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.Events.Properties;
 using JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.ModuleProperties;
 using JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.ModulePropertiesTree;
 using JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.ModulePropertiesTree.ViewModels;
+using JaldeMex.Automation.SoMachineBasic.UI.Presenters.SharedPresenters;
 using Microsoft.Practices.ServiceLocation;
 using Xunit;
 
@@ -93,6 +98,46 @@ namespace Tests.Part002
             Assert.Equal(PropertiesTreeItemType.ApplicationProtection, workspace.SelectedPropertiesTreeItemType);
             Assert.Same(workspace.ApplicationProtectionViewModel, workspace.CurrentPropertiesViewModel);
             GC.KeepAlive(tree);
+        }
+
+        [Fact]
+        public void Job36_StartPutsTheSavedLadderSettingsInForceAndSimulatesAControllerReachedThroughAModem()
+        {
+            string savedSet = UserDataHelper.Retrieve("LadderShortcutSet", "SoMachine");
+            string savedGrid = UserDataHelper.Retrieve("LadderGridVisible", bool.TrueString);
+            var shortcuts = LadderSettings.ShortcutSet;
+            var grid = LadderSettings.GridLinesStyle;
+            var devices = ConnectionPresenter.Instance.ConnectionDevicesController;
+            try
+            {
+                UserDataHelper.Store("LadderShortcutSet", "Melsoft");
+                UserDataHelper.Store("LadderGridVisible", bool.FalseString);
+                StartServices.Register(() => new ProgramWorkspaceController());
+                StartServices.ApplySavedSettings();
+                StartProject.CreateNew(StartProject.DefaultReference);
+                StartProject.SimulateControllers();
+
+                Assert.Same(DefaultShortcutSets.MelsoftShortcutSet, LadderSettings.ShortcutSet);
+                Assert.Equal(GridLinesStyle.None, LadderSettings.GridLinesStyle);
+
+                // The connection page selects the controller on Ethernet; the user picks the modem one.
+                devices.SetDefaultSelectedDevice();
+                Assert.IsType<NetworkCpuViewModel>(devices.SelectedDevice);
+                Assert.False(ConnectionPresenter.Instance.EditSerialLineCommand.CanExecute(null));
+                devices.SelectedDevice = devices.Devices.OfType<ModemCpuViewModel>().Single();
+                Assert.Equal(StartProject.DefaultReference, devices.SelectedDevice.Reference);
+                Assert.True(ConnectionPresenter.Instance.EditSerialLineCommand.CanExecute(null));
+            }
+            finally
+            {
+                // The user's own settings file, the settings in force and the link: as they were.
+                UserDataHelper.Store("LadderShortcutSet", savedSet);
+                UserDataHelper.Store("LadderGridVisible", savedGrid);
+                LadderSettings.ShortcutSet = shortcuts;
+                LadderSettings.GridLinesStyle = grid;
+                ConnectionPollingService.Instance.ClearSimulatedControllers();
+                devices.RefreshDevices();
+            }
         }
 
         [Fact]

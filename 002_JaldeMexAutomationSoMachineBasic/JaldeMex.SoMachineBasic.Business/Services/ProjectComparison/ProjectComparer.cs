@@ -115,10 +115,11 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Services.ProjectComparison
                 var other = inputs2.FirstOrDefault(i => i.Address == input.Address) ?? new DigitalInput();
                 result.Add(new ReportConfigurationDiff(section, input.Address + " Event", input.SubroutineNumber + " " + input.Deactivation, other.SubroutineNumber + " " + other.Deactivation));
             }
+            var thresholds1 = h1.Plc.Cpu == null ? new List<string>() : h1.Plc.Cpu.HighSpeedCounters.SelectMany(Thresholds).ToList();
             var thresholds2 = h2.Plc.Cpu == null ? new List<string>() : h2.Plc.Cpu.HighSpeedCounters.SelectMany(Thresholds).ToList();
-            foreach (var threshold in h1.Plc.Cpu == null ? new List<string>() : h1.Plc.Cpu.HighSpeedCounters.SelectMany(Thresholds).ToList())
+            foreach (var threshold in thresholds1.Union(thresholds2))
             {
-                result.Add(new ReportConfigurationDiff(section, "Threshold", threshold, thresholds2.Contains(threshold) ? threshold : null));
+                result.Add(new ReportConfigurationDiff(section, "Threshold", thresholds1.Contains(threshold) ? threshold : null, thresholds2.Contains(threshold) ? threshold : null));
             }
             return result;
         }

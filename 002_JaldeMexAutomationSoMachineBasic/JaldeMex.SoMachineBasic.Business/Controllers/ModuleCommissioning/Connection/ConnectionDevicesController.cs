@@ -56,14 +56,14 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleCommissi
         }
 
         /// <summary>
-        /// Selects the first device found (a USB one before Ethernet ones), or none.
+        /// Selects the first device found (a USB one before those on Ethernet or through a modem), or none.
         /// </summary>
         public void SetDefaultSelectedDevice()
         {
             RefreshDevices();
             if (SelectedDevice == null)
             {
-                SelectedDevice = Devices.FirstOrDefault(d => !(d is NetworkCpuViewModel)) ?? Devices.FirstOrDefault();
+                SelectedDevice = Devices.FirstOrDefault(d => !(d is NetworkCpuViewModel) && !(d is ModemCpuViewModel)) ?? Devices.FirstOrDefault();
             }
         }
     }
