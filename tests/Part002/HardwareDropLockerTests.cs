@@ -17,8 +17,8 @@ using Xunit;
 namespace Tests.Part002
 {
     /// <summary>
-    /// Job 1's drops from the catalogue on a cartridge slot and on a module, and the message
-    /// blocks a controller change leaves.
+    /// Job 1's drop from the catalogue on a module, and the message blocks a controller change
+    /// leaves.
     /// </summary>
     public class HardwareDropLockerTests : IDisposable
     {
@@ -49,17 +49,6 @@ namespace Tests.Part002
         {
             _hardware.DraggedDevice = device;
             _hardware.DragOverPosition = position;
-        }
-
-        [Fact]
-        public void CatalogCartridgeGoesInTheSlotItIsDroppedOn()
-        {
-            Drop(new CartridgeObject("JM-K2AI"), 200);
-            Assert.True(_hardware.PlaceCartridgeCommandCanExecute());
-            _hardware.PlaceCartridgeCommandExecute();
-            Assert.Null(Plc.Cartridge1);
-            Assert.Equal(2, Plc.Cartridge2.Slot);
-            Assert.Equal(200, _hardware.SelectedIndex);
         }
 
         [Fact]

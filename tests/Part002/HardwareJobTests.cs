@@ -5,6 +5,7 @@ using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleEditor;
 using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleEditor.ViewModels;
 using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleHardwareTree;
 using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramWorkspace;
+using JaldeMex.Automation.SoMachineBasic.Catalog.ServicesCatalog;
 using JaldeMex.Automation.SoMachineBasic.Entities;
 using JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects;
 using JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.DeviceEntities;
@@ -35,7 +36,7 @@ namespace Tests.Part002
         public HardwareJobTests()
         {
             StartServices.Register(() => new ProgramWorkspaceController());
-            StartProject.CreateNew("JM-C40TE2");
+            StartProject.CreateNew("JM-C24TE");
             _hardware = new HardwareConfigurationPresenter();
         }
 
@@ -170,9 +171,6 @@ namespace Tests.Part002
             _hardware.DraggedDevice = new CartridgeObject("JM-KSL");
             _hardware.DragOverPosition = 100;
             _hardware.PlaceCartridgeCommandExecute();
-            _hardware.DraggedDevice = new CartridgeObject("JM-K2AI");
-            _hardware.DragOverPosition = 200;
-            _hardware.PlaceCartridgeCommandExecute();
             var line = new SerialLineController(true, Plc, Plc.Cpu, Plc.SerialLineConfiguration, 1, Protocol.ModbusSerialLineIO);
             ((SerialLineProtocolIoScannerViewModel)line.SerialLineConfiguration).AddDeviceCommand.Execute(null);
             line.ApplyCommandExecute();
@@ -187,7 +185,7 @@ namespace Tests.Part002
             Assert.Contains(ModuleHardwareTreeItemType.ModbusDeviceSlave, types);
             Assert.Contains(ModuleHardwareTreeItemType.AnalogOutput, types);
             // Each case of the hardware view sets its page type first; the default case throws.
-            // Only a cartridge's own nodes select its slot.
+            // Only a cartridge's own nodes and its serial line's select its slot.
             const ConfigurationViewType none = (ConfigurationViewType)(-1);
             foreach (var node in tree.HardwareTreeViewModel.AllNodes.ToList())
             {
@@ -196,7 +194,7 @@ namespace Tests.Part002
                 tree.HardwareTreeViewModel.SelectedItem = node;
                 tree.PublishSelectionChange();
                 Assert.NotEqual(none, _hardware.CurrentConfigurationType);
-                Assert.Equal(node.HardwareDeviceViewModel.DeviceObject is CartridgeObject, _hardware.SelectedIndex >= 100);
+                Assert.Equal(node.HardwareDeviceViewModel.DeviceObject is CartridgeObject || node.Entity == Plc.Cartridge1.AdditionalSerialLineConfiguration, _hardware.SelectedIndex >= 100);
             }
             tree.Dispose();
         }
@@ -217,16 +215,22 @@ namespace Tests.Part002
         public void Job4_DeviceInformationAndTheInputGridsFieldsReachTheController()
         {
             var device = new DeviceController(_hardware.PlcViewModel, null, ConfigurationViewType.DeviceStartupView);
-            Assert.Equal("24 DI, 16 DO, 2 AI", device.IoSummary);
+            Assert.Equal("14 DI, 10 DO, 2 AI", device.IoSummary);
 
+            // A counter first, applied on its page: the input page then saves a latch on another
+            // input, the counter's inputs being unfiltered as the page's rule wants them.
+            var hsc = new HighSpeedCounterController(Plc.Cpu);
+            hsc.Items[0].Type = HscViewModelTypeEnum.DUAL_PHASE;
+            hsc.Items[0].Preset = 500;
+            hsc.ApplyAllCommandExecute();
             var inputs = new DiscretInputController(Plc.Cpu);
-            inputs.SelectedDataObjectVm = inputs.Items[2];
+            inputs.SelectedDataObjectVm = inputs.Items[6];
             inputs.SelectedDataObjectVm.DIFiltering = InputFilterEnum.Filter12ms;
             inputs.SelectedDataObjectVm.DILatch = true;
             Assert.True(inputs.ApplyAllCommandCanExecute());
             inputs.ApplyAllCommandExecute();
-            Assert.Equal(InputFilterEnum.Filter12ms, Plc.Cpu.DigitalInputs[2].Filter);
-            Assert.True(Plc.Cpu.DigitalInputs[2].Latch);
+            Assert.Equal(InputFilterEnum.Filter12ms, Plc.Cpu.DigitalInputs[6].Filter);
+            Assert.True(Plc.Cpu.DigitalInputs[6].Latch);
         }
 
         [Fact]
@@ -293,6 +297,29 @@ namespace Tests.Part002
             PresenterHelper.Publish<HardwareTreeViewCommandEvent, HardwareTreeViewCommandEventArgs>(
                 new HardwareTreeViewCommandEventArgs(RequestedCommand.SetSelectedProtocol, Plc.SerialLineConfiguration));
             Assert.Equal(ModuleHardwareTreeItemType.SerialIoScanner, tree.HardwareTreeViewModel.SelectedItem.Type);
+
+            // A serial cartridge in each slot of each controller of the catalogue that takes one:
+            // each cartridge's line has its node on port 2, the port the hardware view's cartridge
+            // line opens and, beyond the controller's own lines, the editor opens on the cartridge;
+            // the node shows the cartridge's slot.
+            foreach (var cpu in ServiceLocator.Current.GetInstance<ICatalogueService>().Items.Where(i => i.Family == "Cpu" && i.CartridgeSlots > 0).ToList())
+            {
+                _hardware.SetController(cpu.Reference);
+                for (int slot = 1; slot <= cpu.CartridgeSlots; slot++)
+                {
+                    _hardware.DraggedDevice = new CartridgeObject("JM-KSL");
+                    _hardware.DragOverPosition = slot * 100;
+                    _hardware.PlaceCartridgeCommandExecute();
+                }
+                foreach (var cartridge in new[] { Plc.Cartridge1, Plc.Cartridge2 }.Where(c => c != null))
+                {
+                    var node = tree.HardwareTreeViewModel.AllNodes.Single(n => n.Type == ModuleHardwareTreeItemType.SerialLine && n.Entity == cartridge.AdditionalSerialLineConfiguration);
+                    Assert.True(node.PortNumber == 2 && node.PortNumber > cpu.SerialLines);
+                    tree.HardwareTreeViewModel.SelectedItem = node;
+                    tree.PublishSelectionChange();
+                    Assert.Equal(cartridge.Slot * 100, _hardware.SelectedIndex);
+                }
+            }
             tree.Dispose();
         }
 

@@ -10,7 +10,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleEditor
     public class HighSpeedCounterController : ChannelListController<HscViewModel>
     {
         public HighSpeedCounterController(DeviceObject source)
-            : base(source, ((CpuDeviceObject)source).HighSpeedCounters.Select(h => new HscViewModel(h)))
+            : base(source, ((CpuDeviceObject)source).HighSpeedCounters.Select(h => new HscViewModel(h, source.DigitalInputs)))
         {
         }
 

@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Linq;
 using JaldeMex.Automation.SoMachineBasic.Business.Services;
 using JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.IOObjects;
 using JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.IOObjects.Enums;
@@ -9,9 +10,15 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleEditor.V
     {
         private HscViewModelTypeEnum _type;
         private int _preset;
+        private readonly IEnumerable<DigitalInput> _inputs;
 
-        public HscViewModel(HighSpeedCounter counter) : base(counter)
+        /// <summary>
+        /// A counter of the controller whose digital inputs are given: those it counts on are
+        /// set unfiltered and unlatched when it is applied.
+        /// </summary>
+        public HscViewModel(HighSpeedCounter counter, IEnumerable<DigitalInput> inputs) : base(counter)
         {
+            _inputs = inputs;
             Cancel();
             HscAdvancedViewModel = new HscAdvancedViewModel(this);
         }
@@ -70,6 +77,11 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleEditor.V
             var counter = (HighSpeedCounter)BaseObject;
             counter.Type = Type;
             counter.Preset = Preset;
+            foreach (var input in _inputs.Where(i => UsedInputs.Contains(i.Channel)))
+            {
+                input.Filter = InputFilterEnum.NoFilter;
+                input.Latch = false;
+            }
         }
     }
 }
