@@ -10,6 +10,7 @@ using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramWorks
 using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramWorkspace.Program.Pou.IlLadder;
 using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramWorkspace.Program.Pou.UserFunction;
 using JaldeMex.Automation.SoMachineBasic.Business.Services;
+using JaldeMex.Automation.SoMachineBasic.Business.Services.Program;
 using JaldeMex.Automation.SoMachineBasic.Common.CommonCore.CopyService;
 using JaldeMex.Automation.SoMachineBasic.Common.CommonCore.UndoRedo;
 using JaldeMex.Automation.SoMachineBasic.Entities;
@@ -142,6 +143,16 @@ namespace Tests.Part002
             _transactions.Undo();
             Assert.Equal("JMPC %L1", rung.InstructionLines[1].InstText);
             Assert.Null(rung.InstructionLines[1].Comment);
+
+            // An operand typed in IL that names no object gets the ladder's message; the rung and its unit show the error.
+            var messages = ServiceLocator.Current.GetInstance<IDebugMessageService>().Messages;
+            rung.InstructionLines[1].InstText = "ST %Q0.99";
+            Assert.Equal("'%Q0.99' is not an object of the project.", Assert.Single(messages).Text);
+            Assert.Equal(MessageLevel.ERRORS, rung.RungStatus);
+            Assert.Equal(MessageLevel.Error, rung.PouController.PouStatus);
+            _transactions.Undo();
+            Assert.Empty(messages);
+            Assert.Equal(MessageLevel.NoMessage, rung.RungStatus);
 
             rung.InstructionLines[1].InstText = "[%MW2 := %MW0 + 1]";
             rung.SelectedLanguage = RungController.Languages[0];

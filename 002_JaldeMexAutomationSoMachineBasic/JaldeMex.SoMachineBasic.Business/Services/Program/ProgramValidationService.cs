@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using System.Linq;
+using System.Text.RegularExpressions;
 using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramWorkspace;
 using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramWorkspace.Debug;
 using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramWorkspace.Ladder.ViewModels;
@@ -13,14 +14,17 @@ using Microsoft.Practices.ServiceLocation;
 namespace JaldeMex.Automation.SoMachineBasic.Business.Services.Program
 {
     /// <summary>
-    /// Checks the ladder elements of the program and keeps their messages in the message service,
-    /// once the objects the program uses are reserved; does nothing while validation is disabled
-    /// (preview changes of the editors). Every change of the program passes through the undo
-    /// history, so each change recorded, undone or redone, and each load that empties the history,
-    /// checks the program again.
+    /// Checks the ladder elements and the IL operands of the program and keeps their messages in
+    /// the message service, once the objects the program uses are reserved; does nothing while
+    /// validation is disabled (preview changes of the editors). Every change of the program passes
+    /// through the undo history, so each change recorded, undone or redone, and each load that
+    /// empties the history, checks the program again.
     /// </summary>
     public class ProgramValidationService : IProgramValidationService, IValidationService
     {
+        /// <summary>IL operands that name no object to check: constants (%K), labels (%L) and subroutines (%SR).</summary>
+        private static readonly Regex NoObject = new Regex(@"^%(K|L\d|SR\d)", RegexOptions.IgnoreCase | RegexOptions.CultureInvariant);
+
         private readonly IProgramWorkspaceController _workspace;
         private readonly IDebugMessageService _messages;
 
@@ -58,8 +62,8 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Services.Program
         }
 
         /// <summary>
-        /// Checks again every element of the rungs of the IL/ladder units open in the workspace,
-        /// the Grafcet charts' step and transition units among them.
+        /// Checks again every element (in IL, every operand) of the rungs of the IL/ladder units open
+        /// in the workspace, the Grafcet charts' step and transition units among them.
         /// </summary>
         public void RunMainValidation()
         {
@@ -83,7 +87,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Services.Program
                 }
                 foreach (var rung in rungs)
                 {
-                    foreach (var element in rung.LadderElements.ToList())
+                    foreach (var element in rung.LadderElements.Concat(IlOperands(rung)).ToList())
                     {
                         _messages.UpdateLadderMessage(rung, element);
                     }
@@ -100,6 +104,18 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Services.Program
                 _messages.SetMessagesOrdering(this, true);
             }
             _messages.ReorderMessages();
+        }
+
+        /// <summary>
+        /// The operands of an IL rung that name objects (none for a ladder rung), each as a contact of
+        /// its own, so that it gets the check and the message of a ladder operand; their messages are
+        /// about no element of a rung, so the next run drops them before it checks again.
+        /// </summary>
+        private static IEnumerable<LadderElementViewModel> IlOperands(RungController rung)
+        {
+            return rung.IsLadderSelected ? Enumerable.Empty<LadderElementViewModel>()
+                : ProgramWorkspaceController.GetRungOperands(rung.Entity).Where(o => !NoObject.IsMatch(o))
+                    .Select(o => new DeviceBasedLadderElementViewModel(new LadderEntity { Descriptor = o }, rung));
         }
 
         /// <summary>
