@@ -194,17 +194,29 @@ namespace Tests.Part002
         }
 
         [Fact]
-        public void Job12_TheTreesChartGainsATransitionWhoseUnitTheWorkspaceOpensWhenTwoStepsAreLinked()
+        public void Job12_TheTreesChartGainsATransitionWhoseRungNodeOpensItsRungWhenTwoStepsAreLinked()
         {
             Assert.True(_tree.AddNewGrafcetPouCommandCanExecute());
             _tree.AddNewGrafcetPouCommandExecute();
             var chart = (GrafcetController)_workspace.GetPouController(Software.MastPous.OfType<GrafcetPou>().Single());
             chart.AddLinkStep(chart.AddStep(0, 0), chart.AddStep(2, 0));
 
-            // The transition's condition is the unit its rung node opens in the tree.
-            var transition = chart.GrafcetElementControllers.OfType<TransitionPouController>().Single();
-            Assert.Same(transition, _workspace.GetPouController(transition.Pou.Id));
             Assert.Single(chart.Pou.Elements.OfType<GrafcetTransition>());
+
+            // The transition's rung node (TransitionRungTreeItemViewModel, which needs WPF) opens its
+            // rung: what the tree presenter does on selecting it, then the workspace presenter with
+            // the selection the tree publishes.
+            var transition = chart.GrafcetElementControllers.OfType<TransitionPouController>().Single();
+            var rung = transition.Rungs[0];
+            var unit = (IlLadderController)_workspace.GetPouController(transition.Pou.Id);
+            _workspace.SelectedPouController = unit;
+            unit.SelectedRung = unit.GetRungController(rung.Entity.Id);
+            _workspace.SelectedProgramTreeItemType = ProgramTreeItemType.GrafcetTransitionRung;
+            _workspace.SelectedProgramTreeItemName = rung.Entity.Name;
+            _workspace.UpdateDisplayedView(null);
+            Assert.Same(transition, _workspace.SelectedPouController);
+            Assert.Same(rung, transition.SelectedRung);
+            Assert.Equal(WorkspaceViewType.ProgramEditor, _workspace.CurrentView);
         }
 
         [Fact]
