@@ -10,6 +10,7 @@ using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramWorks
 using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramWorkspace.Program.Pou.IlLadder;
 using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramWorkspace.Program.Pou.UserFunction;
 using JaldeMex.Automation.SoMachineBasic.Business.Services;
+using JaldeMex.Automation.SoMachineBasic.Business.Services.Program;
 using JaldeMex.Automation.SoMachineBasic.Common.CommonCore.CopyService;
 using JaldeMex.Automation.SoMachineBasic.Common.CommonCore.UndoRedo;
 using JaldeMex.Automation.SoMachineBasic.Entities;
@@ -143,6 +144,16 @@ namespace Tests.Part002
             Assert.Equal("JMPC %L1", rung.InstructionLines[1].InstText);
             Assert.Null(rung.InstructionLines[1].Comment);
 
+            // An operand typed in IL that names no object gets the ladder's message; the rung and its unit show the error.
+            var messages = ServiceLocator.Current.GetInstance<IDebugMessageService>().Messages;
+            rung.InstructionLines[1].InstText = "ST %Q0.99";
+            Assert.Equal("'%Q0.99' is not an object of the project.", Assert.Single(messages).Text);
+            Assert.Equal(MessageLevel.ERRORS, rung.RungStatus);
+            Assert.Equal(MessageLevel.Error, rung.PouController.PouStatus);
+            _transactions.Undo();
+            Assert.Empty(messages);
+            Assert.Equal(MessageLevel.NoMessage, rung.RungStatus);
+
             rung.InstructionLines[1].InstText = "[%MW2 := %MW0 + 1]";
             rung.SelectedLanguage = RungController.Languages[0];
             Assert.Equal("%MW0 > 10", rung.LadderElements.Single(e => e.ElementType == ProgramElementTypes.Comparator).Descriptor);
@@ -183,17 +194,29 @@ namespace Tests.Part002
         }
 
         [Fact]
-        public void Job12_TheTreesChartGainsATransitionWhoseUnitTheWorkspaceOpensWhenTwoStepsAreLinked()
+        public void Job12_TheTreesChartGainsATransitionWhoseRungNodeOpensItsRungWhenTwoStepsAreLinked()
         {
             Assert.True(_tree.AddNewGrafcetPouCommandCanExecute());
             _tree.AddNewGrafcetPouCommandExecute();
             var chart = (GrafcetController)_workspace.GetPouController(Software.MastPous.OfType<GrafcetPou>().Single());
             chart.AddLinkStep(chart.AddStep(0, 0), chart.AddStep(2, 0));
 
-            // The transition's condition is the unit its rung node opens in the tree.
-            var transition = chart.GrafcetElementControllers.OfType<TransitionPouController>().Single();
-            Assert.Same(transition, _workspace.GetPouController(transition.Pou.Id));
             Assert.Single(chart.Pou.Elements.OfType<GrafcetTransition>());
+
+            // The transition's rung node (TransitionRungTreeItemViewModel, which needs WPF) opens its
+            // rung: what the tree presenter does on selecting it, then the workspace presenter with
+            // the selection the tree publishes.
+            var transition = chart.GrafcetElementControllers.OfType<TransitionPouController>().Single();
+            var rung = transition.Rungs[0];
+            var unit = (IlLadderController)_workspace.GetPouController(transition.Pou.Id);
+            _workspace.SelectedPouController = unit;
+            unit.SelectedRung = unit.GetRungController(rung.Entity.Id);
+            _workspace.SelectedProgramTreeItemType = ProgramTreeItemType.GrafcetTransitionRung;
+            _workspace.SelectedProgramTreeItemName = rung.Entity.Name;
+            _workspace.UpdateDisplayedView(null);
+            Assert.Same(transition, _workspace.SelectedPouController);
+            Assert.Same(rung, transition.SelectedRung);
+            Assert.Equal(WorkspaceViewType.ProgramEditor, _workspace.CurrentView);
         }
 
         [Fact]
