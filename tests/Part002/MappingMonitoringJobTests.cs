@@ -210,35 +210,45 @@ namespace Tests.Part002
         }
 
         [Fact]
-        public void Job22_ATracedBlockMemberSamplesTheValueReadFromTheController()
+        public void Job22_ATracedBlockMemberSamplesTheValueReadFromTheControllerAndTheConfiguredPresetStays()
         {
             Use("%TM1");
+            var timer = _context.CurrentProject.SoftwareConfiguration.Timers[1];
+            timer.Preset = 100;
             new Tree().AddNewWatchListCommandExecute();
             var watchLists = _workspace.WatchListController;
             watchLists.AddNewObjectToWatchListCommandExecute("%TM1.Preset", null);
-            var line = watchLists.SelectedWatchList.WatchListItemsViewModel.Single();
-            line.IsTraced = true;
-            Assert.True(line.IsTraced);
+            watchLists.AddNewObjectToWatchListCommandExecute("%TM1.V", null);
+            var lines = watchLists.SelectedWatchList.WatchListItemsViewModel;
+            lines[0].IsTraced = true;
+            Assert.True(lines[0].IsTraced);
 
-            var plc = new SimulatedController("PLC1", "CPU24") { ApplicationName = "Pumps", State = PlcStates.Running };
-            plc.Values["%TM1.PRESET"] = "40";
+            // Out of step, the grid stores the expressions of its lines; the download brings them into the read table.
+            var animationTable = JaldeMex.Automation.SoMachineBasic.Business.Helpers.WatchListHelper.Instance;
+            animationTable.StoreWatchlistExpressions(watchLists, lines.Select(l => l.Expression));
+            var plc = new SimulatedController("PLC1", "CPU24") { ApplicationName = "Pumps", State = PlcStates.Stopped };
+            plc.Values["%TM1.PRESET"] = "55";
+            plc.Values["%TM1.V"] = "12";
             ConnectionPollingService.Instance.SimulateController(plc);
+            var connection = new ConnectionController();
             try
             {
-                Assert.True(ConnectionPollingService.Instance.Connect(ConnectionPollingService.Instance.ScanDevices()[0]));
-                var animationTable = JaldeMex.Automation.SoMachineBasic.Business.Helpers.WatchListHelper.Instance;
-                animationTable.DynamicallyAddAnimationTableObjects(watchLists, new[] { line.Expression });
+                connection.ConnectionDevicesController.SetDefaultSelectedDevice();
+                Assert.True(connection.ConnectCommandExecute());
+                Assert.True(connection.DownloadCommandExecute());
                 animationTable.ReadAnimationTableObjects(_workspace);
-                animationTable.DynamicallyRemoveAnimationTableObjects(watchLists, new[] { line.Expression });
             }
             finally
             {
-                ConnectionPollingService.Instance.ClearSimulatedControllers();
+                connection.DisconnectCommandExecute(false, null);
+                animationTable.CleanWatchlistExpressions(watchLists);
             }
 
-            // The trace line samples the member its binding names on the line's object.
-            Assert.Equal("BaseObject.Preset", line.ValueBindingName);
-            Assert.Equal(40, _context.CurrentProject.SoftwareConfiguration.Timers[1].Preset);
+            // The trace line samples the member its binding names on the line's object: the online one.
+            Assert.Equal("BaseObject.RuntimePreset", lines[0].ValueBindingName);
+            Assert.Equal("55", timer.RuntimePreset);
+            Assert.Equal(new[] { "55", "12" }, lines.Select(l => l.Value));
+            Assert.Equal(100, timer.Preset);
         }
 
         [Fact]

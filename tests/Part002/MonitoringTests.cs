@@ -117,13 +117,15 @@ namespace Tests.Part002
         }
 
         [Fact]
-        public void OnlineReadsKeepTheConstantsAndGiveForcedBitsAndBlockMembers()
+        public void OnlineReadsKeepTheConstantsAndTheConfiguredPresetAndGiveForcedBitsAndBlockMembers()
         {
             var software = Context.CurrentProject.SoftwareConfiguration;
             Use("%KW0");
             software.ConstantWords[0].Value = "16706";
+            software.Timers[1].Preset = 100;
             var plc = new SimulatedController("PLC1", "CPU24") { ApplicationName = "Conveyor", State = PlcStates.Stopped };
-            plc.Values["%TM1.PRESET"] = "250";
+            plc.Values["%TM1.PRESET"] = "55";
+            plc.Values["%TM1.V"] = "12";
             _link.SimulateController(plc);
             _connection.ConnectionDevicesController.SetDefaultSelectedDevice();
             Assert.True(_connection.ConnectCommandExecute());
@@ -133,7 +135,7 @@ namespace Tests.Part002
             var helper = WatchListHelper.Instance;
             try
             {
-                helper.StoreWatchlistExpressions(watchLists, new[] { "%KW0", "%I0.1", "%TM1.PRESET" });
+                helper.StoreWatchlistExpressions(watchLists, new[] { "%KW0", "%I0.1", "%TM1.PRESET", "%TM1.V" });
                 Assert.Empty(helper.InvalidAddress);
                 helper.ReadAnimationTableObjects(Workspace);
             }
@@ -144,9 +146,9 @@ namespace Tests.Part002
 
             Assert.Equal("16706", software.ConstantWords[0].Value);
             Assert.Equal("1", Context.CurrentProject.HardwareConfiguration.Plc.Cpu.DigitalInputs[1].Value);
-            var preset = new WatchListItemViewModel(new WatchListItemEntity { Address = "%TM1.PRESET" });
-            Assert.Equal("BaseObject.Preset", preset.ValueBindingName);
-            Assert.Equal("250", preset.Value);
+            Assert.Equal(100, software.Timers[1].Preset);
+            Assert.Equal("55", new WatchListItemViewModel(new WatchListItemEntity { Address = "%TM1.PRESET" }).Value);
+            Assert.Equal("12", new WatchListItemViewModel(new WatchListItemEntity { Address = "%TM1.V" }).Value);
         }
 
         [Fact]

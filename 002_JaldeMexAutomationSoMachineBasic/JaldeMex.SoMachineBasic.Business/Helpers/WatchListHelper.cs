@@ -170,9 +170,9 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Helpers
         /// <summary>
         /// Reads from the controller the value of each object of the animation table, and of each
         /// operand the rungs of the workspace's IL/ladder units show, into the object's online
-        /// value or, for a member of a block (%TM1.Preset), into that member; a constant keeps its
-        /// configured value, which the program cannot change; nothing is read while no controller
-        /// is connected.
+        /// value or, for a member of a block (%TM1.Preset), into that member's online value; a
+        /// constant keeps its configured value, which the program cannot change; nothing is read
+        /// while no controller is connected.
         /// </summary>
         public void ReadAnimationTableObjects(IProgramWorkspaceController workspace)
         {
@@ -201,8 +201,19 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Helpers
         }
 
         /// <summary>
+        /// The property that holds the online value of a member of the object: "Runtime" and the
+        /// member (%TM1.V in the timer's RuntimeV, %TM1.PRESET in its RuntimePreset, beside the
+        /// configured Preset); null where the object holds that member online nowhere.
+        /// </summary>
+        public static PropertyInfo GetRuntimeProperty(object plcObject, string member)
+        {
+            return plcObject.GetType().GetProperty("Runtime" + member, BindingFlags.Public | BindingFlags.Instance | BindingFlags.IgnoreCase);
+        }
+
+        /// <summary>
         /// Gives a member of a block the value read: the online value of the block's parameter of
-        /// that name, else the object's property of that name (what the trace line samples).
+        /// that name, else the object's online property of that member (what the watch-list line
+        /// shows and the trace line samples); a configured value is never written by a read.
         /// </summary>
         private static void SetMember(BasePlcObject plcObject, string member, string value)
         {
@@ -219,11 +230,10 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Helpers
                 parameter.OnPropertyChanged(parameter.RuntimeValuePropertyName);
                 return;
             }
-            var property = plcObject.GetType().GetProperty(member, BindingFlags.Public | BindingFlags.Instance | BindingFlags.IgnoreCase);
-            var converter = property == null || !property.CanWrite ? null : TypeDescriptor.GetConverter(property.PropertyType);
-            if (converter != null && converter.IsValid(value))
+            var property = GetRuntimeProperty(plcObject, member);
+            if (property != null)
             {
-                property.SetValue(plcObject, converter.ConvertFromInvariantString(value), null);
+                property.SetValue(plcObject, value, null);
             }
         }
 

@@ -119,9 +119,10 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramW
                     return null;
                 }
 
-                // The member as the object names it (%TM1.PRESET is the timer's Preset).
+                // The member as the object names the property that holds it online (%TM1.PRESET is the
+                // timer's RuntimePreset), else as the object names it.
                 var member = Expression.Substring(BaseObject.Address.Length + 1);
-                var property = BaseObject.GetType().GetProperty(member, System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.IgnoreCase);
+                var property = WatchListHelper.GetRuntimeProperty(BaseObject, member) ?? BaseObject.GetType().GetProperty(member, System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.IgnoreCase);
                 return property == null ? member : property.Name;
             }
         }

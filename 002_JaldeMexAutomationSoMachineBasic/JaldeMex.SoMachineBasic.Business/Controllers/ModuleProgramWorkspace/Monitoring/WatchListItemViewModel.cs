@@ -104,7 +104,8 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramW
 
         /// <summary>
         /// The binding path of the watched value from this line: "BaseObject.Value" for an object,
-        /// "BaseObject.Member" for a member of a function block, with the member's own name.
+        /// "BaseObject.Member" for a member of a function block, with the name of the property that
+        /// holds it online (what the value column shows and the trace samples).
         /// </summary>
         public string ValueBindingName
         {
@@ -114,9 +115,10 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramW
                     && Expression.Length > _baseObject.Address.Length + 1
                     && Expression.StartsWith(_baseObject.Address + ".", StringComparison.OrdinalIgnoreCase))
                 {
-                    // The list keeps its expressions upper case (%TM1.PRESET): the member is named as the object names it.
+                    // The list keeps its expressions upper case (%TM1.PRESET): the member is named as the object names
+                    // the property that holds it online (RuntimePreset), else as the object names it.
                     var member = Expression.Substring(_baseObject.Address.Length + 1);
-                    var property = _baseObject.GetType().GetProperty(member, BindingFlags.Public | BindingFlags.Instance | BindingFlags.IgnoreCase);
+                    var property = WatchListHelper.GetRuntimeProperty(_baseObject, member) ?? _baseObject.GetType().GetProperty(member, BindingFlags.Public | BindingFlags.Instance | BindingFlags.IgnoreCase);
                     return "BaseObject." + (property == null ? member : property.Name);
                 }
                 return "BaseObject.Value";
