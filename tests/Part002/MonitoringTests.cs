@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Linq;
 using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleCommissioning.Connection;
 using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramWorkspace;
@@ -117,15 +118,16 @@ namespace Tests.Part002
         }
 
         [Fact]
-        public void OnlineReadsKeepTheConstantsAndTheConfiguredPresetAndGiveForcedBitsAndBlockMembers()
+        public void OnlineReadsKeepTheConstantsAndTheConfiguredPresetAndGiveForcedBitsAndBlockMembersToTheirLines()
         {
             var software = Context.CurrentProject.SoftwareConfiguration;
-            Use("%KW0");
+            Use("%KW0", "%MC_JOG_ATV1");
             software.ConstantWords[0].Value = "16706";
             software.Timers[1].Preset = 100;
             var plc = new SimulatedController("PLC1", "CPU24") { ApplicationName = "Conveyor", State = PlcStates.Stopped };
             plc.Values["%TM1.PRESET"] = "55";
             plc.Values["%TM1.V"] = "12";
+            plc.Values["%MC_JOG_ATV1.VELOCITY"] = "300";
             _link.SimulateController(plc);
             _connection.ConnectionDevicesController.SetDefaultSelectedDevice();
             Assert.True(_connection.ConnectCommandExecute());
@@ -135,9 +137,13 @@ namespace Tests.Part002
             var helper = WatchListHelper.Instance;
             try
             {
-                helper.StoreWatchlistExpressions(watchLists, new[] { "%KW0", "%I0.1", "%TM1.PRESET", "%TM1.V" });
+                helper.StoreWatchlistExpressions(watchLists, new[] { "%KW0", "%I0.1", "%TM1.PRESET", "%TM1.V", "%MC_JOG_ATV1.VELOCITY" });
                 Assert.Empty(helper.InvalidAddress);
+                var velocity = new WatchListItemViewModel(new WatchListItemEntity { Address = "%MC_JOG_ATV1.VELOCITY" });
+                var shown = new List<string>();
+                velocity.PropertyChanged += (sender, e) => { if (e.PropertyName == "Value") shown.Add(velocity.Value); };
                 helper.ReadAnimationTableObjects(Workspace);
+                Assert.Contains("300", shown);
             }
             finally
             {

@@ -8,7 +8,8 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.FunctionBlocks
 {
     /// <summary>
     /// A numbered function block instance (%READ_VAR0, ...) with its parameters; to a view's
-    /// binding each parameter is also a property of the block named after its id.
+    /// binding each parameter is also a property of the block named after its id, which changes
+    /// when the parameter does (its online value read).
     /// </summary>
     public abstract class FunctionBlockBase : BasePlcObject, IFunctionBlock, ICustomTypeDescriptor, IFunctionBlockMonitorable
     {
@@ -19,6 +20,10 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.FunctionBlocks
             Address = addressPrefix + index;
             FbTypeId = addressPrefix.TrimStart('%');
             Parameters = parameters.Cast<IFunctionBlockElement>().ToList();
+            foreach (var parameter in parameters)
+            {
+                parameter.PropertyChanged += (sender, e) => OnPropertyChanged(e.PropertyName);
+            }
             OutTopMargin = 10;
         }
 
