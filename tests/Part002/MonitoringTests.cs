@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Linq;
 using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleCommissioning.Connection;
 using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramWorkspace;
@@ -117,13 +118,16 @@ namespace Tests.Part002
         }
 
         [Fact]
-        public void OnlineReadsKeepTheConstantsAndGiveForcedBitsAndBlockMembers()
+        public void OnlineReadsKeepTheConstantsAndTheConfiguredPresetAndGiveForcedBitsAndBlockMembersToTheirLines()
         {
             var software = Context.CurrentProject.SoftwareConfiguration;
-            Use("%KW0");
+            Use("%KW0", "%MC_JOG_ATV1");
             software.ConstantWords[0].Value = "16706";
+            software.Timers[1].Preset = 100;
             var plc = new SimulatedController("PLC1", "CPU24") { ApplicationName = "Conveyor", State = PlcStates.Stopped };
-            plc.Values["%TM1.PRESET"] = "250";
+            plc.Values["%TM1.PRESET"] = "55";
+            plc.Values["%TM1.V"] = "12";
+            plc.Values["%MC_JOG_ATV1.VELOCITY"] = "300";
             _link.SimulateController(plc);
             _connection.ConnectionDevicesController.SetDefaultSelectedDevice();
             Assert.True(_connection.ConnectCommandExecute());
@@ -133,9 +137,13 @@ namespace Tests.Part002
             var helper = WatchListHelper.Instance;
             try
             {
-                helper.StoreWatchlistExpressions(watchLists, new[] { "%KW0", "%I0.1", "%TM1.PRESET" });
+                helper.StoreWatchlistExpressions(watchLists, new[] { "%KW0", "%I0.1", "%TM1.PRESET", "%TM1.V", "%MC_JOG_ATV1.VELOCITY" });
                 Assert.Empty(helper.InvalidAddress);
+                var velocity = new WatchListItemViewModel(new WatchListItemEntity { Address = "%MC_JOG_ATV1.VELOCITY" });
+                var shown = new List<string>();
+                velocity.PropertyChanged += (sender, e) => { if (e.PropertyName == "Value") shown.Add(velocity.Value); };
                 helper.ReadAnimationTableObjects(Workspace);
+                Assert.Contains("300", shown);
             }
             finally
             {
@@ -144,9 +152,9 @@ namespace Tests.Part002
 
             Assert.Equal("16706", software.ConstantWords[0].Value);
             Assert.Equal("1", Context.CurrentProject.HardwareConfiguration.Plc.Cpu.DigitalInputs[1].Value);
-            var preset = new WatchListItemViewModel(new WatchListItemEntity { Address = "%TM1.PRESET" });
-            Assert.Equal("BaseObject.Preset", preset.ValueBindingName);
-            Assert.Equal("250", preset.Value);
+            Assert.Equal(100, software.Timers[1].Preset);
+            Assert.Equal("55", new WatchListItemViewModel(new WatchListItemEntity { Address = "%TM1.PRESET" }).Value);
+            Assert.Equal("12", new WatchListItemViewModel(new WatchListItemEntity { Address = "%TM1.V" }).Value);
         }
 
         [Fact]
