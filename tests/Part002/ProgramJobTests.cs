@@ -9,6 +9,7 @@ using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramWorks
 using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramWorkspace.Program.Pou.Grafcet;
 using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramWorkspace.Program.Pou.IlLadder;
 using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramWorkspace.Program.Pou.UserFunction;
+using JaldeMex.Automation.SoMachineBasic.Business.ProgramValidation;
 using JaldeMex.Automation.SoMachineBasic.Business.Services;
 using JaldeMex.Automation.SoMachineBasic.Common.CommonCore.CopyService;
 using JaldeMex.Automation.SoMachineBasic.Common.CommonCore.UndoRedo;
@@ -104,11 +105,34 @@ namespace Tests.Part002
             Assert.Null(SubroutineHelper.FindSubroutineByName(input.SubroutineNumber, null));
         }
 
-        [Fact]
-        public void Job10_ComparisonBlockGetsTheToolbarViewModelAndTheRungHeaderIsEditedWithUndo()
+        /// <summary>
+        /// A pick of a ladder tool bar item, as the tool bar does it (its converter needs WPF, which
+        /// does not load here): the item's IsChecked binding sets the editor's tool to what
+        /// ProgramToolToBooleanConverter.ConvertBack makes of the item's element type, and Enter
+        /// (ProgramEditorToolbarHelper.HandleKeyUp) puts that tool, floating and selected, in the
+        /// selected rung.
+        /// </summary>
+        private static LadderElementViewModel PickFromToolbar(IlLadderController ladder, ProgramElementTypes item)
         {
-            var rung = FirstRung();
-            var block = Place(rung, ProgramElementTypes.Comparator, 0, "%MW0 > %MW1");
+            ladder.SelectedTool = ServiceLocator.Current.GetInstance<IInstructionValidatorManager>().LadderProgramElementFactory(item, item.ToString().ToUpperInvariant());
+            var element = ladder.SelectedRung.AddNewElement(ladder.SelectedTool, Connections.HorizontalConnection, ladder.IsBranchingEnabled());
+            ladder.UpdateLadderSelection(element, true);
+            return element;
+        }
+
+        [Fact]
+        public void Job10_ToolbarPlacesAComparisonBlockAndAnXorContactAndTheRungHeaderIsEditedWithUndo()
+        {
+            var ladder = (IlLadderController)_workspace.GetPouController(Software.MastPous[0]);
+            var rung = ladder.SelectedRung;
+            var block = PickFromToolbar(ladder, ProgramElementTypes.Comparator);
+            Assert.True(block.IsFloating && block.IsSelected);
+            block.Descriptor = "%MW0 > %MW1";
+            rung.ValidateElement(block);
+            var xor = PickFromToolbar(ladder, ProgramElementTypes.Xor);
+            rung.MoveElement(xor, 0, 2);
+            rung.ValidateElement(xor);
+            Assert.Equal(new[] { ProgramElementTypes.Comparator, ProgramElementTypes.Xor }, rung.LadderElements.OrderBy(e => e.Column).Select(e => e.ElementType).ToArray());
 
             var toolbarModel = Assert.IsAssignableFrom<LadderBinaryInstructionViewModel>(block);
             Assert.Equal(new[] { "%MW0", "%MW1" }, toolbarModel.MonitoredObjects.Select(o => o.Expression));

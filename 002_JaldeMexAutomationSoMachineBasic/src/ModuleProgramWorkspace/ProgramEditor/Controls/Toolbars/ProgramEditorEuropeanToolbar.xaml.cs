@@ -86,8 +86,7 @@ namespace JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.ModuleProgramWork
         {
             get
             {
-                // Named on the first of the four entries under xorMenuHeader; the other three
-                // carry only the KeyUp handler.
+                // Named on the first of the four entries under xorMenuHeader (the XOR tools).
                 return firstXorMenuItem;
             }
         }
