@@ -57,8 +57,9 @@ namespace JaldeMex.Automation.SoMachineBasic.Start
         {
             var cpu = SoMachineBasicContext.Instance.CurrentProject.HardwareConfiguration.Plc.Cpu;
             var ethernet = cpu.EthernetConfiguration ?? new EthernetEntity { IpAddress = null };
-            ConnectionPollingService.Instance.SimulateController(new SimulatedController("PLC1", cpu.Reference) { FirmwareVersion = CatalogHelper.GetFirmwareVersion(cpu.Reference), HasRtc = cpu.TechnicalConfiguration.InternalRtc, IpAddress = ethernet.IpAddress, SubnetMask = ethernet.SubnetMask, Gateway = ethernet.Gateway });
-            ConnectionPollingService.Instance.SimulateController(new SimulatedController("PLC2", cpu.Reference) { FirmwareVersion = CatalogHelper.GetFirmwareVersion(cpu.Reference), HasRtc = cpu.TechnicalConfiguration.InternalRtc, PhoneNumber = "0123456789" });
+            var firmware = CatalogHelper.GetFirmwareVersion(cpu.Reference);
+            ConnectionPollingService.Instance.SimulateController(new SimulatedController("PLC1", cpu.Reference) { FirmwareVersion = firmware, HasRtc = cpu.TechnicalConfiguration.InternalRtc, IpAddress = ethernet.IpAddress, SubnetMask = ethernet.SubnetMask, Gateway = ethernet.Gateway });
+            ConnectionPollingService.Instance.SimulateController(new SimulatedController("PLC2", cpu.Reference) { FirmwareVersion = firmware, HasRtc = cpu.TechnicalConfiguration.InternalRtc, PhoneNumber = "0123456789" });
         }
     }
 }

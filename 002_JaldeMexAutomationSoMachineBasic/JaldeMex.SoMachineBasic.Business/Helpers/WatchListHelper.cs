@@ -211,6 +211,16 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Helpers
         }
 
         /// <summary>
+        /// The name of the property that shows a member of the object (%TM1.PRESET): the one that
+        /// holds it online (RuntimePreset), else the object's property of that name, else the member.
+        /// </summary>
+        public static string GetMemberPropertyName(object plcObject, string member)
+        {
+            var property = GetRuntimeProperty(plcObject, member) ?? plcObject.GetType().GetProperty(member, BindingFlags.Public | BindingFlags.Instance | BindingFlags.IgnoreCase);
+            return property == null ? member : property.Name;
+        }
+
+        /// <summary>
         /// Gives a member of a block the value read: the online value of the block's parameter of
         /// that name, else the object's online property of that member (what the watch-list line
         /// shows and the trace line samples); a configured value is never written by a read.

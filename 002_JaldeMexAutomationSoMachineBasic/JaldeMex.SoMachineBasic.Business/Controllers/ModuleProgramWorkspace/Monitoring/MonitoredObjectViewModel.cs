@@ -122,8 +122,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramW
                 // The member as the object names the property that holds it online (%TM1.PRESET is the
                 // timer's RuntimePreset), else as the object names it.
                 var member = Expression.Substring(BaseObject.Address.Length + 1);
-                var property = WatchListHelper.GetRuntimeProperty(BaseObject, member) ?? BaseObject.GetType().GetProperty(member, System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.IgnoreCase);
-                return property == null ? member : property.Name;
+                return WatchListHelper.GetMemberPropertyName(BaseObject, member);
             }
         }
 

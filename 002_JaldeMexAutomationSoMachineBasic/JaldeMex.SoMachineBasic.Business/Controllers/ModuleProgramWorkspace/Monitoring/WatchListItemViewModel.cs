@@ -1,6 +1,5 @@
 using System;
 using System.ComponentModel;
-using System.Reflection;
 using JaldeMex.Automation.SoMachineBasic.Business.Helpers;
 using JaldeMex.Automation.SoMachineBasic.Entities;
 using JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects;
@@ -118,8 +117,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramW
                     // The list keeps its expressions upper case (%TM1.PRESET): the member is named as the object names
                     // the property that holds it online (RuntimePreset), else as the object names it.
                     var member = Expression.Substring(_baseObject.Address.Length + 1);
-                    var property = WatchListHelper.GetRuntimeProperty(_baseObject, member) ?? _baseObject.GetType().GetProperty(member, BindingFlags.Public | BindingFlags.Instance | BindingFlags.IgnoreCase);
-                    return "BaseObject." + (property == null ? member : property.Name);
+                    return "BaseObject." + WatchListHelper.GetMemberPropertyName(_baseObject, member);
                 }
                 return "BaseObject.Value";
             }
