@@ -73,7 +73,7 @@ class CpuConfiguration
         if(DeviceDescriptionString.Length != 0)
         {
             // Takes the digit just before " analog input" in the description text.
-            reg = new Regex("(?<inputs>[1-2]?) analog input");
+            reg = new Regex("(?<inputs>[1-2]) analog input");
             match = reg.Match(DeviceDescriptionString);
         }
 
