@@ -762,31 +762,28 @@ namespace JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.Behaviors
         {
             foreach (var row in grid.FindVisualChildren<DataRow>())
             {
-                // A read-only row is fully unlocked; for other rows each cell is unlocked and PTO
-                // rows that are still read-only are locked again, keeping only the metadata
-                // fields.
+                // A read-only row is unlocked first; then each cell is unlocked and PTO rows that
+                // are still read-only are locked again, keeping only the metadata fields.
                 if (row.ReadOnly)
                 {
                     UnsetReadonlyRow(row);
                 }
-                else
+
+                foreach (DataCell cell in row.FindVisualChildren<DataCell>())
                 {
+                    UnsetReadonlyCell(cell, row.DataContext as IDataConfigurationViewModel);
+                }
+
+                // Rows that use a FB that is used by a scheduler/event task or PTO configure in motion mode
+                var rowDataContextFb = row.DataContext as FbPtoViewModelBase;
+                if (rowDataContextFb != null && rowDataContextFb.IsReadOnly)
+                {
+                    var allowedCellsFb = new List<string>();
+                    allowedCellsFb.AddRange(GetEditableMetadataPropertiesInOnlineMode());
+
                     foreach (DataCell cell in row.FindVisualChildren<DataCell>())
                     {
-                        UnsetReadonlyCell(cell, row.DataContext as IDataConfigurationViewModel);
-                    }
-
-                    // Rows that use a FB that is used by a scheduler/event task or PTO configure in motion mode
-                    var rowDataContextFb = row.DataContext as FbPtoViewModelBase;
-                    if (rowDataContextFb != null && rowDataContextFb.IsReadOnly)
-                    {
-                        var allowedCellsFb = new List<string>();
-                        allowedCellsFb.AddRange(GetEditableMetadataPropertiesInOnlineMode());
-
-                        foreach (DataCell cell in row.FindVisualChildren<DataCell>())
-                        {
-                            SetReadonlyCell(cell, rowDataContextFb, allowedCellsFb);
-                        }
+                        SetReadonlyCell(cell, rowDataContextFb, allowedCellsFb);
                     }
                 }
             }
@@ -972,11 +969,10 @@ namespace JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.Behaviors
         /// <returns>the allowed properties names</returns>
         public static List<string> GetPropertyName(FbConfigurationViewModelBase fbConfigurationViewModel)
         {
-            // Parameters marked NotAccessible online are included in the editable list together
-            // with ReadAndWrite ones.
+            // Only parameters marked ReadAndWrite online are included in the editable list.
             return fbConfigurationViewModel.AssociatedFunctionBlock.Parameters
                 .OfType<IFunctionBlockParameterElement>()
-                .Where(p => p.OnlineAccessRight == AccessRight.ReadAndWrite || p.OnlineAccessRight == AccessRight.NotAccessible)
+                .Where(p => p.OnlineAccessRight == AccessRight.ReadAndWrite)
                 .Select(parameter => parameter.ValuePropertyName).ToList();
         }
 
