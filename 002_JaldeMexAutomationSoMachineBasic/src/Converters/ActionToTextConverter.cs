@@ -29,11 +29,11 @@ namespace JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.Converters
         /// </returns>
         public object Convert(object[] values, Type targetType, object parameter, CultureInfo culture)
         {
-            // An empty string is returned whenever the binding does not supply exactly two values.
+            // An empty string is returned whenever the binding does not supply exactly two values of the expected types.
             string actionToText = string.Empty;
             // Expects values[0] as MemoryActionTypeEnum and values[1] as MemoryOptionTypeEnum; any
-            // other type, including DependencyProperty.UnsetValue, makes the casts below throw.
-            if (values.Length == 2)
+            // other type, including DependencyProperty.UnsetValue, yields the empty string.
+            if (values.Length == 2 && values[0] is MemoryActionTypeEnum && values[1] is MemoryOptionTypeEnum)
             {
                 var memoryActionTypeEnum = (MemoryActionTypeEnum)values[0];
                 var memoryOptionTypeEnum = (MemoryOptionTypeEnum)values[1];
