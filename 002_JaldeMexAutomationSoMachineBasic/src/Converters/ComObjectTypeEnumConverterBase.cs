@@ -75,9 +75,8 @@ namespace JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.Converters
             var en = resourceSet.GetEnumerator();
             while (en.MoveNext())
             {
-                // The first matching entry wins, even if it belongs to another prefix's key
-                // family.
-                if ((string)en.Value == strValue)
+                // The first matching entry within this prefix's key family wins.
+                if ((string)en.Value == strValue && (en.Key as string ?? string.Empty).StartsWith(ResourcePrefix, StringComparison.Ordinal))
                 {
                     return StringEnum.Parse(typeof(FBComObjTypeParameterEnums), (en.Key as string).Replace(ResourcePrefix, string.Empty));
                 }
