@@ -35,8 +35,8 @@ namespace JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.ModuleDisplayEdit
 			var isAllDisplayRecipes = Common.CommonCore.ManagementLevel.Supports.SupportsDisplayStep3(
 				SoMachineBasicContext.Instance.CurrentProject.ManagementLevel);
 
-			// If the project doesn't support it, then always enable.
-			if (!isAllDisplayRecipes) return true;
+			// If the project doesn't support it, then ignore the display recipes flag.
+			if (!isAllDisplayRecipes) return !isH2TDownload && !isOnlyOneEvents;
 
 			// Else disable it if there are display recipes.
 
