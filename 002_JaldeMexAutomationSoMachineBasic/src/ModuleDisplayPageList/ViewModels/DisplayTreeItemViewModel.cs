@@ -323,6 +323,7 @@ namespace JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.ModuleDisplayPage
                 {
                     // For pages the rename can be vetoed by Renaming handlers; _name is not set
                     // here and is refreshed from PageName through the page's Changed event.
+                    case ApplicationOwnerType.Page:
                     case ApplicationOwnerType.ApplicationPage:
                         var oldName = _page.PageName;
                         var cancelRenaming = false;
@@ -341,8 +342,8 @@ namespace JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.ModuleDisplayPage
                         }
 
                         break;
-                    // R1 is not listed, so renaming an R1 node changes nothing but still raises
-                    // the Name change notification.
+                    // The R1 to R4 footer buttons store the new name in their button text.
+                    case ApplicationOwnerType.R1:
                     case ApplicationOwnerType.R2:
                     case ApplicationOwnerType.R3:
                     case ApplicationOwnerType.R4:
