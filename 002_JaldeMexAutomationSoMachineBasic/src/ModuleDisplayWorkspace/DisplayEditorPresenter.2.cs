@@ -175,32 +175,13 @@ namespace JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.ModuleDisplayWork
                                 case TemplateType.TEMPLATE_KEYPAD:
                                 case TemplateType.TEMPLATE_MONITOR:
                                 case TemplateType.TEMPLATE_BAR_GRAPH:
-                                    ResetButton(page, ButtonId.AlarmVisu, true, Library.AlarmVisuButton);
-                                    if (page is BarGraphTemplate)
-                                    {
-                                        (page as BarGraphTemplate).AddOrUpdateAlarmAction();
-                                    }
-
-                                    if (page is MenuTemplate)
-                                    {
-                                        (page as MenuTemplate).AddOrUpdateAlarmAction();
-                                    }
-
-                                    if (page is MonitorTemplate)
-                                    {
-                                        (page as MonitorTemplate).AddOrUpdateAlarmAction();
-                                    }
-
-                                    if (page is VuMeterTemplate)
-                                    {
-                                        (page as VuMeterTemplate).AddOrUpdateAlarmAction();
-                                    }
-
+                                    // On downgrade from step 3 the alarm button caption is cleared
+                                    // and its action is set to None.
+                                    ResetButton(page, ButtonId.AlarmVisu, true, string.Empty);
                                     page.SaveToModel();
                                     break;
                                 case TemplateType.TEMPLATE_CONTROL_TABLE:
-                                    ResetButton(page, ButtonId.AlarmSet, true, Library.AlarmVisuButton);
-                                    (page as CtrlTableTemplate).AddOrUpdateAlarmAction();
+                                    ResetButton(page, ButtonId.AlarmSet, true, string.Empty);
                                     page.SaveToModel();
                                     break;
                                 case TemplateType.TEMPLATE_REPORT:
