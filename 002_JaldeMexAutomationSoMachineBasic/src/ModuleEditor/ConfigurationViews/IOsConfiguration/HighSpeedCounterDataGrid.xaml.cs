@@ -97,7 +97,12 @@ namespace JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.ModuleEditor.Conf
             HelpSubscriptionHelper.SubscribeF1ToHelp(popup);
             // Sets the help section from the current counter type before showing, so F1 works
             // before any change in the combo box.
-            HelpProperty.SetSectionId(popup.PopupContent, presenter.GetHelpId(presenter.SelectedDataObjectVm.HscAdvancedViewModel.ViewModelType));
+            if (presenter != null &&
+                presenter.SelectedDataObjectVm != null &&
+                presenter.SelectedDataObjectVm.HscAdvancedViewModel != null)
+            {
+                HelpProperty.SetSectionId(popup.PopupContent, presenter.GetHelpId(presenter.SelectedDataObjectVm.HscAdvancedViewModel.ViewModelType));
+            }
             popup.ShowDialog();
         }
 
