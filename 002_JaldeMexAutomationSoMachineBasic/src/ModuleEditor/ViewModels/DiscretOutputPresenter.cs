@@ -81,6 +81,11 @@ namespace JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.ModuleEditor.View
         {
             // Every failure adds the sender again, so one element can appear more than once; a
             // later update removes only one entry.
+            if (e.Action == ValidationErrorEventAction.Removed)
+            {
+                _objectsInError.Remove(sender);
+                return;
+            }
             _objectsInError.Add(sender);
         }
 
