@@ -468,7 +468,7 @@ namespace JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.ModuleProgramTree
                 }
                 else
                 {
-                    subroutineViewModelItem = new PeriodicPouViewModel((PeriodicPou)defaultItem);
+                    subroutineViewModelItem = new FreePouViewModel((FreePou)defaultItem);
                 }
             }
 
