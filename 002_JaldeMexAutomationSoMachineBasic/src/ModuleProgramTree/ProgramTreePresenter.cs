@@ -89,7 +89,7 @@ namespace JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.ModuleProgramTree
                                 selectedIlPouId = pouNode.Id;
                             }
                             var ladderPouNode = value as RungTreeItemViewModel;
-                            if (ladderPouNode != null)
+                            if (ladderPouNode != null && ladderPouNode.IlLadderPou != null)
                             {
                                 selectedIlPouId = ladderPouNode.IlLadderPou.Id;
                             }
