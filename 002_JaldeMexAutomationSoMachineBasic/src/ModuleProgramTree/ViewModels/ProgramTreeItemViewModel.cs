@@ -574,10 +574,10 @@ namespace JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.ModuleProgramTree
 
         private void GetIconFromStatus(MessageLevel status)
         {
-            // Maximum, Critical and Minimum show the error icon; Medium and Low show the warning
+            // Maximum and Critical show the error icon; Medium and Low show the warning
             // icon; any other level clears the icon. The last condition is always true once the
             // first two fail.
-            if (status == MessageLevel.Maximum || status == MessageLevel.Critical || status == MessageLevel.Minimum)
+            if (status == MessageLevel.Maximum || status == MessageLevel.Critical)
             {
                 this.Icon = GlobalResources.SoMa_nok;
             }
