@@ -68,6 +68,16 @@ namespace JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.ModuleProgramWork
 			}
 		}
 
+		protected override void OnDragLeave(DragEventArgs e)
+		{
+			base.OnDragLeave(e);
+			Point pos = e.GetPosition(this);
+			if (_isOverControl && (pos.X < 0 || pos.Y < 0 || pos.X > ActualWidth || pos.Y > ActualHeight))
+			{
+				ManageDragLeave(e);
+			}
+		}
+
 		protected override void OnDrop(DragEventArgs e)
 		{
 			base.OnDrop(e);
@@ -112,7 +122,7 @@ namespace JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.ModuleProgramWork
 		private void ManageDragEnter(DragEventArgs e)
 		{
 			_isOverControl = true;
-			var pouController = _presenter.SelectedPouController as IlLadderController;
+			var pouController = _presenter?.SelectedPouController as IlLadderController;
 			if (pouController != null)
 				pouController.SelectedTool = new LadderProgramElement(ProgramElementTypes.None);
 			_dragAndDropService.BeginPreviewDropConfiguration(_elementViewModel);
