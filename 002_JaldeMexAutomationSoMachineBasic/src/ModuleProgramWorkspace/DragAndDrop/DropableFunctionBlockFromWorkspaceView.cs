@@ -101,6 +101,22 @@ namespace JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.ModuleProgramWork
             }
         }
 
+        protected override void OnDragLeave(DragEventArgs e)
+        {
+            base.OnDragLeave(e);
+            if (!_dragAndDropService.IsDraggingConfiguration)
+            {
+                Point mouse = e.GetPosition(this);
+
+                // Drag-over is not raised outside the canvas, so leaving it, above the top or past
+                // an edge band too fast for a drag-over to land in it, is handled here.
+                if (mouse.X < 0 || mouse.Y < 0 || mouse.X > ActualWidth || mouse.Y > ActualHeight)
+                {
+                    ManageDragLeave(e);
+                }
+            }
+        }
+
         #endregion event
 
         private void ManageDragEnter(DragEventArgs e)
