@@ -41,6 +41,7 @@ namespace JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.ModuleProgramWork
             }
             else
             {
+                representationBase = 2;
                 parameterString = parameter as string;
             }
             var stringValueToConvert = value as string;
@@ -70,7 +71,7 @@ namespace JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.ModuleProgramWork
                 }
                 else
                 {
-                    RealTargetType = typeof(int);
+                    RealTargetType = value is short ? typeof(short) : typeof(int);
                 }
                 if (value is int)
                 {
