@@ -128,9 +128,9 @@ namespace JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.ModuleProgramWork
             }
 
             ResourceManager resourceManager = LocalizationResources.ResourceManager;
-            // Only the current UI culture's resource set is loaded, with no parent fallback, so
-            // text in another language is not recognised.
-            var resourceSet = resourceManager.GetResourceSet(CultureInfo.CurrentUICulture, false, false);
+            // The current UI culture's resource set is loaded if needed, or its nearest parent's
+            // when it has none, as Convert's GetString falls back.
+            var resourceSet = resourceManager.GetResourceSet(CultureInfo.CurrentUICulture, true, true);
             var resourceEnumerator = resourceSet.GetEnumerator();
             while (resourceEnumerator.MoveNext())
             {
