@@ -112,7 +112,7 @@ namespace JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.ModuleProgramWork
             var applicationContext = sender as IApplicationContext;
             // Rebuilds when the decimal/hexadecimal display mode changes or a bit-indexed value
             // changes, because the choice of converter is fixed when the binding is built.
-            if (applicationContext != null && (e.PropertyName.Equals("AreMonitoredValuesInHexadecimal") || e.PropertyName.Equals("BitIndexedValueChanged")))
+            if (Subscribe && applicationContext != null && (e.PropertyName.Equals("AreMonitoredValuesInHexadecimal") || e.PropertyName.Equals("BitIndexedValueChanged")))
             {
                 RebuildBinding();
             }
