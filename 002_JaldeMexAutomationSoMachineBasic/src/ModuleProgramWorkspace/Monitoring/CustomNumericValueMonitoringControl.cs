@@ -38,7 +38,7 @@ namespace JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.ModuleProgramWork
         private static void OnMonitoredObjectViewModelChanged(DependencyObject d, DependencyPropertyChangedEventArgs e)
         {
             CustomNumericValueMonitoringControl customMonitoringControl = d as CustomNumericValueMonitoringControl;
-            if (customMonitoringControl != null)
+            if (customMonitoringControl != null && customMonitoringControl._realTimeValueTbk != null)
             {
                 customMonitoringControl.ClearBinding();
                 if (customMonitoringControl.MonitoredObjectViewModel != null)
@@ -120,10 +120,13 @@ namespace JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.ModuleProgramWork
             base.OnApplyTemplate();
             _forceValueTbk = Template.FindName("forceValueTbk", this) as TextBlock;
             _realTimeValueTbk = Template.FindName("realTimeValueTbk", this) as TextBlock;
-            // CreateBinding reads MonitoredObjectViewModel without a null check, so this path
-            // relies on the view model already being set.
+            // CreateBinding reads MonitoredObjectViewModel without a null check, so it is only
+            // called here once the view model is set.
             ClearBinding();
-            CreateBinding();
+            if (MonitoredObjectViewModel != null)
+            {
+                CreateBinding();
+            }
         }
 
         private void ClearBinding()
