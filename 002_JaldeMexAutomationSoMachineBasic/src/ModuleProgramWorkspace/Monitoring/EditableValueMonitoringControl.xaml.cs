@@ -263,9 +263,9 @@ namespace JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.ModuleProgramWork
                         Converter = converter ?? _enumToStringValueConverter,
                         ConverterParameter = EnumerationValues[0].GetType()
                     };
-                    // Unlike the other children, this binding is two-way even when
+                    // Like the other children, this binding uses the default mode when
                     // ValueBindingName is empty.
-                    binding.Mode = BindingMode.TwoWay;
+                    binding.Mode = string.IsNullOrEmpty(ValueBindingName) ? BindingMode.Default : BindingMode.TwoWay;
                     enumerationCmb.SetBinding(EditableComboBox.TextProperty, binding);
                 }
             }
