@@ -23,7 +23,7 @@ namespace JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.ModuleProgramWork
   {
     #region const
 
-    private readonly Regex _regexArray = new Regex(@"\[[0-9]\]", RegexOptions.Compiled);
+    private readonly Regex _regexArray = new Regex(@"\[[0-9]+\]", RegexOptions.Compiled);
 
     #endregion
     #region Private members
@@ -167,7 +167,7 @@ namespace JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.ModuleProgramWork
       // Check if the object is an array
       if(this._baseObjectValueName.Contains("["))
       {
-        // The pattern takes a single digit between brackets; if nothing matches, TryParse fails
+        // The pattern takes one or more digits between brackets; if nothing matches, TryParse fails
         // and the index stays 0.
         Match match = this._regexArray.Match(this._baseObjectValueName);
         int index;
