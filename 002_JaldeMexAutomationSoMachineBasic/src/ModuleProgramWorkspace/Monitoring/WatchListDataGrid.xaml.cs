@@ -61,6 +61,13 @@ namespace JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.ModuleProgramWork
             var watchListDataGrid = d as WatchListDataGrid;
             if (watchListDataGrid != null)
             {
+                var oldController = e.OldValue as WatchListController;
+                if (oldController != null)
+                {
+                    oldController.PropertyChanged -= watchListDataGrid.OnWatchListControllerPropertyChanged;
+                    oldController.AttachedView = null;
+                }
+
                 watchListDataGrid.Unsubscribe();
                 watchListDataGrid.Subscribe();
             }
@@ -765,9 +772,10 @@ namespace JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.ModuleProgramWork
                 if (key == Key.Down
                     || key == Key.Up)
                 {
-                    // Assumes the suggestion list was created in OnLoaded before any key reaches
-                    // the text box.
-                    if (_suggestionsList.Items.Count > 0
+                    // The suggestion list may not exist yet when the controller was bound after
+                    // OnLoaded.
+                    if (_suggestionsList != null
+                        && _suggestionsList.Items.Count > 0
                         && _suggestionsList.SelectedIndex == -1)
                     {
                         _suggestionsList.SelectedIndex = 0;
