@@ -673,7 +673,7 @@ namespace JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.ModuleProgramWork
 
                     var tooltipBinding = new Binding()
                     {
-                        Path = new PropertyPath("(ConcreteViewModel.(Validation.Errors)).CurrentItem.ErrorContent"),
+                        Path = new PropertyPath("(Validation.Errors).CurrentItem.ErrorContent"),
                         RelativeSource = RelativeSource.Self,
                     };
 
