@@ -330,6 +330,7 @@ namespace JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.ModuleProgramWork
             if (_instructionsCollection != null)
             {
                 _instructionsCollection.CollectionChanged -= OnInstructionsCollectionChanged;
+                _instructionsCollection = null;
             }
 
             if (_pouController != null)
@@ -1231,13 +1232,13 @@ namespace JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.ModuleProgramWork
         #endregion  // Online modification
 
         /// <summary>
-        /// A new collection is built and swapped in, so bindings see a new instance. An empty or
-        /// missing instruction collection leaves the current sizes untouched.
+        /// A new collection is built and swapped in, so bindings see a new instance. A missing
+        /// instruction collection leaves the current sizes untouched.
         /// </summary>
         private void SynchronizeItemSizes()
         {
             var itemSizes = new ObservableCollection<double>();
-            if (_instructionsCollection != null && _instructionsCollection.Count != 0)
+            if (_instructionsCollection != null)
             {
                 for (var i = 0; i < _instructionsCollection.Count; i++)
                 {
