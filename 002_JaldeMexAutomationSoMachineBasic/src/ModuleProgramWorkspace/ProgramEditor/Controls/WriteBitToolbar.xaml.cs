@@ -207,80 +207,86 @@ namespace JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.ModuleProgramWork
 				// Handlers stay detached while the value is written, so this write's own change
 				// notifications don't re-enter the toolbar.
 				UnsubscribeBasePlcObjectHandlers();
-				var monitorableObjectBool = MonitorableObject as IWritableValue<bool>;
-				// types BOOL 
-				if (monitorableObjectBool != null)
+				try
 				{
-					MonitorableValueHelper.SetMonitorableFieldValue(BasedLadderElementViewModel.MonitoredObjects.First().BaseObject, WriteOne ? @"1" : @"0");
-				}
-				// type X
-				else if (MonitorableObject is IWritableValue<short> || MonitorableObject is IWritableValue<ushort> )
-				{
-					int valueToBeModified;
-					// The current word value is read first so that only the selected bit changes
-					// and the other 15 bits are written back as they were.
-					if ( int.TryParse( ((IMonitorableSingleObject)MonitorableObject).GetRuntimeValue(), System.Globalization.NumberStyles.Integer, System.Globalization.CultureInfo.InvariantCulture, out valueToBeModified))
+					var monitorableObjectBool = MonitorableObject as IWritableValue<bool>;
+					// types BOOL 
+					if (monitorableObjectBool != null)
 					{
-						// for output we don't write via the output name, but we force to the main compiled Address
-						// in order to provoque the chart pou monitoring flag (and so to update linked word value via runtime engine message)
-						var instructionFromBusCoupler = PlcObjects.ConvertInstructionFromBusCoupler(ProjectContext.CurrentProject, BasedLadderElementViewModel.Descriptor);
-						// A user function block output is forced through its main compiled IO name
-						// instead of the instance path, so the runtime's chart monitoring picks up
-						// the change.
-						if (BasedLadderElementViewModel.MonitoredObjects.First().BaseObject is UserFunctionWordObject && (BasedLadderElementViewModel.MonitoredObjects.First().BaseObject as UserFunctionWordObject).Type == UserFunctionObjectType.Output)
+						MonitorableValueHelper.SetMonitorableFieldValue(BasedLadderElementViewModel.MonitoredObjects.First().BaseObject, WriteOne ? @"1" : @"0");
+					}
+					// type X
+					else if (MonitorableObject is IWritableValue<short> || MonitorableObject is IWritableValue<ushort> )
+					{
+						int valueToBeModified;
+						// The current word value is read first so that only the selected bit changes
+						// and the other 15 bits are written back as they were.
+						if ( int.TryParse( ((IMonitorableSingleObject)MonitorableObject).GetRuntimeValue(), System.Globalization.NumberStyles.Integer, System.Globalization.CultureInfo.InvariantCulture, out valueToBeModified))
 						{
-							var fbUserDefinition = SoMachineBasicContext.Instance.PlcObjects.GetPlcObject(instructionFromBusCoupler.ToString(), false, true) as UserDefineFunctionBlock;
-							if (fbUserDefinition != null)
+							// for output we don't write via the output name, but we force to the main compiled Address
+							// in order to provoque the chart pou monitoring flag (and so to update linked word value via runtime engine message)
+							var instructionFromBusCoupler = PlcObjects.ConvertInstructionFromBusCoupler(ProjectContext.CurrentProject, BasedLadderElementViewModel.Descriptor);
+							// A user function block output is forced through its main compiled IO name
+							// instead of the instance path, so the runtime's chart monitoring picks up
+							// the change.
+							if (BasedLadderElementViewModel.MonitoredObjects.First().BaseObject is UserFunctionWordObject && (BasedLadderElementViewModel.MonitoredObjects.First().BaseObject as UserFunctionWordObject).Type == UserFunctionObjectType.Output)
 							{
-								// For example, if the block address is FB and the instruction is
-								// FB.Q:X3, the split yields FB and Q:X3, and Q is looked up among
-								// the block outputs.
-								var splitted = instructionFromBusCoupler.ToString().Split(new string[] { string.Format("{0}.", fbUserDefinition.Address) }, StringSplitOptions.None);
-								if (splitted.Length == 2 && !string.IsNullOrEmpty(splitted[1]))
+								var fbUserDefinition = SoMachineBasicContext.Instance.PlcObjects.GetPlcObject(instructionFromBusCoupler.ToString(), false, true) as UserDefineFunctionBlock;
+								if (fbUserDefinition != null)
 								{
-									var outputName = splitted[1];
-									var outputHost = fbUserDefinition.Outputs.SingleOrDefault(output => output.Name.Equals(outputName));
-									if (outputHost != null)
-										instructionFromBusCoupler = outputHost.MainCompiledIoName;
+									// For example, if the block address is FB and the instruction is
+									// FB.Q:X3, the split yields FB and Q:X3, and Q is looked up among
+									// the block outputs.
+									var splitted = instructionFromBusCoupler.ToString().Split(new string[] { string.Format("{0}.", fbUserDefinition.Address) }, StringSplitOptions.None);
+									if (splitted.Length == 2 && !string.IsNullOrEmpty(splitted[1]))
+									{
+										var outputName = splitted[1];
+										var outputHost = fbUserDefinition.Outputs.SingleOrDefault(output => output.Name.Equals(outputName));
+										if (outputHost != null)
+											instructionFromBusCoupler = outputHost.MainCompiledIoName;
+									}
 								}
 							}
-						}
 
-						int intValue;
-						// The text after ":X" is the bit index; an instruction ending in ":X5"
-						// targets bit 5.
-						string[] parsedString = instructionFromBusCoupler.Split(new string[] { ":X" }, StringSplitOptions.RemoveEmptyEntries);
-						if (parsedString.Length != 2 || !int.TryParse(parsedString[1], out intValue))
-						{
-							// If the instruction has no ":X" suffix or more than one, the bit
-							// position is unknown and the write fails loudly instead of touching
-							// the wrong bit.
-							throw new InvalidOperationException("Cannot get bit extraction index");
-						}
-						// we don't analyze word index direclty for default slicing (ex: %MW234.4)
-						// and note that word kind are not always WORD (ex : PID Process block auto/manual bit can have a MW kind while it's of type BOOL )
+							int intValue;
+							// The text after ":X" is the bit index; an instruction ending in ":X5"
+							// targets bit 5.
+							string[] parsedString = instructionFromBusCoupler.Split(new string[] { ":X" }, StringSplitOptions.RemoveEmptyEntries);
+							if (parsedString.Length != 2 || !int.TryParse(parsedString[1], out intValue))
+							{
+								// If the instruction has no ":X" suffix or more than one, the bit
+								// position is unknown and the write fails loudly instead of touching
+								// the wrong bit.
+								throw new InvalidOperationException("Cannot get bit extraction index");
+							}
+							// we don't analyze word index direclty for default slicing (ex: %MW234.4)
+							// and note that word kind are not always WORD (ex : PID Process block auto/manual bit can have a MW kind while it's of type BOOL )
 
-						// direct adress
-						var monitorableObjectShort = MonitorableObject as IWritableValue<short>;
-						if (monitorableObjectShort != null)
-						{
-							MonitorableValueHelper.SetMonitorableFieldValue(BasedLadderElementViewModel.MonitoredObjects.First().BaseObject,
-								ValueTobaseNumberHelper.Int16ReplaceBit(valueToBeModified, intValue, WriteOne).ToString(System.Globalization.CultureInfo.InvariantCulture));
-						}
-						// State access
-						var monitorableObjectUShort = MonitorableObject as IWritableValue<ushort>;
-						if (monitorableObjectUShort != null)
-						{
-							MonitorableValueHelper.SetMonitorableFieldValue(BasedLadderElementViewModel.MonitoredObjects.First().BaseObject,
-								ValueTobaseNumberHelper.UInt16ReplaceBit(valueToBeModified, intValue, WriteOne).ToString(System.Globalization.CultureInfo.InvariantCulture));
+							// direct adress
+							var monitorableObjectShort = MonitorableObject as IWritableValue<short>;
+							if (monitorableObjectShort != null)
+							{
+								MonitorableValueHelper.SetMonitorableFieldValue(BasedLadderElementViewModel.MonitoredObjects.First().BaseObject,
+									ValueTobaseNumberHelper.Int16ReplaceBit(valueToBeModified, intValue, WriteOne).ToString(System.Globalization.CultureInfo.InvariantCulture));
+							}
+							// State access
+							var monitorableObjectUShort = MonitorableObject as IWritableValue<ushort>;
+							if (monitorableObjectUShort != null)
+							{
+								MonitorableValueHelper.SetMonitorableFieldValue(BasedLadderElementViewModel.MonitoredObjects.First().BaseObject,
+									ValueTobaseNumberHelper.UInt16ReplaceBit(valueToBeModified, intValue, WriteOne).ToString(System.Globalization.CultureInfo.InvariantCulture));
+							}
 						}
 					}
 				}
-				// The timer is started only after a real write, so the radio buttons return to
-				// default shortly afterwards.
-				SubscribeBasePlcObjectHandlers();
-				if (_timer != null)
-					_timer.Start();
+				finally
+				{
+					// The timer is started after each write attempt, so the radio buttons return to
+					// default shortly afterwards.
+					SubscribeBasePlcObjectHandlers();
+					if (_timer != null)
+						_timer.Start();
+				}
 			}
 		}
 
