@@ -121,8 +121,8 @@ namespace JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.ModuleProgramWork
 
          if (steps.Any() || transitions.Any())
          {
-            int minColumn = steps.Min(s => s.Column);
-            int maxColumn = steps.Max(s => s.Column);
+            int minColumn = steps.Any() ? steps.Min(s => s.Column) : transitions.Min(t => t.Column);
+            int maxColumn = steps.Any() ? steps.Max(s => s.Column) : transitions.Max(t => t.Column);
             if (transitions.Any())
             {
                minColumn = Math.Min(minColumn, transitions.Min(s => s.Column));
