@@ -640,8 +640,11 @@ namespace JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.ModuleProgramWork
       protected override void OnContextMenuClosing(ContextMenuEventArgs e)
       {
          base.OnContextMenuClosing(e);
-         _grafcetPresenter.ColumnAtContextMenuOpening = -1;
-         _grafcetPresenter.RowAtContextMenuOpening = -1;
+         if (_grafcetPresenter != null)
+         {
+            _grafcetPresenter.ColumnAtContextMenuOpening = -1;
+            _grafcetPresenter.RowAtContextMenuOpening = -1;
+         }
       }
    }
 }
