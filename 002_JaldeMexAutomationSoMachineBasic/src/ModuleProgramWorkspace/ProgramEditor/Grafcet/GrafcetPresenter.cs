@@ -839,8 +839,8 @@ namespace JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.ModuleProgramWork
 
         private void OnGrafcetElementsCollectionChanged(object sender, NotifyCollectionChangedEventArgs e)
         {
-            // A Reset only clears every node and link and builds nothing new. Elements added later
-            // arrive through Add events.
+            // A Reset clears every node and link and recreates only the cell node. Elements added
+            // later arrive through Add events.
             if (e.Action == NotifyCollectionChangedAction.Reset)
             {
                 // hugly STUPID code
@@ -853,6 +853,7 @@ namespace JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.ModuleProgramWork
                 // 1.b need to remove all links because RemoveNode doesn't remove them
                 foreach (GrafcetLinkViewModel link in _links.ToList().AsEnumerable().Reverse())
                     RemoveLink(link);
+                CreateNodeViewModel(new GrafcetCell());
             }
             else
             {
