@@ -18,9 +18,12 @@ namespace JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.ModuleProgramWork
             get { return (GrafcetOrFork)_grafcetElement; }
         }
 
+        private List<IGrafcetElement> _toSnapshot;
+
         public GrafcetOrForkNodeViewModel(IGrafcetActions actions, GrafcetOrFork grafcetElement)
             : base(grafcetElement, actions, 4)
         {
+            _toSnapshot = new List<IGrafcetElement>(grafcetElement.To);
             grafcetElement.To.CollectionChanged += OnGrafcetElementToCollectionChanged;
         }
 
@@ -33,8 +36,8 @@ namespace JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.ModuleProgramWork
             switch (e.Action)
             {
                 case NotifyCollectionChangedAction.Reset:
-                    // The collection is already empty after a Reset, so this loop over To removes
-                    // nothing. Links are cleared only if they are tracked elsewhere.
+                    // The collection is already empty after a Reset, so the links are removed
+                    // using the copy of To taken after the previous change.
                     RemoveAllLinks();
                     break;
                 case NotifyCollectionChangedAction.Add:
@@ -49,12 +52,13 @@ namespace JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.ModuleProgramWork
                     break;
             }
 
+            _toSnapshot = new List<IGrafcetElement>(GrafcetElement.To);
             OnUpdateLayoutRequested();
         }
 
         private void RemoveAllLinks()
         {
-            foreach (IGrafcetElement source in GrafcetElement.To)
+            foreach (IGrafcetElement source in _toSnapshot)
                 RemoveLink(source);
         }
 
