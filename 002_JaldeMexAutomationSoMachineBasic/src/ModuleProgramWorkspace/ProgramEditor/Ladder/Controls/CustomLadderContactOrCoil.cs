@@ -168,9 +168,14 @@ namespace JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.ModuleProgramWork
             if (rungController != null)
             {
                 rungController.PropertyChanged -= OnSelectedRungPropertyChanged;
-                // This also runs on detach. It removes the overlay and resets the mouse handlers
-                // to match the rung being left.
-                ManageSynchronization(rungController);
+                // This runs on detach. It removes the overlay and the mouse handlers, since the
+                // rung is being left.
+                _adornerLayer.Remove(_adorner);
+                StopTimer();
+                MouseEnter -= OnMouseEnter;
+                MouseLeave -= OnMouseLeave;
+                _adorner.MouseEnter -= AdornerOnMouseEnter;
+                _adorner.MouseLeave -= AdornerOnMouseLeave;
             }
         }
 
