@@ -208,6 +208,16 @@ namespace JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.ModuleProgramWork
         /// <param name="e">The <see cref="System.Windows.RoutedEventArgs"/>.</param>
         private void On_Loaded(object sender, RoutedEventArgs e)
         {
+            if (_viewModel != null)
+            {
+                // Re-attaches what On_Unloaded detached, without attaching twice on first load.
+                _viewModel.PropertyChanged -= OnViewModelPropertyChanged;
+                _viewModel.PropertyChanged += OnViewModelPropertyChanged;
+                _viewModel.ParentRung.PouController.SelectedToolChanged -= OnPouControllerSelectedToolChanged;
+                _viewModel.ParentRung.PouController.SelectedToolChanged += OnPouControllerSelectedToolChanged;
+                UpdateFunctionBlockSize();
+            }
+
             MouseDoubleClick += OnDoubleClick;
             MouseEnter += OnMouseEnter;
             MouseLeave += OnMouseLeave;
