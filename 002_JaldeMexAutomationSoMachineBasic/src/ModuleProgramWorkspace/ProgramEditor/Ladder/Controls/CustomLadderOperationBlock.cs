@@ -116,6 +116,14 @@ namespace JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.ModuleProgramWork
 
         private void OnLoaded(object sender, RoutedEventArgs e)
         {
+            if (_viewModel != null)
+            {
+                _viewModel.PropertyChanged -= OnViewModelPropertyChanged;
+                _viewModel.PropertyChanged += OnViewModelPropertyChanged;
+                _viewModel.ParentRung.PouController.SelectedToolChanged -= OnPouControllerSelectedToolChanged;
+                _viewModel.ParentRung.PouController.SelectedToolChanged += OnPouControllerSelectedToolChanged;
+            }
+
             MouseEnter += OnMouseEnter;
             MouseLeave += OnMouseLeave;
             _adorner.SetDataContext();
