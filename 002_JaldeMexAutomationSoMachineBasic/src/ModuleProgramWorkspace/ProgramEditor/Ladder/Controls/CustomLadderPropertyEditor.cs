@@ -143,6 +143,8 @@ namespace JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.ModuleProgramWork
             {
                 _tbx.MaxLines = 2;
                 _tbx.TextWrapping = TextWrapping.Wrap;
+                if (BigFont)
+                    _tbk.FontSize = bigFont;
             }
 
             // The template must provide parts named hintTbk, tbk and tbx, since handlers are
