@@ -423,7 +423,8 @@ namespace JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.ModuleProgramWork
             {
                 // The adorner reserves room for widening into free cells. It is created once per
                 // adorner layer, and IsActive is set to false when it is created.
-                if (myCustomUserControl.CanExpandIfSpaceAvailable && myCustomUserControl._adornerLayer == null)
+                if (myCustomUserControl.CanExpandIfSpaceAvailable && myCustomUserControl._adornerLayer == null
+                    && AdornerLayer.GetAdornerLayer(myCustomUserControl) != null)
                 {
                     myCustomUserControl._adornerLayer = AdornerLayer.GetAdornerLayer(myCustomUserControl);
                     myCustomUserControl._adorner = new LadderPropertyValidatorAdorner(myCustomUserControl);
@@ -1099,7 +1100,7 @@ namespace JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.ModuleProgramWork
             textAfter = textAfter.Substring(0, caretPosition - autoCompletedText.Length) +
                         selectedSuggestion.FunctionIdentifier + (selectedSuggestion.UseParenthesis ? "()" : " ") + textAfter.Substring(caretPosition);
           
-            this.Text = textAfter;
+            this._tbx.Text = textAfter;
             this._tbx.Focus();
            
             this._tbx.CaretIndex = caretPosition - autoCompletedText.Length + selectedSuggestion.FunctionIdentifier.Length + 1;
@@ -1836,7 +1837,7 @@ namespace JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.ModuleProgramWork
                 }
                 else
                 {
-                    this.Text = this._suggestionsList.SelectedItem.ToString();
+                    this._tbx.Text = this._suggestionsList.SelectedItem.ToString();
                     this.EditionMode = false;
                 }
             }
@@ -1852,7 +1853,7 @@ namespace JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.ModuleProgramWork
         private void OnSuggestionsListPreviewKeyDown(object sender, KeyEventArgs e)
         {
             // Return applies the selection the same way a click does.
-            if (e.Key == Key.Return)
+            if (e.Key == Key.Return && this._suggestionsList.SelectedItem != null)
             {
                 if (this.UseFunctionsSmartCoding)
                 {
@@ -1862,7 +1863,7 @@ namespace JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.ModuleProgramWork
                 }
                 else
                 {
-                    this.Text = this._suggestionsList.SelectedItem.ToString();
+                    this._tbx.Text = this._suggestionsList.SelectedItem.ToString();
                     this.EditionMode = false;
                 }
             }
