@@ -106,7 +106,7 @@ namespace JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.ModuleProgramWork
                 ((GrafcetController)grafcetEditor.PouController).PopupMode = true;
                 // This value is compared in ProgramEditorDataContext_PropertyChanged to detect a
                 // real change of Grafcet, and it is cleared when the window closes.
-                _backupGrafcetController = ((ProgramWorkspacePresenter)DataContext).SelectedPouController;
+                _backupGrafcetController = ((ProgramWorkspacePresenter)DataContext).SelectedGrafcetController;
                 Grid parent = grafcetEditor.Parent as Grid;
                 if (parent != null)
                 {
@@ -150,7 +150,7 @@ namespace JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.ModuleProgramWork
                     }
  
                     ((ProgramWorkspacePresenter)DataContext).PropertyChanged += new PropertyChangedEventHandler(ProgramEditorDataContext_PropertyChanged);
-                    ((ProgramWorkspacePresenter)DataContext).SelectedPouController.PropertyChanged += new PropertyChangedEventHandler(GrafcetPouController_PropertyChanged);
+                    ((ProgramWorkspacePresenter)DataContext).SelectedGrafcetController.PropertyChanged += new PropertyChangedEventHandler(GrafcetPouController_PropertyChanged);
 
                     _grafcetPopupWindows.Show();
 
@@ -241,7 +241,10 @@ namespace JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.ModuleProgramWork
                 FrameworkElement grafnetEditor = _grafcetPopupWindows.PopupContent;
                 ((GrafcetEditor)grafnetEditor).PopupMode = false;
                 if (_backupGrafcetController != null && _backupGrafcetController is GrafcetController)
+                {
                     ((GrafcetController)_backupGrafcetController).PopupMode = false;
+                    _backupGrafcetController.PropertyChanged -= new PropertyChangedEventHandler(GrafcetPouController_PropertyChanged);
+                }
 
                 // Unsubscribing lets the window be freed and stops the handlers from firing for a
                 // window that is already gone.
