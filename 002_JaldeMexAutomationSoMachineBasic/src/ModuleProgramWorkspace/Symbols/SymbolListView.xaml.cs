@@ -265,7 +265,7 @@ namespace JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.ModuleProgramWork
                 CheckPathExists = true,
                 ValidateNames = true,
                 AddExtension = true,
-                DefaultExt = "|*.txt",
+                DefaultExt = "txt",
                 Filter = LocalizationResources.FilterTxtFile + "|*.txt"
             };
             bool? result = dialog.ShowDialog();
