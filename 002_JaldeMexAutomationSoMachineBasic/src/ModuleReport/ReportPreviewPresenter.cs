@@ -317,14 +317,17 @@ namespace JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.ModuleReport
             }
             catch(NullReferenceException)
             {
+                DialogBoxHelper.Display(LocalizationResources.ImpossibleSaveFileMessage, LocalizationResources.ImpossibleSaveFileTitle);
 
             }
             catch(IOException)
             {
+                DialogBoxHelper.Display(LocalizationResources.ImpossibleSaveFileMessage, LocalizationResources.ImpossibleSaveFileTitle);
 
             }
             catch(Exception)
             {
+                DialogBoxHelper.Display(LocalizationResources.ImpossibleSaveFileMessage, LocalizationResources.ImpossibleSaveFileTitle);
                 
             }
             finally
