@@ -195,10 +195,9 @@ namespace JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.Virtualization
 
                     // Only this monitor's own rung, matched by entity Id, updates the visible
                     // range.
-                    if (ladderController.Entity.Id.Equals(_rungController.Entity.Id))
+                    if (_rungController != null && ladderController.Entity.Id.Equals(_rungController.Entity.Id))
                     {
-                        // This is checked only after _rungController has already been dereferenced
-                        // on the line above.
+                        // _rungController is also checked on the line above before its use there.
                         if (ilLadderController.Rungs == null ||
                             _rungController == null)
                             continue;
@@ -347,8 +346,12 @@ namespace JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.Virtualization
                 if (rungController != null)
                 {
                     _rungController = rungController;
-                    _rungController.Entity.PropertyChanged += OnRungControllerOnPropertyChanged;
                 }
+            }
+
+            if (_rungController != null)
+            {
+                _rungController.Entity.PropertyChanged += OnRungControllerOnPropertyChanged;
             }
 
             // The range is computed at once, so the first display does not wait for a grid scroll.
