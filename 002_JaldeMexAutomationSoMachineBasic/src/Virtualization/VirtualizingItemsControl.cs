@@ -78,6 +78,8 @@ namespace JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.Virtualization
             IViewportMonitor viewportMonitor = ViewportMonitor;
             if( viewportMonitor != null )
                 viewportMonitor.ViewportChangedFinal += OnViewportChangedFinal;
+
+            RefreshVisibleElements( false );
         }
 
         private void OnVirtualizingItemsControlUnloaded( object sender, RoutedEventArgs e )
