@@ -69,9 +69,9 @@ namespace JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.Converters
         {
             var strValue = value as string;
             var resourceManager = LocalizationResources.ResourceManager;
-            // The two false arguments mean the set is not created if it is not already loaded, and
-            // parent cultures are not tried; a null set would throw on the next line.
-            var resourceSet = resourceManager.GetResourceSet(CultureInfo.CurrentUICulture, false, false);
+            // The set is loaded if needed, or its nearest parent culture's when this culture has
+            // none, as Convert's GetString falls back.
+            var resourceSet = resourceManager.GetResourceSet(CultureInfo.CurrentUICulture, true, true);
             var en = resourceSet.GetEnumerator();
             while (en.MoveNext())
             {
