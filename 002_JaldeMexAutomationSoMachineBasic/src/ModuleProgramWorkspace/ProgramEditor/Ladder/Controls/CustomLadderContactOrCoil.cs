@@ -59,8 +59,9 @@ namespace JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.ModuleProgramWork
             base.OnUnloaded(sender, e);
             // This reverses OnLoaded: the presenter handler, the POU and rung handlers, the double
             // click handler and the timer.
-            _presenter.PropertyChanged -= OnPresenterPropertyChanged;
-            UnsubscribeSelectedPouControllerHandlers(_presenter.SelectedPouController);
+            if (_presenter != null)
+                _presenter.PropertyChanged -= OnPresenterPropertyChanged;
+            UnsubscribeSelectedPouControllerHandlers(_presenter?.SelectedPouController);
 
             _adorner.ResetDataContext();
 
@@ -241,10 +242,11 @@ namespace JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.ModuleProgramWork
         protected override void OnLoaded(object sender, RoutedEventArgs e)
         {
             base.OnLoaded(sender, e);
-            _presenter.PropertyChanged += OnPresenterPropertyChanged;
+            if (_presenter != null)
+                _presenter.PropertyChanged += OnPresenterPropertyChanged;
             // Attaches to the POU that is already selected, because the presenter events only
             // report later changes.
-            SubscribeSelectedPouControllerHandlers(_presenter.SelectedPouController);
+            SubscribeSelectedPouControllerHandlers(_presenter?.SelectedPouController);
 
             MouseDoubleClick += OnDoubleClick;
             _adorner.SetDataContext();
