@@ -98,9 +98,9 @@ namespace JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.ModuleProgramWork
             if (e.PropertyName.Equals("AreMonitoredValuesInHexadecimal") ||
                 e.PropertyName.Equals("BitIndexedValueChanged"))
             {
-                // Settings changes can arrive before the template is applied; rebinding then would
-                // target text blocks that do not exist yet.
-                if (_realTimeValueTbk != null)
+                // Settings changes can arrive before the template is applied or while no view
+                // model is set; rebinding then would target missing text blocks or a null view model.
+                if (_realTimeValueTbk != null && MonitoredObjectViewModel != null)
                 {
                     ClearBinding();
                     CreateBinding();
