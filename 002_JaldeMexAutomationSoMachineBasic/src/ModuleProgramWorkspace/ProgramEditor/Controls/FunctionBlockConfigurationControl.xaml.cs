@@ -611,7 +611,7 @@ namespace JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.ModuleProgramWork
                     // through RelativeSource.Self.
                     var tooltipBinding = new Binding()
                     {
-                        Path = new System.Windows.PropertyPath("(ConcreteViewModel.(Validation.Errors)).CurrentItem.ErrorContent"),
+                        Path = new System.Windows.PropertyPath("(Validation.Errors).CurrentItem.ErrorContent"),
                         RelativeSource = RelativeSource.Self,
                     };
 
