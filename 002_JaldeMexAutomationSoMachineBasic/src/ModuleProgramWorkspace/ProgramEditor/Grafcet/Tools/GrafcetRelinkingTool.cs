@@ -17,6 +17,7 @@ namespace JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.ModuleProgramWork
 		/// </summary>
 		public override void DoDeactivate()
 		{
+			base.DoDeactivate();
 		}
 
 		/// <summary>
