@@ -862,6 +862,10 @@ namespace JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.ModuleProgramWork
             {
                 this._tbx.MaxLines = 2;
                 this._tbx.TextWrapping = TextWrapping.Wrap;
+                if (this.BigFont)
+                {
+                    this._tbk.FontSize = bigFont;
+                }
             }
 
             // Same creation as in OnCanExpandIfSpaceAvailableChanged. The null check keeps the two
