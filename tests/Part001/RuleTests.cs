@@ -34,6 +34,15 @@ namespace Tests.Part001
         }
 
         [Fact]
+        public void CpuConfiguration_takes_book_format_when_description_states_another_analog_count()
+        {
+            string file = Sim.DevDesc("CPU3.xml", "<String identifier='CPU3.DeviceDescription'>controller, 4 analog inputs</String>"
+                + "<String identifier='FormatKey'>book</String><String identifier='InputKey'>24</String><String identifier='OutputKey'>16</String>");
+            CpuConfiguration cpu = new CpuConfiguration(file);
+            Assert.Equal(new[] { 24, 16, 2 }, new[] { cpu.DigitalInputsCount, cpu.DigitalOutputsCount, cpu.AnalogInputsCount });
+        }
+
+        [Fact]
         public void CartridgeConf_reads_ports_type_and_direction_from_numeric_features()
         {
             Sim.DevDesc("T2/X.devdesc.xml".Replace("/", "_"), "<String identifier='FeaturesKey'>4 Tr. Sink inputs and outputs</String>");
