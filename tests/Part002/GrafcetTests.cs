@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Linq;
 using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramTree;
 using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramWorkspace;
@@ -13,6 +14,9 @@ using JaldeMex.Automation.SoMachineBasic.Entities.Program.Pou;
 using JaldeMex.Automation.SoMachineBasic.Entities.Program.Pou.Grafcet;
 using JaldeMex.Automation.SoMachineBasic.Entities.Program.Pou.IlLadder.LadderProgram;
 using JaldeMex.Automation.SoMachineBasic.Start;
+using JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.ModuleProgramWorkspace.ProgramEditor.Grafcet;
+using JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.ModuleProgramWorkspace.ProgramEditor.Grafcet.Nodes;
+using JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.ModuleProgramWorkspace.ProgramEditor.Grafcet.Port;
 using Microsoft.Practices.ServiceLocation;
 using Xunit;
 
@@ -162,6 +166,51 @@ namespace Tests.Part002
             Assert.True(ProjectDescriptorUtils.IsValidGrafcetStep(project, bits - 1));
             Assert.False(ProjectDescriptorUtils.IsValidGrafcetStep(project, bits));
             Assert.False(ProjectDescriptorUtils.IsValidGrafcetStep(project, -1));
+        }
+
+        /// <summary>Clearing a fork's branches (a Reset) removes the links drawn to them.</summary>
+        [Fact]
+        public void ClearingTheBranchesOfAForkRemovesItsLinks()
+        {
+            var actions = new RecordingGrafcetActions();
+            var andFork = new GrafcetAndFork();
+            var orFork = new GrafcetOrFork();
+            var andNode = new GrafcetAndForkNodeViewModel(actions, andFork);
+            var orNode = new GrafcetOrForkNodeViewModel(actions, orFork);
+            var andTarget = new GrafcetOrFork { Row = 1 };
+            var orTarget = new GrafcetAndFork { Row = 1 };
+            actions.Nodes[andTarget] = new GrafcetOrForkNodeViewModel(actions, andTarget);
+            actions.Nodes[orTarget] = new GrafcetAndForkNodeViewModel(actions, orTarget);
+            andFork.To.Add(andTarget);
+            orFork.To.Add(orTarget);
+            Assert.Equal(2, actions.Links.Count);
+
+            andFork.To.Clear();
+            orFork.To.Clear();
+
+            Assert.Empty(actions.Links);
+            Assert.Empty(andNode.GrafcetOutputPortViewModel);
+            Assert.Empty(orNode.GrafcetOutputPortViewModel);
+        }
+
+        /// <summary>The diagram side of the fork nodes: GrafcetPresenter does not load under Mono.</summary>
+        private sealed class RecordingGrafcetActions : IGrafcetActions
+        {
+            public readonly Dictionary<IGrafcetElement, GrafcetNodeViewModel> Nodes = new Dictionary<IGrafcetElement, GrafcetNodeViewModel>();
+            public readonly List<GrafcetPortViewModel> Links = new List<GrafcetPortViewModel>();
+            public GrafcetNodeViewModel GetViewModel(IGrafcetElement element) { GrafcetNodeViewModel node; return Nodes.TryGetValue(element, out node) ? node : null; }
+            public void AddLink(GrafcetPortViewModel from, GrafcetPortViewModel to) { Links.Add(from); }
+            public void RemoveLink(GrafcetPortViewModel fromPort) { Links.Remove(fromPort); }
+            public void RequestUpdate(GrafcetNodeViewModel instigationElement) { }
+            public void ForceRedraw(GrafcetNodeViewModel nodeToRedraw) { }
+            public IList<T> FindElementsFrom<T>(GrafcetNodeViewModel v, GrafcetElementType t) where T : GrafcetNodeViewModel { return new List<T>(); }
+            public IList<T> FindElementsTo<T>(GrafcetNodeViewModel v, GrafcetElementType t) where T : GrafcetNodeViewModel { return new List<T>(); }
+            public void ValidateStepNumberConsistency() { }
+            public void SetGrafcetEditorView(IGrafcetEditorView editorView) { }
+            public void UpdateTransitionLocation(GrafcetTransition transition, int row, int column) { }
+            public bool CanUpdateLayout { get { return true; } }
+            public void StackCannotUpdateLayout() { }
+            public void UnstackCannotUpdateLayout() { }
         }
     }
 }
