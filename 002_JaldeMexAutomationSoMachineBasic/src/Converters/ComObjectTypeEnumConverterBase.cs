@@ -69,15 +69,14 @@ namespace JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.Converters
         {
             var strValue = value as string;
             var resourceManager = LocalizationResources.ResourceManager;
-            // The two false arguments mean the set is not created if it is not already loaded, and
-            // parent cultures are not tried; a null set would throw on the next line.
-            var resourceSet = resourceManager.GetResourceSet(CultureInfo.CurrentUICulture, false, false);
+            // The set is loaded if needed, or its nearest parent culture's when this culture has
+            // none, as Convert's GetString falls back.
+            var resourceSet = resourceManager.GetResourceSet(CultureInfo.CurrentUICulture, true, true);
             var en = resourceSet.GetEnumerator();
             while (en.MoveNext())
             {
-                // The first matching entry wins, even if it belongs to another prefix's key
-                // family.
-                if ((string)en.Value == strValue)
+                // The first matching entry within this prefix's key family wins.
+                if ((string)en.Value == strValue && (en.Key as string ?? string.Empty).StartsWith(ResourcePrefix, StringComparison.Ordinal))
                 {
                     return StringEnum.Parse(typeof(FBComObjTypeParameterEnums), (en.Key as string).Replace(ResourcePrefix, string.Empty));
                 }

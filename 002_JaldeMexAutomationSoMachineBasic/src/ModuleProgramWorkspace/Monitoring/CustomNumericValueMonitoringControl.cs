@@ -38,7 +38,7 @@ namespace JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.ModuleProgramWork
         private static void OnMonitoredObjectViewModelChanged(DependencyObject d, DependencyPropertyChangedEventArgs e)
         {
             CustomNumericValueMonitoringControl customMonitoringControl = d as CustomNumericValueMonitoringControl;
-            if (customMonitoringControl != null)
+            if (customMonitoringControl != null && customMonitoringControl._realTimeValueTbk != null)
             {
                 customMonitoringControl.ClearBinding();
                 if (customMonitoringControl.MonitoredObjectViewModel != null)
@@ -98,9 +98,9 @@ namespace JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.ModuleProgramWork
             if (e.PropertyName.Equals("AreMonitoredValuesInHexadecimal") ||
                 e.PropertyName.Equals("BitIndexedValueChanged"))
             {
-                // Settings changes can arrive before the template is applied; rebinding then would
-                // target text blocks that do not exist yet.
-                if (_realTimeValueTbk != null)
+                // Settings changes can arrive before the template is applied or while no view
+                // model is set; rebinding then would target missing text blocks or a null view model.
+                if (_realTimeValueTbk != null && MonitoredObjectViewModel != null)
                 {
                     ClearBinding();
                     CreateBinding();
@@ -120,10 +120,13 @@ namespace JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.ModuleProgramWork
             base.OnApplyTemplate();
             _forceValueTbk = Template.FindName("forceValueTbk", this) as TextBlock;
             _realTimeValueTbk = Template.FindName("realTimeValueTbk", this) as TextBlock;
-            // CreateBinding reads MonitoredObjectViewModel without a null check, so this path
-            // relies on the view model already being set.
+            // CreateBinding reads MonitoredObjectViewModel without a null check, so it is only
+            // called here once the view model is set.
             ClearBinding();
-            CreateBinding();
+            if (MonitoredObjectViewModel != null)
+            {
+                CreateBinding();
+            }
         }
 
         private void ClearBinding()
