@@ -12,22 +12,22 @@ internal unsafe partial class Module1
   internal static int uninitialized;
 
   [FixedAddressValueType]
-  internal static b.Progress.State initializedVtables;
+  internal static CrtImplementationDetails.Progress.State initializedVtables;
 
   [FixedAddressValueType]
   internal static bool isDefaultDomain;
 
   [FixedAddressValueType]
-  internal static b.Progress.State initializedNative;
+  internal static CrtImplementationDetails.Progress.State initializedNative;
 
   [FixedAddressValueType]
   internal static int initializedModule;
 
   [FixedAddressValueType]
-  internal static b.Progress.State initializedPerProcess;
+  internal static CrtImplementationDetails.Progress.State initializedPerProcess;
 
   [FixedAddressValueType]
-  internal static b.Progress.State initializedPerAppDomain;
+  internal static CrtImplementationDetails.Progress.State initializedPerAppDomain;
 
   [FixedAddressValueType]
   internal static uint __exit_list_size_app_domain;
@@ -2813,22 +2813,22 @@ internal unsafe partial class Module1
 
   internal static void ThrowNestedModuleLoadException(Exception innerException, Exception nestedException)
   {
-    throw new b.ModuleLoadExceptionHandlerException("A nested exception occurred after the primary exception that caused the C++ module to fail to load.\n", innerException, nestedException);
+    throw new CrtImplementationDetails.ModuleLoadExceptionHandlerException("A nested exception occurred after the primary exception that caused the C++ module to fail to load.\n", innerException, nestedException);
   }
 
   internal static void ThrowModuleLoadException(string errorMessage)
   {
-    throw new b.ModuleLoadException(errorMessage);
+    throw new CrtImplementationDetails.ModuleLoadException(errorMessage);
   }
 
   internal static void ThrowModuleLoadException(string errorMessage, Exception innerException)
   {
-    throw new b.ModuleLoadException(errorMessage, innerException);
+    throw new CrtImplementationDetails.ModuleLoadException(errorMessage, innerException);
   }
 
   internal static void RegisterModuleUninitializer(EventHandler handler)
   {
-    b.ModuleUninitializer._ModuleUninitializer.AddHandler(handler);
+    CrtImplementationDetails.ModuleUninitializer._ModuleUninitializer.AddHandler(handler);
   }
 
   [SecuritySafeCritical]
@@ -2875,26 +2875,26 @@ internal unsafe partial class Module1
 
   internal static void ResetPerProcessState()
   {
-    initializedPerProcess = b.Progress.State.Uninitialized;
+    initializedPerProcess = CrtImplementationDetails.Progress.State.Uninitialized;
   }
 
   internal static void ResetNativeState()
   {
-    initializedNative = b.Progress.State.Uninitialized;
+    initializedNative = CrtImplementationDetails.Progress.State.Uninitialized;
   }
 
   internal static void ResetPerAppDomainState()
   {
-    initializedPerAppDomain = b.Progress.State.Uninitialized;
+    initializedPerAppDomain = CrtImplementationDetails.Progress.State.Uninitialized;
   }
 
   internal static void ResetVtablesState()
   {
-    initializedVtables = b.Progress.State.Uninitialized;
+    initializedVtables = CrtImplementationDetails.Progress.State.Uninitialized;
   }
 
   [SecurityCritical]
-  internal static void InitializeDefaultAppDomain(b.LanguageSupport* support)
+  internal static void InitializeDefaultAppDomain(CrtImplementationDetails.LanguageSupport* support)
   {
     GcRootSet((dp*)support, "The C++ module failed to load while attempting to initialize the default appdomain.\n");
     pb();
@@ -2902,7 +2902,7 @@ internal unsafe partial class Module1
 
   [SecurityCritical]
   [DebuggerStepThrough]
-  internal static void InitializeUninitializer(b.LanguageSupport* support)
+  internal static void InitializeUninitializer(CrtImplementationDetails.LanguageSupport* support)
   {
     GcRootSet((dp*)support, "The C++ module failed to load during registration for the unload events.\n");
     RegisterModuleUninitializer(new EventHandler(DomainUnload));
@@ -2948,7 +2948,7 @@ internal unsafe partial class Module1
   [DebuggerStepThrough]
   [SecurityCritical]
   [ReliabilityContract(Consistency.WillNotCorruptState, Cer.Success)]
-  internal static void Cleanup(b.LanguageSupport* support, Exception innerException)
+  internal static void Cleanup(CrtImplementationDetails.LanguageSupport* support, Exception innerException)
   {
     try
     {
@@ -2970,14 +2970,14 @@ internal unsafe partial class Module1
   }
 
   [SecurityCritical]
-  internal static b.LanguageSupport* LanguageSupportConstruct(b.LanguageSupport* support)
+  internal static CrtImplementationDetails.LanguageSupport* LanguageSupportConstruct(CrtImplementationDetails.LanguageSupport* support)
   {
     GcRootConstruct((dp*)support);
     return support;
   }
 
   [SecurityCritical]
-  internal static void LanguageSupportDestruct(b.LanguageSupport* support)
+  internal static void LanguageSupportDestruct(CrtImplementationDetails.LanguageSupport* support)
   {
     GcRootDestruct((dp*)support);
   }
@@ -2985,7 +2985,7 @@ internal unsafe partial class Module1
   [SecurityCritical]
   [ReliabilityContract(Consistency.WillNotCorruptState, Cer.Success)]
   [DebuggerStepThrough]
-  internal static void LanguageSupportInitialize(b.LanguageSupport* support)
+  internal static void LanguageSupportInitialize(CrtImplementationDetails.LanguageSupport* support)
   {
     bool referenceTaken = false;
     RuntimeHelpers.PrepareConstrainedRegions();
@@ -3334,7 +3334,7 @@ internal unsafe partial class Module1
   [DebuggerStepThrough]
   internal static ModuleHandle ThisModuleHandle()
   {
-    return typeof(b.ThisModule).Module.ModuleHandle;
+    return typeof(CrtImplementationDetails.ThisModule).Module.ModuleHandle;
   }
 
   [SecurityCritical]

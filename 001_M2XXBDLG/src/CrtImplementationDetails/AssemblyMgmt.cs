@@ -9,7 +9,7 @@ using System.Security;
 using System.Security.Permissions;
 using System.Security.Policy;
 
-namespace b
+namespace CrtImplementationDetails
 {
     [Serializable]
     internal class ModuleLoadException : Exception
