@@ -48,7 +48,7 @@ class CpuConfiguration
 
 	public CpuConfiguration(String xmlFile)
 	{
-        String DeviceDescriptionString, outputString, anInputString, spLont;
+        String DeviceDescriptionString, outputString, anInputString, analogInputsText;
 
         Regex reg = null;
         Match match = null;
@@ -79,13 +79,13 @@ class CpuConfiguration
 
         if((match != null) && match.Success)
         {
-            spLont = reg.Match(DeviceDescriptionString).Result("${inputs}");
+            analogInputsText = reg.Match(DeviceDescriptionString).Result("${inputs}");
 
-            int spaceIndex = spLont.IndexOf(' ');
+            int spaceIndex = analogInputsText.IndexOf(' ');
             if (spaceIndex != -1)
-                spLont = spLont.Remove(spaceIndex);
+                analogInputsText = analogInputsText.Remove(spaceIndex);
 
-            anInputsCount = Convert.ToInt32(spLont);
+            anInputsCount = Convert.ToInt32(analogInputsText);
         }
         else
         {
@@ -104,9 +104,9 @@ class CpuConfiguration
 
         // Key values may carry text after a number, as in "24 inputs". Only the part before the
         // first space is converted.
-        int bt = anInputString.IndexOf(' ');
-        if (bt != -1)
-            anInputString = anInputString.Remove(bt);
+        int inputSpaceIndex = anInputString.IndexOf(' ');
+        if (inputSpaceIndex != -1)
+            anInputString = anInputString.Remove(inputSpaceIndex);
 
         int tempInputs = Convert.ToInt32(anInputString);
 
@@ -117,9 +117,9 @@ class CpuConfiguration
 
         outputString = getInnerTextFromNode(@"//ns:Strings/ns:Language[@lang='en-GB']/ns:String[@identifier='OutputKey']");
 
-        int d = outputString.IndexOf(' ');
-        if (d != -1)
-            outputString = outputString.Remove(d);
+        int outputSpaceIndex = outputString.IndexOf(' ');
+        if (outputSpaceIndex != -1)
+            outputString = outputString.Remove(outputSpaceIndex);
         
         int tempOutputs = Convert.ToInt32(outputString);
 

@@ -337,16 +337,16 @@ namespace M2XXBDLG
         {
 
             int nBorderWidth;
-            Point test;
+            Point mousePosition;
 
             if (e.Button == System.Windows.Forms.MouseButtons.Left && MDrag == true)
             {
 
-                test = System.Windows.Forms.Control.MousePosition;
-                this.Top = test.Y - MouseY;
+                mousePosition = System.Windows.Forms.Control.MousePosition;
+                this.Top = mousePosition.Y - MouseY;
 
-                test = System.Windows.Forms.Control.MousePosition;
-                this.Left = test.X - MouseX;
+                mousePosition = System.Windows.Forms.Control.MousePosition;
+                this.Left = mousePosition.X - MouseX;
                 
                 // Go ahead and move the info form too
                 if (infoForm != null)
@@ -455,17 +455,17 @@ namespace M2XXBDLG
         /// </summary>
         private void IDD_STATUS_DIALOG_MouseDown(object sender, MouseEventArgs e)
         {
-            Point test;
+            Point mousePosition;
 
             if (e.Button == System.Windows.Forms.MouseButtons.Left)
             {
                 MDrag = true;
 
-                test = System.Windows.Forms.Control.MousePosition;
+                mousePosition = System.Windows.Forms.Control.MousePosition;
 
-                MouseX = test.X - Left;
-                test = System.Windows.Forms.Control.MousePosition;
-                MouseY = test.Y - Top;
+                MouseX = mousePosition.X - Left;
+                mousePosition = System.Windows.Forms.Control.MousePosition;
+                MouseY = mousePosition.Y - Top;
             }
 
         }

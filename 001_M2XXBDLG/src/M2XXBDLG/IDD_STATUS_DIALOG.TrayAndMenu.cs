@@ -185,9 +185,9 @@ namespace M2XXBDLG {
                 //Restoring of the time window
                 F_FrmTimeShow = IDD_TIME_WINDOW.getInstance().F_FormShow;
                 if(F_FrmTimeShow == true) {
-                    IDD_TIME_WINDOW ffx_win = IDD_TIME_WINDOW.getInstance();
-                    ffx_win.Show();
-                    ffx_win.WindowState  = FormWindowState.Normal;
+                    IDD_TIME_WINDOW timeWindow = IDD_TIME_WINDOW.getInstance();
+                    timeWindow.Show();
+                    timeWindow.WindowState  = FormWindowState.Normal;
                 }
                 // Activated last so that focus ends on the status dialog after the other windows
                 // have been shown.

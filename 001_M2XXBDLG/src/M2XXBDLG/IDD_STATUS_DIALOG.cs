@@ -203,10 +203,10 @@ namespace M2XXBDLG
 		{
 			// Reading the field once into a local means the null check and the Dispose call act on
 			// the same reference.
-			System.ComponentModel.IContainer e = components;
+			System.ComponentModel.IContainer container = components;
 			// The container can be null, in which case there is nothing to release.
-			if (e != null) {
-				e.Dispose();
+			if (container != null) {
+				container.Dispose();
 			}
 		}
 
@@ -218,15 +218,15 @@ namespace M2XXBDLG
 		{
 			get
 			{
-				CreateParams left = base.CreateParams;
+				CreateParams createParams = base.CreateParams;
 				// Sets bit 0x80000 (524288) in the window style and keeps every style bit the base
 				// form already chose.
-				left.Style = left.Style | 524288;
+				createParams.Style = createParams.Style | 524288;
 				// -65537 is ~0x10000 in two's complement, so this AND clears only bit 0x10000 and
 				// leaves all other bits as they were. The OR and the AND touch different bits, so
 				// swapping their order gives the same style.
-				left.Style = left.Style & -65537;
-				return left;
+				createParams.Style = createParams.Style & -65537;
+				return createParams;
 			}
 		}
 	}

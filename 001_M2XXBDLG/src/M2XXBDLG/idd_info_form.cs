@@ -383,14 +383,14 @@ namespace M2XXBDLG
 
         public void Open()
         {
-            IDD_STATUS_DIALOG isd = IDD_STATUS_DIALOG.getInstance();
+            IDD_STATUS_DIALOG statusDialog = IDD_STATUS_DIALOG.getInstance();
 
             IsFormShown = true;
 
             // Places this form so its bottom 20 pixels overlap the top of the status dialog. For
             // example, with Height 110 and a dialog Top of 500, this form's Top becomes 410. The
             // drag handler reverses this offset, so the two must change together.
-            Location = new Point(isd.Left, isd.Top - this.Height + 20);
+            Location = new Point(statusDialog.Left, statusDialog.Top - this.Height + 20);
             Show();
         }
 
@@ -564,19 +564,19 @@ namespace M2XXBDLG
         {
             if (e.Button == MouseButtons.Left)
             {
-                IDD_STATUS_DIALOG isd = IDD_STATUS_DIALOG.getInstance();
+                IDD_STATUS_DIALOG statusDialog = IDD_STATUS_DIALOG.getInstance();
 
                 // On press, shows the pin image for the opposite TopMost state as a preview. It
                 // mirrors the image onto the status dialog so both pins look the same.
                 if (TopMost)
                 {
                     picFix.Image = imlFiguras.Images[2];
-                    isd.setPicFixImage(imlFiguras.Images[2]);
+                    statusDialog.setPicFixImage(imlFiguras.Images[2]);
                 }
                 else
                 {
                     picFix.Image = imlFiguras.Images[3];
-                    isd.setPicFixImage(imlFiguras.Images[3]);
+                    statusDialog.setPicFixImage(imlFiguras.Images[3]);
                 }
             }
         }
@@ -585,19 +585,19 @@ namespace M2XXBDLG
         {
             if (e.Button == MouseButtons.Left)
             {
-                IDD_STATUS_DIALOG isd = IDD_STATUS_DIALOG.getInstance();
+                IDD_STATUS_DIALOG statusDialog = IDD_STATUS_DIALOG.getInstance();
 
                 // On release, shows the pin image for the current TopMost state, again on both
                 // forms. The status dialog's ManageTopMost is reached through the click handler.
                 if (TopMost)
                 {
                     picFix.Image = imlFiguras.Images[3];
-                    isd.setPicFixImage(imlFiguras.Images[3]);
+                    statusDialog.setPicFixImage(imlFiguras.Images[3]);
                 }
                 else
                 {
                     picFix.Image = imlFiguras.Images[2];
-                    isd.setPicFixImage(imlFiguras.Images[2]);
+                    statusDialog.setPicFixImage(imlFiguras.Images[2]);
                 }
             }
         }
@@ -659,7 +659,7 @@ namespace M2XXBDLG
         {
             if (e.Button == MouseButtons.Left)
             {
-                IDD_STATUS_DIALOG isd = IDD_STATUS_DIALOG.getInstance();
+                IDD_STATUS_DIALOG statusDialog = IDD_STATUS_DIALOG.getInstance();
 
                 if (MDrag == true)
                 {
@@ -668,15 +668,15 @@ namespace M2XXBDLG
                     this.Top = Cursor.Position.Y - MouseY;
                     this.Left = Cursor.Position.X - MouseX;
 
-                    isd.Left = this.Left;
+                    statusDialog.Left = this.Left;
                     // This is the inverse of the placement in Open(): the dialog's Top is this
                     // form's Top + Height - 20. It keeps the status dialog glued under this form
                     // while dragging.
-                    isd.Top = this.Height + (this.Top - 20);
+                    statusDialog.Top = this.Height + (this.Top - 20);
 
                     // Repaints both forms right away so neither lags behind the cursor.
                     this.Refresh();
-                    isd.redraw();
+                    statusDialog.redraw();
                 }
             }
         }
