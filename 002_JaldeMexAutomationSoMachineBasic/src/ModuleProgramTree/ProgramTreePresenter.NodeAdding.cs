@@ -16,7 +16,6 @@ using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramWorks
 using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramWorkspace.Program.Pou.UserFunction;
 using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramWorkspace.Program.Pou.UserFunctionBlock;
 
-using ProgramTreeViewModel = JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.ModuleProgramTree.ViewModels.ProgramTreeItemViewModel;
 
 using MenuItemString = JaldeMex.Automation.SoMachineBasic.Common.CommonResources.LocalizationResources;
 using JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.ModuleProgramTree.ProgramTreeView;
@@ -358,7 +357,7 @@ namespace JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.ModuleProgramTree
         {
             // Tool function blocks get a plain node with no rung children and no change
             // subscriptions.
-            var newNode = new ProgramTreeViewModel(_toolsUserFunctionBlockPous, pou, ProgramTreeItemType.ToolsUdfb, "ToolsUdfb", this.ApplicationContext.CanEditMetadataObject);
+            var newNode = new ProgramTreeItemViewModel(_toolsUserFunctionBlockPous, pou, ProgramTreeItemType.ToolsUdfb, "ToolsUdfb", this.ApplicationContext.CanEditMetadataObject);
             _toolsUserFunctionBlockPous.Children.Insert(pou.PouIndex - 1, newNode);
         }
 
@@ -411,7 +410,7 @@ namespace JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.ModuleProgramTree
             // The transitions section is added first, so steps are inserted around it and
             // transitions go inside it.
             result.Children.Add(
-                new ProgramTreeViewModel(
+                new ProgramTreeItemViewModel(
                     result,
                     MenuItemString.TransitionNodeName,
                     ProgramTreeItemType.TransitionsSectionGrafcetProgram,

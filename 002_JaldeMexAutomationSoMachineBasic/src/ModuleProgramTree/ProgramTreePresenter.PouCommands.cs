@@ -254,20 +254,20 @@ namespace JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.ModuleProgramTree
 				case ProgramTreeItemType.PERIODIC_TASK:
 					if (selectedPou != null)
 					{
-						var prout = this._programController.SelectedPouController.Pou;
-						this._programController.PastePousToMast(this.CurrentProject.SoftwareConfiguration.MastPous.IndexOf(prout));
+						var mastPou = this._programController.SelectedPouController.Pou;
+						this._programController.PastePousToMast(this.CurrentProject.SoftwareConfiguration.MastPous.IndexOf(mastPou));
 					}
 					break;
 				case ProgramTreeItemType.FREE_TASK:
 					if (selectedPou != null)
 					{
-						var freeProut = this._programController.SelectedPouController.Pou as FreePou;
-						this._programController.PastePousToFree(this.CurrentProject.SoftwareConfiguration.FreePous.IndexOf(freeProut));
+						var freePou = this._programController.SelectedPouController.Pou as FreePou;
+						this._programController.PastePousToFree(this.CurrentProject.SoftwareConfiguration.FreePous.IndexOf(freePou));
 					}
 					break;
 				case ProgramTreeItemType.USER_EVENT_NODE:
-					var estn = selectedPou as EventNodeTreeItemViewModel;
-					var eventAdress = estn != null ? estn.EventAddress : null;
+					var eventNode = selectedPou as EventNodeTreeItemViewModel;
+					var eventAdress = eventNode != null ? eventNode.EventAddress : null;
 					// A null event address and an index of -1 are passed on when the selection is
 					// not an event node, so PastePousToEvent must accept both.
 					var taskIndex = (selectedPou != null) ? selectedPou.Pou.PouIndex : -1;
@@ -345,8 +345,8 @@ namespace JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.ModuleProgramTree
 					}
 					if (this._selectedApplicationItem.Type == ProgramTreeItemType.USER_EVENT_NODE)
 					{
-						var estn = this._selectedApplicationItem as EventNodeTreeItemViewModel;
-						var eventAdress = estn != null ? estn.EventAddress : null;
+						var eventNode = this._selectedApplicationItem as EventNodeTreeItemViewModel;
+						var eventAdress = eventNode != null ? eventNode.EventAddress : null;
 						this.PastePousToEventCommandExecute(eventAdress);
 					}
 				}, this.PasteFreePouToEventOrFastCommandCanExecute));

@@ -127,10 +127,10 @@ namespace JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.ModuleProgramTree
                     (_insertRungCommand = new RelayCommand(base.InsertRungCommandExecute,
                         () =>
                         {
-                            var irtvm = _selectedApplicationItem as IRungTreeItemViewModel;
+                            var rungItem = _selectedApplicationItem as IRungTreeItemViewModel;
                             // Inserting needs exactly one sub-selected rung, so the insertion
                             // point is unambiguous.
-                            return ((irtvm != null) && _subSelectedRungs.Count() == 1 && irtvm.ProgramTreeItemType == ProgramTreeItemType.Rung && base.InsertRungCommandCanExecute());
+                            return ((rungItem != null) && _subSelectedRungs.Count() == 1 && rungItem.ProgramTreeItemType == ProgramTreeItemType.Rung && base.InsertRungCommandCanExecute());
                         }));
             }
         }
@@ -229,10 +229,10 @@ namespace JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.ModuleProgramTree
                     (_pasteRungsAboveSelectedRungCommand = new RelayCommand(base.PasteRungsAboveSelectedRungCommandExecute,
                         () =>
                         {
-                            var irtvm = _selectedApplicationItem as IRungTreeItemViewModel;
+                            var rungItem = _selectedApplicationItem as IRungTreeItemViewModel;
                             // Pasting above a rung needs exactly one sub-selected rung as the
                             // anchor.
-                            return ((irtvm != null) && (irtvm.ProgramTreeItemType == ProgramTreeItemType.Rung) && _subSelectedRungs.Count() == 1 && base.PasteRungsAboveSelectedRungCommandCanExecute());
+                            return ((rungItem != null) && (rungItem.ProgramTreeItemType == ProgramTreeItemType.Rung) && _subSelectedRungs.Count() == 1 && base.PasteRungsAboveSelectedRungCommandCanExecute());
                         }));
             }
         }

@@ -71,26 +71,26 @@ namespace JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.ModuleProgramTree
         {
             if (oldPouController != null)
             {
-                ITreeNodeViewModel oldPouController1 = GetSelectedPouNodeByPouId(oldPouController.Pou.Id);
-                if (oldPouController1 != null)
+                ITreeNodeViewModel oldPouNode = GetSelectedPouNodeByPouId(oldPouController.Pou.Id);
+                if (oldPouNode != null)
                 {
-                    oldPouController1.IsSelected = false;
+                    oldPouNode.IsSelected = false;
                 }
                 else
                 {
-                    ITreeNodeViewModel oldPouController2 = GetSelectedPouNodeByPouController(oldPouController);
-                    if (oldPouController2 != null && oldPouController2.Type == ProgramTreeItemType.GrafcetTransition)
+                    ITreeNodeViewModel oldTransitionNode = GetSelectedPouNodeByPouController(oldPouController);
+                    if (oldTransitionNode != null && oldTransitionNode.Type == ProgramTreeItemType.GrafcetTransition)
                     {
-                        oldPouController2.IsSelected = false;
+                        oldTransitionNode.IsSelected = false;
                         // For a transition, the first rung's node was selected too, so it is
                         // deselected here as well. A transition with no rungs has only the
                         // transition node.
                         if (oldPouController is TransitionPouController && ((TransitionPouController)oldPouController).Pou.RungEntities.Any())
                         {
-                            ITreeNodeViewModel rungController = GetSelectedRungNodeByRungId(((TransitionPouController)oldPouController).Pou.RungEntities.First().Id);
-                            if (rungController != null)
+                            ITreeNodeViewModel rungNode = GetSelectedRungNodeByRungId(((TransitionPouController)oldPouController).Pou.RungEntities.First().Id);
+                            if (rungNode != null)
                             {
-                                rungController.IsSelected = false;
+                                rungNode.IsSelected = false;
                             }
                         }
                     }
@@ -99,31 +99,31 @@ namespace JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.ModuleProgramTree
 
             if (newPouController != null)
             {
-                ITreeNodeViewModel newModuleProgramTreeNodeViewModel = GetSelectedPouNodeByPouId(newPouController.Pou.Id);
-                if (newModuleProgramTreeNodeViewModel != null)
+                ITreeNodeViewModel newPouNode = GetSelectedPouNodeByPouId(newPouController.Pou.Id);
+                if (newPouNode != null)
                 {
                     // A direct match ends the method, so the transition fallback below never runs
                     // for units found by id.
-                    SelectedApplicationItem = newModuleProgramTreeNodeViewModel;
-                    newModuleProgramTreeNodeViewModel.IsSelected = true;
+                    SelectedApplicationItem = newPouNode;
+                    newPouNode.IsSelected = true;
                     return;
                 }
-                ITreeNodeViewModel newModuleProgramTreeNodeViewModel2 = GetSelectedPouNodeByPouController(newPouController);
-                if (newModuleProgramTreeNodeViewModel2 != null && newModuleProgramTreeNodeViewModel2.Type == ProgramTreeItemType.GrafcetTransition)
+                ITreeNodeViewModel newTransitionNode = GetSelectedPouNodeByPouController(newPouController);
+                if (newTransitionNode != null && newTransitionNode.Type == ProgramTreeItemType.GrafcetTransition)
                 {
                     // Expanding the transition node first makes its rung child visible before that
                     // rung becomes the selected item.
-                    newModuleProgramTreeNodeViewModel2.IsExpanded = true;
-                    newModuleProgramTreeNodeViewModel2.IsSelected = true;
+                    newTransitionNode.IsExpanded = true;
+                    newTransitionNode.IsSelected = true;
                     if (newPouController is TransitionPouController && ((TransitionPouController)newPouController).Pou.RungEntities.Any())
                     {
-                        ITreeNodeViewModel rungController = GetSelectedRungNodeByRungId(((TransitionPouController)newPouController).Pou.RungEntities.First().Id);
-                        if (rungController != null)
+                        ITreeNodeViewModel rungNode = GetSelectedRungNodeByRungId(((TransitionPouController)newPouController).Pou.RungEntities.First().Id);
+                        if (rungNode != null)
                         {
                             // The rung, not the transition, becomes SelectedApplicationItem, while
                             // the transition node also stays marked as selected.
-                            SelectedApplicationItem = rungController;
-                            rungController.IsSelected = true;
+                            SelectedApplicationItem = rungNode;
+                            rungNode.IsSelected = true;
                         }
                     }
                 }
