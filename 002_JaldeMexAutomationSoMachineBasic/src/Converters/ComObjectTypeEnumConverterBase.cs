@@ -29,8 +29,8 @@ namespace JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.Converters
             // numeric value, so something is always shown.
             if (value is FBComObjTypeParameterEnums)
             {
-                var enumerate = StringEnum.GetStringValue((FBComObjTypeParameterEnums)value);
-                var valueToReturn = LocalizationResources.ResourceManager.GetString(ResourcePrefix + enumerate);
+                var stringValue = StringEnum.GetStringValue((FBComObjTypeParameterEnums)value);
+                var valueToReturn = LocalizationResources.ResourceManager.GetString(ResourcePrefix + stringValue);
 
                 if (string.IsNullOrEmpty(valueToReturn))
                 {
@@ -43,7 +43,7 @@ namespace JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.Converters
             // not FBComObjTypeParameterEnums makes the whole result an empty string.
             if (typeof(IEnumerable).IsAssignableFrom(value.GetType()))
             {
-                var toret = new List<string>();
+                var localizedNames = new List<string>();
                 var en = ((IEnumerable)value).GetEnumerator();
                 while (en.MoveNext())
                 {
@@ -52,11 +52,11 @@ namespace JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.Converters
                     {
                         return string.Empty;
                     }
-                    var enumerate = StringEnum.GetStringValue((FBComObjTypeParameterEnums)en.Current);
-                    toret.Add(LocalizationResources.ResourceManager.GetString(ResourcePrefix + enumerate));
+                    var stringValue = StringEnum.GetStringValue((FBComObjTypeParameterEnums)en.Current);
+                    localizedNames.Add(LocalizationResources.ResourceManager.GetString(ResourcePrefix + stringValue));
                 }
                     // Remove the empty values
-                return toret.Where(item => !string.IsNullOrEmpty(item)).ToArray();
+                return localizedNames.Where(item => !string.IsNullOrEmpty(item)).ToArray();
             }
             return string.Empty;
         }

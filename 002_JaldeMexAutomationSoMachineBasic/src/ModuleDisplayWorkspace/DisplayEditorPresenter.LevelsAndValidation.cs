@@ -259,9 +259,9 @@ namespace JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.ModuleDisplayWork
         /// </summary>
         private void AddMessage(JaldeMex.Automation.SoMachineBasic.Common.CommonCore.UserNotification.DeviceMessageLevel messageLevel, string message, DisplayPage page, ApplicationOwnerType ownerType)
         {
-            var message1 = new DisplayMessage(page, this, message, messageLevel);
-            message1.OwnerType = ownerType;
-            _presenterMessages.Add(message1);
+            var displayMessage = new DisplayMessage(page, this, message, messageLevel);
+            displayMessage.OwnerType = ownerType;
+            _presenterMessages.Add(displayMessage);
         }
 
         #endregion

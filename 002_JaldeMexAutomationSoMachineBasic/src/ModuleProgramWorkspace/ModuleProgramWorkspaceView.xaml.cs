@@ -741,16 +741,16 @@ namespace JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.ModuleProgramWork
         {
             if (grafcetElement != null)
             {
-                var bt = grafcetElement as GrafcetNodeStep;
-                if (bt != null)
-                {
-                    this._presenter.GrafcetNodeSelectedId = bt.StepIlLadderPou.Id;
-                }
-
-                var step = grafcetElement as GrafcetTransition;
+                var step = grafcetElement as GrafcetNodeStep;
                 if (step != null)
                 {
-                    this._presenter.GrafcetNodeSelectedId = step.TransitionPou.Id;
+                    this._presenter.GrafcetNodeSelectedId = step.StepIlLadderPou.Id;
+                }
+
+                var transition = grafcetElement as GrafcetTransition;
+                if (transition != null)
+                {
+                    this._presenter.GrafcetNodeSelectedId = transition.TransitionPou.Id;
                 }
 
                 var editor = TreeHelper.FindVisualChild<GrafcetEditor>(this.programEditor);

@@ -318,12 +318,12 @@ namespace JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.ModuleAskPassword
             _popupContainer = popup;
             // Focus is moved only after Loaded, because the password box cannot take focus before
             // the control is loaded.
-            RoutedEventHandler rou = delegate(object sender, RoutedEventArgs args)
+            RoutedEventHandler focusPasswordOnLoaded = delegate(object sender, RoutedEventArgs args)
             {
                 Password.Focus();
             };
 
-            this.Loaded+= rou;
+            this.Loaded+= focusPasswordOnLoaded;
 		}
 
 		#region Public Methods

@@ -762,7 +762,7 @@ namespace JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.ModuleProgramWork
                             {
                                 return;
                             }
-                            var applyToolArbo = false;
+                            var addToolElement = false;
                             // New elements start connected on the left. In branch mode, and for
                             // the parallel tools, they are also connected upward to form a
                             // parallel branch.
@@ -780,112 +780,112 @@ namespace JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.ModuleProgramWork
                             {
                                 case LadderAction.ContactNO:
                                     ilLadderController.SelectedTool = new LadderProgramElement(ProgramElementTypes.LadderProgramInput);
-                                    applyToolArbo = true;
+                                    addToolElement = true;
                                     break;
                                 case LadderAction.ParallelContactNO:
                                     ilLadderController.SelectedTool = new LadderProgramElement(ProgramElementTypes.LadderProgramOpenBranch);
                                     initialConnection |= Connections.UpperConnected;
-                                    applyToolArbo = true;
+                                    addToolElement = true;
                                     break;
                                 case LadderAction.ContactNC:
                                     ilLadderController.SelectedTool = new LadderProgramElement(ProgramElementTypes.LadderProgramInputClosed);
-                                    applyToolArbo = true;
+                                    addToolElement = true;
                                     break;
                                 case LadderAction.ParallelContactNC:
                                     ilLadderController.SelectedTool = new LadderProgramElement(ProgramElementTypes.LadderProgramOpenBranchClosed);
                                     initialConnection |= Connections.UpperConnected;
-                                    applyToolArbo = true;
+                                    addToolElement = true;
                                     break;
                                 case LadderAction.PositiveTransitionDetection:
                                     ilLadderController.SelectedTool = new LadderProgramElement(ProgramElementTypes.LadderProgramOutputEdgeRisingCoil);
-                                    applyToolArbo = true;
+                                    addToolElement = true;
                                     break;
                                 case LadderAction.ParallelPositiveTransitionDetection:
                                     ilLadderController.SelectedTool = new LadderProgramElement(ProgramElementTypes.LadderProgramOpenBranchEdgeRise);
                                     initialConnection |= Connections.UpperConnected;
-                                    applyToolArbo = true;
+                                    addToolElement = true;
                                     break;
                                 case LadderAction.NegativeTransitionDetection:
                                     ilLadderController.SelectedTool = new LadderProgramElement(ProgramElementTypes.LadderProgramOutputEdgeFallingCoil);
-                                    applyToolArbo = true;
+                                    addToolElement = true;
                                     break;
                                 case LadderAction.ParallelNegativeTransitionDetection:
                                     ilLadderController.SelectedTool = new LadderProgramElement(ProgramElementTypes.LadderProgramOpenBranchEdgeFall);
                                     initialConnection |= Connections.UpperConnected;
-                                    applyToolArbo = true;
+                                    addToolElement = true;
                                     break;
                                 case LadderAction.Coil:
                                     ilLadderController.SelectedTool = new LadderProgramElement(ProgramElementTypes.LadderProgramOutputCoil);
-                                    applyToolArbo = true;
+                                    addToolElement = true;
                                     break;
                                 case LadderAction.ReverseCoil:
                                     ilLadderController.SelectedTool = new LadderProgramElement(ProgramElementTypes.LadderProgramOutputCoilClosed);
-                                    applyToolArbo = true;
+                                    addToolElement = true;
                                     break;
                                 case LadderAction.PositiveEdge:
                                     // These tools are not offered in a TransitionPouController.
-                                    // There the shortcut does nothing, and applyToolArbo stays
+                                    // There the shortcut does nothing, and addToolElement stays
                                     // false, so no element is added.
                                     if (!(ilLadderController is TransitionPouController))
                                     {
                                         ilLadderController.SelectedTool = new LadderProgramElement(ProgramElementTypes.LadderProgramOutputSetCoil);
-                                        applyToolArbo = true;
+                                        addToolElement = true;
                                     }
                                     break;
                                 case LadderAction.NegativeEdge:
                                     if (!(ilLadderController is TransitionPouController))
                                     {
                                         ilLadderController.SelectedTool = new LadderProgramElement(ProgramElementTypes.LadderProgramOutputResetCoil);
-                                        applyToolArbo = true;
+                                        addToolElement = true;
                                     }
                                     break;
                                 case LadderAction.PositiveTransitionDetectionCoil:
                                     if (!(ilLadderController is TransitionPouController))
                                     {
                                         ilLadderController.SelectedTool = new LadderProgramElement(ProgramElementTypes.LadderProgramOutputEdgeRisingBoxCoil);
-                                        applyToolArbo = true;
+                                        addToolElement = true;
                                     }
                                     break;
                                 case LadderAction.NegativeTransitionDetectionCoil:
                                     if (!(ilLadderController is TransitionPouController))
                                     {
                                         ilLadderController.SelectedTool = new LadderProgramElement(ProgramElementTypes.LadderProgramOutputEdgeFallingBoxCoil);
-                                        applyToolArbo = true;
+                                        addToolElement = true;
                                     }
                                     break;
                                 case LadderAction.Jump:
                                     if (!(ilLadderController is TransitionPouController))
                                     {
                                         ilLadderController.SelectedTool = new LadderProgramElement(ProgramElementTypes.LadderProgramJump);
-                                        applyToolArbo = true;
+                                        addToolElement = true;
                                     }
                                     break;
                                 case LadderAction.JumpCondition:
                                     if (!(ilLadderController is TransitionPouController))
                                     {
                                         ilLadderController.SelectedTool = new LadderProgramElement(ProgramElementTypes.LadderProgramJumpCondition);
-                                        applyToolArbo = true;
+                                        addToolElement = true;
                                     }
                                     break;
                                 case LadderAction.Return:
                                     if (!(ilLadderController is TransitionPouController))
                                     {
                                         ilLadderController.SelectedTool = new LadderProgramElement(ProgramElementTypes.LadderProgramReturn);
-                                        applyToolArbo = true;
+                                        addToolElement = true;
                                     }
                                     break;
                                 case LadderAction.ReturnCondition:
                                     if (!(ilLadderController is TransitionPouController))
                                     {
                                         ilLadderController.SelectedTool = new LadderProgramElement(ProgramElementTypes.LadderProgramReturnCondition);
-                                        applyToolArbo = true;
+                                        addToolElement = true;
                                     }
                                     break;
                                 case LadderAction.OperationBlock:
                                     if (!(ilLadderController is TransitionPouController))
                                     {
                                         ilLadderController.SelectedTool = new LadderProgramElement(ProgramElementTypes.LadderProgramOperationBlock);
-                                        applyToolArbo = true;
+                                        addToolElement = true;
                                     }
                                     break;
                                 case LadderAction.VerticalLink:
@@ -893,11 +893,11 @@ namespace JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.ModuleProgramWork
                                     // with UpperConnected, dropping LeftConnected.
                                     initialConnection = Connections.UpperConnected;
                                     ilLadderController.SelectedTool = new LadderProgramElement(ProgramElementTypes.LadderProgramVerticalLink);
-                                    applyToolArbo = true;
+                                    addToolElement = true;
                                     break;
                                 case LadderAction.HorizontalLink:
                                     ilLadderController.SelectedTool = new LadderProgramElement(ProgramElementTypes.LadderProgramLink);
-                                    applyToolArbo = true;
+                                    addToolElement = true;
                                     break;
                                 case LadderAction.BranchMode:
                                     ilLadderController.IsBranchMode = true;
@@ -941,7 +941,7 @@ namespace JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.ModuleProgramWork
                                         firstElement.StoreTemporaryConnection();
                                     }
                                     break;
-                                // These tools only change the selected tool. applyToolArbo stays
+                                // These tools only change the selected tool. addToolElement stays
                                 // false, so no element is added and the key is not marked handled.
                                 case LadderAction.FunctionBlock:
                                     ilLadderController.SelectedTool = new LadderProgramElement(ProgramElementTypes.FunctionBlock);
@@ -982,7 +982,7 @@ namespace JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.ModuleProgramWork
                                 elem.StoreInitialConnection();
                             }
 
-                            if (applyToolArbo)
+                            if (addToolElement)
                             {
                                 e.Handled = true;
                                 ilLadderController.DesactivateLadderMultiSelection();

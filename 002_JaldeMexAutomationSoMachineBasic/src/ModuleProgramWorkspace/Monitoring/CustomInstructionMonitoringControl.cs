@@ -168,11 +168,11 @@ namespace JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.ModuleProgramWork
 									multibinding.Bindings.Add(forceToString);
 								}
 
-								var wityableValueBooleanObject =
+								var writableBoolean =
 						monitoredObjectViewModel.BaseObject as
 						IWritableValue<bool>;
 					
-								if (wityableValueBooleanObject != null)
+								if (writableBoolean != null)
 								{ 
 									// The parameter tells the converter to show 0/1 instead of
 									// True/False when the operand range is a bit string.

@@ -624,10 +624,10 @@ namespace JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.ModuleProgramWork
 
             foreach (var row in TreeHelper.FindVisualChildren<DataRow>(dataGrid))
             {
-                var vo = row.DataContext as WatchListItemViewModel;
-                if (vo != null && vo.CanAddToScanList)
+                var watchListItem = row.DataContext as WatchListItemViewModel;
+                if (watchListItem != null && watchListItem.CanAddToScanList)
                 {
-                    result.Add(vo.Expression);
+                    result.Add(watchListItem.Expression);
                 }
             }
 

@@ -30,8 +30,8 @@ namespace JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.ModuleProgramWork
             GridColumnResizeHelper gridColumnResizeHelper = new GridColumnResizeHelper();
             // Column 3 is passed to the resize helper. This position must stay in step with the
             // columns the grid defines.
-            List<int> indexesDate = new List<int>() { 3 };
-            gridColumnResizeHelper.AjustColumnsSize(this.dataGrid,indexesDate);
+            List<int> stretchedColumns = new List<int>() { 3 };
+            gridColumnResizeHelper.AjustColumnsSize(this.dataGrid,stretchedColumns);
             // Editing is limited to these two triggers, so a single click on a cell that is not
             // current only selects it and does not start an edit.
             this.dataGrid.EditTriggers = EditTriggers.BeginEditCommand | EditTriggers.ClickOnCurrentCell;

@@ -20,8 +20,8 @@ namespace JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.ModuleProgramWork
             InitializeComponent();            
             GridColumnResizeHelper gridColumnResizeHelper = new GridColumnResizeHelper();
             // Column 3 is the index given to the resize helper for this layout.
-            List<int> indexesDate = new List<int>() { 3 };
-            gridColumnResizeHelper.AjustColumnsSize(this.dataGrid, indexesDate);
+            List<int> stretchedColumns = new List<int>() { 3 };
+            gridColumnResizeHelper.AjustColumnsSize(this.dataGrid, stretchedColumns);
             this.dataGrid.EditTriggers = EditTriggers.BeginEditCommand | EditTriggers.ClickOnCurrentCell;
         }
     }

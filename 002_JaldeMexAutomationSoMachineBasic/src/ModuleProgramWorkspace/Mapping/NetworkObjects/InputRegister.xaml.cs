@@ -26,8 +26,8 @@ namespace JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.ModuleProgramWork
         {
             InitializeComponent();
             GridColumnResizeHelper gridColumnResizeHelper = new GridColumnResizeHelper();
-            List<int> indexesDate = new List<int>() { 4 };
-            gridColumnResizeHelper.AjustColumnsSize( this.dataGrid, indexesDate );
+            List<int> stretchedColumns = new List<int>() { 4 };
+            gridColumnResizeHelper.AjustColumnsSize( this.dataGrid, stretchedColumns );
             this.dataGrid.EditTriggers = EditTriggers.BeginEditCommand | EditTriggers.ClickOnCurrentCell;
 
             // The view reads the configuration of the project that is current at construction

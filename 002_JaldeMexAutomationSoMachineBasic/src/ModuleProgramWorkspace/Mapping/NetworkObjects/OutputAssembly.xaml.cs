@@ -26,8 +26,8 @@ namespace JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.ModuleProgramWork
         {
             InitializeComponent();
             GridColumnResizeHelper gridColumnResizeHelper = new GridColumnResizeHelper();
-            List<int> indexesDate = new List<int>() { 4 };
-            gridColumnResizeHelper.AjustColumnsSize( this.dataGrid, indexesDate );
+            List<int> stretchedColumns = new List<int>() { 4 };
+            gridColumnResizeHelper.AjustColumnsSize( this.dataGrid, stretchedColumns );
             this.dataGrid.EditTriggers = EditTriggers.BeginEditCommand | EditTriggers.ClickOnCurrentCell;
 
             // The subscription is attached to the configuration of the current project only and is

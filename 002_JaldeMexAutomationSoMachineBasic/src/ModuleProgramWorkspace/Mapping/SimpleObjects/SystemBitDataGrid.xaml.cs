@@ -26,8 +26,8 @@ namespace JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.ModuleProgramWork
             // progress is not lost silently.
             this.Unloaded += this.ApplyCancelButtons_ApplyButtonClick;
             GridColumnResizeHelper gridColumnResizeHelper = new GridColumnResizeHelper();
-            List<int> indexesDate = new List<int>() { 3 };
-            gridColumnResizeHelper.AjustColumnsSize( this.dataGrid, indexesDate );
+            List<int> stretchedColumns = new List<int>() { 3 };
+            gridColumnResizeHelper.AjustColumnsSize( this.dataGrid, stretchedColumns );
             this.dataGrid.EditTriggers = EditTriggers.BeginEditCommand | EditTriggers.ClickOnCurrentCell;
         }
         #endregion

@@ -31,8 +31,8 @@ namespace JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.ModuleProgramWork
             // is the only input that identifies which item the grid is showing.
             this.DataContextChanged += OnDataContextChanged;
             GridColumnResizeHelper gridColumnResizeHelper = new GridColumnResizeHelper();
-            List<int> indexesDate = new List<int>() { 3 };
-            gridColumnResizeHelper.AjustColumnsSize( this.dataGrid, indexesDate );
+            List<int> stretchedColumns = new List<int>() { 3 };
+            gridColumnResizeHelper.AjustColumnsSize( this.dataGrid, stretchedColumns );
             this.dataGrid.EditTriggers = EditTriggers.BeginEditCommand | EditTriggers.ClickOnCurrentCell;
         }
         #endregion

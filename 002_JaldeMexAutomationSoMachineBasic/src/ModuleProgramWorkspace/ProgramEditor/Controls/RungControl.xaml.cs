@@ -1153,8 +1153,8 @@ namespace JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.ModuleProgramWork
 
         public void UpdateSymbolsList()
         {
-            var m = this.FindVisualChild(typeof(SymbolListView));
-            var symbolListView = m as SymbolListView;
+            var child = this.FindVisualChild(typeof(SymbolListView));
+            var symbolListView = child as SymbolListView;
             if (symbolListView != null)
             {
                 symbolListView.UpdateSymbolsList();

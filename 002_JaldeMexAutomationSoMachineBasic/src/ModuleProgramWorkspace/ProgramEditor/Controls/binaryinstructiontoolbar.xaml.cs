@@ -100,10 +100,10 @@ namespace JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.ModuleProgramWork
                             // 0x4049 and 0x0FDB give 0x40490FDB = 1078530011. A high word of
                             // 0x8000 or more gives a negative int, and the value is sent as signed
                             // decimal.
-                            int Wlog = BitConverter.ToUInt16(tabByte, 2);
-                            Wlog = (Wlog << 16);
-                            Wlog += BitConverter.ToUInt16(tabByte, 0);
-                            this.Value = Wlog.ToString(CultureInfo.InvariantCulture);
+                            int floatBits = BitConverter.ToUInt16(tabByte, 2);
+                            floatBits = (floatBits << 16);
+                            floatBits += BitConverter.ToUInt16(tabByte, 0);
+                            this.Value = floatBits.ToString(CultureInfo.InvariantCulture);
                             MonitorableValueHelper.SetMonitorableFieldValue(SelectedMonitoredObject.BaseObject, SelectedMonitoredObject.Expression, this.Value);
                         }
                     }
@@ -119,11 +119,11 @@ namespace JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.ModuleProgramWork
                         // string with FBParameter
                         string stFbParameter = (expressionSplitted.Length == 2) ? expressionSplitted[1] : string.Empty;
 
-                        IFunctionBlockMonitorable myFBM = this.SelectedMonitoredObject.BaseObject as IFunctionBlockMonitorable;
+                        IFunctionBlockMonitorable monitorableBlock = this.SelectedMonitoredObject.BaseObject as IFunctionBlockMonitorable;
                         // The name is compared with the upper-cased VisibleName, so it matches
                         // only when the expression part is already upper case. SingleOrDefault
                         // throws if two elements share that upper-cased name.
-                        var fbElement = myFBM.GetMonitorableElements().SingleOrDefault(item => stFbParameter.Equals(item.VisibleName.ToUpperInvariant()));
+                        var fbElement = monitorableBlock.GetMonitorableElements().SingleOrDefault(item => stFbParameter.Equals(item.VisibleName.ToUpperInvariant()));
 
                         if (fbElement != null && fbElement.KindOf == KindOfFunctionBlockElement.Parameter)
                         {

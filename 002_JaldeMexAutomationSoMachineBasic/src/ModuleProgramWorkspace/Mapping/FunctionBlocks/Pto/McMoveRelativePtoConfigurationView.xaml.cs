@@ -26,8 +26,8 @@ namespace JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.ModuleProgramWork
             GridColumnResizeHelper gridColumnResizeHelper = new GridColumnResizeHelper();
             // Column 11 is passed to the resize helper separately from the others. If columns are
             // added or reordered in the grid layout, this index must move with them.
-            List<int> indexesDate = new List<int> { 11 };
-            gridColumnResizeHelper.AjustColumnsSize(this.dataGrid, indexesDate);
+            List<int> stretchedColumns = new List<int> { 11 };
+            gridColumnResizeHelper.AjustColumnsSize(this.dataGrid, stretchedColumns);
         }
     }
 }

@@ -26,8 +26,8 @@ namespace JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.ModuleProgramWork
             GridColumnResizeHelper gridColumnResizeHelper = new GridColumnResizeHelper();
             // Index 5 points at a column position in this grid's own layout. It is not shared with
             // the relative-move view, which uses 11.
-            List<int> indexesDate = new List<int> { 5 };
-            gridColumnResizeHelper.AjustColumnsSize(this.dataGrid, indexesDate);
+            List<int> stretchedColumns = new List<int> { 5 };
+            gridColumnResizeHelper.AjustColumnsSize(this.dataGrid, stretchedColumns);
         }
     }
 }

@@ -112,19 +112,19 @@ namespace JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.ModuleProgramWork
                         }
                         else
                         {
-                            var cliste = new List<int>();
+                            var outputColumns = new List<int>();
                             for (int i = priorOutputMin; i <= priorOutputMax; i++)
                             {
-                                cliste.Add(i);
+                                outputColumns.Add(i);
                             }
 
-                            var clisteNext = new List<int>();
+                            var junctionInputColumns = new List<int>();
                             for (int i = priorInputMin; i <= priorInputMax; i++)
                             {
-                                clisteNext.Add(i);
+                                junctionInputColumns.Add(i);
                             }
 
-                            var list = cliste.Intersect(clisteNext).ToList();
+                            var list = outputColumns.Intersect(junctionInputColumns).ToList();
 
                             // The overlapping columns are averaged with integer division. For
                             // example, outputs 1..4 and junction inputs 3..6 overlap on 3 and 4,

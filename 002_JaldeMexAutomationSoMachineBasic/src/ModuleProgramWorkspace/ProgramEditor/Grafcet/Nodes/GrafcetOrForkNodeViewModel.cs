@@ -98,17 +98,17 @@ namespace JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.ModuleProgramWork
                     }
                     else
                     {
-                        List<int> listeCompagnie1 = new List<int>();
+                        List<int> outputColumns = new List<int>();
                         for (int i = nbColumnToConnect; i <= nbTotalColumn; i++)
-                            listeCompagnie1.Add(i);
+                            outputColumns.Add(i);
 
-                        List<int> listeCompagnie2 = new List<int>();
+                        List<int> junctionInputColumns = new List<int>();
                         for (int i = nbColumnIntermediate; i <= nbTotalColumnInput; i++)
-                            listeCompagnie2.Add(i);
+                            junctionInputColumns.Add(i);
 
 
 
-                        List<int> pivots = listeCompagnie1.Intersect(listeCompagnie2).ToList();
+                        List<int> pivots = outputColumns.Intersect(junctionInputColumns).ToList();
                         // The pivot is the average of the columns shared by the junction's input
                         // span and this node's output span, using integer division that truncates.
                         // Example: junction inputs span 2..5 and outputs span 4..7, so the shared

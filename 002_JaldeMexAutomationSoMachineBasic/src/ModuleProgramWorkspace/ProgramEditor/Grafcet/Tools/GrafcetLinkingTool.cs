@@ -182,10 +182,10 @@ namespace JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.ModuleProgramWork
                             _lastValidEndPort = endNodeViewModel.GrafcetElement.Id;
                             // Item1 holds the new nodes and Item2 the new links; nodes are added
                             // before links so the links have ends to attach to.
-                            var newglements = _linkCreationGhost.VirtualizeAddition(startNodeViewModel, endNodeViewModel);
+                            var newElements = _linkCreationGhost.VirtualizeAddition(startNodeViewModel, endNodeViewModel);
                             // Add newly created nodes and links.
-                            Presenter.Nodes.AddRange(newglements.Item1);
-                            Presenter.Links.AddRange(newglements.Item2);
+                            Presenter.Nodes.AddRange(newElements.Item1);
+                            Presenter.Links.AddRange(newElements.Item2);
                             somethingValidated = true;
                         }
                     }
