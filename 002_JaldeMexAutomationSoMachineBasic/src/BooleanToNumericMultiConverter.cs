@@ -89,7 +89,7 @@ namespace JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.ModuleProgramWork
                         _isBitExtraction = true;
                         // Keeps the full source number so ConvertBack can rebuild it with one bit
                         // changed; if parsing fails it stays 0.
-                        int.TryParse((string) originalValue.ToString(), out _bitExtractionSourceValue);
+                        int.TryParse(originalValue.ToString(), out _bitExtractionSourceValue);
                         return ValueTobaseNumberHelper.ExtractBitFromInt32(originalValue.ToString(), _bitIndex);
                     }
                 }

@@ -28,8 +28,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.Program
 
         public TaskEntity Clone()
         {
-            var clone = (TaskEntity)MemberwiseClone();
-            return clone;
+            return (TaskEntity)MemberwiseClone();
         }
 
         /// <summary>

@@ -466,7 +466,7 @@ namespace JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.ModuleProgramTree
       {
         // Copying rungs is allowed from both a Transition node and an FB transition step node.
         // Delete, insert and paste above allow Transition only.
-        switch ((ProgramTreeItemType)_selectedApplicationItem.Type)
+        switch (_selectedApplicationItem.Type)
         {
           case ProgramTreeItemType.Transition:
           case ProgramTreeItemType.FbTransitionStep:

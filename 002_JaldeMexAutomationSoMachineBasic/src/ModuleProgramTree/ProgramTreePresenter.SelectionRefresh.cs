@@ -30,7 +30,7 @@ namespace JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.ModuleProgramTree
                 // A range or toggle is only possible when the current selection is a watch list
                 // under the same folder; otherwise the click becomes a plain single selection.
                 if (_selectedToolboxItem != null
-                    && ReferenceEquals((ITreeNodeViewModel)_selectedToolboxItem.Parent, item.Parent)
+                    && ReferenceEquals(_selectedToolboxItem.Parent, item.Parent)
                     && _selectedToolboxItem.Type == item.Type) {
 
                     var selectedItem = _selectedToolboxItem as WatchListTreeItemViewModel;

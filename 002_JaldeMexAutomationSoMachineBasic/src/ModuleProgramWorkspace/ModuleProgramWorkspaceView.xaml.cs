@@ -1235,12 +1235,11 @@ namespace JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.ModuleProgramWork
             if (this._presenter.ApplyAllCommand != null
                 && this._presenter.ApplyAllCommand.CanExecute(null))
             {
-                var response = this.Ask(
+                return this.Ask(
                     "dlgAskApplyMappingChangesBeforeCopyPaste",
                     "dlgRemarkTitle",
                     InformationLevel.Warning,
                     QuestionResponses.YesNoCancel);
-                return response;
             }
 
             // Yes is returned when there is nothing to apply, so the copy or paste goes ahead.

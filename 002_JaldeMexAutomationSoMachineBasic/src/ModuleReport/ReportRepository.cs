@@ -75,7 +75,7 @@ namespace JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.ModuleReport
 
             // The handler is attached before the model is assigned, so a layout triggered by
             // setting the model still raises the completed flag.
-            diagram.Model = (IDiagramModel)grafcetEditor.GrafcetPresenter;
+            diagram.Model = grafcetEditor.GrafcetPresenter;
             diagram.Width = reportSize.Width;
             diagram.Height = reportSize.Height;
             diagram.GridVisible = false;

@@ -155,7 +155,7 @@ namespace JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.Virtualization
         /// </summary>
         public object SelectedItem
         {
-            get { return (object)GetValue(SelectedItemProperty); }
+            get { return GetValue(SelectedItemProperty); }
             set { SetValue(SelectedItemProperty, value); }
         }
 

@@ -21,7 +21,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.SimpleObjects
             get
             {
                 int number;
-                return int.TryParse(Value, System.Globalization.NumberStyles.Integer, System.Globalization.CultureInfo.InvariantCulture, out number) ? number : (int)0;
+                return int.TryParse(Value, System.Globalization.NumberStyles.Integer, System.Globalization.CultureInfo.InvariantCulture, out number) ? number : 0;
             }
             set { Value = value.ToString(System.Globalization.CultureInfo.InvariantCulture); }
         }

@@ -114,9 +114,8 @@ namespace JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.ModuleProgramWork
 
                         HelpSubscriptionHelper.SubscribeF1ToHelp(_traceViewPopupWindows);
 
-                        // Only items marked IsTraced are passed, and the trace time base is cast
-                        // to int for the view model.
-                        var viewModel = new TraceViewModel(_traceViewPopupWindows, WatchListController.SelectedWatchList.WatchListItemsViewModel.Where(e => e.IsTraced), (int)WatchListController.TraceTimeBase);
+                        // Only items marked IsTraced are passed, with the trace time base.
+                        var viewModel = new TraceViewModel(_traceViewPopupWindows, WatchListController.SelectedWatchList.WatchListItemsViewModel.Where(e => e.IsTraced), WatchListController.TraceTimeBase);
 
                         _traceViewPopupWindows.PopupContent.DataContext = viewModel;
                         _traceViewPopupWindows.Show();

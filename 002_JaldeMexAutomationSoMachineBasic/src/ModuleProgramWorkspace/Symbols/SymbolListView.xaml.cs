@@ -110,12 +110,11 @@ namespace JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.ModuleProgramWork
 
         public UserNotification.QuestionResponses ConfirmDefaultSymbolsDeletion()
         {
-           var answer = Ask(
+           return Ask(
            "dlgConfirmDefaultSymbolsDeletion",
            "lblConfirmation",
            UserNotification.InformationLevel.Warning,
            UserNotification.QuestionResponses.YesNoCancel);
-           return answer;
         }
 
         public UserNotification.QuestionResponses ShowUsedDefaultSymbolsWarning(List<string> usedDefaultSymbolErrors)

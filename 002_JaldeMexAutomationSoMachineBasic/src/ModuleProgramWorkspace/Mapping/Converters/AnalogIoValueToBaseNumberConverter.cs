@@ -134,16 +134,14 @@ namespace JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.ModuleProgramWork
                         return int16;
                     }
                     // Unchecked cast restores the unsigned bits, e.g. -1 becomes 65535.
-                    var uint16 = (ushort)int16;
-                    return uint16;
+                    return (ushort)int16;
                 }
                 var int32 = System.Convert.ToInt32(valueString, representationBase);
                 if (targetType == typeof(int) || targetType == typeof(int?) || targetType == typeof(object) && RealTargetType == typeof(int))
                 {
                     return int32;
                 }
-                var uint32 = (uint)int32;
-                return uint32;
+                return (uint)int32;
             }
             catch (Exception)
             {

@@ -424,7 +424,7 @@ namespace JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.ModuleProgramWork
         private void UpdateAndMonitorRungHeight(int startingIndex)
         {
             DefineRungContainerSize(startingIndex);
-            ((RungController)_rungsCollection[startingIndex]).PropertyChanged += OnRungPropertyChanged;
+            _rungsCollection[startingIndex].PropertyChanged += OnRungPropertyChanged;
             bool isSelectedRung = IlLadderController != null && (IlLadderController.SelectedRung == _rungsCollection[startingIndex]);
             _rungsCollection[startingIndex].UpdateRungHeight(true, isSelectedRung, false);
         }

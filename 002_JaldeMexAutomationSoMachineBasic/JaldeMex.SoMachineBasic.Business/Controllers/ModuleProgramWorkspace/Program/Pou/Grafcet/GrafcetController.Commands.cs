@@ -278,7 +278,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramW
                 return;
             }
             _rungClipboard = new List<RungEntity>();
-            CopyRungs(((IlLadderPou)SelectedTransitionController.Pou).RungEntities, _rungClipboard);
+            CopyRungs(SelectedTransitionController.Pou.RungEntities, _rungClipboard);
         }
 
         public bool ReplaceTransitionRungContentCommandCanExecute()
@@ -296,7 +296,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramW
                 return;
             }
             var controller = SelectedTransitionController;
-            var rungs = ((IlLadderPou)controller.Pou).RungEntities;
+            var rungs = controller.Pou.RungEntities;
             var before = rungs.ToList();
             var after = new List<RungEntity>();
             CopyRungs(_rungClipboard, after);

@@ -129,7 +129,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramW
 
         public IlLadderPou IlLadderPou
         {
-            get { return (IlLadderPou)Pou; }
+            get { return Pou; }
         }
 
         public ObservableCollectionExtended<RungController> Rungs { get; private set; }
