@@ -225,7 +225,7 @@ namespace Tests.Part002
             var workspace = (ProgramWorkspaceController)ServiceLocator.Current.GetInstance<IProgramWorkspaceController>();
             foreach (var unit in new[] { workspace.AddNewPouToEventOrFast(null, true), workspace.AddNewPouToEventOrFast("%I0.2", false) })
             {
-                ((IlLadderController)workspace.GetPouController(unit)).Rungs[0].InsertNewLine(null, 0).InstText = unit is PeriodicPou ? "LD %I0.0" : "LD %I0.1";
+                workspace.GetPouController(unit).Rungs[0].InsertNewLine(null, 0).InstText = unit is PeriodicPou ? "LD %I0.0" : "LD %I0.1";
             }
             var thresholds = Project.HardwareConfiguration.Plc.Cpu.HighSpeedCounters[0].Thresholds;
             thresholds.Add(new Threshold { Index = 0, ThresholdType = TriggerEventTypeEnum.RisingEdge });

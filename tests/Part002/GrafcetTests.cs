@@ -42,7 +42,7 @@ namespace Tests.Part002
             _transactions = ServiceLocator.Current.GetInstance<ITransactionManager>();
             var workspace = ServiceLocator.Current.GetInstance<IProgramWorkspaceController>();
             _pou = (GrafcetPou)workspace.AddNewMastPou(LanguageType.Grafcet, -1);
-            _controller = (GrafcetController)workspace.GetPouController(_pou);
+            _controller = workspace.GetPouController(_pou);
         }
 
         public void Dispose()

@@ -39,7 +39,7 @@ namespace Tests.Part002
             StartProject.CreateNew(StartProject.DefaultReference);
             _transactions = ServiceLocator.Current.GetInstance<ITransactionManager>();
             _pou = (IlLadderPou)SoMachineBasicContext.Instance.CurrentProject.SoftwareConfiguration.MastPous[0];
-            _controller = (IlLadderController)ServiceLocator.Current.GetInstance<IProgramWorkspaceController>().GetPouController(_pou);
+            _controller = ServiceLocator.Current.GetInstance<IProgramWorkspaceController>().GetPouController(_pou);
         }
 
         public void Dispose()

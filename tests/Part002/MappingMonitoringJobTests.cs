@@ -121,7 +121,7 @@ namespace Tests.Part002
             counter.Configured = FastCounterConfigured.UpCounter;
             counter.Preset = 500;
             _workspace.ApplyAllCommandExecute(ProgramTreeItemType.FastCounter);
-            Assert.Equal(500, ((CpuDeviceObject)_context.CurrentProject.HardwareConfiguration.Plc.Cpu).FastCounters[0].Preset);
+            Assert.Equal(500, _context.CurrentProject.HardwareConfiguration.Plc.Cpu.FastCounters[0].Preset);
         }
 
         [Fact]

@@ -94,7 +94,7 @@ namespace Tests.Part002
             Assert.True(accepted);
 
             // A word takes no text: nothing is written and the value is reported refused.
-            var word = (BasePlcObject)Context.CurrentProject.SoftwareConfiguration.GetOrAddMemoryObject("%MW5");
+            var word = Context.CurrentProject.SoftwareConfiguration.GetOrAddMemoryObject("%MW5");
             word.ValueStatusChanged += (s, e) => accepted = e.IsValid;
             MonitorableValueHelper.SetMonitorableFieldValue(word, "abc");
             Assert.False(accepted);

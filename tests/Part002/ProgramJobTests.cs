@@ -222,7 +222,7 @@ namespace Tests.Part002
         {
             Assert.True(_tree.AddNewGrafcetPouCommandCanExecute());
             _tree.AddNewGrafcetPouCommandExecute();
-            var chart = (GrafcetController)_workspace.GetPouController(Software.MastPous.OfType<GrafcetPou>().Single());
+            var chart = _workspace.GetPouController(Software.MastPous.OfType<GrafcetPou>().Single());
             chart.AddLinkStep(chart.AddStep(0, 0), chart.AddStep(2, 0));
 
             Assert.Single(chart.Pou.Elements.OfType<GrafcetTransition>());
