@@ -6,6 +6,7 @@ using System.Windows.Data;
 using System.Windows.Input;
 
 using JaldeMex.Automation.SoMachineBasic.Business.Controllers.CommonView;
+using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleDisplayWorkspace;
 using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleDisplayWorkspace.Mapping;
 using JaldeMex.Automation.SoMachineBasic.Common.CommonControls;
 using JaldeMex.Automation.SoMachineBasic.Common.CommonCore.UserNotification;
@@ -292,11 +293,11 @@ namespace JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.ModuleDisplayPage
                // The initial caret value is overwritten by the out parameter and only serves to
                // satisfy definite assignment.
                int caretIndex = tbxSender.CaretIndex;
-               // 56 is the limit passed to the keypad fitting helper; the returned caret index is
-               // where the caret should sit in the shortened text.
+               // The page name limit is passed to the keypad fitting helper; the returned caret
+               // index is where the caret should sit in the shortened text.
                string newText = DisplayValidationHelper.ShrinkToFitKeyPadControl(
                   text,
-                  56,
+                  DisplayApplicationController.MaxPageNameLength,
                   e,
                   out caretIndex);
                // Text and caret are written back only when the helper changed something, which

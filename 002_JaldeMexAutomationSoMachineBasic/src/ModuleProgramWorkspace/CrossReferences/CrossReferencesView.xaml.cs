@@ -55,9 +55,9 @@ namespace JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.ModuleProgramWork
                 ConnectionPresenter.Instance.MainController.AttachedView.NavigateToConfigSerialLineWindow();
 
                 int scannerIndex = IoScannerHelper.GetIoScannerDeviceIndex(ConnectionPresenter.Instance.MainController.CurrentProject);
-                // 300 is compared against the scanner device index to pick which configuration
-                // page is selected; any other index selects the IO scanner page.
-                if (scannerIndex == 300)
+                // The serial line's index selects the serial line configuration page; any other
+                // index selects the IO scanner page.
+                if (scannerIndex == IoScannerHelper.SerialLineIndex)
                     PresenterHelper.Publish<CurrentConfigurationItemChangeEvent, CurrentConfigurationItemChangeEventArgs>(new CurrentConfigurationItemChangeEventArgs { Type = ModuleHardwareTreeItemType.ConfigurationCommConfig });
                 else
                     PresenterHelper.Publish<CurrentConfigurationItemChangeEvent, CurrentConfigurationItemChangeEventArgs>(new CurrentConfigurationItemChangeEventArgs { Type = ModuleHardwareTreeItemType.IoScanner });

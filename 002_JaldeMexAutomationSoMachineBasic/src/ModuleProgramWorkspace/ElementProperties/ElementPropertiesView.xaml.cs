@@ -91,9 +91,9 @@ namespace JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.ModuleProgramWork
                 ConnectionPresenter.Instance.MainController.AttachedView.NavigateToConfigSerialLineWindow();
                 int deviceType =
                     IoScannerHelper.GetIoScannerDeviceIndex(ConnectionPresenter.Instance.MainController.CurrentProject);
-                // Device index 300 opens the generic master item; any other value opens the
+                // The serial line's index opens the generic master item; any other value opens the
                 // Ethernet master item.
-                if (deviceType == 300)
+                if (deviceType == IoScannerHelper.SerialLineIndex)
                 {
                     PresenterHelper.Publish<CurrentConfigurationItemChangeEvent, CurrentConfigurationItemChangeEventArgs>(new CurrentConfigurationItemChangeEventArgs { Type = ModuleHardwareTreeItemType.Master });
                 }

@@ -1,4 +1,5 @@
 using System;
+using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramWorkspace.Program.Pou.IlLadder;
 
 namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.SystemSettings.Ladder
 {
@@ -20,7 +21,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.SystemSettings
 
         static LadderSettings()
         {
-            ColumnCount = 11;
+            ColumnCount = IlLadderController.DefaultColumnCount;
         }
 
         /// <summary>

@@ -67,7 +67,7 @@ namespace JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.ModuleProgramWork
                   // the nearest line. For example, 260 (mod 40) becomes 225, and 400 (mod 180)
                   // becomes 435.
                   double x = Points[nendIndex].X + offset;
-                  int mod = (int)x % 220;
+                  int mod = (int)x % GrafcetHelper.CellSize;
                   if (mod != 0)
                   {
                      if (mod < 110)
@@ -79,7 +79,7 @@ namespace JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.ModuleProgramWork
                      }
                      else if (mod <= 210)
                      {
-                        x += 220 - WireDelta - mod;
+                        x += GrafcetHelper.CellSize - WireDelta - mod;
                      }
                   }
 
@@ -178,7 +178,7 @@ namespace JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.ModuleProgramWork
                         extraCorrection = 1;
                      }
 
-                     offset -= (link.FromGrafcetNodeViewModel.Column - extraCorrection - minColumnInUse) * 220;
+                     offset -= (link.FromGrafcetNodeViewModel.Column - extraCorrection - minColumnInUse) * GrafcetHelper.CellSize;
                   }
                   else if (link.ToGrafcetNodeViewModel.Column == link.FromGrafcetNodeViewModel.Column)
                   {
@@ -205,7 +205,7 @@ namespace JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.ModuleProgramWork
                         extraCorrection = 1;
                      }
 
-                     offset += (maxColumnInUse - extraCorrection - link.FromGrafcetNodeViewModel.Column) * 220;
+                     offset += (maxColumnInUse - extraCorrection - link.FromGrafcetNodeViewModel.Column) * GrafcetHelper.CellSize;
                   }
                }
             }
@@ -216,12 +216,12 @@ namespace JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.ModuleProgramWork
 
       private static int ForceOnLeft()
       {
-         return -220;
+         return -GrafcetHelper.CellSize;
       }
 
       private static int ForceOnRight()
       {
-         return 220;
+         return GrafcetHelper.CellSize;
       }
    }
 }

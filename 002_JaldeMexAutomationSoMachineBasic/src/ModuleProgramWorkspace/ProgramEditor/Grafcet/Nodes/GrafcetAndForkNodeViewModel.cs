@@ -7,6 +7,7 @@ using JaldeMex.Automation.SoMachineBasic.Entities.Program.Pou.Grafcet;
 using JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.ModuleProgramWorkspace.ProgramEditor.Grafcet.Port;
 using System.Windows;
 using Northwoods.GoXam;
+using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramWorkspace.Grafcet;
 
 namespace JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.ModuleProgramWorkspace.ProgramEditor.Grafcet.Nodes
 {
@@ -175,17 +176,17 @@ namespace JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.ModuleProgramWork
             {
                 // Port offsets are measured from the node's left edge at 220 per column. A port in
                 // column 3 on a node starting at column 1 gets an offset of 440.
-                grafcetPortViewModel.HorizontalOffset = (grafcetPortViewModel.Column - maxOutputColumnCount) * 220;
+                grafcetPortViewModel.HorizontalOffset = (grafcetPortViewModel.Column - maxOutputColumnCount) * GrafcetHelper.CellSize;
             }
 
-            GrafcetInputPortViewModel.HorizontalOffset = (GrafcetInputPortViewModel.Column - maxOutputColumnCount) * 220;
+            GrafcetInputPortViewModel.HorizontalOffset = (GrafcetInputPortViewModel.Column - maxOutputColumnCount) * GrafcetHelper.CellSize;
             _grafcetActions.ForceRedraw(this);
         }
 
         private void SetWidth(int columnNumber)
         {
             // The node spans 220 per column plus 2, so a span of 2 columns gives a width of 442.
-            Width = (220 * columnNumber) + 2;
+            Width = (GrafcetHelper.CellSize * columnNumber) + 2;
         }
 
         private void SetPosition(int row, int column)
@@ -209,7 +210,7 @@ namespace JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.ModuleProgramWork
             // 205, and an or-junction output gives 175.
             double targetHeight = 100d + (60d * distNext);
             // Row and column 0 place the node at x = 269 and y = 220 plus the target height.
-            Location = new Point((220 * (column + 1)) + 50 - 1, (220 * (row + 1)) + targetHeight);
+            Location = new Point((GrafcetHelper.CellSize * (column + 1)) + 50 - 1, (GrafcetHelper.CellSize * (row + 1)) + targetHeight);
         }
 
         public override void OnCreateLinksRequested()

@@ -6,6 +6,7 @@ using System.Linq;
 using System.Windows;
 using JaldeMex.Automation.SoMachineBasic.Entities.Program.Pou.Grafcet;
 using JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.ModuleProgramWorkspace.ProgramEditor.Grafcet.Port;
+using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramWorkspace.Grafcet;
 
 namespace JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.ModuleProgramWorkspace.ProgramEditor.Grafcet.Nodes
 {
@@ -217,9 +218,9 @@ namespace JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.ModuleProgramWork
             {
                 // Port offsets are measured from the node's left edge in 220-pixel columns, e.g. a
                 // port in column 5 on a node starting at column 3 sits 440 pixels in.
-                p.HorizontalOffset = (p.Column - minColumn) * 220;
+                p.HorizontalOffset = (p.Column - minColumn) * GrafcetHelper.CellSize;
             }
-            GrafcetOutputPortViewModel.HorizontalOffset = (GrafcetOutputPortViewModel.Column - minColumn) * 220;
+            GrafcetOutputPortViewModel.HorizontalOffset = (GrafcetOutputPortViewModel.Column - minColumn) * GrafcetHelper.CellSize;
             _grafcetActions.ForceRedraw(this);
         }
 
@@ -230,7 +231,7 @@ namespace JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.ModuleProgramWork
         private void SetWidth(int columnNumber)
         {
             //An and is a little bit larger than a transition
-            Width = 220 * columnNumber + 2;
+            Width = GrafcetHelper.CellSize * columnNumber + 2;
         }
 
         /// <summary>
@@ -258,7 +259,7 @@ namespace JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.ModuleProgramWork
             double addon = 100 + 60 * factor;
 
             // With column 2 and row 1 and no or-fork nearby this gives the point (709, 570).
-            Location = new Point((220) * (column + 1) + 50 - 1, 220 * (row + 1) + addon);
+            Location = new Point(GrafcetHelper.CellSize * (column + 1) + 50 - 1, GrafcetHelper.CellSize * (row + 1) + addon);
         }
 
         /// <summary>

@@ -3,6 +3,7 @@ using JaldeMex.Automation.SoMachineBasic.Entities.Program.Pou.Grafcet;
 using JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.ModuleProgramWorkspace.ProgramEditor.Grafcet.Link;
 using JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.ModuleProgramWorkspace.ProgramEditor.Grafcet.Port;
 using JaldeMex.Automation.SoMachineBasic.Entities.Program;
+using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramWorkspace.Grafcet;
 
 namespace JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.ModuleProgramWorkspace.ProgramEditor.Grafcet.Nodes
 {
@@ -38,7 +39,7 @@ namespace JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.ModuleProgramWork
 
         #region constructor
         public GrafcetCellNodeViewModel(IGrafcetActions actions, GrafcetCell grafcetElement, GrafcetPresenter presenter)
-            : base(grafcetElement, actions, presenter, 220, 220)
+            : base(grafcetElement, actions, presenter, GrafcetHelper.CellSize, GrafcetHelper.CellSize)
         { }
         #endregion
         #region IGrafcetElement Methods
@@ -60,7 +61,7 @@ namespace JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.ModuleProgramWork
                 {
                     // Column c maps to x = (c + 1) * 220, so the grid starts one 220-unit step in
                     // from the origin; column 0 sits at 220 and column 31 at 7040.
-                    this.Location = new Point((this.Presenter.CurrentColumn + 1) * 220, (this.Presenter.CurrentRow + 1) * 220);
+                    this.Location = new Point((this.Presenter.CurrentColumn + 1) * GrafcetHelper.CellSize, (this.Presenter.CurrentRow + 1) * GrafcetHelper.CellSize);
                 }
             }
         }

@@ -6,6 +6,7 @@ using System.Linq;
 using System.Windows;
 using JaldeMex.Automation.SoMachineBasic.Entities.Program.Pou.Grafcet;
 using JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.ModuleProgramWorkspace.ProgramEditor.Grafcet.Port;
+using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramWorkspace.Grafcet;
 
 namespace JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.ModuleProgramWorkspace.ProgramEditor.Grafcet.Nodes
 {
@@ -162,9 +163,9 @@ namespace JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.ModuleProgramWork
             SetWidth(maxPortColumn - minPortColumn);
 
             foreach (var grafcetPortViewModel in GrafcetOutputPortViewModel)
-                grafcetPortViewModel.HorizontalOffset = (grafcetPortViewModel.Column - minPortColumn) * 220;
+                grafcetPortViewModel.HorizontalOffset = (grafcetPortViewModel.Column - minPortColumn) * GrafcetHelper.CellSize;
 
-            GrafcetInputPortViewModel.HorizontalOffset = (GrafcetInputPortViewModel.Column - minPortColumn) * 220;
+            GrafcetInputPortViewModel.HorizontalOffset = (GrafcetInputPortViewModel.Column - minPortColumn) * GrafcetHelper.CellSize;
 
             _grafcetActions.ForceRedraw(this);
         }
@@ -179,7 +180,7 @@ namespace JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.ModuleProgramWork
         {
             // This uses the same 220-unit column pitch as the offsets. The extra 2 keeps the bar's
             // end caps visible. Spanning 3 columns gives a width of 662.
-            Width = (220 * columnNumber) + 2;
+            Width = (GrafcetHelper.CellSize * columnNumber) + 2;
         }
 
         // Use a factor to slighty move transition according to the size of the element
@@ -201,7 +202,7 @@ namespace JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.ModuleProgramWork
 
             // Grid cell (column, row) maps to pixels with a 220 pitch and a one-cell margin.
             // Column 0, row 0 with factor 0.5 lands at (269, 350).
-            Location = new Point(220 * (column + 1) + 50 - 1, 220 * (row + 1) + horizontalOffset);
+            Location = new Point(GrafcetHelper.CellSize * (column + 1) + 50 - 1, GrafcetHelper.CellSize * (row + 1) + horizontalOffset);
         }
 
         public override GrafcetPortViewModel GetInputPortViewModel(GrafcetNodeViewModel sourceViewModel, int column, bool force)

@@ -3,6 +3,7 @@ using System.Collections.Specialized;
 using System.Linq;
 using JaldeMex.Automation.SoMachineBasic.Entities.Program.Pou.Grafcet;
 using JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.ModuleProgramWorkspace.ProgramEditor.Grafcet.Port;
+using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramWorkspace.Grafcet;
 
 namespace JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.ModuleProgramWorkspace.ProgramEditor.Grafcet.Nodes
 {
@@ -167,18 +168,18 @@ namespace JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.ModuleProgramWork
                 var orJunctionInputOffset = grafcetPortViewModel.Column - lMinOrJunctionColumn;
                 // Offsets are measured from the leftmost column at 220 units per column, the same
                 // step that SetWidth and SetPosition use.
-                grafcetPortViewModel.HorizontalOffset = orJunctionInputOffset * 220;
+                grafcetPortViewModel.HorizontalOffset = orJunctionInputOffset * GrafcetHelper.CellSize;
             }
 
             var orJunctionOutputOffset = GrafcetOutputPortViewModel.Column - lMinOrJunctionColumn;
-            GrafcetOutputPortViewModel.HorizontalOffset = orJunctionOutputOffset * 220;
+            GrafcetOutputPortViewModel.HorizontalOffset = orJunctionOutputOffset * GrafcetHelper.CellSize;
 
             _grafcetActions.ForceRedraw(this);
         }
 
         private void SetWidth(int columnNumber)
         {
-            Width = 220*columnNumber + 2;
+            Width = GrafcetHelper.CellSize*columnNumber + 2;
         }
 
         private void SetPosition(int row, int column)
@@ -199,8 +200,8 @@ namespace JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.ModuleProgramWork
             // the row.
             weightingFactor += 1;
             var location = 100 + 60 * weightingFactor;
-            Location = new System.Windows.Point(220 * (column + 1) + 50 - 1,
-                220 * (row + 1) + location);
+            Location = new System.Windows.Point(GrafcetHelper.CellSize * (column + 1) + 50 - 1,
+                GrafcetHelper.CellSize * (row + 1) + location);
         }
 
         public override void OnCreateLinksRequested()

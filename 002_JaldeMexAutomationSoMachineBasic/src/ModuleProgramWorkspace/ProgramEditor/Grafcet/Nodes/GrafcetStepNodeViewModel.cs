@@ -583,7 +583,7 @@ namespace JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.ModuleProgramWork
         {
             // Grid to pixels with 220 per cell, a 50 margin and a one-cell offset. Column 0, row 2
             // gives (270, 710).
-            Location = new Point(50 + (GrafcetElement.Column + 1) * 220, 50 + (GrafcetElement.Row + 1) * 220);
+            Location = new Point(50 + (GrafcetElement.Column + 1) * GrafcetHelper.CellSize, 50 + (GrafcetElement.Row + 1) * GrafcetHelper.CellSize);
         }
 
         /// <summary>

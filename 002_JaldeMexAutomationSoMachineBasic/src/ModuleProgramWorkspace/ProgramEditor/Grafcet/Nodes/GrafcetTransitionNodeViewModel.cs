@@ -16,6 +16,7 @@ using JaldeMex.Automation.SoMachineBasic.Entities.Program;
 using JaldeMex.Automation.SoMachineBasic.Entities.Program.Pou.Grafcet;
 using JaldeMex.Automation.SoMachineBasic.Entities.Program.Pou.IlLadder;
 using JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.ModuleProgramWorkspace.ProgramEditor.Grafcet.Port;
+using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramWorkspace.Grafcet;
 
 namespace JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.ModuleProgramWorkspace.ProgramEditor.Grafcet.Nodes
 {
@@ -500,7 +501,7 @@ namespace JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.ModuleProgramWork
         {
             // Each grid cell is 220 units wide and high, with offsets of 50 and 160; for example
             // Column 0 and Row 1 give the point (270, 600).
-            this.Location = new Point(50 + (GrafcetElement.Column + 1) * 220, 160 + (GrafcetElement.Row + 1) * 220);
+            this.Location = new Point(50 + (GrafcetElement.Column + 1) * GrafcetHelper.CellSize, 160 + (GrafcetElement.Row + 1) * GrafcetHelper.CellSize);
         }
 
         /// <summary>

@@ -1699,7 +1699,7 @@ namespace JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.ModuleProgramWork
             }
 
             // No draw, no space for right parenthesis
-            if ((erase == false) && (cell.Column + 1 == 30))
+            if ((erase == false) && (cell.Column + 1 == IlLadderController.MaxColumnCount))
             {
                 return false;
             }

@@ -7,6 +7,7 @@ using System.Windows.Input;
 using Abt.Controls.SciChart.Model.DataSeries;
 using Abt.Controls.SciChart.Visuals;
 using Abt.Controls.SciChart.Visuals.RenderableSeries;
+using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleEditor.ViewModels;
 using JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.FunctionBlocks.Pto;
 using JaldeMex.CustomerSoftware.Pace.ShellToolkit.ViewModel;
 
@@ -112,7 +113,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramW
             {
                 if (!Axes.Contains(step.Pto, StringComparer.OrdinalIgnoreCase))
                     return string.Format("Step {0}: {1} is not a configured PTO axis.", step.Index, step.Pto);
-                if (step.Velocity < 1 || step.Velocity > 100000)
+                if (step.Velocity < 1 || step.Velocity > PtoViewModel.MaximumFrequency)
                     return string.Format("Step {0}: the velocity must be between 1 and 100000 Hz.", step.Index);
                 if (step.Acceleration < 1 || step.Acceleration > 100000 || step.Deceleration < 1 || step.Deceleration > 100000)
                     return string.Format("Step {0}: the ramps must be between 1 and 100000 Hz/ms.", step.Index);
