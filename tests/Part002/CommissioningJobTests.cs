@@ -40,7 +40,7 @@ using Xunit;
 namespace Tests.Part002
 {
     /// <summary>
-    /// Part 002, jobs 25-35: through the commissioning, properties and system settings presenters
+    /// Part 002, commissioning, properties and settings: through the commissioning, properties and system settings presenters
     /// on the project and services of the start, the controller being the link's stand-in; the
     /// jobs whose presenters need WPF go through the controllers those presenters call.
     /// </summary>
@@ -94,7 +94,7 @@ namespace Tests.Part002
         }
 
         [Fact]
-        public void Job25_ModemSettingsAppliedReachTheControllerAndTheDownloadWritesTheChosenMetadata()
+        public void ModemSettingsAppliedReachTheControllerAndTheDownloadWritesTheChosenMetadata()
         {
             var module = new ModuleCommissioningPresenter();
             var plc = new SimulatedController("PLC2", "JM-C16R") { PhoneNumber = "0123" };
@@ -117,7 +117,7 @@ namespace Tests.Part002
         }
 
         [Fact]
-        public void Job25_ProtectionOfTheApplicationInTheControllerLocksItsDownload()
+        public void ProtectionOfTheApplicationInTheControllerLocksItsDownload()
         {
             var module = new ModuleCommissioningPresenter();
             var plc = new SimulatedController("PLC1", "JM-C24TE");
@@ -135,7 +135,7 @@ namespace Tests.Part002
         }
 
         [Fact]
-        public void Job26_AutomaticUpdateBringsOnlyOlderFirmwareToTheCatalogueVersion()
+        public void AutomaticUpdateBringsOnlyOlderFirmwareToTheCatalogueVersion()
         {
             var module = new ModuleCommissioningPresenter();
             foreach (var plc in new[] { new SimulatedController("Old", "JM-C24TE"), new SimulatedController("New", "JM-C24TE") { FirmwareVersion = new Version(3, 2, 0, 0) } })
@@ -149,7 +149,7 @@ namespace Tests.Part002
         }
 
         [Fact]
-        public void Job26_FirmwareFileGoesToTheChosenController()
+        public void FirmwareFileGoesToTheChosenController()
         {
             var module = new ModuleCommissioningPresenter();
             var first = new SimulatedController("PLC1", "JM-C24TE");
@@ -170,7 +170,7 @@ namespace Tests.Part002
         }
 
         [Fact]
-        public void Job27_MemoryLimitsComeFromTheCatalogueABackupSavesTheWordsAndAnEraseEndsTheSync()
+        public void MemoryLimitsComeFromTheCatalogueABackupSavesTheWordsAndAnEraseEndsTheSync()
         {
             var module = new ModuleCommissioningPresenter();
             var memory = module.MemoryManagementPresenter;
@@ -190,7 +190,7 @@ namespace Tests.Part002
         }
 
         [Fact]
-        public void Job28_CheckPlcReadsTheDownloadedApplication()
+        public void CheckPlcReadsTheDownloadedApplication()
         {
             var module = new ModuleCommissioningPresenter();
             Project.Name = "Line4";
@@ -202,7 +202,7 @@ namespace Tests.Part002
         }
 
         [Fact]
-        public void Job29_ClockPageShowsTheControllerTimeAndWritesTheTypedOne()
+        public void ClockPageShowsTheControllerTimeAndWritesTheTypedOne()
         {
             var module = new ModuleCommissioningPresenter { SelectedCommissioningTreeItemType = CommissioningTreeItemType.RtcTime };
             var rtc = module.RtcTimePresenter;
@@ -220,7 +220,7 @@ namespace Tests.Part002
         }
 
         [Fact]
-        public void Job30_PcAndPlcCompareAgainstTheDownloadedApplication()
+        public void PcAndPlcCompareAgainstTheDownloadedApplication()
         {
             var workspace = (ProgramWorkspaceController)ServiceLocator.Current.GetInstance<IProgramWorkspaceController>();
             foreach (var unit in new[] { workspace.AddNewPouToEventOrFast(null, true), workspace.AddNewPouToEventOrFast("%I0.2", false) })
@@ -256,7 +256,7 @@ namespace Tests.Part002
         }
 
         [Fact]
-        public void Job32_PropertiesPageChecksThePasswordAsTheLockerDoes()
+        public void PropertiesPageChecksThePasswordAsTheLockerDoes()
         {
             var properties = new ModulePropertiesPresenter { AttachedView = _view };
             properties.ProjectProtectionViewModel.Active = true;
@@ -276,7 +276,7 @@ namespace Tests.Part002
         }
 
         [Fact]
-        public void Job33_ReportShowsTheChosenSubReportsThePropertiesAndTheBillOfMaterials()
+        public void ReportShowsTheChosenSubReportsThePropertiesAndTheBillOfMaterials()
         {
             var properties = new ModulePropertiesPresenter { AttachedView = _view };
             properties.UserInformationsViewModel.Author = "Ann";
@@ -299,7 +299,7 @@ namespace Tests.Part002
         }
 
         [Fact]
-        public void Job34_SettingsTreeShowsThePagesAndASmartCodingSettingIsSaved()
+        public void SettingsTreeShowsThePagesAndASmartCodingSettingIsSaved()
         {
             var settings = new SystemSettingsPresenter { AttachedView = _view };
             Assert.Equal(5, settings.ItemsList.Single().Children.Count);
@@ -322,7 +322,7 @@ namespace Tests.Part002
         }
 
         [Fact]
-        public void Job35_BackupsNewestFirstAndTheSelectedOneDeleted()
+        public void BackupsNewestFirstAndTheSelectedOneDeleted()
         {
             var older = new FileInfo(Path.Combine(_dir, "a.bak"));
             var newer = new FileInfo(Path.Combine(_dir, "b.bak"));

@@ -28,7 +28,7 @@ using Xunit;
 namespace Tests.Part002
 {
     /// <summary>
-    /// Part 002, rules of jobs 30 (compare projects) and 31 (display pages), through the Business
+    /// Part 002, rules of the project compare and the display pages, through the Business
     /// controllers that the presenters call.
     /// </summary>
     public class DisplayReportCompareTests : IDisposable
@@ -66,7 +66,7 @@ namespace Tests.Part002
         }
 
         [Fact]
-        public void Job31_XyGraphPagesNeedDisplayStep3()
+        public void XyGraphPagesNeedDisplayStep3()
         {
             var controller = new DisplayApplicationController(Project);
             controller.AddPage(TemplateFactory.CreateTemplate(TemplateType.TEMPLATE_MENU));
@@ -77,7 +77,7 @@ namespace Tests.Part002
         }
 
         [Fact]
-        public void Job31_HmiPageLimit()
+        public void HmiPageLimit()
         {
             var controller = new DisplayApplicationController(Project);
             for (int i = 0; i < DisplayApplicationController.MaxHmiPages; i++)
@@ -89,7 +89,7 @@ namespace Tests.Part002
         }
 
         [Fact]
-        public void Job31_TemplatePageKeepsFooterAndAlarmActionFollowsLevel()
+        public void TemplatePageKeepsFooterAndAlarmActionFollowsLevel()
         {
             var project = Project;
             var controller = new DisplayApplicationController(project);
@@ -110,7 +110,7 @@ namespace Tests.Part002
         }
 
         [Fact]
-        public void Job31_PageNameAndButtonCaptionRules()
+        public void PageNameAndButtonCaptionRules()
         {
             var page = TemplateFactory.CreateTemplate(TemplateType.TEMPLATE_MENU);
             var pages = new[] { page, TemplateFactory.CreateTemplate(TemplateType.TEMPLATE_MONITOR) };
@@ -129,7 +129,7 @@ namespace Tests.Part002
         }
 
         [Fact]
-        public void Job31_UserLabelTranslationsExportAndImport()
+        public void UserLabelTranslationsExportAndImport()
         {
             var config = new UserLabelsConfiguration();
             var en = new UserLabelsLanguage { Code = "EN", IsActivated = true };
@@ -147,7 +147,7 @@ namespace Tests.Part002
         }
 
         [Fact]
-        public void Job30_CompareSeesEveryPouOfTheTaskAndTheModulesAndExportsTheDifferences()
+        public void CompareSeesEveryPouOfTheTaskAndTheModulesAndExportsTheDifferences()
         {
             WriteLine(Project.SoftwareConfiguration.MastPous[0], "LD %I0.0");
             var line = WriteLine(_workspace.AddNewMastPou(LanguageType.IlLadder, -1), "LD %I0.1");
@@ -174,7 +174,7 @@ namespace Tests.Part002
         }
 
         [Fact]
-        public void Job30_ExportCancelledOrFailingWritesNothing()
+        public void ExportCancelledOrFailingWritesNothing()
         {
             var view = new View();
             var controller = new Compare(Project, Project) { AttachedView = view };

@@ -23,7 +23,7 @@ using Xunit;
 namespace Tests.Part002
 {
     /// <summary>
-    /// Job 12 (Grafcet editor): through GrafcetController, which GrafcetPresenter's commands and
+    /// The Grafcet editor: through GrafcetController, which GrafcetPresenter's commands and
     /// the diagram's linking tool call, added and opened by the start's program workspace as the
     /// program tree does.
     /// </summary>

@@ -18,7 +18,7 @@ using Xunit;
 namespace Tests.Part002
 {
     /// <summary>
-    /// The rules hardware jobs 1-8 rest on, through the Business controllers the ModuleEditor
+    /// The rules the hardware configuration rests on, through the Business controllers the ModuleEditor
     /// presenters derive from.
     /// </summary>
     public class HardwareConfigurationTests : IDisposable

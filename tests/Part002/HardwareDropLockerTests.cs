@@ -17,7 +17,7 @@ using Xunit;
 namespace Tests.Part002
 {
     /// <summary>
-    /// Job 1's drop from the catalogue on a module, and the message blocks a controller change
+    /// The hardware editor's drop from the catalogue on a module, and the message blocks a controller change
     /// leaves.
     /// </summary>
     public class HardwareDropLockerTests : IDisposable

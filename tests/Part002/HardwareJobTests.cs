@@ -23,7 +23,7 @@ using Xunit;
 namespace Tests.Part002
 {
     /// <summary>
-    /// Hardware jobs 1-8 from what their views hand on: the tree and the hardware view through
+    /// The hardware configuration from what its views hand on: the tree and the hardware view through
     /// their presenters, the editor's panels through the controllers ModuleEditorPresenter builds
     /// them on, fed as the first commit's views feed them. ModuleEditorPresenter itself does not
     /// load under Mono: its constructor builds a DevicePresenter, whose IPresenterConfiguration
@@ -82,7 +82,7 @@ namespace Tests.Part002
         }
 
         [Fact]
-        public void Job1_DropsOnTheGapAfterTheControllerAndAModuleMovedOntoItsRightHandNeighbourReplacesIt()
+        public void DropsOnTheGapAfterTheControllerAndAModuleMovedOntoItsRightHandNeighbourReplacesIt()
         {
             DropFromCatalogue("JM-X8DI", -1);
             DropFromCatalogue("JM-X8DO", 1);
@@ -98,7 +98,7 @@ namespace Tests.Part002
         }
 
         [Fact]
-        public void Job2_TreeSelectionIsPublishedForTheEditorAndARenameReachesTheDevice()
+        public void TreeSelectionIsPublishedForTheEditorAndARenameReachesTheDevice()
         {
             var tree = new ModuleHardwareTreePresenter();
             DropFromCatalogue("JM-X8DI", -1);
@@ -200,7 +200,7 @@ namespace Tests.Part002
         }
 
         [Fact]
-        public void Job3_CatalogueListsTheDevicesAndItsDragCarriesTheReferenceTheConfigurationAdds()
+        public void CatalogueListsTheDevicesAndItsDragCarriesTheReferenceTheConfigurationAdds()
         {
             var catalogue = new ModuleCatalogController();
             var item = catalogue.Items.Single(i => i.Reference == "JM-X2AO");
@@ -212,7 +212,7 @@ namespace Tests.Part002
         }
 
         [Fact]
-        public void Job4_DeviceInformationAndTheInputGridsFieldsReachTheController()
+        public void DeviceInformationAndTheInputGridsFieldsReachTheController()
         {
             var device = new DeviceController(_hardware.PlcViewModel, null, ConfigurationViewType.DeviceStartupView);
             Assert.Equal("14 DI, 10 DO, 2 AI", device.IoSummary);
@@ -234,7 +234,7 @@ namespace Tests.Part002
         }
 
         [Fact]
-        public void Job5_CounterAndPulseGeneratorApplyToTheController()
+        public void CounterAndPulseGeneratorApplyToTheController()
         {
             // The page's Apply runs only while its command can: a counting mode needs a preset,
             // and a counter may not take another's inputs.
@@ -261,7 +261,7 @@ namespace Tests.Part002
         }
 
         [Fact]
-        public void Job6_AModbusMasterLineOpenedFromItsScannerNodeKeepsItsProtocolAndTakesADeviceWithChannels()
+        public void AModbusMasterLineOpenedFromItsScannerNodeKeepsItsProtocolAndTakesADeviceWithChannels()
         {
             // The line's page sets the protocol.
             var line = new SerialLineController(Plc.Cpu, Plc.SerialLineConfiguration, 1);
@@ -324,7 +324,7 @@ namespace Tests.Part002
         }
 
         [Fact]
-        public void Job7_ARemoteServersAddressEditedAgainEnablesApplyAndIsStored()
+        public void ARemoteServersAddressEditedAgainEnablesApplyAndIsStored()
         {
             var modbus = new EthernetController(Plc.Cpu.EthernetConfiguration.ModbusTcpSlave);
             var servers = (ModbusViewModel)modbus.ViewModel;
@@ -352,7 +352,7 @@ namespace Tests.Part002
         }
 
         [Fact]
-        public void Job8_ConsumptionPanelFollowsTheConfigurationAndErrorsAreShown()
+        public void ConsumptionPanelFollowsTheConfigurationAndErrorsAreShown()
         {
             var consumption = new ConsumptionController(_hardware.PlcViewModel.LocalIoBusConsumption);
             var errors = new ErrorsController(_hardware.PlcViewModel);

@@ -23,7 +23,7 @@ using Xunit;
 namespace Tests.Part002
 {
     /// <summary>
-    /// Part 002, job 10: the elements of a ladder rung as the custom ladder controls read them
+    /// Part 002, ladder editor: the elements of a ladder rung as the custom ladder controls read them
     /// (comparison and operation blocks, FOR assistant, synchronized rung, smart coding).
     /// </summary>
     public class LadderElementsTests : IDisposable
@@ -56,7 +56,7 @@ namespace Tests.Part002
         }
 
         [Fact]
-        public void Job10_ComparisonBlockOnRung_ValidityFollowsItsExpression()
+        public void ComparisonBlockOnRung_ValidityFollowsItsExpression()
         {
             var block = Assert.IsType<LadderComparatorViewModel>(Place(ProgramElementTypes.CompareOperation, 0, "%MW0 >= 10"));
             Assert.True(block.IsComparisonExpressionValid);

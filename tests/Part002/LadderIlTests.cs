@@ -22,7 +22,7 @@ using Xunit;
 namespace Tests.Part002
 {
     /// <summary>
-    /// Part 002, jobs 10 (Ladder editor) and 11 (IL editor, IL/Ladder conversion), through
+    /// Part 002, the Ladder editor and the IL editor (IL/Ladder conversion), through
     /// IlLadderController and RungController as the program workspace presenter and the
     /// ladder panel call them.
     /// </summary>
@@ -167,7 +167,7 @@ namespace Tests.Part002
         }
 
         [Fact]
-        public void Job10_LadderSettings_ShortcutSetAndGridFromSystemSettings()
+        public void LadderSettings_ShortcutSetAndGridFromSystemSettings()
         {
             // The settings are the user's: the page reads them from the user data when it is made.
             string savedSet = UserDataHelper.Retrieve("LadderShortcutSet", "SoMachine");
@@ -206,7 +206,7 @@ namespace Tests.Part002
         }
 
         [Fact]
-        public void Job10_ContactOperand_ResolvedToProjectObject()
+        public void ContactOperand_ResolvedToProjectObject()
         {
             var software = SoMachineBasicContext.Instance.CurrentProject.SoftwareConfiguration;
             // The operand typed is one change of the rung: the program check it runs allocates %M3.
@@ -228,7 +228,7 @@ namespace Tests.Part002
         }
 
         [Fact]
-        public void Job11_IlLineSplit_KeepsEscapedSeparatorsInStrings()
+        public void IlLineSplit_KeepsEscapedSeparatorsInStrings()
         {
             var converted = "LD!'a$!b'".ConvertTwoCharsIntoGuid(false);
             var parts = converted.Instruction.Split(new[] { '!' }, StringSplitOptions.RemoveEmptyEntries);
@@ -239,7 +239,7 @@ namespace Tests.Part002
         }
 
         [Fact]
-        public void Job10_RungHeight_FollowsRowsUsedAndSelection()
+        public void RungHeight_FollowsRowsUsedAndSelection()
         {
             var rung = _controller.SelectedRung;
             int heightChanges = 0, rowsAdded = 0, columnsAdded = 0;
@@ -265,7 +265,7 @@ namespace Tests.Part002
         }
 
         [Fact]
-        public void Job23_MonitoredOperands_AreThoseOfTheVisibleRowsOrLines()
+        public void MonitoredOperands_AreThoseOfTheVisibleRowsOrLines()
         {
             var rung = _controller.SelectedRung;
             Place(ProgramElementTypes.LadderProgramInput, 0, 0, "%I0.0");
@@ -289,7 +289,7 @@ namespace Tests.Part002
         }
 
         [Fact]
-        public void Job10_BranchMode_ClosingLinkShownThenKept_AndMovesStayInGrid()
+        public void BranchMode_ClosingLinkShownThenKept_AndMovesStayInGrid()
         {
             var rung = _controller.SelectedRung;
             Place(ProgramElementTypes.LadderProgramInput, 0, 0, "%I0.0");

@@ -21,7 +21,7 @@ using Xunit;
 namespace Tests.Part002
 {
     /// <summary>
-    /// Part 002, job 10 (Ladder editor): the calls the ladder panel makes on the rung controller,
+    /// Part 002, the Ladder editor: the calls the ladder panel makes on the rung controller,
     /// RungControllerChanges and the drag and drop service when lines are erased, elements
     /// removed and blocks dropped or moved (WPF does not run here).
     /// </summary>
@@ -53,7 +53,7 @@ namespace Tests.Part002
         }
 
         [Fact]
-        public void Job10_ErasedLineIsRecordedBeforeTheCellChangesAndUndoes()
+        public void ErasedLineIsRecordedBeforeTheCellChangesAndUndoes()
         {
             var cell = Place(ProgramElementTypes.Contact, 0, 0, Connections.Left | Connections.Right);
             RungControllerChanges.EraseLine(_rung.Entity.Id,

@@ -32,7 +32,7 @@ using Xunit;
 namespace Tests.Part002
 {
     /// <summary>
-    /// Part 002, jobs 15-24: each job from the tree item (or command) that the first commit's
+    /// Part 002, mapping to program messages: each job from the tree item (or command) that the first commit's
     /// presenters hand on, through ProgramWorkspaceController (the base of
     /// ProgramWorkspacePresenter, whose views do not load here) to the project's objects, on the
     /// services and the new project of the start.
@@ -95,7 +95,7 @@ namespace Tests.Part002
         }
 
         [Fact]
-        public void Job15_SystemBitsNodeShowsItsRowsInTheMappingGridAndARefusedApplyShowsWhy()
+        public void SystemBitsNodeShowsItsRowsInTheMappingGridAndARefusedApplyShowsWhy()
         {
             SelectInTree(ProgramTreeItemType.SystemBit);
             Assert.Equal(WorkspaceViewType.DataEditor, _workspace.CurrentView);
@@ -112,7 +112,7 @@ namespace Tests.Part002
         }
 
         [Fact]
-        public void Job17_FastCountersNodeShowsTheControllersCountersAndAppliesTheirSettings()
+        public void FastCountersNodeShowsTheControllersCountersAndAppliesTheirSettings()
         {
             SelectInTree(ProgramTreeItemType.FastCounter);
             Assert.Equal(new[] { "%FC0", "%FC1", "%FC2", "%FC3" }, _workspace.AllDataObjectsVm.Select(r => r.BaseObject.Address));
@@ -142,7 +142,7 @@ namespace Tests.Part002
         }
 
         [Fact]
-        public void Job18_DrumAssistantSetsAStepOutput()
+        public void DrumAssistantSetsAStepOutput()
         {
             Use("%DR0");
             SelectInTree(ProgramTreeItemType.Drum);
@@ -171,7 +171,7 @@ namespace Tests.Part002
         }
 
         [Fact]
-        public void Job19_CrossReferencesAndElementPropertiesNodesOpenTheirPanesOnce()
+        public void CrossReferencesAndElementPropertiesNodesOpenTheirPanesOnce()
         {
             SelectInTree(ProgramTreeItemType.CrossReferences);
             SelectInTree(ProgramTreeItemType.ElementProperties);
@@ -181,7 +181,7 @@ namespace Tests.Part002
         }
 
         [Fact]
-        public void Job20_SymbolListPaneShowsTheSymbolGivenInAMappingGrid()
+        public void SymbolListPaneShowsTheSymbolGivenInAMappingGrid()
         {
             SelectInTree(ProgramTreeItemType.SystemBit);
             ((PlcObjectViewModel)_workspace.SelectedDataObjectVm).Symbol = "COLD_START";
@@ -195,7 +195,7 @@ namespace Tests.Part002
         }
 
         [Fact]
-        public void Job21_ExportAllWatchListsOpensThePopupWhoseCommandWritesTheLists()
+        public void ExportAllWatchListsOpensThePopupWhoseCommandWritesTheLists()
         {
             var tree = new Tree();
             tree.AddNewWatchListCommandExecute();
@@ -210,7 +210,7 @@ namespace Tests.Part002
         }
 
         [Fact]
-        public void Job22_ATracedBlockMemberSamplesTheValueReadFromTheControllerAndTheConfiguredPresetStays()
+        public void ATracedBlockMemberSamplesTheValueReadFromTheControllerAndTheConfiguredPresetStays()
         {
             Use("%TM1");
             var timer = _context.CurrentProject.SoftwareConfiguration.Timers[1];
@@ -252,7 +252,7 @@ namespace Tests.Part002
         }
 
         [Fact]
-        public void Job23_TheShownRungIsMonitoredAndAContactTurnedIntoAnotherKindIsSentWhileTheControllerRuns()
+        public void TheShownRungIsMonitoredAndAContactTurnedIntoAnotherKindIsSentWhileTheControllerRuns()
         {
             var link = ConnectionPollingService.Instance;
             _workspace.Connection = link;
@@ -288,7 +288,7 @@ namespace Tests.Part002
         }
 
         [Fact]
-        public void Job24_GrafcetCheckMessagesReachTheProgramMessages()
+        public void GrafcetCheckMessagesReachTheProgramMessages()
         {
             var messages = (DebugMessageService)ServiceLocator.Current.GetInstance<IDebugMessageService>();
             var pou = _workspace.AddNewMastPou(LanguageType.Grafcet, -1);

@@ -28,7 +28,7 @@ using Xunit;
 namespace Tests.Part002
 {
     /// <summary>
-    /// Part 002, jobs 15, 17 and 18: the mapping rows of ProgramWorkspaceController (the base of
+    /// Part 002, memory, I/O and function-block objects: the mapping rows of ProgramWorkspaceController (the base of
     /// ProgramWorkspacePresenter, which the mapping grids bind to), memory allocation and instance
     /// numbering.
     /// </summary>

@@ -28,7 +28,7 @@ using Xunit;
 namespace Tests.Part002
 {
     /// <summary>
-    /// Part 002, jobs 15 and 18: the system bits grid, the constants grid (ConstantObjectsView applies its edits through
+    /// Part 002, memory objects and function blocks: the system bits grid, the constants grid (ConstantObjectsView applies its edits through
     /// ApplyMemoryEditionCommand and follows MemoryObjectRepresentation), the data logging grid and its assistant (DataLoggingDataGrid opens
     /// DataLoggingAssistant on the row's DataLoggingAdvancedViewModel), through
     /// ProgramWorkspaceController, the base of the presenter the grids bind to; the motion task

@@ -25,7 +25,7 @@ using Xunit;
 namespace Tests.Part002
 {
     /// <summary>
-    /// Part 002, jobs 21 and 23: the watch-list grid's animation table (WatchListHelper), the
+    /// Part 002, watch lists and online monitoring: the watch-list grid's animation table (WatchListHelper), the
     /// sync state the connection sets, and the values the controller link reads into the
     /// objects the lines show, through Business since WPF does not run here.
     /// </summary>
@@ -82,7 +82,7 @@ namespace Tests.Part002
         }
 
         [Fact]
-        public void Job23_AListShownAfterTheDownloadIsReadAtOnceAndEmptiedOutOfStep()
+        public void AListShownAfterTheDownloadIsReadAtOnceAndEmptiedOutOfStep()
         {
             Connect("Conveyor");
             Assert.True(_connection.DownloadCommandExecute());
@@ -104,7 +104,7 @@ namespace Tests.Part002
         }
 
         [Fact]
-        public void Job23_TheRungOnScreenIsReadAfterTheDownloadWithoutAWatchList()
+        public void TheRungOnScreenIsReadAfterTheDownloadWithoutAWatchList()
         {
             Connect("Conveyor");
             Assert.True(_connection.DownloadCommandExecute());

@@ -16,7 +16,7 @@ using Xunit;
 namespace Tests.Part002
 {
     /// <summary>
-    /// Issue 10's leftovers: names the first commit's views publish reach the code that reads
+    /// Names the first commit's views publish reach the code that reads
     /// them under other names.
     /// </summary>
     public class NameLeftoversTests : IDisposable

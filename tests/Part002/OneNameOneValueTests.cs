@@ -29,7 +29,7 @@ using Xunit;
 namespace Tests.Part002
 {
     /// <summary>
-    /// Issue 10: a value the first commit's code sets under one name reaches the code that reads
+    /// A value the first commit's code sets under one name reaches the code that reads
     /// it under another (the hardware tree and hardware view presenters; the controllers that the
     /// presenters needing WPF call).
     /// </summary>

@@ -24,7 +24,7 @@ using Xunit;
 namespace Tests.Part002
 {
     /// <summary>
-    /// Part 002, job 23 as the write-bit and binary-instruction toolbars drive it: the toolbar is
+    /// Part 002, online monitoring as the write-bit and binary-instruction toolbars drive it: the toolbar is
     /// offered once connected to a controller that holds the project, and a value goes through
     /// MonitorableValueHelper to the controller-link stand-in.
     /// </summary>
@@ -76,7 +76,7 @@ namespace Tests.Part002
         }
 
         [Fact]
-        public void Job23_WriteBit_OfferedOnceInSyncAndWrittenToTheController()
+        public void WriteBit_OfferedOnceInSyncAndWrittenToTheController()
         {
             Assert.True(_connection.ConnectCommandExecute());
             Assert.False(Context.ApplicationContext.ConnectedAndSync);

@@ -31,10 +31,10 @@ using Xunit;
 namespace Tests.Part002
 {
     /// <summary>
-    /// Part 002, issue 11: the objects that the program allocates and the hardware holds are the
+    /// Part 002: the objects that the program allocates and the hardware holds are the
     /// ones that Context.PlcObjects finds for the ladder, the watch lists and the element
-    /// properties (jobs 15, 19, 21, 23), and the constants have one store for import, grid and
-    /// export (jobs 15, 16); on the services and the new project of the start.
+    /// properties, and the constants have one store for import, grid and
+    /// export; on the services and the new project of the start.
     /// </summary>
     public class PlcObjectsRegistryTests : IDisposable
     {

@@ -31,7 +31,7 @@ using Xunit;
 namespace Tests.Part002
 {
     /// <summary>
-    /// Jobs 12, 13 and 18 as the program editor's views call them: the Grafcet popup follows the
+    /// The Grafcet editor, user functions and function blocks as the program editor's views call them: the Grafcet popup follows the
     /// workspace's chart (ProgramEditor), and the function block configuration panel
     /// (FunctionBlockConfigurationControl) edits, saves and sends block settings; on the services
     /// and the new project of the start.

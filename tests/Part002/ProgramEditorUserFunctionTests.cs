@@ -15,7 +15,7 @@ using Xunit;
 namespace Tests.Part002
 {
     /// <summary>
-    /// Part 002, job 13 (editor side): the user function and function block properties, through
+    /// Part 002, user functions and function blocks (editor side): the user function and function block properties, through
     /// the POU controllers that UserFunctionPresenter / UserFunctionBlockPresenter command, on the
     /// services and the new project of the start.
     /// </summary>

@@ -28,7 +28,7 @@ using Xunit;
 namespace Tests.Part002
 {
     /// <summary>
-    /// Part 002, jobs 9 to 14 and undo: through the controllers that the program tree, the
+    /// Part 002, the program tree, the editors, the tasks and undo: through the controllers that the program tree, the
     /// workspace and the editors' presenters call (WPF does not run here) and through the user
     /// function presenter, which loads; on the services and the new project of the start, fed
     /// with what the first commit's views set.
@@ -72,7 +72,7 @@ namespace Tests.Part002
         }
 
         [Fact]
-        public void Job9_FreePouAssignedToFastOrAnEventIsWhereTheTreeReadsIt()
+        public void FreePouAssignedToFastOrAnEventIsWhereTheTreeReadsIt()
         {
             _tree.AddNewFreePouCommandExecute();
             _tree.AddNewFreePouCommandExecute();
@@ -122,7 +122,7 @@ namespace Tests.Part002
         }
 
         [Fact]
-        public void Job10_ToolbarPlacesAComparisonBlockAndAnXorContactAndTheRungHeaderIsEditedWithUndo()
+        public void ToolbarPlacesAComparisonBlockAndAnXorContactAndTheRungHeaderIsEditedWithUndo()
         {
             var ladder = (IlLadderController)_workspace.GetPouController(Software.MastPous[0]);
             var rung = ladder.SelectedRung;
@@ -151,7 +151,7 @@ namespace Tests.Part002
         }
 
         [Fact]
-        public void Job11_TypedIlIsUndoableAndComparisonsJumpsAndDrawnWiresConvert()
+        public void TypedIlIsUndoableAndComparisonsJumpsAndDrawnWiresConvert()
         {
             var rung = FirstRung();
             Place(rung, ProgramElementTypes.Comparator, 0, "[%MW0 > 10]");
@@ -187,7 +187,7 @@ namespace Tests.Part002
         [Theory]
         [InlineData(ProgramElementTypes.TimerFunctionBlock, "%TM0", "IN", "Q")]
         [InlineData(ProgramElementTypes.CounterFunctionBlock, "%C0", "CU", "D")]
-        public void Job11_TimerAndCounterRungsConvertToTheirIlBlockAndBack(ProgramElementTypes type, string block, string input, string output)
+        public void TimerAndCounterRungsConvertToTheirIlBlockAndBack(ProgramElementTypes type, string block, string input, string output)
         {
             var rung = FirstRung();
             Place(rung, ProgramElementTypes.ContactNo, 0, "%I0.0");
@@ -203,7 +203,7 @@ namespace Tests.Part002
         }
 
         [Fact]
-        public void Job11_ARungWhoseContactFeedsABlocksOtherInputStaysLadder()
+        public void ARungWhoseContactFeedsABlocksOtherInputStaysLadder()
         {
             var rung = FirstRung();
             Place(rung, ProgramElementTypes.ContactNo, 0, "%I0.0");
@@ -218,7 +218,7 @@ namespace Tests.Part002
         }
 
         [Fact]
-        public void Job12_TheTreesChartGainsATransitionWhoseRungNodeOpensItsRungWhenTwoStepsAreLinked()
+        public void TheTreesChartGainsATransitionWhoseRungNodeOpensItsRungWhenTwoStepsAreLinked()
         {
             Assert.True(_tree.AddNewGrafcetPouCommandCanExecute());
             _tree.AddNewGrafcetPouCommandExecute();
@@ -244,7 +244,7 @@ namespace Tests.Part002
         }
 
         [Fact]
-        public void Job13_TheTreeAddsAUserFunctionWhosePropertiesThePresenterAppliesAsOneUndoStep()
+        public void TheTreeAddsAUserFunctionWhosePropertiesThePresenterAppliesAsOneUndoStep()
         {
             Assert.True(_tree.AddNewUserFunctionBlockCommandCanExecute());
             Assert.True(_tree.AddNewUserFunctionCommandCanExecute());
@@ -281,7 +281,7 @@ namespace Tests.Part002
         }
 
         [Fact]
-        public void Job14_MastNodeOpensItsEditorAndThePeriodKeepsTheControllerLimits()
+        public void MastNodeOpensItsEditorAndThePeriodKeepsTheControllerLimits()
         {
             var hardware = SoMachineBasicContext.Instance.CurrentProject.HardwareConfiguration;
             _workspace.SelectedProgramTreeItemType = ProgramTreeItemType.MasterTask;

@@ -18,7 +18,7 @@ using Xunit;
 namespace Tests.Part002
 {
     /// <summary>
-    /// Part 002, job 9 (program tree): through ProgramTreeController, the base of
+    /// Part 002, the program tree: through ProgramTreeController, the base of
     /// ProgramTreePresenter whose tree commands call these methods, since WPF does not run here,
     /// on the services and the new project of the start.
     /// </summary>

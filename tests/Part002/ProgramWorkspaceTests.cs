@@ -26,7 +26,7 @@ using Xunit;
 namespace Tests.Part002
 {
     /// <summary>
-    /// Part 002, jobs 10/14/16/21 entry points: through ProgramWorkspaceController (the base of
+    /// Part 002, the program workspace's entry points: through ProgramWorkspaceController (the base of
     /// ProgramWorkspacePresenter, whose commands call these methods), since WPF does not run here,
     /// on the services and the new project of the start.
     /// </summary>

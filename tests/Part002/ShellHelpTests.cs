@@ -8,7 +8,7 @@ using Xunit;
 namespace Tests.Part002
 {
     /// <summary>
-    /// Part 002, job 36: F1 help through the main presenter.
+    /// Part 002, the start: F1 help through the main presenter.
     /// </summary>
     public class ShellHelpTests : IDisposable
     {

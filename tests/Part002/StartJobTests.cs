@@ -35,7 +35,7 @@ using Xunit;
 namespace Tests.Part002
 {
     /// <summary>
-    /// Part 002, job 36: the start's registrations and new project, as the application runs them
+    /// Part 002, the start's registrations and new project, as the application runs them
     /// before it makes its views (the workspace controller stands for its WPF presenter).
     /// </summary>
     public class StartJobTests
@@ -62,7 +62,7 @@ namespace Tests.Part002
         };
 
         [Fact]
-        public void Job36_StartRegistersEveryServiceCreatesTheProjectAndJoinsTheTreeToItsWorkspace()
+        public void StartRegistersEveryServiceCreatesTheProjectAndJoinsTheTreeToItsWorkspace()
         {
             StartServices.Register(() => new ProgramWorkspaceController());
             StartProject.CreateNew(StartProject.DefaultReference);
@@ -101,7 +101,7 @@ namespace Tests.Part002
         }
 
         [Fact]
-        public void Job36_StartPutsTheSavedLadderSettingsInForceAndSimulatesAControllerReachedThroughAModem()
+        public void StartPutsTheSavedLadderSettingsInForceAndSimulatesAControllerReachedThroughAModem()
         {
             string savedSet = UserDataHelper.Retrieve("LadderShortcutSet", "SoMachine");
             string savedGrid = UserDataHelper.Retrieve("LadderGridVisible", bool.TrueString);
@@ -141,7 +141,7 @@ namespace Tests.Part002
         }
 
         [Fact]
-        public void Job36_AnArgumentThatNamesNoControllerOfTheCatalogueLeavesTheDefaultOne()
+        public void AnArgumentThatNamesNoControllerOfTheCatalogueLeavesTheDefaultOne()
         {
             Assert.Equal("JM-C16R", StartProject.ControllerReference(new[] { "JM-C16R" }));
             foreach (var argument in new[] { "JM-C99X", string.Empty, "JM-X8DI" })
@@ -152,7 +152,7 @@ namespace Tests.Part002
         }
 
         [Fact]
-        public void Job36_LoadingAProjectClearsTheProgramTreesSelectionAndUndoHistory()
+        public void LoadingAProjectClearsTheProgramTreesSelectionAndUndoHistory()
         {
             StartServices.Register(() => new ProgramWorkspaceController());
             StartProject.CreateNew(StartProject.DefaultReference);

@@ -23,7 +23,7 @@ using Xunit;
 namespace Tests.Part002
 {
     /// <summary>
-    /// Part 002, jobs 19 and 20: cross references, and the symbol list with
+    /// Part 002, cross references, and the symbol list with
     /// its CSV import/export, through the controllers the presenters derive from.
     /// </summary>
     public class SymbolsCrossReferencesTests : IDisposable

@@ -20,7 +20,7 @@ using Xunit;
 namespace Tests.Part002
 {
     /// <summary>
-    /// Part 002, job 36: the tab status icons of the main window read what the program's checks set,
+    /// Part 002, the start: the tab status icons of the main window read what the program's checks set,
     /// through the main presenter they take as data context.
     /// </summary>
     public class TabStatusTests : IDisposable
@@ -37,7 +37,7 @@ namespace Tests.Part002
         }
 
         [Fact]
-        public void Job36_ProgramIconShowsErrorsWhileTheProgramCheckFindsOneAndClearsWhenFixedOrReplaced()
+        public void ProgramIconShowsErrorsWhileTheProgramCheckFindsOneAndClearsWhenFixedOrReplaced()
         {
             var workspace = (ProgramWorkspaceController)ServiceLocator.Current.GetInstance<IProgramWorkspaceController>();
             var main = new MainPresenter();
@@ -57,7 +57,7 @@ namespace Tests.Part002
         }
 
         [Fact]
-        public void Job36_ConfigurationIconShowsErrorWhileTheConfigurationCheckFindsAFault()
+        public void ConfigurationIconShowsErrorWhileTheConfigurationCheckFindsAFault()
         {
             StartProject.CreateNew("JM-C40TE2");
             var hardware = new HardwareConfigurationPresenter();

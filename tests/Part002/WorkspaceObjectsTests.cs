@@ -22,7 +22,7 @@ using Xunit;
 namespace Tests.Part002
 {
     /// <summary>
-    /// Part 002, jobs 15-24 (mapping, symbols, watch lists, trace, monitoring, program messages):
+    /// Part 002, mapping, symbols, watch lists, trace, monitoring and program messages:
     /// through the Business controllers that the presenters derive from or call.
     /// </summary>
     public class WorkspaceObjectsTests : IDisposable

@@ -32,7 +32,7 @@ namespace JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.ModuleDisplayWork
     /// </summary>
     public partial class DisplayEditorPresenter : DisplayControllerBase<IDisplayEditorView>, IDisplayValidator, IDataErrorInfo
     {
-        #region OM-210:Level's functional compatibilities
+        #region Level's functional compatibilities
 
         /// <summary>
         /// Convert of the Display Application

@@ -379,7 +379,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramW
         WriteReadVarBasicConfiguration,
         WriteVarBasicConfiguration,
 
-        // The names the first commit reads for the node types its tree creates.
+        // The names the program tree reads for the node types it creates.
         MastTask = MasterTask,
         PouMastId = MasterTask,
         PERIODIC_TASK = MasterTask,
