@@ -16,8 +16,8 @@ namespace JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.ModuleEditor.Conf
         {
             InitializeComponent();
 
-            // Delete is swallowed unless typed in a text box, so the key cannot act on the grid
-            // rows while plain text editing still works.
+            // Delete key-up is swallowed unless typed in a text box, so it does not reach the
+            // hardware editor, which removes the selected device on Delete key-up.
             KeyUp += (s, e) =>
             {
                 if (e.OriginalSource is TextBox)
