@@ -20,7 +20,6 @@ using Window = System.Windows.Window;
 using Northwoods.GoXam;
 using Northwoods.GoXam.Layout;
 using System;
-using Northwoods.GoXam.Model;
 using System.Windows.Media;
 using Color = System.Windows.Media.Color;
 using Size = System.Windows.Size;
