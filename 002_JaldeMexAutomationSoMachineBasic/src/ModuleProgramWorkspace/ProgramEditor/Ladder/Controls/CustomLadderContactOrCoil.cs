@@ -171,12 +171,7 @@ namespace JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.ModuleProgramWork
                 rungController.PropertyChanged -= OnSelectedRungPropertyChanged;
                 // This runs on detach. It removes the overlay and the mouse handlers, since the
                 // rung is being left.
-                _adornerLayer.Remove(_adorner);
-                StopTimer();
-                MouseEnter -= OnMouseEnter;
-                MouseLeave -= OnMouseLeave;
-                _adorner.MouseEnter -= AdornerOnMouseEnter;
-                _adorner.MouseLeave -= AdornerOnMouseLeave;
+                RemoveHoverHandling();
             }
         }
 
@@ -213,16 +208,9 @@ namespace JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.ModuleProgramWork
         /// <param name="rungController">The RungController.</param>
         private void ManageSynchronization(RungController rungController)
         {
-            // The overlay is removed and any pending hide is stopped, so no overlay survives a
-            // change of synchronization state.
-            _adornerLayer.Remove(_adorner);
-            StopTimer();
             // Handlers are always removed before the conditional add, so repeated calls never
-            // attach them twice. Removing a handler that is not attached has no effect.
-            MouseEnter -= OnMouseEnter;
-            MouseLeave -= OnMouseLeave;
-            _adorner.MouseEnter -= AdornerOnMouseEnter;
-            _adorner.MouseLeave -= AdornerOnMouseLeave;
+            // attach them twice.
+            RemoveHoverHandling();
             // Hover handling is attached only while the rung is synchronized. Otherwise hovering
             // shows nothing.
             if (rungController.IsSynchronized)
@@ -232,6 +220,21 @@ namespace JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.ModuleProgramWork
                 _adorner.MouseEnter += AdornerOnMouseEnter;
                 _adorner.MouseLeave += AdornerOnMouseLeave;
             }
+        }
+
+        /// <summary>
+        /// Removes the overlay, stops any pending hide and detaches the hover handlers, so no
+        /// overlay survives a change of synchronization state or of rung. Removing a handler that
+        /// is not attached has no effect.
+        /// </summary>
+        private void RemoveHoverHandling()
+        {
+            _adornerLayer.Remove(_adorner);
+            StopTimer();
+            MouseEnter -= OnMouseEnter;
+            MouseLeave -= OnMouseLeave;
+            _adorner.MouseEnter -= AdornerOnMouseEnter;
+            _adorner.MouseLeave -= AdornerOnMouseLeave;
         }
 
         /// <summary>
