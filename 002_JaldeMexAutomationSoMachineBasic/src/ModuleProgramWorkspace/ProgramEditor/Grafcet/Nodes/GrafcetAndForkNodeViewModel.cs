@@ -13,14 +13,11 @@ namespace JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.ModuleProgramWork
 {
     public class GrafcetAndForkNodeViewModel : GrafcetSingleInputMultipleOutput
     {
-        private List<IGrafcetElement> _linkedTargets;
-
         public GrafcetAndForkNodeViewModel(IGrafcetActions actions, GrafcetAndFork grafcetElement)
             : base(grafcetElement, actions, GrafcetElementType.AndFork)
         {
             // Keep links and layout in step with the model; both handlers are detached in
             // UnsubscribeEvent.
-            _linkedTargets = GrafcetElement.To.Cast<IGrafcetElement>().ToList();
             GrafcetElement.To.CollectionChanged += OnGrafcetElementToCollectionChanged;
             GrafcetElement.PropertyChanged += OnGrafcetElementPropertyChanged;
         }
@@ -56,19 +53,9 @@ namespace JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.ModuleProgramWork
                     break;
             }
 
-            _linkedTargets = GrafcetElement.To.Cast<IGrafcetElement>().ToList();
-
             // Layout is requested after every change to To, including actions that are not handled
             // above.
             OnUpdateLayoutRequested();
-        }
-
-        private void RemoveAllLinks()
-        {
-            foreach (IGrafcetElement grafcetNodeViewModel in _linkedTargets)
-            {
-                RemoveLink(grafcetNodeViewModel);
-            }
         }
 
         public override void OnUpdateLayoutRequested()

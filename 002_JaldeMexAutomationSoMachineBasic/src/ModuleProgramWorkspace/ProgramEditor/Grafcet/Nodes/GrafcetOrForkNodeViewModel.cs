@@ -19,12 +19,9 @@ namespace JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.ModuleProgramWork
             get { return (GrafcetOrFork)_grafcetElement; }
         }
 
-        private List<IGrafcetElement> _toSnapshot;
-
         public GrafcetOrForkNodeViewModel(IGrafcetActions actions, GrafcetOrFork grafcetElement)
             : base(grafcetElement, actions, 4)
         {
-            _toSnapshot = new List<IGrafcetElement>(grafcetElement.To);
             grafcetElement.To.CollectionChanged += OnGrafcetElementToCollectionChanged;
         }
 
@@ -38,7 +35,7 @@ namespace JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.ModuleProgramWork
             {
                 case NotifyCollectionChangedAction.Reset:
                     // The collection is already empty after a Reset, so the links are removed
-                    // using the copy of To taken after the previous change.
+                    // through the output ports that still hold them.
                     RemoveAllLinks();
                     break;
                 case NotifyCollectionChangedAction.Add:
@@ -53,14 +50,7 @@ namespace JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.ModuleProgramWork
                     break;
             }
 
-            _toSnapshot = new List<IGrafcetElement>(GrafcetElement.To);
             OnUpdateLayoutRequested();
-        }
-
-        private void RemoveAllLinks()
-        {
-            foreach (IGrafcetElement source in _toSnapshot)
-                RemoveLink(source);
         }
 
         #endregion

@@ -86,8 +86,17 @@ namespace JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.ModuleProgramWork
             }
         }
 
-        protected void RemoveAllOutputPorts()
+        /// <summary>
+        /// Removes the link of every output port, and the ports: after a Reset of the element's
+        /// targets, the ports are what still knows the links.
+        /// </summary>
+        protected void RemoveAllLinks()
         {
+            foreach (GrafcetPortViewModel outputPort in _grafcetOutputPortViewModel)
+            {
+                _grafcetActions.RemoveLink(outputPort);
+            }
+
             _grafcetOutputPortViewModel.Clear();
         }
     }
