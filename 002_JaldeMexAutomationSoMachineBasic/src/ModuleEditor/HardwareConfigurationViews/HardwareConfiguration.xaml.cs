@@ -75,12 +75,14 @@ namespace JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.ModuleEditor.Hard
                 draggedUserControlVisualWidthOffset: 0,
                 draggedUserControlVisualHeightOffset: 30);
 
-            // Static event: keyboard drags started anywhere in the catalog reach every live
-            // instance of this view, and the subscription holds the instance.
+            // Static event: keyboard drags started anywhere in the catalog reach every loaded
+            // instance of this view. Unloading releases the subscription, so a closed view is not
+            // held, and loading takes it again.
             DragableFromCatalogueUserControl.KeyBoardDragStartEvent += this.ModuleEditorKeyBoardDragStartEvent;
 
             this.DataContextChanged += this.OnDataContextChanged;
             this.Loaded += ModuleEditorViewLoaded;
+            this.Unloaded += ModuleEditorViewUnloaded;
 
             _firstLoad = true;
         }
@@ -256,15 +258,22 @@ namespace JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.ModuleEditor.Hard
 
         /// <summary>
         /// Runs after the visual tree exists, so the selection published here can be highlighted;
-        /// later Loaded events are ignored.
+        /// later Loaded events only take the keyboard drag subscription again.
         /// </summary>
         void ModuleEditorViewLoaded(object sender, System.Windows.RoutedEventArgs e)
         {
+            DragableFromCatalogueUserControl.KeyBoardDragStartEvent -= this.ModuleEditorKeyBoardDragStartEvent;
+            DragableFromCatalogueUserControl.KeyBoardDragStartEvent += this.ModuleEditorKeyBoardDragStartEvent;
             if (_firstLoad)
             {
                 _firstLoad = false;
                 _hardwareConfigurationPresenter.PublishSelectionChange();
             }
+        }
+
+        void ModuleEditorViewUnloaded(object sender, System.Windows.RoutedEventArgs e)
+        {
+            DragableFromCatalogueUserControl.KeyBoardDragStartEvent -= this.ModuleEditorKeyBoardDragStartEvent;
         }
 
         /// <summary>
@@ -788,12 +797,18 @@ namespace JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.ModuleEditor.Hard
                     {
                         bool shouldMoveCartridge = true;
 
+                        // Another cartridge in the target slot is replaced only once the user
+                        // confirms it, as for a keyboard placement.
                         if (_hardwareConfigurationPresenter.DragOverPosition == 100)
                         {
                             var cartridge = _hardwareConfigurationPresenter.CurrentProject.HardwareConfiguration.Plc.Cartridge1;
                             if (null != cartridge && cartridge.Reference != null && source.Equals(cartridge))
                             {
                                 shouldMoveCartridge = false;
+                            }
+                            else if (null != cartridge && cartridge.Reference != null)
+                            {
+                                shouldMoveCartridge = AskReplaceConfirmation(source.Reference, cartridge.Reference, false, true);
                             }
                         }
                         else if (_hardwareConfigurationPresenter.DragOverPosition == 200)
@@ -802,6 +817,10 @@ namespace JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.ModuleEditor.Hard
                             if (null != cartridge && cartridge.Reference != null && source.Equals(cartridge))
                             {
                                 shouldMoveCartridge = false;
+                            }
+                            else if (null != cartridge && cartridge.Reference != null)
+                            {
+                                shouldMoveCartridge = AskReplaceConfirmation(source.Reference, cartridge.Reference, false, true);
                             }
                         }
 
@@ -1028,9 +1047,10 @@ namespace JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.ModuleEditor.Hard
             else
             {
                 // Left from module 0 gives -1, the CPU, or -2 when the bus coupler is shown, since
-                // it sits between the CPU and the modules. Left from the CPU (-1) or bus coupler
-                // (-2) does nothing.
-                if (e.Key == Key.Left && _hardwareConfigurationPresenter.SelectedIndex > -1)
+                // it sits between the CPU and the modules. Left from the CPU (-1), the bus coupler
+                // (-2) or a cartridge (100, 200) does nothing.
+                if (e.Key == Key.Left && _hardwareConfigurationPresenter.SelectedIndex > -1
+                    && _hardwareConfigurationPresenter.SelectedIndex < _hardwareConfigurationPresenter.ModuleDeviceViewModels.Count)
                 {
                     int idx = _hardwareConfigurationPresenter.SelectedIndex - 1;
                     if (idx == -1 && _hardwareConfigurationPresenter.ShowBusCoupler)
