@@ -157,7 +157,8 @@ namespace Tests.Part002
             _transactions.Undo();
             Assert.Equal(new[] { "LD %I0.0", "ST %Q0.1" }, Il(second));
 
-            _controller.SelectRung(first, true, false);
+            // As a shift-click selects the clicked rung: the rungs selected before stay selected.
+            _controller.SelectRung(first, false, true);
             _controller.DeleteSelectedRungCommandExecute();
             Assert.Empty(_controller.Rungs);
             Assert.Empty(_pou.RungEntities);

@@ -1415,9 +1415,9 @@ namespace JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.Virtualization
                             // The shift-selection event is published with RemoveCollectionChanged
                             // true before the range is added, and again with false after it.
                             PresenterHelper.Publish<ProgramTreeShiftSelectionEvent, ProgramTreeShiftSelectionEventArgs>(new ProgramTreeShiftSelectionEventArgs() { IsRungsCollection = true, RemoveCollectionChanged = true, IlLadderController = ilLadderController });
-                            // The range is added unless the selected rung has pending or invalid
-                            // changes while connected (&& binds before ||). The clicked rung is
-                            // passed to SelectRung in either case.
+                            // The range is added unless no rung is selected, or the selected rung
+                            // has pending or invalid changes while connected (&& binds before ||).
+                            // The clicked rung is passed to SelectRung in every case.
                             if (selectedRung != null)
                             {
                                 // During Prog Download and Prog Compare, it is not possible to make the Multiple selection
@@ -1439,9 +1439,9 @@ namespace JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.Virtualization
                                         ilLadderController.SelectedRungs.AddRange(ilLadderController.Rungs.Where(r => r.Entity.RungIndex <= selectedRung.Entity.RungIndex && r.Entity.RungIndex > clickedRung.Entity.RungIndex && !ilLadderController.SelectedRungs.Contains(r)).OrderByDescending(r => r.Entity.RungIndex));
                                     }
                                 }
-                                PresenterHelper.Publish<ProgramTreeShiftSelectionEvent, ProgramTreeShiftSelectionEventArgs>(new ProgramTreeShiftSelectionEventArgs() { IsRungsCollection = true, RemoveCollectionChanged = false, IlLadderController = ilLadderController });
-                                ilLadderController.SelectRung(clickedRung, false, true);
                             }
+                            PresenterHelper.Publish<ProgramTreeShiftSelectionEvent, ProgramTreeShiftSelectionEventArgs>(new ProgramTreeShiftSelectionEventArgs() { IsRungsCollection = true, RemoveCollectionChanged = false, IlLadderController = ilLadderController });
+                            ilLadderController.SelectRung(clickedRung, false, true);
                         }
                         else
                         {

@@ -144,7 +144,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramW
         public RungController SelectedRung
         {
             get { return _selectedRung; }
-            set { SelectRung(value, false, true); }
+            set { SelectRung(value, true, true); }
         }
 
         /// <summary>
@@ -207,10 +207,13 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramW
 
         #region Rung selection
 
-        /// <summary>Selects a rung, adding it to the selection or replacing it.</summary>
-        public void SelectRung(RungController rung, bool addToSelection, bool makeCurrent)
+        /// <summary>
+        /// Selects a rung: with <paramref name="clearSelection"/> it replaces the selection, else it
+        /// is added to it, as a shift-click adds the clicked rung after the range before it.
+        /// </summary>
+        public void SelectRung(RungController rung, bool clearSelection, bool makeCurrent)
         {
-            if (!addToSelection)
+            if (clearSelection)
             {
                 foreach (var other in SelectedRungs.Where(r => r != rung).ToList())
                 {
@@ -237,11 +240,11 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramW
             {
                 rung.IsRungSelected = false;
                 SelectedRungs.Remove(rung);
-                if (_selectedRung == rung) SelectRung(SelectedRungs.First(), true, true);
+                if (_selectedRung == rung) SelectRung(SelectedRungs.First(), false, true);
             }
             else
             {
-                SelectRung(rung, true, true);
+                SelectRung(rung, false, true);
             }
         }
 
@@ -260,13 +263,13 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramW
         /// <summary>Selects the rung after the one at <paramref name="rungIndex"/>, if any.</summary>
         public void SelectNextRung(int rungIndex)
         {
-            if (rungIndex >= 0 && rungIndex < Rungs.Count - 1) SelectRung(Rungs[rungIndex + 1], false, true);
+            if (rungIndex >= 0 && rungIndex < Rungs.Count - 1) SelectRung(Rungs[rungIndex + 1], true, true);
         }
 
         /// <summary>Selects the rung before the one at <paramref name="rungIndex"/>, if any.</summary>
         public void SelectPreviousRung(int rungIndex)
         {
-            if (rungIndex > 0 && rungIndex < Rungs.Count) SelectRung(Rungs[rungIndex - 1], false, true);
+            if (rungIndex > 0 && rungIndex < Rungs.Count) SelectRung(Rungs[rungIndex - 1], true, true);
         }
 
         public bool RenameSelectedRungCommandCanExecute()
