@@ -119,8 +119,8 @@ namespace JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.ModuleProgramWork
         public object[] ConvertBack(object value, Type[] targetTypes, object parameter, CultureInfo culture)
         {
             bool boolValue;
-            // Text that is not "True" or "False" in any letter case makes the code rebuild the
-            // source integer and return it unchanged.
+            // Text that is not "True" or "False" in any letter case leaves a bool source as it is,
+            // and makes the code rebuild the source integer and return it unchanged.
             if (Boolean.TryParse((value != null) ? value.ToString() : null, out boolValue))
             {
                 // A value that was a bool in the first place is written back as a bool. The
@@ -145,6 +145,11 @@ namespace JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.ModuleProgramWork
 
                 var intResult = ValueTobaseNumberHelper.Int32ReplaceBit(_bitExtractionSourceValue, _bitIndex, boolValue);
                 return new object[] { intResult, Binding.DoNothing };
+            }
+
+            if (!_isBitExtraction)
+            {
+                return new object[] { Binding.DoNothing, Binding.DoNothing };
             }
 
             // Here the stored integer is returned untouched, so an invalid edit leaves the bound
