@@ -113,7 +113,8 @@ namespace JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.ModuleEditor.Conf
 
         /// <summary>
         /// Sets the help section for this view from the presenter's current configuration. It does
-        /// nothing when there is no presenter or the configuration is not an IoPresenter.
+        /// nothing when there is no presenter, the configuration is not an IoPresenter or its view
+        /// type is not one this grid edits.
         /// </summary>
         private void UpdateHelpSection()
         {
@@ -130,10 +131,10 @@ namespace JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.ModuleEditor.Conf
                         case ConfigurationViewType.TM5_AnalogIoEdit:
                             helpSection = HelpSubscriptionHelper.GetTmHelpSection(ioPresenter.DeviceSource.Reference);
                             break;
-                        // This grid is only expected for TMM and TM5 analog editing. Any other
-                        // view type throws.
+                        // This grid only sets the help section for TMM and TM5 analog editing; any
+                        // other view type leaves it as it is.
                         default:
-                            throw new System.InvalidOperationException();
+                            return;
                     }
 
                     HelpProperty.SetSectionId(this, helpSection);
